@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+using System.Net.Sockets;
+using System.Resources;
+using CSkin;
+using Aliyun.OSS;
+using System.IO.Compression;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
+using System.Collections.Concurrent;
+using solnotra.RightPanel;
+using ChatBox;
+using ChatBox.Model;
+using _CUSTOM_CONTROLS;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using Microsoft.Win32;
+using CCWin;
+
+namespace solnotra
+{
+    public partial class MainForm : CCWin.SkinMain
+    {
+
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Interop;
+using System.Windows.Threading;
+using System.Xml.Serialization;
+using System.Windows.Ink;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+using solnotra;
+using solnotra.ScreenCapture;
+
+namespace solnotra.ScreenCapture
+{
+    public enum ButtonStatus
+    {
+        /// <summary>
+        /// None comes last, so it is not the default value; an unset field reads as LeftDown.
+        /// </summary>
+        LeftDown, LeftUp, RightDown, RightUp, None
+    }
+}
