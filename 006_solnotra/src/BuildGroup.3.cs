@@ -7,7 +7,7 @@ using _ChatPanel;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using solnotra.CustomControl;
-using solnotra.Func;
+using static solnotra.Func;
 
 namespace solnotra
 {

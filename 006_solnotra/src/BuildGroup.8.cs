@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using solnotra;
 using solnotra.Properties;
-using Func;
-using Func.Control;
-using Func.JsonPacketClass;
+using static solnotra.Func;
 
 using Newtonsoft.Json;
 

@@ -8,7 +8,7 @@ namespace solnotra
     using CCWin.SkinControl;
     using solnotra.CustomControl;
     using solnotra.Properties;
-    using Func;
+    using static solnotra.Func;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using solnotra.CustomControl;
 using _CUSTOM_CONTROLS._ChatListBox;
 using _ChatPanel.RichTextBoxEX;
-using Func;
+using static solnotra.Func;
 namespace solnotra
 {
     public partial class EnterpriseProfile : UserControl

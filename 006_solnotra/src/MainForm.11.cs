@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using solnotra.Model;
 using solnotra.Tool;
-using Func;
+using static solnotra.Func;
 using IPC;
 using IPC.ObserverPattern;
 using System;
@@ -16,7 +16,6 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using User = Func.User;
 
 namespace solnotra
 {

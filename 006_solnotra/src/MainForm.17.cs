@@ -3,7 +3,7 @@ using CL.IO.Zip;
 using ESBasic;
 using ESBasic.Helpers;
 using ESBasic.ObjectManagement.Managers;
-using static Func;
+using static solnotra.Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;

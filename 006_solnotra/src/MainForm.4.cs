@@ -12,7 +12,7 @@ using System.Diagnostics;
 using solnotra.Tool;
 using System.Management;
 using CCWin.SkinClass;
-using Func;
+using static solnotra.Func;
 using solnotra.Tool.Encrypt;
 using DevComponents.DotNetBar;
 using System.Resources;

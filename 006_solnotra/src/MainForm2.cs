@@ -3,7 +3,7 @@ using CCWin;
 using CCWin.SkinControl;
 using solnotra.RightPanel;
 using solnotra.Tool;
-using Func;
+using static solnotra.Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -1,7 +1,7 @@
 using About;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
-using Func;
+using static solnotra.Func;
 using solnotra.Properties;
 using System;
 using System.Collections.Generic;

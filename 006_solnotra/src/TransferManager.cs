@@ -2,7 +2,7 @@ using _CUSTOM_CONTROLS;
 using AForge.Controls;
 using CCWin1;
 using DZLL;
-using Func;
+using static solnotra.Func;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

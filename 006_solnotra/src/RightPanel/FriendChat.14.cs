@@ -6,7 +6,7 @@ using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
 using solnotra.CustomControl;
-using solnotra.Func;
+using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
 using solnotra.Stock;

@@ -174,7 +174,7 @@ namespace solnotra.RightPanel
         /// </summary>
         public class SendMessagePara
         {
-            public string device = Helpers.Func.LoginType;//终端类型
+            public string device = Func.LoginType;//终端类型
             public string type = MessageTye.ChatMessageTypePrivite.ToString();//消息类型
             public string recver = "108774";//接收者
             public string content = "你好";//内容

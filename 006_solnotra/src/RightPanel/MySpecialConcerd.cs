@@ -9,7 +9,7 @@ using About;
 using solnotra;
 using solnotra.CustomControl;
 using solnotra.Properties;
-using Func;
+using static solnotra.Func;
 using Image = System.Drawing.Image;
 
 

@@ -1,5 +1,5 @@
 using Aliyun.OSS;
-using Func;
+using static solnotra.Func;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -329,7 +329,7 @@ namespace solnotra.RightPanel
                             // GetUserImage falls back to the default company icon. When querying
                             // comes back true, the item is marked so a later
                             // CompanyUpdateHeadImage can swap the picture in.
-                            Image userimage = Func.Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
+                            Image userimage = Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
                             if (querying)
                             {
                                 // Any entry with the same key is removed first, so the image that
@@ -367,7 +367,7 @@ namespace solnotra.RightPanel
                                     string enterprisename = MyConcerd11[word][i].pubActName;
                                     string enterpriseid = MyConcerd11[word][i].pubActId;
                                     bool querying = false;
-                                    Image userimage = Func.Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
+                                    Image userimage = Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
                                     if (querying)
                                     {
                                         if (imageList1.Images.ContainsKey(enterpriseid))
@@ -704,7 +704,7 @@ namespace solnotra.RightPanel
                             string enterprisename = MyConcerd11[word][i].pubActName;
                             string enterpriseid = MyConcerd11[word][i].pubActId;
                             bool querying = false;
-                            Image userimage = Func.Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
+                            Image userimage = Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
                             if (querying)
                             {
                                 if (imageList1.Images.ContainsKey(enterpriseid))
@@ -817,7 +817,7 @@ namespace solnotra.RightPanel
                                         string enterprisename = MyConcerd11[word][i].pubActName;
                                         string enterpriseid = MyConcerd11[word][i].pubActId;
                                         bool querying = false;
-                                        Image userimage = Func.Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
+                                        Image userimage = Func.GetUserImage(enterpriseid, solnotra.Properties.Resources.qi_ye_icon, ref querying);
                                         if (querying)
                                         {
                                             if (imageList1.Images.ContainsKey(enterpriseid))
@@ -845,9 +845,9 @@ namespace solnotra.RightPanel
             }
             catch (Exception ex)
             {
-                if (Func.Func.LogErrorWrite)
+                if (Func.LogErrorWrite)
                 {
-                    Func.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCompany:" + ex.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCompany:" + ex.Message);
                 }
             }
         }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using solnotra.Module;
 using ESBasic.Security;
 using Modle;
-using Func = solnotra.Module.Func;
 using solnotra.Controls;
 using System.Data;
 using System.Data.SQLite;

@@ -721,13 +721,13 @@ namespace solnotra.Tool
                         }
                         // Emoji rows come from Emoji.txt in the executable folder. Without that
                         // file the table is created empty.
-                        if (tableName == solnotra.Tool.Func.Emojiabelname)
+                        if (tableName == Func.Emojiabelname)
                         {
-                            string fileName = solnotra.Tool.Func.SOLNOTRAExePath;
+                            string fileName = Func.SOLNOTRAExePath;
                             fileName = System.IO.Path.Combine(Func.SOLNOTRAExePath, "Emoji.txt");
                             if (File.Exists(fileName))
                             {
-                                string delEmojiTabel = "delete from " + solnotra.Tool.Func.Emojiabelname;
+                                string delEmojiTabel = "delete from " + Func.Emojiabelname;
 
                                 //先清空数据
                                 if (string.IsNullOrEmpty(database.ExecuteNonQuery(delEmojiTabel, null)))
@@ -736,7 +736,7 @@ namespace solnotra.Tool
                                 }
                             }
                         }
-                        else if (tableName == solnotra.Tool.Func.SettingTablename || tableName == solnotra.Tool.Func.VCRestribute)
+                        else if (tableName == Func.SettingTablename || tableName == Func.VCRestribute)
                         {
                             SettingCopyOldDataToNew(sqlitepath, database, tableName, newlistcolumn);
                         }
