@@ -453,7 +453,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                                 // A downloaded avatar is stored in imageList1 under the member id,
                                 // replacing any older entry with that key. It is then read back,
                                 // so the row holds the list's sized copy. That is why imageList1
@@ -586,7 +586,7 @@ namespace solnotra
                             }
                             #region 获取图片
                             bool isdownload = false;
-                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                             if (isdownload)
                             {
                                 if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
@@ -727,7 +727,7 @@ namespace solnotra
                                     }
                                     #region 获取图片
                                     bool isdownload = false;
-                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                     if (isdownload)
                                     {
                                         if (imageList1.Images.ContainsKey(listconcerd11[i].memId))
@@ -848,7 +848,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                 if (isdownload)
                                 {
                                     if (imageList1.Images.ContainsKey(listconcerd11[i].memId))

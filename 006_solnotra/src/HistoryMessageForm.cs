@@ -1897,26 +1897,26 @@ namespace solnotra
 						}
 						Image img = Func.GetFileImg(fileinfo.FileType, fileinfo.ImageName);
 						ChatHistoryMessageItem.ContentType CurrentContentType = ChatHistoryMessageItem.ContentType.普通文本;
-						if (fileinfo.FileType == Func.FileType.wjj.ToString())
+						if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
 						{
 							CurrentContentType = ChatHistoryMessageItem.ContentType.文件夹_打开目录;
 						}
 						else
 						{
-							if (fileinfo.FileType == Func.FileType.video.ToString())
+							if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.video.ToString())
 							{
 								CurrentContentType = ChatHistoryMessageItem.ContentType.视频_本地图片存在;
 							}
 							else
 							{
-								if (fileinfo.FileType == Func.FileType.pic.ToString())
+								if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
 								{
 									CurrentContentType = ChatHistoryMessageItem.ContentType.图片_本地图片存在;
 								}
 							}
 						}
 						item = new ChatHistoryMessageItem(ss[i].sender, type, ss[i].MsgID, CurrentContentType, filename, fileinfo.SavePath, img, fileinfo.FileSize, fileinfo.FilePath);
-						if (fileinfo.FileType == Func.FileType.pic.ToString())
+						if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
 						{
 							item.ImgName = Path.Combine(Func.ChatPersonImagePath, fileinfo.ImageName);
 							item.CardName = fileinfo.ImageName;
@@ -3145,7 +3145,7 @@ namespace solnotra
 						}
 						if (File.Exists(path))
 						{
-							if (Func.JudgeFileType(path) == Func.FileType.video)
+							if (Func.JudgeFileType(path) == _ChatPanel.ResourceTool.FileType.video)
 							{
 								try
 								{

@@ -357,7 +357,7 @@ namespace solnotra
                 string downloadstate = "";
                 if (state == TransferState.Completed)     //下载完成
                 {
-                    if (fileinfo.FileType != Func.FileType.wjj.ToString())
+                    if (fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         downloadstate = "3";
                 }
                 else if (state == TransferState.DownlaodFile)  //正在下载，只存储下载一次以下载一次的不存储
@@ -1572,7 +1572,7 @@ namespace solnotra
                         string json = item.Mseeage.contmsg.Substring(3, item.Mseeage.contmsg.Length - 4);
                         JObject jsonobj = JObject.Parse(json);
                         RecordFileInfo info = JsonConvert.DeserializeObject<RecordFileInfo>(json);
-                        if (info.FileType == Func.FileType.wjj.ToString())
+                        if (info.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         {
                             msg = "群" + item.Mseeage.SecondSenderName + "中的成员" + item.Mseeage.FirstSenderName + "发来文件夹文件夹名称为:" + info.FileName;
                         }
@@ -1617,7 +1617,7 @@ namespace solnotra
                         string json = item.Mseeage.contmsg.Substring(3, item.Mseeage.contmsg.Length - 4);
                         JObject jsonobj = JObject.Parse(json);
                         RecordFileInfo info = JsonConvert.DeserializeObject<RecordFileInfo>(json);
-                        if (info.FileType == Func.FileType.wjj.ToString())
+                        if (info.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         {
                             msg = item.Mseeage.FirstSenderName + "发来文件夹,文件夹名称为:" + info.FileName;
                         }
@@ -2248,7 +2248,7 @@ namespace solnotra
                     }
                     if (System.IO.File.Exists(path))
                     {
-                        if (Func.JudgeFileType(path) == Func.FileType.video)
+                        if (Func.JudgeFileType(path) == _ChatPanel.ResourceTool.FileType.video)
                         {
                             try
                             {

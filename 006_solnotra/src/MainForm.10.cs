@@ -164,7 +164,7 @@ namespace solnotra
                                         // down tells whether a stored avatar was found; if not,
                                         // the default enterprise icon is used as is, without
                                         // rounding.
-                                        Image imgexist = Func.GetUserImage(para1.pubActId, tempimg, out down);
+                                        Image imgexist = Func.GetUserImage(para1.pubActId, tempimg, ref down);
                                         Image targetimg11 = imgexist;
                                         if (down)
                                         {

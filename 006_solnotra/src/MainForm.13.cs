@@ -212,7 +212,7 @@ namespace solnotra
                                     }
 
                                     bool isnew = false;
-                                    Image image = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao,out isnew);
+                                    Image image = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isnew);
                                     // Only a newly obtained image replaces the imageList1 entry.
                                     // Re-reading it from the list hands the UI the list's own copy
                                     // rather than the original image.
@@ -243,7 +243,7 @@ namespace solnotra
                         if (!string.IsNullOrEmpty(strTcpMessage))
                         {
                         bool isnew = false;
-                        Image image= Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out isnew);
+                        Image image= Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isnew);
                         CommonlyFriend cf = CommonlyFriend.Where(item => item.id == tempQueryTcpPara.sender).FirstOrDefault();
                         // The chat list head image is refreshed only if the group is in
                         // CommonlyFriend and the message panel is the selected left tab.
@@ -289,15 +289,15 @@ namespace solnotra
                     bool isnew = false;
                     if (tempQueryTcpPara.SearchType11==QueryTcpParaType.UpdateFriendImage)
                     {
-                        bitmap= Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao,out isnew);
+                        bitmap= Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isnew);
                     }else if (tempQueryTcpPara.SearchType11 == QueryTcpParaType.UpdateGroupImageToken)
                     {
                         // Groups fall back to the group placeholder image, while friends fall back
                         // to the user one.
-                        bitmap = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.qun_mo_ren_38X38, out isnew);
+                        bitmap = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.qun_mo_ren_38X38, ref isnew);
                     }else if (tempQueryTcpPara.SearchType11 == QueryTcpParaType.UpdateFriendImageToken)
                     {
-                        bitmap = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out isnew);
+                        bitmap = Func.GetUserImage(tempQueryTcpPara.sender, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isnew);
                         MemberInfo tempmemberinfo = new DataType.MemberInfo(strTcpMessage);
                         // finanlsendername prefers the note over the name, and the same value is
                         // later passed to UpdateUIAccordingPersonInfo.

@@ -88,7 +88,7 @@ namespace solnotra
                             }
                             else
                             {
-                                if (fileinfo.FileType != Func.FileType.wjj.ToString())
+                                if (fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                                 {
                                     transerstate = TransferState.Cancel;
                                 }
@@ -124,7 +124,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileinfo.ThumbnailId && a.FileMemId == e.memid; });
+                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo.ThumbnailId && a.memid == e.memid; });
                         if (index0 == -1)
                         {
                             ParameterizedThreadStart ts1 = new ParameterizedThreadStart(DownloadFile);
@@ -182,7 +182,7 @@ namespace solnotra
                         }
                         lock(Func.LockOssTask)
                         {
-                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileinfo1.ThumbnailId && a.FileMemId == e.memid; });
+                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo1.ThumbnailId && a.memid == e.memid; });
                             if (index1 == -1)
                             {
                                 Func.OssFileTask task = new Func.OssFileTask(e.memid, e.time, TransferState.WaitSend, e.companyname, fileinfo1);
@@ -234,7 +234,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileid2 && a.FileMemId == e.memid; });
+                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileid2 && a.memid == e.memid; });
                         if (index2 != -1)
                         {
                             Func.ListOssFileTask[index2].stop = true;

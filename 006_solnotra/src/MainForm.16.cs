@@ -48,7 +48,7 @@ namespace solnotra
                                     XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, e.secondtitleid, e.firstsenderid, e.msgid, "4", recordfileinfo.SavePath,
                                     Func.database);
                                 }
-                                else if (recordfileinfo.FileType != Func.FileType.wjj.ToString())
+                                else if (recordfileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                                 {
                                     fillstate = ResourceTool.TransferState.Completed;
                                 }

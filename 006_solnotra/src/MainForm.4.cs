@@ -226,7 +226,7 @@ namespace solnotra
                 if (newMseeage.Standby1Type == "21")//好友聊天
                 {
                     bool isdefault = false;
-                    Image pic = Func.GetUserImage(newMseeage.commonlyid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out isdefault);
+                    Image pic = Func.GetUserImage(newMseeage.commonlyid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isdefault);
                     // A default avatar is put into imageList1 under the sender id. Removing the
                     // key first avoids a duplicate-key add when the image changes.
                     if (isdefault)
@@ -675,7 +675,7 @@ namespace solnotra
                 // The recent-list text is prefixed with the sender as "name:text".
                 message.commonlycontent = dis + ":" + message.commonlycontent;
                 //原始头像
-                Image pic = Func.GetUserImage(message.sender, solnotra.Properties.Resources.tou_xiang, out isdefault);
+                Image pic = Func.GetUserImage(message.sender, solnotra.Properties.Resources.tou_xiang, ref isdefault);
                 // Only a non-default cached avatar queues a refresh from message.avatar.
                 if (!isdefault)
                 {

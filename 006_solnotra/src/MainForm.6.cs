@@ -545,7 +545,7 @@ namespace solnotra
                     string sendfilename = "";
                     // Only picture files are flagged for the chat panel to send the file name on
                     // again.
-                    if (task.fileinfo.FileType == Func.FileType.pic.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         ReSend = true;
                         sendfilename = task.fileinfo.FilePath;
@@ -560,7 +560,7 @@ namespace solnotra
                     }
 
                     //聊天记录文件发送完成以后删除文件
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         try
                         {
@@ -741,7 +741,7 @@ namespace solnotra
 
                     bool ReSend = false;
                     string sendfilename = "";
-                    if (task.fileinfo.FileType == Func.FileType.pic.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         ReSend = true;
                         sendfilename = task.fileinfo.FilePath;
@@ -756,7 +756,7 @@ namespace solnotra
                     }
 
                     //聊天记录文件发送完成以后删除文件
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         try
                         {

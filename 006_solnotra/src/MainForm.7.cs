@@ -118,7 +118,7 @@ namespace solnotra
 
                     string UnzipPath = "";
                     string savefile = System.IO.Path.GetDirectoryName(task.fileinfo.SavePath);
-                    if (task.fileinfo.FileType != Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         string filename = System.IO.Path.GetFileName(task.fileinfo.SavePath);
                         string sfile = System.IO.Path.Combine(savefile, filename);
@@ -163,7 +163,7 @@ namespace solnotra
                         }
                         System.IO.File.Move(task.fileinfo.Operationfilepath, UnzipPath);
                     }
-                    if (task.fileinfo.FileType == Func.FileType.video.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.video.ToString())
                     {
                         try
                         {
@@ -226,7 +226,7 @@ namespace solnotra
                     {
                         history.UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.已下载, task.fileinfo);
                     }
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         if (tasktemp != null)
                         {
@@ -410,7 +410,7 @@ namespace solnotra
                     }
                     string UnzipPath = "";
                     string savefile = System.IO.Path.GetDirectoryName(task.fileinfo.SavePath);
-                    if (task.fileinfo.FileType != Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         string filename = task.fileinfo.FileName;
                         string sfile = System.IO.Path.Combine(savefile, filename);
@@ -464,7 +464,7 @@ namespace solnotra
                     {
                         history.UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.已下载, task.fileinfo);
                     }
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         CL.IO.Zip.ZipHandler br = new CL.IO.Zip.ZipHandler();
                         br.IsKeepPath = true;
@@ -566,7 +566,7 @@ namespace solnotra
                     {
                         history.UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.已上传, task.fileinfo);
                     }
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         try
                         {

@@ -191,7 +191,7 @@ namespace solnotra
                                     // A new background query starts when none is running, or when
                                     // the friend update flag is not "2". While a query runs with
                                     // the flag at "2", no second query is started and only the
-                                    // cached Func.MyFriend is shown.
+                                    // cached MyFriend is shown.
                                     if ((qprog <= 0) || (UpdateDataFlag.GetMyFriendFlag != "2"))//正在查询时则没查底端数据查询完后才去查底端数据、、正在查询时,不再查，只拿到最新的数据进来
                                     {
                                         if (qprog <= 0)
@@ -212,12 +212,12 @@ namespace solnotra
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(Func.MyFriend, initvalue);//两种情况，1、获取失败，显示失败;2、是获取过了
+                                            ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(MyFriend, initvalue);//两种情况，1、获取失败，显示失败;2、是获取过了
                                         }));
                                     }
                                     else
                                     {
-                                        ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(Func.MyFriend, initvalue);//两种情况，1、获取失败，显示失败;2、是获取过了
+                                        ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(MyFriend, initvalue);//两种情况，1、获取失败，显示失败;2、是获取过了
                                     }
                                     temlabelpanel = RightPanelForm[PanelName.MyFriend];
 
@@ -265,12 +265,12 @@ namespace solnotra
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(Func.MyGroupInfo, initvalue);
+                                            ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(MyGroupInfo, initvalue);
                                         }));
                                     }
                                     else
                                     {
-                                        ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(Func.MyGroupInfo, initvalue);
+                                        ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(MyGroupInfo, initvalue);
                                     }
                                     temlabelpanel = RightPanelForm[PanelName.MyGroup];
                                 }
@@ -301,12 +301,12 @@ namespace solnotra
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            ((MySpecialConcerd)RightPanelForm[PanelName.SpecialConcerd]).Init(Func.ListConcerd, initvalue);
+                                            ((MySpecialConcerd)RightPanelForm[PanelName.SpecialConcerd]).Init(ListConcerd, initvalue);
                                         }));
                                     }
                                     else
                                     {
-                                        ((MySpecialConcerd)RightPanelForm[PanelName.SpecialConcerd]).Init(Func.ListConcerd, initvalue);
+                                        ((MySpecialConcerd)RightPanelForm[PanelName.SpecialConcerd]).Init(ListConcerd, initvalue);
                                     }
                                     QueryPara para = new QueryPara("", 1, "", "", SearchQueryType.GetSpecialConcerd);
                                     QueryBackGroundHandler back = new QueryBackGroundHandler(BackGroundQuery.QueryResult);
@@ -333,13 +333,13 @@ namespace solnotra
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(Func.NewFriendInfo);//查询过程中的,相当于出现正在加载
+                                            ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(NewFriendInfo);//查询过程中的,相当于出现正在加载
 
                                         }));
                                     }
                                     else
                                     {
-                                        ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(Func.NewFriendInfo);//查询过程中的,相当于出现正在加载
+                                        ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(NewFriendInfo);//查询过程中的,相当于出现正在加载
                                     }
 
                                     temlabelpanel = RightPanelForm[PanelName.NewFriend];
@@ -404,16 +404,16 @@ namespace solnotra
                             }
 
                             // This runs for any company id. It also runs for an empty id whose
-                            // name matched no tool; such an id will not be found in Func.Commonly,
+                            // name matched no tool; such an id will not be found in Commonly,
                             // so the method returns at the next check.
                             if ((!string.IsNullOrEmpty(e.EnterInfo.pubActId)) || (!state))
                             {
 
                                 string temIp = ""; ;
-                                XmlHelper.CommonlyCompany temComm1 = Func.Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                XmlHelper.CommonlyCompany temComm1 = Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                 if (temComm1 == null)
                                 {
-                                    // A company missing from Func.Commonly leaves the right-hand
+                                    // A company missing from Commonly leaves the right-hand
                                     // panel unchanged.
                                     return;
                                 }
@@ -455,7 +455,7 @@ namespace solnotra
                                     }
                                     else
                                     {
-                                        var tempQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                        var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                         if (tempQ != null)
                                         {
                                             quickpara1 = new MyCommpany(e.EnterInfo.pubActId, e.EnterInfo.pubActName, tempQ.Module, sleftboldflag, tempQ.EnableYuanCheng, tempQ.FirstShortCode);
@@ -479,7 +479,7 @@ namespace solnotra
 
 
                                     // This stays null when the company is full-amount but missing
-                                    // from Func.MyConcerd, so the panel is not touched.
+                                    // from MyConcerd, so the panel is not touched.
                                     if (quickpara1 != null)
                                     {
                                         if (this.InvokeRequired)
@@ -559,13 +559,13 @@ namespace solnotra
                                     {
                                         XmlHelper.MyCommpany quickpara1 = null;
                                         bool FullAmount1 = false;
-                                        // The paid flag comes from Func.Commonly under the
+                                        // The paid flag comes from Commonly under the
                                         // pictureBoxchangyong tab and from Func.Mylistitem under
                                         // the pictureBoxwode tab. Under any other tab it stays
                                         // false, which leads to the not-full-amount notice.
                                         if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxchangyong))//如果上次选择的是消息,上次点击的那一条表头还有效
                                         {
-                                            XmlHelper.CommonlyCompany temComm1 = Func.Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                            XmlHelper.CommonlyCompany temComm1 = Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                             if (temComm1 == null)
                                             {
                                                 return;
@@ -616,7 +616,7 @@ namespace solnotra
                                                     OpenCommpany.Add(e.EnterInfo.pubActId);
                                                 }
                                             }
-                                            var tempQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                            var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                             if (tempQ != null)
                                             {
                                                 quickpara1 = new MyCommpany(e.EnterInfo.pubActId, e.EnterInfo.pubActName, tempQ.Module, sleftboldflag, tempQ.EnableYuanCheng, tempQ.FirstShortCode);
@@ -853,7 +853,7 @@ namespace solnotra
                                 item2.verified = e.EnterInfo.verified;
                                 item2.pubActName = e.EnterInfo.pubActName;
                                 item2.pubActId = e.EnterInfo.pubActId;
-                                var tempQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                 // The followed company is added locally only once. A repeat follow
                                 // keeps the existing entry and its modules.
                                 if (tempQ == null)
@@ -961,12 +961,12 @@ namespace solnotra
                             {
                                 this.Invoke(new EventHandler((a, c) =>
                                 {
-                                    ((RightPanel.SwitchMyCompany)RightPanelForm[PanelName.SwitchMyCompany]).Init(Func.MyConcerd, initvalue);
+                                    ((RightPanel.SwitchMyCompany)RightPanelForm[PanelName.SwitchMyCompany]).Init(MyConcerd, initvalue);
                                 }));
                             }
                             else
                             {
-                                ((RightPanel.SwitchMyCompany)RightPanelForm[PanelName.SwitchMyCompany]).Init(Func.MyConcerd, initvalue);
+                                ((RightPanel.SwitchMyCompany)RightPanelForm[PanelName.SwitchMyCompany]).Init(MyConcerd, initvalue);
                             }
 
 
@@ -979,7 +979,7 @@ namespace solnotra
                             para.FirsLoad = false;
                             QueryBackGroundHandler back = new QueryBackGroundHandler(BackGroundQuery.QueryResult);
 
-                            // The cached Func.MyConcerd is shown first. This background query then
+                            // The cached MyConcerd is shown first. This background query then
                             // refreshes it, and the result arrives through CallBackGroundUpdateUI.
                             back.BeginInvoke(para, new AsyncCallback(CallBackGroundUpdateUI), para); ;
                         }
@@ -1059,7 +1059,7 @@ namespace solnotra
                             //机器入口
                             this.form.UpdateItemView();
 
-                            var tempQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                             string chatcachecontent = "";
                             if (tempQ != null)
                             {
@@ -1108,13 +1108,13 @@ namespace solnotra
                             }
 
 
-                            // The chat draft cache comes from Func.Commonly under the
+                            // The chat draft cache comes from Commonly under the
                             // pictureBoxchangyong tab and from Func.Mylistitem under the
                             // pictureBoxwode tab. Under any other tab the chat opens with no
                             // draft.
                             if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxchangyong))//如果上次选择的是消息,上次点击的那一条表头还有效
                             {
-                                XmlHelper.CommonlyCompany temComm1 = Func.Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                                XmlHelper.CommonlyCompany temComm1 = Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                 if (temComm1 != null)
                                 {
                                     //更新聊天记录缓存
@@ -1304,7 +1304,7 @@ namespace solnotra
                             XmlHelper.MyCommpany quickpara1 = null;
 
 
-                            XmlHelper.CommonlyCompany temComm1 = Func.Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            XmlHelper.CommonlyCompany temComm1 = Commonly.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                             bool showtiyangm = false;
                             if (temComm1 != null)
                             {
@@ -1345,7 +1345,7 @@ namespace solnotra
                                 }
                             }
 
-                            var tempQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                             List<Func.ModuleResult> sdffd = null;
                             // quickpara1 is already set here only on the not-full-amount path.
                             // Otherwise the module source depends on ModuleStatus: 0 builds from
@@ -1441,7 +1441,7 @@ namespace solnotra
                         break;
                     case _CUSTOM_CONTROLS._ChatListBox.ClickType.企业员工:
                         {
-                            var temQ = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            var temQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                             if (temQ == null)
                             {
                                 return;
@@ -1511,7 +1511,7 @@ namespace solnotra
                             {
                                 OpenCommpany.Add(e.EnterInfo.pubActId);
                             }
-                            Func.MyConcerdEnterPriseInfo item2 = Func.MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            Func.MyConcerdEnterPriseInfo item2 = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
 
                             XmlHelper.MyCommpany quickpara1 = null;
                             bool sleftboldflag = false;
@@ -1605,7 +1605,7 @@ namespace solnotra
                             // only once.
                             if (controlQun == null)
                             {
-                                controlQun = new BuildGroup("发送企业名片", AllMyCompany, copyList, Func.MyGroupInfo, 5, null, "", ListConcerd);
+                                controlQun = new BuildGroup("发送企业名片", AllMyCompany, copyList, MyGroupInfo, 5, null, "", ListConcerd);
                                 controlQun.SendCardPhone = "";
                                 controlQun.avatr = e.avatr;
                                 controlQun.CardMemberid = e.EnterInfo.pubActId;
@@ -1615,7 +1615,7 @@ namespace solnotra
                             }
                             else
                             {
-                                controlQun.Init("发送企业名片", AllMyCompany, copyList, Func.MyGroupInfo, 5, null, "", ListConcerd);//查询过程中的,相当于出现正在加载
+                                controlQun.Init("发送企业名片", AllMyCompany, copyList, MyGroupInfo, 5, null, "", ListConcerd);//查询过程中的,相当于出现正在加载
                                 controlQun.SendCardPhone = "";
                                 controlQun.avatr = e.avatr;
                                 controlQun.CardMemberid = e.EnterInfo.pubActId;

@@ -84,8 +84,8 @@ namespace solnotra
                 Func.OpenUrl = LanUrlList.OpenUrl;      //公开动态
                 Func.WebsocketUrl = LanUrlList.WebsocketUrl;
             }
-            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(Func.OnConnected));
-            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(Func.OnAuthed));
+            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(OnConnected));
+            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(OnAuthed));
             Service.RegisterAckCallBackFun("Login", new Service.CenterCallbackHandle(this.PhoneLoginUIUpdate));
 
 

@@ -132,7 +132,7 @@ namespace solnotra.RightPanel
             this.CurrentShowPage = 0;
             this.robotimage = RobotImage1;
             bool tempisDefault = false;
-            this.personimage = Func.GetUserImage(Func.PersonInfo.memId, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out tempisDefault);
+            this.personimage = Func.GetUserImage(Func.PersonInfo.memId, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref tempisDefault);
             // When the user has no own avatar, the default image is passed through a 38x38, 32-bit
             // ImageList. Reading it back gives a copy scaled to the avatar size the chat panel
             // uses.
@@ -344,7 +344,7 @@ namespace solnotra.RightPanel
                 this.newThread.Start();
             }
             bool flag = false;
-            this.personimage = Func.GetUserImage(Func.PersonInfo.memId, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out flag);
+            this.personimage = Func.GetUserImage(Func.PersonInfo.memId, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref flag);
             if (flag)
             {
                 System.Windows.Forms.ImageList ImgList = new ImageList();

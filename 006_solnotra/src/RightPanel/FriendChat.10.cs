@@ -231,7 +231,7 @@ namespace solnotra.RightPanel
                     if (uploadsuccess)//上传文件或文件夹(压缩文件)成功
                     {
                         string fileformart = "File";
-                        if (record.FileType == Func.FileType.wjj.ToString())
+                        if (record.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         {
                             fileformart = "Folder";
                         }

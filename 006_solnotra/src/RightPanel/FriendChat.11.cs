@@ -35,7 +35,7 @@ namespace solnotra.RightPanel
                     string filePath = e.Args;
                     if (File.Exists(filePath))
                     {
-                        if (Func.JudgeFileType(e.Args) == Func.FileType.video)
+                        if (Func.JudgeFileType(e.Args) == _ChatPanel.ResourceTool.FileType.video)
                         {
                             try
                             {

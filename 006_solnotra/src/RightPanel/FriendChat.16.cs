@@ -56,7 +56,7 @@ namespace solnotra.RightPanel
             }
 
             /// <summary>
-            /// Set after construction; compared against Func.FileType.video and "Folder" to decide
+            /// Set after construction; compared against _ChatPanel.ResourceTool.FileType.video and "Folder" to decide
             /// the thumbnail upload and the message Type field.
             /// </summary>
             public string FileType = "";
@@ -287,7 +287,7 @@ namespace solnotra.RightPanel
                         // For a video, the thumbnail named after the video file with a .jpg
                         // extension is uploaded first; if it exists and its upload does not return
                         // "OK", the video itself is not uploaded and no message is sent.
-                        if (task.FileType == Func.FileType.video.ToString())
+                        if (task.FileType == _ChatPanel.ResourceTool.FileType.video.ToString())
                         {
                             string imgpath = System.IO.Path.Combine(Func.ChatPersonImagePath, System.IO.Path.GetFileNameWithoutExtension(task.imagename) + ".jpg");
                             if (File.Exists(imgpath))
@@ -319,7 +319,7 @@ namespace solnotra.RightPanel
 
                             }
                             string image = "";
-                            if (task.FileType == Func.FileType.video.ToString())
+                            if (task.FileType == _ChatPanel.ResourceTool.FileType.video.ToString())
                             {
                                 image = task.imagename;
                             }

@@ -483,7 +483,7 @@ namespace solnotra.RightPanel
                 {
                     // A finished compression counts as done only for plain files. Folders stay
                     // unchanged here because they still have to be unzipped.
-                    if (fileinfo.FileType != Func.FileType.wjj.ToString())
+                    if (fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         text = "4";
                     }
@@ -555,7 +555,7 @@ namespace solnotra.RightPanel
                 if (state == ResourceTool.TransferState.Finish)
                 {
                     string text2 = "File";
-                    if (fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         text2 = "Folder";
                     }

@@ -331,12 +331,12 @@ namespace solnotra.RightPanel
             {
                 return;
             }
-            Func.FileType ftype = Func.JudgeFileType(fName);
+            _ChatPanel.ResourceTool.FileType ftype = Func.JudgeFileType(fName);
             string showname = Path.GetFileName(fName);
             string TempFile = Func.newGUID();
             if (Func.DebugTest)
             {
-                if (ftype == Func.FileType.video)
+                if (ftype == _ChatPanel.ResourceTool.FileType.video)
                 {
                     TempFile = "70d1f1c30f2741cb84086e52b2437b68";
                     if (!Path.GetExtension(showname).ToLower().Contains("mp4"))
@@ -344,15 +344,15 @@ namespace solnotra.RightPanel
                         TempFile = "0a06aa708cb84f20a28dd1c36e4363b1";
                     }
                 }
-                else if (ftype == Func.FileType.zer)
+                else if (ftype == _ChatPanel.ResourceTool.FileType.zer)
                 {
                     TempFile = "72d7d4808fad4928ac5150c8cda269c6";
                 }
-                else if (ftype == Func.FileType.pic)
+                else if (ftype == _ChatPanel.ResourceTool.FileType.pic)
                 {
                     TempFile = "0f65625f18914051bc4adab7e4db9764";
                 }
-                else if (ftype == Func.FileType.wz)
+                else if (ftype == _ChatPanel.ResourceTool.FileType.wz)
                 {
                     TempFile = "0f65625f18914051bc4adab7e4db9764";
                 }
@@ -389,11 +389,11 @@ namespace solnotra.RightPanel
             // same file name do not collide.
             string FilePath = TempFile + Path.GetExtension(showname);
             string ImageName = "";
-            if (ftype == Func.FileType.video)
+            if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
                 ImageName = TempFile + ".jpg";
             }
-            else if (ftype == Func.FileType.pic)
+            else if (ftype == _ChatPanel.ResourceTool.FileType.pic)
             {
                 ImageName = TempFile + Path.GetExtension(showname);
                 try
@@ -433,7 +433,7 @@ namespace solnotra.RightPanel
             }
             _ChatPanel1.RealVScrollPos = "1";
             string ImageFileName1 = TempFile + ".jpg";
-            if (ftype == Func.FileType.video)
+            if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
                 // For videos, the thumbnail must be made before GetFileImg reads ImageFileName1.
                 GetPicFromVideo(fName, "180*290", "1", ImageFileName1);
@@ -442,14 +442,14 @@ namespace solnotra.RightPanel
             ChatListItem11 item1 = new ChatListItem11(ChatListItem11.MessageType.Send, ChatTime, ChatListItem11.SendOrReceiveContentType.File, showname, fName, image1, "", personimage, FileSize, fName, "1");
             item1.LoadingPercent = 0.001;
             item1.FileTransferState = TransferState.UploadLoading;
-            if (ftype == Func.FileType.video)
+            if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
                 item1.ContentType = ChatListItem11.SendOrReceiveContentType.Video;
             }
             _ChatPanel1.RealVScrollPos = "1";
             _ChatPanel1.Items.Add(item1);
             string yulan = "[文件]";
-            if (ftype == Func.FileType.video)
+            if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
                 yulan = "[视频]";
             }
@@ -471,7 +471,7 @@ namespace solnotra.RightPanel
             {
                 FileType = "3";
             }
-            if (ftype == Func.FileType.video)
+            if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
                 Task task2 = new Task(TaskType.UploadVideoImage, "", "", "", "", "");
 
@@ -587,7 +587,7 @@ namespace solnotra.RightPanel
                 Dictionary<object, object> obj = new Dictionary<object, object>();
                 obj.Add("FileName", Path.GetFileName(filepath));
                 obj.Add("FilePath", outfilename2);
-                obj.Add("FileType", Func.FileType.wjj.ToString());
+                obj.Add("FileType", _ChatPanel.ResourceTool.FileType.wjj.ToString());
                 obj.Add("TempFile", "");
                 obj.Add("SavePath", filepath);
                 obj.Add("PcSend", "1");

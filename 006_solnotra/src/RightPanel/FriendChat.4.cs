@@ -107,10 +107,10 @@ namespace solnotra.RightPanel
                         // Track file type.
                         ChatListItem11.SendOrReceiveContentType valtype = ChatListItem11.SendOrReceiveContentType.Track;
                         //文件夹
-                        if (item.FileType == Func.FileType.wjj.ToString())
+                        if (item.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                             valtype = ChatListItem11.SendOrReceiveContentType.WJJ;
                         //图片
-                        else if (item.FileType == Func.FileType.pic.ToString())
+                        else if (item.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                         {
                             valtype = ChatListItem11.SendOrReceiveContentType.Pic;
                         }
@@ -630,10 +630,10 @@ namespace solnotra.RightPanel
                     _ChatPanel.ResourceTool.RecordFileInfo item = JsonConvert.DeserializeObject<_ChatPanel.ResourceTool.RecordFileInfo>(content.Substring(3, content.Length - 4));
                     ChatListItem11.SendOrReceiveContentType valtype = ChatListItem11.SendOrReceiveContentType.Track;
                     //文件夹
-                    if (item.FileType == Func.FileType.wjj.ToString())
+                    if (item.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         valtype = ChatListItem11.SendOrReceiveContentType.WJJ;
                     //图片
-                    else if (item.FileType == Func.FileType.pic.ToString())
+                    else if (item.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         valtype = ChatListItem11.SendOrReceiveContentType.Pic;
                     }

@@ -67,11 +67,11 @@ namespace solnotra.RightPanel
 					{
 						RecordFileInfo recordFileInfo = JsonConvert.DeserializeObject<RecordFileInfo>(content.Substring(3, content.Length - 4));
 						ChatListItem11.SendOrReceiveContentType fileContentType = ChatListItem11.SendOrReceiveContentType.File;
-						if (recordFileInfo.FileType == Func.FileType.wjj.ToString())
+						if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
 						{
 							fileContentType = ChatListItem11.SendOrReceiveContentType.Folder;
 						}
-						else if (recordFileInfo.FileType == Func.FileType.pic.ToString())
+						else if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
 						{
 							fileContentType = ChatListItem11.SendOrReceiveContentType.PictureFile;
 						}
@@ -360,11 +360,11 @@ namespace solnotra.RightPanel
 			{
 				RecordFileInfo recordFileInfo = JsonConvert.DeserializeObject<RecordFileInfo>(content.Substring(3, content.Length - 4));
 				ChatListItem11.SendOrReceiveContentType fileContentType = ChatListItem11.SendOrReceiveContentType.File;
-				if (recordFileInfo.FileType == Func.FileType.wjj.ToString())
+				if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
 				{
 					fileContentType = ChatListItem11.SendOrReceiveContentType.Folder;
 				}
-				else if (recordFileInfo.FileType == Func.FileType.pic.ToString())
+				else if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
 				{
 					fileContentType = ChatListItem11.SendOrReceiveContentType.PictureFile;
 				}

@@ -438,7 +438,7 @@ namespace solnotra.RightPanel
 									transferState = _ChatPanel.ResourceTool.TransferState.Normal;
 								}
 
-								if (recordFileInfo.FileType == Convert.ToString(Func.FileType.wjj))
+								if (recordFileInfo.FileType == Convert.ToString(_ChatPanel.ResourceTool.FileType.wjj))
 								{
 									var fileItem = new _ChatPanel.Chatpanel11.ChatListItem11(Chatitem[i].messageType,
 										Chatitem[i].MsgID,
@@ -503,13 +503,13 @@ namespace solnotra.RightPanel
 									fileItem.HeadImageProcess = Chatitem[i].HeadImageProcess;
 									fileItem.Memid = Chatitem[i].Memid;
 									fileItem.FileTransferState = transferState;
-									if (recordFileInfo.FileType == Func.FileType.video.ToString())
+									if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.video.ToString())
 									{
 										fileItem.ContentType =
 											_ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType.VideoMessage;
 									}
 
-									if (recordFileInfo.FileType == Func.FileType.pic.ToString())
+									if (recordFileInfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
 									{
 										fileItem.ContentType =
 											_ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType.ImageFileMessage;

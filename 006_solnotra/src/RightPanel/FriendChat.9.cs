@@ -309,7 +309,7 @@ namespace solnotra.RightPanel
                                         state = TransferState.CannotTransfer;
                                     }
                                 }
-                                if (info.FileType == Convert.ToString(Func.FileType.wjj))
+                                if (info.FileType == Convert.ToString(_ChatPanel.ResourceTool.FileType.wjj))
                                 {
                                     ChatListItem11 item1 = new ChatListItem11(Chatitem[i].messageType, Chatitem[i].MsgID,ChatListItem11.SendOrReceiveContentType.FilePath,
                                         filename, info.SavePath,  Properties.Resources.wjj,

@@ -809,7 +809,7 @@ namespace solnotra.RightPanel
 
                     if (File.Exists(path))
                     {
-                        if (Func.JudgeFileType(path) == Func.FileType.video)
+                        if (Func.JudgeFileType(path) == _ChatPanel.ResourceTool.FileType.video)
                         {
                             try
                             {

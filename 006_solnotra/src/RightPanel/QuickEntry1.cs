@@ -176,7 +176,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                             int type = 1;
-                            if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                            if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                             {
                                 type = 0;
                             }
@@ -294,7 +294,7 @@ namespace solnotra.RightPanel
                                         }
                                     }
                                     int type = 1;
-                                    if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                    if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                     {
                                         type = 0;
                                     }
@@ -396,7 +396,7 @@ namespace solnotra.RightPanel
                                     }
                                 }
                                 int type = 1;
-                                if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                 {
                                     type = 0;
                                 }

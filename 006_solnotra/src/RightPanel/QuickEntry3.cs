@@ -25,7 +25,7 @@ namespace solnotra.RightPanel
         string companyid = "";
         private bool ThreadEnabled = true;
         private System.Threading.Thread newThread = null;
-        private Func.ModuleClickType[] ModuleClickType = null;
+        private _ChatPanel.QuickEntryControl.ModuleClickType[] ModuleClickType = null;
         public delegate void ClickEventHandler(object sender, About.ClickMoreItemEventArgs e);
         public event QuickEntry3.ClickEventHandler ClickOpenYuanChengLogin;
         [DllImport("shell32.dll")]
@@ -205,7 +205,7 @@ namespace solnotra.RightPanel
                     this.textBox = new Label[this.ItemCout];
                     ImageState = new bool[this.ItemCout];
 
-                    ModuleClickType = new Func.ModuleClickType[this.ItemCout];
+                    ModuleClickType = new _ChatPanel.QuickEntryControl.ModuleClickType[this.ItemCout];
                     for (int i = 0; i < Commpany.Module.Count; i++)
                     {
                         
@@ -610,7 +610,7 @@ namespace solnotra.RightPanel
                             pictureBox = new PictureBox[ItemCout];
                             this.textBox = new Label[ItemCout];
                             ImageState = new bool[ItemCout];
-                            ModuleClickType = new Func.ModuleClickType[ItemCout];
+                            ModuleClickType = new _ChatPanel.QuickEntryControl.ModuleClickType[ItemCout];
 
                             for (int i = 0; i < Commpany.Module.Count; i++)
                             {
@@ -741,7 +741,7 @@ namespace solnotra.RightPanel
                         pictureBox = new PictureBox[ItemCout];
                         this.textBox = new Label[ItemCout];
                         ImageState = new bool[ItemCout];
-                        ModuleClickType = new Func.ModuleClickType[ItemCout];
+                        ModuleClickType = new _ChatPanel.QuickEntryControl.ModuleClickType[ItemCout];
 
                         for (int i = 0; i < Commpany.Module.Count; i++)
                         {
@@ -1484,7 +1484,7 @@ namespace solnotra.RightPanel
                 string  mid = ModuleID[this.ClickIndex];
                 try
                 {
-                    if (ModuleClickType[this.ClickIndex] == Func.ModuleClickType.OpenUrl)
+                    if (ModuleClickType[this.ClickIndex] == _ChatPanel.QuickEntryControl.ModuleClickType.OpenUrl)
                     {
                         // Blocks on the auth-code fetch before IE starts. A null result is quoted
                         // as null, and IE starts without a url.
@@ -1499,7 +1499,7 @@ namespace solnotra.RightPanel
                         timer1.Enabled = true;
                         LastLoginTime = DateTime.Now;
                     }
-                    else if (ModuleClickType[this.ClickIndex] == Func.ModuleClickType.SHowNewForm)
+                    else if (ModuleClickType[this.ClickIndex] == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                     {
                         if (ClickOpenYuanChengLogin != null)
                         {
@@ -1838,7 +1838,7 @@ namespace solnotra.RightPanel
                 pictureBox[index].Image = img[index];
                 textBox[index].ForeColor = Color.FromArgb(Convert.ToInt32("00", 16), Convert.ToInt32("00", 16), Convert.ToInt32("00", 16));
 
-                if (ModuleClickType[index] == Func.ModuleClickType.OpenUrl)
+                if (ModuleClickType[index] == _ChatPanel.QuickEntryControl.ModuleClickType.OpenUrl)
                 {
                     string url = ModuleUrl[index];
 
@@ -1866,7 +1866,7 @@ namespace solnotra.RightPanel
                     {
                     }
                 }
-                else if (ModuleClickType[index] == Func.ModuleClickType.SHowNewForm)
+                else if (ModuleClickType[index] == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                 {
                     if (ClickOpenYuanChengLogin != null)
                     {

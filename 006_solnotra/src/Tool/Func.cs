@@ -5,7 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Net;
 using System.Windows.Forms;
+using _ChatPanel.ResourceTool;
+using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using solnotra.Tool;
 
@@ -97,9 +100,375 @@ namespace solnotra
         public static bool ConnectRemoteServer = false;
         public static DateTime ShowYuanChengTime = DateTime.MinValue;
         public static int GetWeiDuPagesize = 20;
-        public static long partSize = 1024 * 1024;
+        public static int partSize = 1024 * 1024;
         public static object LockOssTask = new object();
         public static object Locksendinfo = new object();
+        public static List<string> SendMessageInfo = new List<string>();
+        public static List<OssFileTask> ListOssFileTask = new List<OssFileTask>();
+        public static List<JToken> ListVPNServer = null;
+        public static CloudSearch Mylistitem = null;
+        public static OssClientInfo OssClientPara = new OssClientInfo();
+        #endregion
+
+        #region 登录者
+        /// <summary>
+        /// 登录应答中的资料存为当前登录者；密码是发送登录请求时记下的，不在此覆盖
+        /// </summary>
+        public static void CopyPersonInfo(DataType.PersonInfo p)
+        {
+            PersonInfo.state = p.state;
+            PersonInfo.info = p.info;
+            PersonInfo.memId = p.memId;
+            PersonInfo.token = p.token;
+            PersonInfo.phone = p.phone;
+            PersonInfo.name = p.name;
+            PersonInfo.img = p.img;
+            PersonInfo.ppId = p.ppId;
+        }
+
+        /// <summary>
+        /// 按本人的成员资料更新姓名和头像
+        /// </summary>
+        public static void UpdateMyInfo(DataType.MemberInfo m)
+        {
+            if (!string.IsNullOrEmpty(m.name))
+            {
+                PersonInfo.name = m.name;
+            }
+            if (!string.IsNullOrEmpty(m.avatar))
+            {
+                PersonInfo.img = m.avatar;
+            }
+        }
+
+        /// <summary>
+        /// 中国大陆手机号：11 位，以 1 开头
+        /// </summary>
+        public static bool JudgePhoneNum(string phone)
+        {
+            return Regex.IsMatch(phone ?? "", @"^1[3-9]\d{9}$");
+        }
+        #endregion
+
+        /// <summary>
+        /// 推送的新消息 {state, info, params: {msgs: {...}}} 读入 messageInfo
+        /// </summary>
+        public static void OnMessageHandle(string message, ref SendNewMessage messageInfo, byte[] data)
+        {
+            messageInfo = new SendNewMessage((JObject)JsonParams(JObject.Parse(message))["msgs"], data);
+        }
+
+        #region 编号
+        public static string GuidTo16String()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 16);
+        }
+
+        public static string GuidTo32String()
+        {
+            return Guid.NewGuid().ToString("N");
+        }
+
+        public static string newGUID()
+        {
+            return Guid.NewGuid().ToString("N");
+        }
+        #endregion
+
+        #region 图片与文件
+        /// <summary>
+        /// 读入图片后即关闭文件，图片不占用该文件；读不出时返回 null
+        /// </summary>
+        public static Image ReadImageFile(string path)
+        {
+            try
+            {
+                byte[] data = File.ReadAllBytes(path);
+                return Image.FromStream(new MemoryStream(data));
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 本地保存的头像“&lt;id&gt;.jpg”，先找 imgpath 再找 imagetemppath。found 为 true 表示取到了保存的头像，否则返回 defaultimage
+        /// </summary>
+        public static Image GetUserImage(string id, Image defaultimage, ref bool found)
+        {
+            found = false;
+            string filename = id + ".jpg";
+            foreach (string folder in new string[] { imgpath, imagetemppath })
+            {
+                string path = Path.Combine(folder, filename);
+                if (File.Exists(path))
+                {
+                    Image image = ReadImageFile(path);
+                    if (image != null)
+                    {
+                        found = true;
+                        return image;
+                    }
+                }
+            }
+            return defaultimage;
+        }
+
+        /// <summary>
+        /// 把 url 处的头像存为 imagetemppath 下的“&lt;id&gt;.jpg”；replace 为 false 时已有的不再下载
+        /// </summary>
+        public static void GetUserImage(string id, string url, bool replace)
+        {
+            if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(url))
+            {
+                return;
+            }
+            string path = Path.Combine(imagetemppath, id + ".jpg");
+            if (!replace && File.Exists(path))
+            {
+                return;
+            }
+            Image image = UriConverToImage(url);
+            if (image != null)
+            {
+                try
+                {
+                    image.Save(path);
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// GET 下载图片；失败返回 null
+        /// </summary>
+        public static Image UriConverToImage(string url)
+        {
+            try
+            {
+                using (WebClient wc = new WebClient())
+                {
+                    return Image.FromStream(new MemoryStream(wc.DownloadData(url)));
+                }
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// POST JSON 取图片；失败返回 null
+        /// </summary>
+        public static Image UriConverToImage(string url, string postData)
+        {
+            try
+            {
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    return Image.FromStream(new MemoryStream(wc.UploadData(url, "POST", Encoding.UTF8.GetBytes(postData))));
+                }
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 按扩展名判断文件类型；文件夹为 wjj，压缩包为 zer，不认识的为 wz
+        /// </summary>
+        public static FileType JudgeFileType(string path)
+        {
+            if (Directory.Exists(path))
+            {
+                return FileType.wjj;
+            }
+            switch (Path.GetExtension(path).ToLower())
+            {
+                case ".jpg": case ".jpeg": case ".png": case ".bmp": case ".gif":
+                    return FileType.pic;
+                case ".mp4": case ".avi": case ".wmv": case ".mov": case ".mkv": case ".flv": case ".rmvb":
+                    return FileType.video;
+                case ".mp3": case ".wav": case ".amr": case ".wma":
+                    return FileType.Audio;
+                case ".txt":
+                    return FileType.text;
+                case ".doc": case ".docx":
+                    return FileType.word;
+                case ".xls": case ".xlsx":
+                    return FileType.excel;
+                case ".ppt": case ".pptx":
+                    return FileType.ppt;
+                case ".pdf":
+                    return FileType.pdf;
+                case ".zip": case ".rar": case ".7z":
+                    return FileType.zer;
+                default:
+                    return FileType.wz;
+            }
+        }
+        #endregion
+
+        #region 本机软件
+        /// <summary>
+        /// 注册表 App Paths 中登记的浏览器路径；没有登记时为空
+        /// </summary>
+        public static string CheckChrome(string name)
+        {
+            string key = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\" + name + ".exe";
+            foreach (RegistryKey root in new RegistryKey[] { Registry.LocalMachine, Registry.CurrentUser })
+            {
+                using (RegistryKey k = root.OpenSubKey(key))
+                {
+                    object v = k?.GetValue("");
+                    if (v != null)
+                    {
+                        return v.ToString();
+                    }
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// VCRestributeVersion 中任一运行库的卸载项在注册表中存在即为已安装
+        /// </summary>
+        public static bool InstallVCRunTime()
+        {
+            foreach (string code in VCRestributeVersion.Values)
+            {
+                foreach (string uninstall in new string[] { @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" })
+                {
+                    using (RegistryKey k = Registry.LocalMachine.OpenSubKey(uninstall + code))
+                    {
+                        if (k != null)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+        #endregion
+
+        #region 服务器应答的解析
+        public static List<ModuleResult> InitModuleResult(string result, string pubActId = "", bool all = false)
+        {
+            return JsonList<ModuleResult>(result);
+        }
+
+        public static List<MyConcerdEnterPriseInfo> MyConcerd(string result, ref int count)
+        {
+            List<MyConcerdEnterPriseInfo> list = JsonList<MyConcerdEnterPriseInfo>(result);
+            count = list.Count;
+            return list;
+        }
+
+        public static List<MyConcerdEnterPriseInfo> InitByNameCloudSearch(string result)
+        {
+            return JsonList<MyConcerdEnterPriseInfo>(result);
+        }
+
+        public static List<NearByCloudSearch> InitNearByCloudSearch(string result)
+        {
+            return JsonList<NearByCloudSearch>(result);
+        }
+
+        public static List<EnterpriseCard> InitEnterpriseCard(string result)
+        {
+            return JsonList<EnterpriseCard>(result);
+        }
+
+        public static List<MyFriendInfo> MyFriend(string result)
+        {
+            return JsonList<MyFriendInfo>(result);
+        }
+
+        public static List<MyFriendInfo> InitListMyFriend(string result)
+        {
+            return JsonList<MyFriendInfo>(result);
+        }
+
+        public static List<SpecialConcerd> InitSpecialConcerdResult(string result)
+        {
+            return JsonList<SpecialConcerd>(result);
+        }
+
+        public static List<SpecialConcerd> InitListSpecialConcerdResult(string result)
+        {
+            return JsonList<SpecialConcerd>(result);
+        }
+
+        public static List<GroupInfo> InitGroupResult(string result)
+        {
+            return JsonList<GroupInfo>(result);
+        }
+
+        public static List<GroupInfo> InitListGroupResult(string result)
+        {
+            return JsonList<GroupInfo>(result);
+        }
+
+        public static List<MemberList> InitGroupMember(string result)
+        {
+            return JsonList<MemberList>(result);
+        }
+
+        public static List<GroupNoticeDate> InitGroupNotice(string result)
+        {
+            return JsonList<GroupNoticeDate>(result);
+        }
+
+        public static List<GroupChatSet> InitGroupChatSet(string result)
+        {
+            return JsonList<GroupChatSet>(result);
+        }
+
+        public static List<SingleChatSet> InitChatSet(string result)
+        {
+            return JsonList<SingleChatSet>(result);
+        }
+
+        public static List<MenuInfo> InitMenu(string result)
+        {
+            return JsonList<MenuInfo>(result);
+        }
+
+        public static List<FirstMenuInCloud> InitFirstMenuInCloud(string result)
+        {
+            return JsonList<FirstMenuInCloud>(result);
+        }
+
+        public static List<PersonInAllCompany> InitPersonInAllCompany(string result)
+        {
+            return JsonList<PersonInAllCompany>(result);
+        }
+
+        public static List<PersonInOneCompany> InitPersonInOneCompany(string result)
+        {
+            return JsonList<PersonInOneCompany>(result);
+        }
+
+        public static List<CompanyStructureInfo> InitCompanyStructure(string result)
+        {
+            return JsonList<CompanyStructureInfo>(result);
+        }
+
+        public static List<PersonInDepartment> InitDepartmentPersonInfo(string result)
+        {
+            return JsonList<PersonInDepartment>(result);
+        }
+
+        public static List<JToken> InitVPNServer(string result)
+        {
+            return JsonList<JToken>(result);
+        }
         #endregion
 
         #region JSON 应答
@@ -118,6 +487,25 @@ namespace solnotra
                 return JToken.Parse(p.ToString());
             }
             return p;
+        }
+
+        /// <summary>
+        /// 列表应答：params 为数组，元素的键即数据类的字段名。应答为空或不是这种形式时得到空列表
+        /// </summary>
+        public static List<T> JsonList<T>(string json)
+        {
+            try
+            {
+                JToken p = JsonParams(JObject.Parse(json));
+                if (p is JArray)
+                {
+                    return p.ToObject<List<T>>();
+                }
+            }
+            catch
+            {
+            }
+            return new List<T>();
         }
 
         public static string JsonValue(JToken o, string key)

@@ -220,7 +220,7 @@ namespace solnotra.Tool
                         string MemberRealName = e.GetAttribute("MemberRealName");
 
                         Func.SubCompanyStructure SubCompanyStructure = new Func.SubCompanyStructure(DepartmentID, parentId, ManagerId, ManagerName, GetMemberFinished, GetSubdepartment, name, deptIdPath);
-                        SubCompanyStructure.MemberList = new List<Func.SubPersonInDepartment>();
+                        SubCompanyStructure.MemberList = new List<Func.PersonInDepartment>();
                         // The four attributes are parallel comma lists, so index i of each belongs
                         // to the same member. A shorter nickname, phone or real-name list makes
                         // index i go out of range, which is caught as a failure.
@@ -237,8 +237,8 @@ namespace solnotra.Tool
                                 // example, "1,,2" yields members 1 and 2.
                                 if (!string.IsNullOrEmpty(MemberIDList[i]))
                                 {
-                                    Func.SubPersonInDepartment SubPersonInDepartment =
-                                        new Func.SubPersonInDepartment(MemberIDList[i], MemberNickNameList[i], phoneList[i], MemberRealNameList[i]);
+                                    Func.PersonInDepartment SubPersonInDepartment =
+                                        new Func.PersonInDepartment(MemberIDList[i], MemberNickNameList[i], phoneList[i], MemberRealNameList[i]);
                                     SubPersonInDepartment.img = global::solnotra.Properties.Resources.yong_hu_tou_xiang_xiao;
 
                                     SubCompanyStructure.MemberList.Add(SubPersonInDepartment);
