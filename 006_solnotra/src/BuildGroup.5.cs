@@ -17,13 +17,9 @@ using System.Net.NetworkInformation;
 using System.Web;
 
 
-using About;
-using ClicentChatMessages;
+using static solnotra.About;
 
-using out_putmessage;
 
-using InterManager;
-using WebSocketClient;
 
 using _CUSTOM_CONTROLS;
 
@@ -33,11 +29,8 @@ using OMCS.PacketType;
 using OMCS.Packets;
 using OMCS.ByteExtend;
 
-using static solnotra.OMCS_CLIENT;
 
-using solnotra.SetLocalInfoPanel;
 using _ChatPanel;
-using MultiForwardMsg;
 
 namespace solnotra
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using CL.IO.Zip;
 using CCWin1;
-using Log;
 
 
 namespace solnotra

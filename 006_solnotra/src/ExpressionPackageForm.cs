@@ -79,14 +79,14 @@ namespace solnotra
             for (int i = 1; i < 133; i++)
             {
                 string Tag = "_" + i.ToString();
-                Image img = solnotra.Properties.ExpressionPackage.ResourceManager.GetObject(Tag) as Image;
+                Image img = solnotra.Properties.Emoji.ResourceManager.GetObject(Tag) as Image;
 
                 ChatListExpressionItem item = new ChatListExpressionItem(Tag, "0", img);
                 expressionPackage1.Items.Add(item);
             }
 
-            pictureBox1.Image = solnotra.Properties.ExpressionPackage.emoji;
-            pictureBoxfavourite.Image = solnotra.Properties.ExpressionPackage.Favourite;
+            pictureBox1.Image = solnotra.Properties.Resources.emoji;
+            pictureBoxfavourite.Image = solnotra.Properties.Resources.Favourite;
             panelnoexpression.Visible = false;
 
             paneladd.Size = new System.Drawing.Size(210, 39);
@@ -142,7 +142,7 @@ namespace solnotra
             for (int i = 1; i < 133; i++)
             {
                 string Tag = "_" + i.ToString();
-                Image img = solnotra.Properties.ExpressionPackage.ResourceManager.GetObject(Tag) as Image;
+                Image img = solnotra.Properties.Emoji.ResourceManager.GetObject(Tag) as Image;
 
                 ChatListExpressionItem item = new ChatListExpressionItem(Tag, "0", img);
                 expressionPackage1.Items.Add(item);

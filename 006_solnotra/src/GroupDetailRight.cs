@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using solnotra.Tool;
 using _ChatPanel;
 using static solnotra.Func;
-using About;
+using static solnotra.About;
 using System.Drawing.Drawing2D;
 using System.Net.NetworkInformation;
 using AForge.Video.DirectShow;

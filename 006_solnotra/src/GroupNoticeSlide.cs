@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using _ChatPanel;
 using System.Security.Cryptography;
 using solnotra.CustomControl;
-using solnotra.FriendInfo;
 
 namespace solnotra
 {

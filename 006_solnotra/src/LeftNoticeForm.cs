@@ -15,7 +15,6 @@ using System.Net;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.IO;
-using About;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using MessageNoticeClickType = _ChatPanel.NewMessageNotice.NewMessageNotice.MessageNoticeClickType;
@@ -742,7 +741,7 @@ namespace solnotra
                 else
                 {
                     string filepath = Path.GetFileNameWithoutExtension(imgname);
-                    img = solnotra.Properties.ExpressionPackage.ResourceManager.GetObject(filepath) as Image;
+                    img = solnotra.Properties.Emoji.ResourceManager.GetObject(filepath) as Image;
                     if (img == null)
                     {
                         img = solnotra.Properties.Resources.tu_pian_yi_shi_xiao;

@@ -1,4 +1,3 @@
-using ChatBoard;
 using CCWin;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
@@ -6,8 +5,6 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using solnotra.Model;
 using solnotra.Tool;
 using static solnotra.Func;
-using IPC;
-using IPC.ObserverPattern;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

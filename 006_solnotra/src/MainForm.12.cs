@@ -20,9 +20,7 @@ using DevComponents.DotNetBar;
 using solnotra.Model;
 using solnotra.Tool;
 using static _CUSTOM_CONTROLS._ChatListBox;
-using XmlHelper = solnotra.Tool.XmlHelper;
 using DevComponents.DotNetBar.Controls;
-using solnotra.Myself;
 using solnotra.RightPanel;
 
 namespace solnotra
@@ -1220,7 +1218,7 @@ namespace solnotra
                         {
                             // temparg gathers the creator id and name and the latest notice, and
                             // carries them to the notice slide.
-                            Myself.About.ClickMoreItemEventArgs temparg = new Myself.About.ClickMoreItemEventArgs(Myself.About.ClickMoreType.OpenGroupNoticeSlide, "");
+                            About.ClickMoreItemEventArgs temparg = new About.ClickMoreItemEventArgs(About.ClickMoreType.OpenGroupNoticeSlide, "");
                             string url = Func.Search + "/memberProxy/zb/api/friend/myGroupFriends";
                             url = url + "/" + task.pubActId + "/" + Func.PersonInfo.memId;
 

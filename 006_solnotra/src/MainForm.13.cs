@@ -1,15 +1,11 @@
 using AForge.Controls;
 using CCWin;
 using CCWin.Json;
-using ChatBox;
-using ChatBox.Common;
 using CL.IO;
-using DataType;
-using solnotra.Control;
+using solnotra.DataType;
 using static solnotra.Func;
 using solnotra.Tool;
 using mibeDex;
-using HYLJWORK.Tcp;
 using Newtonsoft.Json.Linq;
 using OMCS.Packets.UserExpand;
 using System;
@@ -24,8 +20,7 @@ using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Data;
 using ThoughtWorks.QRCode.Codec.Util;
-using static ChatBox.Common.AyProperty;
-using XmlHelper;
+using static solnotra.XmlHelper;
 
 namespace solnotra
 {

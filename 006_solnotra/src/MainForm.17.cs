@@ -1,4 +1,3 @@
-using ChatBox;
 using CL.IO.Zip;
 using ESBasic;
 using ESBasic.Helpers;

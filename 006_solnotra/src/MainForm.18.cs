@@ -4,17 +4,15 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using solnotra.CustomControl;
-using XmlHelper;
+using static solnotra.XmlHelper;
 using solnotra.Properties;
 using CCWin;
 using System.Drawing;
 using System.IO.Pipes;
-using ExtensionMethods;
 
 using solnotra.RightPanel;
 using System.Collections.Concurrent;
 using System.Diagnostics;
-using Model;
 using solnotra.Tool;
 using System.Text;
 using Newtonsoft.Json;

@@ -4,11 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using MyNet.Common;
-using XmlHelper;
+using static solnotra.XmlHelper;
 using solnotra.Tool;
-using MyControls.FanweIMStyle;
-using solnotra.RemoteControl.Controller;
 using solnotra.Model;
 using CCWin1;
 namespace solnotra

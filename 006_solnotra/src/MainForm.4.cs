@@ -13,30 +13,21 @@ using solnotra.Tool;
 using System.Management;
 using CCWin.SkinClass;
 using static solnotra.Func;
-using solnotra.Tool.Encrypt;
 using DevComponents.DotNetBar;
 using System.Resources;
 using System.Reflection;
 using _ChatPanel;
 using Newtonsoft.Json;
 using System.Linq;
-using A_WebSocket;
 using solnotra.RightPanel;
 using NPinyin;
 using _CUSTOM_CONTROLS;
-using BMS;
 using System.Security.Cryptography;
-using AliOSS;
 using System.Data.SQLite;
-using MyLibrary;
 using System.Collections.Concurrent;
-using LowLevelKeyboard;
 using System.Media;
-using solnotra.RightPanel.MessageGroup;
-using solnotra.Tool.NotificationBox;
 using System.Security.Policy;
 using AxWMPLib;
-using ChatBox;
 
 namespace solnotra
 {

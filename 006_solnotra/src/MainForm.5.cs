@@ -1,5 +1,4 @@
 using solnotra.Properties;
-using solnotra.RightPanel.FriendChat;
 using solnotra.Tool;
 using Newtonsoft.Json.Linq;
 using System;

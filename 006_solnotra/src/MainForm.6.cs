@@ -1,12 +1,10 @@
 using Aliyun.OSS;
 using Aliyun.OSS.Common;
-using ChatBox;
 using CSkin;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using solnotra.Properties;
 using ESBasic.ObjectManagement.Managers;
-using HeadPortraitControl;
 using Newtonsoft.Json;
 using _ChatPanel;
 using System;
@@ -25,11 +23,8 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using static CCWin.QrCodeDlg;
-using static solnotra.Function.SocketReceFromServer;
-using static solnotra.SocketReceFromServerFunc;
 using static solnotra.Tool.XmlHelper3;
 using FuncLZL = solnotra.Func;
-using TinyUI = solnotra.Tool.TinyUI;
 
 namespace solnotra
 {

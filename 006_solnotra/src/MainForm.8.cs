@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using AliOss;
 using Newtonsoft.Json;
 using Aliyun.OSS;
 using solnotra;

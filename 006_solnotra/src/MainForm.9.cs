@@ -1,22 +1,14 @@
 using _ChatPanel;
 using AForge.Controls;
 using Aliyun.OSS;
-using BaiduMap.BaiduMapDemo;
-using ChatBox;
 using CSkin;
-using CTalk;
 using solnotra.RightPanel;
-using solnotra.SearchForm;
-using solnotra.SubForm;
 using solnotra.Tool;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using solnotra.Voice;
 using ESBasic.Loggers;
 using Newtonsoft.Json;
 using OMCS.Passive;
-using SearchFriend;
-using SearchGrouopCard;
 using SkinForm;
 using System;
 using System.Collections.Generic;
@@ -32,24 +24,8 @@ using File = System.IO.File;
 using http = OMCS.Passive.http;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
 using JsonSerializer = Newtonsoft.Json.JsonSerializer;
-using solnotra.RightPanel.Detail;
-using solnotra.RightPanel.Detail.FriendDetail;
-using solnotra.RightPanel.Detail.GroupDetail;
-using solnotra.RightPanel.Detail.OrganizationDetail;
-using MEC;
-using PanelControlManager;
-using PanelControlManager.BasicPanel;
-using PanelControlManager.ControlsPanel;
-using PanelControlManager.ShareEvent;
-using BaiduMap.BaiduMapEvent;
 using ESBasic.WinForm;
-using solnotra.Tool.TargetPrintWork;
-using solnotra.Tool.ScanTicketChecker;
 using System.Media;
-using solnotra.RightPanel.FastRestaurant;
-using solnotra.Tool.SoundPlaySDK;
-using solnotra.Tool.ShareFunction;
-using PanelControlManager.TicketPrintAll;
 
 namespace solnotra
 {

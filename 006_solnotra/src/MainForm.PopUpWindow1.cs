@@ -1,4 +1,3 @@
-using ChatBox;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -6,17 +5,14 @@ using System.Drawing;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using Tool;
+using solnotra.Tool;
 using static solnotra.Func;
-using static solnotra.Login;
 using static solnotra.MainForm;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolTip;
 using _CUSTOM_CONTROLS;
 using static _CUSTOM_CONTROLS._ChatListBox.ChatListItem;
 using System.Collections.Concurrent;
-using solnotra.CustomImageBox;
-using FireServer;
 using solnotra;
 using solnotra.RightPanel;
 using WebSocketSharp;
@@ -38,7 +34,6 @@ using Newtonsoft.Json.Linq;
 using DevComponents.DotNetBar;
 using System.Diagnostics.Eventing;
 using System.Reflection.Emit;
-using FireExpert;
 
 namespace solnotra
 {

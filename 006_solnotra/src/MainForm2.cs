@@ -14,12 +14,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using solnotra.JiuGongGe;
-using solnotra.ChatBox;
-using static solnotra.ChatBox._ChatLogPanel;
-using static solnotra.ChatBox.ChatForm1;
 using System.Collections.Concurrent;
-using ChatBox;
 
 namespace solnotra
 {

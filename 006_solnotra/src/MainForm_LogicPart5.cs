@@ -9,8 +9,6 @@ using System.Resources;
 using System.Runtime.Serialization.Formatters.Binary;
 using solnotra.RightPanel;
 using solnotra.Tool;
-using ChatBox.Model;
-using ChatBox;
 using Newtonsoft.Json.Linq;
 
 namespace solnotra

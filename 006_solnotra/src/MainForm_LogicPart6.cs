@@ -9,8 +9,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
 using solnotra.RightPanel;
-using ChatBox;
-using ChatBox.Model;
 using _CUSTOM_CONTROLS;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using static solnotra.Login;
+using static solnotra.SearchCompany;
 
 namespace solnotra
 {

@@ -29,6 +29,7 @@ using System.Diagnostics;
 
 using solnotra.Model;
 using CCWin1;
+using static solnotra.SearchCompany;
 
 namespace solnotra
 {

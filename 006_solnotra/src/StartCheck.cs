@@ -191,7 +191,7 @@ namespace solnotra
             // Starts at -1 so that a check which never sets it counts as unreachable. Any value
             // other than 1 ends here without touching GetVersion.
             int serveStatus=-1;
-            solnotra.Tool.InternetCheck.CheckServeStatus(ref serveStatus);
+            InternetCheck.CheckServeStatus(ref serveStatus);
             if (serveStatus!=1)
             {
                 return false;

@@ -1,7 +1,6 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
 using CCWin1;
-using DZLL;
 using static solnotra.Func;
 using System;
 using System.Collections.Generic;

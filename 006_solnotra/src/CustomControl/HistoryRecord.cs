@@ -1,4 +1,4 @@
-using About;
+using static solnotra.About;
 using solnotra.Tool;
 using System;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using solnotra.CustomControl;
+using static solnotra.SearchCompany;
 
 namespace solnotra.Login
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using solnotra.Model;
-using DataLayer;
+using static solnotra.SearchCompany;
 
 namespace solnotra.Login
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
-using solnotra.Common;
 
 namespace solnotra.RemoteControl
 {

@@ -7,16 +7,11 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using CL.IO.Zip;
-using solnotra.Global.ClientProxy;
 using solnotra.Tool;
-using solnotra.XMLHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SOLNOTRA9_0;
 using _CustomChatPanel;
-using solnotra.Global;
 using Oraycn.Service;
-using solnotra.RightPanel.LinmitTimeFormat;
 
 namespace solnotra.RightPanel
 {

@@ -1,4 +1,3 @@
-using solnotra.RightPanel._ChatPanel.Chatpanel11;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -8,10 +7,7 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using solnotra.Tool;
-using solnotra.RightPanel._ChatPanel.RelatedIssues;
 using System.Threading.Tasks;
-using solnotra.RightPanel._CustomChatPanel;
-using solnotra.RightPanel._ChatPanel;
 
 
 namespace solnotra.RightPanel

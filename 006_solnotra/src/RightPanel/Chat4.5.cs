@@ -518,7 +518,7 @@ namespace solnotra.RightPanel
             string s = this.richTextBox1.Text;
             if (ClickSend != null)
             {
-                solnotra.RightPanel.About.ClickMoreItemEventArgs arg =
+                solnotra.About.ClickMoreItemEventArgs arg =
                     new About.ClickMoreItemEventArgs(About.ClickMoreType.RobotChatTextChanged, "");
                 arg.companyid = this.companyid;
                 arg.robotid = this.robotid;

@@ -6,18 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using _ChatPanel;
 using _CustomChatPanel;
-using ChatVoice.APP.Command;
-using dataEntity;
-using solnotra.GlobalController;
-using solnotra.RightPanel.AutoSearch;
-using solnotra.RightPanel.RelatedIssues;
-using solnotraService;
-using MianBan.Business.Honer;
-using MianBan.Business.Vedio;
-using MianBan.CommandForm;
-using MianBan.GlobalProcessing;
-using MianBan.ST;
-using MianBan.TimePeriodVoice;
 using SkinForm;
 using SuperGrid;
 

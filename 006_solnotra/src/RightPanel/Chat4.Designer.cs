@@ -402,7 +402,7 @@ namespace solnotra.RightPanel
         {
             richTextBox1.Focus();
             if (this.ClickSend != null)
-                this.ClickSend(null, new solnotra.RightPanel.About.ClickMoreItemEventArgs(solnotra.RightPanel.About.ClickMoreType.MouseClick));
+                this.ClickSend(null, new solnotra.About.ClickMoreItemEventArgs(solnotra.About.ClickMoreType.MouseClick));
         }
         #endregion
 

@@ -257,7 +257,7 @@ namespace solnotra.RightPanel
                                     // Stickers come from the embedded expression resources and are
                                     // keyed by the file name without its extension. An unknown
                                     // name falls back to the broken-image picture.
-                                    sendimage = Properties.ExpressionPackage.ResourceManager.GetObject(tempexpression) as Image;
+                                    sendimage = Properties.Emoji.ResourceManager.GetObject(tempexpression) as Image;
                                     if (sendimage == null)
                                     {
                                         sendimage = Properties.Resources.tu_pian_yi_shi_xiao;

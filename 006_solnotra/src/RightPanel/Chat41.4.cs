@@ -1,13 +1,7 @@
 using _CustomChatPanel;
-using _ModelManager;
-using solnotra.Control;
-using solnotra.Helper;
-using solnotra.Language;
 using solnotra.Model;
-using solnotra.PBTools;
 using solnotra.Tool;
 using mibeDex;
-using ExtParserReleasePackage;
 using Microsoft.Win32.SafeHandles;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

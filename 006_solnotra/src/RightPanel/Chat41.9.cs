@@ -5,8 +5,7 @@ using System.IO;
 using System.Drawing;
 using solnotra.Tool;
 using System.ComponentModel;
-using solnotra.Util;
-using solnotra.About;
+using static solnotra.About;
 using System.Text.RegularExpressions;
 
 namespace solnotra.RightPanel

@@ -10,13 +10,11 @@ using System.Timers;
 using _ChatPanel.Chatpanel11;
 using _ChatPanel.RelatedIssues;
 using solnotra.Tool;
-using memo;
 using CSkin;
 using mibeDex;
 using _CustomChatPanel;
 using solnotra.CustomControl;
 using solnotra.ScreenCapture;
-using solnotra.CustomForm;
 namespace solnotra.RightPanel
 {
     public partial class Chat41 : UserControl

@@ -1,8 +1,7 @@
-using ConstructPara;
+using static solnotra.ConstructPara;
 using DevComponents.DotNetBar.SuperGrid;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using OSSTool;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -12,8 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using VideoOffice;
-using 徐波tool;
 
 namespace solnotra.RightPanel
 {

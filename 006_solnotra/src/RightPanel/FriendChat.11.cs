@@ -1,7 +1,4 @@
 using _ChatPanel;
-using _ChatPanel.WindowServices;
-using ChatBox;
-using ChatBox.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

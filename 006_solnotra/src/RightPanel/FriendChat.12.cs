@@ -3,7 +3,7 @@ namespace solnotra.RightPanel
     using _ChatPanel;
     using _ChatPanel.Chatpanel11;
     using _CUSTOM_CONTROLS;
-    using About;
+    using static solnotra.About;
     using AForge.Video.DirectShow;
     using AxWMPLib;
     using DevComponents.DotNetBar;

@@ -1,14 +1,6 @@
 using solnotra.CustomControl;
-using solnotra.DAO;
-using solnotra.Function;
-using solnotra.Function.Printscreen;
-using solnotra.Panel;
 using solnotra.Properties;
-using solnotra.RightPanel._ChatPanel;
-using solnotra.RightPanel._ChatPanel.Chatpanel11;
-using solnotra.RightPanel._ChatPanel.Control;
 using solnotra.Tool;
-using solnotra.Tool.SQlite;
 using JustLib.Controls;
 using Newtonsoft.Json;
 using System;

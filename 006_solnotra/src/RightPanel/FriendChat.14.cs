@@ -9,11 +9,9 @@ using solnotra.CustomControl;
 using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
-using solnotra.Stock;
 using Aliyun.OSS;
 using OMCS.API;
 using ThoughtWorks.QRCode.Codec;
-using solnotra.WangLiu;
 using DevComponents.DotNetBar;
 using System.Media;
 using solnotra.Properties;
@@ -190,7 +188,7 @@ namespace solnotra.RightPanel
             }
             else
             {
-                Image img = Properties.ExpressionPackage.ResourceManager.GetObject(ID) as Image;
+                Image img = Properties.Emoji.ResourceManager.GetObject(ID) as Image;
                 if (img != null)
                 {
                     // Built-in emoticons are inserted under the name id + ".gif", with an empty

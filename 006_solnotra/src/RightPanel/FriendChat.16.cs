@@ -1,6 +1,3 @@
-using solnotra.DataBase;
-using solnotra.Domain.FriendChat;
-using solnotra.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

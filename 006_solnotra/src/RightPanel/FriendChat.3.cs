@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using solnotra.Tool;
 using System.IO;
-using solnotra.Tool.Web;
-using solnotra.Tool.AliOss;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 using _CustomChatPanel;
@@ -14,11 +12,7 @@ using _ChatPanel.Chatpanel11;
 using solnotra.Properties;
 using _ChatPanel.ResourceTool;
 using solnotra.CustomControl;
-using solnotra.PanelForSend;
-using solnotra.Tool.IP;
 using _ChatPanel;
-using _ChatPanel.Chatpanel11.Chatpanel.Faceqq;
-using _ChatPanel.Chatpanel11.Chatpanel.ToolForm;
 
 
 namespace solnotra.RightPanel

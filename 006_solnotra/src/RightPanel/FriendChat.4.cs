@@ -12,23 +12,18 @@ using System.Windows.Forms.VisualStyles;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using ESBasic.Net;
-using ShareLib;
 using ESBasic;
 using ESBasic.Network;
 using System.Management;
-using ChatBox;
 using System.Security.Cryptography;
 using ChnCharInfo;////汉字转换成拼音
-using solnotra.FriendChat.MessageShow;
 using DevComponents.DotNetBar;
-using solnotra.FriendChat;
 using System.Net.Sockets;
 using Aliyun;
 using AForge.Video.DirectShow;
 using ThoughtWorks.QRCode.Codec;
 using System.Media;
 using AxWMPLib;
-using Control = ShareLib.Control;
 using ChatListItem11 = _ChatPanel.Chatpanel11.ChatListItem11;
 using MessageType = _ChatPanel.Chatpanel11.ChatListItem11.MessageType;
 

@@ -1,4 +1,4 @@
-using ConstructPara;
+using static solnotra.ConstructPara;
 using solnotra.Properties;
 using Newtonsoft.Json;
 using System;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using AForge.Video.DirectShow;
-using ChatBox;
 using static solnotra.CustomControl.ScreenShotControl;
 using solnotra.CustomControl;
 using solnotra.Properties;

@@ -16,7 +16,6 @@ using System.Management;
 using OMCS.Passive;
 using OMCS.Networking;
 using solnotra.RightPanel;
-using Utils.UI;
 using CCWin;
 using CCWin.Win32.Const;
 using CCWin.Win32;
@@ -27,7 +26,6 @@ using Aliyun.OSS.Util;
  
 using MessageBox = System.Windows.Forms.MessageBox;
 using PowerPacker;
-using solnotra.Talking_Message_Window;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 using OMCS.Messaging;

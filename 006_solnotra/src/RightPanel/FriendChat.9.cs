@@ -7,7 +7,7 @@ using System.Reflection;
 using System.IO;
 using _ChatPanel;
 using _ChatPanel.ResourceTool;
-using ConstructPara;
+using static solnotra.ConstructPara;
 using _ChatPanel.Chatpanel11;
 using _CustomChatPanel._ChatPanel11;
 using solnotra.Tool;
@@ -227,7 +227,7 @@ namespace solnotra.RightPanel
                             else
                             {
                                 string pickname1 = System.IO.Path.GetFileNameWithoutExtension(pickname);
-                                tmpheadimage = Properties.ExpressionPackage.ResourceManager.GetObject(pickname1) as Image;
+                                tmpheadimage = Properties.Emoji.ResourceManager.GetObject(pickname1) as Image;
                                 if (tmpheadimage == null)
                                 {
                                     tmpheadimage = Properties.Resources.tu_pian_yi_shi_xiao;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
 using Newtonsoft.Json.Linq;
-using solnotra.RightPanel.UnDock;
 using System.Management;
 using _ChatPanel;
 using _CustomChatPanel;

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using _ChatPanel.Chatpanel11;
-using ConstructPara;
+using static solnotra.ConstructPara;
 using Newtonsoft.Json;
 
 #endregion

@@ -6,26 +6,17 @@ using System.IO;
 using System.Media;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using solnotra.Img;
 using System.Linq;
 using solnotra.Properties;
 using AxWMPLib;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using _ChatPanel.ChatListRoll;
 using _ChatPanel;
-using _ChatPanel.ChatListRoll.ChatBox;
 using _ChatPanel.RelatedIssues;
-using solnotra.DataManager;
-using _CustomChatPanel._ChatPanel11.ChatListRoll.ChatBox;
 using OMCS.Passive;
-using solnotra.RightPanel.ChildPanel;
 using solnotra.Tool;
-using _CUSTOM_CONTROLS.ScreenShot;
 using System.Timers;
 using System.Drawing.Imaging;
-using solnotra.RightPanel.Handle;
-using solnotra.RightPanel.AddElements.Struct;
 
 namespace solnotra.RightPanel
 {

@@ -1,12 +1,8 @@
 using _ChatPanel.Chatpanel11;
 using _CUSTOM_CONTROLS;
 using DevComponents.DotNetBar;
-using solnotra.Multioutput;
-using solnotra.Popforms;
 using solnotra.Properties;
-using solnotra.RightPanel.RobotChatData;
 using solnotra.Tool;
-using solnotra.TreeData;
 using mibeDex;
 using Newtonsoft.Json;
 using SkinForm;

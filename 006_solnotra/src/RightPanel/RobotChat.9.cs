@@ -1,10 +1,8 @@
 #region using
 
 using solnotra.CustomControl;
-using solnotra.Panel;
 using solnotra.ScreenCapture;
 using solnotra.Tool;
-using solnotra.Voice;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Data;
 using System.Windows.Forms;
-using dataencry;
 using System.Management;
 using solnotra.Tool;
 

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using solnotra.Module;
 using ESBasic.Security;
-using Modle;
-using solnotra.Controls;
 using System.Data;
 using System.Data.SQLite;
 
 namespace solnotra.Tool
 {
-	public static class XmlHelper4
+	public static partial class XmlHelper4
 	{	
 		//退出群时删除此群的聊天条目
 		public static void ExitGroup(string tabelname,databasetool database,string memid)

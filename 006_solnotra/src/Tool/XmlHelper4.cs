@@ -1,5 +1,4 @@
 using solnotra.Tool;
-using solnotra.Tool.JSON;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,8 +6,6 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Telrono.Chat;
-using Telrono.Chat.Model;
 
 namespace solnotra.Tool
 {
@@ -18,7 +15,7 @@ namespace solnotra.Tool
     /// Emoji.txt. The public entry points take XmlHelper.m_Object, and so do the helpers they call.
     /// C# locks are re-entrant, so taking the lock again on the same thread does not block.
     /// </summary>
-    public static class XmlHelper4
+    public static partial class XmlHelper4
     {
         #region 判断有没有该表的方法
         /// <summary>

@@ -1,6 +1,5 @@
 namespace _ChatPanel.Chatpanel11
 {
-    using Chatpanel;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -8,11 +7,8 @@ namespace _ChatPanel.Chatpanel11
     using System.Windows.Forms;
     using System.Drawing.Imaging;
     using System.Drawing.Drawing2D;
-    using DBManage;
     using System.IO;
     using ResourceTool;
-    using DBTools.DBService;
-    using MImageCommon = MImageCommon;
     using _CustomChatPanel;
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using _ChatPanel;
 using _ChatPanel.ResourceTool;
-using _ChatPanel.Tool;
 
 namespace _ChatPanel.NewMessageNotice
 {
