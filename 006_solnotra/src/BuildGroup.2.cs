@@ -14,7 +14,7 @@ namespace solnotra
     /// <summary>
     /// 建群
     /// </summary>
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         /// <summary>
         /// 显示人员列表（专家、外部联系人等），并在首行加入全选项

@@ -10,7 +10,7 @@ namespace solnotra
     /// <summary>
     /// BuildGroup 的摘要说明
     /// </summary>
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         /// <summary>
         /// 选择或取消一篮时

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using CCWin;
-using CCSkin;
 using CCWin.SkinControl;
 using CCWin.SkinClass;
 using System.Runtime.Serialization.Json;
@@ -29,9 +28,7 @@ using _CUSTOM_CONTROLS;
 
 using solnotra.CustomControl;
 
-using OMCS.PacketType;
 using OMCS.Packets;
-using OMCS.ByteExtend;
 
 using static solnotra.OMCS_CLIENT;
 

@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 
 namespace solnotra
 {
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         
         /// <summary>

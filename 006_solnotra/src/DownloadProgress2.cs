@@ -6,13 +6,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using CL.IO.Zip;
-using CCWin1;
+using CCWin;
 using Log;
 
 
 namespace solnotra
 {
-    public partial class DownloadProgress2 : CCWin1.SkinMain
+    public partial class DownloadProgress2 : CCWin.SkinMain
     {
         public class DownloadFileInfo
         {

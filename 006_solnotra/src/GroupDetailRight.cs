@@ -18,7 +18,7 @@ using System.Collections.Concurrent;
 
 namespace solnotra
 {
-    public class GroupDetailRight : CCWin1.SkinMainSingle
+    public class GroupDetailRight : CCWin.SkinMainSingle
     {
         private string OnlyManager1 = "";
         private string GroupTop1 = "";

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace solnotra
 {
-    public partial class ListGroupMember : CCWin1.SkinMain
+    public partial class ListGroupMember : CCWin.SkinMain
     {
         /// <summary>
         /// Created only when the pop-up opens in loading mode. The update methods skip the

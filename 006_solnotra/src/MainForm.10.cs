@@ -3,7 +3,6 @@ using Aliyun.OSS.Common;
 using AxWMPLib;
 using CCWin;
 using solnotra.Tool;
-using ESBasic.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

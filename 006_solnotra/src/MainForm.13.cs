@@ -1,6 +1,5 @@
 using AForge.Controls;
 using CCWin;
-using CCWin.Json;
 using ChatBox;
 using ChatBox.Common;
 using CL.IO;
@@ -12,7 +11,6 @@ using solnotra.Tool;
 using mibeDex;
 using HYLJWORK.Tcp;
 using Newtonsoft.Json.Linq;
-using OMCS.Packets.UserExpand;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,8 +21,6 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 using static ChatBox.Common.AyProperty;
 using XmlHelper;
 

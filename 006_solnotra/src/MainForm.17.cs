@@ -1,8 +1,6 @@
 using ChatBox;
 using CL.IO.Zip;
 using ESBasic;
-using ESBasic.Helpers;
-using ESBasic.ObjectManagement.Managers;
 using static Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

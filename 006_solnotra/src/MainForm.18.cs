@@ -21,7 +21,6 @@ using Newtonsoft.Json;
 using _CUSTOM_CONTROLS;
 
 using System.Reflection;
-using ESBasic.Helpers;
 namespace solnotra
 {
     public partial class MainForm : CCWin.SkinMain

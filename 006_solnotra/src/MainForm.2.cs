@@ -10,7 +10,7 @@ using solnotra.Tool;
 using MyControls.FanweIMStyle;
 using solnotra.RemoteControl.Controller;
 using solnotra.Model;
-using CCWin1;
+using CCWin;
 namespace solnotra
 {
     public partial class MainForm : SkinMain

@@ -1,9 +1,8 @@
 using Aliyun.OSS;
 using AxWMPLib;
-using CCWin1;
+using CCWin;
 using DevComponents.DotNetBar;
 using ESBasic;
-using ESBasic.Loggers;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
 using System;

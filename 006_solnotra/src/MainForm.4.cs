@@ -22,7 +22,6 @@ using Newtonsoft.Json;
 using System.Linq;
 using A_WebSocket;
 using solnotra.RightPanel;
-using NPinyin;
 using _CUSTOM_CONTROLS;
 using BMS;
 using System.Security.Cryptography;

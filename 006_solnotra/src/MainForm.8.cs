@@ -18,8 +18,6 @@ using ESBasic;
 using OMCS.Passive;
 using ThoughtWorks.QRCode.Codec;
 using solnotra.Model;
-using OMCS.Network;
-using OMCS.Network.Tcp;
 namespace solnotra
 {
     public partial class MainForm : CCWin.SkinMain

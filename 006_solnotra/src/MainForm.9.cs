@@ -3,7 +3,6 @@ using AForge.Controls;
 using Aliyun.OSS;
 using BaiduMap.BaiduMapDemo;
 using ChatBox;
-using CSkin;
 using CTalk;
 using solnotra.RightPanel;
 using solnotra.SearchForm;
@@ -12,12 +11,10 @@ using solnotra.Tool;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using solnotra.Voice;
-using ESBasic.Loggers;
 using Newtonsoft.Json;
 using OMCS.Passive;
 using SearchFriend;
 using SearchGrouopCard;
-using SkinForm;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -29,7 +26,6 @@ using System.Windows.Forms;
 using static solnotra.Func;
 using Encoder = System.Drawing.Imaging.Encoder;
 using File = System.IO.File;
-using http = OMCS.Passive.http;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
 using JsonSerializer = Newtonsoft.Json.JsonSerializer;
 using solnotra.RightPanel.Detail;
@@ -42,7 +38,6 @@ using PanelControlManager.BasicPanel;
 using PanelControlManager.ControlsPanel;
 using PanelControlManager.ShareEvent;
 using BaiduMap.BaiduMapEvent;
-using ESBasic.WinForm;
 using solnotra.Tool.TargetPrintWork;
 using solnotra.Tool.ScanTicketChecker;
 using System.Media;
@@ -53,7 +48,7 @@ using PanelControlManager.TicketPrintAll;
 
 namespace solnotra
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region   网络功能
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Net.Sockets;
 using System.Resources;
-using CSkin;
 using Aliyun.OSS;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;

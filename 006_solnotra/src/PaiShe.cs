@@ -3,7 +3,7 @@ namespace solnotra
     using AForge.Controls;
     using AForge.Video;
     using AForge.Video.DirectShow;
-    using CCWin1;
+    using CCWin;
     using solnotra.CustomControl;
     using solnotra.Properties;
     using System;

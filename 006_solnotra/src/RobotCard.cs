@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CCWin1;
+using CCWin;
 using _ChatPanel.PersonCard;
 namespace solnotra
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using System.IO.Packaging;
 using solnotra.CustomControl;
 using solnotra.Properties;
 using Newtonsoft.Json.Linq;

@@ -6,7 +6,7 @@ using solnotra.Properties;
 
 namespace solnotra
 {
-    public class SearchCompany:CCWin1.SkinMain
+    public class SearchCompany:CCWin.SkinMain
     {
         public delegate void delegateSearchClick(object sender, About.ClickMoreItemEventArgs e);
         public event delegateSearchClick SearchClick;

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CCWin1;
+using CCWin;
 using System.IO;
 
 namespace solnotra

@@ -11,12 +11,10 @@ using System.Windows.Forms;
 using solnotra.Tool;
 using System.IO;
 using OMCS.Passive;
-using OMCS.Exceptions;
 using ThoughtWorks.QRCode.Codec;
 using AxWMPLib;
 using System.Timers;
 using Newtonsoft.Json;
-using ESBasic.CodeTimer;
 using solnotra.Login;
 using solnotra.CustomControl;
 using ESBasic;
@@ -28,11 +26,10 @@ using solnotra.DataType;
 using System.Diagnostics;
 
 using solnotra.Model;
-using CCWin1;
 
 namespace solnotra
 {
-    public partial class SolnotraLogin:CCWin1.SkinMain
+    public partial class SolnotraLogin:CCWin.SkinMain
     {
       
         ///第一个显示提示框

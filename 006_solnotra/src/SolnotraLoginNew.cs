@@ -19,7 +19,7 @@ using solnotra.Model;
 
 namespace solnotra
 {
-    public partial class SolnotraLoginNew : CCWin1.SkinMain
+    public partial class SolnotraLoginNew : CCWin.SkinMain
     {
         #region 全局变量
 

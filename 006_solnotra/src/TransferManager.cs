@@ -1,6 +1,6 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
-using CCWin1;
+using CCWin;
 using DZLL;
 using Func;
 using System;

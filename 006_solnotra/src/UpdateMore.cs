@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CCWin1;
+using CCWin;
 using System.IO;
 using System.Security.AccessControl;
 

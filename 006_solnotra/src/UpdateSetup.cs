@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace solnotra
 {
-	public class UpdateSetup : CCWin1.SkinMain
+	public class UpdateSetup : CCWin.SkinMain
 	{
 		private string[] updateitem;
 

@@ -22,7 +22,7 @@ namespace solnotra
     /// Sign-in window for account-number login. The real password never lives in the visible box:
     /// it is kept in the password field while the box shows one '*' per character.
     /// </summary>
-    public class solnotraInputForm : CCWin1.SkinMain
+    public class solnotraInputForm : CCWin.SkinMain
     {
         /// <summary>
         /// Steps of the avatar animation that timer1 plays while a login request is pending. Down

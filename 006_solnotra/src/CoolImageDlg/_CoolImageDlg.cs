@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Forms;
-using System.Windows.Threading;
 using System.Runtime.InteropServices;
 
 namespace CoolImageDlg

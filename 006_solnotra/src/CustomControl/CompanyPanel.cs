@@ -1,4 +1,4 @@
-using CCWin1;
+using CCWin;
 using System;
 using System.Collections.Generic;
 using _ChatPanel.PhoneCombox;

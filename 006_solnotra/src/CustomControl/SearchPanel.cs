@@ -10,7 +10,7 @@ namespace solnotra.CustomControl
     /// load failure. Every Add* method clears panel1 first, so only one view is on screen at a
     /// time.
     /// </summary>
-    public class SearchPanel : CCWin1.SkinMain
+    public class SearchPanel : CCWin.SkinMain
     {
 
         //自定义的ShowStatus 状态

@@ -15,7 +15,6 @@ using Newtonsoft.Json.Linq;
 using SOLNOTRA9_0;
 using _CustomChatPanel;
 using solnotra.Global;
-using Oraycn.Service;
 using solnotra.RightPanel.LinmitTimeFormat;
 
 namespace solnotra.RightPanel

@@ -18,7 +18,6 @@ using MianBan.CommandForm;
 using MianBan.GlobalProcessing;
 using MianBan.ST;
 using MianBan.TimePeriodVoice;
-using SkinForm;
 using SuperGrid;
 
 namespace solnotra.RightPanel {

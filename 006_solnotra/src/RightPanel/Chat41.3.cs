@@ -14,7 +14,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Data.SQLite;
 using System.Runtime.Remoting;
-using System.Windows.Input;
 using System.Media;
 using solnotra.Tool;
 using _CUSTOM_CONTROLS;

@@ -18,7 +18,6 @@ using System.Windows.Forms;
 using solnotra.CustomControl;
 using solnotra.Properties;
 using solnotra.Tool;
-using ESBasic.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Timer = System.Timers.Timer;

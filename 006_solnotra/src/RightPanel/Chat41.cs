@@ -11,7 +11,6 @@ using _ChatPanel.Chatpanel11;
 using _ChatPanel.RelatedIssues;
 using solnotra.Tool;
 using memo;
-using CSkin;
 using mibeDex;
 using _CustomChatPanel;
 using solnotra.CustomControl;

@@ -12,10 +12,6 @@ namespace solnotra.RightPanel
     using solnotra.Properties;
     using solnotra.Tool;
     using ESBasic;
-    using ESBasic.ObjectManagement;
-    using ESBasic.Security;
-    using ESBasic.Threading;
-    using ESBasic.Win;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
@@ -32,8 +28,6 @@ namespace solnotra.RightPanel
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using ThoughtWorks.QRCode.Codec;
-    using ThoughtWorks.QRCode.Codec.Data;
-    using ThoughtWorks.QRCode.Codec.Util;
 
     public partial class FriendChat : UserControl
     {

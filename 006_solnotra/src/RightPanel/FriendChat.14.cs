@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using OMCS.StockFile;
 using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
@@ -11,7 +10,6 @@ using _CustomChatPanel;
 using _ChatPanel;
 using solnotra.Stock;
 using Aliyun.OSS;
-using OMCS.API;
 using ThoughtWorks.QRCode.Codec;
 using solnotra.WangLiu;
 using DevComponents.DotNetBar;

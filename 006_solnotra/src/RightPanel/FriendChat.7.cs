@@ -14,23 +14,17 @@ using System.Drawing.Imaging;
 
 using System.Management;
 using OMCS.Passive;
-using OMCS.Networking;
 using solnotra.RightPanel;
 using Utils.UI;
 using CCWin;
-using CCWin.Win32.Const;
-using CCWin.Win32;
-using OMCS.Api;
 using DevComponents.DotNetBar.Controls;
 using solnotra.Tool;
-using Aliyun.OSS.Util;
  
 using MessageBox = System.Windows.Forms.MessageBox;
 using PowerPacker;
 using solnotra.Talking_Message_Window;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
-using OMCS.Messaging;
 
 namespace solnotra.RightPanel
 {

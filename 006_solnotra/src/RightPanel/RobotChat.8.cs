@@ -9,7 +9,6 @@ using solnotra.Tool;
 using solnotra.TreeData;
 using mibeDex;
 using Newtonsoft.Json;
-using SkinForm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,10 +1,5 @@
 using System.Windows;
-using System.Windows.Interop;
-using System.Windows.Threading;
 using System.Xml.Serialization;
-using System.Windows.Ink;
-using System.Windows.Controls;
-using System.Windows.Media.Animation;
 
 using solnotra;
 using solnotra.ScreenCapture;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using solnotra.Module;
-using ESBasic.Security;
 using Modle;
 using Func = solnotra.Module.Func;
 using solnotra.Controls;
