@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using CCWin1;
+using CCWin;
 
 namespace OpenMap
 {
@@ -113,6 +113,9 @@ namespace OpenMap
 		{
 			try
 			{
+				// The point is handed to the map first, so a failing mouse hook below does not
+				// leave the map without it.
+				bMapControl1.Set(CurrentPoint, posname);
 				base.WindowState = FormWindowState.Maximized;
 				// The hook is static and shared, so it is only installed once; the handler is
 				// added on every Load.
@@ -121,7 +124,6 @@ namespace OpenMap
 					MouseHook.StartHook();
 				}
 				MouseHook.OnMouseActivity += mouse_OnMouseActivity;
-				bMapControl1.Set(CurrentPoint, posname);
 			}
 			catch
 			{

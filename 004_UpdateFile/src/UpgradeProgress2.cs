@@ -1,4 +1,4 @@
-using CCWin1;
+using CCWin;
 using System;
 using System.IO;
 using System.Threading;
@@ -177,7 +177,8 @@ namespace UpdateFile
                     while (readn <= FormerOpen.Length - SectSize)
                     {
                         hasread = FormerOpen.Read(FileByte, 0, SectSize);//返回实际读取
-                        FormerOpen.Flush();//清用来读取的流缓存区的数据
+                        // No Flush of the read stream between reads: under Mono it drops the read-ahead
+                        // buffer without moving back, and the next Read skips data.
                         ToFileOpen.Write(FileByte, 0, SectSize);
                         ToFileOpen.Flush();//清用来写入的流缓存区的数据
                         //设置指针的位置，当原文件读还没有读完成时，待完成的文件指针应该与原文件指针一致
@@ -256,7 +257,7 @@ namespace UpdateFile
                 for (int i = 0; i < AllFile.Count; i++)
                 {
                     string file = AllFile[i];
-                    string fileparentcontainer = file.Substring(0, file.LastIndexOf(@"\"));
+                    string fileparentcontainer = Path.GetDirectoryName(file);
                     int index = fileparentcontainer.LastIndexOf(FileName);
                     string pathbeforfilename = file.Substring(0, index);
                     int start = index + FileName.Length + 1;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar.Controls
 {
-    public class TextBoxX : TextBox
+    public partial class TextBoxX : TextBox
     {
     }
 }
