@@ -43,6 +43,7 @@ namespace Aliyun.OSS
             Stream content = putObjectRequest.Content;
             long total = content.CanSeek ? content.Length - content.Position : -1;
             string path = ObjectPath(putObjectRequest.BucketName, putObjectRequest.Key);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             string temp = path + "." + Guid.NewGuid().ToString("N");
             using (FileStream target = File.Create(temp))
             {
@@ -133,6 +134,7 @@ namespace Aliyun.OSS
                 partPaths.Add(partPath);
             }
             string path = ObjectPath(completeMultipartUploadRequest.BucketName, completeMultipartUploadRequest.Key);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             string temp = path + "." + Guid.NewGuid().ToString("N");
             using (FileStream target = File.Create(temp))
             {
@@ -156,7 +158,6 @@ namespace Aliyun.OSS
             {
                 path = Path.Combine(path, name);
             }
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
             return path;
         }
 
