@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 
 namespace solnotra
 {
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         
         /// <summary>

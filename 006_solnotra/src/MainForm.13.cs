@@ -1,13 +1,11 @@
 using AForge.Controls;
 using CCWin;
-using CCWin.Json;
 using CL.IO;
 using solnotra.DataType;
 using static solnotra.Func;
 using solnotra.Tool;
 using mibeDex;
 using Newtonsoft.Json.Linq;
-using OMCS.Packets.UserExpand;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,8 +16,6 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 using static solnotra.XmlHelper;
 
 namespace solnotra

@@ -7,7 +7,7 @@ using System.IO;
 using static solnotra.XmlHelper;
 using solnotra.Tool;
 using solnotra.Model;
-using CCWin1;
+using CCWin;
 namespace solnotra
 {
     public partial class MainForm : SkinMain

@@ -20,7 +20,6 @@ using _ChatPanel;
 using Newtonsoft.Json;
 using System.Linq;
 using solnotra.RightPanel;
-using NPinyin;
 using _CUSTOM_CONTROLS;
 using System.Security.Cryptography;
 using System.Data.SQLite;

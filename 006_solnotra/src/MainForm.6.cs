@@ -1,10 +1,8 @@
 using Aliyun.OSS;
 using Aliyun.OSS.Common;
-using CSkin;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using solnotra.Properties;
-using ESBasic.ObjectManagement.Managers;
 using Newtonsoft.Json;
 using _ChatPanel;
 using System;
@@ -22,7 +20,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using static CCWin.QrCodeDlg;
 using static solnotra.Tool.XmlHelper3;
 using FuncLZL = solnotra.Func;
 

@@ -1,15 +1,12 @@
 using _ChatPanel;
 using AForge.Controls;
 using Aliyun.OSS;
-using CSkin;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using ESBasic.Loggers;
 using Newtonsoft.Json;
 using OMCS.Passive;
-using SkinForm;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,15 +18,13 @@ using System.Windows.Forms;
 using static solnotra.Func;
 using Encoder = System.Drawing.Imaging.Encoder;
 using File = System.IO.File;
-using http = OMCS.Passive.http;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
 using JsonSerializer = Newtonsoft.Json.JsonSerializer;
-using ESBasic.WinForm;
 using System.Media;
 
 namespace solnotra
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region   网络功能
 

@@ -10,7 +10,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using ESBasic.Network;
 using System.Text.RegularExpressions;
 using OMCS.Passive;
 using Newtonsoft.Json.Linq;

@@ -11,7 +11,6 @@ using solnotra.Tool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using _CustomChatPanel;
-using Oraycn.Service;
 
 namespace solnotra.RightPanel
 {

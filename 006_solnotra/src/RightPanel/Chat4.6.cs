@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using _ChatPanel;
 using _CustomChatPanel;
-using SkinForm;
 using SuperGrid;
 
 namespace solnotra.RightPanel {

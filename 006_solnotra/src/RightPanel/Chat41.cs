@@ -10,7 +10,6 @@ using System.Timers;
 using _ChatPanel.Chatpanel11;
 using _ChatPanel.RelatedIssues;
 using solnotra.Tool;
-using CSkin;
 using mibeDex;
 using _CustomChatPanel;
 using solnotra.CustomControl;

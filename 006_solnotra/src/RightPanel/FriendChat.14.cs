@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using OMCS.StockFile;
 using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
@@ -10,7 +9,6 @@ using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
 using Aliyun.OSS;
-using OMCS.API;
 using ThoughtWorks.QRCode.Codec;
 using DevComponents.DotNetBar;
 using System.Media;

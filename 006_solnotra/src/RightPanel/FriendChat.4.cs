@@ -11,9 +11,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using ESBasic.Net;
 using ESBasic;
-using ESBasic.Network;
 using System.Management;
 using System.Security.Cryptography;
 using ChnCharInfo;////汉字转换成拼音

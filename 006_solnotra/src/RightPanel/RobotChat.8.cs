@@ -5,7 +5,6 @@ using solnotra.Properties;
 using solnotra.Tool;
 using mibeDex;
 using Newtonsoft.Json;
-using SkinForm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ESBasic.Security;
 using System.Data;
 using System.Data.SQLite;
 
