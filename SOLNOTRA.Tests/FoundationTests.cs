@@ -20,10 +20,9 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
-        public void PushedMessageTakesItsKindAndRobotFromStandby1()
+        public void PushedMessageKeepsItsKindAndTheModuleItCameFrom()
         {
-            // The alarm push the main window itself shows (MainForm.20.cs).
-            string push = "{\"info\":\"\",\"params\":{\"context\":101756,\"msgs\":{\"avatar\":\"null\",\"content\":\"报警模块自动发送\",\"msgId\":\"2026-12-13 10:00:00\",\"msgType\":\"2\",\"ndisturb\":-1,\"recver\":\"100010\",\"sender\":\"900030643\",\"standby1\":\"{\\\"mId\\\":\\\"a26\\\",\\\"mName\\\":\\\"智能工业服务\\\",\\\"robotName\\\":\\\"告警机器人\\\",\\\"type\\\":\\\"8\\\"}\"}},\"state\":0}";
+            string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 10:00:00.000\",\"msgType\":\"2\",\"sender\":\"900030643\",\"recver\":\"100010\",\"content\":\"报警\",\"ndisturb\":-1,\"standby1Type\":\"8\",\"standby1\":\"{\\\"mId\\\":\\\"a26\\\",\\\"mName\\\":\\\"智能工业服务\\\",\\\"robotName\\\":\\\"告警机器人\\\"}\"}}}";
             Func.SendNewMessage message = null;
             Func.OnMessageHandle(push, ref message, null);
             Assert.Equal(2, message.msgType);

@@ -48,7 +48,7 @@ namespace solnotra.DataType
     }
 
     /// <summary>
-    /// 成员资料（getMemberByKey 等的应答）：p 为显示企业号，s 为显示手机，sp 为企业号
+    /// 成员资料：getMemberByKey 的应答 {error, result: [成员]}；p 为企业号，s 为是否显示手机，sp 为特别关注
     /// </summary>
     public class MemberInfo
     {
@@ -68,7 +68,9 @@ namespace solnotra.DataType
 
         public MemberInfo(string message)
         {
-            JToken m = Func.JsonParams(JObject.Parse(message));
+            JObject o = JObject.Parse(message);
+            JArray result = o["result"] as JArray;
+            JToken m = result != null && result.Count > 0 ? result[0] : Func.JsonParams(o);
             memId = Func.JsonValue(m, "memId");
             name = Func.JsonValue(m, "name");
             note = Func.JsonValue(m, "note");

@@ -702,12 +702,12 @@ namespace solnotra
                 mokuaiid = JsonValue(o, "mokuaiid");
                 mokuainame = JsonValue(o, "mokuainame");
                 standby1 = JsonValue(o, "standby1");
+                Standby1Type = JsonValue(o, "standby1Type");
                 ndisturb = JsonValue(o, "ndisturb");
-                // standby1 为 JSON 文本：type 为消息的细分类型，mId/mName/robotName 为模块和机器人
+                // standby1 为 JSON 文本，其中 mId/mName/robotName 为发来消息的模块和机器人
                 try
                 {
                     JObject standby = JObject.Parse(standby1);
-                    Standby1Type = JsonValue(standby, "type");
                     mokuaiid = JsonValue(standby, "mId");
                     mokuainame = JsonValue(standby, "mName");
                     robotname = JsonValue(standby, "robotName");

@@ -9,6 +9,7 @@ using System.Net;
 using System.Windows.Forms;
 using _ChatPanel.ResourceTool;
 using Microsoft.Win32;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using solnotra.Tool;
 
@@ -385,14 +386,25 @@ namespace solnotra
             return JsonList<EnterpriseCard>(result);
         }
 
+        /// <summary>
+        /// 好友列表：每个好友是一份成员资料（同 getMemberByKey），按成员资料建好友的方式建成 MyFriendInfo
+        /// </summary>
         public static List<MyFriendInfo> MyFriend(string result)
         {
-            return JsonList<MyFriendInfo>(result);
+            List<MyFriendInfo> list = new List<MyFriendInfo>();
+            foreach (JToken item in JsonList<JToken>(result))
+            {
+                DataType.MemberInfo m = new DataType.MemberInfo(item.ToString());
+                MyFriendInfo friend = new MyFriendInfo(m.addr, m.email, m.memId, m.name, m.phone, m.sex, m.isFriend != "0", m.s == "1", false, "", m.note, m.sp);
+                friend.avatar = m.avatar;
+                list.Add(friend);
+            }
+            return list;
         }
 
         public static List<MyFriendInfo> InitListMyFriend(string result)
         {
-            return JsonList<MyFriendInfo>(result);
+            return MyFriend(result);
         }
 
         public static List<SpecialConcerd> InitSpecialConcerdResult(string result)
@@ -490,22 +502,35 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 列表应答：params 为数组，元素的键即数据类的字段名。应答为空或不是这种形式时得到空列表
+        /// 列表应答 {state, info, params: {resultList: [...]}}（分页的为 params.pageInfo.list），只有 state 为 "0" 时才有内容。
+        /// 元素的键即数据类的字段名；读不出的字段保持默认值
         /// </summary>
-        public static List<T> JsonList<T>(string json)
+        public static List<T> JsonList<T>(string content)
         {
+            List<T> list = new List<T>();
             try
             {
-                JToken p = JsonParams(JObject.Parse(json));
-                if (p is JArray)
+                JObject jObject = JObject.Parse(content);
+                if (jObject["state"].ToString() == "0")
                 {
-                    return p.ToObject<List<T>>();
+                    JToken p = JsonParams(jObject);
+                    JToken items = p is JArray ? p : (p["resultList"] ?? p["pageInfo"]?["list"]);
+                    if (items is JArray)
+                    {
+                        JsonSerializerSettings settings = new JsonSerializerSettings();
+                        settings.Error = (sender, e) => e.ErrorContext.Handled = true;
+                        JsonSerializer serializer = JsonSerializer.Create(settings);
+                        foreach (JToken item in items)
+                        {
+                            list.Add(item.ToObject<T>(serializer));
+                        }
+                    }
                 }
             }
             catch
             {
             }
-            return new List<T>();
+            return list;
         }
 
         public static string JsonValue(JToken o, string key)

@@ -560,7 +560,7 @@ namespace solnotra.Tool
             public string Robotname;
             public string answerurl;
             public string flowApplicationFormId;
-            public RobotChatRecord(string pubActId1, string RobotID1, string Record1, string MsgId1, int SendType1, string OutUrl1, string flowApplicationFormId1)
+            public RobotChatRecord(string pubActId1, string RobotID1, string Record1, string MsgId1, int SendType1, string OutUrl1 = "", string flowApplicationFormId1 = "")
             {
                 pubActId = pubActId1;
                 RobotID = RobotID1;

@@ -117,7 +117,7 @@ namespace solnotra.Tool
         /// </summary>  
         /// <param name="sql_query">一条 SQL 语句。</param>  
         /// <param name="parameters">SQL 语句可能需要的参数.</param>  
-        public string ExecuteNonQuery(string sql_query, System.Data.SQLite.SQLiteParameter[] parameters)
+        public string ExecuteNonQuery(string sql_query, System.Data.SQLite.SQLiteParameter[] parameters = null)
         {
             String ms = string.Empty;
             lock (obj)
