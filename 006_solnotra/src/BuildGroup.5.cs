@@ -16,13 +16,9 @@ using System.Net.NetworkInformation;
 using System.Web;
 
 
-using About;
-using ClicentChatMessages;
+using static solnotra.About;
 
-using out_putmessage;
 
-using InterManager;
-using WebSocketClient;
 
 using _CUSTOM_CONTROLS;
 
@@ -30,11 +26,8 @@ using solnotra.CustomControl;
 
 using OMCS.Packets;
 
-using static solnotra.OMCS_CLIENT;
 
-using solnotra.SetLocalInfoPanel;
 using _ChatPanel;
-using MultiForwardMsg;
 
 namespace solnotra
 {
@@ -450,7 +443,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                                 // A downloaded avatar is stored in imageList1 under the member id,
                                 // replacing any older entry with that key. It is then read back,
                                 // so the row holds the list's sized copy. That is why imageList1
@@ -583,7 +576,7 @@ namespace solnotra
                             }
                             #region 获取图片
                             bool isdownload = false;
-                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                             if (isdownload)
                             {
                                 if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
@@ -724,7 +717,7 @@ namespace solnotra
                                     }
                                     #region 获取图片
                                     bool isdownload = false;
-                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                     if (isdownload)
                                     {
                                         if (imageList1.Images.ContainsKey(listconcerd11[i].memId))
@@ -845,7 +838,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                 if (isdownload)
                                 {
                                     if (imageList1.Images.ContainsKey(listconcerd11[i].memId))

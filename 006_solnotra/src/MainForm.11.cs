@@ -1,13 +1,10 @@
-using ChatBoard;
 using CCWin;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using solnotra.Model;
 using solnotra.Tool;
-using Func;
-using IPC;
-using IPC.ObserverPattern;
+using static solnotra.Func;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +13,6 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using User = Func.User;
 
 namespace solnotra
 {

@@ -12,30 +12,21 @@ using System.Diagnostics;
 using solnotra.Tool;
 using System.Management;
 using CCWin.SkinClass;
-using Func;
-using solnotra.Tool.Encrypt;
+using static solnotra.Func;
 using DevComponents.DotNetBar;
 using System.Resources;
 using System.Reflection;
 using _ChatPanel;
 using Newtonsoft.Json;
 using System.Linq;
-using A_WebSocket;
 using solnotra.RightPanel;
 using _CUSTOM_CONTROLS;
-using BMS;
 using System.Security.Cryptography;
-using AliOSS;
 using System.Data.SQLite;
-using MyLibrary;
 using System.Collections.Concurrent;
-using LowLevelKeyboard;
 using System.Media;
-using solnotra.RightPanel.MessageGroup;
-using solnotra.Tool.NotificationBox;
 using System.Security.Policy;
 using AxWMPLib;
-using ChatBox;
 
 namespace solnotra
 {
@@ -225,7 +216,7 @@ namespace solnotra
                 if (newMseeage.Standby1Type == "21")//好友聊天
                 {
                     bool isdefault = false;
-                    Image pic = Func.GetUserImage(newMseeage.commonlyid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, out isdefault);
+                    Image pic = Func.GetUserImage(newMseeage.commonlyid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref isdefault);
                     // A default avatar is put into imageList1 under the sender id. Removing the
                     // key first avoids a duplicate-key add when the image changes.
                     if (isdefault)
@@ -674,7 +665,7 @@ namespace solnotra
                 // The recent-list text is prefixed with the sender as "name:text".
                 message.commonlycontent = dis + ":" + message.commonlycontent;
                 //原始头像
-                Image pic = Func.GetUserImage(message.sender, solnotra.Properties.Resources.tou_xiang, out isdefault);
+                Image pic = Func.GetUserImage(message.sender, solnotra.Properties.Resources.tou_xiang, ref isdefault);
                 // Only a non-default cached avatar queues a refresh from message.avatar.
                 if (!isdefault)
                 {

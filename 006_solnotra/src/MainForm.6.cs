@@ -1,10 +1,8 @@
 using Aliyun.OSS;
 using Aliyun.OSS.Common;
-using ChatBox;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using solnotra.Properties;
-using HeadPortraitControl;
 using Newtonsoft.Json;
 using _ChatPanel;
 using System;
@@ -22,11 +20,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using static solnotra.Function.SocketReceFromServer;
-using static solnotra.SocketReceFromServerFunc;
 using static solnotra.Tool.XmlHelper3;
 using FuncLZL = solnotra.Func;
-using TinyUI = solnotra.Tool.TinyUI;
 
 namespace solnotra
 {
@@ -542,7 +537,7 @@ namespace solnotra
                     string sendfilename = "";
                     // Only picture files are flagged for the chat panel to send the file name on
                     // again.
-                    if (task.fileinfo.FileType == Func.FileType.pic.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         ReSend = true;
                         sendfilename = task.fileinfo.FilePath;
@@ -557,7 +552,7 @@ namespace solnotra
                     }
 
                     //聊天记录文件发送完成以后删除文件
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         try
                         {
@@ -738,7 +733,7 @@ namespace solnotra
 
                     bool ReSend = false;
                     string sendfilename = "";
-                    if (task.fileinfo.FileType == Func.FileType.pic.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         ReSend = true;
                         sendfilename = task.fileinfo.FilePath;
@@ -753,7 +748,7 @@ namespace solnotra
                     }
 
                     //聊天记录文件发送完成以后删除文件
-                    if (task.fileinfo.FileType == Func.FileType.wjj.ToString())
+                    if (task.fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
                         try
                         {

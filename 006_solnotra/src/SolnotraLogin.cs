@@ -26,6 +26,7 @@ using solnotra.DataType;
 using System.Diagnostics;
 
 using solnotra.Model;
+using static solnotra.SearchCompany;
 
 namespace solnotra
 {

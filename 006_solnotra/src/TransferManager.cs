@@ -1,8 +1,7 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
+using static solnotra.Func;
 using CCWin;
-using DZLL;
-using Func;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using MyClient;
 using OMCS.Passive;
 using Newtonsoft.Json.Linq;
 using System.Reflection;
@@ -82,8 +81,8 @@ namespace solnotra
                 Func.OpenUrl = LanUrlList.OpenUrl;      //公开动态
                 Func.WebsocketUrl = LanUrlList.WebsocketUrl;
             }
-            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(Func.OnConnected));
-            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(Func.OnAuthed));
+            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(OnConnected));
+            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(OnAuthed));
             Service.RegisterAckCallBackFun("Login", new Service.CenterCallbackHandle(this.PhoneLoginUIUpdate));
 
 

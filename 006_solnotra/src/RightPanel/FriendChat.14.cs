@@ -5,13 +5,11 @@ using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
 using solnotra.CustomControl;
-using solnotra.Func;
+using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
-using solnotra.Stock;
 using Aliyun.OSS;
 using ThoughtWorks.QRCode.Codec;
-using solnotra.WangLiu;
 using DevComponents.DotNetBar;
 using System.Media;
 using solnotra.Properties;
@@ -188,7 +186,7 @@ namespace solnotra.RightPanel
             }
             else
             {
-                Image img = Properties.ExpressionPackage.ResourceManager.GetObject(ID) as Image;
+                Image img = Properties.Emoji.ResourceManager.GetObject(ID) as Image;
                 if (img != null)
                 {
                     // Built-in emoticons are inserted under the name id + ".gif", with an empty

@@ -5,11 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using _ChatPanel;
-using About;
+using static solnotra.About;
 using solnotra;
 using solnotra.CustomControl;
 using solnotra.Properties;
-using Func;
+using static solnotra.Func;
 using Image = System.Drawing.Image;
 
 

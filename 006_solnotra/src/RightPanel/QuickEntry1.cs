@@ -1,15 +1,7 @@
 using _ChatPanel;
 using ESBasic;
-using FileNameSpace;
-using FontNameSpace;
 using IECore;
-using LoginAndInit.Network.NetworkCutPerceiving;
-using LoginAndInit.Network.NetworkDisconnectBusiness;
 using Microsoft.Win32;
-using MyBrushes;
-using MyMessageBox;
-using MyNamespace;
-using MyOwnToolTip;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
 using System;
@@ -162,7 +154,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                             int type = 1;
-                            if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                            if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                             {
                                 type = 0;
                             }
@@ -280,7 +272,7 @@ namespace solnotra.RightPanel
                                         }
                                     }
                                     int type = 1;
-                                    if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                    if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                     {
                                         type = 0;
                                     }
@@ -382,7 +374,7 @@ namespace solnotra.RightPanel
                                     }
                                 }
                                 int type = 1;
-                                if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                 {
                                     type = 0;
                                 }
