@@ -44,7 +44,7 @@ namespace solnotra.Tool
                     {
                         if (solnotra.Func.LogErrorWrite)
                     {
-                            solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetLastRecordForCompany:" + info);;
+                            Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetLastRecordForCompany:" + info);;
                         }
                     }
                     else
@@ -62,7 +62,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetLastRecordForCompany:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetLastRecordForCompany:" + err.Message);
                 }
             }
         }
@@ -98,7 +98,7 @@ namespace solnotra.Tool
                       {
                           if (solnotra.Func.LogErrorWrite)
                           {
-                              solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewCommlyNode:");
+                              Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewCommlyNode:");
                           }
                       }
                     }
@@ -107,7 +107,7 @@ namespace solnotra.Tool
                 {
                     if (solnotra.Func.LogErrorWrite)
                     {
-                        solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewCommlyNode:" + err.Message);
+                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewCommlyNode:" + err.Message);
                     }
                 }
           }
@@ -129,7 +129,7 @@ namespace solnotra.Tool
                      {
                          if (solnotra.Func.LogErrorWrite)
                          {
-                             solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + info);
+                             Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + info);
                          }
                      }
 
@@ -148,7 +148,7 @@ namespace solnotra.Tool
                      {
                          if (solnotra.Func.LogErrorWrite)
                          {
-                             solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + info);
+                             Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + info);
                          }
                      }
                 }
@@ -160,7 +160,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   InsertNewConcerd:" + err.Message);
                 }
             }
         }
@@ -202,7 +202,7 @@ namespace solnotra.Tool
                         {
                             if (solnotra.Func.LogErrorWrite)
                             {
-                                solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:");
+                                Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:");
                             }
                             return;
                         }
@@ -296,7 +296,7 @@ namespace solnotra.Tool
                         {
                             if (solnotra.Func.LogErrorWrite)
                             {
-                                solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:" + info);
+                                Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:" + info);
                             }
                         }
                    }
@@ -307,7 +307,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateModule:" + err.Message);
                 }
             }
         }
@@ -337,7 +337,7 @@ namespace solnotra.Tool
                     {
                         if (solnotra.Func.LogErrorWrite)
                         {
-                            solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateCompanyAmount:");
+                            Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateCompanyAmount:");
                         }
                     }
                 }
@@ -346,7 +346,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateCompanyAmount:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateCompanyAmount:" + err.Message);
                 }
             }
         }
@@ -371,7 +371,7 @@ namespace solnotra.Tool
                        {
                            if (solnotra.Func.LogErrorWrite)
                            {
-                               solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   DeleteCommonlyCompanyHistory:");
+                               Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   DeleteCommonlyCompanyHistory:");
                            }
                        }
 
@@ -381,7 +381,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   DeleteCommonlyCompanyHistory:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   DeleteCommonlyCompanyHistory:" + err.Message);
                 }
             }
         }
@@ -405,7 +405,7 @@ namespace solnotra.Tool
                  {
                      if (solnotra.Func.LogErrorWrite)
                      {
-                         solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ClearRobotDevice:" + info);
+                         Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ClearRobotDevice:" + info);
                      }
                  }
                 }
@@ -414,7 +414,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ClearRobotDevice:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ClearRobotDevice:" + err.Message);
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace solnotra.Tool
                     {
                         if (solnotra.Func.LogErrorWrite)
                         {
-                            solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
+                            Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
                         }
                         // If the scan fails, the method returns before the selected account is
                         // updated, so its row keeps its old state.
@@ -473,7 +473,7 @@ namespace solnotra.Tool
                             {
                                 if (solnotra.Func.LogErrorWrite)
                                 {
-                                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
+                                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
                                 }
                             }
                           }
@@ -485,7 +485,7 @@ namespace solnotra.Tool
                                 {
                                     if (solnotra.Func.LogErrorWrite)
                                     {
-                                        solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
+                                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
                                     }
                                 }
 
@@ -572,7 +572,7 @@ namespace solnotra.Tool
                         {
                             if (solnotra.Func.LogErrorWrite)
                             {
-                                solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
+                                Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + info);
                             }
                         }
                    }
@@ -584,7 +584,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   SwitchMyCommapny:" + err.Message);
                 }
             }
    
@@ -904,7 +904,7 @@ namespace solnotra.Tool
                    {
                        if (solnotra.Func.LogErrorWrite)
                        {
-                           solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetaAllMyConcerdCompany:" + query);
+                           Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetaAllMyConcerdCompany:" + query);
                        }
                     }
                    else
@@ -950,7 +950,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetaAllMyConcerdCompany:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetaAllMyConcerdCompany:" + err.Message);
                 }
             }
         }
@@ -1109,7 +1109,7 @@ namespace solnotra.Tool
             {
                 if (solnotra.Func.LogErrorWrite)
                 {
-                    solnotra.Tool.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetMyConcerdCompany:" + err.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetMyConcerdCompany:" + err.Message);
                 }
             }
             return FileCompany;
