@@ -8,6 +8,7 @@ using System.Drawing.Text;
 using System.IO;
 using System.Windows.Forms;
 using _ChatPanel.Properties;
+using ImageOperation = _CUSTOM_CONTROLS.ImageOperation1;
 
 namespace _ChatPanel
 {

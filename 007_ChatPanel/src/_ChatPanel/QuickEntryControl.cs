@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using _CustomChatPanel;
+using ChatPanelImageOperation1 = _CUSTOM_CONTROLS.ImageOperation1;
 
 
 namespace _ChatPanel

@@ -83,7 +83,8 @@ namespace _ChatPanel.ChatSet
             Title,
             Label,
             Check,
-            XiaLaKuang
+            XiaLaKuang,
+            Close
         }
     }
 }

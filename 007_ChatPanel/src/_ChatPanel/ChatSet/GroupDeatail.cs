@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using _CustomChatPanel;
+using ImageOperation = _CUSTOM_CONTROLS.ImageOperation1;
 
 namespace _ChatPanel.ChatSet
 {

@@ -1,6 +1,6 @@
 namespace _ChatPanel.Chatpanel11
 {
-    using Chatpanel;
+    using Loading = solnotra.CustomControl.LoadingCircle;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -8,11 +8,8 @@ namespace _ChatPanel.Chatpanel11
     using System.Windows.Forms;
     using System.Drawing.Imaging;
     using System.Drawing.Drawing2D;
-    using DBManage;
     using System.IO;
     using ResourceTool;
-    using DBTools.DBService;
-    using MImageCommon = MImageCommon;
     using _CustomChatPanel;
 
     /// <summary>

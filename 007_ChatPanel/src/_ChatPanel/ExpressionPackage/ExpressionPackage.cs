@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using _CustomChatPanel;
 using System.Drawing.Text;
-using _internal_CustomAutoComplete;
 
 namespace _ChatPanel.ExpressionPackage
 {

@@ -13,12 +13,12 @@ namespace _ChatPanel.HistoryMessage
         /// The content type decides which layout branch GetHeight takes. Picture is promoted to Gif
         /// when the image has more than one frame.
         /// </summary>
-        public enum ContentType { FuHaoAndText, Text, Picture, Voice, ContentShare, PictureMap, Card, ExamineAndApprove, AuditCommentOrConcerd, ExamineAndHaveRead, MessageNotice,Gif,File,Folder,Video,FilePic}
+        public enum ContentType { FuHaoAndText, Text, Picture, Voice, ContentShare, PictureMap, Card, ExamineAndApprove, AuditCommentOrConcerd, ExamineAndHaveRead, MessageNotice,Gif,File,Folder,Video,FilePic, Emoji = FuHaoAndText}
         /// <summary>
         /// Entries of type DateTime are measured as a single string in GetHeight, whatever their
         /// content type is.
         /// </summary>
-        public enum HistoryMessageType { MySelf, You, DateTime }
+        public enum HistoryMessageType { MySelf, You, DateTime, Me = MySelf }
 
         public string Message = "";
         public HistoryMessageType MessageType;

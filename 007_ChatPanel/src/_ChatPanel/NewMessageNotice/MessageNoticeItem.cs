@@ -151,6 +151,8 @@ namespace _ChatPanel.NewMessageNotice
             /// 普通图片文件
             /// </summary>
             FilePic = 21,
+            Text = TextContent,
+            NormalText = TextContent,
         }
         /// <summary>
         /// 消息内容的类型

@@ -4,7 +4,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using _ChatPanel;
 using _ChatPanel.ResourceTool;
-using _ChatPanel.Tool;
+using ImageOperation = _CUSTOM_CONTROLS.ImageOperation1;
 
 namespace _ChatPanel.NewMessageNotice
 {

@@ -115,7 +115,7 @@ namespace _ChatPanel.NewMessageNotice
             {
                 // CaretPos is kept in content coordinates. After each scroll the on-screen caret
                 // is moved to CaretPos.Y minus the new offset so it stays on the same character.
-                this.SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
+                SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
             }
             Invalidate();
             base.OnMouseWheel(e);
@@ -143,7 +143,7 @@ namespace _ChatPanel.NewMessageNotice
                     chatVScroll.MoveSliderFromLocation(e.Y);
                     if (this.IsShowCaret)
                     {
-                        this.SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
+                        SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
                     }
                     return;
                 }
@@ -165,7 +165,7 @@ namespace _ChatPanel.NewMessageNotice
                         chatVScroll.ClearAllMouseOn();
                         if (this.IsShowCaret)
                         {
-                            this.SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
+                            SetCaretPos(CaretPos.X, CaretPos.Y - chatVScroll.Value);
                         }
                     }
                 }
@@ -444,7 +444,7 @@ namespace _ChatPanel.NewMessageNotice
                             this.ShowRightMenu == RightMenuState.Close)
                         {
                             this.ClearItemSelect();
-                            this.HideCaret(this.Handle);
+                            HideCaret(this.Handle);
                             IsShowCaret = false;
                             this.ShowRightMenu = RightMenuState.Init;
                             this.SelectText = "";
@@ -602,7 +602,7 @@ namespace _ChatPanel.NewMessageNotice
                             this.ShowRightMenu = RightMenuState.Init;
                             this.SelectText = "";
                             this.IsShowCaret = false;
-                            this.HideCaret(this.Handle);
+                            HideCaret(this.Handle);
                         }
                     }
 
@@ -615,7 +615,7 @@ namespace _ChatPanel.NewMessageNotice
                 this.ShowRightMenu = RightMenuState.Init;
                 this.ClearItemSelect();
                 this.SelectText = "";
-                this.HideCaret(this.Handle);
+                HideCaret(this.Handle);
                 IsShowCaret = false;
             }
             this.Focus();

@@ -55,6 +55,15 @@ namespace _ChatPanel.NewMessageNotice
         /// NewMessage的单击消息类型  
         /// 功能：其中定义消息提醒的类型  
         /// </summary>  
+        /// <summary>
+        /// Mseeage.msgType 的取值：0 好友，1 群聊，2 机器人（模块）消息。
+        /// </summary>
+        public enum MessageType
+        {
+            FriendMessage = 0,
+            GroupMessage = 1,
+            RobotMessage = 2
+        }
         public enum MessageNoticeClickType : int
         {
             OpenUrl,
@@ -101,6 +110,8 @@ namespace _ChatPanel.NewMessageNotice
             }
             base.Dispose(disposing);
         }
+
+        private System.ComponentModel.IContainer components;
 
         private void InitializeComponent()
         {

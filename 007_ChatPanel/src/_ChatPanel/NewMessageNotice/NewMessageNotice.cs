@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using _CustomChatPanel;
 using _ChatPanel.ResourceTool;
-using _ChatPanel.ChatHelper;
 using System.Drawing.Imaging;
 using System.Media;
 using System.IO;

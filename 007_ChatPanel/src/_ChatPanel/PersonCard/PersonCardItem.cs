@@ -31,7 +31,8 @@ namespace _ChatPanel.PersonCard
             /// <summary>
             /// 机器人信息
             /// </summary>
-            RobotInfo=4
+            RobotInfo=4,
+            Normal=5
 
         }
         /// <summary>

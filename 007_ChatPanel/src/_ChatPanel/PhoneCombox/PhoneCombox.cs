@@ -975,7 +975,7 @@ namespace _ChatPanel.PhoneCombox
 
             bool System.Collections.IList.Contains(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                 {
                     throw new ArgumentException("Value cannot convert to ListItem");
                 }
@@ -1018,7 +1018,7 @@ namespace _ChatPanel.PhoneCombox
 
             void System.Collections.IList.Remove(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                 {
                     throw new ArgumentException("Value cannot convert to ListItem");
                 }
@@ -1038,7 +1038,7 @@ namespace _ChatPanel.PhoneCombox
                 }
                 set
                 {
-                    if (!(value is ChatListItem))
+                    if (!(value is ChatListPhoneItem))
                     {
                         throw new ArgumentException("Value cannot convert to ListItem");
                     }

@@ -225,7 +225,7 @@ namespace _ChatPanel.RelatedIssues
 
 			bool IList.Contains(object value)
 			{
-				if (!(value is ChatListItem))
+				if (!(value is ChatListReleatedIssuesItem))
 				{
 					throw new ArgumentException("Value cannot convert to ListItem");
 				}
@@ -234,7 +234,7 @@ namespace _ChatPanel.RelatedIssues
 
 			int IList.IndexOf(object value)
 			{
-				if (!(value is ChatListItem))
+				if (!(value is ChatListReleatedIssuesItem))
 				{
 					throw new ArgumentException("Value cannot convert to ListItem");
 				}
@@ -268,7 +268,7 @@ namespace _ChatPanel.RelatedIssues
 
 			void IList.Remove(object value)
 			{
-				if (!(value is ChatListItem))
+				if (!(value is ChatListReleatedIssuesItem))
 				{
 					throw new ArgumentException("Value cannot convert to ListItem");
 				}
@@ -288,7 +288,7 @@ namespace _ChatPanel.RelatedIssues
 				}
 				set
 				{
-					if (!(value is ChatListItem))
+					if (!(value is ChatListReleatedIssuesItem))
 					{
 						throw new ArgumentException("Value cannot convert to ListItem");
 					}

@@ -28,7 +28,9 @@ namespace _ChatPanel.ResourceTool
         StopDownloading,
         ContinueUpload,
         ContinueDownload,
-        FileExpiry
+        FileExpiry,
+        Unknown = Init,
+        NonDownload = Init
     }
     public enum FileType
     {

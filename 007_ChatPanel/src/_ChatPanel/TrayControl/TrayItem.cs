@@ -9,6 +9,7 @@ using _CustomChatPanel;
 
 namespace _ChatPanel.TrayControl
 {
+    using TrayControl = _CustomChatPanel.TrayControl;
     /// <summary>
     /// Data for one chat-list entry. Bounds, RectIngore and OwnerChatListBox have internal setters,
     /// so only code in this assembly places the entry.

@@ -1,0 +1,772 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using _ChatPanel;
+using _ChatPanel.Chatpanel11;
+using _ChatPanel.ResourceTool;
+
+namespace _CustomChatPanel
+{
+    /// <summary>
+    /// 聊天消息面板：自绘 ChatListItem11 消息（时间行、收发气泡、图片、文件），
+    /// 顶部可显示“加载中/查看更多”，点击消息上的元素通过 ClickVScroll 通知窗体。
+    /// </summary>
+    public class _ChatPanel11 : Control
+    {
+        public enum ShowLoadingOrMoreType
+        {
+            None,
+            Loading,
+            More,
+            HiddenLoadingAndMore,
+            ShowLoadingMore,
+            NoLoadingMore,
+            LoadingMore,
+            ShowMore,
+            ShowMaxCountMsg,
+            ShowLoading,
+            NoMoreMessage,
+            LoadingMoreNoMore,
+            show_loading,
+            TCPDisconnect,
+            SHOW_NONE,
+            SHOW_MORE,
+            Nothing,
+            LodingFail,
+            LoadFailToNoRecord,
+            Finish
+        }
+
+        public enum ChatPanelClickType
+        {
+            None, HeadImage, Image, RawImageShow, ImageShow, ImageLoadCompleted, MyAndOthersImage,
+            Url, OpenUrl, LinkHasRelatedHttp, OpenExamApproveDetail, ClickApproval, ClickTask,
+            PlaySound, Voice, VoiceClick, VoicePlay, ClickVoice,
+            DownLoad, DownLoadFile, DownloadDirectory, CancelFileTransfer, ContinueUpload, FileResend,
+            FailedResend, OpenFile, OpenFolder, RopenDirectory, RopenPathSelect, SaveAs, FileCopy,
+            CopyFileOrDirectory, Copy, CopyString, OpenCopy, PlayVideo, OpenVedio, WhetherVideoExit,
+            ViewMap, ClickMap, MyMapAddress, LocationView, View, QueryAndShowCard, PersonCardClick,
+            CompanyCardClick, ClickCompanyHeadImage, ClickUsehead, ClickPennerHead, DianZan,
+            ClickDianZan, ClickSubmitDianZan, ChatPanelAtTa, ChatPanelLookHistory, ChangeName,
+            ClickMaxCountMsg, ClickMoreReusltMsg, UpdateChat, UpdataHistoryChat, MouseDoubleClick,
+            LableTipContent, RetopBtn, onlyTitleClick
+        }
+
+        public enum VScrollPos
+        {
+            TOP,
+            Bottom,
+            BOTTOM,
+            bottom
+        }
+
+        /// <summary>
+        /// 点击消息面板上元素的参数；Args 按点击类型装路径、链接、坐标或名片 id。
+        /// </summary>
+        public class ChatPanelClickEventArgs : EventArgs
+        {
+            public ChatPanelClickType clicktype = ChatPanelClickType.None;
+            public string Args = "";
+            public string msgid = "";
+            public string memid = "";
+            public string cardname = "";
+            public string cardphone = "";
+            public Image img;
+            public int ImageIndex = 0;
+            public string ImgPath = "";
+            public bool IsFile = false;
+            public bool IsMyself = false;
+            public bool Cancel = false;
+
+            public ChatPanelClickEventArgs(ChatPanelClickType type, string args, bool isMyself)
+            {
+                this.clicktype = type;
+                this.Args = args;
+                this.IsMyself = isMyself;
+            }
+
+            public ChatPanelClickEventArgs(ChatPanelClickType type, string memid1, string cardname1, string cardphone1)
+            {
+                this.clicktype = type;
+                this.Args = memid1;
+                this.memid = memid1;
+                this.cardname = cardname1;
+                this.cardphone = cardphone1;
+            }
+
+            public ChatPanelClickEventArgs(ChatPanelClickType type, Image img1, int imageIndex, string imgPath)
+            {
+                this.clicktype = type;
+                this.img = img1;
+                this.ImageIndex = imageIndex;
+                this.ImgPath = imgPath;
+            }
+        }
+
+        public delegate void ClickVScrollHandler(object sender, ChatPanelClickEventArgs e);
+
+        /// <summary>
+        /// 点击消息上的头像、图片、文件、链接或顶部的“查看更多”时触发。
+        /// </summary>
+        public event ClickVScrollHandler ClickVScroll;
+
+        /// <summary>
+        /// 消息集合，增删后面板重绘。
+        /// </summary>
+        public class ChatListItem11Collection : IEnumerable
+        {
+            private List<ChatListItem11> list = new List<ChatListItem11>();
+            private _ChatPanel11 owner;
+
+            public ChatListItem11Collection(_ChatPanel11 owner)
+            {
+                this.owner = owner;
+            }
+
+            public int Count
+            {
+                get { return list.Count; }
+            }
+
+            public ChatListItem11 this[int index]
+            {
+                get { return list[index]; }
+                set { list[index] = value; }
+            }
+
+            public void Add(ChatListItem11 item)
+            {
+                item.OwnerChatListBox = owner;
+                list.Add(item);
+                owner.Invalidate();
+            }
+
+            public void Insert(int index, ChatListItem11 item)
+            {
+                item.OwnerChatListBox = owner;
+                list.Insert(index, item);
+                owner.Invalidate();
+            }
+
+            public void Remove(ChatListItem11 item)
+            {
+                list.Remove(item);
+                owner.Invalidate();
+            }
+
+            public void RemoveAt(int index)
+            {
+                list.RemoveAt(index);
+                owner.Invalidate();
+            }
+
+            public void Clear()
+            {
+                list.Clear();
+                owner.Invalidate();
+            }
+
+            public bool Contains(ChatListItem11 item)
+            {
+                return list.Contains(item);
+            }
+
+            public int IndexOf(ChatListItem11 item)
+            {
+                return list.IndexOf(item);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return list.GetEnumerator();
+            }
+        }
+
+        internal ChatListVScroll chatVScroll;
+        private ChatListItem11Collection items;
+        private ShowLoadingOrMoreType m_ShowLoadingOrMore = ShowLoadingOrMoreType.None;
+        private RightMenuState m_ShowRightMenu = RightMenuState.Init;
+        private Font contentFont = new Font("微软雅黑", 10.5F);
+        private Font nickFont = new Font("微软雅黑", 9F);
+        private Color colorSend = Color.FromArgb(0x9e, 0xea, 0x6a);
+        private Color colorReceive = Color.White;
+        private Color fontColor = Color.Black;
+        private int topMargin = 10;
+        private Rectangle moreRect = Rectangle.Empty;
+        private ChatListItem11 m_SelectItem;
+
+        public bool m_EnterFocus = false;
+        public bool ShowNickName = false;
+        public bool FirstLoad = false;
+        public bool LoadingActive = false;
+        public bool EnableDropDown = true;
+        public int ImageWidth = 38;
+        public int TenthIndex = 0;
+        public string RealVScrollPos = "";
+        public string SelectText = "";
+        public string SelectMsgid = "";
+        public Image SendYuYinImage;
+        public Image ReceiveYuYinImage;
+        public Image LinkImage;
+        public Image ImageFaile;
+        public Image DianZanImage;
+
+        public _ChatPanel11()
+        {
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.BackColor = Color.FromArgb(0xf5, 0xf5, 0xf5);
+            items = new ChatListItem11Collection(this);
+            chatVScroll = new ChatListVScroll(this);
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public ChatListItem11Collection Items
+        {
+            get { return items; }
+        }
+
+        public ShowLoadingOrMoreType ShowLoadingOrMore
+        {
+            get { return m_ShowLoadingOrMore; }
+            set { m_ShowLoadingOrMore = value; Invalidate(); }
+        }
+
+        public RightMenuState ShowRightMenu
+        {
+            get { return m_ShowRightMenu; }
+            set { m_ShowRightMenu = value; }
+        }
+
+        public bool EnterFocus
+        {
+            get { return m_EnterFocus; }
+            set { m_EnterFocus = value; }
+        }
+
+        public Color ColorSendContent
+        {
+            get { return colorSend; }
+            set { colorSend = value; Invalidate(); }
+        }
+
+        public Color ColorReceiveContent
+        {
+            get { return colorReceive; }
+            set { colorReceive = value; Invalidate(); }
+        }
+
+        public Color ScrollBackColor
+        {
+            get { return chatVScroll.BackColor; }
+            set { chatVScroll.BackColor = value; }
+        }
+
+        public Color ScrollSliderDefaultColor
+        {
+            get { return chatVScroll.SliderDefaultColor; }
+            set { chatVScroll.SliderDefaultColor = value; }
+        }
+
+        public Color ScrollSliderDownColor
+        {
+            get { return chatVScroll.SliderDownColor; }
+            set { chatVScroll.SliderDownColor = value; }
+        }
+
+        public Color ScrollSliderInColor
+        {
+            get { return chatVScroll.SlideInColor; }
+            set { chatVScroll.SlideInColor = value; }
+        }
+
+        /// <summary>
+        /// 清空消息并回到顶部。
+        /// </summary>
+        public void Init()
+        {
+            items.Clear();
+            chatVScroll.Value = 0;
+            SelectText = "";
+            SelectMsgid = "";
+            Invalidate();
+        }
+
+        public void SetFont(Font font, Color col)
+        {
+            contentFont = font;
+            fontColor = col;
+            Invalidate();
+        }
+
+        public string getSelectText()
+        {
+            return SelectText;
+        }
+
+        private ChatListItem11 Find(string msgid)
+        {
+            foreach (ChatListItem11 item in items)
+            {
+                if (item.MsgID == msgid)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        public void DeleteOneRecord(string msgid)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                items.Remove(item);
+            }
+        }
+
+        /// <summary>
+        /// 该消息当前是否在可见区域内。
+        /// </summary>
+        public bool GetIsInShowRegion(string msgid)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item == null)
+            {
+                return false;
+            }
+            Rectangle r = item.Bounds;
+            return r.Bottom - chatVScroll.Value > 0 && r.Top - chatVScroll.Value < Height;
+        }
+
+        /// <summary>
+        /// 所有图片消息的图片，ImgPath 带回对应的文件路径。
+        /// </summary>
+        public List<Image> GetAllImage(ref List<string> ImgPath)
+        {
+            List<Image> list = new List<Image>();
+            ImgPath = new List<string>();
+            foreach (ChatListItem11 item in items)
+            {
+                if (item.ContentType == ChatListItem11.SendOrReceiveContentType.PictureContent && item.ContentImage != null)
+                {
+                    list.Add(item.ContentImage);
+                    ImgPath.Add(item.FullFilePath);
+                }
+            }
+            return list;
+        }
+
+        public void UpdateSendMessageSuccess(int success, string msgid, string newmsgid)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                item.Success = success;
+                if (!string.IsNullOrEmpty(newmsgid))
+                {
+                    item.MsgID = newmsgid;
+                }
+                Invalidate();
+            }
+        }
+
+        public void UpdateSenderHeadImage(Image headimg, string sender)
+        {
+            foreach (ChatListItem11 item in items)
+            {
+                if (item.Memid == sender)
+                {
+                    item.HeadImage = headimg;
+                }
+            }
+            Invalidate();
+        }
+
+        public void UpdatenNickName(string sender, string nickname)
+        {
+            foreach (ChatListItem11 item in items)
+            {
+                if (item.Memid == sender)
+                {
+                    item.Nickname = nickname;
+                }
+            }
+            Invalidate();
+        }
+
+        public void UpdateConetntImageOrVoice(string msgid, Image img, int voicetime, string fullpath)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                if (img != null)
+                {
+                    item.ContentImage = img;
+                }
+                item.VoiceTimer = voicetime;
+                item.FullFilePath = fullpath;
+                Invalidate();
+            }
+        }
+
+        public void UpdateContentShareImage(Image img, string msgid)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                item.ContentImage = img;
+                Invalidate();
+            }
+        }
+
+        public void UpdateVideoCover(string msgid, Image img)
+        {
+            UpdateContentShareImage(img, msgid);
+        }
+
+        public void UpdateDownLoadPercent(string msgid, double percent, string fullpath, string filename, TransferState state, Image img = null)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                item.LoadingPercent = percent;
+                if (!string.IsNullOrEmpty(fullpath))
+                {
+                    item.FullFilePath = fullpath;
+                }
+                if (!string.IsNullOrEmpty(filename))
+                {
+                    item.FileName = filename;
+                }
+                item.FileTransferState = state;
+                if (img != null)
+                {
+                    item.ContentImage = img;
+                }
+                Invalidate();
+            }
+        }
+
+        public void UpdateFileTransferState(string msgid, bool cancel)
+        {
+            ChatListItem11 item = Find(msgid);
+            if (item != null)
+            {
+                if (cancel)
+                {
+                    item.FileTransferState = item.PcSend ? TransferState.StopUploading : TransferState.StopDownloading;
+                }
+                Invalidate();
+            }
+        }
+
+        public void UpdateOfficeHaveRead(string msgid)
+        {
+            Invalidate();
+        }
+
+        public void UpdateCloudOfficeStatus(string companyid, string robotid, string flowApplicationFormId, string content)
+        {
+            foreach (ChatListItem11 item in items)
+            {
+                if (item.FlowApplicationFormId == flowApplicationFormId)
+                {
+                    item.OfficetTitle = content;
+                }
+            }
+            Invalidate();
+        }
+
+        public void StopPlaySound()
+        {
+        }
+
+        #region 绘制
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.TranslateTransform(0, -chatVScroll.Value);
+            int y = topMargin;
+            moreRect = Rectangle.Empty;
+            string more = LoadingOrMoreText();
+            if (more != null)
+            {
+                SizeF s = g.MeasureString(more, nickFont);
+                moreRect = new Rectangle((int)(Width - s.Width) / 2, y, (int)s.Width + 1, (int)s.Height + 1);
+                using (SolidBrush sb = new SolidBrush(Color.FromArgb(0x3f, 0x92, 0xa2)))
+                {
+                    g.DrawString(more, nickFont, sb, moreRect.Location);
+                }
+                y = moreRect.Bottom + topMargin;
+            }
+            int maxText = Math.Max(60, Width * 3 / 5);
+            foreach (ChatListItem11 item in items)
+            {
+                y = DrawItem(g, item, y, maxText) + topMargin;
+            }
+            g.ResetTransform();
+            chatVScroll.VirtualHeight = y;
+            if (chatVScroll.ShouldBeDraw)
+            {
+                chatVScroll.ReDrawScroll(g);
+            }
+            base.OnPaint(e);
+        }
+
+        private string LoadingOrMoreText()
+        {
+            switch (m_ShowLoadingOrMore)
+            {
+                case ShowLoadingOrMoreType.Loading:
+                case ShowLoadingOrMoreType.ShowLoading:
+                case ShowLoadingOrMoreType.ShowLoadingMore:
+                case ShowLoadingOrMoreType.LoadingMore:
+                case ShowLoadingOrMoreType.show_loading:
+                    return "正在加载...";
+                case ShowLoadingOrMoreType.More:
+                case ShowLoadingOrMoreType.ShowMore:
+                case ShowLoadingOrMoreType.SHOW_MORE:
+                    return "查看更多消息";
+                case ShowLoadingOrMoreType.NoMoreMessage:
+                case ShowLoadingOrMoreType.LoadingMoreNoMore:
+                    return "没有更多消息了";
+                case ShowLoadingOrMoreType.LodingFail:
+                    return "加载失败";
+                default:
+                    return null;
+            }
+        }
+
+        private int DrawItem(Graphics g, ChatListItem11 item, int y, int maxText)
+        {
+            if (item.messageType == ChatListItem11.MessageType.Time)
+            {
+                SizeF s = g.MeasureString(item.MessageContent, nickFont);
+                Rectangle r = new Rectangle(0, y, Width, (int)s.Height + 2);
+                using (SolidBrush sb = new SolidBrush(Color.Gray))
+                {
+                    g.DrawString(item.MessageContent, nickFont, sb, (Width - s.Width) / 2, y);
+                }
+                item.Bounds = r;
+                return r.Bottom;
+            }
+            bool send = item.messageType == ChatListItem11.MessageType.Send;
+            int head = ImageWidth;
+            Rectangle headRect = send ? new Rectangle(Width - item.RightMargin - head - 8, y, head, head)
+                                      : new Rectangle(item.LeftMargin, y, head, head);
+            if (item.HeadImage != null)
+            {
+                g.DrawImage(item.HeadImage, headRect);
+            }
+            item.HeadRect = headRect;
+            int top = y;
+            if (ShowNickName && !send && !string.IsNullOrEmpty(item.Nickname))
+            {
+                using (SolidBrush sb = new SolidBrush(Color.Gray))
+                {
+                    g.DrawString(item.Nickname, nickFont, sb, headRect.Right + item.ContentLeftMargin, y);
+                }
+                top += nickFont.Height + 2;
+            }
+            Size content;
+            Image img = item.ContentImage;
+            string text = ContentText(item);
+            if (img != null && text == null)
+            {
+                float k = Math.Min(1f, 200f / Math.Max(img.Width, img.Height));
+                content = new Size((int)(img.Width * k), (int)(img.Height * k));
+            }
+            else
+            {
+                SizeF s = g.MeasureString(text ?? "", contentFont, maxText);
+                content = new Size((int)s.Width + 1, (int)s.Height + 1);
+            }
+            int pad = 8;
+            int bx = send ? headRect.Left - item.ContentLeftMargin - content.Width - 2 * pad : headRect.Right + item.ContentLeftMargin;
+            Rectangle bubble = new Rectangle(bx, top, content.Width + 2 * pad, content.Height + 2 * pad);
+            using (SolidBrush sb = new SolidBrush(send ? colorSend : colorReceive))
+            {
+                g.FillRectangle(sb, bubble);
+            }
+            Rectangle inner = new Rectangle(bubble.X + pad, bubble.Y + pad, content.Width, content.Height);
+            if (img != null && text == null)
+            {
+                g.DrawImage(img, inner);
+            }
+            else
+            {
+                using (SolidBrush sb = new SolidBrush(fontColor))
+                {
+                    g.DrawString(text ?? "", contentFont, sb, inner);
+                }
+            }
+            item.TextRect = bubble;
+            int bottom = Math.Max(headRect.Bottom, bubble.Bottom);
+            item.Bounds = new Rectangle(0, y, Width, bottom - y);
+            return bottom;
+        }
+
+        /// <summary>
+        /// 气泡里的文字；图片消息返回 null（画图片）。
+        /// </summary>
+        private static string ContentText(ChatListItem11 item)
+        {
+            switch (item.ContentType)
+            {
+                case ChatListItem11.SendOrReceiveContentType.PictureContent:
+                case ChatListItem11.SendOrReceiveContentType.Gif:
+                case ChatListItem11.SendOrReceiveContentType.ExpressionPackage:
+                    return item.ContentImage == null ? "[图片]" : null;
+                case ChatListItem11.SendOrReceiveContentType.File:
+                case ChatListItem11.SendOrReceiveContentType.Folder:
+                case ChatListItem11.SendOrReceiveContentType.FilePic:
+                    return item.FileName;
+                case ChatListItem11.SendOrReceiveContentType.VoiceContent:
+                    return item.VoiceTimer + "\"";
+                case ChatListItem11.SendOrReceiveContentType.Card:
+                    return item.CardName;
+                default:
+                    return item.MessageContent;
+            }
+        }
+
+        #endregion
+
+        #region 鼠标
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            int i = Math.Max(1, chatVScroll.VirtualHeight / 8);
+            if (e.Delta > 0)
+            {
+                chatVScroll.Value -= i;
+            }
+            if (e.Delta < 0)
+            {
+                chatVScroll.Value += i;
+            }
+            Invalidate();
+            base.OnMouseWheel(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            this.Focus();
+            if (chatVScroll.ShouldBeDraw && chatVScroll.SliderBounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseDown = true;
+                chatVScroll.MouseDownY = e.Y;
+            }
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            if (chatVScroll.IsMouseDown)
+            {
+                chatVScroll.MoveSliderFromLocation(e.Y);
+            }
+            base.OnMouseMove(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            chatVScroll.IsMouseDown = false;
+            base.OnMouseUp(e);
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            chatVScroll.MouseEnter = true;
+            base.OnMouseEnter(e);
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            chatVScroll.MouseEnter = false;
+            chatVScroll.ClearAllMouseOn();
+            base.OnMouseLeave(e);
+        }
+
+        /// <summary>
+        /// 左键点在“查看更多”、头像、图片或文件上时，按元素发出 ClickVScroll。
+        /// </summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (e.Button != MouseButtons.Left || ClickVScroll == null)
+            {
+                return;
+            }
+            Point pt = new Point(e.X, e.Y + chatVScroll.Value);
+            if (moreRect.Contains(pt))
+            {
+                ClickVScroll(this, new ChatPanelClickEventArgs(ChatPanelClickType.UpdateChat, "", false));
+                return;
+            }
+            foreach (ChatListItem11 item in items)
+            {
+                if (!item.Bounds.Contains(pt))
+                {
+                    continue;
+                }
+                m_SelectItem = item;
+                SelectMsgid = item.MsgID;
+                ChatPanelClickEventArgs args = null;
+                if (item.HeadRect.Contains(pt))
+                {
+                    args = new ChatPanelClickEventArgs(ChatPanelClickType.HeadImage, item.Memid, item.PcSend);
+                    args.memid = item.Memid;
+                }
+                else if (item.TextRect.Contains(pt))
+                {
+                    switch (item.ContentType)
+                    {
+                        case ChatListItem11.SendOrReceiveContentType.PictureContent:
+                        case ChatListItem11.SendOrReceiveContentType.Gif:
+                            List<string> paths = null;
+                            List<Image> all = GetAllImage(ref paths);
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.RawImageShow, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.File:
+                        case ChatListItem11.SendOrReceiveContentType.Folder:
+                        case ChatListItem11.SendOrReceiveContentType.FilePic:
+                            args = new ChatPanelClickEventArgs(item.FileTransferState == TransferState.DownloadSuccess || item.PcSend ? ChatPanelClickType.OpenFile : ChatPanelClickType.DownLoad, item.FullFilePath, item.PcSend);
+                            args.IsFile = true;
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.VoiceContent:
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.PlaySound, item.FullFilePath, item.PcSend);
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.ContentShare:
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.OpenUrl, item.LinkUrl, true);
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.Card:
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.QueryAndShowCard, item.CardMemid, item.CardName, item.Phone);
+                            break;
+                    }
+                }
+                if (args != null)
+                {
+                    args.msgid = item.MsgID;
+                    if (string.IsNullOrEmpty(args.memid))
+                    {
+                        args.memid = item.Memid;
+                    }
+                    ClickVScroll(this, args);
+                }
+                return;
+            }
+        }
+
+        #endregion
+    }
+}
