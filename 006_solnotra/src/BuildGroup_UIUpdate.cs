@@ -317,7 +317,7 @@ namespace solnotra
 						}
 						// Department rows carry the tag companyId|deptId and isDept, unlike people
 						// rows, which carry the bare member ID.
-						_CUSTOM_CONTROLS._ChatListBox.ChatListItem value = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(departmentinfo[i].deptName, null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, companyId + "|" + departmentinfo[i].id, state, isDept: true);
+						_CUSTOM_CONTROLS._ChatListBox.ChatListItem value = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(departmentinfo[i].deptName, null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, companyId + "|" + departmentinfo[i].id, state, isDepartment: true);
 						value.ParentID = departmentinfo[i].parentId;
 						chatListBox1.Items.Add(value);
 						loadCount++;

@@ -15,7 +15,7 @@ using _ChatPanel;
 using _ChatPanel.HistoryMessage;
 using _ChatPanel.ResourceTool;
 using _CustomChatPanel;
-using _CustomChatPanel._ChatPanel11;
+using static _CustomChatPanel._ChatPanel11;
 using solnotra.CustomControl;
 using solnotra.Properties;
 using solnotra.RightPanel;

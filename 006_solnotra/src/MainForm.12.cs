@@ -19,7 +19,7 @@ using _CUSTOM_CONTROLS;
 using DevComponents.DotNetBar;
 using solnotra.Model;
 using solnotra.Tool;
-using static _CUSTOM_CONTROLS._ChatListBox;
+using _CUSTOM_CONTROLS._ChatListBox;
 using XmlHelper = solnotra.Tool.XmlHelper;
 using DevComponents.DotNetBar.Controls;
 using solnotra.Myself;

@@ -9,7 +9,7 @@ using _ChatPanel;
 using _ChatPanel.ResourceTool;
 using ConstructPara;
 using _ChatPanel.Chatpanel11;
-using _CustomChatPanel._ChatPanel11;
+using static _CustomChatPanel._ChatPanel11;
 using solnotra.Tool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

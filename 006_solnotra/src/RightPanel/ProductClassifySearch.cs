@@ -13,6 +13,7 @@ using _ChatPanel.PathExpand;
 using _CustomChatPanel;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
+using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
 using solnotra.CustomControl;
 using solnotra.Properties;
 

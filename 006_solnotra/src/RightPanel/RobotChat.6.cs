@@ -17,7 +17,6 @@ using _ChatPanel;
 using _ChatPanel.ChatListRoll.ChatBox;
 using _ChatPanel.RelatedIssues;
 using solnotra.DataManager;
-using _CustomChatPanel._ChatPanel11.ChatListRoll.ChatBox;
 using OMCS.Passive;
 using solnotra.RightPanel.ChildPanel;
 using solnotra.Tool;

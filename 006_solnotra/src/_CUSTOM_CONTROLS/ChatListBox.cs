@@ -1,0 +1,889 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS._ChatListBox;
+using ChatListVScroll = _CustomChatPanel.ChatListVScroll;
+
+namespace _CUSTOM_CONTROLS
+{
+    /// <summary>
+    /// 自绘列表：标题行、普通行（头像+文字+副文字）、选择行（右侧勾选图）、会话行（最后一条
+    /// 消息、时间、未读）；项可带子项，展开后画在项下面。点击项或子项时发出 ClickImage，
+    /// 滚动到底时发出 ClickVScroll，点在空白处时发出 ClickChatListbox。
+    /// 项与参数类型在命名空间 _CUSTOM_CONTROLS._ChatListBox 中。
+    /// </summary>
+    public class ChatListBox : Control
+    {
+        public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);
+        public delegate void ClickVScrollHandler(object sender, ClickItemEventArgs e);
+        public delegate void ClickEmptytHandler(object sender, ClickItemEventArgs e);
+
+        /// <summary>
+        /// 点击项或子项。
+        /// </summary>
+        public event ClickEventHandler ClickImage;
+        /// <summary>
+        /// 滚动到底（可加载更多）。
+        /// </summary>
+        public event ClickVScrollHandler ClickVScroll;
+        /// <summary>
+        /// 点在没有项的地方。
+        /// </summary>
+        public event ClickEmptytHandler ClickChatListbox;
+
+        private ChatListItemCollection items;
+        private ChatListVScroll chatVScroll;
+        private ChatListItem m_mouseOnItem;
+        private ChatListSubItem m_mouseOnSubItem;
+        private ChatListItem m_selectItem;
+        private ChatListSubItem m_selectSubItem;
+        private ChatListItem m_pressItem;
+        private bool vScrollEnabled = true;
+
+        private int labelHeight = 28;
+        private int itemHeight = 54;
+        private int subItemHeight = 40;
+        private int headSize = 38;
+        private int margin = 10;
+
+        public Color ItemColor = Color.White;
+        public Color ItemMouseOnColor = Color.FromArgb(0xf0, 0xf0, 0xf0);
+        public Color ItemSelectColor = Color.FromArgb(0xe2, 0xe2, 0xe2);
+        public Color ItemMouseDownColor = Color.FromArgb(0xd8, 0xd8, 0xd8);
+        public Color ColorLineetter = Color.FromArgb(140, 140, 140);
+        public Color ColorLetterFore = Color.FromArgb(140, 140, 140);
+        public Color ColorSubText = Color.Gray;
+
+        /// <summary>
+        /// 鼠标进入时是否取得焦点（以便滚轮滚动）。
+        /// </summary>
+        public bool EnterFocus = false;
+        /// <summary>
+        /// 鼠标离开时是否清除悬停效果。
+        /// </summary>
+        public bool LeaveEnabled = true;
+        /// <summary>
+        /// 按下时是否画按下颜色。
+        /// </summary>
+        public bool EnablePressDown = false;
+
+        public Image ImageSpecial { get; set; }
+        public Image ImageDepartment { get; set; }
+        public Image ImageNotDisturb { get; set; }
+        public Image ImageChatTop { get; set; }
+        public Image HaveConcerd { get; set; }
+        public Image DoNotConcerd { get; set; }
+        public Image HaveSended { get; set; }
+        public Image HaveAdded { get; set; }
+        public Image Guanzhu1 { get; set; }
+        public Image GuanZhu2 { get; set; }
+        public Image GuanZhu3 { get; set; }
+        public Image Agree1 { get; set; }
+        public Image Agree2 { get; set; }
+        public Image Agree3 { get; set; }
+        public Image SlectedStatus1 { get; set; }
+        public Image SlectedStatus2 { get; set; }
+        public Image SlectedStatus3 { get; set; }
+        public Image SlectedStatus4 { get; set; }
+        public Image SlectedStatus5 { get; set; }
+        public Image SlectedStatus6 { get; set; }
+
+        public ChatListBox()
+        {
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.BackColor = Color.White;
+            this.Font = new Font("微软雅黑", 10.5F, GraphicsUnit.Point);
+            items = new ChatListItemCollection(this);
+            chatVScroll = new ChatListVScroll(this);
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public ChatListItemCollection Items
+        {
+            get { return items; }
+        }
+
+        public bool VScrollEnabled
+        {
+            get { return vScrollEnabled; }
+            set { vScrollEnabled = value; Invalidate(); }
+        }
+
+        public Color ScrollBackColor
+        {
+            get { return chatVScroll.BackColor; }
+            set { chatVScroll.BackColor = value; }
+        }
+
+        public Color ScrollChannelColor
+        {
+            get { return chatVScroll.ChannelColor; }
+            set { chatVScroll.ChannelColor = value; }
+        }
+
+        public Color ScrollSliderDefaultColor
+        {
+            get { return chatVScroll.SliderDefaultColor; }
+            set { chatVScroll.SliderDefaultColor = value; }
+        }
+
+        public Color ScrollSliderDownColor
+        {
+            get { return chatVScroll.SliderDownColor; }
+            set { chatVScroll.SliderDownColor = value; }
+        }
+
+        public Color ScrollSliderInColor
+        {
+            get { return chatVScroll.SlideInColor; }
+            set { chatVScroll.SlideInColor = value; }
+        }
+
+        #region 公共方法
+
+        /// <summary>
+        /// 清空项、选择和滚动位置。
+        /// </summary>
+        public void Init()
+        {
+            items.Clear();
+            m_mouseOnItem = null;
+            m_mouseOnSubItem = null;
+            m_selectItem = null;
+            m_selectSubItem = null;
+            m_pressItem = null;
+            chatVScroll.Value = 0;
+            Invalidate();
+        }
+
+        public void Add(ChatListItem item)
+        {
+            items.Add(item);
+        }
+
+        public ChatListItem FindItem(string id)
+        {
+            foreach (ChatListItem item in items)
+            {
+                if (item.ID == id)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        public void RemoveItem(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                items.Remove(item);
+            }
+        }
+
+        /// <summary>
+        /// 选中项的 id；没有选中时为 ""。
+        /// </summary>
+        public string GetSelectedItem()
+        {
+            return m_selectItem == null ? "" : m_selectItem.ID;
+        }
+
+        /// <summary>
+        /// 选中项的 id 和选中子项的 id。
+        /// </summary>
+        public void GetSelectedItem(ref string itemId, ref string subItemId)
+        {
+            itemId = m_selectItem == null ? "" : m_selectItem.ID;
+            subItemId = m_selectSubItem == null ? "" : m_selectSubItem.ID;
+        }
+
+        public string GetSelectedSubItem()
+        {
+            return m_selectSubItem == null ? "" : m_selectSubItem.ID;
+        }
+
+        /// <summary>
+        /// 鼠标所在项的 id。
+        /// </summary>
+        public string GeMouseOn()
+        {
+            return m_mouseOnItem == null ? "" : m_mouseOnItem.ID;
+        }
+
+        public void SetSelectedItem(string id)
+        {
+            SetSelectedItem(id, "");
+        }
+
+        /// <summary>
+        /// 按 id 选中项（和它的子项），找不到时取消选择。
+        /// </summary>
+        public void SetSelectedItem(string id, string subId)
+        {
+            m_selectItem = FindItem(id);
+            m_selectSubItem = null;
+            if (m_selectItem != null && !string.IsNullOrEmpty(subId))
+            {
+                foreach (ChatListSubItem sub in m_selectItem.SubItems)
+                {
+                    if (sub.ID == subId)
+                    {
+                        m_selectSubItem = sub;
+                    }
+                }
+            }
+            Invalidate();
+        }
+
+        public void SetFriendSelected(string id)
+        {
+            SetSelectedItem(id);
+        }
+
+        public void SetMouseOnItem(string id)
+        {
+            m_mouseOnItem = FindItem(id);
+            Invalidate();
+        }
+
+        public void CancelSelectAll()
+        {
+            m_selectItem = null;
+            m_selectSubItem = null;
+            Invalidate();
+        }
+
+        public void ClearPressDown()
+        {
+            m_pressItem = null;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 展开（或收起）该项的子项。
+        /// </summary>
+        public void SetItemExpand(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.IsOpen = !item.IsOpen;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 只展开该项，其余收起。
+        /// </summary>
+        public void SetCompanyExpand(string id)
+        {
+            foreach (ChatListItem item in items)
+            {
+                item.IsOpen = item.ID == id;
+            }
+            Invalidate();
+        }
+
+        public void ClearSubItems(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.SubItems.Clear();
+            }
+        }
+
+        /// <summary>
+        /// 清空该项的子项，放一个“加载中”子项。
+        /// </summary>
+        public void ReLoad(string id, string text, Image img, string subId)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.SubItems.Clear();
+                item.SubItems.Add(new ChatListSubItem(text, img, subId, true, id));
+                item.IsOpen = true;
+            }
+        }
+
+        /// <summary>
+        /// 滚动到使该项（子项）可见的位置；id 为空时回到顶部。
+        /// </summary>
+        public void SetChatVScrollValueToValue(string id, string subId)
+        {
+            ChatListItem item = FindItem(id);
+            chatVScroll.Value = item == null ? 0 : item.Bounds.Y;
+            Invalidate();
+        }
+
+        public void UpdateHeadImage(string id, Image img)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.HeadImage = img;
+                item.HeadImageExit = true;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 按 id 批量换头像。
+        /// </summary>
+        public void UpdateHeadImage(Dictionary<string, Image> images)
+        {
+            foreach (ChatListItem item in items)
+            {
+                if (images.ContainsKey(item.ID))
+                {
+                    item.HeadImage = images[item.ID];
+                    item.HeadImageExit = true;
+                }
+                foreach (ChatListSubItem sub in item.SubItems)
+                {
+                    if (images.ContainsKey(sub.ID))
+                    {
+                        sub.HeadImage = images[sub.ID];
+                    }
+                }
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 换头像；updateNickName 为 true 时也换显示的名字。
+        /// </summary>
+        public void UpdateHeadImage(string id, Image img, string nickname, bool updateNickName)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                if (img != null)
+                {
+                    item.HeadImage = img;
+                    item.HeadImageExit = true;
+                }
+                if (updateNickName && !string.IsNullOrEmpty(nickname))
+                {
+                    item.Text = nickname;
+                }
+                Invalidate();
+            }
+        }
+
+        public void UpdateNickName(Dictionary<string, string> names)
+        {
+            foreach (ChatListItem item in items)
+            {
+                if (names.ContainsKey(item.ID))
+                {
+                    item.Text = names[item.ID];
+                }
+            }
+            Invalidate();
+        }
+
+        public void UpdateNickName(string id, string name, string title)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.Text = string.IsNullOrEmpty(title) ? name : title;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 该会话已读：清除未读。
+        /// </summary>
+        public void UpdateFriendWeiDuInfo(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.HaveRead = true;
+                item.WeiDu = 0;
+                item.IsAtItem = false;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 子项的未读数；清零后若所有子项已读，项也算已读。
+        /// </summary>
+        public void UpdateWeiDuInfo(string id, string subId, int weidu)
+        {
+            ChatListItem item = FindItem(id);
+            if (item == null)
+            {
+                return;
+            }
+            bool allRead = true;
+            foreach (ChatListSubItem sub in item.SubItems)
+            {
+                if (sub.ID == subId)
+                {
+                    sub.WeiDu = weidu;
+                    sub.HaveRead = weidu <= 0;
+                }
+                allRead &= sub.HaveRead;
+            }
+            item.HaveRead = allRead;
+            Invalidate();
+        }
+
+        public void UpdateChatRecord(string id, string content, string time)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.SubText = content;
+                item.Time = time;
+                Invalidate();
+            }
+        }
+
+        public void ClearChatContent(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.SubText = "";
+                item.Time = "";
+                Invalidate();
+            }
+        }
+
+        public void UpdateIsAtItem(string id)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.IsAtItem = true;
+                Invalidate();
+            }
+        }
+
+        public void SetSpecialConcerd(string id, bool special)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.IsSpecial = special;
+                Invalidate();
+            }
+        }
+
+        public void SetNotDisturb(string id, bool notDisturb)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.NotDisturb = notDisturb;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 置顶（或取消置顶）该会话：置顶的项移到最前。
+        /// </summary>
+        public void SetChatTop(string top, string id, string time)
+        {
+            ChatListItem item = FindItem(id);
+            if (item == null)
+            {
+                return;
+            }
+            item.ChatTop = top == "1" || top == "true";
+            if (!string.IsNullOrEmpty(time))
+            {
+                item.Time = time;
+            }
+            if (item.ChatTop)
+            {
+                items.Remove(item);
+                items.Insert(0, item);
+            }
+            Invalidate();
+        }
+
+        #endregion
+
+        #region 绘制
+
+        private int HeightOf(ChatListItem item)
+        {
+            return item.IsLabel ? labelHeight : itemHeight;
+        }
+
+        /// <summary>
+        /// 按顺序排出项（和展开的子项）的区域，记下内容总高度。
+        /// </summary>
+        private void LayoutItems()
+        {
+            int y = 0;
+            int width = Width - (chatVScroll.ShouldBeDraw && vScrollEnabled ? chatVScroll.Bounds.Width : 0);
+            foreach (ChatListItem item in items)
+            {
+                item.Bounds = new Rectangle(0, y, width, HeightOf(item));
+                y = item.Bounds.Bottom;
+                if (item.IsOpen)
+                {
+                    foreach (ChatListSubItem sub in item.SubItems)
+                    {
+                        sub.Bounds = new Rectangle(0, y, width, subItemHeight);
+                        y = sub.Bounds.Bottom;
+                    }
+                }
+            }
+            chatVScroll.VirtualHeight = y;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            LayoutItems();
+            Graphics g = e.Graphics;
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.TranslateTransform(0, -chatVScroll.Value);
+            foreach (ChatListItem item in items)
+            {
+                DrawItem(g, item, item.Bounds);
+                if (item.IsOpen)
+                {
+                    foreach (ChatListSubItem sub in item.SubItems)
+                    {
+                        DrawSubItem(g, sub, sub.Bounds);
+                    }
+                }
+            }
+            g.ResetTransform();
+            if (vScrollEnabled && chatVScroll.ShouldBeDraw)
+            {
+                chatVScroll.ReDrawScroll(g);
+            }
+            base.OnPaint(e);
+        }
+
+        private Color BackOf(object item)
+        {
+            if (EnablePressDown && item != null && item == (object)m_pressItem)
+            {
+                return ItemMouseDownColor;
+            }
+            if (item != null && (item == (object)m_selectItem || item == (object)m_selectSubItem))
+            {
+                return ItemSelectColor;
+            }
+            if (item != null && (item == (object)m_mouseOnItem || item == (object)m_mouseOnSubItem))
+            {
+                return ItemMouseOnColor;
+            }
+            return ItemColor;
+        }
+
+        private void DrawItem(Graphics g, ChatListItem item, Rectangle rect)
+        {
+            if (item.IsLabel)
+            {
+                using (SolidBrush sb = new SolidBrush(ColorLetterFore))
+                using (Font f = new Font(Font.FontFamily, Font.Size - 1.5F))
+                {
+                    g.DrawString(item.Text, f, sb, rect.X + margin, rect.Y + (rect.Height - f.Height) / 2);
+                }
+                using (Pen p = new Pen(ColorLineetter))
+                {
+                    g.DrawLine(p, rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
+                }
+                return;
+            }
+            using (SolidBrush sb = new SolidBrush(BackOf(item)))
+            {
+                g.FillRectangle(sb, rect);
+            }
+            int x = rect.X + margin;
+            if (item.HeadImage != null)
+            {
+                Rectangle head = new Rectangle(x, rect.Y + (rect.Height - headSize) / 2, headSize, headSize);
+                g.DrawImage(item.HeadImage, head);
+                if (!item.HaveRead)
+                {
+                    g.FillEllipse(Brushes.Red, head.Right - 8, head.Y - 2, 10, 10);
+                }
+                x = head.Right + margin;
+            }
+            int right = rect.Right - margin;
+            if (item.IconImage != null && item.ShowIcon)
+            {
+                Size s = item.IconImage.Size;
+                if (s.Height > rect.Height - 4)
+                {
+                    s = new Size(s.Width * (rect.Height - 4) / s.Height, rect.Height - 4);
+                }
+                g.DrawImage(item.IconImage, new Rectangle(right - s.Width, rect.Y + (rect.Height - s.Height) / 2, s.Width, s.Height));
+                right -= s.Width + margin;
+            }
+            foreach (Image mark in new Image[] { item.ChatTop ? ImageChatTop : null, item.NotDisturb ? ImageNotDisturb : null, item.IsSpecial ? ImageSpecial : null, item.IsDepartment ? ImageDepartment : null })
+            {
+                if (mark != null)
+                {
+                    g.DrawImage(mark, new Rectangle(right - 14, rect.Y + 6, 14, 14));
+                    right -= 16;
+                }
+            }
+            bool twoLines = !string.IsNullOrEmpty(item.SubText) || !string.IsNullOrEmpty(item.Time);
+            StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
+            sf.Trimming = StringTrimming.EllipsisCharacter;
+            using (SolidBrush fore = new SolidBrush(ForeColor))
+            using (SolidBrush sub = new SolidBrush(ColorSubText))
+            using (Font small = new Font(Font.FontFamily, Font.Size - 1.5F))
+            {
+                int timeWidth = 0;
+                if (!string.IsNullOrEmpty(item.Time))
+                {
+                    timeWidth = (int)g.MeasureString(item.Time, small).Width + 2;
+                    g.DrawString(item.Time, small, sub, right - timeWidth, rect.Y + 8);
+                }
+                if (twoLines)
+                {
+                    g.DrawString(item.Text, Font, fore, new RectangleF(x, rect.Y + 7, Math.Max(1, right - timeWidth - x), Font.Height), sf);
+                    string content = item.IsAtItem ? "[有人@我]" + item.SubText : item.SubText;
+                    g.DrawString(content, small, sub, new RectangleF(x, rect.Y + rect.Height / 2 + 3, Math.Max(1, right - x), small.Height), sf);
+                }
+                else
+                {
+                    g.DrawString(item.Text, Font, fore, new RectangleF(x, rect.Y + (rect.Height - Font.Height) / 2, Math.Max(1, right - x), Font.Height), sf);
+                }
+            }
+        }
+
+        private void DrawSubItem(Graphics g, ChatListSubItem sub, Rectangle rect)
+        {
+            using (SolidBrush sb = new SolidBrush(BackOf(sub)))
+            {
+                g.FillRectangle(sb, rect);
+            }
+            int x = rect.X + margin * 3;
+            if (sub.HeadImage != null)
+            {
+                int h = rect.Height - 12;
+                g.DrawImage(sub.HeadImage, new Rectangle(x, rect.Y + 6, h, h));
+                x += h + margin;
+            }
+            using (SolidBrush fore = new SolidBrush(ForeColor))
+            {
+                g.DrawString(sub.Text, Font, fore, x, rect.Y + (rect.Height - Font.Height) / 2);
+            }
+            if (!sub.HaveRead)
+            {
+                g.FillEllipse(Brushes.Red, rect.Right - margin - 10, rect.Y + (rect.Height - 10) / 2, 10, 10);
+            }
+        }
+
+        #endregion
+
+        #region 鼠标
+
+        /// <summary>
+        /// 内容坐标 pt 处的项与子项。
+        /// </summary>
+        private ChatListItem HitTest(Point pt, out ChatListSubItem subItem)
+        {
+            LayoutItems();
+            subItem = null;
+            foreach (ChatListItem item in items)
+            {
+                if (item.Bounds.Contains(pt))
+                {
+                    return item;
+                }
+                if (item.IsOpen)
+                {
+                    foreach (ChatListSubItem sub in item.SubItems)
+                    {
+                        if (sub.Bounds.Contains(pt))
+                        {
+                            subItem = sub;
+                            return item;
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            chatVScroll.MouseEnter = true;
+            if (EnterFocus)
+            {
+                this.Focus();
+            }
+            base.OnMouseEnter(e);
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            chatVScroll.MouseEnter = false;
+            chatVScroll.ClearAllMouseOn();
+            if (LeaveEnabled)
+            {
+                m_mouseOnItem = null;
+                m_mouseOnSubItem = null;
+                Invalidate();
+            }
+            base.OnMouseLeave(e);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            if (vScrollEnabled && chatVScroll.ShouldBeDraw)
+            {
+                int step = Math.Max(itemHeight, chatVScroll.VirtualHeight / 8);
+                chatVScroll.Value += e.Delta > 0 ? -step : step;
+                Invalidate();
+                CheckBottom();
+            }
+            base.OnMouseWheel(e);
+        }
+
+        private void CheckBottom()
+        {
+            if (chatVScroll.ShouldBeDraw && chatVScroll.Value >= chatVScroll.VirtualHeight - Height && ClickVScroll != null)
+            {
+                ClickVScroll(this, new ClickItemEventArgs());
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            if (chatVScroll.IsMouseDown)
+            {
+                chatVScroll.MoveSliderFromLocation(e.Y);
+                CheckBottom();
+                base.OnMouseMove(e);
+                return;
+            }
+            if (chatVScroll.ShouldBeDraw && chatVScroll.Bounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseOnSlider = chatVScroll.SliderBounds.Contains(e.Location);
+                Invalidate(chatVScroll.Bounds);
+            }
+            else
+            {
+                chatVScroll.ClearAllMouseOn();
+            }
+            ChatListSubItem sub;
+            ChatListItem item = HitTest(new Point(e.X, e.Y + chatVScroll.Value), out sub);
+            if (item != null && item.IsLabel)
+            {
+                item = null;
+            }
+            if (item != m_mouseOnItem || sub != m_mouseOnSubItem)
+            {
+                m_mouseOnItem = item;
+                m_mouseOnSubItem = sub;
+                Invalidate();
+            }
+            base.OnMouseMove(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (EnterFocus)
+            {
+                this.Focus();
+            }
+            if (e.Button == MouseButtons.Left && chatVScroll.ShouldBeDraw && chatVScroll.SliderBounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseDown = true;
+                chatVScroll.MouseDownY = e.Y;
+                base.OnMouseDown(e);
+                return;
+            }
+            if (e.Button == MouseButtons.Left && chatVScroll.ShouldBeDraw && chatVScroll.Bounds.Contains(e.Location))
+            {
+                chatVScroll.MoveSliderToLocation(e.Y);
+                CheckBottom();
+                base.OnMouseDown(e);
+                return;
+            }
+            ChatListSubItem sub;
+            m_pressItem = HitTest(new Point(e.X, e.Y + chatVScroll.Value), out sub);
+            if (EnablePressDown)
+            {
+                Invalidate();
+            }
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            bool dragged = chatVScroll.IsMouseDown;
+            chatVScroll.IsMouseDown = false;
+            base.OnMouseUp(e);
+            if (dragged)
+            {
+                return;
+            }
+            ChatListSubItem sub;
+            Point pt = new Point(e.X, e.Y + chatVScroll.Value);
+            ChatListItem item = HitTest(pt, out sub);
+            m_pressItem = null;
+            if (item == null)
+            {
+                if (ClickChatListbox != null)
+                {
+                    ClickChatListbox(this, new ClickItemEventArgs());
+                }
+                Invalidate();
+                return;
+            }
+            ClickType type = ClickType.Click;
+            if (e.Button == MouseButtons.Right)
+            {
+                type = ClickType.RightBottonClick;
+            }
+            else if (sub == null && item.HeadImage != null && !item.IsLabel
+                && new Rectangle(margin, item.Bounds.Y + (item.Bounds.Height - headSize) / 2, headSize, headSize).Contains(pt))
+            {
+                type = ClickType.HeadImage;
+            }
+            if (!item.IsLabel)
+            {
+                if (sub == null && e.Button == MouseButtons.Left && item.SubItems.Count > 0)
+                {
+                    item.IsOpen = !item.IsOpen;
+                }
+                m_selectItem = item;
+                m_selectSubItem = sub;
+            }
+            Invalidate();
+            if (ClickImage != null)
+            {
+                ClickImage(this, new ClickItemEventArgs(type, item, sub));
+            }
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            ChatListSubItem sub;
+            ChatListItem item = HitTest(new Point(e.X, e.Y + chatVScroll.Value), out sub);
+            if (item != null && !item.IsLabel && ClickImage != null)
+            {
+                ClickImage(this, new ClickItemEventArgs(ClickType.DoubleClick, item, sub));
+            }
+        }
+
+        #endregion
+    }
+}
