@@ -18,7 +18,12 @@ namespace _CustomChatPanel
             Two = 0,
             One = 1,
             MainTitle=2,
-            FenGexian=3
+            FenGexian=3,
+            PhoneCombox = Two,
+            CompanyCombox = One,
+            Item = One,
+            Title = MainTitle,
+            Line = FenGexian
         }
         private Image headimg;
         public Image HeadImg

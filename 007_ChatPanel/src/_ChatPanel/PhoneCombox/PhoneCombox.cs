@@ -357,6 +357,11 @@ namespace _ChatPanel.PhoneCombox
             SelectFirstTishi, ////选择某一项且有提示音
             ChangeItem,//是否勾选
             PopUp,//弹出键盘
+            ExpetedItem,//展开下拉且列表还没有取到
+            ExpetedMenu,//展开下拉且列表已有
+            Item,//选中下拉列表中的一项
+            Init,//取列表失败后点了刷新
+            ItemTiShi,//还没选一级分类就展开二级分类
         };
 
 
