@@ -1,0 +1,55 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS;
+using _CUSTOM_CONTROLS._ChatListBox;
+using _ChatPanel.NewMessageNotice;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    public class ControlsTests
+    {
+        private static void MouseUp(Control c, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void ChatListBoxClickOnItemRaisesClickItemWithThatItem()
+        {
+            ChatListBox box = new ChatListBox();
+            box.Size = new Size(240, 400);
+            ChatListItem label = new ChatListItem("常用服务", ListItemState.Label);
+            ChatListItem first = new ChatListItem("企业一", "", null, ListItemState.Normal, "c1", false);
+            ChatListItem second = new ChatListItem("企业二", "", null, ListItemState.Normal, "c2", false);
+            box.Items.Add(label);
+            box.Items.Add(first);
+            box.Items.Add(second);
+            ClickItemEventArgs got = null;
+            box.ClickImage += delegate (object sender, ClickItemEventArgs e) { got = e; };
+
+            MouseUp(box, 20, 28 + 54 + 10);
+
+            Assert.Equal(3, box.Items.Count);
+            Assert.NotNull(got);
+            Assert.Same(second, got.Item);
+            Assert.Equal("c2", got.EnterInfo.pubActId);
+            Assert.Equal("企业二", got.EnterInfo.pubActName);
+            Assert.Equal("c2", box.GetSelectedItem());
+        }
+
+        [Fact]
+        public void NewMessageNoticeIgnoresAnItemAddedTwice()
+        {
+            NewMessageNotice notice = new NewMessageNotice();
+            MessageNoticeItem item = new MessageNoticeItem("u1", "张三", "", "", "20240101120000", 0, "", "你好", null, "", "", false);
+
+            notice.Items.Add(item);
+            notice.Items.Add(item);
+
+            Assert.Equal(1, notice.Items.Count);
+        }
+    }
+}
