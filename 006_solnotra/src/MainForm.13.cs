@@ -1,14 +1,10 @@
 using AForge.Controls;
 using CCWin;
-using ChatBox;
-using ChatBox.Common;
 using CL.IO;
-using DataType;
-using solnotra.Control;
+using solnotra.DataType;
 using static solnotra.Func;
 using solnotra.Tool;
 using mibeDex;
-using HYLJWORK.Tcp;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -20,8 +16,7 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using static ChatBox.Common.AyProperty;
-using XmlHelper;
+using static solnotra.XmlHelper;
 
 namespace solnotra
 {

@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using MyClient;
 using OMCS.Passive;
 using Newtonsoft.Json.Linq;
 using System.Reflection;

@@ -1,15 +1,7 @@
 using _ChatPanel;
 using ESBasic;
-using FileNameSpace;
-using FontNameSpace;
 using IECore;
-using LoginAndInit.Network.NetworkCutPerceiving;
-using LoginAndInit.Network.NetworkDisconnectBusiness;
 using Microsoft.Win32;
-using MyBrushes;
-using MyMessageBox;
-using MyNamespace;
-using MyOwnToolTip;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
 using System;
