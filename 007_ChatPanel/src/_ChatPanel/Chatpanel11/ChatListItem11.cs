@@ -1,5 +1,6 @@
 namespace _ChatPanel.Chatpanel11
 {
+    using Loading = solnotra.CustomControl.LoadingCircle;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

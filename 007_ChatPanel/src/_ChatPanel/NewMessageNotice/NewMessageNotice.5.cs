@@ -4,6 +4,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using _ChatPanel;
 using _ChatPanel.ResourceTool;
+using ImageOperation = _CUSTOM_CONTROLS.ImageOperation1;
 
 namespace _ChatPanel.NewMessageNotice
 {

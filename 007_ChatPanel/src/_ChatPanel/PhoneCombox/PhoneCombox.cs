@@ -357,6 +357,11 @@ namespace _ChatPanel.PhoneCombox
             SelectFirstTishi, ////选择某一项且有提示音
             ChangeItem,//是否勾选
             PopUp,//弹出键盘
+            ExpetedItem,//展开下拉且列表还没有取到
+            ExpetedMenu,//展开下拉且列表已有
+            Item,//选中下拉列表中的一项
+            Init,//取列表失败后点了刷新
+            ItemTiShi,//还没选一级分类就展开二级分类
         };
 
 
@@ -975,7 +980,7 @@ namespace _ChatPanel.PhoneCombox
 
             bool System.Collections.IList.Contains(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                 {
                     throw new ArgumentException("Value cannot convert to ListItem");
                 }
@@ -1018,7 +1023,7 @@ namespace _ChatPanel.PhoneCombox
 
             void System.Collections.IList.Remove(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                 {
                     throw new ArgumentException("Value cannot convert to ListItem");
                 }
@@ -1038,7 +1043,7 @@ namespace _ChatPanel.PhoneCombox
                 }
                 set
                 {
-                    if (!(value is ChatListItem))
+                    if (!(value is ChatListPhoneItem))
                     {
                         throw new ArgumentException("Value cannot convert to ListItem");
                     }
