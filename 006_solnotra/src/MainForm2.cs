@@ -810,7 +810,7 @@ namespace solnotra
                             string Jsonstr = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId",Convert.ToInt32( Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(e.EnterInfo.pubActId) }, { "token", Func.PersonInfo.token }, { "solnotraId", Convert.ToInt32(Func.PersonInfo.memId) }, { "type", 2 } });
                             // This is a synchronous HTTP call on the caller's thread, so the UI
                             // waits for the follow request to finish.
-                            string dataret = solnotra.Tool.http.HttpPost(data, Jsonstr);
+                            string dataret = http.HttpPost(data, Jsonstr);
 
                             bool can = false;
 

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using solnotra.Tool;
 
 namespace solnotra
 {
@@ -61,7 +62,10 @@ namespace solnotra
                 catch (Exception ex)
                 {
                     tcp.Close();
-                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Startup:" + ex.Message);
+                    if (Func.LogErrorWrite)
+                    {
+                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Startup:" + ex.Message);
+                    }
                     return false;
                 }
                 client = tcp;
@@ -104,7 +108,10 @@ namespace solnotra
                 }
                 catch (Exception ex)
                 {
-                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Request:" + ex.Message);
+                    if (Func.LogErrorWrite)
+                    {
+                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Request:" + ex.Message);
+                    }
                     return false;
                 }
             }
@@ -179,6 +186,18 @@ namespace solnotra
                 }
                 string msgid = json["params"] != null && json["params"]["msgId"] != null ? json["params"]["msgId"].ToString() : "";
                 CancelAckCallBackFun(tag);
+                lock (Func.Locksendinfo)
+                {
+                    Func.SendMessageInfo.Remove(tag);
+                }
+                // 类型0、3存单聊表,1存群聊表;重发时本地消息id在第5段
+                string[] list = tag.Split(';');
+                if (list.Length > 3 && (list[1] == "0" || list[1] == "1" || list[1] == "3"))
+                {
+                    bool isgroup = list[1] == "1";
+                    string oldmsgid = list.Length > 4 ? list[4] : list[3];
+                    //XH4 XmlHelper4.UpdateSendMessageSuccess(isgroup ? Func.grouptabelname : Func.persontabelname, isgroup, list[2], msgid, oldmsgid, Func.database);
+                }
                 if (MessageBack != null)
                 {
                     MessageBack(null, tag + ";" + msgid);
@@ -186,7 +205,10 @@ namespace solnotra
             }
             catch (Exception ex)
             {
-                Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateOnAckMessage:" + ex.Message);
+                if (Func.LogErrorWrite)
+                {
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateOnAckMessage:" + ex.Message);
+                }
             }
         }
 
@@ -227,13 +249,19 @@ namespace solnotra
                     }
                     catch (Exception ex)
                     {
-                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Receive:" + ex.Message);
+                        if (Func.LogErrorWrite)
+                        {
+                            Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Receive:" + ex.Message);
+                        }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Receive:" + ex.Message);
+                if (Func.LogErrorWrite)
+                {
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Service.Receive:" + ex.Message);
+                }
             }
         }
     }

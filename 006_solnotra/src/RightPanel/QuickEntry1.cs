@@ -204,7 +204,7 @@ namespace solnotra.RightPanel
             {
                 if (Func.LogErrorWrite)
                 {
-                    CslLog.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   QuickEntry:" + ex.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   QuickEntry:" + ex.Message);
                 }
             }
         }
@@ -436,7 +436,7 @@ namespace solnotra.RightPanel
             {
                 if (Func.LogErrorWrite)
                 {
-                    CslLog.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   QuickEntryInit:" + ex.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   QuickEntryInit:" + ex.Message);
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace solnotra.RightPanel
                 {
                     if (Func.LogErrorWrite)
                     {
-                        CslLog.Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Updateiexplorer:" + ex.Message);
+                        Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Updateiexplorer:" + ex.Message);
                     }
                 }
             }
