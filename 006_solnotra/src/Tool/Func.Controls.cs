@@ -1,21 +1,9 @@
-using _ChatPanel;
 using _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {
     public static partial class Func
     {
-        public partial class ModuleResult
-        {
-            [Newtonsoft.Json.JsonIgnore]
-            public QuickEntryControl.ModuleClickType ModleTypeClick = QuickEntryControl.ModuleClickType.Default;
-
-            partial void CopyClickType(ModuleResult m)
-            {
-                ModleTypeClick = m.ModleTypeClick;
-            }
-        }
-
         /// <summary>
         /// 新的朋友：好友申请及其状态
         /// </summary>

@@ -1,0 +1,18 @@
+using _ChatPanel;
+
+namespace solnotra
+{
+    public static partial class Func
+    {
+        public partial class ModuleResult
+        {
+            [Newtonsoft.Json.JsonIgnore]
+            public QuickEntryControl.ModuleClickType ModleTypeClick = QuickEntryControl.ModuleClickType.Default;
+
+            partial void CopyClickType(ModuleResult m)
+            {
+                ModleTypeClick = m.ModleTypeClick;
+            }
+        }
+    }
+}
