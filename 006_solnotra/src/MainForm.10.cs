@@ -18,7 +18,7 @@ using _CUSTOM_CONTROLS;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 后台任务备份
         /// <summary>

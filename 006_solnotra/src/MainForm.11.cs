@@ -20,7 +20,7 @@ using User = Func.User;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 获取公司的基本组织架构
         /// <summary>

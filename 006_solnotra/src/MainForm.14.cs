@@ -13,7 +13,7 @@ using solnotra.Tool;
 
 namespace solnotra
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         /// <summary>
         /// 异步获取信息线程

@@ -54,7 +54,7 @@ using System.Xml.Serialization;
 
 namespace solnotra  
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         private void HandelClickMore(object sender, About.ClickMoreItemEventArgs e)
         {

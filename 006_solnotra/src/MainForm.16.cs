@@ -16,7 +16,7 @@ using Newtonsoft.Json;
 
 namespace solnotra
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         public void HandelClickNewMessage(object sender, NewMessageNotice.MessageNoticeClickEventArgs e)
         {

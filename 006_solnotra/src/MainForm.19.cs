@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 导航条事件
 

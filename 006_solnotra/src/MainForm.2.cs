@@ -10,10 +10,10 @@ using solnotra.Tool;
 using MyControls.FanweIMStyle;
 using solnotra.RemoteControl.Controller;
 using solnotra.Model;
-using CCWin1;
+using CCWin;
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         /// <summary>
         /// 构建关注的企业列表

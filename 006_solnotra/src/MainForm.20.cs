@@ -1,6 +1,6 @@
 using Aliyun.OSS;
 using AxWMPLib;
-using CCWin1;
+using CCWin;
 using DevComponents.DotNetBar;
 using ESBasic;
 using ESBasic.Loggers;
@@ -13,7 +13,7 @@ using _CUSTOM_CONTROLS;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         /// <summary>
         /// Debug handler: the number typed in textBox1 picks a canned push message, which is parsed

@@ -40,7 +40,7 @@ using ChatBox;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         //群动态更新ui
         private void UpdateGroupNoticeUI(FriendChat.NewMessageType type, string Groupid, string GroupName, string content, string datetime, string msgid, string ndisturb)

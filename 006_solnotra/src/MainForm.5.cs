@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace solnotra
 {
-	public partial class MainForm : CCWin1.SkinMain
+	public partial class MainForm : CCWin.SkinMain
 	{
 		/// <summary>
 		/// Dispatches one incoming group event by Standby1Type: "quit", "dismiss"/"groupDelete",

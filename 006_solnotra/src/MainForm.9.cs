@@ -53,7 +53,7 @@ using PanelControlManager.TicketPrintAll;
 
 namespace solnotra
 {
-    public partial class MainForm : CCWin1.SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region   网络功能
 
