@@ -111,7 +111,7 @@ namespace solnotra
             chatListBox1.ContextMenuStrip = this.MenuStripdelete;
 
             //初始化请求通讯录
-            MainForm.QueryCompanyAdressBookPara para = new MainForm.QueryCompanyAdressBookPara(MainForm.QueryCompanyAdressBookType.GetMyCompany, "", "", 1);
+            MainForm.QueryCompanyAdressBookPara para = new MainForm.QueryCompanyAdressBookPara(MainForm.QueryCompanyAdressBookType.GetALLCompany, "", "", 1);
             MainForm.QueryAdressBookHandler asycHandler = new MainForm.QueryAdressBookHandler(MainForm.QueryAdressBook.QueryResult);
             asycHandler.BeginInvoke(para, new AsyncCallback(this.CallBackAdressBookUpdateUI), para);
 

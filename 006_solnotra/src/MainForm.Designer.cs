@@ -299,6 +299,7 @@ namespace solnotra
             this.chatListBox1.Name = "chatListBox1";
             this.chatListBox1.Size = new System.Drawing.Size(250, 583);
             this.chatListBox1.TabIndex = 1;
+            this.chatListBox1.ClickImage += new _CUSTOM_CONTROLS.ChatListBox.ClickEventHandler(this.ClickItem);
             this.chatListBox1.MouseLeave += new System.EventHandler(this.chatListBox1_MouseLeave);
             // 
             // panelnavigation

@@ -92,7 +92,7 @@ namespace solnotra
 
         public enum QueryCompanyAdressBookType
         {
-            GetMyCompany, GetALLCompany, GetSubDepartment, GetDepartmentMember, GetCompanyConcerd, GetCompanyExternalContact
+            GetALLCompany, GetSubDepartment, GetDepartmentMember, GetCompanyConcerd, GetCompanyExternalContact
         }
 
         public enum RobotPushType
