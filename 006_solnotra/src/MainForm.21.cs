@@ -21,6 +21,7 @@ namespace solnotra
         {
             try
             {
+                LoadLocalData();
                 InitRightPanelForm();
 
                 //左侧通知窗口，默认显示在主窗口左边

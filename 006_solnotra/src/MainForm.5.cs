@@ -272,7 +272,7 @@ namespace solnotra
 				solnotra.RightPanel.FriendChat.NewMessageType newMessageType = solnotra.RightPanel.FriendChat.NewMessageType.AddText;
 				// Parses content into display text and, for media, a download type, token and file
 				// name. The message fields are filled through ref.
-				newMessageType = MessagePersonConvertSub(message.content, ref message.commonlycontent, ref message.contmsg, ref type, ref befiletoken, ref fileName, ref title, ref voiceTime, message.msgId, ref isImage, ref contentfilethumbnail);
+				newMessageType = MessagePersonConvertSub(message.content, out message.commonlycontent, out message.contmsg, out type, out befiletoken, out fileName, out title, out voiceTime, message.msgId, out isImage, out contentfilethumbnail);
 				FriendChat control = solnotra.Func.Control;
 				if (type != MainForm.QueryTcpParaType.None)
 				{

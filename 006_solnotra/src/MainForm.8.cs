@@ -162,10 +162,10 @@ namespace solnotra
                     string serveMemid = "";
                     switch (messageInfo.msgType)
                     {
-                        case (int)MessageType.Friend_Message:
+                        case (int)Func.MessageType.个人:
                             HandleFriendMessage(messageInfo);
                             break;
-                        case (int)MessageType.Group_Message:
+                        case (int)Func.MessageType.群组:
                             // The literal two-character sequences backslash-r-backslash-n are
                             // turned into an escaped backslash-n before the group message is
                             // handled.
@@ -182,7 +182,7 @@ namespace solnotra
                                 messageInfo.groupId = messageInfo.recver;
                             }
                             break;
-                        case (int)MessageType.Company_Message:
+                        case (int)Func.MessageType.机器人:
                             HandleCompanyMessage(messageInfo, ref ppId, ref serveMemid);
                             break;
                     }

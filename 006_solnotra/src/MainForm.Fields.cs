@@ -120,7 +120,7 @@ namespace solnotra
             public bool FirsLoad = false;
             //失败重试次数
             public int cout = 0;
-            public object newmessage;
+            public Func.SendNewMessage newmessage;
             public RobotPushType pushtype;
 
             public QueryPara()
@@ -136,7 +136,7 @@ namespace solnotra
                 SearchType11 = type;
             }
 
-            public QueryPara(string pubActId1, object newmessage1, RobotPushType pushtype1, SearchQueryType type)
+            public QueryPara(string pubActId1, Func.SendNewMessage newmessage1, RobotPushType pushtype1, SearchQueryType type)
             {
                 pubActId = pubActId1;
                 newmessage = newmessage1;
@@ -301,6 +301,7 @@ namespace solnotra
         private solnotra.Login.RemoteHeader remoteHeader;
         private solnotra.ScreenCapture.FrmCapture m_frmCapture;
         private PictureBox qingchu;
+        private jiazaikuang jiazai;
 
         //远程控制
         private Model.RemoteManager remoteManager;

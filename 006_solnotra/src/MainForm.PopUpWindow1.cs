@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using Tool;
+using solnotra.Tool;
 using static solnotra.Func;
 using static solnotra.Login;
 using static solnotra.MainForm;

@@ -333,13 +333,13 @@ namespace solnotra
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(Func.NewFriendInfo);//查询过程中的,相当于出现正在加载
+                                            ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(NewFriendInfo);//查询过程中的,相当于出现正在加载
 
                                         }));
                                     }
                                     else
                                     {
-                                        ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(Func.NewFriendInfo);//查询过程中的,相当于出现正在加载
+                                        ((NewFriend2)RightPanelForm[PanelName.NewFriend]).Init(NewFriendInfo);//查询过程中的,相当于出现正在加载
                                     }
 
                                     temlabelpanel = RightPanelForm[PanelName.NewFriend];
