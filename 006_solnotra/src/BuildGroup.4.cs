@@ -5,12 +5,11 @@ namespace solnotra
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using ChatBox;
 
     /// <summary>
     /// BuildGroup 的摘要说明
     /// </summary>
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         /// <summary>
         /// 选择或取消一篮时

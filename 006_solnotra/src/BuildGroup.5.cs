@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using CCWin;
-using CCSkin;
 using CCWin.SkinControl;
 using CCWin.SkinClass;
 using System.Runtime.Serialization.Json;
@@ -17,27 +16,18 @@ using System.Net.NetworkInformation;
 using System.Web;
 
 
-using About;
-using ClicentChatMessages;
+using static solnotra.About;
 
-using out_putmessage;
 
-using InterManager;
-using WebSocketClient;
 
 using _CUSTOM_CONTROLS;
 
 using solnotra.CustomControl;
 
-using OMCS.PacketType;
 using OMCS.Packets;
-using OMCS.ByteExtend;
 
-using static solnotra.OMCS_CLIENT;
 
-using solnotra.SetLocalInfoPanel;
 using _ChatPanel;
-using MultiForwardMsg;
 
 namespace solnotra
 {
@@ -453,7 +443,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                                Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                                 // A downloaded avatar is stored in imageList1 under the member id,
                                 // replacing any older entry with that key. It is then read back,
                                 // so the row holds the list's sized copy. That is why imageList1
@@ -586,7 +576,7 @@ namespace solnotra
                             }
                             #region 获取图片
                             bool isdownload = false;
-                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, out isdownload);
+                            Image img = Func.GetUserImage(MyFriendInfoList[i].memId, global::solnotra.Properties.Resources.tou_xiang_te_xiao, ref isdownload);
                             if (isdownload)
                             {
                                 if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
@@ -727,7 +717,7 @@ namespace solnotra
                                     }
                                     #region 获取图片
                                     bool isdownload = false;
-                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                    Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                     if (isdownload)
                                     {
                                         if (imageList1.Images.ContainsKey(listconcerd11[i].memId))
@@ -848,7 +838,7 @@ namespace solnotra
                                 }
                                 #region 获取图片
                                 bool isdownload = false;
-                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, out isdownload);
+                                Image img = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref isdownload);
                                 if (isdownload)
                                 {
                                     if (imageList1.Images.ContainsKey(listconcerd11[i].memId))

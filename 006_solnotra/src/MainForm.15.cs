@@ -1,24 +1,9 @@
 using _ChatPanel.ResourceTool;
-using About;
-using ChatBox;
-using CustomEvent;
-using solnotra.DataTool;
-using solnotra.DataTool2;
-using solnotra.DrawChart;
-using solnotra.MainSet;
+using static solnotra.About;
 using solnotra.Properties;
 using solnotra.RightPanel;
 using solnotra.Tool;
-using solnotra.Tool.OssTransFuntion;
-using solnotra.Tool.XmlHelper3;
-using solnotra.VPNLogic;
-using SolnotraConstruct;
-using FormLucencent;
-using ModuleControl;
 using Newtonsoft.Json;
-using Oss;
-using RealCollection;
-using SendFile;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -37,19 +22,7 @@ using Newtonsoft.Json.Linq;
 using WMPLib;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
-using _CUSTOM_CONTROLS.An_Item;
 using DevComponents.Editors;
-using solnotra.DrawChart.DrawFormUrl;
-using solnotra.MainCollection;
-using solnotra.MainSet.Monitor.MonitoringSystem;
-using solnotra.QueryProduct;
-using solnotra.Query;
-using solnotra.Query.InviteDialog;
-using solnotra.RongRongYun.Complain;
-using SolnotraConstruct.ConstructGroup;
-using FriendSearchFuction;
-using FriendSearchFuction.SearchFriend;
-using iTalk.Tool;
 using System.Xml.Serialization;
 
 namespace solnotra  
@@ -88,7 +61,7 @@ namespace solnotra
                             }
                             else
                             {
-                                if (fileinfo.FileType != Func.FileType.wjj.ToString())
+                                if (fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                                 {
                                     transerstate = TransferState.Cancel;
                                 }
@@ -124,7 +97,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileinfo.ThumbnailId && a.FileMemId == e.memid; });
+                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo.ThumbnailId && a.memid == e.memid; });
                         if (index0 == -1)
                         {
                             ParameterizedThreadStart ts1 = new ParameterizedThreadStart(DownloadFile);
@@ -182,7 +155,7 @@ namespace solnotra
                         }
                         lock(Func.LockOssTask)
                         {
-                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileinfo1.ThumbnailId && a.FileMemId == e.memid; });
+                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo1.ThumbnailId && a.memid == e.memid; });
                             if (index1 == -1)
                             {
                                 Func.OssFileTask task = new Func.OssFileTask(e.memid, e.time, TransferState.WaitSend, e.companyname, fileinfo1);
@@ -234,7 +207,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.FileInfo.ThumbnailId == fileid2 && a.FileMemId == e.memid; });
+                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileid2 && a.memid == e.memid; });
                         if (index2 != -1)
                         {
                             Func.ListOssFileTask[index2].stop = true;

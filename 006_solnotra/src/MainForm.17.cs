@@ -1,8 +1,5 @@
-using ChatBox;
 using CL.IO.Zip;
 using ESBasic;
-using ESBasic.Helpers;
-using ESBasic.ObjectManagement.Managers;
 using static solnotra.Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using AliOss;
 using Newtonsoft.Json;
 using Aliyun.OSS;
 using solnotra;
@@ -18,8 +17,6 @@ using ESBasic;
 using OMCS.Passive;
 using ThoughtWorks.QRCode.Codec;
 using solnotra.Model;
-using OMCS.Network;
-using OMCS.Network.Tcp;
 namespace solnotra
 {
     public partial class MainForm : CCWin.SkinMain

@@ -1,4 +1,3 @@
-using ChatBox;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,37 +7,28 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using solnotra.Tool;
 using static solnotra.Func;
-using static solnotra.Login;
 using static solnotra.MainForm;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolTip;
 using _CUSTOM_CONTROLS;
 using static _CUSTOM_CONTROLS._ChatListBox.ChatListItem;
 using System.Collections.Concurrent;
-using solnotra.CustomImageBox;
-using FireServer;
 using solnotra;
 using solnotra.RightPanel;
 using WebSocketSharp;
-using static CCWin.SkinForm._SkinProperties;
 using static solnotra.Tool.XmlHelper4;
 using System.Media;
 using Aliyun.OSS;
 using static System.Net.Mime.MediaTypeNames;
 using mibeDex;
 using AForge.Video.DirectShow;
-using ZXing;
-using ZXing.QrCode;
-using ZXing.Common;
 using System.Runtime.Remoting.Messaging;
-using OMCS.Passport;
 using Microsoft.Win32;
 using System.Management;
 using Newtonsoft.Json.Linq;
 using DevComponents.DotNetBar;
 using System.Diagnostics.Eventing;
 using System.Reflection.Emit;
-using FireExpert;
 
 namespace solnotra
 {

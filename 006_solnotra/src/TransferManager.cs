@@ -1,8 +1,7 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
-using CCWin1;
-using DZLL;
 using static solnotra.Func;
+using CCWin;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,14 +6,11 @@ using System.Windows.Forms;
 using solnotra.CustomControl;
 using ESBasic;
 using solnotra.Tool;
-using ESService.RequestAndCallback;
 using System.Text;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using ESBasic.Network;
 using System.Text.RegularExpressions;
-using MyClient;
 using OMCS.Passive;
 using Newtonsoft.Json.Linq;
 using System.Reflection;
@@ -84,8 +81,8 @@ namespace solnotra
                 Func.OpenUrl = LanUrlList.OpenUrl;      //公开动态
                 Func.WebsocketUrl = LanUrlList.WebsocketUrl;
             }
-            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(Func.OnConnected));
-            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(Func.OnAuthed));
+            Service.RegisterAckCallBackFun("OnConnected", new Service.CenterCallbackHandle(OnConnected));
+            Service.RegisterAckCallBackFun("OnAuthed", new Service.CenterCallbackHandle(OnAuthed));
             Service.RegisterAckCallBackFun("Login", new Service.CenterCallbackHandle(this.PhoneLoginUIUpdate));
 
 

@@ -1,8 +1,7 @@
-using ConstructPara;
+using static solnotra.ConstructPara;
 using DevComponents.DotNetBar.SuperGrid;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using OSSTool;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -12,8 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using VideoOffice;
-using 徐波tool;
 
 namespace solnotra.RightPanel
 {
@@ -231,7 +228,7 @@ namespace solnotra.RightPanel
                     if (uploadsuccess)//上传文件或文件夹(压缩文件)成功
                     {
                         string fileformart = "File";
-                        if (record.FileType == Func.FileType.wjj.ToString())
+                        if (record.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         {
                             fileformart = "Folder";
                         }

@@ -1,7 +1,4 @@
 using _ChatPanel;
-using _ChatPanel.WindowServices;
-using ChatBox;
-using ChatBox.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -35,7 +32,7 @@ namespace solnotra.RightPanel
                     string filePath = e.Args;
                     if (File.Exists(filePath))
                     {
-                        if (Func.JudgeFileType(e.Args) == Func.FileType.video)
+                        if (Func.JudgeFileType(e.Args) == _ChatPanel.ResourceTool.FileType.video)
                         {
                             try
                             {

@@ -3,7 +3,7 @@ namespace solnotra.RightPanel
     using _ChatPanel;
     using _ChatPanel.Chatpanel11;
     using _CUSTOM_CONTROLS;
-    using About;
+    using static solnotra.About;
     using AForge.Video.DirectShow;
     using AxWMPLib;
     using DevComponents.DotNetBar;
@@ -12,10 +12,6 @@ namespace solnotra.RightPanel
     using solnotra.Properties;
     using solnotra.Tool;
     using ESBasic;
-    using ESBasic.ObjectManagement;
-    using ESBasic.Security;
-    using ESBasic.Threading;
-    using ESBasic.Win;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
@@ -32,8 +28,6 @@ namespace solnotra.RightPanel
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using ThoughtWorks.QRCode.Codec;
-    using ThoughtWorks.QRCode.Codec.Data;
-    using ThoughtWorks.QRCode.Codec.Util;
 
     public partial class FriendChat : UserControl
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using OMCS.StockFile;
 using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
@@ -9,11 +8,8 @@ using solnotra.CustomControl;
 using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
-using solnotra.Stock;
 using Aliyun.OSS;
-using OMCS.API;
 using ThoughtWorks.QRCode.Codec;
-using solnotra.WangLiu;
 using DevComponents.DotNetBar;
 using System.Media;
 using solnotra.Properties;
@@ -190,7 +186,7 @@ namespace solnotra.RightPanel
             }
             else
             {
-                Image img = Properties.ExpressionPackage.ResourceManager.GetObject(ID) as Image;
+                Image img = Properties.Emoji.ResourceManager.GetObject(ID) as Image;
                 if (img != null)
                 {
                     // Built-in emoticons are inserted under the name id + ".gif", with an empty

@@ -11,24 +11,17 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using ESBasic.Net;
-using ShareLib;
 using ESBasic;
-using ESBasic.Network;
 using System.Management;
-using ChatBox;
 using System.Security.Cryptography;
 using ChnCharInfo;////汉字转换成拼音
-using solnotra.FriendChat.MessageShow;
 using DevComponents.DotNetBar;
-using solnotra.FriendChat;
 using System.Net.Sockets;
 using Aliyun;
 using AForge.Video.DirectShow;
 using ThoughtWorks.QRCode.Codec;
 using System.Media;
 using AxWMPLib;
-using Control = ShareLib.Control;
 using ChatListItem11 = _ChatPanel.Chatpanel11.ChatListItem11;
 using MessageType = _ChatPanel.Chatpanel11.ChatListItem11.MessageType;
 
@@ -107,10 +100,10 @@ namespace solnotra.RightPanel
                         // Track file type.
                         ChatListItem11.SendOrReceiveContentType valtype = ChatListItem11.SendOrReceiveContentType.Track;
                         //文件夹
-                        if (item.FileType == Func.FileType.wjj.ToString())
+                        if (item.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                             valtype = ChatListItem11.SendOrReceiveContentType.WJJ;
                         //图片
-                        else if (item.FileType == Func.FileType.pic.ToString())
+                        else if (item.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                         {
                             valtype = ChatListItem11.SendOrReceiveContentType.Pic;
                         }
@@ -630,10 +623,10 @@ namespace solnotra.RightPanel
                     _ChatPanel.ResourceTool.RecordFileInfo item = JsonConvert.DeserializeObject<_ChatPanel.ResourceTool.RecordFileInfo>(content.Substring(3, content.Length - 4));
                     ChatListItem11.SendOrReceiveContentType valtype = ChatListItem11.SendOrReceiveContentType.Track;
                     //文件夹
-                    if (item.FileType == Func.FileType.wjj.ToString())
+                    if (item.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                         valtype = ChatListItem11.SendOrReceiveContentType.WJJ;
                     //图片
-                    else if (item.FileType == Func.FileType.pic.ToString())
+                    else if (item.FileType == _ChatPanel.ResourceTool.FileType.pic.ToString())
                     {
                         valtype = ChatListItem11.SendOrReceiveContentType.Pic;
                     }

@@ -1,31 +1,9 @@
 using _ChatPanel;
 using ESBasic;
-using ESBasic.Threading;
-using ESFramework.BusinessObjects.SPM;
-using ESFramework.ClientComponents;
-using ESFramework.ClientComponents.ExtendControls;
-using ESPlus.Application.ChatAssistant.Client;
-using ESPlus.Application.CooperationOffice.Client;
-using ESPlus.Application.CooperationOffice.Client.LocalCache;
-using ESPlus.Application.CooperationOffice.Common;
-using ESPlus.Application.FileTransferWithDB;
-using ESPlus.Client;
-using ESPlus.FileTransceiver;
-using ESPlus.Security.EncryptionEngine;
-using ESPlus.Security.PermissionEngine.Client;
-using FileNameSpace;
-using FontNameSpace;
 using IECore;
-using LoginAndInit.Network.NetworkCutPerceiving;
-using LoginAndInit.Network.NetworkDisconnectBusiness;
 using Microsoft.Win32;
-using MyBrushes;
-using MyMessageBox;
-using MyNamespace;
-using MyOwnToolTip;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
-using SocketProAdapter.ClientSide;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -176,7 +154,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                             int type = 1;
-                            if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                            if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                             {
                                 type = 0;
                             }
@@ -294,7 +272,7 @@ namespace solnotra.RightPanel
                                         }
                                     }
                                     int type = 1;
-                                    if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                    if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                     {
                                         type = 0;
                                     }
@@ -396,7 +374,7 @@ namespace solnotra.RightPanel
                                     }
                                 }
                                 int type = 1;
-                                if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                 {
                                     type = 0;
                                 }
