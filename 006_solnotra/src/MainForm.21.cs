@@ -584,14 +584,14 @@ namespace solnotra
                 case PanelName.SearchByProduct:
                 case PanelName.SearchByAdvance:
                     ConstructPara.SearchPara search = (ConstructPara.SearchPara)para;
-                    SearchBy searchby = new SearchBy(search.MainName, search.SubName, search.AddName1, search.AddName2, search.SearchType);
+                    SearchBy searchby = new SearchBy(search.MainName, search.SubName, search.AddName1, search.AddName2, search.searchtype);
                     searchby.ClickConcerd += new SearchBy.ClickEventHandler(ClickItem);
                     searchby.ShowTiShiKuang += new SearchBy.ShowTiShiEventHandler(ShowTiShiKuang);
                     control = searchby;
                     break;
                 case PanelName.RobotChat:
                     ConstructPara.ChatInitPara chat = (ConstructPara.ChatInitPara)para;
-                    RobotChat robot = new RobotChat(chat.RobotImage, chat.CompanyName, chat.CompanyId, chat.RobotId, chat.IsNewConcerd, chat.RobotName, chat.ModuleImage, chat.DefaultImage, chat.ModuleUrl, chat.ModuleName, chat.ModuleExit, chat.ChatCache, chat.Classfiy);
+                    RobotChat robot = new RobotChat(chat.RobotImage, chat.companyname, chat.companyid, chat.robotid, chat.isnewconcerd, chat.robotname, chat.moduleimage, chat.defaultimage, chat.moduleurl, chat.modulename, chat.moduleExit, chat.chatcache, chat.classfiy);
                     robot.ClickSend += HandelClickMore;
                     control = robot;
                     break;

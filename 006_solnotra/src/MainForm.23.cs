@@ -823,7 +823,7 @@ namespace solnotra
             XmlHelper.CommonlyFriend friend = CommonlyFriend.Where(item => item.id == memid).FirstOrDefault();
             if (friend != null)
             {
-                ((FriendChat)RightPanelForm[PanelName.FriendChat]).Init(memid, friend.name, friend.Msgid, friend.IsQun, friend.name, friend.istemp, "");
+                ((FriendChat)RightPanelForm[PanelName.FriendChat]).Init(memid, friend.name, friend.Msgid, friend.IsQun, friend.name, friend.istemp, "", friend.ListAtItemCache, friend.AtItem, friend.atsender, friend.atsendername, friend.atchatcontent);
                 UpdateRightPanel(false, RightPanelForm[PanelName.FriendChat]);
             }
             UpdateLeftButton(SelectedIndex);

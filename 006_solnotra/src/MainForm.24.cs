@@ -373,10 +373,11 @@ namespace solnotra
                     weidu[robotId] = weidu.ContainsKey(robotId) ? weidu[robotId] + 1 : 1;
                     UpdateQiYeWeiDuList(ppId, weidu);
                 }
+                string formid = value1;
                 EventHandler show = new EventHandler(delegate
                 {
                     ShowCommonly(chatListBox1.GetSelectedItem(), chatListBox1.GetSelectedSubItem());
-                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).AddNewMessage(ppId, robotId, text, message.msgId, 0, robotName, "", value1);
+                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).AddNewMessage(ppId, robotId, text, message.msgId, 0, robotName, "", formid);
                     UpdateLeftButton(SelectedIndex);
                 });
                 if (this.InvokeRequired)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using solnotra.RemoteControl;
 using solnotra.RightPanel;
 using solnotra.Tool;
 
