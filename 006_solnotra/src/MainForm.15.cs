@@ -1876,7 +1876,7 @@ namespace solnotra
                              currentTime = System.DateTime.Now;
                             string time12 = currentTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
                             string NotDisturb = "0";
-                            if (ListConcerd.Where(item1 => item1.memid == e.personinfo.memId).FirstOrDefault() != null)
+                            if (ListConcerd.Where(item1 => item1.memId == e.personinfo.memId).FirstOrDefault() != null)
                             {
                                 NotDisturb = "1";
                             }

@@ -206,7 +206,7 @@ namespace solnotra
                             {
                                 NewFriendWeiDu.Remove(e.firstsenderid);
                             }
-                            XmlHelper.CommonlyFriend target = CommonlyFriend.Where(p => p.friendid == e.firstsenderid).FirstOrDefault();
+                            XmlHelper.CommonlyFriend target = CommonlyFriend.Where(p => p.id == e.firstsenderid).FirstOrDefault();
                             if (target != null && !target.istemp)
                             {
                                 CommonlyFriend.Remove(target);

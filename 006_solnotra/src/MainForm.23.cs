@@ -228,15 +228,55 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 打开网页前查看浏览器是否可用；不可用时提示下载
+        /// 打开网页用的浏览器路径：系统自带的CustomChrome需要VC运行库，XP下用本机安装的Chrome或TSBrowser；
+        /// 都没有时为空，并询问是否安装
         /// </summary>
-        private void JudgeInstalledBrowerRequired(ref bool flag)
+        private void JudgeInstalledBrowerRequired(ref string chrompath)
         {
-            flag = File.Exists(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome.exe"));
-            if (!flag)
+            chrompath = "";
+            if (!Func.IsXp)
             {
-                HandelClickMore(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.DownGooleChrome));
+                if (!Func.InstallVCRunTime())
+                {
+                    if (AskInstall("检测到您的系统未安装VC2015及以上运行库,是否需要安装？"))
+                    {
+                        Process.Start(Path.Combine(Func.SOLNOTRAExePath, "vcredist_x86.exe"));
+                    }
+                }
+                else
+                {
+                    chrompath = Func.ChromeExePath;
+                }
             }
+            else
+            {
+                chrompath = Func.CheckChrome("chrome");
+                if (string.IsNullOrEmpty(chrompath) || !File.Exists(chrompath))
+                {
+                    chrompath = Func.CheckChrome("TSBrowser");
+                    if (string.IsNullOrEmpty(chrompath) || !File.Exists(chrompath))
+                    {
+                        chrompath = "";
+                        if (AskInstall("检测到您的系统未安装Google Chrome浏览器,是否需要安装？"))
+                        {
+                            HandelClickMore(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.DownGooleChrome, false));
+                        }
+                    }
+                }
+            }
+        }
+
+        private bool AskInstall(string text)
+        {
+            if (this.InvokeRequired)
+            {
+                return (bool)this.Invoke(new System.Func<bool>(delegate { return AskInstall(text); }));
+            }
+            CommonTiShiKuang frm2 = new CommonTiShiKuang(text, 6);
+            frm2.StartPosition = FormStartPosition.Manual;
+            frm2.Location = new Point(this.Left + (this.Width - frm2.Width) / 2, this.Top + (this.Height - frm2.Height) / 2);
+            frm2.Owner = this;
+            return frm2.ShowDialog() == DialogResult.OK;
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace solnotra
                 //消息处理
                 ((FriendChat)RightPanelForm[PanelName.FriendChat]).LastMsgID = msgid;
                 sendmessagetoSelPanel = true;
-                ((FriendChat)RightPanelForm[PanelName.FriendChat]).AddNewMessage(Groupid, type, content, "", 0, null, datetime, alreadyadd, "");
+                ((FriendChat)RightPanelForm[PanelName.FriendChat]).AddNewMessage(Groupid, type, content, "", 0, null, datetime, alreadyadd, "", 1);
                 ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpadteGroupName(Groupid, GroupName);
             }
 

@@ -1063,7 +1063,7 @@ namespace solnotra
                             if (item1 != null)
                             {
                                 int n = MyGroupInfo.IndexOf(item1);
-                                MyGroupInfo[n].name = Name;
+                                MyGroupInfo[n].groupName = Name;
                                 // Both name fields are set so that every view reading either field
                                 // shows the new name.
                                 MyGroupInfo[n].groupName = Name;

@@ -679,7 +679,7 @@ namespace solnotra
 
                             // The lookup matches e.EnterInfo.RobotID, while the unread and
                             // selection checks below use e.RobotID.
-                            XmlHelper.CommonlyFriend temCommonlyFriend = CommonlyFriend.Where(a => a.pubActId == e.EnterInfo.RobotID).FirstOrDefault();
+                            XmlHelper.CommonlyFriend temCommonlyFriend = CommonlyFriend.Where(a => a.id == e.EnterInfo.RobotID).FirstOrDefault();
                             string MsgId = "";
                             bool isquan = false;
                             string name = "";
@@ -1077,7 +1077,7 @@ namespace solnotra
                                 {
                                     // A robot id is matched against module memId. The module's
                                     // url, class and text then drive the chat panel.
-                                    ModuleResult itemc = tempQ.Module.Where(a => a.memId == e.EnterInfo.RobotID).FirstOrDefault();
+                                    ModuleResult itemc = tempQ.Module.Where(a => a.id == e.EnterInfo.RobotID).FirstOrDefault();
                                     if (itemc != null)
                                     {
                                         if (itemc.image == null)

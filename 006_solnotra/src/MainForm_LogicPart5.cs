@@ -76,7 +76,7 @@ namespace solnotra
                     // Every MyFriend entry for the sender is removed, not just the first, so
                     // duplicates cannot survive. A pending request means the person is not yet a
                     // friend.
-                    Func.MyFriendInfo d = (from a in MyFriend where a.friendid == message.sender select a).FirstOrDefault();
+                    Func.MyFriendInfo d = (from a in MyFriend where a.memId == message.sender select a).FirstOrDefault();
                     while (d != null)
                     {
                         // The lock is taken for each removal and re-query, not around the first
@@ -84,7 +84,7 @@ namespace solnotra
                         lock (LockMyFriend)
                         {
                             MyFriend.Remove(d);
-                            d = (from a in MyFriend where a.friendid == message.sender select a).FirstOrDefault();
+                            d = (from a in MyFriend where a.memId == message.sender select a).FirstOrDefault();
                         }
                     }
                     // The stored friend row is deleted before the request row is written, so only
@@ -101,7 +101,7 @@ namespace solnotra
                     }
                     UpdateWeiDuFriendList(message.sender, isselect);//更新好友未读列表
                     UpdateLeftButton(SelectedIndex);
-                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.commonlyid == message.sender select a).FirstOrDefault();
+                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.id == message.sender select a).FirstOrDefault();
                     bool istemp = false;
                     if (cf != null)
                     {
@@ -121,7 +121,7 @@ namespace solnotra
                     // The lookup is repeated after the update calls, so the request msgId and name
                     // are written to whatever entry exists at this point, including one those
                     // calls created.
-                    XmlHelper.CommonlyFriend cf2 = (from a in CommonlyFriend where a.commonlyid == message.sender select a).FirstOrDefault();
+                    XmlHelper.CommonlyFriend cf2 = (from a in CommonlyFriend where a.id == message.sender select a).FirstOrDefault();
                     if (cf2 != null)
                     {
                         int index = CommonlyFriend.IndexOf(cf2);
@@ -340,13 +340,13 @@ namespace solnotra
                     // A rejection removes the person everywhere: memory lists, the friend table
                     // and the stored chat records.
                     HandleMessageLeftNoticeUI(message, null, "", "");
-                    Func.MyFriendInfo d = (from a in MyFriend where a.friendid == message.sender select a).FirstOrDefault();
+                    Func.MyFriendInfo d = (from a in MyFriend where a.memId == message.sender select a).FirstOrDefault();
                     while (d != null)
                     {
                         lock (LockMyFriend)
                         {
                             MyFriend.Remove(d);
-                            d = (from a in MyFriend where a.friendid == message.sender select a).FirstOrDefault();
+                            d = (from a in MyFriend where a.memId == message.sender select a).FirstOrDefault();
                         }
                     }
                     XmlHelper4.DeleteMyFriend(Func.GroupAndPersonInfoTabelName, Func.database, message.sender);//删除该好友
@@ -357,7 +357,7 @@ namespace solnotra
                         NewFriendInfo.Remove(info);
                         info = (from a in NewFriendInfo where a.friendid == message.sender select a).FirstOrDefault();
                     }
-                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.commonlyid == message.sender select a).FirstOrDefault();
+                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.id == message.sender select a).FirstOrDefault();
                     if (cf != null)
                     {
                         CommonlyFriend.Remove(cf);
@@ -432,13 +432,13 @@ namespace solnotra
                     }
                     XmlHelper4.DeleteMyFriend(Func.GroupAndPersonInfoTabelName, Func.database, message.recver);//删除该好友
                     XmlHelper4.DeleteRecordToPerson(Func.persontabelname, message.recver, Func.database);
-                    Func.MyFriendInfo d = (from a in MyFriend where a.friendid == message.recver select a).FirstOrDefault();
+                    Func.MyFriendInfo d = (from a in MyFriend where a.memId == message.recver select a).FirstOrDefault();
                     while (d != null)
                     {
                         lock (LockMyFriend)
                         {
                             MyFriend.Remove(d);
-                            d = (from a in MyFriend where a.friendid == message.recver select a).FirstOrDefault();
+                            d = (from a in MyFriend where a.memId == message.recver select a).FirstOrDefault();
                         }
                     }
                     Func.NewFriendInfo info = (from a in NewFriendInfo where a.friendid == message.recver select a).FirstOrDefault();
@@ -447,7 +447,7 @@ namespace solnotra
                         NewFriendInfo.Remove(info);
                         info = (from a in NewFriendInfo where a.friendid == message.recver select a).FirstOrDefault();
                     }
-                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.commonlyid == message.recver select a).FirstOrDefault();
+                    XmlHelper.CommonlyFriend cf = (from a in CommonlyFriend where a.id == message.recver select a).FirstOrDefault();
                     if (cf != null)
                     {
                         CommonlyFriend.Remove(cf);
