@@ -16,7 +16,7 @@ using ThoughtWorks.QRCode.Codec;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 获取公司的基本组织架构
         /// <summary>

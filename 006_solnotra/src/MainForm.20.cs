@@ -12,7 +12,7 @@ using _CUSTOM_CONTROLS;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         /// <summary>
         /// Debug handler: the number typed in textBox1 picks a canned push message, which is parsed
