@@ -13,6 +13,18 @@ namespace _ChatPanel
     {
         Init,
         Open,
-        Close
+        Close,
+        False,
+        Hide,
+        MouseDown,
+        Show,
+        Undefined,
+        VScrollBarDisAppear,
+        VScrollBarOccured,
+        disable,
+        enable,
+        取消右键菜单,
+        取消菜单,
+        设置右键菜单
     }
 }

@@ -153,6 +153,8 @@ namespace _ChatPanel.NewMessageNotice
             FilePic = 21,
             Text = TextContent,
             NormalText = TextContent,
+            Notice,
+            expression
         }
         /// <summary>
         /// 消息内容的类型
