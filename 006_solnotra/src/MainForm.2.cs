@@ -10,7 +10,7 @@ using solnotra.Model;
 using CCWin;
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         /// <summary>
         /// 构建关注的企业列表

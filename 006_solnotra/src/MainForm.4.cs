@@ -30,7 +30,7 @@ using AxWMPLib;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         //群动态更新ui
         private void UpdateGroupNoticeUI(FriendChat.NewMessageType type, string Groupid, string GroupName, string content, string datetime, string msgid, string ndisturb)
@@ -44,7 +44,7 @@ namespace solnotra
                 //消息处理
                 ((FriendChat)RightPanelForm[PanelName.FriendChat]).LastMsgID = msgid;
                 sendmessagetoSelPanel = true;
-                ((FriendChat)RightPanelForm[PanelName.FriendChat]).AddNewMessage(Groupid, type, content, "", 0, null, datetime, alreadyadd, "");
+                ((FriendChat)RightPanelForm[PanelName.FriendChat]).AddNewMessage(Groupid, type, content, "", 0, null, datetime, alreadyadd, "", 1);
                 ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpadteGroupName(Groupid, GroupName);
             }
 
