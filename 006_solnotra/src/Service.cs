@@ -196,7 +196,7 @@ namespace solnotra
                 {
                     bool isgroup = list[1] == "1";
                     string oldmsgid = list.Length > 4 ? list[4] : list[3];
-                    //XH4 XmlHelper4.UpdateSendMessageSuccess(isgroup ? Func.grouptabelname : Func.persontabelname, isgroup, list[2], msgid, oldmsgid, Func.database);
+                    XmlHelper4.UpdateSendMessageSuccess(isgroup ? Func.grouptabelname : Func.persontabelname, isgroup, list[2], msgid, oldmsgid, Func.database);
                 }
                 if (MessageBack != null)
                 {
