@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -5,6 +7,7 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using solnotra;
+using solnotra.Tool;
 using Xunit;
 
 namespace SOLNOTRA.Tests
@@ -62,6 +65,59 @@ namespace SOLNOTRA.Tests
             Service.CancelAckCallBackFun("Login");
             Service.CancelAckCallBackFun("Other");
             Service.CancelAckCallBackFun("OnAuthed");
+        }
+            private static databasetool NewUserDatabase()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "h4svc_" + Guid.NewGuid().ToString("N") + ".db");
+            databasetool db = new databasetool(path);
+            Dictionary<string, string> tables = new Dictionary<string, string> { { "1", Func.persontabelname }, { "14", Func.DeleteOneRecord } };
+            Assert.True(XmlHelper4.CreatTabel(tables, db, path));
+            return db;
+        }
+
+        [Fact]
+        public void ChatRecordIsReadBackAndGoneAfterDelete()
+        {
+            databasetool db = NewUserDatabase();
+            XmlHelper4.AddNewRecordToPerson(Func.persontabelname, db, new XmlHelper4.PersonChatRecord("100020", "你好", "2026-12-13 10:00:00.000", 0, "1"));
+            XmlHelper4.AddNewRecordToPerson(Func.persontabelname, db, new XmlHelper4.PersonChatRecord("100030", "other", "2026-12-13 10:00:01.000", 0, "1"));
+
+            List<XmlHelper4.ChatRecord> back = XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", db, "2026-12-14", 10, true);
+            Assert.Single(back);
+            Assert.Equal("你好", back[0].chatrecord);
+
+            XmlHelper4.AddNewRecordToDelete(Func.DeleteOneRecord, db, "0", "", "100020", "2026-12-13 10:00:00.000");
+            Assert.Equal(new List<string> { "2026-12-13 10:00:00.000" }, XmlHelper4.GetDeleteAllRecord(Func.DeleteOneRecord, db, "0", "", "100020", "2026-12-13", "2026-12-14"));
+            XmlHelper4.DeleteRecordToPerson(Func.persontabelname, "100020", db);
+            Assert.Empty(XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", db, "2026-12-14", 10, true));
+            Assert.Single(XmlHelper4.GetPersonRecord(Func.persontabelname, "100030", db, "2026-12-14", 10, true));
+        }
+
+        [Fact]
+        public void AckOfSentMessageStoresServerIdAndReportsIt()
+        {
+            databasetool saved = Func.database;
+            Func.database = NewUserDatabase();
+            XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, new XmlHelper4.PersonChatRecord("100020", "hi", "2026-12-13 10:00:00.000", 1, "0"));
+            string tag = "sendMsg;0;100020;2026-12-13 10:00:00.000";
+            lock (Func.Locksendinfo)
+            {
+                Func.SendMessageInfo.Add(tag);
+            }
+            string back = null;
+            Service.SendMessageBack handler = (s, b) => back = b;
+            Service.MessageBack += handler;
+            Service.RegisterAckCallBackFun(tag, Service.UpdateOnAckMessage);
+
+            Service.OnAck(tag, Encoding.UTF8.GetBytes("{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"msgId\":\"2026-12-13 10:00:00.123\"}}"));
+            Service.MessageBack -= handler;
+
+            Assert.Equal(tag + ";2026-12-13 10:00:00.123", back);
+            Assert.DoesNotContain(tag, Func.SendMessageInfo);
+            XmlHelper4.ChatRecord stored = XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", Func.database, "2026-12-14", 10, true)[0];
+            Assert.Equal("2026-12-13 10:00:00.123", stored.NewMsgId);
+            Assert.Equal(1, stored.success);
+            Func.database = saved;
         }
     }
 }

@@ -704,7 +704,7 @@ namespace solnotra.RightPanel
 
                 // Ifbreak decides the path taken. If true, history is requested from the server.
                 // If false, the local records are shown directly.
-                XmlHelper4.GetIfBreak(Func.LoginTableName, Func.database, first, last, CurrentFirstShowMsgid,  memid, IsQunString, IsAllDownLoad, out Ifbreak);
+                XmlHelper4.GetIfBreak(Func.LoginTableName, Func.database, first, last, CurrentFirstShowMsgid,  memid, IsQunString, IsAllDownLoad, ref Ifbreak);
 
                 if (Ifbreak)
                 {
