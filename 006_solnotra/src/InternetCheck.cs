@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
+using System.Net;
 using System.Net.NetworkInformation;
 
 namespace solnotra
@@ -65,6 +66,27 @@ namespace solnotra
                 // Send throws on an empty or unresolvable name; every exception is reported as
                 // unreachable.
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// 检查升级服务器(版本文件Func.DowloadVersion所在)是否可以访问
+        /// </summary>
+        /// <param name="serveStatus">可以访问为1,否则为0</param>
+        public static void CheckServeStatus(ref int serveStatus)
+        {
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Func.DowloadVersion);
+                request.Timeout = 5000;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    serveStatus = response.StatusCode == HttpStatusCode.OK ? 1 : 0;
+                }
+            }
+            catch (Exception)
+            {
+                serveStatus = 0;
             }
         }
     }
