@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
-using solnotra.Common;
 
 namespace solnotra.RemoteControl
 {
@@ -75,7 +74,7 @@ namespace solnotra.RemoteControl
             else
             {
                 // "OK" and "Error" match the key names set on ilLogType.
-                object[] objArrRow = new object[] { item.type == RemoteLogType.Ok ? "OK" : "Error", item.time.ToString(), item.content };
+                object[] objArrRow = new object[] { item.type == RemoteLogType.Success ? "OK" : "Error", item.time.ToString(), item.content };
                 sgDevice.PrimaryGrid.Rows.Add(new DevComponents.DotNetBar.SuperGrid.GridRow(objArrRow));
             }
         }
@@ -92,7 +91,7 @@ namespace solnotra.RemoteControl
 
                 foreach (RemoteLogItem item in logList)
                 {
-                    object[] objArrRow = new object[] { item.type == RemoteLogType.Ok ? "OK" : "Error", item.time.ToString(), item.content };
+                    object[] objArrRow = new object[] { item.type == RemoteLogType.Success ? "OK" : "Error", item.time.ToString(), item.content };
                     sgDevice.PrimaryGrid.Rows.Add(new DevComponents.DotNetBar.SuperGrid.GridRow(objArrRow));
                 }
             }

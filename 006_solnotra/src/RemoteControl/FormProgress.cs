@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Timers;
 using System.Drawing.Imaging;
-using solnotra.Common;
 
 namespace solnotra.RemoteControl
 {
