@@ -6,7 +6,7 @@ namespace solnotra.Model
     /// </summary>
     public class DeviceResponseInfo
     {
-        public int state { get; set; }
+        public string state { get; set; }
         public string info { get; set; }
         public DeviceResponseParams @params { get; set; }
     }

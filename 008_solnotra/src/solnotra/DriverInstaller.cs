@@ -25,6 +25,23 @@ namespace solnotra
         }
 
         /// <summary>
+        /// Starts the virtual serial port service installed by Install (sec_service "enable", the
+        /// step Install ends with); the main client calls it before connecting to the service.
+        /// </summary>
+        public static void StartSeriService()
+        {
+            AppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            try
+            {
+                WinCmd.RunExe(AppPath + "\\VSP\\sec_service.exe", "enable", false);
+            }
+            catch (Exception e1)
+            {
+                Console.WriteLine(e1.Message);
+            }
+        }
+
+        /// <summary>
         /// Returns false only when a serial port step fails; a failed adapter install is reported
         /// through IsTapInstall and does not stop the serial port steps.
         /// </summary>
