@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar.Controls
 {
-    public class TextBoxX : TextBox
+    public partial class TextBoxX : TextBox
     {
         /// <summary>The border style; the text box draws no border of its own.</summary>
         public ElementStyle Border { get; } = new ElementStyle();
