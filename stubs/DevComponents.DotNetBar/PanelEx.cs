@@ -14,6 +14,7 @@ namespace DevComponents.DotNetBar
         }
 
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public Color CanvasColor { get; set; }
         public Color DisabledBackColor { get; set; }
         public ItemStyle Style { get; } = new ItemStyle();
 
