@@ -1,6 +1,5 @@
 using AForge.Controls;
 using CCWin;
-using CCWin.Json;
 using ChatBox;
 using ChatBox.Common;
 using CL.IO;
@@ -11,7 +10,6 @@ using solnotra.Tool;
 using mibeDex;
 using HYLJWORK.Tcp;
 using Newtonsoft.Json.Linq;
-using OMCS.Packets.UserExpand;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,8 +20,6 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 using static ChatBox.Common.AyProperty;
 using XmlHelper;
 
