@@ -9,7 +9,7 @@ using _ChatPanel;
 using _ChatPanel.ResourceTool;
 using ConstructPara;
 using _ChatPanel.Chatpanel11;
-using _CustomChatPanel._ChatPanel11;
+using static _CustomChatPanel._ChatPanel11;
 using solnotra.Tool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -309,7 +309,7 @@ namespace solnotra.RightPanel
                                         state = TransferState.CannotTransfer;
                                     }
                                 }
-                                if (info.FileType == Convert.ToString(Func.FileType.wjj))
+                                if (info.FileType == Convert.ToString(_ChatPanel.ResourceTool.FileType.wjj))
                                 {
                                     ChatListItem11 item1 = new ChatListItem11(Chatitem[i].messageType, Chatitem[i].MsgID,ChatListItem11.SendOrReceiveContentType.FilePath,
                                         filename, info.SavePath,  Properties.Resources.wjj,

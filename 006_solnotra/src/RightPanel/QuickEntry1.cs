@@ -162,7 +162,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                             int type = 1;
-                            if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                            if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                             {
                                 type = 0;
                             }
@@ -280,7 +280,7 @@ namespace solnotra.RightPanel
                                         }
                                     }
                                     int type = 1;
-                                    if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                    if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                     {
                                         type = 0;
                                     }
@@ -382,7 +382,7 @@ namespace solnotra.RightPanel
                                     }
                                 }
                                 int type = 1;
-                                if (Commpany.Module[i].ModleTypeClick == Func.ModuleClickType.SHowNewForm)
+                                if (Commpany.Module[i].ModleTypeClick == _ChatPanel.QuickEntryControl.ModuleClickType.SHowNewForm)
                                 {
                                     type = 0;
                                 }
