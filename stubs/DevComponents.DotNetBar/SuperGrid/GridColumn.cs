@@ -11,6 +11,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         private Type editorType;
         private object[] editorParams;
         private IGridCellEditControl editControl;
+        private IGridCellEditControl renderControl;
 
         public string Name { get; set; } = "";
         public string HeaderText { get; set; } = "";
@@ -47,9 +48,21 @@ namespace DevComponents.DotNetBar.SuperGrid
             }
         }
 
+        /// <summary>A second editor instance that only draws the cells, so painting leaves EditControl's cell alone.</summary>
+        internal IGridCellEditControl RenderControl
+        {
+            get
+            {
+                if (renderControl == null && editorType != null)
+                    renderControl = (IGridCellEditControl)Activator.CreateInstance(editorType, editorParams);
+                return renderControl;
+            }
+        }
+
         private void ResetEditor()
         {
             editControl = null;
+            renderControl = null;
             GridPanel?.ColumnsChanged();
         }
     }

@@ -97,10 +97,11 @@ namespace DevComponents.DotNetBar.SuperGrid
         }
 
         /// <summary>Sets up the column's editor control for one cell, sized to it.</summary>
-        private Control GetEditor(int row, int column, Rectangle bounds)
+        private Control GetEditor(int row, int column, Rectangle bounds, bool render)
         {
             if (column < 0 || column >= PrimaryGrid.Columns.Count) return null;
-            Control editor = PrimaryGrid.Columns[column].EditControl as Control;
+            GridColumn gc = PrimaryGrid.Columns[column];
+            Control editor = (render ? gc.RenderControl : gc.EditControl) as Control;
             if (editor == null) return null;
             editor.BackColor = BackgroundColor;
             editor.Font = DefaultCellStyle.Font ?? Font;
@@ -121,7 +122,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         {
             base.OnCellPainting(e);
             if (e.RowIndex < 0 || e.Handled) return;
-            Control editor = GetEditor(e.RowIndex, e.ColumnIndex, e.CellBounds);
+            Control editor = GetEditor(e.RowIndex, e.ColumnIndex, e.CellBounds, true);
             if (editor == null) return;
             e.PaintBackground(e.CellBounds, (e.State & DataGridViewElementStates.Selected) != 0);
             PaintEditor(e.Graphics, editor, e.CellBounds);
@@ -151,7 +152,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         {
             base.OnCellMouseClick(e);
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            Control editor = GetEditor(e.RowIndex, e.ColumnIndex, GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false));
+            Control editor = GetEditor(e.RowIndex, e.ColumnIndex, GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false), false);
             Button button = editor?.GetChildAtPoint(e.Location) as Button;
             if (button != null && button.Enabled && button.Visible)
                 button.PerformClick();
