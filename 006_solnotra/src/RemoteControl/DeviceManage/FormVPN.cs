@@ -126,7 +126,7 @@ namespace solnotra.RemoteControl.DeviceManage
             {
                 foreach (var server in Func.ListVPNServer)
                 {
-                    cbServer.Items.Add(VPN_SERVER_TEXT);
+                    cbServer.Items.Add(server["serverIp"] + ":" + server["serverPort"]);
                 }
             }
             cbServer.Text = current;
