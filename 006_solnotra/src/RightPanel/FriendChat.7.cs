@@ -15,14 +15,12 @@ using System.Drawing.Imaging;
 using System.Management;
 using OMCS.Passive;
 using solnotra.RightPanel;
-using Utils.UI;
 using CCWin;
 using DevComponents.DotNetBar.Controls;
 using solnotra.Tool;
  
 using MessageBox = System.Windows.Forms.MessageBox;
 using PowerPacker;
-using solnotra.Talking_Message_Window;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 
