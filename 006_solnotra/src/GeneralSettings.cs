@@ -29,7 +29,7 @@ namespace solnotra
 
 		private TiShikuag FormTishi;
 
-		private ColourStatus Colorstatus;
+		private SearchCompany.ColourStatus Colorstatus;
 
 		/// <summary>
 		/// Time the current pop-up was shown; timer1_Tick closes it once more than 2 seconds have
@@ -76,7 +76,7 @@ namespace solnotra
 			SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
 			SetStyle(ControlStyles.UserPaint, value: true);
 			SetStyle(ControlStyles.SupportsTransparentBackColor, value: true);
-			Colorstatus = new ColourStatus();
+			Colorstatus = new SearchCompany.ColourStatus();
 			label1.ForeColor = Colorstatus.ColorFontStatus1;
 			FormTishi = new TiShikuag();
 			FormTishi.Size = new Size(214, 34);

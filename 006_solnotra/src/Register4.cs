@@ -24,7 +24,7 @@ namespace solnotra
         /// <summary>
         /// These are the colour sets for the idle, hover and focused states of the input panels.
         /// </summary>
-        Login.ColourStatus Colorstatus;
+        SearchCompany.ColourStatus Colorstatus;
 
         //控制闪烁的时间
         int TimerCout;
@@ -91,7 +91,7 @@ namespace solnotra
             this.StartPosition = FormStartPosition.Manual;
             this.Location = showpos;
             ShowPos = showpos;
-            Colorstatus = new Login.ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             labelsend.Visible = false;
             InitStyle();
             this.textVerificationCode.Select(0, 0);

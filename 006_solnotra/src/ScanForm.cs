@@ -18,7 +18,7 @@ namespace solnotra
         /// 调用登录界面
         /// </summary>
         private phoneInputForm phoneLogin;
-        private ColourStatus Colorstatus;
+        private SearchCompany.ColourStatus Colorstatus;
 
         /// <summary>
         /// lasttime is the start point for every timer timeout and is reset on each state change.
@@ -52,7 +52,7 @@ namespace solnotra
             this.Location = showpos;
             ShowPos = showpos;
             phoneLogin = phoneLogin1;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             InitStyle();
             labelrefresh.ForeColor = System.Drawing.Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
 

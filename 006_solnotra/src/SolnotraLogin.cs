@@ -39,7 +39,7 @@ namespace solnotra
         bool FirstShowtishikuag;
         bool AutoLogin;
         ComboxPanel ComboxPanelList = null;
-        ColourStatus Colorstatus;
+        SearchCompany.ColourStatus Colorstatus;
         bool EnableFlag;
         int LoginType;
         ShowState CurrentState;
@@ -204,7 +204,7 @@ namespace solnotra
             this.Size = new Size(372, 372);
             SetUIFont();
             textBox7.Visible = false;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             InitStyle();
             SetControlVisible();
             EnableFlag = false;
@@ -269,7 +269,7 @@ namespace solnotra
             this.ShowInTaskbar = true;
             this.Size = new Size(372, 372);
             textphonepasswordinput.ImeMode = ImeMode.Disable;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             SetUIFont();
             InitStyle();
             SetControlVisible();
@@ -1030,7 +1030,7 @@ namespace solnotra
         private void register_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register3 FormRegister = new Register3(this, pos);
+            Register4 FormRegister = new Register4(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
@@ -3060,7 +3060,7 @@ namespace solnotra
         private void labelsacanregister_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register3 FormRegister = new Register3(this, pos);
+            Register4 FormRegister = new Register4(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }

@@ -53,7 +53,7 @@ namespace solnotra
         private DateTime LastShowTiShi = DateTime.Now;//上次显示提示框的时间
         private ComboxPanel ComboxPanelList = null; //上次显示列表信息框
 
-        private solnotra.Login.ColourStatus Colorstatus = null; //颜色类
+        private SearchCompany.ColourStatus Colorstatus = null; //颜色类
         private bool EnableFlag = false;//是否可以登录
         private int LoginType = 0;
         private int lastlogintype;
@@ -567,7 +567,7 @@ namespace solnotra
             this.ShowInTaskbar = true;            
             this.Size = new System.Drawing.Size(372, 372);
             this.textphonepasswordinput.ImeMode = ImeMode.Disable;
-            Colorstatus = new solnotra.Login.ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
 
             SetUIFont();
 
@@ -614,7 +614,7 @@ namespace solnotra
             this.Size = new System.Drawing.Size(372, 372);
             SetUIFont();
             textBox7.Visible = false;
-            Colorstatus = new solnotra.Login.ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             this.InitStyle();
             this.SetControlVisible();            
             EnableFlag = false;

@@ -65,7 +65,7 @@ namespace solnotra
         solnotraInputForm.AutoLoginFlagState autologinflagstate = AutoLoginFlagState.NoAutoLogin;
         int CursorIndex = 0;
         ComboxPanel ComboxPanelList = null;
-        private ColourStatus Colorstatus;//记录 panel和 textbox的颜色状态
+        private SearchCompany.ColourStatus Colorstatus;//记录 panel和 textbox的颜色状态
         /// <summary>
         /// Decides whether the login button reacts at all. It is true only when both boxes hold
         /// real input rather than a hint. It is cleared while a request is in flight so a second
@@ -108,7 +108,7 @@ namespace solnotra
             pictureBoxCapsLock.Visible = false;
             pictureBoxCapsLock.BringToFront();
             phoneLogin = phoneLogin1;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             InitStyle();
             this.textaccountinput.Select(0, 0);
             // status is still 1 here, so the unticked image is always chosen. phoneInputForm_Load

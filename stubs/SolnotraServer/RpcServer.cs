@@ -150,7 +150,9 @@ namespace SolnotraServer
                     }
                 case "RegisterApp.phoneNumValidSetPwd":
                     {
-                        string phone = S(body, "memId");
+                        // The client sends the memId it holds (not the phone): the member's phone, else the phone the code was issued to.
+                        JObject byId = Store.Member(S(body, "memId"));
+                        string phone = byId != null ? S(byId, "phone") : Store.ValidCodes.FirstOrDefault(c => c.Value == S(body, "validNum")).Key ?? "";
                         string code;
                         if (!Store.ValidCodes.TryGetValue(phone, out code) || code != S(body, "validNum")) return Store.Reply("1", "验证码错误", null);
                         Store.ValidCodes.Remove(phone);
