@@ -3,7 +3,6 @@ using AxWMPLib;
 using CCWin;
 using DevComponents.DotNetBar;
 using ESBasic;
-using ESBasic.Loggers;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
 using System;
