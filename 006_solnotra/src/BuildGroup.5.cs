@@ -16,13 +16,9 @@ using System.Net.NetworkInformation;
 using System.Web;
 
 
-using About;
-using ClicentChatMessages;
+using static solnotra.About;
 
-using out_putmessage;
 
-using InterManager;
-using WebSocketClient;
 
 using _CUSTOM_CONTROLS;
 
@@ -30,11 +26,8 @@ using solnotra.CustomControl;
 
 using OMCS.Packets;
 
-using static solnotra.OMCS_CLIENT;
 
-using solnotra.SetLocalInfoPanel;
 using _ChatPanel;
-using MultiForwardMsg;
 
 namespace solnotra
 {
