@@ -4,15 +4,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using solnotra;
 using solnotra.Properties;
-using Func;
-using Func.Control;
-using Func.JsonPacketClass;
+using static solnotra.Func;
 
 using Newtonsoft.Json;
 
 namespace solnotra
 {
-    public partial class BuildGroup : CCWin1.SkinMain
+    public partial class BuildGroup : CCWin.SkinMain
     {
         
         /// <summary>

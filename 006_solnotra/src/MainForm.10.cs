@@ -3,7 +3,6 @@ using Aliyun.OSS.Common;
 using AxWMPLib;
 using CCWin;
 using solnotra.Tool;
-using ESBasic.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -18,7 +17,7 @@ using _CUSTOM_CONTROLS;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 后台任务备份
         /// <summary>

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using solnotra.Model;
 using solnotra.Tool;
-using Func;
+using static solnotra.Func;
 using IPC;
 using IPC.ObserverPattern;
 using System;
@@ -16,11 +16,10 @@ using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using User = Func.User;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         #region 获取公司的基本组织架构
         /// <summary>

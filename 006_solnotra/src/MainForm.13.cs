@@ -1,18 +1,15 @@
 using AForge.Controls;
 using CCWin;
-using CCWin.Json;
 using ChatBox;
 using ChatBox.Common;
 using CL.IO;
 using DataType;
 using solnotra.Control;
-using solnotra.Func;
-using solnotra.Func.RecordData.Talk;
+using static solnotra.Func;
 using solnotra.Tool;
 using mibeDex;
 using HYLJWORK.Tcp;
 using Newtonsoft.Json.Linq;
-using OMCS.Packets.UserExpand;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,8 +20,6 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 using static ChatBox.Common.AyProperty;
 using XmlHelper;
 

@@ -1,9 +1,7 @@
 using ChatBox;
 using CL.IO.Zip;
 using ESBasic;
-using ESBasic.Helpers;
-using ESBasic.ObjectManagement.Managers;
-using static Func;
+using static solnotra.Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;

@@ -12,7 +12,7 @@ using System.Diagnostics;
 using solnotra.Tool;
 using System.Management;
 using CCWin.SkinClass;
-using Func;
+using static solnotra.Func;
 using solnotra.Tool.Encrypt;
 using DevComponents.DotNetBar;
 using System.Resources;
@@ -22,7 +22,6 @@ using Newtonsoft.Json;
 using System.Linq;
 using A_WebSocket;
 using solnotra.RightPanel;
-using NPinyin;
 using _CUSTOM_CONTROLS;
 using BMS;
 using System.Security.Cryptography;
@@ -40,7 +39,7 @@ using ChatBox;
 
 namespace solnotra
 {
-    public partial class MainForm : SkinMain
+    public partial class MainForm : CCWin.SkinMain
     {
         //群动态更新ui
         private void UpdateGroupNoticeUI(FriendChat.NewMessageType type, string Groupid, string GroupName, string content, string datetime, string msgid, string ndisturb)

@@ -1,8 +1,8 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
-using CCWin1;
+using CCWin;
 using DZLL;
-using Func;
+using static solnotra.Func;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,17 +1,15 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using OMCS.StockFile;
 using JustLib.Controls;
 using OMCS;
 using OMCS.Passive;
 using solnotra.CustomControl;
-using solnotra.Func;
+using static solnotra.Func;
 using _CustomChatPanel;
 using _ChatPanel;
 using solnotra.Stock;
 using Aliyun.OSS;
-using OMCS.API;
 using ThoughtWorks.QRCode.Codec;
 using solnotra.WangLiu;
 using DevComponents.DotNetBar;
