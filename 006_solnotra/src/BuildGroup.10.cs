@@ -4,9 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using mibeDex;
 using Newtonsoft.Json;
-using solnotra.PathExpandControl;
 using _ChatPanel.HaveSelectedItem;
-using About;
+using static solnotra.About;
 using solnotra.Tool;
 using CCWin.SkinControl;
 namespace solnotra

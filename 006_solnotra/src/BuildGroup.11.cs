@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using solnotra.Communication;
 using _CUSTOM_CONTROLS;
 using _ChatPanel;
 using System.Drawing;

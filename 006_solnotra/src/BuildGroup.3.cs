@@ -36,8 +36,8 @@ namespace solnotra
                     break;
             }
 
-            string leat, item, last;
-            last = pathExpandControl1.GetLastDepartment(out leat, out item); //文件路径中最后的元素
+            string leat = "", item = "", last;
+            last = pathExpandControl1.GetLastDepartment(ref leat, ref item); //文件路径中最后的元素
             string Id = pathExpandControl1.Companyid;
 
             // When the last path element equals the item, the click is on a person rather than a

@@ -5,7 +5,6 @@ namespace solnotra
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using ChatBox;
 
     /// <summary>
     /// BuildGroup 的摘要说明

@@ -16,25 +16,19 @@ using System.Net.NetworkInformation;
 using System.Web;
 
 
-using About;
-using ClicentChatMessages;
+using static solnotra.About;
 
-using out_putmessage;
 
-using InterManager;
-using WebSocketClient;
 
 using _CUSTOM_CONTROLS;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 using solnotra.CustomControl;
 
 using OMCS.Packets;
 
-using static solnotra.OMCS_CLIENT;
 
-using solnotra.SetLocalInfoPanel;
 using _ChatPanel;
-using MultiForwardMsg;
 
 namespace solnotra
 {
@@ -485,7 +479,7 @@ namespace solnotra
                                         itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
 
                                         List<string> AllSelect1 = new List<string>();
-                                        selectedListBox1.GetAllItem(out AllSelect1);
+                                        selectedListBox1.GetAllItem(ref AllSelect1);
                                         if (AllSelect1 != null && AllSelect1.Count > 0)
                                         {
                                             if (!AllSelect1.Contains(MyFriendInfoList[i].memId))
@@ -608,7 +602,7 @@ namespace solnotra
                                     itemx.Selectedstate = 4;
                                     itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                     List<string> AllSelect1 = new List<string>();
-                                    selectedListBox1.GetAllItem(out AllSelect1);
+                                    selectedListBox1.GetAllItem(ref AllSelect1);
                                     if (AllSelect1 != null && AllSelect1.Count > 0)
                                     {
                                         if (!AllSelect1.Contains(MyFriendInfoList[i].memId))
@@ -749,7 +743,7 @@ namespace solnotra
                                             itemx.Selectedstate = 4;
                                             itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                             List<string> AllSelect1 = new List<string>();
-                                            selectedListBox1.GetAllItem(out AllSelect1);
+                                            selectedListBox1.GetAllItem(ref AllSelect1);
                                             if (AllSelect1 != null && AllSelect1.Count > 0)
                                             {
                                                 if (!AllSelect1.Contains(listconcerd11[i].memId))
@@ -870,7 +864,7 @@ namespace solnotra
                                         itemx.Selectedstate = 4;
                                         itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                         List<string> AllSelect1 = new List<string>();
-                                        selectedListBox1.GetAllItem(out AllSelect1);
+                                        selectedListBox1.GetAllItem(ref AllSelect1);
                                         if (AllSelect1 != null && AllSelect1.Count > 0)
                                         {
                                             if (!AllSelect1.Contains(listconcerd11[i].memId))

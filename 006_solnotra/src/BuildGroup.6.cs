@@ -7,18 +7,14 @@ using System.Data;
 using System.Drawing;
 using System.Data.Sql;
 using System.Data.SqlClient;
-using _MyControl;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
-using _SKIN_CONTROLS;
 using solnotra.CustomControl;
 using solnotra.Properties;
 using _ChatPanel.PathExpand;
 using _ChatPanel.HaveSelectedItem;
 
-using ClientInfo_Object;
 
-using ChnCharInfo;
 
 using CCWin;
 using CCWin.SkinControl;

@@ -10,15 +10,10 @@ using Newtonsoft.Json;
 using Clipboard = System.Windows.Forms.Clipboard;
 using Timer = System.Windows.Forms.Timer;
 using System.Drawing.Drawing2D;
-using Message = solnotra.Tool.Entity.Message;
 using System.Xml.Linq;
 using System.Data;
 using System.Linq;
-using solnotra.Tool.SqliteHelper;
-using _CUSTOM_CONTROLS._ChatPanel.Message.CVideo;
 using System.Data.SQLite;
-using _CUSTOM_CONTROLS._ChatPanel;
-using _CUSTOM_CONTROLS._ChatPanel.Message.CMessage;
 using _CUSTOM_CONTROLS;
 namespace solnotra
 {

@@ -348,15 +348,15 @@ namespace solnotra
             /// <summary>
             /// This default is always overwritten by the constructor's QueryType argument.
             /// </summary>
-            public BuildGroup.QueryType QueryType1 = BuildGroup.QueryType.GetCompanyConcerdPerson;
+            public BuildGroup.QueryType QueryType11 = BuildGroup.QueryType.GetCompanyConcerdPerson;
             public string companyid = "";
             public string ParentId = "";
             public string showdepartmentid = "";
             public bool select = true;
 
-            public TaskData(BuildGroup.QueryType QueryType, BuildGroup.ClickType clicktype, string companyid, string queryid, string rightid, string name)
+            public TaskData(BuildGroup.QueryType QueryType, BuildGroup.ClickType clicktype, string companyid, string queryid, string rightid = null, string name = null)
             {
-                this.QueryType1 = QueryType;
+                this.QueryType11 = QueryType;
                 this.companyid = companyid;
                 this.clicktype = clicktype;
                 this.rightid = rightid;

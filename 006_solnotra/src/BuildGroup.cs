@@ -35,7 +35,7 @@ namespace solnotra
 				{
 					Invoke(new EventHandler(delegate(object sender, EventArgs args)
 					{
-						if (showstate == ShowUIState.GetResult)
+						if (showstate == ShowUIState.ShowLoading)
 						{
 							if (Controls.Contains(chatListBox1))
 							{
@@ -368,7 +368,7 @@ namespace solnotra
 				}
 				else
 				{
-					if (showstate == ShowUIState.GetResult)
+					if (showstate == ShowUIState.ShowLoading)
 					{
 						if (Controls.Contains(chatListBox1))
 						{

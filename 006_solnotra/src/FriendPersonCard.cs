@@ -36,7 +36,7 @@ namespace solnotra
         public FriendPersonCard.CardState state;
         private int ShowPersonalNum;//个人信息显示
         private int DepartMentShowNum;//部门信息显示
-        private Login.ColourStatus Colorstatus;
+        private SearchCompany.ColourStatus Colorstatus;
         private bool special;
         private int itemheight = 22;
 
@@ -65,7 +65,7 @@ namespace solnotra
                 personinfo.note = "";
             }
             this.state = state1;
-            Colorstatus = new Login.ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             xiugai = false;
 
             this.ShowInTaskbar = false;

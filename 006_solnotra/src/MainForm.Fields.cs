@@ -102,7 +102,8 @@ namespace solnotra
 
         public enum CreateComponentType
         {
-            SendBusssinessCard, CreateMorePeopleChat, AddNewMemberToGroup, OpenCreateGroup
+            // BuildGroup 的 State
+            OpenCreateGroup = 0, AddNewMemberToGroup = 1, CreateMorePeopleChat = 3, SendBusssinessCard = 4
         }
         #endregion
 

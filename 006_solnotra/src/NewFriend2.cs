@@ -1,4 +1,4 @@
-using About;
+using static solnotra.About;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using static solnotra.Func;

@@ -7,11 +7,7 @@ using System.Windows.Forms;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using System.Text.RegularExpressions;
-using LibGeneral;
 using System.IO;
-using solnotraCommonLib;
-using solnotra.Action;
-using solnotra.Controler;
 using solnotra.CustomControl;
 
 namespace solnotra.RightPanel

@@ -1,7 +1,6 @@
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using solnotra.CustomControl;
-using solnotra.NetTool;
 using solnotra.Properties;
 using System;
 using System.Collections.Generic;

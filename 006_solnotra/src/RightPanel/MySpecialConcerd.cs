@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using _ChatPanel;
-using About;
+using static solnotra.About;
 using solnotra;
 using solnotra.CustomControl;
 using solnotra.Properties;

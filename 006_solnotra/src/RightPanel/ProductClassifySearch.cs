@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using _ChatPanel.PathExpand;
-using _CustomChatPanel;
+using _CustomChatPanel;using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using solnotra.CustomControl;
