@@ -1,10 +1,8 @@
 using Aliyun.OSS;
 using Aliyun.OSS.Common;
-using ChatBox;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using solnotra.Properties;
-using HeadPortraitControl;
 using Newtonsoft.Json;
 using _ChatPanel;
 using System;
@@ -22,11 +20,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using static solnotra.Function.SocketReceFromServer;
-using static solnotra.SocketReceFromServerFunc;
 using static solnotra.Tool.XmlHelper3;
 using FuncLZL = solnotra.Func;
-using TinyUI = solnotra.Tool.TinyUI;
 
 namespace solnotra
 {

@@ -10,12 +10,10 @@ using System.Timers;
 using _ChatPanel.Chatpanel11;
 using _ChatPanel.RelatedIssues;
 using solnotra.Tool;
-using memo;
 using mibeDex;
 using _CustomChatPanel;
 using solnotra.CustomControl;
 using solnotra.ScreenCapture;
-using solnotra.CustomForm;
 namespace solnotra.RightPanel
 {
     public partial class Chat41 : UserControl
