@@ -1,7 +1,7 @@
 using ChatBox;
 using CL.IO.Zip;
 using ESBasic;
-using static Func;
+using static solnotra.Func;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using solnotra.Module;
 using Modle;
-using Func = solnotra.Module.Func;
 using solnotra.Controls;
 using System.Data;
 using System.Data.SQLite;
