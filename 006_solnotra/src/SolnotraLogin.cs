@@ -36,7 +36,7 @@ namespace solnotra
         bool FirstShowtishikuag;
         bool AutoLogin;
         ComboxPanel ComboxPanelList = null;
-        ColourStatus Colorstatus;
+        SearchCompany.ColourStatus Colorstatus;
         bool EnableFlag;
         int LoginType;
         ShowState CurrentState;
@@ -201,7 +201,7 @@ namespace solnotra
             this.Size = new Size(372, 372);
             SetUIFont();
             textBox7.Visible = false;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             InitStyle();
             SetControlVisible();
             EnableFlag = false;
@@ -266,7 +266,7 @@ namespace solnotra
             this.ShowInTaskbar = true;
             this.Size = new Size(372, 372);
             textphonepasswordinput.ImeMode = ImeMode.Disable;
-            Colorstatus = new ColourStatus();
+            Colorstatus = new SearchCompany.ColourStatus();
             SetUIFont();
             InitStyle();
             SetControlVisible();
@@ -1027,7 +1027,7 @@ namespace solnotra
         private void register_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register3 FormRegister = new Register3(this, pos);
+            Register4 FormRegister = new Register4(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
@@ -3057,7 +3057,7 @@ namespace solnotra
         private void labelsacanregister_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register3 FormRegister = new Register3(this, pos);
+            Register4 FormRegister = new Register4(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
