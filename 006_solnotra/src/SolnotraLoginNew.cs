@@ -54,6 +54,7 @@ namespace solnotra
         private ComboxPanel ComboxPanelList = null; //上次显示列表信息框
 
         private SearchCompany.ColourStatus Colorstatus = null; //颜色类
+        private solnotra.SearchCompany.ColourStatus Colorstatus = null; //颜色类
         private bool EnableFlag = false;//是否可以登录
         private int LoginType = 0;
         private int lastlogintype;
@@ -568,6 +569,7 @@ namespace solnotra
             this.Size = new System.Drawing.Size(372, 372);
             this.textphonepasswordinput.ImeMode = ImeMode.Disable;
             Colorstatus = new SearchCompany.ColourStatus();
+            Colorstatus = new solnotra.SearchCompany.ColourStatus();
 
             SetUIFont();
 
@@ -615,6 +617,7 @@ namespace solnotra
             SetUIFont();
             textBox7.Visible = false;
             Colorstatus = new SearchCompany.ColourStatus();
+            Colorstatus = new solnotra.SearchCompany.ColourStatus();
             this.InitStyle();
             this.SetControlVisible();            
             EnableFlag = false;
@@ -1898,7 +1901,7 @@ namespace solnotra
         private void timerchecknetwork_Tick(object sender, EventArgs e)
         {
             int state = 0;
-            solnotra.Tool.InternetCheck.CheckServeStatus(ref state);
+            InternetCheck.CheckServeStatus(ref state);
             if (state != 1)
             {
                 Func.CurrentNetworkStatus = false;
