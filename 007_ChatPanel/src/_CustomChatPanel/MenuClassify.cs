@@ -6,6 +6,7 @@ namespace _CustomChatPanel
     using System.Drawing;
     using System.Windows.Forms;
 	using System.Collections.Generic;
+	using _ChatPanel.MenuClassify;
 
     /// <summary>
     /// 二级分类菜单控件
