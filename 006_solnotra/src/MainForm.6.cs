@@ -418,7 +418,7 @@ namespace solnotra
                     {
                         return;
                     }
-                    string bucketName = "veldabexchat";
+                    string bucketName = Func.OssClientPara.bucketName;
                     string objectName = task.fileinfo.FilePath;
                     string filePath = task.fileinfo.Operationfilepath;
                     var uploadId = task.fileinfo.uploadid;
@@ -527,7 +527,7 @@ namespace solnotra
                     // The object is assembled on the server from the ETags listed in this request.
                     var completeMultipartUploadRequest =
                             new CompleteMultipartUploadRequest(bucketName, objectName, uploadId);
-                    foreach (var partETag in partETags)
+                    foreach (var partETag in listpart)
                     {
                         completeMultipartUploadRequest.PartETags.Add(partETag);
                     }
@@ -614,7 +614,7 @@ namespace solnotra
                     {
                         return;
                     }
-                    string bucketName = "veldabexchat";
+                    string bucketName = Func.OssClientPara.bucketName;
                     string objectName = task.fileinfo.FilePath;
                     string filePath = task.fileinfo.Operationfilepath;
                     var uploadId = task.fileinfo.uploadid;
@@ -725,7 +725,7 @@ namespace solnotra
 
                     var completeMultipartUploadRequest =
                             new CompleteMultipartUploadRequest(bucketName, objectName, uploadId);
-                    foreach (var partETag in partETags)
+                    foreach (var partETag in listpart)
                     {
                         completeMultipartUploadRequest.PartETags.Add(partETag);
                     }

@@ -105,6 +105,7 @@ namespace solnotra
                         {
                             byte[] buf = new byte[1024];
                             FileStream fs = System.IO.File.Open(path, FileMode.OpenOrCreate);
+                            fs.Seek(startPos, SeekOrigin.Begin);
                             int r = 0;
                             while ((r = content.Read(buf, 0, 1024)) != 0)
                             {

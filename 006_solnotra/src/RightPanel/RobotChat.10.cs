@@ -574,19 +574,6 @@ namespace solnotra.RightPanel
                 richTextBox1.Focus();
             }
         }
-
-        /// <summary>
-        /// Standard designer Dispose: components are released only on an explicit dispose, not from
-        /// the finalizer, before the base class cleans up.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
         
     }
 }

@@ -72,7 +72,6 @@ namespace solnotra.RightPanel
         private System.Timers.Timer timer2;
         private ExpressionPackageForm expressionform;
         private solnotra.ScreenCapture.FrmCapture m_frmCapture;
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label labeltitle;
         private System.Windows.Forms.PictureBox pictureBoxHistorylInfor;
         private System.Windows.Forms.PictureBox pictureBoxsend;
