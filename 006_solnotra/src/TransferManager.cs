@@ -119,7 +119,7 @@ namespace solnotra
 		/// An item click keeps a single selection by clearing the others and records that member. A
 		/// click on empty area unselects.
 		/// </summary>
-		private void ClickItem(object sender, _ChatListBox.ClickItemEventArgs e)
+		private void ClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
 		{
 			try
 			{

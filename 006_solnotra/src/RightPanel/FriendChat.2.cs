@@ -1,3 +1,4 @@
+using _ChatPanel;
 using _ChatPanel.Chatpanel11;
 using _CustomChatPanel;
 using solnotra.CustomControl;

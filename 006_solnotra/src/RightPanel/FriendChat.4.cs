@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using ESBasic;
 using System.Management;
 using System.Security.Cryptography;
-using ChnCharInfo;////汉字转换成拼音
 using DevComponents.DotNetBar;
 using System.Net.Sockets;
 using Aliyun;

@@ -20,7 +20,6 @@ using DevComponents.DotNetBar.Controls;
 using solnotra.Tool;
  
 using MessageBox = System.Windows.Forms.MessageBox;
-using PowerPacker;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using SKYPE;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Threading;
