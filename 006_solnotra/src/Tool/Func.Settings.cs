@@ -8,7 +8,6 @@ namespace solnotra
     public static partial class Func
     {
         public static XmlHelper.AutoLoginPara AutoLoginPara1 = new XmlHelper.AutoLoginPara();
-        public static bool IsXp = StartCheck.GetIsXPOSystem();
 
         /// <summary>
         /// 自动登录的账号是否已在本机登录

@@ -1,0 +1,7 @@
+namespace solnotra
+{
+    public static partial class Func
+    {
+        public static bool IsXp = StartCheck.GetIsXPOSystem();
+    }
+}
