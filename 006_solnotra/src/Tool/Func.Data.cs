@@ -288,6 +288,7 @@ namespace solnotra
             public string name = "";
             public string note = "";
             public string phone = "";
+            public string companyid = "";
 
             public SpecialConcerd()
             {
@@ -299,6 +300,7 @@ namespace solnotra
                 name = s.name;
                 note = s.note;
                 phone = s.phone;
+                companyid = s.companyid;
             }
         }
 
@@ -418,8 +420,15 @@ namespace solnotra
             public string verify = "";
         }
 
+        /// <summary>
+        /// 单聊设置，"1" 为开
+        /// </summary>
         public class SingleChatSet
         {
+            public string notdisturb = "";
+            public string top = "";
+            public string showphone = "";
+            public string showppid = "";
         }
 
         public class GroupNoticeDate
