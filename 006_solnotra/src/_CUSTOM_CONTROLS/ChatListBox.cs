@@ -92,6 +92,13 @@ namespace _CUSTOM_CONTROLS
         public Image SlectedStatus4 { get; set; }
         public Image SlectedStatus5 { get; set; }
         public Image SlectedStatus6 { get; set; }
+        public Image Add1 { get; set; }
+        public Image Add2 { get; set; }
+        public Image Add3 { get; set; }
+        /// <summary>
+        /// 第一个字母分组的字母。
+        /// </summary>
+        public string FirstLetter = "";
 
         public ChatListBox()
         {
@@ -164,12 +171,7 @@ namespace _CUSTOM_CONTROLS
             Invalidate();
         }
 
-        public void Add(ChatListItem item)
-        {
-            items.Add(item);
-        }
-
-        public ChatListItem FindItem(string id)
+        private ChatListItem FindItem(string id)
         {
             foreach (ChatListItem item in items)
             {
@@ -212,14 +214,6 @@ namespace _CUSTOM_CONTROLS
             return m_selectSubItem == null ? "" : m_selectSubItem.ID;
         }
 
-        /// <summary>
-        /// 鼠标所在项的 id。
-        /// </summary>
-        public string GeMouseOn()
-        {
-            return m_mouseOnItem == null ? "" : m_mouseOnItem.ID;
-        }
-
         public void SetSelectedItem(string id)
         {
             SetSelectedItem(id, "");
@@ -248,19 +242,6 @@ namespace _CUSTOM_CONTROLS
         public void SetFriendSelected(string id)
         {
             SetSelectedItem(id);
-        }
-
-        public void SetMouseOnItem(string id)
-        {
-            m_mouseOnItem = FindItem(id);
-            Invalidate();
-        }
-
-        public void CancelSelectAll()
-        {
-            m_selectItem = null;
-            m_selectSubItem = null;
-            Invalidate();
         }
 
         public void ClearPressDown()
@@ -443,17 +424,6 @@ namespace _CUSTOM_CONTROLS
             Invalidate();
         }
 
-        public void UpdateChatRecord(string id, string content, string time)
-        {
-            ChatListItem item = FindItem(id);
-            if (item != null)
-            {
-                item.SubText = content;
-                item.Time = time;
-                Invalidate();
-            }
-        }
-
         public void ClearChatContent(string id)
         {
             ChatListItem item = FindItem(id);
@@ -516,6 +486,197 @@ namespace _CUSTOM_CONTROLS
                 items.Insert(0, item);
             }
             Invalidate();
+        }
+
+        /// <summary>
+        /// 鼠标所在的项（或子项）的 id；isrobot 表示在子项上，parentId 为子项所属项的 id；
+        /// chatTop 置顶时为 "1" 否则为 ""，special 与 notDisturb 为 "1" 或 "0"。
+        /// </summary>
+        public string GeMouseOn(ref bool isrobot, ref string parentId, ref string chatTop, ref string special, ref string notDisturb)
+        {
+            if (m_mouseOnItem == null)
+            {
+                return "";
+            }
+            isrobot = m_mouseOnSubItem != null;
+            parentId = isrobot ? m_mouseOnItem.ID : "";
+            chatTop = m_mouseOnItem.ChatTop ? "1" : "";
+            special = m_mouseOnItem.IsSpecial ? "1" : "0";
+            notDisturb = m_mouseOnItem.NotDisturb ? "1" : "0";
+            return isrobot ? m_mouseOnSubItem.ID : m_mouseOnItem.ID;
+        }
+
+        /// <summary>
+        /// 把鼠标所在项设回 id 那一项（isrobot 时为 parentId 项下的子项 id）。
+        /// </summary>
+        public void SetMouseOnItem(string parentId, string id, bool isrobot)
+        {
+            m_mouseOnSubItem = null;
+            m_mouseOnItem = FindItem(isrobot ? parentId : id);
+            if (isrobot && m_mouseOnItem != null)
+            {
+                foreach (ChatListSubItem sub in m_mouseOnItem.SubItems)
+                {
+                    if (sub.ID == id)
+                    {
+                        m_mouseOnSubItem = sub;
+                    }
+                }
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 勾选的项中 id 不在 ids 里的改回未选（勾选状态 1，勾选图 SlectedStatus1）。
+        /// </summary>
+        public void CancelSelectAll(List<string> ids)
+        {
+            foreach (ChatListItem item in items)
+            {
+                if (item.CheckState > 1 && !ids.Contains(item.ID))
+                {
+                    item.CheckState = 1;
+                    if (SlectedStatus1 != null)
+                    {
+                        item.IconImage = SlectedStatus1;
+                    }
+                }
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 取消选中 id 那一项（或子项）。
+        /// </summary>
+        public void ClearSelectSingle(string id)
+        {
+            if ((m_selectItem != null && m_selectItem.ID == id) || (m_selectSubItem != null && m_selectSubItem.ID == id))
+            {
+                m_selectItem = null;
+                m_selectSubItem = null;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 按最新的 id 与名称表更新：名称换新，表里没有的项（标题行除外）去掉。
+        /// </summary>
+        public void RefreshNewItem(Dictionary<string, string> names)
+        {
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                ChatListItem item = items[i];
+                if (item.IsLabel)
+                {
+                    continue;
+                }
+                if (names.ContainsKey(item.ID))
+                {
+                    item.Text = names[item.ID];
+                }
+                else
+                {
+                    items.RemoveAt(i);
+                }
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 会话的最后一条消息与时间；haveRead 为 false 时显示未读。
+        /// </summary>
+        public void UpdateChatRecord(string id, string content, string time, bool haveRead, string sender, string atContent, bool isAt)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.SubText = content;
+                item.Time = time;
+                item.HaveRead = haveRead;
+                item.IsAtItem = isAt;
+                if (haveRead)
+                {
+                    item.WeiDu = 0;
+                }
+                Invalidate();
+            }
+        }
+
+        public void UpdateWeiDu(string id, bool haveRead)
+        {
+            ChatListItem item = FindItem(id);
+            if (item != null)
+            {
+                item.HaveRead = haveRead;
+                if (haveRead)
+                {
+                    item.WeiDu = 0;
+                }
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// 企业下各子项（机器人）的未读数；没有列出的子项算已读。
+        /// </summary>
+        public void UpdateWeiDuInfo(string id, Dictionary<string, int> weidu)
+        {
+            ChatListItem item = FindItem(id);
+            if (item == null)
+            {
+                return;
+            }
+            bool allRead = true;
+            foreach (ChatListSubItem sub in item.SubItems)
+            {
+                sub.WeiDu = weidu.ContainsKey(sub.ID) ? weidu[sub.ID] : 0;
+                sub.HaveRead = sub.WeiDu <= 0;
+                allRead &= sub.HaveRead;
+            }
+            item.HaveRead = allRead;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 第 parentId 个标题行（"0" 为第一个）下的菜单项换成给出的项。
+        /// </summary>
+        public void UpdateMenu(string parentId, string[] ids, string[] names, Image[] images, string title1, string title2, bool[] realIcon)
+        {
+            int index;
+            if (!int.TryParse(parentId, out index))
+            {
+                return;
+            }
+            int at = -1, label = -1;
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (items[i].IsLabel && ++label == index)
+                {
+                    at = i + 1;
+                    break;
+                }
+            }
+            if (at < 0)
+            {
+                return;
+            }
+            while (at < items.Count && !items[at].IsLabel)
+            {
+                items.RemoveAt(at);
+            }
+            for (int i = 0; i < names.Length; i++)
+            {
+                items.Insert(at + i, new ChatListItem(names[i], "", images[i], ListItemState.Button, ids[i], realIcon[i]));
+            }
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 第 parentId 个标题行下只放一个提示项（“正在获取…”或“获取失败”）。
+        /// </summary>
+        public void UpdateMenu(string parentId, string text, Image img, string title1, string title2, bool realIcon, bool other)
+        {
+            UpdateMenu(parentId, new string[] { "-1" }, new string[] { text }, new Image[] { img }, title1, title2, new bool[] { realIcon });
         }
 
         #endregion
