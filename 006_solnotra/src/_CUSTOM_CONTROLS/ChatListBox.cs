@@ -533,12 +533,12 @@ namespace _CUSTOM_CONTROLS
         {
             foreach (ChatListItem item in items)
             {
-                if (item.CheckState > 1 && !ids.Contains(item.ID))
+                if (item.Selectedstate > 1 && !ids.Contains(item.ID))
                 {
-                    item.CheckState = 1;
+                    item.Selectedstate = 1;
                     if (SlectedStatus1 != null)
                     {
-                        item.IconImage = SlectedStatus1;
+                        item.ImageClick = SlectedStatus1;
                     }
                 }
             }
@@ -784,17 +784,17 @@ namespace _CUSTOM_CONTROLS
                 x = head.Right + margin;
             }
             int right = rect.Right - margin;
-            if (item.IconImage != null && item.ShowIcon)
+            if (item.ImageClick != null && item.ShowIcon)
             {
-                Size s = item.IconImage.Size;
+                Size s = item.ImageClick.Size;
                 if (s.Height > rect.Height - 4)
                 {
                     s = new Size(s.Width * (rect.Height - 4) / s.Height, rect.Height - 4);
                 }
-                g.DrawImage(item.IconImage, new Rectangle(right - s.Width, rect.Y + (rect.Height - s.Height) / 2, s.Width, s.Height));
+                g.DrawImage(item.ImageClick, new Rectangle(right - s.Width, rect.Y + (rect.Height - s.Height) / 2, s.Width, s.Height));
                 right -= s.Width + margin;
             }
-            foreach (Image mark in new Image[] { item.ChatTop ? ImageChatTop : null, item.NotDisturb ? ImageNotDisturb : null, item.IsSpecial ? ImageSpecial : null, item.IsDepartment ? ImageDepartment : null })
+            foreach (Image mark in new Image[] { item.ChatTop ? ImageChatTop : null, item.NotDisturb ? ImageNotDisturb : null, item.IsSpecial || item.SpecialFriend || item.BiaoZhuState % 2 == 1 ? ImageSpecial : null, item.IsDepartment ? ImageDepartment : null })
             {
                 if (mark != null)
                 {

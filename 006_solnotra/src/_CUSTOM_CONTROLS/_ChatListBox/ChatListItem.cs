@@ -34,19 +34,33 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         public string Time = "";
         public string ID = "";
         public string Name = "";
-        public string ParentId = "";
+        /// <summary>
+        /// 所属的上级（部门行为上级部门，菜单项为所属分组）。
+        /// </summary>
+        public string ParentID = "";
+        /// <summary>
+        /// 列表里显示名的首字（或备注名），好友列表按它分组。
+        /// </summary>
+        public string FirstName = "";
+        public string ChatTopTime = "";
+        public string LastChatTime = "";
+        public bool SpecialFriend = false;
+        /// <summary>
+        /// 成员行的标注：0 普通，1 特别关注，2 负责人，3 特别关注的负责人。
+        /// </summary>
+        public int BiaoZhuState = 0;
         public string MemberCount = "";
         public Image HeadImage;
         /// <summary>
         /// 行右侧的图（勾选框、关注/添加按钮等）。
         /// </summary>
-        public Image IconImage;
+        public Image ImageClick;
         public ListItemState ItemState = ListItemState.Normal;
         public NewFriendStatus FriendStatus = NewFriendStatus.canadd;
         /// <summary>
         /// 勾选状态，窗体给的数值（1 未选，其余按窗体约定）。
         /// </summary>
-        public int CheckState = 0;
+        public int Selectedstate = 0;
         public bool IsLabel = false;
         public bool HaveRead = true;
         public bool HeadImageExit = false;
@@ -91,7 +105,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             this.ID = id;
             this.Text = deptName;
             this.MemberCount = memberCount;
-            this.ParentId = parentId;
+            this.ParentID = parentId;
             this.IsDepartment = true;
             this.SubText = memberCount;
         }
@@ -129,7 +143,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         {
             this.Text = text;
             this.HeadImage = img;
-            this.IconImage = icon;
+            this.ImageClick = icon;
             this.ItemState = state;
             this.ID = id;
             this.HeadImageExit = downloaded;
@@ -142,10 +156,10 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         {
             this.Text = text;
             this.HeadImage = img;
-            this.IconImage = checkImage;
+            this.ImageClick = checkImage;
             this.ItemState = state;
             this.ID = id;
-            this.CheckState = checkState;
+            this.Selectedstate = checkState;
             this.IsDepartment = isDepartment;
         }
 
@@ -183,7 +197,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             this.Text = text;
             this.SubText = subText;
             this.HeadImage = img;
-            this.IconImage = icon;
+            this.ImageClick = icon;
             this.ShowIcon = show;
             this.ItemState = state;
             this.Name = name;
@@ -198,7 +212,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             this.Text = text;
             this.SubText = record;
             this.HeadImage = img;
-            this.IconImage = icon;
+            this.ImageClick = icon;
             this.ItemState = state;
             this.ID = id;
             this.FriendStatus = status;

@@ -52,7 +52,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             this.EnterInfo.pubActId = item.ID;
             this.EnterInfo.pubActName = item.Text;
             this.EnterInfo.img = item.HeadImage;
-            this.parentid = item.ParentId;
+            this.parentid = item.ParentID;
             this.avatr = item.Name;
             this.RobotID = item.ID;
             this.RobotName = item.Text;
