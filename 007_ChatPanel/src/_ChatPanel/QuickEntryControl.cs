@@ -38,7 +38,8 @@ namespace _ChatPanel
         {
             SHowNewForm,
             OpenUrl,
-            OpenExe
+            OpenExe,
+            Default
         }
 
 
