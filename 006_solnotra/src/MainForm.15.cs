@@ -22,7 +22,6 @@ using Newtonsoft.Json.Linq;
 using WMPLib;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
-using DevComponents.Editors;
 using System.Xml.Serialization;
 
 namespace solnotra  

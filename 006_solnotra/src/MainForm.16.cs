@@ -13,6 +13,7 @@ using _CUSTOM_CONTROLS;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using Newtonsoft.Json;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

@@ -714,7 +714,7 @@ namespace solnotra
                         this.chatListBox1.Items.Add(temp);
                     }
                     this.chatListBox1.SetSelectedItem("0");
-                    (RightPanelForm[PanelName.Interest] as CustomControl.NearCloudOrGuessInterset).Init("猜你喜欢");
+                    (RightPanelForm[PanelName.Interest] as NearCloudOrGuessInterset).Init("猜你喜欢");
                     Control forUse = RightPanelForm[PanelName.Interest];
                     this.splitContainer1.Panel2.Controls.Clear();
                     this.splitContainer1.Panel2.Controls.Add(forUse);

@@ -27,6 +27,7 @@ using System.Collections.Concurrent;
 using System.Media;
 using System.Security.Policy;
 using AxWMPLib;
+using _ChatPanel.NewMessageNotice;
 
 namespace solnotra
 {

@@ -10,13 +10,13 @@ using Newtonsoft.Json;
 using Aliyun.OSS;
 using solnotra;
 using solnotra.Login;
-using DevComponents.AdvTree;
 using Point = System.Drawing.Point;
 using _CUSTOM_CONTROLS;
 using ESBasic;
 using OMCS.Passive;
 using ThoughtWorks.QRCode.Codec;
 using solnotra.Model;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 namespace solnotra
 {
     public partial class MainForm : CCWin.SkinMain

@@ -307,7 +307,7 @@ namespace solnotra
         //远程控制
         private Model.RemoteManager remoteManager;
         private FormDeviceMapping formDeviceMapping = new FormDeviceMapping();
-        private FormVPN formVPN = new FormVPN();
+        private solnotra.RemoteControl.DeviceManage.FormVPN formVPN = new solnotra.RemoteControl.DeviceManage.FormVPN();
         private FormLogInfo formLog = new FormLogInfo();
 
         private Aliyun.OSS.OssClient client;

@@ -15,6 +15,8 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Collections.Concurrent;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
+using static solnotra.XmlHelper;
 
 namespace solnotra
 {
