@@ -234,5 +234,6 @@ namespace solnotra
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemSaveImg;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemOpen;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemOpenFolder;
+        private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
     }
 }
