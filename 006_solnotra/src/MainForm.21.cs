@@ -494,15 +494,11 @@ namespace solnotra
                 }
                 if (back == "getUnreadMsgs" || back == "offlinegetUnreadMsgs")
                 {
-                    // Each unread message comes as a pushed message would, so it takes the same path.
-                    JToken messages = JObject.Parse(content)["params"];
-                    if (messages != null && messages.Type == JTokenType.Array)
+                    // Each unread message takes the path of a pushed one: {state, params: {msgs: message}}.
+                    foreach (JObject message in ReplyMessages(content))
                     {
-                        foreach (JToken message in messages)
-                        {
-                            string text = message.Type == JTokenType.String ? message.ToString() : message.ToString(Formatting.None);
-                            UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(text)));
-                        }
+                        string text = new JObject { ["state"] = "0", ["params"] = new JObject { ["msgs"] = message } }.ToString(Formatting.None);
+                        UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(text)));
                     }
                     return;
                 }
@@ -541,19 +537,31 @@ namespace solnotra
         private List<XmlHelper4.ChatRecord> InitHistoryRecord(string content, bool isqun)
         {
             List<XmlHelper4.ChatRecord> records = new List<XmlHelper4.ChatRecord>();
-            JToken messages = JObject.Parse(content)["params"];
-            if (messages == null || messages.Type != JTokenType.Array)
+            foreach (JObject message in ReplyMessages(content))
             {
-                return records;
-            }
-            foreach (JToken message in messages)
-            {
-                string text = message.Type == JTokenType.String ? message.ToString() : message.ToString(Formatting.None);
+                string text = new JObject { ["state"] = "0", ["params"] = new JObject { ["msgs"] = message } }.ToString(Formatting.None);
                 Func.SendNewMessage info = new Func.SendNewMessage();
                 Func.OnMessageHandle(text, ref info, Encoding.UTF8.GetBytes(text));
                 records.Add(new XmlHelper4.ChatRecord(isqun ? 2 : 1, info.msgId, info.content, "", info.sender, info.name, info.msgId, 1, info.msgId, "", "", ""));
             }
             return records;
+        }
+
+        /// <summary>
+        /// 未读和历史消息的回复：{state, info, params: {list: [消息...], total}}
+        /// </summary>
+        private static List<JObject> ReplyMessages(string content)
+        {
+            JToken list = JObject.Parse(content)["params"];
+            if (list != null && list.Type == JTokenType.Object)
+            {
+                list = list["list"];
+            }
+            if (list == null || list.Type != JTokenType.Array)
+            {
+                return new List<JObject>();
+            }
+            return list.OfType<JObject>().ToList();
         }
         #endregion
 
