@@ -8,6 +8,7 @@ using System.Collections.Concurrent;
 using solnotra.CustomControl;
 using System.IO;
 using Newtonsoft.Json;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Net;
 using System.IO;
 using solnotra.CustomControl;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

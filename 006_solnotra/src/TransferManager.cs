@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
 using solnotra.Properties;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

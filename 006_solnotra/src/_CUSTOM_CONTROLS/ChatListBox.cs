@@ -1,5 +1,3 @@
-// Some callers write the item types as _ChatListBox.X under "using _CUSTOM_CONTROLS;": this alias points them here.
-global using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
