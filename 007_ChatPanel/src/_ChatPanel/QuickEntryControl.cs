@@ -39,7 +39,9 @@ namespace _ChatPanel
             SHowNewForm,
             OpenUrl,
             OpenExe,
-            Default
+            Default,
+            Broswer = OpenUrl,
+            微软桌面
         }
 
 

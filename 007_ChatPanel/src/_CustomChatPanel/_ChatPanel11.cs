@@ -38,7 +38,9 @@ namespace _CustomChatPanel
             Nothing,
             LodingFail,
             LoadFailToNoRecord,
-            Finish
+            Finish,
+            ViewShowMore = More,
+            NoMore = NoMoreMessage
         }
 
         public enum ChatPanelClickType
@@ -209,8 +211,17 @@ namespace _CustomChatPanel
         public string RealVScrollPos = "";
         public string SelectText = "";
         public string SelectMsgid = "";
+        /// <summary>
+        /// 语音消息的图标（发出、收到），1 到 3 为播放时轮换的三帧。
+        /// </summary>
         public Image SendYuYinImage;
+        public Image SendYuYinImage1;
+        public Image SendYuYinImage2;
+        public Image SendYuYinImage3;
         public Image ReceiveYuYinImage;
+        public Image ReceiveYuYinImage1;
+        public Image ReceiveYuYinImage2;
+        public Image ReceiveYuYinImage3;
         public Image LinkImage;
         public Image ImageFaile;
         public Image DianZanImage;
@@ -260,6 +271,18 @@ namespace _CustomChatPanel
         {
             get { return colorReceive; }
             set { colorReceive = value; Invalidate(); }
+        }
+
+        public Color ColorSendContent1
+        {
+            get { return ColorSendContent; }
+            set { ColorSendContent = value; }
+        }
+
+        public Color ColorReceiveContent1
+        {
+            get { return ColorReceiveContent; }
+            set { ColorReceiveContent = value; }
         }
 
         public Color ScrollBackColor

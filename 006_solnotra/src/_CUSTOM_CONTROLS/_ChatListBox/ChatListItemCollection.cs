@@ -33,6 +33,11 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             owner.Invalidate();
         }
 
+        public void Add(object item)
+        {
+            Add((ChatListItem)item);
+        }
+
         public void AddRange(ChatListItem[] items)
         {
             foreach (ChatListItem item in items)

@@ -16,7 +16,9 @@ namespace _ChatPanel.ExpressionPackage
         public enum ExpresssionType
         {
             Custom,
-            Favourite
+            Favourite,
+            Normal = Custom,
+            FavouriteContacterPhoto = Favourite
         }
 
         private int CustomEachRowNumber = 15;

@@ -32,8 +32,8 @@ namespace _ChatPanel.PersonCard
             /// 机器人信息
             /// </summary>
             RobotInfo=4,
-            Normal=5
-
+            Normal=5,
+            Text=6
         }
         /// <summary>
         /// Starts false, so a new item is not drawn until ShouldDraw is set.

@@ -15,6 +15,8 @@ namespace _CustomChatPanel.GroupImage
         {
             ClickQingChu = 0,
             ClickCard = 1,
+            ClickQingChuQunLiaoItem = ClickQingChu,
+            ClickHeaderImage = ClickCard
         }
 
         public class GroupImageClickEventArgs : EventArgs
