@@ -147,22 +147,9 @@ namespace _CustomChatPanel
                 owner.Invalidate();
             }
 
-            public void Insert(int index, ChatListItem11 item)
-            {
-                item.OwnerChatListBox = owner;
-                list.Insert(index, item);
-                owner.Invalidate();
-            }
-
             public void Remove(ChatListItem11 item)
             {
                 list.Remove(item);
-                owner.Invalidate();
-            }
-
-            public void RemoveAt(int index)
-            {
-                list.RemoveAt(index);
                 owner.Invalidate();
             }
 
@@ -170,16 +157,6 @@ namespace _CustomChatPanel
             {
                 list.Clear();
                 owner.Invalidate();
-            }
-
-            public bool Contains(ChatListItem11 item)
-            {
-                return list.Contains(item);
-            }
-
-            public int IndexOf(ChatListItem11 item)
-            {
-                return list.IndexOf(item);
             }
 
             public IEnumerator GetEnumerator()

@@ -38,16 +38,6 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             Add((ChatListItem)item);
         }
 
-        public void AddRange(ChatListItem[] items)
-        {
-            foreach (ChatListItem item in items)
-            {
-                item.OwnerChatListBox = owner;
-                list.Add(item);
-            }
-            owner.Invalidate();
-        }
-
         public void Insert(int index, ChatListItem item)
         {
             item.OwnerChatListBox = owner;
@@ -71,16 +61,6 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         {
             list.Clear();
             owner.Invalidate();
-        }
-
-        public bool Contains(ChatListItem item)
-        {
-            return list.Contains(item);
-        }
-
-        public int IndexOf(ChatListItem item)
-        {
-            return list.IndexOf(item);
         }
 
         public IEnumerator GetEnumerator()

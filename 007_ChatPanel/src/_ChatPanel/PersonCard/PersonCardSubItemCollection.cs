@@ -34,29 +34,6 @@ namespace _ChatPanel.PersonCard
             Refresh();
         }
 
-        public void Remove(PersonCardSubItem item)
-        {
-            list.Remove(item);
-            Refresh();
-        }
-
-        public void RemoveAt(int index)
-        {
-            list.RemoveAt(index);
-            Refresh();
-        }
-
-        public void Clear()
-        {
-            list.Clear();
-            Refresh();
-        }
-
-        public bool Contains(PersonCardSubItem item)
-        {
-            return list.Contains(item);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return list.GetEnumerator();
