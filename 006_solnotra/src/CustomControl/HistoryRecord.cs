@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using _ChatPanel;
+using HistoryMessage = _ChatPanel.HistoryMessage;
 
 
 namespace solnotra.CustomControl
