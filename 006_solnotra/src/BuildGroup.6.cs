@@ -15,7 +15,6 @@ using _ChatPanel.PathExpand;
 using _ChatPanel.HaveSelectedItem;
 
 
-using ChnCharInfo;
 
 using CCWin;
 using CCWin.SkinControl;
