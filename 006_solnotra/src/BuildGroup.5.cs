@@ -21,6 +21,7 @@ using static solnotra.About;
 
 
 using _CUSTOM_CONTROLS;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 using solnotra.CustomControl;
 
@@ -478,7 +479,7 @@ namespace solnotra
                                         itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
 
                                         List<string> AllSelect1 = new List<string>();
-                                        selectedListBox1.GetAllItem(out AllSelect1);
+                                        selectedListBox1.GetAllItem(ref AllSelect1);
                                         if (AllSelect1 != null && AllSelect1.Count > 0)
                                         {
                                             if (!AllSelect1.Contains(MyFriendInfoList[i].memId))
@@ -601,7 +602,7 @@ namespace solnotra
                                     itemx.Selectedstate = 4;
                                     itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                     List<string> AllSelect1 = new List<string>();
-                                    selectedListBox1.GetAllItem(out AllSelect1);
+                                    selectedListBox1.GetAllItem(ref AllSelect1);
                                     if (AllSelect1 != null && AllSelect1.Count > 0)
                                     {
                                         if (!AllSelect1.Contains(MyFriendInfoList[i].memId))
@@ -742,7 +743,7 @@ namespace solnotra
                                             itemx.Selectedstate = 4;
                                             itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                             List<string> AllSelect1 = new List<string>();
-                                            selectedListBox1.GetAllItem(out AllSelect1);
+                                            selectedListBox1.GetAllItem(ref AllSelect1);
                                             if (AllSelect1 != null && AllSelect1.Count > 0)
                                             {
                                                 if (!AllSelect1.Contains(listconcerd11[i].memId))
@@ -863,7 +864,7 @@ namespace solnotra
                                         itemx.Selectedstate = 4;
                                         itemx.ImageClick = global::solnotra.Properties.Resources.dan_xuan_kuang_4;
                                         List<string> AllSelect1 = new List<string>();
-                                        selectedListBox1.GetAllItem(out AllSelect1);
+                                        selectedListBox1.GetAllItem(ref AllSelect1);
                                         if (AllSelect1 != null && AllSelect1.Count > 0)
                                         {
                                             if (!AllSelect1.Contains(listconcerd11[i].memId))

@@ -1,7 +1,7 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
-using static solnotra.Func;
 using CCWin;
+using static solnotra.Func;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -119,7 +119,7 @@ namespace solnotra
 		/// An item click keeps a single selection by clearing the others and records that member. A
 		/// click on empty area unselects.
 		/// </summary>
-		private void ClickItem(object sender, _ChatListBox.ClickItemEventArgs e)
+		private void ClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
 		{
 			try
 			{
