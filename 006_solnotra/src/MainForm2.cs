@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Collections.Concurrent;
 using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
-using static solnotra.XmlHelper;
+using MyCommpany = solnotra.XmlHelper.MyCommpany;
 
 namespace solnotra
 {
