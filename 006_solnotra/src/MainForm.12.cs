@@ -797,16 +797,16 @@ namespace solnotra
                                     }
                                     friendInfo.ShowPPID = false;
                                 }
-                                FriendPersonCard1.CardState tempstate = FriendPersonCard1.CardState.NotFriendNotFromDepartment;
+                                FriendPersonCard.CardState tempstate = FriendPersonCard.CardState.Normal;
                                 // Friends and your own card both use the Friend state. Everyone
                                 // else gets NotFriendNotFromDepartment.
                                 if (isFriend)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 else if (friendInfo.memId == Func.PersonInfo.memId)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 bool showloading = false;
                                 // showloading is set only when the task carries a url and the
@@ -1049,14 +1049,14 @@ namespace solnotra
                                     }
                                     friendInfo.ShowPPID = false;
                                 }
-                                FriendPersonCard1.CardState tempstate = FriendPersonCard1.CardState.NotFriendNotFromDepartment;
+                                FriendPersonCard.CardState tempstate = FriendPersonCard.CardState.Normal;
                                 if (isFriend)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 else if (friendInfo.memId == Func.PersonInfo.memId)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 bool showloading = false;
                                 if (!string.IsNullOrEmpty(task.url))

@@ -1084,7 +1084,7 @@ namespace solnotra
                             info1.phone = e.submitcontent;
                             info1.Special = true;
                             info1.memId = "-1";
-                            ShowCard(info1, null, false, "", null, FriendPersonCard1.CardState.NotRegister);
+                            ShowCard(info1, null, false, "", null, FriendPersonCard.CardState.NotRegister);
                         }
                         else
                         {
@@ -1997,22 +1997,22 @@ namespace solnotra
                             }
                         }
                         comList.Add("不显示企业信息");
-                        FriendPersonCard1.CardState state = FriendPersonCard1.CardState.NotFriendNotFromDepartment;
+                        FriendPersonCard.CardState state = FriendPersonCard.CardState.Normal;
                         if (e.personinfo.IsFriend)
                         {
-                            state = FriendPersonCard1.CardState.Friend;
+                            state = FriendPersonCard.CardState.Normal;
                         }
                         else
                         {
                             if (e.personinfo.memId == Func.PersonInfo.memId)
                             {
-                                state = FriendPersonCard1.CardState.Friend;
+                                state = FriendPersonCard.CardState.Normal;
                             }
                             else
                             {
                                 if (e.IsTemp)
                                 {
-                                    state = FriendPersonCard1.CardState.NotFriendFromDepartment;
+                                    state = FriendPersonCard.CardState.Departmen;
                                 }
                             }
                         }
@@ -2686,7 +2686,7 @@ namespace solnotra
                         {
                             info.Special = false;
                         }
-                        ShowCard(info, null, false, "", null, FriendPersonCard1.CardState.NotRegister); 
+                        ShowCard(info, null, false, "", null, FriendPersonCard.CardState.NotRegister); 
                         break;
 
                     case ClickMoreType.ShowCommonLoading:

@@ -493,7 +493,7 @@ namespace solnotra
                                 m.Special = true;
                                 m.memId = "-1";
 
-                                ShowCard(m,null,false,"",null,FriendPersonCard1.CardState.NotRegister);
+                                ShowCard(m,null,false,"",null,FriendPersonCard.CardState.NotRegister);
 
                             }
                             else

@@ -472,18 +472,20 @@ namespace solnotra
 
         #region 名片与远程
         /// <summary>
-        /// 个人名片
+        /// 个人名片；好友与否由info.IsFriend决定，Departmen时显示所在部门
         /// </summary>
-        private void ShowCard(Func.MyFriendInfo info, List<string> companynames, bool showloading, string note, Func.PersonInOneCompany personincompany, FriendPersonCard1.CardState state)
+        private void ShowCard(Func.MyFriendInfo info, List<string> companynames, bool haveclicksend, string note, Func.PersonInOneCompany personincompany, FriendPersonCard.CardState state)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler(delegate { ShowCard(info, companynames, showloading, note, personincompany, state); }));
+                this.Invoke(new EventHandler(delegate { ShowCard(info, companynames, haveclicksend, note, personincompany, state); }));
                 return;
             }
             HideLoadingForm();
-            FriendPersonCard1 card = new FriendPersonCard1(info, companynames, showloading, note, personincompany, state);
-            card.ClickSend += HandelClickMore;
+            bool real = false;
+            Image head = Func.GetUserImage(info.memId, Resources.tou_xiang, ref real);
+            FriendPersonCard card = new FriendPersonCard(info, companynames, state, personincompany, haveclicksend, note, state == FriendPersonCard.CardState.Departmen, head);
+            card.ClickSend += new FriendPersonCard.ClickEventHandler(HandelClickMore);
             card.StartPosition = FormStartPosition.Manual;
             card.Location = this.PointToScreen(new Point((this.Width - card.Width) / 2, (this.Height - card.Height) / 2));
             card.Owner = this;
