@@ -273,7 +273,7 @@ namespace solnotra
 				// Parses content into display text and, for media, a download type, token and file
 				// name. The message fields are filled through ref.
 				newMessageType = MessagePersonConvertSub(message.content, out message.commonlycontent, out message.contmsg, out type, out befiletoken, out fileName, out title, out voiceTime, message.msgId, out isImage, out contentfilethumbnail);
-				FriendChat control = solnotra.Func.Control;
+				FriendChat control = (FriendChat)RightPanelForm[PanelName.FriendChat];
 				if (type != MainForm.QueryTcpParaType.None)
 				{
 					MainForm.QueryTcpPara downloadTask = new MainForm.QueryTcpPara(type, message, befiletoken, fileName);
