@@ -207,16 +207,19 @@ namespace SolnotraServer
                 case "/webPP/api/cloud/provider/QueryProviderTypeByMenIdInterface":
                 case "/webPP/api/cloud/provider/QueryChildTypeInterface":
                     {
-                        string parent = S(body, "typeName") != "" ? S(body, "typeName") : S(body, "pCode");
+                        string parent = S(body, "typeName") != "" ? S(body, "typeName") : S(body, "pCode") != "" ? S(body, "pCode") : S(body, "id");
                         if (parent == "")
                             return List(Store.Arr("companies").Select(c => S(c, "productType")).Distinct().Select(v => Level(v, "product", "1")));
                         return List(Store.Arr("companies").Where(c => S(c, "productType") == parent).SelectMany(c => c["products"].Select(p => (string)p)).Distinct().Select(v => Level(v, "product", "2")));
                     }
                 case "/webPP/api/cloud/provider/QueryRecommendForYouInterface":
                     return List(Store.Arr("companies").Where(c => S(c, "ppId") != S(me, "ppId")).Select(c => CompanyCard((JObject)c, myId)));
-                case "/webPP/api/cloud/provider/QueryProviderByTypeNameInterface":
                 case "/webPP/api/cloud/provider/QueryProviderPerTypeInterface":
                 case "/webPP/api/cloud/provider/OperatorDataInterface":
+                    // the product classes panel names the class group_id
+                    body["typeName"] = S(body, "group_id");
+                    goto case "/webPP/api/cloud/provider/QueryProviderByTypeNameInterface";
+                case "/webPP/api/cloud/provider/QueryProviderByTypeNameInterface":
                     {
                         string type = S(body, "typeName") != "" ? S(body, "typeName") : S(body, "name");
                         return List(Store.Arr("companies").Where(c => type == "" || S(c, "productType") == type || c["products"].Any(p => (string)p == type)).Select(c => CompanyCard((JObject)c, myId)));

@@ -10,10 +10,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using _ChatPanel.PathExpand;
-using _CustomChatPanel;using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
+using _CustomChatPanel;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
+using ClickType = _CUSTOM_CONTROLS._ChatListBox.ClickType;
 using solnotra.CustomControl;
 using solnotra.Properties;
 

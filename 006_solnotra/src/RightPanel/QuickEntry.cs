@@ -73,7 +73,7 @@ namespace solnotra.RightPanel
                 if (Commpany.pubActId == "900000011" && Func.Dingzhi)
                 {
                     Func.ModuleResult item = new Func.ModuleResult("BIM中心", "", Resources.jijian, false, "", "1");
-                    item.ModleTypeClick = QuickEntryControl.ModuleClickType.微软桌面;
+                    item.ModleTypeClick = QuickEntryControl.ModuleClickType.OpenExe;
                     Commpany.Module.Add(item);
                 }
                  
@@ -321,11 +321,11 @@ namespace solnotra.RightPanel
                             }
                             //Default = 0,Broswer = 1,weimap = 2
                             int Modelclicktype = 1;
-                            if (Commpany.Module[index].ModleTypeClick == QuickEntryControl.ModuleClickType.Default)
+                            if (Commpany.Module[index].ModleTypeClick == QuickEntryControl.ModuleClickType.SHowNewForm)
                             {
                                 Modelclicktype = 0;
                             }
-                            else if (Commpany.Module[index].ModleTypeClick == QuickEntryControl.ModuleClickType.微软桌面)
+                            else if (Commpany.Module[index].ModleTypeClick == QuickEntryControl.ModuleClickType.OpenExe)
                             {
                                 Modelclicktype = 2;
                             }
@@ -357,7 +357,7 @@ namespace solnotra.RightPanel
             if (MyCommpanypara.pubActId == "900000011" && Func.Dingzhi)
             {
                 Func.ModuleResult item = new Func.ModuleResult("BIM中心", "", Resources.jijian, false, "", "1");
-                item.ModleTypeClick = QuickEntryControl.ModuleClickType.微软桌面;
+                item.ModleTypeClick = QuickEntryControl.ModuleClickType.OpenExe;
                 MyCommpanypara.Module.Add(item);
             }
              
@@ -695,7 +695,7 @@ namespace solnotra.RightPanel
         /// </summary>
         private void HandleQuickEntryClick(object sender, QuickEntryControl.QuickEntryClickArgs e)
         {
-            if (e.clicktype == QuickEntryControl.ModuleClickType.Broswer)
+            if (e.clicktype == QuickEntryControl.ModuleClickType.OpenUrl)
             {
                
                     string browserpath = "";
@@ -728,7 +728,7 @@ namespace solnotra.RightPanel
                     }
                
             }
-            else if (e.clicktype == QuickEntryControl.ModuleClickType.Default)
+            else if (e.clicktype == QuickEntryControl.ModuleClickType.SHowNewForm)
             {
                 if (ClickSend != null)
                 {
@@ -739,7 +739,7 @@ namespace solnotra.RightPanel
                     this.ClickSend(null, eclick);
                 }
             }
-            else if (e.clicktype == QuickEntryControl.ModuleClickType.微软桌面)
+            else if (e.clicktype == QuickEntryControl.ModuleClickType.OpenExe)
             {
                 Process.Start("D:\\jiumian\\BLLogin.exe");
             }

@@ -8,7 +8,7 @@ namespace solnotra
         public partial class ModuleResult
         {
             [Newtonsoft.Json.JsonIgnore]
-            public QuickEntryControl.ModuleClickType ModleTypeClick = QuickEntryControl.ModuleClickType.Default;
+            public QuickEntryControl.ModuleClickType ModleTypeClick = QuickEntryControl.ModuleClickType.SHowNewForm;
 
             partial void CopyClickType(ModuleResult m)
             {
