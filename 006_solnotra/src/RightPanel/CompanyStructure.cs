@@ -1725,7 +1725,6 @@ namespace solnotra.RightPanel
                         // 2, 3 and so on.
                         page1 = ConcerdPage + 1;
                         //获取关注状态类型参数
-                        HttpHelper http = new HttpHelper();
                         Querying = true;
                         // The same endpoint serves both lists. type 2 selects followed users and
                         // type 3 selects external contacts. memId and ppId must be numeric
@@ -1783,7 +1782,6 @@ namespace solnotra.RightPanel
                         int page1 = 1;
                         page1 = ExternalPage + 1;
                         //获取关注状态类型参数
-                        HttpHelper http = new HttpHelper();
                         Querying = true;
                         string postData1 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page1 }, { "size", task.pageSize }, { "type", 3 } });
                         string resultJson1 = http.HttpPost(url1, postData1);
@@ -1827,7 +1825,6 @@ namespace solnotra.RightPanel
                     else if (task.QueryType11 == QueryType.QueryDepartmentInfo)
                     {
                         //开始查询部门数据接口，传入member id
-                        HttpHelper http = new HttpHelper();
                         string departmentid = task.departmentid;
                         // The company itself is queried as parent "-1", the server's id for the
                         // top level. For the top level no member request is sent below.
@@ -1940,7 +1937,6 @@ namespace solnotra.RightPanel
                         //开始查询成员信息接口，传入member id
                         string url = Func.Search + "/memberProxy/zb/api/friend/getMemberByKey";
 
-                        HttpHelper http = new HttpHelper();
                         // key is the clicked member id. The response is parsed into MemberInfo.
                         string postData = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "key", task.memid }, { "token", Func.PersonInfo.token } });
                         Querying = true;

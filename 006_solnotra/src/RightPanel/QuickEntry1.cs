@@ -1,6 +1,5 @@
 using _ChatPanel;
 using ESBasic;
-using IECore;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using OMCS.Passive;
@@ -16,7 +15,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Dp2SipClient;
 using System.Net;
 using System.Web.Security;
 

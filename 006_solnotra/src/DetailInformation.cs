@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS._ChatListBox;
+
+namespace solnotra
+{
+    /// <summary>
+    /// 企业详情对话框：显示企业资料卡 EnterpriseProfile1，进入企业应用时交给主窗体并关闭
+    /// </summary>
+    public class DetailInformation : Form
+    {
+        public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);
+        public event ClickEventHandler ClickDetail;
+
+        public DetailInformation(ClickItemEventArgs e) : this(new EnterpriseProfile1(e))
+        {
+        }
+
+        public DetailInformation(Func.EnterpriseCard e) : this(new EnterpriseProfile1(e))
+        {
+        }
+
+        private DetailInformation(EnterpriseProfile1 profile)
+        {
+            this.Text = "企业详情";
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.ShowInTaskbar = false;
+            this.ClientSize = profile.Size;
+            profile.Dock = DockStyle.Fill;
+            this.Controls.Add(profile);
+            profile.ClickDetail += delegate (object sender, ClickItemEventArgs e)
+            {
+                this.Close();
+                if (ClickDetail != null)
+                {
+                    ClickDetail(sender, e);
+                }
+            };
+        }
+    }
+}
