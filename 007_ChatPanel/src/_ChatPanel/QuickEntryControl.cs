@@ -38,7 +38,10 @@ namespace _ChatPanel
         {
             SHowNewForm,
             OpenUrl,
-            OpenExe
+            OpenExe,
+            Default,
+            Broswer = OpenUrl,
+            微软桌面
         }
 
 
