@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using _CUSTOM_CONTROLS;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 using System.Threading;
 using System.Net;
 using System.IO;
