@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using solnotra.Tool;
 using _ChatPanel;
+using ChatSet = _ChatPanel.ChatSet;
 using static solnotra.Func;
 using static solnotra.About;
 using System.Drawing.Drawing2D;

@@ -40,6 +40,7 @@ namespace solnotra
 		public MainForm.ShowUI ShowState { get; set; } = MainForm.ShowUI.HaveClosed;
 
 		private ToolTip tooltipmain = new ToolTip();
+		private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
 
 		private bool m_QueryFinish = false;
 

@@ -1,4 +1,5 @@
 using _CUSTOM_CONTROLS;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 using AForge.Controls;
 using CCWin;
 using static solnotra.Func;
@@ -119,7 +120,7 @@ namespace solnotra
 		/// An item click keeps a single selection by clearing the others and records that member. A
 		/// click on empty area unselects.
 		/// </summary>
-		private void ClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
+		private void ClickItem(object sender, _ChatListBox.ClickItemEventArgs e)
 		{
 			try
 			{

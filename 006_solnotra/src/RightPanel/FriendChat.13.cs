@@ -1,3 +1,5 @@
+using _ChatPanel;
+using _ChatPanel.Chatpanel11;
 using solnotra.CustomControl;
 using solnotra.Properties;
 using solnotra.Tool;

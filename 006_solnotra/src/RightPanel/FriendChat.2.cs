@@ -1,5 +1,5 @@
-using _ChatPanel;
 using _ChatPanel.Chatpanel11;
+using ResourceTool = _ChatPanel.ResourceTool;
 using _CustomChatPanel;
 using solnotra.CustomControl;
 using solnotra.Tool;

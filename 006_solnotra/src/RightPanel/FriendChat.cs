@@ -190,6 +190,7 @@ namespace solnotra.RightPanel
         private System.Windows.Forms.Panel paneldisconnect;
         private System.Windows.Forms.Label labeldisconnect;
         private System.Windows.Forms.Timer timer1;
+        private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
         private solnotra.CustomControl.RemoteDeskControl pictureBoxyuancheng;
         private solnotra.CustomControl.ScreenShotControl screenShotControl1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip2;

@@ -446,7 +446,7 @@ namespace solnotra.RightPanel
         }
 
         //摄像后发送
-        private void HandelClickMore(object sender, Tool.About.ClickMoreItemEventArgs e)
+        private void HandelClickMore(object sender, About.ClickMoreItemEventArgs e)
         {
             if (e.ClickType == Tool.About.ClickMoreType.PaiSheFaSong) //摄像后发送
             {

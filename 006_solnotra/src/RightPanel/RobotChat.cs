@@ -70,6 +70,7 @@ namespace solnotra.RightPanel
         private _CustomChatPanel.MenuClassify MenuClassify1;
         private solnotra.CustomControl.Record record;
         private System.Timers.Timer timer2;
+        private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
         private ExpressionPackageForm expressionform;
         private solnotra.ScreenCapture.FrmCapture m_frmCapture;
         private System.Windows.Forms.Label labeltitle;
