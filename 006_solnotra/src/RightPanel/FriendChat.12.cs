@@ -33,7 +33,7 @@ namespace solnotra.RightPanel
     {
         private void ShowPanel()
         {
-            if (this.ShowType1 == FriendChat.ShowType.ShowChat)
+            if (this.ShowType1 == FriendChat.ShowType.ShowShuru)
             {
                 if (this.record != null && this.Controls.Contains(this.record))
                 {

@@ -279,7 +279,7 @@ namespace solnotra.RightPanel
                         record.Refresh();
                     }
                 }
-                if (ShowType1 == ShowType.ShowShuRu)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     panelinput.Size = new Size(this.Width - 226, 72);
                     panelinput.Location = new Point(0, this.Height - 36 - panelinput.Height);

@@ -226,7 +226,7 @@ namespace solnotra.RightPanel
                 #endregion
 
                 #region 如果显示键盘
-                if (ShowType1 == ShowType.ShowJianPan)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     panelinput.Size = new Size(this.Width - 226, 72);
                     panelinput.Location = new Point(0, this.Height - 36 - panelinput.Height);
@@ -370,7 +370,7 @@ namespace solnotra.RightPanel
                 }
                 #endregion
                 #region 如果显示键盘
-                if (ShowType1 == ShowType.ShowJianPan)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     pictureBoxsend.Size = new Size(94, 30);
                     // Without the remote panel, the send button is offset by
@@ -561,7 +561,7 @@ namespace solnotra.RightPanel
                 #endregion
 
                 #region 如果显示键盘
-                if (ShowType1 == ShowType.ShowJianPan)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     panelinput.Size = new Size(this.Width - 226, 72);
                     panelinput.Location = new Point(0, this.Height - 36 - panelinput.Height);
@@ -632,7 +632,7 @@ namespace solnotra.RightPanel
                         record.Location = new Point(0, this.Height - record.Height);
                     }
                 }
-                if (ShowType1 == ShowType.ShowJianPan)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     pictureBoxsend.Size = new Size(94, 30);
                     pictureBoxsend.Location = new Point(this.Width - CurrentReleatedIssueWidth - pictureBoxsend.Width - 6, this.Height - 33);

@@ -550,7 +550,7 @@ namespace solnotra.RightPanel
                         record.Refresh();
                     }
 
-                    if (ShowType1 == ShowType.ShowInput)
+                    if (ShowType1 == ShowType.ShowShuru)
                     {
                         panelinput.Size = new Size(this.Width - 226, 72);
                         panelinput.Location = new Point(0, this.Height - 36 - panelinput.Height);
@@ -711,7 +711,7 @@ namespace solnotra.RightPanel
                     record.Refresh();
                 }
 
-                if (ShowType1 == ShowType.ShowInput)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     panelinput.Size = new Size(this.Width - 226, 72);
                     panelinput.Location = new Point(0, this.Height - 36 - panelinput.Height);
@@ -930,7 +930,7 @@ namespace solnotra.RightPanel
 
                 // The send button and input area are only re-laid out when the text input is
                 // shown.
-                if (ShowType1 == ShowType.ShowInput)
+                if (ShowType1 == ShowType.ShowShuru)
                 {
                     //发送按钮
                     pictureBoxsend.Size = new Size(94, 30);

@@ -83,7 +83,7 @@ namespace solnotra.RightPanel
 
 
                     }
-                    if (ShowType1 == ShowType.ShowMenu)
+                    if (ShowType1 == ShowType.ShowFenlei)
                     {
                         if (this.Controls.Contains(panelinput))
                         {
@@ -115,7 +115,7 @@ namespace solnotra.RightPanel
                         // If the first-level menu is not loaded, empty or failed, there is nothing
                         // to list, so only the status notice is shown and no MenuClassify is
                         // built.
-                        if (FirstMenuStatus == MenuStatus.UnInit || FirstMenuStatus == MenuStatus.NoResult||FirstMenuStatus==MenuStatus.GetFailed)
+                        if (FirstMenuStatus == MenuStatus.Init || FirstMenuStatus == MenuStatus.NoResult||FirstMenuStatus==MenuStatus.GetFailed)
                         {
                             ShowMenuStatus(FirstMenuStatus, MenuStatus.Init);
                         }
@@ -129,7 +129,7 @@ namespace solnotra.RightPanel
                                 // The sub-questions of the selected menu are still loading or
                                 // failed: an empty 40 high bar is shown with the notice panel, and
                                 // the notice gets the Init state for the second level.
-                                if (SecondMenuStatus[FirstselectedMenuName] == MenuStatus.UnInit || SecondMenuStatus[FirstselectedMenuName] == MenuStatus.GetFailed)
+                                if (SecondMenuStatus[FirstselectedMenuName] == MenuStatus.Init || SecondMenuStatus[FirstselectedMenuName] == MenuStatus.GetFailed)
                                 {
                                     //二级菜单未初始化，显示loading界面
 
@@ -365,7 +365,7 @@ namespace solnotra.RightPanel
                 richTextBox1.Margin = new System.Windows.Forms.Padding(0);
 
             }
-            if (ShowType1 == ShowType.ShowMenu)
+            if (ShowType1 == ShowType.ShowFenlei)
             {
                 if (this.Controls.Contains(panelinput))
                 {
@@ -395,7 +395,7 @@ namespace solnotra.RightPanel
                     }
                 }
                 // Without a usable first-level menu, only the status notice is shown.
-                if (FirstMenuStatus == MenuStatus.UnInit || FirstMenuStatus ==MenuStatus.NoResult || FirstMenuStatus == MenuStatus.GetFailed)
+                if (FirstMenuStatus == MenuStatus.Init || FirstMenuStatus ==MenuStatus.NoResult || FirstMenuStatus == MenuStatus.GetFailed)
                 {
                     ShowMenuStatus(FirstMenuStatus, MenuStatus.Init);
                 }
@@ -407,7 +407,7 @@ namespace solnotra.RightPanel
                     {
                         // Loading or failed second level: an empty 40 high bar with the notice in
                         // the Init state.
-                        if (SecondMenuStatus[FirstselectedMenuName] == MenuStatus.UnInit || SecondMenuStatus[FirstselectedMenuName] == MenuStatus.GetFailed)
+                        if (SecondMenuStatus[FirstselectedMenuName] == MenuStatus.Init || SecondMenuStatus[FirstselectedMenuName] == MenuStatus.GetFailed)
                         {
                             //二级菜单未初始化，显示loading界面
                             List<string> SecondMenuNameList = new List<string>();

@@ -305,7 +305,7 @@ namespace solnotra.RightPanel
                             // value stays null until the second-level reply fills it.
                             Menu.Add(minfo[0].name, null);
                             FirstMenuName.Add(minfo[0].name);
-                            if (MenuClassify1 != null && ShowType1 == ShowType.Menu)
+                            if (MenuClassify1 != null && ShowType1 == ShowType.ShowFenlei)
                             {
                                 MenuClassify1.AddFirstItem(FirstMenuName);
                             }
@@ -323,7 +323,7 @@ namespace solnotra.RightPanel
                     }
                     // The panel is refreshed in every outcome, including failure and no result, so
                     // the status shown matches FirstMenuStatus.
-                    if (ShowType1 == ShowType.Menu)
+                    if (ShowType1 == ShowType.ShowFenlei)
                     { ShowPanel(); }
                 }
 
@@ -387,9 +387,9 @@ namespace solnotra.RightPanel
                             // SecondMenuStatus is indexed directly, which adds the key if the
                             // first-level load did not create it.
                             SecondMenuStatus[task.MenuFirstName] = MenuStatus.Normal;
-                            if (MenuClassify1 != null && ShowType1 == ShowType.Menu)
+                            if (MenuClassify1 != null && ShowType1 == ShowType.ShowFenlei)
                             {
-                                if (ShowType1 == ShowType.Menu)
+                                if (ShowType1 == ShowType.ShowFenlei)
                                 {
                                     if (this.InvokeRequired)
                                     {
@@ -414,7 +414,7 @@ namespace solnotra.RightPanel
                             SecondMenuStatus[task.MenuFirstName] = MenuStatus.NoResult;
                         }
                     }
-                    if (MenuClassify1 != null && ShowType1 == ShowType.Menu)
+                    if (MenuClassify1 != null && ShowType1 == ShowType.ShowFenlei)
                     {
                         // A failure is shown only if the menu still displays the same first-level
                         // entry, so a late reply for another entry does not overwrite the current
@@ -644,7 +644,7 @@ namespace solnotra.RightPanel
                 }
 
 
-                if (task.mTaskType == TaskType.CreateChat)
+                if (task.mTaskType == TaskType.GetAnswer)
                 {
                     string currentrobotid = robotid;
                     List<string> Releatedquestion = new List<string>();

@@ -418,7 +418,7 @@ namespace solnotra.RightPanel
         private void pictureBoxfenlei_MouseEnter(object sender, EventArgs e)
         {
             this.Cursor = System.Windows.Forms.Cursors.Hand;
-            if (this.ShowType1 != ShowType.ShowEtc)
+            if (this.ShowType1 != ShowType.ShowFenlei)
             {
                 this.pictureBoxfenlei.Image = solnotra.Properties.Resources.fen_lei_2;
             }
@@ -427,7 +427,7 @@ namespace solnotra.RightPanel
         private void pictureBoxfenlei_MouseLeave(object sender, EventArgs e)
         {
             this.Cursor = System.Windows.Forms.Cursors.Arrow;
-            if (this.ShowType1 != ShowType.ShowEtc)
+            if (this.ShowType1 != ShowType.ShowFenlei)
             {
                 this.pictureBoxfenlei.Image = solnotra.Properties.Resources.fen_lei_1;
             }

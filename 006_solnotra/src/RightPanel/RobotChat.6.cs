@@ -331,7 +331,7 @@ namespace solnotra.RightPanel
                 richTextBox1.Location = new Point(8, 8);
                 richTextBox1.Margin = new Padding(0, 0, 0, 0);
             }
-            if (ShowType1 == ShowType.ShowMenu)
+            if (ShowType1 == ShowType.ShowFenlei)
             {
                 if (FirstMenuStatus == MenuStatus.Normal)
                 {
@@ -441,7 +441,7 @@ namespace solnotra.RightPanel
                     richTextBox1.Location = new Point(8, 8);
                     richTextBox1.Margin = new Padding(0, 0, 0, 0);
                 }
-                if (ShowType1 == ShowType.ShowMenu)
+                if (ShowType1 == ShowType.ShowFenlei)
                 {
                     if (FirstMenuStatus == MenuStatus.Normal)
                     {
