@@ -360,7 +360,7 @@ namespace solnotra.RightPanel
                             string RobotMessageSend = JsonConvert.SerializeObject(new RobotMessageSend(richTextBox1.Text.Replace("\n", ""), System.Convert.ToInt32(companyid), robotid, time1, 1, companyname, Func.PersonInfo.token, MooduleName));
                             byte[] data2 = Encoding.UTF8.GetBytes(RobotMessageSend);
                             byte[] method = Encoding.UTF8.GetBytes("sendRobotMsg");
-                            solnotra.Tool.Service.Request(11, "MessageApp.notifyComMsg", method, Func.PersonInfo.token, data2);
+                            Service.Request(11, "MessageApp.notifyComMsg", method, Func.PersonInfo.token, data2);
                         }
 
                         if (ClickSend != null)

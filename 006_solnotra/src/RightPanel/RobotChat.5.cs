@@ -111,7 +111,7 @@ namespace solnotra.RightPanel
                                     {
                                         // The host handles the download itself; this control only
                                         // raises DownGooleChrome when the user agrees.
-                                        ClickSend(this, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.DownGooleChrome, false));
+                                        ClickSend(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.DownGooleChrome, false));
                                     }
                                 }
 
@@ -130,7 +130,7 @@ namespace solnotra.RightPanel
                             {
                                 if (ClickSend != null)
                                 {
-                                    ClickSend(this, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.DownGooleChrome, false));
+                                    ClickSend(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.DownGooleChrome, false));
                                 }
                             }
                         }
@@ -268,7 +268,7 @@ namespace solnotra.RightPanel
         {
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -276,7 +276,7 @@ namespace solnotra.RightPanel
         {
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -284,7 +284,7 @@ namespace solnotra.RightPanel
         {
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -292,7 +292,7 @@ namespace solnotra.RightPanel
         {
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -300,7 +300,7 @@ namespace solnotra.RightPanel
         {
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -329,7 +329,7 @@ namespace solnotra.RightPanel
                         {
                             if (ClickSend != null)
                             {
-                                Tool.About.ClickMoreItemEventArgs f1 = new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.JieTuFinish);
+                                About.ClickMoreItemEventArgs f1 = new About.ClickMoreItemEventArgs(About.ClickMoreType.JieTuFinish);
                                 f1.img = ReadImageFile(imgsr);
                                 f1.Imagename = imgsr;
                                 ClickSend(this, f1);
@@ -350,7 +350,7 @@ namespace solnotra.RightPanel
                 Image img = (Bitmap)fetch.GetData(DataFormats.Bitmap);
                 if (ClickSend != null)
                 {
-                    Tool.About.ClickMoreItemEventArgs f1 = new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.JieTuFinish);
+                    About.ClickMoreItemEventArgs f1 = new About.ClickMoreItemEventArgs(About.ClickMoreType.JieTuFinish);
                     f1.img = img;
                     ClickSend(this, f1);
                 }
@@ -398,7 +398,7 @@ namespace solnotra.RightPanel
             this.SelectedIndex = this.panelhistory.Controls.IndexOf(this.pictureBoxshuru);
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -448,7 +448,7 @@ namespace solnotra.RightPanel
         //摄像后发送
         private void HandelClickMore(object sender, About.ClickMoreItemEventArgs e)
         {
-            if (e.ClickType == Tool.About.ClickMoreType.PaiSheFaSong) //摄像后发送
+            if (e.ClickType == About.ClickMoreType.PaiSheFaSong) //摄像后发送
             {
                 string newtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 try
@@ -486,7 +486,7 @@ namespace solnotra.RightPanel
 
                     if (ClickSend != null)
                     {
-                        ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.sendchat,
+                        ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.sendchat,
                                this.labeltitle.Text + ":" + "[图片]",
                                companyid, newtime, this.companyname,
                                robotid,
@@ -510,7 +510,7 @@ namespace solnotra.RightPanel
                 {
                 }
             }
-            if (e.ClickType == Tool.About.ClickMoreType.YuYinFaSong) //语音发送
+            if (e.ClickType == About.ClickMoreType.YuYinFaSong) //语音发送
             {
                 // The voice timestamp includes milliseconds, unlike the photo timestamp.
                 string newtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
@@ -544,7 +544,7 @@ namespace solnotra.RightPanel
 
                 if (ClickSend != null)
                 {
-                    ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.sendchat,
+                    ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.sendchat,
                            this.labeltitle.Text + ":[语音消息]",
                            companyid, newtime, this.companyname,
                            robotid,
@@ -589,7 +589,7 @@ namespace solnotra.RightPanel
             this.SelectedIndex = this.panelhistory.Controls.IndexOf(this.pictureBoxyuyin);
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -635,7 +635,7 @@ namespace solnotra.RightPanel
             this.expressionform.Show();
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
         }
 
@@ -706,7 +706,7 @@ namespace solnotra.RightPanel
             // the contact record always says "[表情]".
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.sendchat,
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.sendchat,
                         this.labeltitle.Text + ":" + contenttype,
                        companyid, newtime, this.companyname,
                        robotid,
@@ -787,7 +787,7 @@ namespace solnotra.RightPanel
 
             if (ClickSend != null)
             {
-                ClickSend(null, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.MouseClick));
+                ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.MouseClick));
             }
             if (ClickSend != null)
             {
@@ -796,7 +796,7 @@ namespace solnotra.RightPanel
                 PaiShe f = new PaiShe(true);
                 f.StartPosition = FormStartPosition.Manual;
                 f.ClickSend += new solnotra.RightPanel.PaiShe.ClickEventHandler(HandelClickMore);
-                ClickSend(f, new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.OpenPaiShe));
+                ClickSend(f, new About.ClickMoreItemEventArgs(About.ClickMoreType.OpenPaiShe));
             }
         }
 
@@ -806,7 +806,7 @@ namespace solnotra.RightPanel
             if (ClickSend != null)
             {
                 // Every edit forwards the full input text with company and robot ids to the host.
-                Tool.About.ClickMoreItemEventArgs f = new Tool.About.ClickMoreItemEventArgs(Tool.About.ClickMoreType.RobotChatTextChanged, "");
+                About.ClickMoreItemEventArgs f = new About.ClickMoreItemEventArgs(About.ClickMoreType.RobotChatTextChanged, "");
                 f.companyid = companyid;
                 f.robotid = robotid;
                 f.submitcontent = richContent;
