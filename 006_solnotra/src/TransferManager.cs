@@ -1,5 +1,4 @@
 using _CUSTOM_CONTROLS;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 using AForge.Controls;
 using CCWin;
 using static solnotra.Func;

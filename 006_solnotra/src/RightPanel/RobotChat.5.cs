@@ -795,7 +795,7 @@ namespace solnotra.RightPanel
                 // comes back through HandelClickMore.
                 PaiShe f = new PaiShe(true);
                 f.StartPosition = FormStartPosition.Manual;
-                f.ClickSend += new solnotra.RightPanel.PaiShe.ClickEventHandler(HandelClickMore);
+                f.ClickSend += new PaiShe.ClickEventHandler(HandelClickMore);
                 ClickSend(f, new About.ClickMoreItemEventArgs(About.ClickMoreType.OpenPaiShe));
             }
         }
