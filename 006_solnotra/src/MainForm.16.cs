@@ -13,6 +13,7 @@ using _CUSTOM_CONTROLS;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using Newtonsoft.Json;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {
@@ -492,7 +493,7 @@ namespace solnotra
                                 m.Special = true;
                                 m.memId = "-1";
 
-                                ShowCard(m,null,false,"",null,FriendPersonCard1.CardState.NotRegister);
+                                ShowCard(m,null,false,"",null,FriendPersonCard.CardState.NotRegister);
 
                             }
                             else

@@ -1,7 +1,7 @@
 using _CUSTOM_CONTROLS;
 using AForge.Controls;
-using static solnotra.Func;
 using CCWin;
+using static solnotra.Func;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
 using solnotra.Properties;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

@@ -14,6 +14,7 @@ using _CustomChatPanel;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
+using ClickType = _CUSTOM_CONTROLS._ChatListBox.ClickType;
 using solnotra.CustomControl;
 using solnotra.Properties;
 

@@ -70,9 +70,9 @@ namespace solnotra.RightPanel
         private _CustomChatPanel.MenuClassify MenuClassify1;
         private solnotra.CustomControl.Record record;
         private System.Timers.Timer timer2;
+        private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
         private ExpressionPackageForm expressionform;
         private solnotra.ScreenCapture.FrmCapture m_frmCapture;
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label labeltitle;
         private System.Windows.Forms.PictureBox pictureBoxHistorylInfor;
         private System.Windows.Forms.PictureBox pictureBoxsend;
