@@ -277,9 +277,9 @@ namespace solnotra
 				XmlHelper4.ClearRobotDevice(Func.MyConcerdCompanyTabelName, Func.database);
 				XmlHelper4.ClearHistoryRecord(Func.robottabelname, Func.database);
 				Flag = 0;
-				// Records the clear time for all device conversations (isrobot: true) in the
+				// Records the clear time for all device conversations (isdevice: true) in the
 				// deletion table.
-				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isrobot: true, curtime);
+				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isdevice: true, curtime);
 				DelectDir(Func.ChatRobotImagePath);
 			}
 			if (ControlName == labelclearpersoncontact.Name || ControlName == panelclearcontact.Name)
@@ -287,9 +287,9 @@ namespace solnotra
 				XmlHelper4.ClearPersonCommonly(Func.GroupAndPersonInfoTabelName, Func.database);
 				XmlHelper4.ClearHistoryRecord(Func.persontabelname, Func.database);
 				XmlHelper4.ClearHistoryRecord(Func.grouptabelname, Func.database);
-				// Contacts and groups share one deletion entry (isrobot: false). Voice files and
+				// Contacts and groups share one deletion entry (isdevice: false). Voice files and
 				// contact images are both removed.
-				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isrobot: false, curtime);
+				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isdevice: false, curtime);
 				DelectDir(Func.VoicePath);
 				DelectDir(Func.ChatPersonImagePath);
 				Flag = 1;

@@ -2094,6 +2094,13 @@ namespace solnotra.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap wo_de_qi_ye_1 {
+            get {
+                object obj = ResourceManager.GetObject("wo_de_qi_ye_1", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap wo_de_qi_ye_3 {
             get {
                 object obj = ResourceManager.GetObject("wo_de_qi_ye_3", resourceCulture);
@@ -2230,6 +2237,13 @@ namespace solnotra.Properties {
         internal static System.Drawing.Bitmap xiao_xi_mian_da_rao_biao_zu {
             get {
                 object obj = ResourceManager.GetObject("xiao_xi_mian_da_rao_biao_zu", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap xiao_xi_wei_du_1 {
+            get {
+                object obj = ResourceManager.GetObject("xiao_xi_wei_du_1", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -2692,6 +2706,20 @@ namespace solnotra.Properties {
         internal static System.Drawing.Bitmap zuoshensuo1 {
             get {
                 object obj = ResourceManager.GetObject("zuoshensuo1", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap 分割线 {
+            get {
+                object obj = ResourceManager.GetObject("分割线", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap 空白 {
+            get {
+                object obj = ResourceManager.GetObject("空白", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
