@@ -30,6 +30,14 @@ namespace solnotra
             labeltitle.Text = title;
         }
 
+        /// <summary>
+        /// 显示时不抢走输入焦点
+        /// </summary>
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         private void TiShikuag_Load(object sender, EventArgs e)
         {
             timerclose.Start();
