@@ -9,7 +9,6 @@ using System.Collections.Concurrent;
 using solnotra.CustomControl;
 using System.IO;
 using Newtonsoft.Json;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

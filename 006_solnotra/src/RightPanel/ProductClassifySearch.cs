@@ -13,7 +13,6 @@ using _ChatPanel.PathExpand;
 using _CustomChatPanel;using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
-using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
 using solnotra.CustomControl;
 using solnotra.Properties;
 
