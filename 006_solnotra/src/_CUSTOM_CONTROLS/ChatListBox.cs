@@ -169,7 +169,7 @@ namespace _CUSTOM_CONTROLS
             Invalidate();
         }
 
-        private ChatListItem FindItem(string id)
+        public ChatListItem FindItem(string id)
         {
             foreach (ChatListItem item in items)
             {

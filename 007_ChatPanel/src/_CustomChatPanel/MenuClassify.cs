@@ -29,6 +29,8 @@ namespace _CustomChatPanel
 		{
 			First,				//一级
 			Second,				//二级
+			ClickFirst = First,
+			ClickSecond = Second
 		}
 
 		/// <summary>

@@ -59,7 +59,6 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         SlectedStatus4,
         SlectedStatus5,
         SlectedStatus6,
-        亲密按钮选择,
         进入企业应用,
         分享企业名片,
         Claim,

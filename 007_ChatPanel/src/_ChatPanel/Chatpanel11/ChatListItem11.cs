@@ -616,7 +616,10 @@ namespace _ChatPanel.Chatpanel11
             SystemTip,
             Tip,
             ViewHistory,
-            item
+            item,
+            FriendSend = Receive,
+            MySend = Send,
+            LatestRecord
         }
 
         public enum SendOrReceiveContentType
@@ -1062,7 +1065,7 @@ namespace _ChatPanel.Chatpanel11
         /// <param name="nickname1">昵称</param>
         /// <param name="msgid1">消息id</param>
         /// <param name="success">消息状态</param>
-        public ChatListItem11(MessageType messageType1, System.Drawing.Image HeadImage1, System.Drawing.Image img1, int VoiceTimer1, System.Drawing.Image WeiDuYuanDian1, bool read,
+        public ChatListItem11(MessageType messageType1, System.Drawing.Image HeadImage1, System.Drawing.Image img1, int VoiceTimer1, System.Drawing.Image WeiDuYuanDian1, bool hasRaed,
             string voicepath1, string memdid1, string nickname1, string msgid1, int success)
         {
             this.messageType = messageType1;
@@ -1073,7 +1076,7 @@ namespace _ChatPanel.Chatpanel11
             this.ImageSize = new Size(img1.Width, img1.Height);
             this.VoiceTimer = VoiceTimer1;
             this.WeiDuYuanDian = WeiDuYuanDian1;
-            this.m_YuYinYiDu = read;
+            this.m_YuYinYiDu = hasRaed;
             this.m_FullFilePath = voicepath1;
             this.memdid = memdid1;
             this.nickname = nickname1;
@@ -3034,6 +3037,15 @@ namespace _ChatPanel.Chatpanel11
         {
             this.messageType = messageType1;
             this.MessageContent = DateTime1;
+        }
+
+        /// <summary>
+        /// The same line with a head image (null for time and blank lines).
+        /// </summary>
+        public ChatListItem11(MessageType messageType1, string DateTime1, System.Drawing.Image HeadImage1)
+            : this(messageType1, DateTime1)
+        {
+            this.HeadImage = HeadImage1;
         }
     }
 }
