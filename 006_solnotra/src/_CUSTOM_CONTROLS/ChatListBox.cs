@@ -41,6 +41,7 @@ namespace _CUSTOM_CONTROLS
         private ChatListItem m_selectItem;
         private ChatListSubItem m_selectSubItem;
         private ChatListItem m_pressItem;
+        private ChatListItem m_iconHoverItem;
         private bool vScrollEnabled = true;
 
         private int labelHeight = 28;
@@ -782,15 +783,11 @@ namespace _CUSTOM_CONTROLS
                 x = head.Right + margin;
             }
             int right = rect.Right - margin;
-            if (item.ImageClick != null && item.ShowIcon)
+            Rectangle icon = IconRect(item);
+            if (!icon.IsEmpty)
             {
-                Size s = item.ImageClick.Size;
-                if (s.Height > rect.Height - 4)
-                {
-                    s = new Size(s.Width * (rect.Height - 4) / s.Height, rect.Height - 4);
-                }
-                g.DrawImage(item.ImageClick, new Rectangle(right - s.Width, rect.Y + (rect.Height - s.Height) / 2, s.Width, s.Height));
-                right -= s.Width + margin;
+                g.DrawImage(item.ImageClick, icon);
+                right = icon.X - margin;
             }
             foreach (Image mark in new Image[] { item.ChatTop ? ImageChatTop : null, item.NotDisturb ? ImageNotDisturb : null, item.IsSpecial || item.SpecialFriend || item.BiaoZhuState % 2 == 1 ? ImageSpecial : null, item.IsDepartment ? ImageDepartment : null })
             {
@@ -851,6 +848,67 @@ namespace _CUSTOM_CONTROLS
 
         #endregion
 
+        /// <summary>
+        /// 行右侧按钮图（ImageClick）的区域；没有时为空。
+        /// </summary>
+        private Rectangle IconRect(ChatListItem item)
+        {
+            if (item.ImageClick == null || !item.ShowIcon || item.IsLabel)
+            {
+                return Rectangle.Empty;
+            }
+            Rectangle rect = item.Bounds;
+            Size s = item.ImageClick.Size;
+            if (s.Height > rect.Height - 4)
+            {
+                s = new Size(s.Width * (rect.Height - 4) / s.Height, rect.Height - 4);
+            }
+            return new Rectangle(rect.Right - margin - s.Width, rect.Y + (rect.Height - s.Height) / 2, s.Width, s.Height);
+        }
+
+        /// <summary>
+        /// 按钮图当前是哪一张，就发哪种点击（Add1..3、Agree1..3、SlectedStatus1..6 与同名的图对应），
+        /// 别的图发 ClickImage。
+        /// </summary>
+        private ClickType IconClickType(Image img)
+        {
+            Image[] images = { Add1, Add2, Add3, Agree1, Agree2, Agree3, SlectedStatus1, SlectedStatus2, SlectedStatus3, SlectedStatus4, SlectedStatus5, SlectedStatus6, HaveConcerd, DoNotConcerd };
+            ClickType[] types = { ClickType.Add1, ClickType.Add2, ClickType.Add3, ClickType.Agree1, ClickType.Agree2, ClickType.Agree3,
+                ClickType.SlectedStatus1, ClickType.SlectedStatus2, ClickType.SlectedStatus3, ClickType.SlectedStatus4, ClickType.SlectedStatus5, ClickType.SlectedStatus6,
+                ClickType.HaveConcerd, ClickType.NoConcered };
+            for (int i = 0; i < images.Length; i++)
+            {
+                if (images[i] != null && images[i] == img)
+                {
+                    return types[i];
+                }
+            }
+            return ClickType.ClickImage;
+        }
+
+        /// <summary>
+        /// 鼠标移到按钮上时换成它的“鼠标在上”图（Add1→Add2，Agree1→Agree2），移开时换回。
+        /// </summary>
+        private void SetIconHover(ChatListItem item)
+        {
+            if (m_iconHoverItem == item)
+            {
+                return;
+            }
+            if (m_iconHoverItem != null)
+            {
+                if (m_iconHoverItem.ImageClick == Add2 && Add1 != null) m_iconHoverItem.ImageClick = Add1;
+                else if (m_iconHoverItem.ImageClick == Agree2 && Agree1 != null) m_iconHoverItem.ImageClick = Agree1;
+            }
+            m_iconHoverItem = item;
+            if (item != null)
+            {
+                if (item.ImageClick == Add1 && Add2 != null) item.ImageClick = Add2;
+                else if (item.ImageClick == Agree1 && Agree2 != null) item.ImageClick = Agree2;
+            }
+            Invalidate();
+        }
+
         #region 鼠标
 
         /// <summary>
@@ -895,6 +953,7 @@ namespace _CUSTOM_CONTROLS
         {
             chatVScroll.MouseEnter = false;
             chatVScroll.ClearAllMouseOn();
+            SetIconHover(null);
             if (LeaveEnabled)
             {
                 m_mouseOnItem = null;
@@ -948,6 +1007,7 @@ namespace _CUSTOM_CONTROLS
             {
                 item = null;
             }
+            SetIconHover(item != null && sub == null && IconRect(item).Contains(new Point(e.X, e.Y + chatVScroll.Value)) ? item : null);
             if (item != m_mouseOnItem || sub != m_mouseOnSubItem)
             {
                 m_mouseOnItem = item;
@@ -1012,6 +1072,10 @@ namespace _CUSTOM_CONTROLS
             if (e.Button == MouseButtons.Right)
             {
                 type = ClickType.RightBottonClick;
+            }
+            else if (sub == null && IconRect(item).Contains(pt))
+            {
+                type = IconClickType(item.ImageClick);
             }
             else if (sub == null && item.HeadImage != null && !item.IsLabel
                 && new Rectangle(margin, item.Bounds.Y + (item.Bounds.Height - headSize) / 2, headSize, headSize).Contains(pt))
