@@ -693,6 +693,12 @@ namespace _CUSTOM_CONTROLS
         private void LayoutItems()
         {
             int y = 0;
+            foreach (ChatListItem item in items)
+            {
+                y += HeightOf(item) + (item.IsOpen ? item.SubItems.Count * subItemHeight : 0);
+            }
+            chatVScroll.VirtualHeight = y;
+            y = 0;
             int width = Width - (chatVScroll.ShouldBeDraw && vScrollEnabled ? chatVScroll.Bounds.Width : 0);
             foreach (ChatListItem item in items)
             {
