@@ -12,14 +12,14 @@ namespace _CUSTOM_CONTROLS
     /// <summary>
     /// 自绘列表：标题行、普通行（头像+文字+副文字）、选择行（右侧勾选图）、会话行（最后一条
     /// 消息、时间、未读）；项可带子项，展开后画在项下面。点击项或子项时发出 ClickImage，
-    /// 滚动到底时发出 ClickVScroll，点在空白处时发出 ClickChatListbox。
+    /// 滚动到底时发出 ClickVScroll，每次点击还发出 ClickChatListbox。
     /// 项与参数类型在命名空间 _CUSTOM_CONTROLS._ChatListBox 中。
     /// </summary>
     public class ChatListBox : Control
     {
         public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);
         public delegate void ClickVScrollHandler(object sender, ClickItemEventArgs e);
-        public delegate void ClickEmptytHandler(object sender, ClickItemEventArgs e);
+        public delegate void ClickEmptytHandler(object sender, solnotra.About.ClickMoreItemEventArgs e);
 
         /// <summary>
         /// 点击项或子项。
@@ -30,7 +30,7 @@ namespace _CUSTOM_CONTROLS
         /// </summary>
         public event ClickVScrollHandler ClickVScroll;
         /// <summary>
-        /// 点在没有项的地方。
+        /// 列表上的每次点击（ClickMoreType.MouseClick），窗体借此收起滑出的面板。
         /// </summary>
         public event ClickEmptytHandler ClickChatListbox;
 
@@ -1065,12 +1065,12 @@ namespace _CUSTOM_CONTROLS
             Point pt = new Point(e.X, e.Y + chatVScroll.Value);
             ChatListItem item = HitTest(pt, out sub);
             m_pressItem = null;
+            if (ClickChatListbox != null)
+            {
+                ClickChatListbox(this, new solnotra.About.ClickMoreItemEventArgs(solnotra.About.ClickMoreType.MouseClick));
+            }
             if (item == null)
             {
-                if (ClickChatListbox != null)
-                {
-                    ClickChatListbox(this, new ClickItemEventArgs());
-                }
                 Invalidate();
                 return;
             }
