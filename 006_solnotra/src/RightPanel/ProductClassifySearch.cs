@@ -11,6 +11,7 @@ using Newtonsoft.Json.Linq;
 
 using _ChatPanel.PathExpand;
 using _CustomChatPanel;using ClickItemEventArgs = _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs;
+using ClickType = _CUSTOM_CONTROLS._ChatListBox.ClickType;
 using _CUSTOM_CONTROLS;
 using _CUSTOM_CONTROLS._ChatListBox;
 using solnotra.CustomControl;
