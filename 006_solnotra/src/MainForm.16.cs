@@ -14,6 +14,7 @@ using solnotra.RightPanel;
 using solnotra.Tool;
 using Newtonsoft.Json;
 using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
+using ResourceTool = _ChatPanel.ResourceTool;
 
 namespace solnotra
 {

@@ -22,6 +22,7 @@ using System.Timers;
 using System.Windows.Forms;
 using static solnotra.Tool.XmlHelper3;
 using FuncLZL = solnotra.Func;
+using ResourceTool = _ChatPanel.ResourceTool;
 
 namespace solnotra
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using _ChatPanel;
 using solnotra.Tool;
+using ResourceTool = _ChatPanel.ResourceTool;
 
 namespace solnotra
 {

@@ -101,6 +101,24 @@ namespace solnotra
             OnLineMessage, Contenthare, CloudOffice, ModuleAlrm1, ModuleAlrm2
         }
 
+        /// <summary>
+        /// 历史消息：请求的会话类型（好友、群、企业机器人）和本地记录的通知类型
+        /// </summary>
+        public static class HistoryMessage
+        {
+            public enum TypeEnum
+            {
+                Person = 0,
+                Group = 1,
+                People = 2
+            }
+
+            public enum HistoryMessageType
+            {
+                NoticeText = 0
+            }
+        }
+
         public enum CreateComponentType
         {
             // BuildGroup 的 State
