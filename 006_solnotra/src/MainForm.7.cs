@@ -641,7 +641,7 @@ namespace solnotra
                 DriverInstaller.IsVspInstall = vsp;
                 if (string.IsNullOrEmpty(Func.RemberMyChoice))
                 {
-                    bool ret = XmlHelper.GetRemberMyChoiceFlag(Func.SettingTablename, Func.databasecfg, ref Func.RemberMyChoice);
+                    string ret = XmlHelper.GetRemberMyChoiceFlag(Func.SettingTablename, Func.databasecfg, ref Func.RemberMyChoice);
                 }
                 if (Func.RemberMyChoice != "1")
                 {
@@ -653,7 +653,7 @@ namespace solnotra
                         if (f.RemberMyChoice)
                         {
                             Func.RemberMyChoice = "1";
-                            bool ret = XmlHelper.SetRemberMyChoiceFlag(Func.SettingTablename, Func.databasecfg, Func.RemberMyChoice);
+                            string ret = XmlHelper.SetRemberMyChoiceFlag(Func.SettingTablename, Func.databasecfg, Func.RemberMyChoice);
                         }
                         else
                         {
