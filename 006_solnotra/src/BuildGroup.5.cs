@@ -21,7 +21,6 @@ using static solnotra.About;
 
 
 using _CUSTOM_CONTROLS;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 using solnotra.CustomControl;
 
@@ -29,6 +28,7 @@ using OMCS.Packets;
 
 
 using _ChatPanel;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
 using solnotra.Properties;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {
@@ -119,7 +120,7 @@ namespace solnotra
 		/// An item click keeps a single selection by clearing the others and records that member. A
 		/// click on empty area unselects.
 		/// </summary>
-		private void ClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
+		private void ClickItem(object sender, _ChatListBox.ClickItemEventArgs e)
 		{
 			try
 			{

@@ -190,6 +190,7 @@ namespace solnotra.RightPanel
         private System.Windows.Forms.Panel paneldisconnect;
         private System.Windows.Forms.Label labeldisconnect;
         private System.Windows.Forms.Timer timer1;
+        private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
         private solnotra.CustomControl.RemoteDeskControl pictureBoxyuancheng;
         private solnotra.CustomControl.ScreenShotControl screenShotControl1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip2;
@@ -704,7 +705,7 @@ namespace solnotra.RightPanel
 
                 // Ifbreak decides the path taken. If true, history is requested from the server.
                 // If false, the local records are shown directly.
-                XmlHelper4.GetIfBreak(Func.LoginTableName, Func.database, first, last, CurrentFirstShowMsgid,  memid, IsQunString, IsAllDownLoad, out Ifbreak);
+                XmlHelper4.GetIfBreak(Func.LoginTableName, Func.database, first, last, CurrentFirstShowMsgid,  memid, IsQunString, IsAllDownLoad, ref Ifbreak);
 
                 if (Ifbreak)
                 {
