@@ -294,10 +294,10 @@ namespace solnotra
                                         // Each call rounds one corner with radius 1 on a white
                                         // background. All four are needed to round the whole
                                         // square.
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.LeftTop, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.LeftBottom, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.RightBottom, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.RightTop, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.TopLeft, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.BottomLeft, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.BottomRight, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.TopRight, 1, backcolor);
                                     }
                                     enterpriseinfo.img = fimg;
                                     //这里要跳出来显示一个提示语
@@ -407,10 +407,10 @@ namespace solnotra
                                         img = imageList2.Images[tempargs.EnterInfo.pubActId];
                                         //头像为正方形的时候需要这种处理方式
                                         Color dd = Color.White;
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.LeftTop, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.LeftBottom, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.RightBottom, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.RightTop, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.TopLeft, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.BottomLeft, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.BottomRight, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.TopRight, 1, dd);
                                     }
                                     tempargs.EnterInfo.img = img;
                                 }
