@@ -279,7 +279,7 @@ namespace solnotra
 				Flag = 0;
 				// Records the clear time for all device conversations (isrobot: true) in the
 				// deletion table.
-				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isrobot: true, curtime);
+				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isdevice: true, curtime);
 				DelectDir(Func.ChatRobotImagePath);
 			}
 			if (ControlName == labelclearpersoncontact.Name || ControlName == panelclearcontact.Name)
@@ -289,7 +289,7 @@ namespace solnotra
 				XmlHelper4.ClearHistoryRecord(Func.grouptabelname, Func.database);
 				// Contacts and groups share one deletion entry (isrobot: false). Voice files and
 				// contact images are both removed.
-				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isrobot: false, curtime);
+				XmlHelper4.UpdateDeleteAllHuiHua(Func.Deletetabelname, Func.database, isdevice: false, curtime);
 				DelectDir(Func.VoicePath);
 				DelectDir(Func.ChatPersonImagePath);
 				Flag = 1;

@@ -2695,5 +2695,12 @@ namespace solnotra.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap 分割线 {
+            get {
+                object obj = ResourceManager.GetObject("分割线", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
