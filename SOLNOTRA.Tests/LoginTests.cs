@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using solnotra;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    /// <summary>
+    /// The server stand-in (stubs/SolnotraServer, started through its start.sh: hosts lines, ports 80/1976/10000)
+    /// serving the downloads of a folder of its own, so each test writes the version file it needs.
+    /// </summary>
+    public class StandInServer : IDisposable
+    {
+        public readonly string Downloads;
+        private readonly Process server;
+
+        public StandInServer()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "SOLNOTRA.sln")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            }
+            Downloads = Path.Combine(Path.GetTempPath(), "solnotra-downloads-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Downloads, "updatefile"));
+            File.Copy(Path.Combine(root, "stubs/SolnotraServer/downloads/updatefile/NewSOLNOTRAVersion.xml"), Path.Combine(Downloads, "updatefile", "NewSOLNOTRAVersion.xml"));
+            WriteVersion("3.3.6.0");
+            server = Process.Start(new ProcessStartInfo("sh", Path.Combine(root, "stubs/SolnotraServer/start.sh") + " --downloads " + Downloads)
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            });
+            string line;
+            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:10000"))
+            {
+            }
+            Assert.NotNull(line);
+            new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+        }
+
+        public void WriteVersion(string version)
+        {
+            File.WriteAllText(Path.Combine(Downloads, "NewSOLNOTRAVersion.xml"),
+                "<Application><Node Version=\"" + version + "\" UpdateItem=\"1.新功能;2.修复\" StartUp=\"SOLNOTRA.exe\" /></Application>");
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
+        }
+    }
+
+    [Collection("Forms")]
+    public class LoginTests : IClassFixture<StandInServer>
+    {
+        private readonly StandInServer server;
+
+        public LoginTests(StandInServer server)
+        {
+            this.server = server;
+        }
+
+        private static string RunningVersion()
+        {
+            return typeof(StartCheck).Assembly.GetName().Version.ToString();
+        }
+
+        // Runs the form's message loop until done() holds (or 20 s pass), then closes it (by close(), if given).
+        private static void RunUntil(Form form, Func<bool> done, Action close = null)
+        {
+            var poll = new System.Windows.Forms.Timer { Interval = 100 };
+            DateTime end = DateTime.Now.AddSeconds(20);
+            poll.Tick += (s, e) =>
+            {
+                if (done() || DateTime.Now > end)
+                {
+                    poll.Stop();
+                    (close ?? form.Close)();
+                }
+            };
+            form.Shown += (s, e) => poll.Start();
+            form.ShowDialog();
+            poll.Dispose();
+        }
+
+        [Fact]
+        public void StartCheckOffersTheServersNewerVersion()
+        {
+            server.WriteVersion("3.3.6.0");
+            string version = "";
+            string[] items = null;
+            Assert.True(StartCheck.CheckIfUpdate(ref version, ref items, ""));
+            Assert.Equal("3.3.6.0", version);
+            Assert.Equal(new[] { "1.新功能", "2.修复" }, items);
+        }
+
+        [Fact]
+        public void StartCheckOffersNothingWhenTheServerHasTheRunningVersion()
+        {
+            server.WriteVersion(RunningVersion());
+            string version = "";
+            string[] items = null;
+            Assert.False(StartCheck.CheckIfUpdate(ref version, ref items, ""));
+            Assert.Equal(RunningVersion(), version);
+        }
+
+        [Fact]
+        public void AboutsUpdateCheckOffersTheNewerVersionInUpdateMore()
+        {
+            server.WriteVersion("3.3.6.0");
+            string version = "";
+            string[] items = null;
+            StartCheck.CheckIfUpdate(ref version, ref items, "");
+            using (var host = new Form { Size = new System.Drawing.Size(600, 420) })
+            {
+                var panel = new Panel { Dock = DockStyle.Fill };
+                var about = new About();
+                // As in More, which hands the page's clicks on.
+                about.ClickMore += (s, e) => { };
+                panel.Controls.Add(about);
+                host.Controls.Add(panel);
+                host.Shown += (s, e) =>
+                {
+                    Control labelversion = about.Controls.Find("labelversion", true).Single();
+                    typeof(About).GetMethod("labelcleardevice_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(about, new object[] { labelversion, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                };
+                UpdateMore offer = null;
+                RunUntil(host, () => (offer = Application.OpenForms.OfType<UpdateMore>().FirstOrDefault()) != null);
+                Assert.NotNull(offer);
+                Assert.Equal("电子人3.3.6.0", offer.Controls.Find("labeltitle", true).Single().Text);
+                offer.Close();
+            }
+        }
+
+        [Fact]
+        public void UpdateNowDownloadsAndUnpacksThePackageThenHandsOnUpdateFile()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            Func.SOLNOTRAExePath = folder;
+            Func.DowindUrl = "http://download.example/download/win7updatefile.zip";
+            Func.SetUppath = Path.Combine(folder, "win7updatefile.zip");
+            if (Directory.Exists(Path.Combine(folder, "win7updatefile")))
+            {
+                Directory.Delete(Path.Combine(folder, "win7updatefile"), true);
+            }
+            var list = new List<DownloadProgress2.DownloadFileInfo> { new DownloadProgress2.DownloadFileInfo(Func.DowindUrl, "win7updatefile.zip", 0) };
+            About.ClickMoreItemEventArgs finished = null;
+            using (var progress = new DownloadProgress2(list))
+            {
+                progress.ClickSend += (s, e) => { if (e.ClickType == About.ClickMoreType.DownFinished) finished = e; };
+                // Ends as the form's own Exit does once the update is done (no "cancel the update?" prompt).
+                RunUntil(progress, () => finished != null, () => typeof(DownloadProgress2).GetMethod("Exit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(progress, new object[] { true }));
+            }
+            Assert.NotNull(finished);
+            Assert.Equal(Path.Combine(folder, "UpdateFile.exe"), finished.submitcontent);
+            Assert.True(File.Exists(Path.Combine(folder, "UpdateFile.exe")));
+            Assert.True(File.Exists(Path.Combine(folder, "win7updatefile", "NewSOLNOTRAVersion.xml")));
+        }
+    }
+}
