@@ -1,39 +1,43 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 
 namespace solnotra.Tool
 {
     /// <summary>
-    /// 图片压缩:按给定质量另存为JPEG
+    /// 图片压缩：把图片按给定的JPEG质量(0-100)另存为 目标路径+".jpg"，并通过outFileName返回实际保存的文件名
     /// </summary>
     public class ImageCompressTool
     {
-        /// <summary>
-        /// 压缩图片
-        /// </summary>
-        /// <param name="sourceFile">原图</param>
-        /// <param name="quality">JPEG质量(0-100)</param>
-        /// <param name="savePath">保存路径,扩展名改为.jpg</param>
-        /// <param name="outFileName">实际保存的文件</param>
-        public void ImageCompress(string sourceFile, long quality, string savePath, ref string outFileName)
+        public bool ImageCompress(string sFile, long flag, string outPath, ref string outFileName)
         {
-            string target = Path.ChangeExtension(savePath, ".jpg");
-            using (Image image = Image.FromFile(sourceFile))
+            try
             {
-                ImageCodecInfo jpeg = null;
-                foreach (ImageCodecInfo codec in ImageCodecInfo.GetImageEncoders())
+                using (Image img = Func.ReadImageFile(sFile))
                 {
-                    if (codec.FormatID == ImageFormat.Jpeg.Guid)
+                    ImageCodecInfo jpeg = ImageCodecInfo.GetImageEncoders().FirstOrDefault(item => item.FormatID == ImageFormat.Jpeg.Guid);
+                    EncoderParameters para = new EncoderParameters(1);
+                    para.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, flag);
+                    string target = outPath + ".jpg";
+                    if (File.Exists(target))
                     {
-                        jpeg = codec;
+                        File.Delete(target);
                     }
+                    img.Save(target, jpeg, para);
+                    outFileName = target;
                 }
-                EncoderParameters parameters = new EncoderParameters(1);
-                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
-                image.Save(target, jpeg, parameters);
+                return true;
             }
-            outFileName = target;
+            catch (Exception ex)
+            {
+                if (Func.LogErrorWrite)
+                {
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ImageCompress:" + ex.Message);
+                }
+                return false;
+            }
         }
     }
 }

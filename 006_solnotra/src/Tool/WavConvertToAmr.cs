@@ -3,7 +3,7 @@ using System.IO;
 namespace solnotra.Tool
 {
     /// <summary>
-    /// 录音转AMR:调用程序目录下的ffmpeg.exe(8000Hz单声道)
+    /// 录音文件(wav)转为amr：用程序目录下的ffmpeg.exe转换为8000Hz单声道的amr文件
     /// </summary>
     public class WavConvertToAmr
     {

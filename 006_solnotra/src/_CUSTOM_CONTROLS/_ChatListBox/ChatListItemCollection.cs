@@ -33,14 +33,9 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             owner.Invalidate();
         }
 
-        public void AddRange(ChatListItem[] items)
+        public void Add(object item)
         {
-            foreach (ChatListItem item in items)
-            {
-                item.OwnerChatListBox = owner;
-                list.Add(item);
-            }
-            owner.Invalidate();
+            Add((ChatListItem)item);
         }
 
         public void Insert(int index, ChatListItem item)
@@ -66,16 +61,6 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         {
             list.Clear();
             owner.Invalidate();
-        }
-
-        public bool Contains(ChatListItem item)
-        {
-            return list.Contains(item);
-        }
-
-        public int IndexOf(ChatListItem item)
-        {
-            return list.IndexOf(item);
         }
 
         public IEnumerator GetEnumerator()
