@@ -247,14 +247,14 @@ namespace solnotra
             imageList1.Images.Clear();
             Font font = new System.Drawing.Font("微软雅黑", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
             Color color = Color.FromArgb(Convert.ToInt32("00", 16), Convert.ToInt32("00", 16), Convert.ToInt32("00", 16));
-            _ChatPanel.ChatSet.GroupDetailItem item = new _ChatPanel.ChatSet.GroupDetailItem("", 38, 11, font, color, 1, solnotra.Properties.Resources.dan_xuan_kuang_1, ChatSet.GroupDeatail.GroupDetailItemState.DetailInfo);
+            _ChatPanel.ChatSet.GroupDetailItem item = new _ChatPanel.ChatSet.GroupDetailItem("", 38, 11, font, color, 1, solnotra.Properties.Resources.dan_xuan_kuang_1, ChatSet.GroupDeatail.GroupDetailItemState.QunTitle);
             groupDeatail1.Items.Add(item);
 
             font = new System.Drawing.Font("微软雅黑", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
             color = Color.FromArgb(Convert.ToInt32("00", 16), Convert.ToInt32("00", 16), Convert.ToInt32("00", 16));
 
             System.Drawing.Image image = solnotra.Properties.Resources.dan_xuan_kuang_1;
-            _ChatPanel.ChatSet.GroupDetailItem groupitem = new _ChatPanel.ChatSet.GroupDetailItem("群主", 30, 30, font, color, 1, null, ChatSet.GroupDeatail.GroupDetailItemState.Department);
+            _ChatPanel.ChatSet.GroupDetailItem groupitem = new _ChatPanel.ChatSet.GroupDetailItem("群主", 30, 30, font, color, 1, null, ChatSet.GroupDeatail.GroupDetailItemState.QunZhu);
             groupDeatail1.Items.Add(groupitem);
 
             _ChatPanel.ChatSet.GroupDetailItem groupitem1 = new _ChatPanel.ChatSet.GroupDetailItem("我在本群的昵称", 30, 0, font, color, 1, solnotra.Properties.Resources.dan_xuan_kuang_1, ChatSet.GroupDeatail.GroupDetailItemState.MyNickName);
@@ -281,7 +281,7 @@ namespace solnotra
                     flag = 1;
                     image = solnotra.Properties.Resources.dan_xuan_kuang_1;
                 }
-                _ChatPanel.ChatSet.GroupDetailItem groupitem5 = new _ChatPanel.ChatSet.GroupDetailItem("仅群主可管理", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Selected);
+                _ChatPanel.ChatSet.GroupDetailItem groupitem5 = new _ChatPanel.ChatSet.GroupDetailItem("仅群主可管理", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Check);
                 groupDeatail1.Items.Add(groupitem5);
                 // ManagerMemid is set only when the current user owns the group and is empty
                 // otherwise. This value decides what groupDeatail1 receives as the owner id.
@@ -300,7 +300,7 @@ namespace solnotra
                 flag = 1;
                 image = solnotra.Properties.Resources.dan_xuan_kuang_1;
             }
-            _ChatPanel.ChatSet.GroupDetailItem groupitem3 = new _ChatPanel.ChatSet.GroupDetailItem("消息免打扰", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Selected);
+            _ChatPanel.ChatSet.GroupDetailItem groupitem3 = new _ChatPanel.ChatSet.GroupDetailItem("消息免打扰", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Check);
             groupDeatail1.Items.Add(groupitem3);
 
             if (GroupTop1 == "1")
@@ -313,7 +313,7 @@ namespace solnotra
                 flag = 1;
                 image = solnotra.Properties.Resources.dan_xuan_kuang_1;
             }
-            _ChatPanel.ChatSet.GroupDetailItem groupitem4 = new _ChatPanel.ChatSet.GroupDetailItem("群置顶", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Selected);
+            _ChatPanel.ChatSet.GroupDetailItem groupitem4 = new _ChatPanel.ChatSet.GroupDetailItem("群置顶", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Check);
             groupDeatail1.Items.Add(groupitem4);
 
             if (IsGuanLiYuan)
@@ -328,7 +328,7 @@ namespace solnotra
                     flag = 1;
                     image = solnotra.Properties.Resources.dan_xuan_kuang_1;
                 }
-                _ChatPanel.ChatSet.GroupDetailItem groupitem6 = new _ChatPanel.ChatSet.GroupDetailItem("入群验证", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Selected);
+                _ChatPanel.ChatSet.GroupDetailItem groupitem6 = new _ChatPanel.ChatSet.GroupDetailItem("入群验证", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Check);
                 groupDeatail1.Items.Add(groupitem6);
                 if (NewView1 == "1")
                 {
@@ -340,15 +340,15 @@ namespace solnotra
                     flag = 1;
                     image = solnotra.Properties.Resources.dan_xuan_kuang_1;
                 }
-                _ChatPanel.ChatSet.GroupDetailItem groupitem7 = new _ChatPanel.ChatSet.GroupDetailItem("新成员可查看聊天记录", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Selected);
+                _ChatPanel.ChatSet.GroupDetailItem groupitem7 = new _ChatPanel.ChatSet.GroupDetailItem("新成员可查看聊天记录", 30, 0, font, color, flag, image, ChatSet.GroupDeatail.GroupDetailItemState.Check);
                 groupDeatail1.Items.Add(groupitem7);
             }
 
             color = Color.FromArgb(Convert.ToInt32("99", 16), Convert.ToInt32("99", 16), Convert.ToInt32("99", 16));
-            _ChatPanel.ChatSet.GroupDetailItem groupitem2 = new _ChatPanel.ChatSet.GroupDetailItem("群成员：", 34, 24, font, color, 1, null, ChatSet.GroupDeatail.GroupDetailItemState.GroupMemberText);
+            _ChatPanel.ChatSet.GroupDetailItem groupitem2 = new _ChatPanel.ChatSet.GroupDetailItem("群成员：", 34, 24, font, color, 1, null, ChatSet.GroupDeatail.GroupDetailItemState.Label);
             groupDeatail1.Items.Add(groupitem2);
             color = Color.FromArgb(Convert.ToInt32("f7", 16), Convert.ToInt32("f7", 16), Convert.ToInt32("f7", 16));
-            _ChatPanel.ChatSet.GroupDetailItem groupitem9 = new _ChatPanel.ChatSet.GroupDetailItem("群成员：", 24, 0, font, color, 1, solnotra.Properties.Resources.fang_da_jing, ChatSet.GroupDeatail.GroupDetailItemState.SerarchText);
+            _ChatPanel.ChatSet.GroupDetailItem groupitem9 = new _ChatPanel.ChatSet.GroupDetailItem("群成员：", 24, 0, font, color, 1, solnotra.Properties.Resources.fang_da_jing, ChatSet.GroupDeatail.GroupDetailItemState.SearchBox);
             groupDeatail1.Items.Add(groupitem9);
 
             if (GroupInfo1 != null && GroupInfo1.Groupmemeber != null)
@@ -394,7 +394,7 @@ namespace solnotra
                     {
                         personname = gnote;
                     }
-                    _ChatPanel.ChatSet.GroupDetailItem ditem = new _ChatPanel.ChatSet.GroupDetailItem(memid, personname, image1, ChatSet.GroupDeatail.GroupDetailItemState.GroupMemberDetail, 60, flag2);
+                    _ChatPanel.ChatSet.GroupDetailItem ditem = new _ChatPanel.ChatSet.GroupDetailItem(memid, personname, image1, ChatSet.GroupDeatail.GroupDetailItemState.HeadImage, 60, flag2);
                     groupDeatail1.Items.Add(ditem);
                 }
             }
@@ -405,7 +405,7 @@ namespace solnotra
             {
                 remark = "解散群聊";
             }
-            _ChatPanel.ChatSet.GroupDetailItem outitem = new _ChatPanel.ChatSet.GroupDetailItem(remark, 30, 24, font, color, 1, solnotra.Properties.Resources.duan_kai_1, ChatSet.GroupDeatail.GroupDetailItemState.OutGroup);
+            _ChatPanel.ChatSet.GroupDetailItem outitem = new _ChatPanel.ChatSet.GroupDetailItem(remark, 30, 24, font, color, 1, solnotra.Properties.Resources.duan_kai_1, ChatSet.GroupDeatail.GroupDetailItemState.Exit);
             groupDeatail1.Items.Add(outitem);
             imageList1.Images.Clear();
         }
@@ -416,7 +416,7 @@ namespace solnotra
             {
                 switch (e.clicktype)
                 {
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Selected:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ClickCheck:
                         {
                             string type = e.name;
                             string groupid = e.memid;
@@ -463,7 +463,7 @@ namespace solnotra
                         break;
                     // The close click hides both edit panels, their confirm buttons and the search
                     // panel together, so no edit box stays floating over the list.
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ColseNickName: 
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Move: 
                         {
                             this.panelxiugaiqun.Visible = false;
                             this.pictureBoxxiugaiqun.Visible = false;
@@ -472,7 +472,7 @@ namespace solnotra
                             this.panelsearch.Visible = false;
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.GroupName:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.XiuGaiQunBeiZhu:
                         {
                             Rectangle rect = e.Qunrect;
                             int itemheight = rect.Height;
@@ -492,7 +492,7 @@ namespace solnotra
                             textBoxxiugaiqun.Text = GroupInfo.groupname;
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.MyNickName:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.XiuGaiMyNickName:
                         {
                             Rectangle rect = e.Qunrect;
                             textBoxxiugainickname.Text = GroupInfo.MyNickName;
@@ -505,14 +505,14 @@ namespace solnotra
                             this.pictureBoxxiunickname.Visible = true;
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ClosePanel:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Close:
                         if (ClickSend != null)
                         {
                             ClickMoreItemEventArgs e1 = new ClickMoreItemEventArgs(ClickMoreType.CloseRightGroupCard, false);
                             ClickSend(this, e1);
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.OutGroup:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Exit:
                         if (ClickSend != null)
                         {
                             // The group id travels both as the request value and in submitcontent.
@@ -541,7 +541,7 @@ namespace solnotra
                         break;
                     // The member's id is passed both as the request value and in memid, and the
                     // group id goes in companyid.
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Delete:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ClickQingChu:
                         if (ClickSend != null)
                         {
                             ClickMoreItemEventArgs e1 = new ClickMoreItemEventArgs(ClickMoreType.DeleteMemberAccordGroupRequest, e.memid);
@@ -550,7 +550,7 @@ namespace solnotra
                             ClickSend(this, e1);
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Touxiang:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ClickCard:
                         {
                             About.ClickMoreItemEventArgs e1 = new ClickMoreItemEventArgs(ClickMoreType.ClickPersonHeadImage, e.memid);
                             e1.memid = e.memid;
@@ -558,7 +558,7 @@ namespace solnotra
                             ClickSend(this, e1);
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Add:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.AddMember:
                         if (ClickSend != null)
                         {
                             // The whole GroupInfo object is passed along, so the handler sees the
@@ -568,7 +568,7 @@ namespace solnotra
                             ClickSend(this, e1);
                         }
                         break;
-                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.Search:
+                    case _ChatPanel.ChatSet.GroupDeatail.GroupImageClickType.ClickSearchBox:
                         {
                             this.panelsearch.Visible = true;
 

@@ -2695,5 +2695,12 @@ namespace solnotra.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static System.Drawing.Bitmap 空白 {
+            get {
+                object obj = ResourceManager.GetObject("空白", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

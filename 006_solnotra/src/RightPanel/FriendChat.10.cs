@@ -162,7 +162,7 @@ namespace solnotra.RightPanel
 
                 }
             }
-            else if (e == AtTiShiForm.ClickAtTishiType.AtContent)
+            else if (e == AtTiShiForm.ClickAtTishiType.Detail)
             {
                 //先判断@消息是否在显示区域，如果不在，则从该消息开始重新加载记录
                 if (!_ChatPanel1.GetIsInShowRegion(AtMsgid))
@@ -420,7 +420,7 @@ namespace solnotra.RightPanel
                     {
                         this.Invoke(new EventHandler(delegate
                        {
-                           CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装VC2015及以上运行库,是否需要安装？", 6);
+                           CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装VC2015及以上运行库,是否需要安装？", 6, "", "");
                            frm2.StartPosition = FormStartPosition.Manual;
                            // The dialog is centred on the form three parents up, which must be the
                            // MainForm, or the cast throws.
@@ -434,7 +434,7 @@ namespace solnotra.RightPanel
                     }
                     else
                     {
-                        CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装VC2015及以上运行库,是否需要安装？", 6);
+                        CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装VC2015及以上运行库,是否需要安装？", 6, "", "");
                         frm2.StartPosition = FormStartPosition.Manual;
                         frm2.Location = new Point(this.Parent.Parent.Parent.Left + (this.Parent.Parent.Parent.Width - frm2.Width) / 2, this.Parent.Parent.Parent.Top + (this.Parent.Parent.Parent.Height - frm2.Height) / 2);
                         frm2.Owner = (MainForm)this.Parent.Parent.Parent;
@@ -470,7 +470,7 @@ namespace solnotra.RightPanel
                         {
                             this.Invoke(new EventHandler(delegate
                             {
-                                CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装Google Chrome浏览器,是否需要安装？", 6);
+                                CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装Google Chrome浏览器,是否需要安装？", 6, "", "");
                                 frm2.StartPosition = FormStartPosition.Manual;
                                 frm2.Location = new Point(this.Parent.Parent.Parent.Left + (this.Parent.Parent.Parent.Width - frm2.Width) / 2, this.Parent.Parent.Parent.Top + (this.Parent.Parent.Parent.Height - frm2.Height) / 2);
                                 frm2.Owner = (MainForm)this.Parent.Parent.Parent;
@@ -486,7 +486,7 @@ namespace solnotra.RightPanel
                         }
                         else
                         {
-                            CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装Google Chrome浏览器,是否需要安装？", 6);
+                            CommonTiShiKuang frm2 = new CommonTiShiKuang("检测到您的系统未安装Google Chrome浏览器,是否需要安装？", 6, "", "");
                             frm2.StartPosition = FormStartPosition.Manual;
                             frm2.Location = new Point(this.Parent.Parent.Parent.Left + (this.Parent.Parent.Parent.Width - frm2.Width) / 2, this.Parent.Parent.Parent.Top + (this.Parent.Parent.Parent.Height - frm2.Height) / 2);
                             frm2.Owner = (MainForm)this.Parent.Parent.Parent;
