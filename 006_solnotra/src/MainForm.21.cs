@@ -344,11 +344,11 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 点在列表空白处：收起右侧滑动窗口
+        /// 列表发出的事件与其他控件的一样，交给HandelClickMore
         /// </summary>
-        private void HandelchatListBoxClickMore(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
+        private void HandelchatListBoxClickMore(object sender, About.ClickMoreItemEventArgs e)
         {
-            HideAllSlideForm();
+            HandelClickMore(sender, e);
         }
         #endregion
 
