@@ -22,6 +22,17 @@ namespace solnotra
         /// Picks which ids go into the event: 0 and 1 use companyid/robotid/isrobot, 2 and 3 use
         /// groupid only, 4 and 5 use groupid plus memid.
         /// </summary>
+        /// <summary>
+        /// 确认后要做的操作（DeleteType）
+        /// </summary>
+        public static class TishiType
+        {
+            public const int DeleteMessageRecord = 0;
+            public const int DeleteFriend = 1;
+            public const int EndGroup = 2;
+            public const int ExitGroup = 3;
+            public const int DeleteMemFromGroup = 4;
+        }
         private int DeleteType = 0;
         private bool isrobot = false;
         bool isqun = false;
