@@ -124,7 +124,7 @@ namespace SolnotraServer
         // Hands a message to the receiver's live connection, or keeps it unread for getUnreadMsgs.
         public static void Deliver(string memId, JObject msg)
         {
-            if (RpcServer.Push(memId, "NewMessage", msg.ToString(Formatting.None))) return;
+            if (RpcServer.Push(memId, "NewMessage", new JObject { ["state"] = "0", ["info"] = "", ["params"] = new JObject { ["msgs"] = msg } }.ToString(Formatting.None))) return;
             if (!Unread.ContainsKey(memId)) Unread[memId] = new List<JObject>();
             Unread[memId].Add(msg);
             Console.WriteLine("[msg] {0} offline: message {1} kept unread", memId, msg["msgId"]);
