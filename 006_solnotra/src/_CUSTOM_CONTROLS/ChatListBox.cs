@@ -526,13 +526,13 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
-        /// 勾选的项中 id 不在 ids 里的改回未选（勾选状态 1，勾选图 SlectedStatus1）。
+        /// 勾选（状态 4）的项中 id 不在 ids 里的改回未选（勾选状态 1，勾选图 SlectedStatus1）。
         /// </summary>
         public void CancelSelectAll(List<string> ids)
         {
             foreach (ChatListItem item in items)
             {
-                if (item.Selectedstate > 1 && !ids.Contains(item.ID))
+                if (item.Selectedstate == 4 && !ids.Contains(item.ID))
                 {
                     item.Selectedstate = 1;
                     if (SlectedStatus1 != null)
@@ -545,16 +545,32 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
-        /// 取消选中 id 那一项（或子项）。
+        /// 单选：id 那一项成为唯一选中（勾选状态 4），其余勾选的改回未选（状态 1）；
+        /// 勾选图换成 SlectedStatus4 / SlectedStatus1（已设时）。
         /// </summary>
         public void ClearSelectSingle(string id)
         {
-            if ((m_selectItem != null && m_selectItem.ID == id) || (m_selectSubItem != null && m_selectSubItem.ID == id))
+            foreach (ChatListItem item in items)
             {
-                m_selectItem = null;
-                m_selectSubItem = null;
-                Invalidate();
+                if (item.ID == id)
+                {
+                    m_selectItem = item;
+                    item.Selectedstate = 4;
+                    if (SlectedStatus4 != null)
+                    {
+                        item.ImageClick = SlectedStatus4;
+                    }
+                }
+                else if (item.Selectedstate == 4)
+                {
+                    item.Selectedstate = 1;
+                    if (SlectedStatus1 != null)
+                    {
+                        item.ImageClick = SlectedStatus1;
+                    }
+                }
             }
+            Invalidate();
         }
 
         /// <summary>
@@ -893,6 +909,21 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
+        /// 选择行（勾选状态大于 0）的点击：“全选”行（id 为空）发 FullCheck 或 CancelFullCheck，
+        /// 其余行发 UserItem 或 CancelCheck；已勾选是状态 4。点在部门行的勾选框以外时是进入部门
+        /// （EnterItem），由调用处判断。
+        /// </summary>
+        private static ClickType CheckClickType(ChatListItem item)
+        {
+            bool check = item.Selectedstate == 4;
+            if (string.IsNullOrEmpty(item.ID))
+            {
+                return check ? ClickType.CancelFullCheck : ClickType.FullCheck;
+            }
+            return check ? ClickType.CancelCheck : ClickType.UserItem;
+        }
+
+        /// <summary>
         /// 鼠标移到按钮上时换成它的“鼠标在上”图（Add1→Add2，Agree1→Agree2），移开时换回。
         /// </summary>
         private void SetIconHover(ChatListItem item)
@@ -1078,6 +1109,18 @@ namespace _CUSTOM_CONTROLS
             if (e.Button == MouseButtons.Right)
             {
                 type = ClickType.RightBottonClick;
+            }
+            else if (sub == null && item.ItemState == ListItemState.Origin)
+            {
+                type = ClickType.ItemClick;
+            }
+            else if (sub == null && item.Selectedstate > 0 && (IconRect(item).Contains(pt) || !item.IsDepartment))
+            {
+                type = CheckClickType(item);
+            }
+            else if (sub == null && item.Selectedstate > 0)
+            {
+                type = ClickType.EnterItem;
             }
             else if (sub == null && IconRect(item).Contains(pt))
             {
