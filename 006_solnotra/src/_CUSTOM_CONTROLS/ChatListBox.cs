@@ -909,6 +909,41 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
+        /// 主窗体左侧列表的行由它以数值建（好友会话行 11、通讯录分组行 12），见 MainForm 的 HTRIGHT、HTTOP。
+        /// </summary>
+        private const ListItemState FriendChatRow = (ListItemState)11;
+        private const ListItemState ContactsHeaderRow = (ListItemState)12;
+
+        /// <summary>
+        /// 主窗体左侧列表各种行的单击：企业会话行“我的企业表头”、其下的机器人“常用服务内容表头”、
+        /// 好友会话行“我的好友”、通讯录分组行“我的关注表头”、切换企业行“点击切换企业”、
+        /// 菜单目录行“云企业表头_搜索目录表头”；别的行仍是 Click。
+        /// </summary>
+        private static ClickType MainListClickType(ChatListItem item, ChatListSubItem sub)
+        {
+            if (sub != null)
+            {
+                return item.ItemState == ListItemState.Company ? ClickType.常用服务内容表头 : ClickType.Click;
+            }
+            switch (item.ItemState)
+            {
+                case ListItemState.Company:
+                    return ClickType.我的企业表头;
+                case FriendChatRow:
+                    return ClickType.我的好友;
+                case ContactsHeaderRow:
+                    return ClickType.我的关注表头;
+                case ListItemState.EnterPrice:
+                    return ClickType.点击切换企业;
+                case ListItemState.ChatList:
+                case ListItemState.Button:
+                    return ClickType.云企业表头_搜索目录表头;
+                default:
+                    return ClickType.Click;
+            }
+        }
+
+        /// <summary>
         /// 选择行（勾选状态大于 0）的点击：“全选”行（id 为空）发 FullCheck 或 CancelFullCheck，
         /// 其余行发 UserItem 或 CancelCheck；已勾选是状态 4。点在部门行的勾选框以外时是进入部门
         /// （EnterItem），由调用处判断。
@@ -1130,6 +1165,10 @@ namespace _CUSTOM_CONTROLS
                 && new Rectangle(margin, item.Bounds.Y + (item.Bounds.Height - headSize) / 2, headSize, headSize).Contains(pt))
             {
                 type = ClickType.HeadImage;
+            }
+            if (type == ClickType.Click)
+            {
+                type = MainListClickType(item, sub);
             }
             if (!item.IsLabel)
             {

@@ -56,6 +56,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             this.avatr = item.Name;
             this.RobotID = item.ID;
             this.RobotName = item.Text;
+            this.EnterInfo.RobotID = item.ID;
             if (subItem != null)
             {
                 this.RobotID = subItem.ID;
