@@ -1,42 +1,40 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
+using _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {
     /// <summary>
-    /// 企业名片窗口：显示EnterpriseProfile1，它的点击交给打开者后关闭窗口
+    /// 企业详情对话框：显示企业资料卡 EnterpriseProfile1，进入企业应用时交给主窗体并关闭
     /// </summary>
-    public class DetailInformation : CCWin.SkinMain
+    public class DetailInformation : Form
     {
-        public delegate void ClickEventHandler(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e);
+        public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);
         public event ClickEventHandler ClickDetail;
 
-        public DetailInformation(Func.EnterpriseCard card)
+        public DetailInformation(ClickItemEventArgs e) : this(new EnterpriseProfile1(e))
         {
-            Construct(new EnterpriseProfile1(card));
         }
 
-        public DetailInformation(_CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs args)
+        public DetailInformation(Func.EnterpriseCard e) : this(new EnterpriseProfile1(e))
         {
-            Construct(new EnterpriseProfile1(args));
         }
 
-        private void Construct(EnterpriseProfile1 profile)
+        private DetailInformation(EnterpriseProfile1 profile)
         {
+            this.Text = "企业详情";
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.ShowInTaskbar = false;
             this.ClientSize = profile.Size;
             profile.Dock = DockStyle.Fill;
-            profile.ClickDetail += new EnterpriseProfile1.ClickEventHandler(delegate (object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
+            this.Controls.Add(profile);
+            profile.ClickDetail += delegate (object sender, ClickItemEventArgs e)
             {
                 this.Close();
                 if (ClickDetail != null)
                 {
                     ClickDetail(sender, e);
                 }
-            });
-            this.Controls.Add(profile);
+            };
         }
     }
 }
