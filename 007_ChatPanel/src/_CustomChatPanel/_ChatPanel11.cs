@@ -55,7 +55,24 @@ namespace _CustomChatPanel
             CompanyCardClick, ClickCompanyHeadImage, ClickUsehead, ClickPennerHead, DianZan,
             ClickDianZan, ClickSubmitDianZan, ChatPanelAtTa, ChatPanelLookHistory, ChangeName,
             ClickMaxCountMsg, ClickMoreReusltMsg, UpdateChat, UpdataHistoryChat, MouseDoubleClick,
-            LableTipContent, RetopBtn, onlyTitleClick
+            LableTipContent, RetopBtn, onlyTitleClick,
+            复制剪切板 = Copy,
+            复制打开 = OpenCopy,
+            开始视频播放 = PlayVideo,
+            打开外部地址 = OpenUrl,
+            打开审批 = OpenExamApproveDetail,
+            打开文件 = OpenFile,
+            打开目录 = OpenFolder,
+            断点续传 = ContinueUpload,
+            查看公司名片 = CompanyCardClick,
+            查看原图 = RawImageShow,
+            查看地理定位 = ViewMap,
+            另存为名片,
+            开始录音,
+            断点下载,
+            断点待传,
+            查看器企名片,
+            链接悬浮
         }
 
         public enum VScrollPos

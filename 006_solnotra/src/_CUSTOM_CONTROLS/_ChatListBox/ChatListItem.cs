@@ -24,7 +24,9 @@ namespace _CUSTOM_CONTROLS._ChatListBox
             Approved = haveAdded,
             Accepted = haveAdded,
             Added = haveAdded,
-            Sent = havesend
+            Sent = havesend,
+            WaitingAccept = havesend,
+            已添加 = haveAdded
         }
 
         private ChatListSubItemCollection subItems;
