@@ -28,6 +28,7 @@ using OMCS.Packets;
 
 
 using _ChatPanel;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {
