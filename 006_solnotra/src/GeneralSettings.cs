@@ -98,22 +98,22 @@ namespace solnotra
 			if (Func.AutoLoginPara1.AutoRunFlag)
 			{
 				pictureBoxautostart.Image = Resources.dan_xuan_kuang_4;
-				LastAutoStartFlag = 1;
+				LastAutoStartFlag = 4;
 			}
 			else
 			{
 				pictureBoxautostart.Image = Resources.dan_xuan_kuang_1;
-				LastAutoStartFlag = 4;
+				LastAutoStartFlag = 1;
 			}
 			if (Func.AutoLoginPara1.AutoLoginFlag == "1")
 			{
 				pictureBoxautologin.Image = Resources.dan_xuan_kuang_4;
-				LastAutoLoginFlag = 1;
+				LastAutoLoginFlag = 4;
 			}
 			else
 			{
 				pictureBoxautologin.Image = Resources.dan_xuan_kuang_1;
-				LastAutoLoginFlag = 4;
+				LastAutoLoginFlag = 1;
 			}
 		}
 
