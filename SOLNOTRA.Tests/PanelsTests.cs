@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS;
+using _CUSTOM_CONTROLS._ChatListBox;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    // The contacts, company and cloud panels against a small HTTP server that answers each path
+    // with the reply shape of the server stand-in and keeps the request bodies it got.
+    public class PanelsTests
+    {
+        private static HttpListener Serve(Dictionary<string, string> replies, Dictionary<string, JObject> requests)
+        {
+            int port = new Random().Next(20000, 40000);
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = listener.GetContext(); } catch { return; }
+                    string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    string path = c.Request.Url.AbsolutePath;
+                    lock (requests) { requests[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject(); }
+                    string reply;
+                    if (!replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
+                    byte[] b = Encoding.UTF8.GetBytes(reply);
+                    c.Response.OutputStream.Write(b, 0, b.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            Func.Search = "http://127.0.0.1:" + port;
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.token = "tok";
+            return listener;
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private const string TwoCompanies = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+            "{\"pubActId\":\"200001\",\"pubActName\":\"示例科技\",\"intro\":\"\",\"isAttent\":\"0\",\"verified\":\"1\",\"avatar\":\"\"}," +
+            "{\"pubActId\":\"200002\",\"pubActName\":\"示例机械\",\"intro\":\"\",\"isAttent\":\"1\",\"verified\":\"1\",\"avatar\":\"\"}],\"total\":2}}";
+
+        [Fact]
+        public void CloudSearchByIndustryListsTheCompaniesFound()
+        {
+            var requests = new Dictionary<string, JObject>();
+            HttpListener server = Serve(new Dictionary<string, string>
+            {
+                ["/webPP/api/cloud/pubAct/FindPubact"] = TwoCompanies,
+                ["/webPP/api/cloud/pubAct/FindAllCityIndustry"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"制造\",\"code\":\"制造\",\"name\":\"制造\",\"type\":\"industry\",\"flag\":\"1\"}]}}",
+            }, requests);
+            try
+            {
+                SearchBy panel = new SearchBy("全部行业", "二级行业", "", "", 2);
+                panel.Size = new Size(600, 500);
+                IntPtr h = panel.Handle;
+                panel.Init("全部行业", "二级行业", "", "", 2);
+                ChatListBox list = (ChatListBox)Field(panel, "chatListBox");
+                WaitFor(() => list.Items.Count == 2);
+
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal("industry", (string)requests["/webPP/api/cloud/pubAct/FindPubact"]["type"]);
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void ProductClassesListTheSubClassesOfTheChosenClass()
+        {
+            var requests = new Dictionary<string, JObject>();
+            HttpListener server = Serve(new Dictionary<string, string>
+            {
+                ["/webPP/api/cloud/provider/QueryChildTypeInterface"] = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                    "{\"id\":\"数控机床\",\"name\":\"数控机床\",\"image\":\"\"},{\"id\":\"传感器\",\"name\":\"传感器\",\"image\":\"\"}]}}",
+            }, requests);
+            try
+            {
+                ProductClassifySearch panel = new ProductClassifySearch();
+                panel.Size = new Size(600, 500);
+                IntPtr h = panel.Handle;
+                panel.Init("工业设备", "工业设备", "-1", new Size(600, 500));
+                _CustomChatPanel.CompanyCloudSearch menus = (_CustomChatPanel.CompanyCloudSearch)Field(panel, "companyCloudSearch1");
+                WaitFor(() => menus.Items.Count == 2);
+
+                Assert.Equal(2, menus.Items.Count);
+                Assert.Equal("工业设备", (string)requests["/webPP/api/cloud/provider/QueryChildTypeInterface"]["id"]);
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void EnterpriseProfileSharesTheCardOfItsCompany()
+        {
+            Func.EnterpriseCard card = new Func.EnterpriseCard();
+            card.pubActId = "200001";
+            card.pubActName = "示例科技";
+            card.avatar = "logo.png";
+            card.state = 1;
+            EnterpriseProfile panel = new EnterpriseProfile(card);
+            ClickItemEventArgs got = null;
+            panel.ClickDetail += delegate (object sender, ClickItemEventArgs e) { got = e; };
+
+            typeof(EnterpriseProfile).GetMethod("pictureBoxfasongmingpian_MouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(panel, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+            Assert.NotNull(got);
+            Assert.Equal(ClickType.分享企业名片, got.Type);
+            Assert.Equal("200001", got.EnterInfo.pubActId);
+            Assert.Equal("示例科技", got.EnterInfo.pubActName);
+            Assert.Equal("logo.png", got.avatr);
+        }
+    }
+}
