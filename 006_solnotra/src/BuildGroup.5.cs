@@ -28,7 +28,6 @@ using OMCS.Packets;
 
 
 using _ChatPanel;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

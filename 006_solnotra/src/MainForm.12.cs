@@ -294,10 +294,10 @@ namespace solnotra
                                         // Each call rounds one corner with radius 1 on a white
                                         // background. All four are needed to round the whole
                                         // square.
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.LeftTop, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.LeftBottom, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.RightBottom, 1, backcolor);
-                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.RightTop, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.TopLeft, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.BottomLeft, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.BottomRight, 1, backcolor);
+                                        fimg = ImageOperation1.CreateRoundedCorner(fimg, ImageOperation1.RoundRectanglePosition.TopRight, 1, backcolor);
                                     }
                                     enterpriseinfo.img = fimg;
                                     //这里要跳出来显示一个提示语
@@ -407,10 +407,10 @@ namespace solnotra
                                         img = imageList2.Images[tempargs.EnterInfo.pubActId];
                                         //头像为正方形的时候需要这种处理方式
                                         Color dd = Color.White;
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.LeftTop, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.LeftBottom, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.RightBottom, 1, dd);
-                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.RightTop, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.TopLeft, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.BottomLeft, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.BottomRight, 1, dd);
+                                        img = ImageOperation1.CreateRoundedCorner(img, ImageOperation1.RoundRectanglePosition.TopRight, 1, dd);
                                     }
                                     tempargs.EnterInfo.img = img;
                                 }
@@ -797,16 +797,16 @@ namespace solnotra
                                     }
                                     friendInfo.ShowPPID = false;
                                 }
-                                FriendPersonCard1.CardState tempstate = FriendPersonCard1.CardState.NotFriendNotFromDepartment;
+                                FriendPersonCard.CardState tempstate = FriendPersonCard.CardState.Normal;
                                 // Friends and your own card both use the Friend state. Everyone
                                 // else gets NotFriendNotFromDepartment.
                                 if (isFriend)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 else if (friendInfo.memId == Func.PersonInfo.memId)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 bool showloading = false;
                                 // showloading is set only when the task carries a url and the
@@ -1049,14 +1049,14 @@ namespace solnotra
                                     }
                                     friendInfo.ShowPPID = false;
                                 }
-                                FriendPersonCard1.CardState tempstate = FriendPersonCard1.CardState.NotFriendNotFromDepartment;
+                                FriendPersonCard.CardState tempstate = FriendPersonCard.CardState.Normal;
                                 if (isFriend)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 else if (friendInfo.memId == Func.PersonInfo.memId)
                                 {
-                                    tempstate = FriendPersonCard1.CardState.Friend;
+                                    tempstate = FriendPersonCard.CardState.Normal;
                                 }
                                 bool showloading = false;
                                 if (!string.IsNullOrEmpty(task.url))

@@ -14,6 +14,7 @@ using solnotra.RightPanel;
 using solnotra.Tool;
 using Newtonsoft.Json;
 using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
+using ResourceTool = _ChatPanel.ResourceTool;
 
 namespace solnotra
 {
@@ -493,7 +494,7 @@ namespace solnotra
                                 m.Special = true;
                                 m.memId = "-1";
 
-                                ShowCard(m,null,false,"",null,FriendPersonCard1.CardState.NotRegister);
+                                ShowCard(m,null,false,"",null,FriendPersonCard.CardState.NotRegister);
 
                             }
                             else
