@@ -1249,7 +1249,7 @@ namespace solnotra
 		/// </summary>
 		private void ClickVScroll11(object sender, ChatPanelClickEventArgs e)
 		{
-			if (e.clicktype == ChatPanelClickType.打开文件)
+			if (e.clicktype == ChatPanelClickType.OpenFile)
 			{
 				string Path = e.Args;
 				if (File.Exists(Path))
@@ -1262,7 +1262,7 @@ namespace solnotra
 					ShowDirectoryNotExit(tishicontent, true, e.msgid);
 				}
 			}
-			else if (e.clicktype == ChatPanelClickType.打开目录)
+			else if (e.clicktype == ChatPanelClickType.OpenFolder)
 			{
 				if (Directory.Exists(e.Args))
 				{
@@ -1274,7 +1274,7 @@ namespace solnotra
 					ShowDirectoryNotExit(tishicontent2, false, "");
 				}
 			}
-			else if (e.clicktype == ChatPanelClickType.断点续传)
+			else if (e.clicktype == ChatPanelClickType.DownLoad)
 			{
 				string FileRecord = "";
 				XmlHelper4.GetOneMessage(Func.LatestNews, Func.database, e.msgid, ref FileRecord);
@@ -1308,7 +1308,7 @@ namespace solnotra
 				// once.
 				histortMessage1.UpdateDownLoadPercent(e.msgid, 0.0, "", "", TransferState.已取消);
 			}
-			else if (e.clicktype == ChatPanelClickType.断点下载)
+			else if (e.clicktype == ChatPanelClickType.CancelFileTransfer)
 			{
 				if (ClickSend != null)
 				{
@@ -1326,7 +1326,7 @@ namespace solnotra
 					ClickSend(this, args2);
 				}
 			}
-			else if (e.clicktype == ChatPanelClickType.断点待传)
+			else if (e.clicktype == ChatPanelClickType.ContinueUpload)
 			{
 				// Only file records ("[文件") can be uploaded again. Other records are ignored.
 				string tablename = Func.persontabelname;
@@ -1365,7 +1365,7 @@ namespace solnotra
 					}
 				}
 			}
-			else if (e.clicktype == ChatPanelClickType.另存为名片)
+			else if (e.clicktype == ChatPanelClickType.SaveAs)
 			{
 				SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 				saveFileDialog1.Title = "请选择要保存的位置";
@@ -1452,7 +1452,7 @@ namespace solnotra
 					}
 				}
 			}
-			else if (e.clicktype == ChatPanelClickType.开始视频播放)
+			else if (e.clicktype == ChatPanelClickType.PlayVideo)
 			{
 				string PlayPath = e.Args;
 				// Spaces are encoded as "@#@" because the player takes the path as a single
@@ -1460,7 +1460,7 @@ namespace solnotra
 				PlayPath = PlayPath.Replace(" ", "@#@");
 				Process.Start(Func.VLCMediaPlayerPath, PlayPath);
 			}
-			else if (e.clicktype == ChatPanelClickType.链接悬浮)
+			else if (e.clicktype == ChatPanelClickType.WhetherVideoExit)
 			{
 				if (string.IsNullOrEmpty(e.Args))
 				{
@@ -1471,7 +1471,7 @@ namespace solnotra
 					tooltipmain.SetToolTip(histortMessage1, e.Args);
 				}
 			}
-			if (e.clicktype == ChatPanelClickType.复制打开)
+			if (e.clicktype == ChatPanelClickType.FileCopy)
 			{
 				if (Directory.Exists(e.Args))
 				{
@@ -1487,7 +1487,7 @@ namespace solnotra
 			}
 			else
 			{
-				if (e.clicktype == ChatPanelClickType.开始录音)
+				if (e.clicktype == ChatPanelClickType.PlaySound)
 				{
 					string path = e.Args;
 					if (File.Exists(path))
@@ -1527,12 +1527,12 @@ namespace solnotra
 				}
 				else
 				{
-					if (e.clicktype == ChatPanelClickType.复制剪切板)
+					if (e.clicktype == ChatPanelClickType.Copy)
 					{
 						复制ToolStripMenuItem_Click(null, null);
 						return;
 					}
-					if (e.clicktype == ChatPanelClickType.查看器企名片)
+					if (e.clicktype == ChatPanelClickType.QueryAndShowCard)
 					{
 						if (ClickSend != null)
 						{
@@ -1546,7 +1546,7 @@ namespace solnotra
 					}
 					else
 					{
-						if (e.clicktype == ChatPanelClickType.查看公司名片)
+						if (e.clicktype == ChatPanelClickType.ClickCompanyHeadImage)
 						{
 							if (ClickSend != null)
 							{
@@ -1560,7 +1560,7 @@ namespace solnotra
 						}
 						else
 						{
-							if (e.clicktype == ChatPanelClickType.查看地理定位)
+							if (e.clicktype == ChatPanelClickType.ViewMap)
 							{
 								if (ClickSend != null)
 								{
@@ -1572,7 +1572,7 @@ namespace solnotra
 							}
 							else
 							{
-								if (e.clicktype == ChatPanelClickType.查看原图)
+								if (e.clicktype == ChatPanelClickType.RawImageShow)
 								{
 									if (ClickSend != null)
 									{
@@ -1586,7 +1586,7 @@ namespace solnotra
 								}
 								else
 								{
-									if (e.clicktype == ChatPanelClickType.打开外部地址)
+									if (e.clicktype == ChatPanelClickType.OpenUrl)
 									{
 										string CompanyOrRobotLink = "";
 										JudgeInstalledBrowerRequired(ref CompanyOrRobotLink);
@@ -1602,7 +1602,7 @@ namespace solnotra
 									}
 									else
 									{
-										if (e.clicktype == ChatPanelClickType.打开审批)
+										if (e.clicktype == ChatPanelClickType.OpenExamApproveDetail)
 										{
 											string CompanyOrRobotLink2 = "";
 											JudgeInstalledBrowerRequired(ref CompanyOrRobotLink2);
@@ -2112,7 +2112,7 @@ namespace solnotra
 							// not on disk, so imagefile stays empty and there is no original to
 							// open.
 							string NewImagename = Path.GetFileNameWithoutExtension(NewImage);
-							img = ExpressionPackage.ResourceManager.GetObject(NewImagename) as Image;
+							img = solnotra.Properties.Emoji.ResourceManager.GetObject(NewImagename) as Image;
 							if (img == null)
 							{
 								img = Resources.tu_pian_yi_shi_xiao;

@@ -96,7 +96,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo.ThumbnailId && a.memid == e.memid; });
+                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
                         if (index0 == -1)
                         {
                             ParameterizedThreadStart ts1 = new ParameterizedThreadStart(DownloadFile);
@@ -154,7 +154,7 @@ namespace solnotra
                         }
                         lock(Func.LockOssTask)
                         {
-                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileinfo1.ThumbnailId && a.memid == e.memid; });
+                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
                             if (index1 == -1)
                             {
                                 Func.OssFileTask task = new Func.OssFileTask(e.memid, e.time, TransferState.WaitSend, e.companyname, fileinfo1);
@@ -206,7 +206,7 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.fileinfo.ThumbnailId == fileid2 && a.memid == e.memid; });
+                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
                         if (index2 != -1)
                         {
                             Func.ListOssFileTask[index2].stop = true;

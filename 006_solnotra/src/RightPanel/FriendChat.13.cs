@@ -305,7 +305,7 @@ namespace solnotra.RightPanel
                                 // the sendTime used later for the recent-contacts update and the
                                 // ClickSend arguments.
                                 sendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
-                                ChatListItem11 imageItem = new ChatListItem11(ChatListItem11.MessageType.item, personimage, image, savePath, Func.PersonInfo.memId, state, Func.PersonInfo.name, sendTime)
+                                ChatListItem11 imageItem = new ChatListItem11(ChatListItem11.MessageType.item, personimage, image, savePath, Func.PersonInfo.memId, state, Func.PersonInfo.name, sendTime, -1)
                                 {
                                     Nickname = ""
                                 };
@@ -559,7 +559,7 @@ namespace solnotra.RightPanel
                 openToolStripMenuItem.Visible = false;
                 // Built-in expression images, found by file name in ExpressionPackage resources,
                 // get no copy, save or add-to-favorites entries.
-                if (ExpressionPackage.ResourceManager.GetObject(fileName) is Image)
+                if (solnotra.Properties.Emoji.ResourceManager.GetObject(fileName) is Image)
                 {
                     copyToolStripMenuItem.Visible = false;
                     ToolStripMenuItemSaveImg.Visible = false;
@@ -797,7 +797,7 @@ namespace solnotra.RightPanel
                     _ChatPanel1.Items.Add(timeItem);
                     LatestRecord = DateTime.Now;
                 }
-                ChatListItem11 voiceItem = new ChatListItem11(ChatListItem11.MessageType.item, personimage, Resources.wo_fang_yu_yin_3, e.YuYinTime, Resources.wei_du_yu_yin, true, e.url, Func.PersonInfo.memId, Func.PersonInfo.name, voiceTime)
+                ChatListItem11 voiceItem = new ChatListItem11(ChatListItem11.MessageType.item, personimage, Resources.wo_fang_yu_yin_3, e.YuYinTime, Resources.wei_du_yu_yin, true, e.url, Func.PersonInfo.memId, Func.PersonInfo.name, voiceTime, -1)
                 {
                     FullFilePath = e.url
                 };

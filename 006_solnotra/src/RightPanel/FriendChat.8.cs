@@ -339,7 +339,7 @@ namespace solnotra.RightPanel
 								// built-in expression resources. A missing one falls back to the
 								// broken-picture image.
 								var expressionName = Path.GetFileNameWithoutExtension(textToFind);
-								img = ExpressionPackage.ResourceManager.GetObject(expressionName) as Image;
+								img = solnotra.Properties.Emoji.ResourceManager.GetObject(expressionName) as Image;
 								if (img == null)
 								{
 									img = Resources.tu_pian_yi_shi_xiao;

@@ -491,8 +491,8 @@ namespace solnotra.RightPanel
                         // so timer2 measures the 5 second timeout from this request.
                         QueryFinish = false;
                         thechatitem.IsQun = false;
-                        thechatitem.companyid = this.companyid;
-                        thechatitem.robotid = this.robotid;
+                        thechatitem.companyid = companyid;
+                        thechatitem.robotid = robotid;
                         // "0" asks for history starting from the first record.
                         thechatitem.submitcontent = "0"; //设置chatrecords为第一条数据
                         this.QueryDateTime = DateTime.Now;
@@ -663,8 +663,8 @@ namespace solnotra.RightPanel
                             About.ClickMoreItemEventArgs thechatitem = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryChatHistory, false);
                             QueryFinish = false;
                             thechatitem.IsQun = false;
-                            thechatitem.companyid = this.companyid;
-                            thechatitem.robotid = this.robotid;
+                            thechatitem.companyid = companyid;
+                            thechatitem.robotid = robotid;
                             thechatitem.submitcontent = "0"; //设置chatrecords为第一条数据
                             this.QueryDateTime = DateTime.Now;
                             timer2.Start();
@@ -734,8 +734,8 @@ namespace solnotra.RightPanel
                         About.ClickMoreItemEventArgs thechatitem = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryChatHistory, false);
                         QueryFinish = false;
                         thechatitem.IsQun = false;
-                        thechatitem.companyid = this.companyid;
-                        thechatitem.robotid = this.robotid;
+                        thechatitem.companyid = companyid;
+                        thechatitem.robotid = robotid;
                         thechatitem.submitcontent = "0"; //设置chatrecords为第一条数据
                         this.QueryDateTime = DateTime.Now;
                         timer2.Start();

@@ -279,7 +279,7 @@ public partial class RobotChat : UserControl
 								// Stickers are looked up by file name without extension in the
 								// ExpressionPackage resources.
 								string name = Path.GetFileNameWithoutExtension(text5);
-								image2 = (ExpressionPackage.ResourceManager.GetObject(name) as Image);
+								image2 = (solnotra.Properties.Emoji.ResourceManager.GetObject(name) as Image);
 								if (image2 == null)
 								{
 									image2 = Resources.tu_pian_yi_shi_xiao;

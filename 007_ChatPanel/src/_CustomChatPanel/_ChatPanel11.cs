@@ -472,16 +472,19 @@ namespace _CustomChatPanel
             Invalidate();
         }
 
-        public void UpdateCloudOfficeStatus(string companyid, string robotid, string flowApplicationFormId, string content)
+        public bool UpdateCloudOfficeStatus(string companyid, string robotid, string flowApplicationFormId, string content)
         {
+            bool found = false;
             foreach (ChatListItem11 item in items)
             {
                 if (item.FlowApplicationFormId == flowApplicationFormId)
                 {
                     item.OfficetTitle = content;
+                    found = true;
                 }
             }
             Invalidate();
+            return found;
         }
 
         public void StopPlaySound()
