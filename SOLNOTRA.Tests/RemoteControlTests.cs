@@ -114,7 +114,7 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
-        public void ConnectingANetworkDeviceEndsConnected()
+        public void ConnectingAndDisconnectingANetworkDevice()
         {
             int port = FreePort();
             var ws = new WebSocketServer(IPAddress.Loopback, port);
@@ -144,6 +144,10 @@ namespace SOLNOTRA.Tests
                     Assert.Equal("断开", item.ControlButtonText);
                     Assert.True(form.remoteManager.GetGwByOID("OID-1").IsConnected);
                     Assert.Equal("OK", cell.GridRow.Cells[0].Value);
+                    editor.ControlItemClick(editor, item);
+                    Assert.Equal("连接", item.ControlButtonText);
+                    Assert.False(form.remoteManager.GetGwByOID("OID-1").IsConnected);
+                    Assert.Equal("Error", cell.GridRow.Cells[0].Value);
                     form.Close();
                 }
             }
