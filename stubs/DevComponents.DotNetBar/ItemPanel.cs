@@ -36,11 +36,6 @@ namespace DevComponents.DotNetBar
         {
             Controls.Add(item.View);
         }
-
-        internal void HideItem(BaseItem item)
-        {
-            Controls.Remove(item.View);
-        }
     }
 
     public class SubItemsCollection : List<BaseItem>
@@ -62,13 +57,6 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in items)
                 Add(item);
-        }
-
-        public new void Clear()
-        {
-            foreach (BaseItem item in this)
-                owner.HideItem(item);
-            base.Clear();
         }
     }
 }

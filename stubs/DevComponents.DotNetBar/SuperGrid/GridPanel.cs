@@ -61,12 +61,6 @@ namespace DevComponents.DotNetBar.SuperGrid
             panel.RowsChanged();
         }
 
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            panel.RowsChanged();
-        }
-
         protected override void ClearItems()
         {
             base.ClearItems();
