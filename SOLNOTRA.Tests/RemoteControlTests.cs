@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -16,7 +14,8 @@ using Xunit;
 
 namespace SOLNOTRA.Tests
 {
-    /// <summary>Remote debugging (jobs 63, 66-69) through the forms' own code.</summary>
+    /// <summary>Remote debugging (jobs 66-68) through the forms' own code.</summary>
+    [Collection("Forms")]
     public class RemoteControlTests
     {
         const string Devices = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"pageInfo\":{\"total\":2,\"list\":[" +
