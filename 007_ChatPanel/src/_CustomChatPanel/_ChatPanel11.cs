@@ -537,6 +537,33 @@ namespace _CustomChatPanel
                 chatVScroll.ReDrawScroll(g);
             }
             base.OnPaint(e);
+            KeepVScrollPos();
+        }
+
+        /// <summary>
+        /// RealVScrollPos 为 "1" 时停在最新（最底）的消息；为某条消息的 id 时（向前加载后）
+        /// 让那条消息回到顶部，只做一次。位置变了就再画一次。
+        /// </summary>
+        private void KeepVScrollPos()
+        {
+            int value = chatVScroll.Value;
+            if (RealVScrollPos == "1")
+            {
+                chatVScroll.Value = chatVScroll.VirtualHeight;
+            }
+            else if (!string.IsNullOrEmpty(RealVScrollPos))
+            {
+                ChatListItem11 item = Find(RealVScrollPos);
+                if (item != null)
+                {
+                    chatVScroll.Value = item.Bounds.Y - topMargin;
+                }
+                RealVScrollPos = "";
+            }
+            if (chatVScroll.Value != value)
+            {
+                Invalidate();
+            }
         }
 
         private string LoadingOrMoreText()
@@ -662,6 +689,7 @@ namespace _CustomChatPanel
 
         protected override void OnMouseWheel(MouseEventArgs e)
         {
+            RealVScrollPos = "";
             int i = Math.Max(1, chatVScroll.VirtualHeight / 8);
             if (e.Delta > 0)
             {
@@ -690,6 +718,7 @@ namespace _CustomChatPanel
         {
             if (chatVScroll.IsMouseDown)
             {
+                RealVScrollPos = "";
                 chatVScroll.MoveSliderFromLocation(e.Y);
             }
             base.OnMouseMove(e);
