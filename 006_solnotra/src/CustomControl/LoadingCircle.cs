@@ -15,7 +15,6 @@ namespace solnotra.CustomControl
         public enum StylePresets
         {
             MacOSX,
-            Firefox,
             IE7,
             Custom
         }
@@ -106,9 +105,6 @@ namespace solnotra.CustomControl
                 {
                     case StylePresets.MacOSX:
                         SetShape(12, 2, 5, 11);
-                        break;
-                    case StylePresets.Firefox:
-                        SetShape(9, 4, 6, 7);
                         break;
                     case StylePresets.IE7:
                         SetShape(24, 4, 7, 9);
