@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -16,7 +14,8 @@ using Xunit;
 
 namespace SOLNOTRA.Tests
 {
-    /// <summary>Remote debugging (jobs 63, 66-69) through the forms' own code.</summary>
+    /// <summary>Remote debugging (jobs 66-68) through the forms' own code.</summary>
+    [Collection("Forms")]
     public class RemoteControlTests
     {
         const string Devices = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"pageInfo\":{\"total\":2,\"list\":[" +
@@ -114,7 +113,7 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
-        public void ConnectingANetworkDeviceEndsConnected()
+        public void ConnectingAndDisconnectingANetworkDevice()
         {
             int port = FreePort();
             var ws = new WebSocketServer(IPAddress.Loopback, port);
@@ -144,6 +143,10 @@ namespace SOLNOTRA.Tests
                     Assert.Equal("断开", item.ControlButtonText);
                     Assert.True(form.remoteManager.GetGwByOID("OID-1").IsConnected);
                     Assert.Equal("OK", cell.GridRow.Cells[0].Value);
+                    editor.ControlItemClick(editor, item);
+                    Assert.Equal("连接", item.ControlButtonText);
+                    Assert.False(form.remoteManager.GetGwByOID("OID-1").IsConnected);
+                    Assert.Equal("Error", cell.GridRow.Cells[0].Value);
                     form.Close();
                 }
             }
