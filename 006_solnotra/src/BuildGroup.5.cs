@@ -21,6 +21,7 @@ using static solnotra.About;
 
 
 using _CUSTOM_CONTROLS;
+using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 using solnotra.CustomControl;
 
