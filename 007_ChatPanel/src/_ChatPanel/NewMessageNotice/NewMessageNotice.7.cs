@@ -101,7 +101,7 @@ namespace _ChatPanel.NewMessageNotice
             ShowPicture = RawImageShow,
             LinkClick = OpenUrl,
             PersonCard = QueryAndShowCard,
-            CardClick = QueryAndShowCard,
+            CardClick = QueryCompanyCard,
             AddFriendInviteClickAgree = AgreeAddFriend,
             RefuseFriend = DenyFriendResuest,
             RefuseRemote = DenyRemoteRequest,
