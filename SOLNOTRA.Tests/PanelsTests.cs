@@ -115,6 +115,76 @@ namespace SOLNOTRA.Tests
             finally { server.Stop(); }
         }
 
+        private static ChatListItem Row(ChatListBox list, string id)
+        {
+            for (int i = 0; i < list.Items.Count; i++)
+            {
+                if (list.Items[i].ID == id) return list.Items[i];
+            }
+            return null;
+        }
+
+        private static void Click(object panel, ClickType type, string id, string name)
+        {
+            ClickItemEventArgs e = new ClickItemEventArgs();
+            e.Type = type;
+            e.EnterInfo = new EnterpriseInfo();
+            e.EnterInfo.pubActId = id;
+            e.EnterInfo.pubActName = name;
+            panel.GetType().GetMethod("ClickItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, e });
+        }
+
+        [Fact]
+        public void MyFriendsListShowsEachFriendWithItsNote()
+        {
+            var friends = new List<Func.MyFriendInfo>
+            {
+                new Func.MyFriendInfo("", "", "100002", "张三", "", "1", true, false, false, "", "", "0"),
+                new Func.MyFriendInfo("", "", "100003", "李四", "", "1", true, false, false, "", "老李", "1"),
+            };
+            MyFriend panel = new MyFriend(friends, 1);
+            ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
+
+            Assert.Equal("张三", Row(list, "100002").Text);
+            Assert.Equal("老李(李四)", Row(list, "100003").Text);
+        }
+
+        [Fact]
+        public void MyGroupsListShowsTheGroupsAndAClickOpensItsChat()
+        {
+            var groups = new List<Func.GroupInfo> { new Func.GroupInfo("300001", "项目组"), new Func.GroupInfo("300002", "家人") };
+            MyGroup panel = new MyGroup(groups, 1);
+            ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
+            About.ClickMoreItemEventArgs got = null;
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
+
+            Click(panel, ClickType.BTN_OPEN_MESSAGE, "300001", "项目组");
+
+            Assert.NotNull(Row(list, "300001"));
+            Assert.NotNull(Row(list, "300002"));
+            Assert.Equal(About.ClickMoreType.SendMessage, got.ClickType);
+            Assert.True(got.IsQun);
+            Assert.Equal("300001", got.companyid);
+        }
+
+        [Fact]
+        public void NewFriendAgreeSendsTheRequestersIdAndMessage()
+        {
+            var requests = new List<Func.NewFriendInfo>
+            {
+                new Func.NewFriendInfo(ChatListItem.NewFriendStatus.canagree, "张三", "100002", "我是张三", "2024-01-01 10:00:00.000", "2024-01-01"),
+            };
+            NewFriend2 panel = new NewFriend2(requests);
+            About.ClickMoreItemEventArgs got = null;
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
+
+            Click(panel, ClickType.Agree2, "100002", "张三");
+
+            Assert.Equal(About.ClickMoreType.AgreeAddFriend, got.ClickType);
+            Assert.Equal("100002", got.personinfo.memId);
+            Assert.Equal("2024-01-01 10:00:00.000", got.personinfo.msgid);
+        }
+
         [Fact]
         public void EnterpriseProfileSharesTheCardOfItsCompany()
         {
