@@ -92,6 +92,29 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
+        public void GuessYouLikeListsTheRecommendedCompanies()
+        {
+            var requests = new Dictionary<string, JObject>();
+            HttpListener server = Serve(new Dictionary<string, string>
+            {
+                ["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"] = TwoCompanies,
+            }, requests);
+            try
+            {
+                NearCloudOrGuessInterset panel = new NearCloudOrGuessInterset("猜你喜欢");
+                panel.Size = new Size(600, 500);
+                IntPtr h = panel.Handle;
+                panel.Init("猜你喜欢");
+                ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
+                WaitFor(() => list.Items.Count == 2);
+
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal("6", (string)requests["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"]["group_id"]);
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
         public void ProductClassesListTheSubClassesOfTheChosenClass()
         {
             var requests = new Dictionary<string, JObject>();

@@ -943,7 +943,7 @@ namespace solnotra
                                         this.chatListBox1.CancelSelectAll(this.FinalSelectID);
                                     }
                                 }
-                                else if (!this.chatListBox1.FindItem(pubActId))
+                                else if (this.chatListBox1.FindItem(pubActId) == null)
                                 {
                                     if (companyId + "|" + lastDepartment == pubActId)
                                     {
