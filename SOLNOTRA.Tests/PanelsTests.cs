@@ -115,6 +115,25 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
+        public void SwitchCompanyHandsOnTheChosenCompany()
+        {
+            var companies = new List<Func.MyConcerdEnterPriseInfo>
+            {
+                new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "示例科技" },
+                new Func.MyConcerdEnterPriseInfo { pubActId = "200002", pubActName = "示例机械", website = "http://www.portal.example" },
+            };
+            SwitchMyCompany panel = new SwitchMyCompany(companies, 1);
+            ClickItemEventArgs got = null;
+            panel.ClickSwitch += delegate (object sender, ClickItemEventArgs e) { got = e; };
+
+            Click(panel, ClickType.HeadImage, "200002", "示例机械");
+
+            Assert.Equal(ClickType.CompanyCheck, got.Type);
+            Assert.Equal("200002", got.EnterInfo.pubActId);
+            Assert.Equal("示例机械", got.EnterInfo.pubActName);
+        }
+
+        [Fact]
         public void ProductClassesListTheSubClassesOfTheChosenClass()
         {
             var requests = new Dictionary<string, JObject>();
