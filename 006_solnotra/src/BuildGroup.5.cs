@@ -29,7 +29,6 @@ using OMCS.Packets;
 
 
 using _ChatPanel;
-using _ChatListBox = _CUSTOM_CONTROLS._ChatListBox;
 
 namespace solnotra
 {

@@ -400,24 +400,22 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
-        /// 子项的未读数；清零后若所有子项已读，项也算已读。
+        /// 子项已读（未读数清零）；allRead 为真时该项已无未读子项，项也算已读。
         /// </summary>
-        public void UpdateWeiDuInfo(string id, string subId, int weidu)
+        public void UpdateWeiDuInfo(string id, string subId, bool allRead)
         {
             ChatListItem item = FindItem(id);
             if (item == null)
             {
                 return;
             }
-            bool allRead = true;
             foreach (ChatListSubItem sub in item.SubItems)
             {
                 if (sub.ID == subId)
                 {
-                    sub.WeiDu = weidu;
-                    sub.HaveRead = weidu <= 0;
+                    sub.WeiDu = 0;
+                    sub.HaveRead = true;
                 }
-                allRead &= sub.HaveRead;
             }
             item.HaveRead = allRead;
             Invalidate();
@@ -454,12 +452,12 @@ namespace _CUSTOM_CONTROLS
             }
         }
 
-        public void SetNotDisturb(string id, bool notDisturb)
+        public void SetNotDisturb(string id, string notDisturb)
         {
             ChatListItem item = FindItem(id);
             if (item != null)
             {
-                item.NotDisturb = notDisturb;
+                item.NotDisturb = notDisturb == "1";
                 Invalidate();
             }
         }

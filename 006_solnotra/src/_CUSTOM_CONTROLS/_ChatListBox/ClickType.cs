@@ -72,6 +72,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         ClickHead,
         HaveConcerd,
         NoConcered,
-        EnterpriseCardQuery
+        EnterpriseCardQuery,
+        NETCALL
     }
 }
