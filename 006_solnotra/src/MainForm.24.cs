@@ -161,6 +161,33 @@ namespace solnotra
             {
                 control.AddNewMessage(id, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, "", 1);
             }
+            UpdateChatListNewMessage(id, message.commonlyname, message, false, myself);
+        }
+
+        /// <summary>
+        /// 新消息进会话列表：会话没在右侧打开（且不是自己发的）时未读加一，消息页显示时刷新列表
+        /// </summary>
+        private void UpdateChatListNewMessage(string id, string name, Func.SendNewMessage message, bool isqun, bool myself)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler(delegate { UpdateChatListNewMessage(id, name, message, isqun, myself); }));
+                return;
+            }
+            bool open = splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0].Name == "好友聊天窗口" && ((FriendChat)RightPanelForm[PanelName.FriendChat]).MemID == id;
+            if (!open && !myself)
+            {
+                UpdateWeiDuFriendList(id, false);
+            }
+            UpdateLeftButton(SelectedIndex);
+            if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))
+            {
+                UpDateCommonlyFrinend2(name, id, message.commonlycontent, message.msgId, isqun, false, false, message.ndisturb, open);
+            }
+            else
+            {
+                UpDateCommonlyFrinend3(name, id, message.commonlycontent, false, message.msgId, isqun, false, message.ndisturb);
+            }
         }
 
         /// <summary>
@@ -183,6 +210,7 @@ namespace solnotra
             {
                 add(this, EventArgs.Empty);
             }
+            UpdateChatListNewMessage(message.commonlyid, message.groupName, message, true, myself);
         }
 
         /// <summary>
