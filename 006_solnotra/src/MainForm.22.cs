@@ -104,7 +104,8 @@ namespace solnotra
                     case QueryCompanyAdressBookType.GetSubDepartment:
                         url = Func.Search + "/contacts/general/tDept/queryDeptByApp";
                         args.Add("ppId", Convert.ToInt32(para.companyid));
-                        args.Add("parentId", Convert.ToInt32(para.departmentid));
+                        // the company itself stands for the top level, which the server names parentId -1
+                        args.Add("parentId", para.departmentid == para.companyid ? -1 : Convert.ToInt32(para.departmentid));
                         args.Add("deptType", 1);
                         break;
                     case QueryCompanyAdressBookType.GetDepartmentMember:

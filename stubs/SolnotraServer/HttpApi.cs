@@ -154,7 +154,9 @@ namespace SolnotraServer
                         var set = (JObject)g["settings"].DeepClone();
                         set["notdisturb"] = S(gm, "notDisturb");
                         set["top"] = S(gm, "top");
-                        set["type"] = S(g, "ownerId") == myId ? "1" : "0";
+                        set["type"] = S(g, "type");
+                        set["gid"] = S(g, "id");
+                        set["gname"] = S(g, "name");
                         return List(new[] { set });
                     }
                 case "/memberProxy/zb/api/friend/getGroupNotice":
@@ -253,16 +255,17 @@ namespace SolnotraServer
                     }
                 case "/contacts/general/tDept/queryDeptByApp":
                     if (company == null) return Store.Reply("1", "企业不存在", null);
-                    return List(((JArray)company["departments"]).Select(d =>
+                    // the departments under parentId ("-1": the top level); isParentId "0" = no sub-departments
+                    return List(((JArray)company["departments"]).Where(d => body["parentId"] == null || S(d, "parentId") == S(body, "parentId")).Select(d =>
                     {
                         var x = (JObject)d.DeepClone();
-                        x["id"] = S(d, "deptId");
                         x["ppId"] = S(company, "ppId");
-                        x["count"] = ((JArray)company["colleagues"]).Count(c => S(c, "deptId") == S(d, "deptId"));
+                        x["memberCount"] = ((JArray)company["colleagues"]).Count(c => S(c, "deptId") == S(d, "id")).ToString();
+                        x["isParentId"] = company["departments"].Any(c => S(c, "parentId") == S(d, "id")) ? "1" : "0";
                         return x;
                     }));
                 case "/contacts/general/tCompany/queryListBySqlForAll":
-                    return List(Store.Arr("companies").Where(c => ((JArray)c["colleagues"]).Any(x => S(x, "memId") == myId)).Select(c => CompanyCard((JObject)c, myId)));
+                    return List(Store.Arr("companies").Where(c => ((JArray)c["colleagues"]).Any(x => S(x, "memId") == myId)).Select(c => { var x = CompanyCard((JObject)c, myId); x["companyName"] = S(c, "pubActName"); return x; }));
                 case "/robot/general/tAiRobotMenu/windows/queryRobotMenuListThroughModuleIdBySql":
                     {
                         if (company?["robot"] == null) return Store.Reply("1", "企业不存在", null);
@@ -363,8 +366,8 @@ namespace SolnotraServer
             {
                 ["memId"] = S(m, "memId"), ["id"] = S(m, "memId"), ["name"] = S(m, "name"), ["phone"] = S(m, "phone"), ["avatar"] = S(m, "avatar"),
                 ["sex"] = S(m, "sex"), ["email"] = S(m, "email"), ["addr"] = S(m, "addr"), ["note"] = S(f, "note"),
-                ["isFriend"] = f != null ? "1" : "0", ["special"] = S(f, "special"), ["p"] = S(m, "ppId"), ["s"] = S(f, "showPhone"), ["sp"] = S(f, "showPpId"),
-                ["pubActName"] = S(Store.Company(S(m, "ppId")), "pubActName")
+                ["isFriend"] = f != null ? "1" : "0", ["special"] = S(f, "special"), ["p"] = S(m, "ppId"), ["s"] = S(f, "showPhone"), ["sp"] = S(f, "special"),
+                ["pubActName"] = S(Store.Company(S(m, "ppId")), "pubActName"), ["pname"] = S(Store.Company(S(m, "ppId")), "pubActName"), ["companyid"] = S(m, "ppId")
             };
         }
 
@@ -374,7 +377,7 @@ namespace SolnotraServer
             return new JObject
             {
                 ["groupId"] = S(g, "id"), ["id"] = S(g, "id"), ["groupName"] = S(g, "name"), ["name"] = S(g, "name"), ["avatar"] = S(g, "avatar"),
-                ["memId"] = S(g, "ownerId"), ["note"] = S(gm, "gnote"), ["type"] = S(g, "ownerId") == myId ? "1" : "0", ["count"] = ((JArray)g["members"]).Count
+                ["memId"] = S(g, "ownerId"), ["note"] = S(gm, "gnote"), ["type"] = S(g, "type"), ["count"] = ((JArray)g["members"]).Count
             };
         }
 
@@ -403,12 +406,12 @@ namespace SolnotraServer
 
         static JObject Colleague(JObject c, JObject x, string myId)
         {
-            var dept = c["departments"].FirstOrDefault(d => S(d, "deptId") == S(x, "deptId"));
-            var parent = dept == null ? null : c["departments"].FirstOrDefault(d => S(d, "deptId") == S(dept, "pid"));
+            // as the person card reads it: deptName the company's name, tdeptName the list of the person's departments
+            var dept = c["departments"].FirstOrDefault(d => S(d, "id") == S(x, "deptId"));
             return new JObject
             {
-                ["memId"] = S(x, "memId"), ["id"] = S(x, "memId"), ["name"] = S(x, "name"), ["phone"] = S(x, "phone"), ["deptId"] = S(x, "deptId"),
-                ["deptName"] = S(dept, "name"), ["tdeptName"] = S(parent, "name"), ["jobLevel"] = S(x, "jobLevel"), ["ppId"] = S(c, "ppId"), ["companyid"] = S(c, "ppId"),
+                ["memId"] = S(x, "memId"), ["id"] = S(x, "memId"), ["name"] = S(x, "name"), ["called"] = S(x, "name"), ["phone"] = S(x, "phone"), ["deptId"] = S(x, "deptId"),
+                ["deptName"] = S(c, "pubActName"), ["tdeptName"] = dept == null ? new JArray() : new JArray(S(dept, "deptName")), ["jobLevel"] = S(x, "jobLevel"), ["ppId"] = S(c, "ppId"), ["companyid"] = S(c, "ppId"),
                 ["pubActName"] = S(c, "pubActName"), ["tel"] = S(c, "telephone"), ["website"] = S(c, "website"), ["verified"] = S(c, "verified"),
                 ["detailedAddr"] = S(c, "detailedAddr"), ["image"] = S(Store.Member(S(x, "memId")), "avatar"),
                 ["isConcern"] = Store.Friendship(myId, S(x, "memId")) != null ? "1" : "0"

@@ -181,6 +181,8 @@ namespace SolnotraServer
                             JObject g = Store.Group(recver);
                             if (g == null || Store.GroupMember(g, myId) == null) return Store.Reply("1", "不是群成员", null);
                             JObject msg = Store.NewMessage(1, myId, recver, recver, S(body, "content"), S(body, "at"), S(body, "standby1"), "");
+                            // a group notice goes out as the group message "notice=<text>"; getGroupNotice lists it
+                            if (S(body, "content").StartsWith("notice=")) ((JArray)g["notices"]).Add(new JObject { ["notice"] = S(body, "content").Substring(7), ["notice_sname"] = S(me, "name"), ["notice_time"] = S(msg, "msgId").Substring(0, 19) });
                             foreach (var gm in ((JArray)g["members"]).Select(x => S(x, "memId")).Where(x => x != myId).ToList()) Store.Deliver(gm, msg);
                             return Store.Ok(msg);
                         }
@@ -288,7 +290,7 @@ namespace SolnotraServer
                     {
                         var ids = S(body, "friIds").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where(x => Store.Member(x) != null).ToList();
                         if (ids.Count == 0) return Store.Reply("1", "请选择群成员", null);
-                        var g = new JObject { ["id"] = Store.NewId("groups", "id"), ["avatar"] = "", ["ownerId"] = myId, ["admins"] = new JArray(myId), ["members"] = new JArray(), ["notices"] = new JArray(), ["settings"] = new JObject { ["verify"] = "0", ["onlyadmin"] = "0", ["history"] = "1" } };
+                        var g = new JObject { ["id"] = Store.NewId("groups", "id"), ["type"] = "0", ["avatar"] = "", ["ownerId"] = myId, ["admins"] = new JArray(myId), ["members"] = new JArray(), ["notices"] = new JArray(), ["settings"] = new JObject { ["verify"] = "0", ["onlyadmin"] = "0", ["history"] = "1" } };
                         ids.Insert(0, myId);
                         foreach (var id in ids.Distinct()) ((JArray)g["members"]).Add(new JObject { ["memId"] = id, ["gnote"] = "", ["notDisturb"] = "0", ["top"] = "0" });
                         g["name"] = string.Join("、", ids.Distinct().Take(3).Select(x => S(Store.Member(x), "name")));
