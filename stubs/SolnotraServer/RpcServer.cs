@@ -181,6 +181,8 @@ namespace SolnotraServer
                             JObject g = Store.Group(recver);
                             if (g == null || Store.GroupMember(g, myId) == null) return Store.Reply("1", "不是群成员", null);
                             JObject msg = Store.NewMessage(1, myId, recver, recver, S(body, "content"), S(body, "at"), S(body, "standby1"), "");
+                            // a group notice goes out as the group message "notice=<text>"; getGroupNotice lists it
+                            if (S(body, "content").StartsWith("notice=")) ((JArray)g["notices"]).Add(new JObject { ["notice"] = S(body, "content").Substring(7), ["notice_sname"] = S(me, "name"), ["notice_time"] = S(msg, "msgId").Substring(0, 19) });
                             foreach (var gm in ((JArray)g["members"]).Select(x => S(x, "memId")).Where(x => x != myId).ToList()) Store.Deliver(gm, msg);
                             return Store.Ok(msg);
                         }
@@ -288,7 +290,7 @@ namespace SolnotraServer
                     {
                         var ids = S(body, "friIds").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where(x => Store.Member(x) != null).ToList();
                         if (ids.Count == 0) return Store.Reply("1", "请选择群成员", null);
-                        var g = new JObject { ["id"] = Store.NewId("groups", "id"), ["avatar"] = "", ["ownerId"] = myId, ["admins"] = new JArray(myId), ["members"] = new JArray(), ["notices"] = new JArray(), ["settings"] = new JObject { ["verify"] = "0", ["onlyadmin"] = "0", ["history"] = "1" } };
+                        var g = new JObject { ["id"] = Store.NewId("groups", "id"), ["type"] = "0", ["avatar"] = "", ["ownerId"] = myId, ["admins"] = new JArray(myId), ["members"] = new JArray(), ["notices"] = new JArray(), ["settings"] = new JObject { ["verify"] = "0", ["onlyadmin"] = "0", ["history"] = "1" } };
                         ids.Insert(0, myId);
                         foreach (var id in ids.Distinct()) ((JArray)g["members"]).Add(new JObject { ["memId"] = id, ["gnote"] = "", ["notDisturb"] = "0", ["top"] = "0" });
                         g["name"] = string.Join("、", ids.Distinct().Take(3).Select(x => S(Store.Member(x), "name")));
@@ -405,7 +407,9 @@ namespace SolnotraServer
             {
                 q = Store.Messages.Where(x => (int)x["msgType"] == 0 && ((S(x, "sender") == myId && S(x, "recver") == id2) || (S(x, "sender") == id2 && S(x, "recver") == myId)));
             }
-            var list = q.Where(x => lastMsgId == 0 || (long)x["id"] < lastMsgId).OrderByDescending(x => (long)x["id"]).ToList();
+            // lastMsgId is the time of the client's first shown message in ms from 1970-01-01 08:00, plus 1: the page
+            // holds the messages before it, newest first (the first being that shown message itself)
+            var list = q.Where(x => lastMsgId == 0 || (DateTime.Parse(S(x, "msgId")) - new DateTime(1970, 1, 1, 8, 0, 0)).TotalMilliseconds < lastMsgId).OrderByDescending(x => (long)x["id"]).ToList();
             return Store.Ok(new JObject { ["list"] = new JArray(list.Take(pageSize)), ["total"] = list.Count, ["hasMore"] = list.Count > pageSize });
         }
 
