@@ -138,7 +138,7 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 好友消息显示在打开的聊天中
+        /// 好友消息：打开的是这个聊天时加到聊天中，否则记为未读；再更新会话列表
         /// </summary>
         private void UpdatePersonNewMessageUI(FriendChat.NewMessageType type, Func.SendNewMessage message, QueryTcpPara item, ref bool timeStat, ref bool isPersonalFriend, FriendChat control)
         {
@@ -150,38 +150,76 @@ namespace solnotra
             {
                 control = (FriendChat)RightPanelForm[PanelName.FriendChat];
             }
+            EventHandler show = new EventHandler(delegate
+            {
+                bool open = splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0].Name == "好友聊天窗口" && control.MemID == id && control.LastMsgID != message.msgId;
+                if (open)
+                {
+                    control.LastMsgID = message.msgId;
+                    control.AddNewMessage(id, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, "", 1);
+                }
+                else if (!myself)
+                {
+                    UpdateWeiDuFriendList(id, false);
+                }
+                UpdateLeftButton(SelectedIndex);
+                if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))
+                {
+                    UpDateCommonlyFrinend2(message.commonlyname, id, message.commonlycontent, message.msgId, false, false, false, message.ndisturb, open);
+                }
+                else
+                {
+                    UpDateCommonlyFrinend3(message.commonlyname, id, message.commonlycontent, false, message.msgId, false, false, message.ndisturb);
+                }
+            });
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler(delegate
-                {
-                    control.AddNewMessage(id, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, "", 1);
-                }));
+                this.Invoke(show);
             }
             else
             {
-                control.AddNewMessage(id, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, "", 1);
+                show(this, EventArgs.Empty);
             }
         }
 
         /// <summary>
-        /// 群消息显示在打开的群聊中
+        /// 群消息：打开的是这个群聊时加到聊天中，否则记为未读；再更新会话列表
         /// </summary>
         private void UpdateGroupNewMessageUI(FriendChat.NewMessageType type, Func.SendNewMessage message, QueryTcpPara item)
         {
             bool myself = message.sender == Func.PersonInfo.memId;
             string name = string.IsNullOrEmpty(message.note) ? (string.IsNullOrEmpty(message.gnote) ? message.name : message.gnote) : message.note;
+            string id = message.commonlyid;
             FriendChat control = (FriendChat)RightPanelForm[PanelName.FriendChat];
-            EventHandler add = new EventHandler(delegate
+            EventHandler show = new EventHandler(delegate
             {
-                control.AddNewMessage(message.commonlyid, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, name, message.sender, "", 1, null, "");
+                bool open = splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0].Name == "好友聊天窗口" && control.MemID == id && control.LastMsgID != message.msgId;
+                if (open)
+                {
+                    control.LastMsgID = message.msgId;
+                    control.AddNewMessage(id, type, message.contmsg, item.contentfilename, item.voicetime, item.Contentimg, message.msgId, myself, name, message.sender, "", 1, null, "");
+                }
+                else if (!myself)
+                {
+                    UpdateWeiDuFriendList(id, false);
+                }
+                UpdateLeftButton(SelectedIndex);
+                if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))
+                {
+                    UpDateCommonlyFrinend2(message.commonlyname, id, message.commonlycontent, message.msgId, true, false, false, message.ndisturb, open);
+                }
+                else
+                {
+                    UpDateCommonlyFrinend3(message.commonlyname, id, message.commonlycontent, false, message.msgId, true, false, message.ndisturb);
+                }
             });
             if (this.InvokeRequired)
             {
-                this.Invoke(add);
+                this.Invoke(show);
             }
             else
             {
-                add(this, EventArgs.Empty);
+                show(this, EventArgs.Empty);
             }
         }
 
