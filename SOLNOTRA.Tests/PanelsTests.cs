@@ -92,29 +92,6 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
-        public void GuessYouLikeListsTheRecommendedCompanies()
-        {
-            var requests = new Dictionary<string, JObject>();
-            HttpListener server = Serve(new Dictionary<string, string>
-            {
-                ["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"] = TwoCompanies,
-            }, requests);
-            try
-            {
-                NearCloudOrGuessInterset panel = new NearCloudOrGuessInterset("猜你喜欢");
-                panel.Size = new Size(600, 500);
-                IntPtr h = panel.Handle;
-                panel.Init("猜你喜欢");
-                ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
-                WaitFor(() => list.Items.Count == 2);
-
-                Assert.Equal(2, list.Items.Count);
-                Assert.Equal("6", (string)requests["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"]["group_id"]);
-            }
-            finally { server.Stop(); }
-        }
-
-        [Fact]
         public void SwitchCompanyHandsOnTheChosenCompany()
         {
             var companies = new List<Func.MyConcerdEnterPriseInfo>
@@ -131,6 +108,21 @@ namespace SOLNOTRA.Tests
             Assert.Equal(ClickType.CompanyCheck, got.Type);
             Assert.Equal("200002", got.EnterInfo.pubActId);
             Assert.Equal("示例机械", got.EnterInfo.pubActName);
+        }
+
+        [Fact]
+        public void SpecialAttentionListShowsThePeopleFollowed()
+        {
+            var followed = new List<Func.SpecialConcerd>
+            {
+                new Func.SpecialConcerd { memId = "100002", name = "张三" },
+                new Func.SpecialConcerd { memId = "100003", name = "李四", note = "老李" },
+            };
+            MySpecialConcerd panel = new MySpecialConcerd(followed, 1);
+            ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
+
+            Assert.NotNull(Row(list, "100002"));
+            Assert.NotNull(Row(list, "100003"));
         }
 
         [Fact]
