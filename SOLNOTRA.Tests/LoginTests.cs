@@ -12,13 +12,23 @@ using Xunit;
 namespace SOLNOTRA.Tests
 {
     /// <summary>
-    /// The server stand-in (stubs/SolnotraServer, started through its start.sh: hosts lines, ports 80/1976/10000)
-    /// serving the downloads of a folder of its own, so each test writes the version file it needs.
+    /// The server stand-in (stubs/SolnotraServer) on free ports of 127.0.0.1, serving the downloads of a folder of
+    /// its own, so each test writes the version file it needs; Url() is where the client finds a download.
     /// </summary>
     public class StandInServer : IDisposable
     {
         public readonly string Downloads;
+        private readonly int httpPort;
         private readonly Process server;
+
+        private static int FreePort()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
 
         public StandInServer()
         {
@@ -31,18 +41,25 @@ namespace SOLNOTRA.Tests
             Directory.CreateDirectory(Path.Combine(Downloads, "updatefile"));
             File.Copy(Path.Combine(root, "stubs/SolnotraServer/downloads/updatefile/NewSOLNOTRAVersion.xml"), Path.Combine(Downloads, "updatefile", "NewSOLNOTRAVersion.xml"));
             WriteVersion("3.3.6.0");
-            server = Process.Start(new ProcessStartInfo("sh", Path.Combine(root, "stubs/SolnotraServer/start.sh") + " --downloads " + Downloads)
+            httpPort = FreePort();
+            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + FreePort();
+            server = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + args)
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true
             });
             string line;
-            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:10000"))
+            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:" + httpPort))
             {
             }
             Assert.NotNull(line);
             new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+        }
+
+        public string Url(string file)
+        {
+            return "http://127.0.0.1:" + httpPort + "/download/" + file;
         }
 
         public void WriteVersion(string version)
@@ -59,13 +76,29 @@ namespace SOLNOTRA.Tests
     }
 
     [Collection("Forms")]
-    public class LoginTests : IClassFixture<StandInServer>
+    public class LoginTests : IClassFixture<StandInServer>, IDisposable
     {
         private readonly StandInServer server;
+
+        // What the start check sets for the whole program, put back after each test.
+        private readonly object[] saved = { Func.DowloadVersion, Func.DowindUrl, Func.SOLNOTRAExePath, Func.VersionPath, Func.SetUppath, Func.AutoLoginPara1, Func.databasecfg };
+
+        public void Dispose()
+        {
+            Func.DowloadVersion = (string)saved[0];
+            Func.DowindUrl = (string)saved[1];
+            Func.SOLNOTRAExePath = (string)saved[2];
+            Func.VersionPath = (string)saved[3];
+            Func.SetUppath = (string)saved[4];
+            Func.AutoLoginPara1 = (XmlHelper.AutoLoginPara)saved[5];
+            Func.databasecfg = (solnotra.Tool.databasetool)saved[6];
+        }
 
         public LoginTests(StandInServer server)
         {
             this.server = server;
+            Func.DowloadVersion = server.Url("NewSOLNOTRAVersion.xml");
+            Func.DowindUrl = server.Url("win7updatefile.zip");
         }
 
         private static string RunningVersion()
@@ -119,6 +152,8 @@ namespace SOLNOTRA.Tests
             string version = "";
             string[] items = null;
             StartCheck.CheckIfUpdate(ref version, ref items, "");
+            // The version file is at hand from a check already made (About then compares it without downloading).
+            Func.AutoLoginPara1.GetVersion = true;
             using (var host = new Form { Size = new System.Drawing.Size(600, 420) })
             {
                 var panel = new Panel { Dock = DockStyle.Fill };
@@ -146,7 +181,6 @@ namespace SOLNOTRA.Tests
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             Func.SOLNOTRAExePath = folder;
-            Func.DowindUrl = "http://download.example/download/win7updatefile.zip";
             Func.SetUppath = Path.Combine(folder, "win7updatefile.zip");
             if (Directory.Exists(Path.Combine(folder, "win7updatefile")))
             {
