@@ -87,6 +87,14 @@ namespace SOLNOTRA.Tests
 
                 Assert.Equal(2, list.Items.Count);
                 Assert.Equal("industry", (string)requests["/webPP/api/cloud/pubAct/FindPubact"]["type"]);
+                // The first-level list is asked for at the same time: let its reply reach the panel
+                // before the panel goes, or its callback waits on Invoke for ever.
+                for (int i = 0; i < 50; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                panel.Dispose();
             }
             finally { server.Stop(); }
         }
