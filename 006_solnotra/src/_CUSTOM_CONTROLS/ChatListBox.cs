@@ -913,6 +913,11 @@ namespace _CUSTOM_CONTROLS
         private const ListItemState ContactsHeaderRow = (ListItemState)12;
 
         /// <summary>
+        /// 远程调试列表的行（VPN配置、设备映射、日志），见 MainForm.LoadRemoteControlForm；单击同企业会话行，由 ClickItem 按名称打开。
+        /// </summary>
+        private const ListItemState RemoteToolRow = ListItemState.Big | ListItemState.Editing | ListItemState.Online;
+
+        /// <summary>
         /// 主窗体左侧列表各种行的单击：企业会话行“我的企业表头”、其下的机器人“常用服务内容表头”、
         /// 好友会话行“我的好友”、通讯录分组行“我的关注表头”、切换企业行“点击切换企业”、
         /// 菜单目录行“云企业表头_搜索目录表头”；别的行仍是 Click。
@@ -926,6 +931,7 @@ namespace _CUSTOM_CONTROLS
             switch (item.ItemState)
             {
                 case ListItemState.Company:
+                case RemoteToolRow:
                     return ClickType.我的企业表头;
                 case FriendChatRow:
                     return ClickType.我的好友;
