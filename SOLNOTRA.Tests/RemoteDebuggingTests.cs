@@ -163,13 +163,13 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        /// <summary>Acts, on the UI thread, on the first shown form of type T (a modal dialog opened after this call).</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
+        /// <summary>Acts, on the UI thread, on the first shown form of type T (a modal dialog opened after this call) once ready.</summary>
+        static void WhenShown<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready == null || ready(f)));
                 if (form != null)
                 {
                     timer.Dispose();
@@ -224,6 +224,42 @@ namespace SOLNOTRA.Tests
             Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2, 0));
         }
 
+        /// <summary>Disposes the main window and the gateway time-out timer of its device mapping (armed by "连接成功").</summary>
+        static void Close(MainForm form)
+        {
+            ((IDisposable)Field(Field(form, "formDeviceMapping"), "timer"))?.Dispose();
+            form.Dispose();
+        }
+
+        /// <summary>The VPN page filled in as the user does before connecting a device.</summary>
+        static void FillVpnPage(MainForm form)
+        {
+            var vpn = (solnotra.RemoteControl.DeviceManage.FormVPN)Field(form, "formVPN");
+            vpn.Controls.OfType<ComboBox>().First().Text = "127.0.0.1:7654";
+            TextBox[] boxes = vpn.Controls.OfType<TextBox>().ToArray();
+            boxes[0].Text = "solnotra";
+            boxes[2].Text = "10.0.0.2";
+        }
+
+        /// <summary>Clicks the connect/disconnect button of a device row; returns when its FormProgress has closed.</summary>
+        static DeviceOperItem ClickControl(FormDeviceMapping mapping, int row)
+        {
+            var editor = (GridItemDeviceOperation)Grid(mapping).Columns["gclOperate"].EditControl;
+            GridCell cell = Grid(mapping).Rows[row].Cells[6];
+            editor.EditorCell = cell;
+            var item = (DeviceOperItem)cell.Value;
+            editor.ControlItemClick(editor, item);
+            return item;
+        }
+
+        static Gateway SerialGateway()
+        {
+            Gateway gw = RemoteManager.GetInstance().GetGwByOID("OID-12");
+            gw.device.CommType = "串口";
+            gw.device.IP = "192.0.2.10";
+            return gw;
+        }
+
         static GridPanel Grid(Form form)
         {
             return ((SuperGridControl)form.Controls.Find("sgDevice", true)[0]).PrimaryGrid;
@@ -264,7 +300,7 @@ namespace SOLNOTRA.Tests
                 {
                     tip.Dispose();
                 }
-                form.Dispose();
+                Close(form);
             }
         }
 
@@ -279,10 +315,7 @@ namespace SOLNOTRA.Tests
                 var vpn = (solnotra.RemoteControl.DeviceManage.FormVPN)Field(form, "formVPN");
                 var panel2 = ((SplitContainer)Field(form, "splitContainer1")).Panel2;
                 Assert.Same(vpn, panel2.Controls[0]);
-                vpn.Controls.OfType<ComboBox>().First().Text = "127.0.0.1:7654";
-                TextBox[] boxes = vpn.Controls.OfType<TextBox>().ToArray();
-                boxes[0].Text = "solnotra";
-                boxes[2].Text = "10.0.0.2";
+                FillVpnPage(form);
                 vpn.Controls.OfType<Button>().First(b => b.Text == "启动").PerformClick();
                 Assert.True(N2NEdge.GetInstance().IsOpen());
 
@@ -295,7 +328,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                form.Dispose();
+                Close(form);
             }
         }
 
@@ -318,7 +351,69 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                form.Dispose();
+                Close(form);
+            }
+        }
+
+        /// <summary>
+        /// The VPN step is answered, then the bridge (StartGwSerialBridge) is never asked: Gateway.StartSeriBridge creates the
+        /// virtual serial port first (sec.dll), which Mono can't call, so the connect ends in the gateway's time-out (~25 s).
+        /// </summary>
+        [Fact]
+        public void SerialDeviceConnectEndsInTheTimeOutWithoutTheVirtualSerialPort()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                OpenRemoteDebugging(form, gate => SignIn(gate, "+8613800000001", "abc123"));
+                // The VPN page set and started, then the device list shown again (each gateway takes this VPN address).
+                ClickRow(form, "VPN配置");
+                FillVpnPage(form);
+                var vpn = (solnotra.RemoteControl.DeviceManage.FormVPN)Field(form, "formVPN");
+                vpn.Controls.OfType<Button>().First(b => b.Text == "启动").PerformClick();
+                ClickRow(form, "设备映射");
+                var mapping = (FormDeviceMapping)Field(form, "formDeviceMapping");
+                WaitFor(() => Grid(mapping).Rows.Count == 2 && RemoteManager.GetInstance().GetGwByOID("OID-12").ConsoleVpnIP == "10.0.0.2");
+                SerialGateway();
+                // The time-out result waits for the user's 取消.
+                WhenShown<FormProgress>(p => Call(p, "btCancel_Click", null, EventArgs.Empty), p => ((Label)Field(p, "lbInfo")).Text.Contains("响应超时"));
+                DeviceOperItem item = ClickControl(mapping, 1);
+                Assert.Equal(new[] { "StartGwVpn" }, Asked.ToArray());
+                Assert.Equal("连接", item.ControlButtonText);
+                Assert.Equal("Error", Grid(mapping).Rows[1].Cells[0].Value);
+
+                ClickRow(form, "日志");
+                var log = (FormLogInfo)Field(form, "formLog");
+                Assert.Equal("网关[泵站串口网关]响应超时", ((GridRow)Grid(log).Rows.Last()).Cells[2].Value);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void SerialDeviceDisconnectStopsTheBridgeThenTheVpn()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                OpenRemoteDebugging(form, gate => SignIn(gate, "+8613800000001", "abc123"));
+                var mapping = (FormDeviceMapping)Field(form, "formDeviceMapping");
+                WaitFor(() => Grid(mapping).Rows.Count == 2);
+                Gateway gw = SerialGateway();
+                gw.IsConnected = true;
+                mapping.RefreshDeviceInfo();
+                WaitFor(() => ((DeviceOperItem)Grid(mapping).Rows[1].Cells[6].Value).ControlButtonText == "断开");
+                DeviceOperItem item = ClickControl(mapping, 1);
+                Assert.Equal(new[] { "StopGwSerialBridge", "StopGwVpn" }, Asked.ToArray());
+                Assert.Equal("连接", item.ControlButtonText);
+                Assert.Equal("Error", Grid(mapping).Rows[1].Cells[0].Value);
+                Assert.False(gw.IsConnected);
+            }
+            finally
+            {
+                Close(form);
             }
         }
 
@@ -353,7 +448,7 @@ namespace SOLNOTRA.Tests
                 Console.SetOut(console);
                 if (tap != null) key.SetValue("IsTapInstall", tap);
                 if (vsp != null) key.SetValue("IsVspInstall", vsp);
-                form.Dispose();
+                Close(form);
             }
         }
     }
