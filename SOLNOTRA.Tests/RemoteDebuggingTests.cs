@@ -56,6 +56,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        readonly object[] saved = { Func.Search, Func.WebsocketUrl, Func.StartServiceFlag, Func.AuthFlag, Func.RemberMyChoice };
         readonly HttpListener http = new HttpListener();
         readonly WebSocketServer ws;
         readonly string cfg = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Remote.cfg");
@@ -114,6 +115,11 @@ namespace SOLNOTRA.Tests
             ws.Stop();
             http.Close();
             File.Delete(cfg);
+            Func.Search = (string)saved[0];
+            Func.WebsocketUrl = (string)saved[1];
+            Func.StartServiceFlag = (bool)saved[2];
+            Func.AuthFlag = (bool)saved[3];
+            Func.RemberMyChoice = (string)saved[4];
         }
 
         static MainForm OpenMainForm()
