@@ -988,7 +988,7 @@ namespace solnotra
                     {
                         TiShikuag TiShi = new TiShikuag();
                         TiShi.Size = new System.Drawing.Size(186, 34);
-                        TiShi.SetTitle(Func.PersonInfo.info);
+                        TiShi.SetTitle(p1.info);
                         TiShi.StartPosition = FormStartPosition.Manual;
                         TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
                         TiShi.Show();
@@ -1040,7 +1040,7 @@ namespace solnotra
                     {
                         Thread.Sleep(2000);
                     }
-                    if (Func.Mylistitem.ModuleStatus == -1)
+                    if (Func.Mylistitem.ModuleStatus == -1 && !string.IsNullOrEmpty(Func.Mylistitem.pubActId))
                     {
                         // This keeps "-1" unless the first reply contains isUse. It is passed to
                         // UpdateModule either way.
