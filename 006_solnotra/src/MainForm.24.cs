@@ -197,6 +197,11 @@ namespace solnotra
             if (!open && !myself)
             {
                 UpdateWeiDuFriendList(id, false);
+                // 窗口隐藏或最小化时托盘图标闪烁，点击图标进入这个会话
+                if (WindowState == FormWindowState.Minimized || !Visible)
+                {
+                    icontimer.Enabled = true;
+                }
             }
             UpdateLeftButton(SelectedIndex);
             if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))

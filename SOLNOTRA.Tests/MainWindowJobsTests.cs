@@ -1,0 +1,441 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using _ChatPanel.NewMessageNotice;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.Tool;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    // The main window's background jobs (keep-alive, token check, reconnect, tray icon, log out, left notice,
+    // left bar), run through MainForm's own handlers on a fresh user folder.
+    public class MainWindowJobsTests
+    {
+        private static MainForm OpenMainForm()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h15main_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.name = "我";
+            Func.PersonInfo.token = "tok";
+            Func.SOLNOTRAExePath = folder;
+            Func.database = null;
+            Func.Mylistitem = new Func.CloudSearch();
+            Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
+            var tables = new Dictionary<string, string>
+            {
+                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
+                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
+                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
+                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
+            };
+            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            MainForm form = new MainForm();
+            form.Show();
+            WaitFor(() => false, 1);
+            return form;
+        }
+
+        private static FieldInfo FieldInfo(string name)
+        {
+            return typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        }
+
+        private static object Field(object o, string name)
+        {
+            return FieldInfo(name).GetValue(o);
+        }
+
+        private static void Call(MainForm form, string method, params object[] args)
+        {
+            typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        private static Control RightPanel(MainForm form, string name)
+        {
+            foreach (DictionaryEntry entry in (IDictionary)Field(form, "RightPanelForm"))
+            {
+                if (entry.Key.ToString() == name)
+                {
+                    return (Control)entry.Value;
+                }
+            }
+            return null;
+        }
+
+        private static Control Shown(MainForm form)
+        {
+            Control.ControlCollection panel2 = ((SplitContainer)Field(form, "splitContainer1")).Panel2.Controls;
+            return panel2.Count > 0 ? panel2[0] : null;
+        }
+
+        // A settings DB with auto-login on for the saved account, as a login with "remember" leaves it.
+        private static void SettingsWithAutoLogin()
+        {
+            XmlHelper.OperationTotalXml2(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(Path.GetTempPath(), "h15settings_" + Guid.NewGuid().ToString("N")), false);
+            ReadSettings();
+            XmlHelper.AutoLoginPara para = new XmlHelper.AutoLoginPara { AutoLoginFlag = "1", username = "+8613800000001", password = "abc123" };
+            XmlHelper.SetAutoLoginFlag(Func.SettingTablename, Func.databasecfg, para, "1.0.0.0");
+        }
+
+        private static XmlHelper.AutoLoginPara ReadSettings()
+        {
+            XmlHelper.AutoLoginPara para = new XmlHelper.AutoLoginPara();
+            bool find = false;
+            XmlHelper.GetAutoLoginFlag(Func.SettingTablename, Func.databasecfg, ref para, ref find);
+            return para;
+        }
+
+        // The server's socket side on a free port, in the README's wire format: it greets the client, keeps each
+        // frame it reads and answers what the test tells it to.
+        private sealed class Wire : IDisposable
+        {
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            private TcpClient client;
+            public readonly BlockingCollection<JObject> Frames = new BlockingCollection<JObject>();
+            public volatile bool Closed;
+
+            public Wire()
+            {
+                listener.Start();
+                Func.connected = Service.OnConnected;
+                Func.authedcallback = Service.OnAuthed;
+                Func.messaggecallback = Service.OnMessage;
+                Func.ack = Service.OnAck;
+                new Thread(() =>
+                {
+                    try
+                    {
+                        client = listener.AcceptTcpClient();
+                        Send("{\"kind\":\"connected\"}");
+                        Send("{\"kind\":\"authed\"}");
+                        StreamReader reader = new StreamReader(client.GetStream(), new UTF8Encoding(false));
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            Frames.Add(JObject.Parse(line));
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    Closed = true;
+                }) { IsBackground = true }.Start();
+                Assert.True(Service.Startup(Func.connected, Func.authedcallback, Func.messaggecallback, Func.ack, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+            }
+
+            public void Send(string frame)
+            {
+                byte[] data = Encoding.UTF8.GetBytes(frame + "\n");
+                client.GetStream().Write(data, 0, data.Length);
+            }
+
+            public void Ack(string tag, string body)
+            {
+                Send(new JObject { ["kind"] = "ack", ["tag"] = tag, ["body"] = body }.ToString(Newtonsoft.Json.Formatting.None));
+            }
+
+            public JObject Next(string method)
+            {
+                JObject frame = null;
+                WaitFor(() =>
+                {
+                    JObject f;
+                    while (frame == null && Frames.TryTake(out f))
+                    {
+                        if ((string)f["method"] == method)
+                        {
+                            frame = f;
+                        }
+                    }
+                    return frame != null;
+                });
+                return frame;
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+                if (client != null)
+                {
+                    client.Close();
+                }
+            }
+        }
+
+        // The HTTP API (Func.Search) on a free port: keeps each request body by path and answers the member lookup
+        // getMemberByKey with the given text, any other call (the main window's own queries) with a refusal.
+        private static HttpListener Http(string reply, ConcurrentDictionary<string, string> requests)
+        {
+            int port = FreePort();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerContext c = listener.GetContext();
+                        string path = c.Request.Url.AbsolutePath;
+                        requests[path] = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                        byte[] b = Encoding.UTF8.GetBytes(path == "/memberProxy/zb/api/friend/getMemberByKey" ? reply : "{\"state\":\"1\",\"info\":\"no\"}");
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                    catch
+                    {
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            Func.Search = "http://127.0.0.1:" + port;
+            return listener;
+        }
+
+        [Fact]
+        public void KeepAliveSendsKeepOnlineAndItsReplyCountsAsLife()
+        {
+            using (Wire wire = new Wire())
+            {
+                MainForm form = OpenMainForm();
+                try
+                {
+                    ((System.Windows.Forms.Timer)Field(form, "timer2")).Stop();
+                    Func.CurrentNetworkStatus = true;
+                    FieldInfo("ReceiveLiveTime").SetValue(form, DateTime.Now.AddSeconds(-100));
+                    FieldInfo("LastKeepLiveTime").SetValue(form, DateTime.Now.AddSeconds(-81));
+                    Call(form, "timer2_Tick", null, EventArgs.Empty);
+
+                    JObject frame = wire.Next("RegisterApp.keepOnline");
+                    Assert.NotNull(frame);
+                    Assert.Equal("keepOnline", (string)frame["tag"]);
+                    Assert.Equal("tok", (string)frame["uuid"]);
+                    JObject body = JObject.Parse((string)frame["body"]);
+                    Assert.Equal(Func.LoginType, (string)body["type"]);
+                    Assert.Equal("", (string)body["lat"]);
+                    Assert.Equal("", (string)body["lng"]);
+                    Assert.Equal("tok", (string)body["token"]);
+
+                    wire.Ack("keepOnline", "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"memId\":\"100001\"}}");
+                    WaitFor(() => (DateTime.Now - (DateTime)Field(form, "ReceiveLiveTime")).TotalSeconds < 10);
+                    Assert.True((DateTime.Now - (DateTime)Field(form, "ReceiveLiveTime")).TotalSeconds < 10);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void TokenRefusedOnTheLifeCheckSendsTheUserBackToLogin()
+        {
+            ConcurrentDictionary<string, string> requests = new ConcurrentDictionary<string, string>();
+            MainForm form = OpenMainForm();
+            HttpListener http = Http("{\"state\":\"-1\",\"info\":\"需要登录\"}", requests);
+            string folder = Func.SOLNOTRAExePath;
+            object backToLogin = FieldInfo("BackToLogin").GetValue(null);
+            try
+            {
+                ((System.Windows.Forms.Timer)Field(form, "timer2")).Stop();
+                SettingsWithAutoLogin();
+                Func.CurrentNetworkStatus = true;
+                Func.TimeStartService = DateTime.Now.AddSeconds(-301);
+                FieldInfo("ReceiveLiveTime").SetValue(form, DateTime.Now.AddSeconds(-181));
+                // The way back to login ends in starting SOLNOTRA.exe again and Environment.Exit; with no install
+                // folder the start throws and HandelClickMore ends the job there, so this runner lives on.
+                Func.SOLNOTRAExePath = null;
+                Call(form, "timer2_Tick", null, EventArgs.Empty);
+
+                JObject sent = JObject.Parse(requests["/memberProxy/zb/api/friend/getMemberByKey"]);
+                Assert.Equal(100001, (int)sent["memId"]);
+                Assert.Equal("100001", (string)sent["key"]);
+                Assert.Equal("tok", (string)sent["token"]);
+                Assert.True((bool)FieldInfo("BackToLogin").GetValue(null));
+                XmlHelper.AutoLoginPara settings = ReadSettings();
+                Assert.Equal("2", settings.AutoLoginFlag);
+                Assert.Equal("", settings.password);
+            }
+            finally
+            {
+                FieldInfo("BackToLogin").SetValue(null, backToLogin);
+                Func.SOLNOTRAExePath = folder;
+                http.Stop();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TcpDisconnectChecksTheTokenAndRestartsTheLink()
+        {
+            ConcurrentDictionary<string, string> requests = new ConcurrentDictionary<string, string>();
+            Wire wire = new Wire();
+            MainForm form = OpenMainForm();
+            HttpListener http = Http("{\"state\":\"0\",\"info\":\"成功\",\"error\":\"0\",\"result\":[{\"memId\":\"100001\"}]}", requests);
+            string serviceUrl = Func.ServiceUrl;
+            object backToLogin = FieldInfo("BackToLogin").GetValue(null);
+            try
+            {
+                // The new link goes to the fixed port 1976 of Func.ServiceUrl; whatever answers there must not send
+                // this runner back to login.
+                Func.ServiceUrl = "127.0.0.1";
+                FieldInfo("BackToLogin").SetValue(null, true);
+                Call(form, "HandelClickMore", form, new About.ClickMoreItemEventArgs(About.ClickMoreType.TcpDisconnect, ""));
+
+                JObject sent = JObject.Parse(requests["/memberProxy/zb/api/friend/getMemberByKey"]);
+                Assert.Equal(100001, (int)sent["memId"]);
+                Assert.Equal("tok", (string)sent["token"]);
+                // Service.Startup drops the old link before it connects anew.
+                WaitFor(() => wire.Closed, 5);
+                Assert.True(wire.Closed);
+            }
+            finally
+            {
+                Service.CancelAckCallBackFun("offlinegetUnreadMsgs");
+                Service.Startup(null, null, null, null, true, "127.0.0.1", FreePort());
+                FieldInfo("BackToLogin").SetValue(null, backToLogin);
+                Func.ServiceUrl = serviceUrl;
+                http.Stop();
+                wire.Dispose();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TrayIconRestoresTheWindowAndOpensTheLatestChat()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                NotifyIcon icon = (NotifyIcon)Field(form, "myIcon");
+                System.Windows.Forms.Timer flash = (System.Windows.Forms.Timer)Field(form, "icontimer");
+                form.WindowState = FormWindowState.Minimized;
+                form.Hide();
+                Call(form, "myIcon_MouseClick", icon, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(form.Visible);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+
+                form.Hide();
+                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 11:00:00.000\",\"msgType\":\"0\",\"sender\":\"100030\",\"recver\":\"100001\",\"name\":\"王五\",\"content\":\"在吗\",\"ndisturb\":\"0\"}}}";
+                form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+                WaitFor(() => flash.Enabled, 5);
+                Assert.True(flash.Enabled);
+                Call(form, "myIcon_MouseClick", icon, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(form.Visible);
+                Control chat = RightPanel(form, "FriendChat");
+                Assert.Same(chat, Shown(form));
+                Assert.Equal("100030", ((solnotra.RightPanel.FriendChat)chat).MemID);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LogOutClearsAutoLoginBeforeTheRestart()
+        {
+            MainForm form = OpenMainForm();
+            string folder = Func.SOLNOTRAExePath;
+            try
+            {
+                SettingsWithAutoLogin();
+                // The log-out ends in starting SOLNOTRA.exe again and Environment.Exit; with no install folder the
+                // start throws and HandelClickMore ends the job there, so this runner lives on.
+                Func.SOLNOTRAExePath = null;
+                Call(form, "HandelClickMore", form, new About.ClickMoreItemEventArgs(About.ClickMoreType.ExitLogin));
+                XmlHelper.AutoLoginPara settings = ReadSettings();
+                Assert.Equal("2", settings.AutoLoginFlag);
+                Assert.Equal("", settings.password);
+            }
+            finally
+            {
+                Func.SOLNOTRAExePath = folder;
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PushedGroupMessageShowsInTheLeftNoticeWindow()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                _ChatPanel.NewMessageNotice.NewMessageNotice notice = (_ChatPanel.NewMessageNotice.NewMessageNotice)typeof(LeftNoticeForm).GetField("newMessageNotice1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field(form, "leftnotice"));
+                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"明天开会\",\"ndisturb\":\"0\"}}}";
+                form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+                WaitFor(() => notice.Items.Count > 0, 5);
+                Assert.Equal(1, notice.Items.Count);
+                MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
+                Assert.Equal("100020", item.Mseeage.FirstSenderID);
+                Assert.Equal("李四", item.Mseeage.FirstSenderName);
+                Assert.Equal("300001", item.Mseeage.SecondSenderID);
+                Assert.Equal("明天开会", item.MessageContent);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EachLeftBarTabShowsItsPanel()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                Func.Mylistitem = new Func.CloudSearch { pubActId = "200001", pubActName = "示例科技", ModuleStatus = 2 };
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+                var tabs = new[]
+                {
+                    new[] { "pictureBoxwode", "QuickEntry" }, new[] { "pictureBoxchangyong", "CompanyLogo" }, new[] { "pictureBoxyun", "Interest" },
+                    new[] { "pictureBoxtongxunlu", "MyFriend" }, new[] { "pictureBoxxiaoxi", "CompanyLogo" },
+                };
+                foreach (string[] tab in tabs)
+                {
+                    Call(form, tab[0] + "_MouseClick", Field(form, tab[0]), click);
+                    WaitFor(() => false, 0);
+                    Assert.True(RightPanel(form, tab[1]) == Shown(form), tab[0] + " shows " + (Shown(form) == null ? "nothing" : Shown(form).GetType().Name));
+                }
+                Call(form, "pictureBoxMore_MouseClick", Field(form, "pictureBoxMore"), click);
+                Assert.Contains(form.OwnedForms, f => f is More && f.Visible);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+    }
+}
