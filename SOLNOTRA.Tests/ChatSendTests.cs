@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ChatListItem11 = _ChatPanel.Chatpanel11.ChatListItem11;
+using _ChatPanel11 = _CustomChatPanel._ChatPanel11;
+using _CUSTOM_CONTROLS;
+using _CUSTOM_CONTROLS._ChatListBox;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using solnotra.Tool;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    /// <summary>
+    /// The chat jobs (19-32) run from the main window through the FriendChat panel, against the server stand-in
+    /// (stubs/SolnotraServer) on free ports. The client's socket goes through a relay here that keeps each request
+    /// Service sends, so a test reads what went out.
+    /// </summary>
+    public class ChatSendTests : IClassFixture<ChatSendTests.Server>
+    {
+        public class Server : IDisposable
+        {
+            private readonly Process process;
+            private readonly TcpListener relay;
+            public readonly List<JObject> Sent = new List<JObject>();
+            public readonly string Http;
+            public readonly string Token;
+
+            private static int FreePort()
+            {
+                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                return port;
+            }
+
+            public Server()
+            {
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "SOLNOTRA.sln")))
+                {
+                    root = Path.GetDirectoryName(root.TrimEnd('/'));
+                }
+                int rpcPort = FreePort(), httpPort = FreePort();
+                Http = "http://127.0.0.1:" + httpPort + "/apis";
+                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+                process = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+                string line;
+                while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))
+                {
+                }
+                new Thread(() => process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+                relay = new TcpListener(IPAddress.Loopback, 0);
+                relay.Start();
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            TcpClient client = relay.AcceptTcpClient();
+                            TcpClient server = new TcpClient("127.0.0.1", rpcPort);
+                            new Thread(() => Pump(client, server, true)) { IsBackground = true }.Start();
+                            new Thread(() => Pump(server, client, false)) { IsBackground = true }.Start();
+                        }
+                    }
+                    catch (SocketException)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+
+                ManualResetEvent authed = new ManualResetEvent(false), replied = new ManualResetEvent(false);
+                string reply = null;
+                Service.RegisterAckCallBackFun("OnAuthed", (t, m) => authed.Set());
+                Service.RegisterAckCallBackFun("Login", (t, m) => { reply = m; replied.Set(); });
+                Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)relay.LocalEndpoint).Port);
+                authed.WaitOne(5000);
+                Service.Request(4, "LoginApp.memberLoginByPhone", Encoding.UTF8.GetBytes("Login"), "", Encoding.UTF8.GetBytes("{\"phone\":\"+8613800000001\",\"pwd\":\"abc123\",\"type\":\"" + Func.LoginType + "\"}"));
+                replied.WaitOne(5000);
+                Service.CancelAckCallBackFun("Login");
+                Service.CancelAckCallBackFun("OnAuthed");
+                Token = (string)JObject.Parse(reply)["params"]["token"];
+            }
+
+            private void Pump(TcpClient from, TcpClient to, bool keep)
+            {
+                try
+                {
+                    StreamReader r = new StreamReader(from.GetStream(), Encoding.UTF8);
+                    Stream w = to.GetStream();
+                    string line;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        if (keep)
+                        {
+                            lock (Sent)
+                            {
+                                Sent.Add(JObject.Parse(line));
+                            }
+                        }
+                        byte[] data = Encoding.UTF8.GetBytes(line + "\n");
+                        w.Write(data, 0, data.Length);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            /// <summary>The body of the last request sent with this method, once it has gone out.</summary>
+            public JObject Body(string method, Func<JObject, bool> match = null)
+            {
+                JObject found = null;
+                WaitFor(() =>
+                {
+                    lock (Sent)
+                    {
+                        found = Sent.Where(f => (string)f["method"] == method).Select(f => JObject.Parse((string)f["body"])).LastOrDefault(b => match == null || match(b));
+                    }
+                    return found != null;
+                }, 5);
+                return found;
+            }
+
+            public void Dispose()
+            {
+                relay.Stop();
+                process.Kill();
+                process.WaitForExit();
+            }
+        }
+
+        private readonly Server server;
+
+        public ChatSendTests(Server server)
+        {
+            this.server = server;
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static MouseEventArgs Left
+        {
+            get { return new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0); }
+        }
+
+        /// <summary>A main window of member 100001 on a fresh user folder (see MainFormTests), its HTTP calls at the stand-in.</summary>
+        private MainForm OpenMainForm()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h16chat_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.name = "张伟";
+            Func.PersonInfo.token = server.Token;
+            Func.SOLNOTRAExePath = folder;
+            Func.ChatPersonImagePath = Path.Combine(folder, "image");
+            Directory.CreateDirectory(Func.ChatPersonImagePath);
+            Func.database = null;
+            Func.Mylistitem = new Func.CloudSearch();
+            Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
+            var tables = new Dictionary<string, string>
+            {
+                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
+                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
+                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
+                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
+            };
+            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            MainForm form = new MainForm();
+            form.Show();
+            WaitFor(() => false, 1);
+            Func.Search = server.Http;
+            return form;
+        }
+
+        private static void Close(MainForm form)
+        {
+            Service.MessageBack -= (Service.SendMessageBack)Delegate.CreateDelegate(typeof(Service.SendMessageBack), form, "UpdateSendMessageBack");
+            form.Dispose();
+        }
+
+        /// <summary>Opens the chat with a friend or group as a click on its row of the chat list does.</summary>
+        private static FriendChat OpenChat(MainForm form, string id, string name)
+        {
+            ClickItemEventArgs e = new ClickItemEventArgs { Type = ClickType.我的好友, RobotID = id, RobotName = name };
+            e.EnterInfo.RobotID = id;
+            Call(form, "ClickItem", Field(form, "chatListBox1"), e);
+            SplitContainer split = (SplitContainer)Field(form, "splitContainer1");
+            return (FriendChat)split.Panel2.Controls[0];
+        }
+
+        private static List<ChatListItem11> Bubbles(FriendChat chat)
+        {
+            return ((_ChatPanel11)Field(chat, "_ChatPanel1")).Items.Cast<ChatListItem11>().ToList();
+        }
+
+        // Jobs 19 and 20: a friend's chat opens from the list with its local history; the typed text goes out with the
+        // send button as MessageApp.ChatSendMsg, and the server's ack gives the bubble the server's message id.
+        [Fact]
+        public void ChatOpensWithLocalHistoryAndSentTextGetsTheServersId()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, new XmlHelper4.PersonChatRecord("100002", "早上好", "2026-12-13 10:00:00.000", 0, "1"));
+                XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, "100002", "0", "2026-12-13 09:00:00.000", true);
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                WaitFor(() => Bubbles(chat).Any(b => b.MessageContent == "早上好"));
+                Assert.Contains(Bubbles(chat), b => b.MessageContent == "早上好");
+
+                ((Control)Field(chat, "chatBox1")).Text = "下午开会";
+                Call(chat, "pictureBoxsend_MouseUp", null, Left);
+
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => (string)b["content"] == "下午开会");
+                Assert.Equal("0", (string)body["type"]);
+                Assert.Equal("100002", (string)body["recver"]);
+                Assert.Equal(server.Token, (string)body["token"]);
+                ChatListItem11 sent = Bubbles(chat).Single(b => b.MessageContent == "下午开会");
+                string local = sent.MsgID;
+                WaitFor(() => sent.MsgID != local);
+                Assert.NotEqual(local, sent.MsgID);
+                Assert.Equal(sent.MsgID, XmlHelper4.GetPersonRecord(Func.persontabelname, "100002", Func.database, "2099-01-01", 10, true).Single(r => r.chatrecord == "下午开会").NewMsgId);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        private static void Push(MainForm form, string message)
+        {
+            string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":" + message + "}}";
+            form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+        }
+
+        private static void Enter(FriendChat chat)
+        {
+            Call(chat, "richTextBox1_KeyDown", null, new KeyEventArgs(Keys.Return));
+        }
+
+        // Job 21: in a group chat a typed '@' asks the server for the group's members (myGroupFriends) and opens the
+        // member list; Enter picks one into the text, and the next Enter sends the message with the mention in standby1.
+        [Fact]
+        public void AtInAGroupListsItsMembersAndSendsThePickedOne()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                Push(form, "{\"msgId\":\"2026-12-13 10:00:00.000\",\"msgType\":\"1\",\"sender\":\"100002\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"研发项目组\",\"name\":\"李娜\",\"content\":\"开会\",\"ndisturb\":\"0\"}");
+                ChatListBox list = (ChatListBox)Field(form, "chatListBox1");
+                WaitFor(() => list.Items.Cast<ChatListItem>().Any(i => i.ID == "300001"));
+                FriendChat chat = OpenChat(form, "300001", "研发项目组");
+                TextBoxBase box = (TextBoxBase)Field(chat, "chatBox1");
+                box.Text = "请";
+                box.Select(1, 0);
+                box.SelectedText = "@";
+                ListGroupMember members = null;
+                Func<int> shown = () => ((System.Collections.ICollection)((dynamic)Field(members, "customAtControl1")).Items).Count;
+                WaitFor(() => (members = (ListGroupMember)Field(chat, "form1")) != null && shown() > 0);
+                Assert.Equal(2, shown());
+
+                Enter(chat);
+                Assert.Null(Field(chat, "form1"));
+                Assert.Equal("请@王强 ", box.Text);
+                Enter(chat);
+
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => (string)b["recver"] == "300001");
+                Assert.Equal("1", (string)body["type"]);
+                Assert.Equal("请@王强", (string)body["content"]);
+                Assert.Contains("100003", (string)body["standby1"]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+    }
+}
