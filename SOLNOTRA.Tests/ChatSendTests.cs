@@ -151,7 +151,9 @@ namespace SOLNOTRA.Tests
 
         private static object Call(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Single(x => x.Name == method && x.GetParameters().Length == args.Length
+                && x.GetParameters().Select((p, i) => args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            return m.Invoke(target, args);
         }
 
         private static object Field(object o, string name)
@@ -184,8 +186,6 @@ namespace SOLNOTRA.Tests
             Func.PersonInfo.name = "张伟";
             Func.PersonInfo.token = server.Token;
             Func.SOLNOTRAExePath = folder;
-            Func.ChatPersonImagePath = Path.Combine(folder, "image");
-            Directory.CreateDirectory(Func.ChatPersonImagePath);
             Func.database = null;
             Func.Mylistitem = new Func.CloudSearch();
             Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
@@ -197,6 +197,10 @@ namespace SOLNOTRA.Tests
                 { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
             };
             XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            Func.filetemppath = Path.Combine(Func.FileRecv, "tempfile");
+            Environment.SetEnvironmentVariable("SOLNOTRA_OSS_FOLDER", Path.Combine(folder, "oss"));
+            // the chat last opened is kept program-wide (one main window per run)
+            typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
             MainForm form = new MainForm();
             form.Show();
             WaitFor(() => false, 1);
@@ -206,6 +210,7 @@ namespace SOLNOTRA.Tests
 
         private static void Close(MainForm form)
         {
+            FriendChat.UpdateControl -= ((FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat]).UpdateUIPack;
             Service.MessageBack -= (Service.SendMessageBack)Delegate.CreateDelegate(typeof(Service.SendMessageBack), form, "UpdateSendMessageBack");
             form.Dispose();
         }
@@ -299,6 +304,82 @@ namespace SOLNOTRA.Tests
                 Assert.Equal("1", (string)body["type"]);
                 Assert.Equal("请@王强", (string)body["content"]);
                 Assert.Contains("100003", (string)body["standby1"]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        private static string Oss(string key)
+        {
+            return Path.Combine(Environment.GetEnvironmentVariable("SOLNOTRA_OSS_FOLDER"), Func.OssClientPara.bucketName, key);
+        }
+
+        private static string Part(string content, string key)
+        {
+            return content.Split(',').Select(p => p.Split(new[] { '=' }, 2)).Single(p => p[0] == key)[1];
+        }
+
+        // Job 22: a file goes up to the OSS stand-in in parts, then out as a file message (File=,NFile=...); a folder is
+        // packed into a zip first and goes the same way as Type=Folder.
+        [Fact]
+        public void SentFileAndFolderAreStoredInOssAndAnnouncedToTheFriend()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string file = Path.Combine(Func.SOLNOTRAExePath, "报告.txt");
+                File.WriteAllText(file, "季度报告");
+                Call(chat, "SendFile", false, file);
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=报告.txt,"));
+                Assert.Equal("100002", (string)body["recver"]);
+                Assert.Equal("File", Part((string)body["content"], "Type"));
+                Assert.Equal("季度报告", File.ReadAllText(Oss(Part((string)body["content"], "NFile"))));
+
+                string dir = Path.Combine(Func.SOLNOTRAExePath, "资料");
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "a.txt"), "甲");
+                Call(chat, "SendFolder", false, dir);
+                body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=资料,"));
+                Assert.Equal("Folder", Part((string)body["content"], "Type"));
+                string unpacked = Path.Combine(Func.SOLNOTRAExePath, "unpacked");
+                new CL.IO.Zip.ZipHandler().UnpackAll(Oss(Part((string)body["content"], "NFile")), unpacked, n => { });
+                Assert.Equal("甲", File.ReadAllText(Path.Combine(unpacked, "资料", "a.txt")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Job 23: a file message's download (as the chat raises it for a received file) fetches the object from the
+        // OSS stand-in in ranges and saves it under its own name in the receive folder.
+        [Fact]
+        public void DownloadedFileIsSavedInTheReceiveFolder()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Oss("k1.txt")));
+                File.WriteAllText(Oss("k1.txt"), "合同正文");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                JObject info = new JObject
+                {
+                    ["FileName"] = "合同.txt", ["FilePath"] = "k1.txt", ["FileType"] = "text", ["State"] = "0",
+                    ["SavePath"] = Path.Combine(Func.FileRecv, "合同.txt"), ["Operationfilepath"] = Path.Combine(Func.FileRecv, "k1.txt.tmp"),
+                };
+                About.ClickMoreItemEventArgs e = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false);
+                e.submitcontent = info.ToString();
+                e.memid = ",100002";
+                e.time = "2026-12-13 11:00:00.000";
+                e.companyname = "0";
+                Call(form, "HandelClickMore", chat, e);
+
+                string saved = Path.Combine(Func.FileRecv, "合同.txt");
+                WaitFor(() => File.Exists(saved));
+                Assert.Equal("合同正文", File.ReadAllText(saved));
             }
             finally
             {

@@ -163,7 +163,7 @@ namespace solnotra
                                 Thread thread2 = new Thread(UploadFile);
                                 thread2.Start(task);
                             }
-                            else if (Func.ListOssFileTask[index1].FileTransferState == TransferState.waitReSend)
+                            else if (Func.ListOssFileTask[index1].FileTransferState == TransferState.waitReSend || Func.ListOssFileTask[index1].FileTransferState == TransferState.Finished)
                             {
                                 Func.ListOssFileTask[index1].FileTransferState = TransferState.WaitSend;
                                 Thread thread2 = new Thread(UploadFile);

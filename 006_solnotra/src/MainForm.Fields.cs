@@ -329,7 +329,7 @@ namespace solnotra
         private solnotra.RemoteControl.DeviceManage.FormVPN formVPN = new solnotra.RemoteControl.DeviceManage.FormVPN();
         private FormLogInfo formLog = new FormLogInfo();
 
-        private Aliyun.OSS.OssClient client;
+        private Aliyun.OSS.OssClient client = new Aliyun.OSS.OssClient(Func.OssClientPara.endpoint, Func.OssClientPara.accessKeyId, Func.OssClientPara.accessKeySecret);
 
         //右侧滑动
         private Thread uphistory;

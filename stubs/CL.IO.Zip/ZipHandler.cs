@@ -111,13 +111,14 @@ namespace CL.IO.Zip
                     }
                     archive.CreateEntryFromFile(file, name);
                     done += new FileInfo(file).Length;
-                    Report(progress, done, total);
+                    if (done < total)
+                    {
+                        Report(progress, done, total);
+                    }
                 }
             }
-            if (total == 0)
-            {
-                Report(progress, 1, 1);
-            }
+            // 100% only once the archive is written out, so a caller may take the file at once.
+            Report(progress, 1, 1);
         }
 
         private static void Report(ProcessChange progress, long done, long total)
