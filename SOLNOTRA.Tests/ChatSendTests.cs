@@ -386,5 +386,71 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
+        private static string Recorder(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"$0.args\"\n");
+            Process.Start("chmod", "+x " + path).WaitForExit();
+            return path;
+        }
+
+        private static string[] StartedWith(string path)
+        {
+            WaitFor(() => File.Exists(path + ".args") && new FileInfo(path + ".args").Length > 0, 5);
+            return File.ReadAllLines(path + ".args");
+        }
+
+        // Job 31: a location in the chat opens BMap\OpenMap.exe beside the client with "lat,lng,name".
+        [Fact]
+        public void SharedLocationOpensTheMapProgramOnThatPoint()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                bool deletecfg = false;
+                XmlHelper.OperationTotalXml1(Func.SOLNOTRAExePath, ref deletecfg, "v.xml", "u.zip");
+                string map = Recorder(Path.Combine(Func.SOLNOTRAExePath, "BMap", "OpenMap.exe"));
+                Assert.Equal(map, Func.OpenMapPath);
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                _ChatPanel11.ChatPanelClickEventArgs e = new _ChatPanel11.ChatPanelClickEventArgs(_ChatPanel11.ChatPanelClickType.MyMapAddress, "29.57,106.19", false);
+                e.memid = "解放碑";
+                Call(chat, "ClickVScroll11", null, e);
+
+                Assert.Equal(new[] { "29.57,106.19,解放碑" }, StartedWith(map));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Job 32: a module link asks the server for an auth code (getAuthCode) and opens the browser on the link with
+        // "&authcode=<code>" appended.
+        [Fact]
+        public void ModuleLinkOpensWithTheServersAuthCode()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                string browser = Recorder(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
+                MainForm.QueryTcpPara q = new MainForm.QueryTcpPara(browser, "http://127.0.0.1/app/index?m=7", "200001", MainForm.QueryTcpParaType.GetAuthCode);
+                Queue<MainForm.QueryTcpPara> tasks = (Queue<MainForm.QueryTcpPara>)Field(form, "TcpTask");
+                lock (tasks)
+                {
+                    tasks.Enqueue(q);
+                }
+
+                string[] args = StartedWith(browser);
+                Assert.Single(args);
+                Assert.StartsWith("http://127.0.0.1/app/index?m=7&authcode=", args[0]);
+                Assert.True(args[0].Length > "http://127.0.0.1/app/index?m=7&authcode=".Length);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
