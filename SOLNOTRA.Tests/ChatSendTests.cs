@@ -452,5 +452,40 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        // Job 29: "send card" from a person card opens BuildGroup("发送名片"); its send goes out as one ChatSendMsg
+        // card={id,name,avatar} per picked friend.
+        [Fact]
+        public void BusinessCardGoesToEachPickedFriend()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                About.ClickMoreItemEventArgs open = new About.ClickMoreItemEventArgs(About.ClickMoreType.OpenSendBussinessCard, false);
+                open.companyid = "100004";
+                open.companyname = "赵敏";
+                open.robotname = "";
+                Call(form, "HandelClickMore", new Form(), open);
+                BuildGroup pick = (BuildGroup)Field(form, "controlQun");
+                ((List<string>)Field(pick, "FinalSelectID")).AddRange(new[] { "100002", "100003" });
+                Dictionary<string, string> names = (Dictionary<string, string>)Field(pick, "FinalSelectName");
+                names["100002"] = "李娜";
+                names["100003"] = "王强";
+                Call(pick, "panelsend_MouseUp", null, Left);
+
+                foreach (string to in new[] { "100002", "100003" })
+                {
+                    JObject body = server.Body("MessageApp.ChatSendMsg", b => (string)b["recver"] == to && ((string)b["content"]).StartsWith("card="));
+                    Assert.Equal("0", (string)body["type"]);
+                    JObject card = JObject.Parse(((string)body["content"]).Substring(5));
+                    Assert.Equal("100004", (string)card["id"]);
+                    Assert.Equal("赵敏", (string)card["name"]);
+                }
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
