@@ -512,5 +512,34 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        // Job 30: a picture in the chat opens the viewer (FormLucency backdrop with RawImageShow2) on that picture.
+        [Fact]
+        public void ClickedPictureOpensTheViewerOnIt()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                System.Drawing.Bitmap picture = new System.Drawing.Bitmap(40, 30);
+                _ChatPanel11.ChatPanelClickEventArgs e = new _ChatPanel11.ChatPanelClickEventArgs(_ChatPanel11.ChatPanelClickType.MyAndOthersImage, picture, 0, "a.png");
+                Call(chat, "ClickVScroll11", null, e);
+
+                FormLucency viewer = (FormLucency)Field(form, "fomr1");
+                try
+                {
+                    Form shown = (Form)Field(viewer, "form2");
+                    Assert.Same(picture, ((PictureBox)Field(shown, "pictureBox1")).Image);
+                }
+                finally
+                {
+                    viewer.Dispose();
+                }
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
