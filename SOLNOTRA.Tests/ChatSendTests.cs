@@ -541,5 +541,38 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        // Job 25: the camera button opens the photo dialog (PaiShe, modal); with the AForge stand-in no camera is
+        // listed, so it shows the no-camera hints and the reconnect link (no frame, so no photo to send).
+        [Fact]
+        public void PhotoDialogWithoutACameraShowsTheReconnectHint()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                bool? reconnect = null;
+                System.Windows.Forms.Timer look = new System.Windows.Forms.Timer { Interval = 300 };
+                look.Tick += (s, a) =>
+                {
+                    PaiShe dialog = Application.OpenForms.OfType<PaiShe>().FirstOrDefault();
+                    if (dialog != null)
+                    {
+                        look.Stop();
+                        reconnect = ((Control)Field(dialog, "pictureBoxchonglian")).Visible && ((Control)Field(dialog, "label2")).Visible;
+                        dialog.Close();
+                    }
+                };
+                look.Start();
+                Call(chat, "pictureBoxpaishe_MouseUp", null, Left);
+                look.Dispose();
+
+                Assert.True(reconnect);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
