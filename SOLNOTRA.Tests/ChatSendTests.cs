@@ -48,6 +48,8 @@ namespace SOLNOTRA.Tests
 
             public Server()
             {
+                // each main window's notice form keeps two pool threads looping for good: room for the client's own work
+                ThreadPool.SetMinThreads(100, 100);
                 string root = AppDomain.CurrentDomain.BaseDirectory;
                 while (!File.Exists(Path.Combine(root, "SOLNOTRA.sln")))
                 {
@@ -533,7 +535,10 @@ namespace SOLNOTRA.Tests
                 }
                 finally
                 {
-                    viewer.Dispose();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is RawImageShow || f is RawImageShow2 || f is FormLucency).ToList())
+                    {
+                        f.Dispose();
+                    }
                 }
             }
             finally
@@ -568,6 +573,55 @@ namespace SOLNOTRA.Tests
                 look.Dispose();
 
                 Assert.True(reconnect);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Job 26: the voice button opens the record panel; its record button asks winmm for input devices
+        // (waveInGetNumDevs), which Mono does not have, so the code's own catch leaves it in NoDevice.
+        [Fact]
+        public void VoiceRecordWithoutWinmmEndsInNoDevice()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                Call(chat, "pictureBoxyuyin_MouseClick", null, Left);
+                solnotra.CustomControl.Record record = (solnotra.CustomControl.Record)Field(chat, "record");
+                Assert.True(record.Visible);
+                Call(record, "labelluyin_MouseUp", null, Left);
+
+                Assert.Equal("NoDevice", Field(record, "m_RecordState").ToString());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Job 27: a video is sent as a file whose cover is cut by ffmpeg (the voice folder's ffmpeg.exe, here a
+        // program that keeps its arguments: no ffmpeg here): one frame at 1 s, 180*290, into the chat image folder,
+        // named as the message's Image.
+        [Fact]
+        public void SentVideoHasItsCoverCutByFfmpegAndNamedInTheMessage()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                string ffmpeg = Recorder(Path.Combine(Func.VoicePath, "ffmpeg.exe"));
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string video = Path.Combine(Func.SOLNOTRAExePath, "clip.mp4");
+                File.WriteAllText(video, "mp4");
+                Call(chat, "SendFile", false, video);
+
+                string[] args = StartedWith(ffmpeg);
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=clip.mp4,"));
+                string cover = Part((string)body["content"], "Image");
+                Assert.Equal(new[] { "-i", video, "-y", "-f", "image2", "-ss", "1", "-t", "0.001", "-s", "180*290", Path.Combine(Func.ChatPersonImagePath, cover) }, args);
+                Assert.Equal("mp4", File.ReadAllText(Oss(Part((string)body["content"], "NFile"))));
             }
             finally
             {
