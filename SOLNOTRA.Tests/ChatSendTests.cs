@@ -265,6 +265,28 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // Job 20 with links: a text holding the same link twice goes out, its bubble keeping both links.
+        [Fact]
+        public void TextWithTheSameLinkTwiceIsSent()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                ((Control)Field(chat, "chatBox1")).Text = "见 http://a.example/x 和 http://a.example/x";
+                Call(chat, "pictureBoxsend_MouseUp", null, Left);
+
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("见 http"));
+                Assert.Equal("见 http://a.example/x 和 http://a.example/x", (string)body["content"]);
+                ChatListItem11 sent = Bubbles(chat).Single(b => b.MessageContent == (string)body["content"]);
+                Assert.Equal(new[] { "http://a.example/x", "http://a.example/x" }, sent.ReleatedUrl);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         private static void Push(MainForm form, string message)
         {
             string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":" + message + "}}";

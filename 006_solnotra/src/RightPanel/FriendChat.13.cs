@@ -121,12 +121,15 @@ namespace solnotra.RightPanel
                         {
                             Dictionary<int, int> urlLocations = new Dictionary<int, int>();
                             // Each link is mapped from its start index to its inclusive end index.
-                            // For example, a 10-character link at index 4 maps 4 -> 13. IndexOf
-                            // finds only the first occurrence, so the same link appearing twice
-                            // produces a duplicate key, and Add then throws into the outer catch.
+                            // For example, a 10-character link at index 4 maps 4 -> 13. A link that
+                            // appears again is looked up past its earlier occurrence.
                             for (int i = 0; i < urls.Count; i++)
                             {
                                 int index = sendText.IndexOf(urls[i]);
+                                while (urlLocations.ContainsKey(index))
+                                {
+                                    index = sendText.IndexOf(urls[i], index + 1);
+                                }
                                 int length = urls[i].Length;
                                 urlLocations.Add(index, length + index - 1);
                             }
