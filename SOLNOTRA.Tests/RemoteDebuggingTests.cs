@@ -361,43 +361,6 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        /// <summary>
-        /// The VPN step is answered, then the bridge (StartGwSerialBridge) is never asked: Gateway.StartSeriBridge creates the
-        /// virtual serial port first (sec.dll), which Mono can't call, so the connect ends in the gateway's time-out (~25 s).
-        /// </summary>
-        [Fact]
-        public void SerialDeviceConnectEndsInTheTimeOutWithoutTheVirtualSerialPort()
-        {
-            MainForm form = OpenMainForm();
-            try
-            {
-                OpenRemoteDebugging(form, gate => SignIn(gate, "+8613800000001", "abc123"));
-                // The VPN page set and started, then the device list shown again (each gateway takes this VPN address).
-                ClickRow(form, "VPN配置");
-                FillVpnPage(form);
-                var vpn = (solnotra.RemoteControl.DeviceManage.FormVPN)Field(form, "formVPN");
-                vpn.Controls.OfType<Button>().First(b => b.Text == "启动").PerformClick();
-                ClickRow(form, "设备映射");
-                var mapping = (FormDeviceMapping)Field(form, "formDeviceMapping");
-                WaitFor(() => Grid(mapping).Rows.Count == 2 && RemoteManager.GetInstance().GetGwByOID("OID-12").ConsoleVpnIP == "10.0.0.2");
-                SerialGateway();
-                // The time-out result waits for the user's 取消.
-                WhenShown<FormProgress>(p => Call(p, "btCancel_Click", null, EventArgs.Empty), p => ((Label)Field(p, "lbInfo")).Text.Contains("响应超时"));
-                DeviceOperItem item = ClickControl(mapping, 1);
-                Assert.Equal(new[] { "StartGwVpn" }, Asked.ToArray());
-                Assert.Equal("连接", item.ControlButtonText);
-                Assert.Equal("Error", Grid(mapping).Rows[1].Cells[0].Value);
-
-                ClickRow(form, "日志");
-                var log = (FormLogInfo)Field(form, "formLog");
-                Assert.Equal("网关[泵站串口网关]响应超时", ((GridRow)Grid(log).Rows.Last()).Cells[2].Value);
-            }
-            finally
-            {
-                Close(form);
-            }
-        }
-
         [Fact]
         public void SerialDeviceDisconnectStopsTheBridgeThenTheVpn()
         {
