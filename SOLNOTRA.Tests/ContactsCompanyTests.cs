@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS;
+using _CUSTOM_CONTROLS._ChatListBox;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using solnotra.Tool;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    // The contacts, company and cloud jobs of the main window, run through MainForm's own handlers
+    // on a fresh user folder: HTTP replies from a listener on a free port, socket requests
+    // captured by a server that speaks the wire format to Service.
+    public class ContactsCompanyTests : IDisposable
+    {
+        private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
+        private readonly Dictionary<string, JObject> asked = new Dictionary<string, JObject>();
+        private readonly List<JObject> sent = new List<JObject>();
+        private readonly HttpListener http;
+        private readonly TcpListener rpc;
+        private MainForm form;
+
+        public ContactsCompanyTests()
+        {
+            http = new HttpListener();
+            int port = FreePort();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            new Thread(ServeHttp) { IsBackground = true }.Start();
+            rpc = new TcpListener(IPAddress.Loopback, 0);
+            rpc.Start();
+            new Thread(ServeRpc) { IsBackground = true }.Start();
+            Assert.True(Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)rpc.LocalEndpoint).Port));
+            form = OpenMainForm("http://127.0.0.1:" + port);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            http.Stop();
+            rpc.Stop();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        private void ServeHttp()
+        {
+            while (http.IsListening)
+            {
+                HttpListenerContext c;
+                try { c = http.GetContext(); } catch { return; }
+                string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                string path = c.Request.Url.AbsolutePath;
+                lock (asked) { asked[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject { ["query"] = c.Request.Url.Query + body }; }
+                string reply;
+                lock (replies) { if (!replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}"; }
+                byte[] b = Encoding.UTF8.GetBytes(reply);
+                c.Response.OutputStream.Write(b, 0, b.Length);
+                c.Response.Close();
+            }
+        }
+
+        // Greets, then keeps each request frame; answers none (the client's time-out handling is not tested here).
+        private void ServeRpc()
+        {
+            try
+            {
+                using (TcpClient c = rpc.AcceptTcpClient())
+                {
+                    NetworkStream s = c.GetStream();
+                    StreamWriter w = new StreamWriter(s, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
+                    StreamReader r = new StreamReader(s, Encoding.UTF8);
+                    w.WriteLine("{\"kind\":\"connected\"}");
+                    w.WriteLine("{\"kind\":\"authed\"}");
+                    string line;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        lock (sent) { sent.Add(JObject.Parse(line)); }
+                    }
+                }
+            }
+            catch (Exception) { }
+        }
+
+        private static MainForm OpenMainForm(string url)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h18cc_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.name = "我";
+            Func.PersonInfo.token = "tok";
+            Func.SOLNOTRAExePath = folder;
+            Func.database = null;
+            Func.Mylistitem = new Func.CloudSearch();
+            Func.Search = Func.Chat = Func.AddUrl = url;
+            var tables = new Dictionary<string, string>
+            {
+                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
+                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
+                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
+                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
+            };
+            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            MainForm form = new MainForm();
+            form.Show();
+            WaitFor(() => false, 1);
+            return form;
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static readonly MouseEventArgs LeftClick = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+
+        private JObject Sent(string method)
+        {
+            JObject frame = null;
+            WaitFor(() => { lock (sent) { frame = sent.LastOrDefault(f => (string)f["method"] == method); } return frame != null; }, 5);
+            Assert.NotNull(frame);
+            return JObject.Parse((string)frame["body"]);
+        }
+
+        private void Reply(string path, string json)
+        {
+            lock (replies) { replies[path] = json; }
+        }
+
+        private static ClickItemEventArgs Item(ClickType type, string id, string name)
+        {
+            ClickItemEventArgs e = new ClickItemEventArgs();
+            e.Type = type;
+            e.EnterInfo = new EnterpriseInfo();
+            e.EnterInfo.pubActId = id;
+            e.EnterInfo.pubActName = name;
+            return e;
+        }
+
+        [Fact]
+        public void CreateGroupFromMyGroupsSendsTheChosenFriends()
+        {
+            Reply("/memberProxy/zb/api/friend/getMyContacts", "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                "{\"memId\":\"100002\",\"name\":\"张三\",\"isFriend\":\"1\"},{\"memId\":\"100003\",\"name\":\"李四\",\"isFriend\":\"1\"}]}}");
+            Call(form, "ConstructRightPanelControl", MainForm.PanelName.MyGroup, 1);
+            MyGroup groups = (MyGroup)MainForm.RightPanelForm[MainForm.PanelName.MyGroup];
+            Call(groups, "label2_MouseClick", null, LeftClick);
+            BuildGroup build = (BuildGroup)Get(form, "controlQun");
+            // Its Load stops at user32 FindWindow under Mono (BuildGroup.6.cs:466), after the friends are shown.
+            Assert.Equal("创建群聊", ((Label)Get(build, "labeltitle")).Text);
+            // The window's handle is gone with its Load, so the query's reply can't be shown by Invoke:
+            // once the friends are in, the "我的好友" label shows them.
+            WaitFor(() => ((System.Collections.IList)Get(build, "MyFriendInfoList")).Count == 2);
+            Call(build, "ClickLableGetMyFriend", null, EventArgs.Empty);
+            Call(build, "ClickItem", null, Item(ClickType.UserItem, "100002", "张三"));
+            Call(build, "ClickItem", null, Item(ClickType.UserItem, "100003", "李四"));
+            Call(build, "panelsend_MouseUp", null, LeftClick);
+
+            JObject body = Sent("GroupApp.addGroupMember");
+            Assert.Equal("0", (string)body["groupId"]);
+            Assert.Equal("100002|100003", (string)body["friIds"]);
+            Assert.Equal("tok", (string)body["token"]);
+        }
+    }
+}
