@@ -171,6 +171,13 @@ namespace SOLNOTRA.Tests
             lock (replies) { replies[path] = json; }
         }
 
+        private static int Rows(string sql)
+        {
+            System.Data.DataTable table;
+            Func.database.ExecuteQuery(sql, null, out table);
+            return table.Rows.Count;
+        }
+
         private static ClickItemEventArgs Item(ClickType type, string id, string name)
         {
             ClickItemEventArgs e = new ClickItemEventArgs();
@@ -204,6 +211,25 @@ namespace SOLNOTRA.Tests
             Assert.Equal("0", (string)body["groupId"]);
             Assert.Equal("100002|100003", (string)body["friIds"]);
             Assert.Equal("tok", (string)body["token"]);
+        }
+
+        [Fact]
+        public void IgnoringAFriendRequestDropsItFromTheChatListAndTheStore()
+        {
+            string push = "{\"state\":\"0\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 10:00:00.000\",\"msgType\":\"0\",\"sender\":\"100020\"," +
+                "\"recver\":\"100001\",\"name\":\"李四\",\"content\":\"我是李四\",\"standby1Type\":\"21\",\"ndisturb\":\"0\"}}}";
+            form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+            var chats = (List<XmlHelper.CommonlyFriend>)Get(form, "CommonlyFriend");
+            WaitFor(() => chats.Any(c => c.id == "100020" && c.addfriendmsgid == "2026-12-13 10:00:00.000"));
+            Assert.Equal(1, Rows("select * from " + Func.GroupAndPersonInfoTabelName + " where MemidOrGroupID='100020' and ChatType='5'"));
+
+            // The chat's accept/ignore bar hands the ignore to the main window.
+            FriendChat chat = (FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat];
+            Set(chat, "memid", "100020");
+            Call(chat, "HandelClickMore", null, new About.ClickMoreItemEventArgs(About.ClickMoreType.IngoreAddFriend, false));
+
+            Assert.DoesNotContain(chats, c => c.id == "100020");
+            Assert.Equal(0, Rows("select * from " + Func.GroupAndPersonInfoTabelName + " where MemidOrGroupID='100020' and ChatType='5'"));
         }
     }
 }
