@@ -231,5 +231,56 @@ namespace SOLNOTRA.Tests
             Assert.DoesNotContain(chats, c => c.id == "100020");
             Assert.Equal(0, Rows("select * from " + Func.GroupAndPersonInfoTabelName + " where MemidOrGroupID='100020' and ChatType='5'"));
         }
+
+        private static T OpenForm<T>() where T : Form
+        {
+            T found = null;
+            WaitFor(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault(f => !f.IsDisposed)) != null);
+            Assert.NotNull(found);
+            return found;
+        }
+
+        [Fact]
+        public void PersonCardEditsTheFriendAndAsksToAddOrDeleteIt()
+        {
+            Reply("/memberProxy/zb/api/friend/getMemberByKey", "{\"error\":\"0\",\"result\":[{\"memId\":\"100002\",\"name\":\"张三\"," +
+                "\"phone\":\"13800000002\",\"isFriend\":\"1\",\"p\":\"200001\",\"s\":\"1\",\"sp\":\"0\",\"pname\":\"示例科技\"}]}");
+            Reply("/webPP/api/cloud/colleagePhone/FindByMemId", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"name\":\"张三\"," +
+                "\"deptName\":\"示例科技\",\"tdeptName\":[\"研发部\"],\"jobLevel\":\"工程师\"}]}}");
+            Call(form, "HandelClickMore", null, new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryPersonInfoAndShowCard) { memid = "100002" });
+            FriendPersonCard card = OpenForm<FriendPersonCard>();
+            Assert.Equal("100002", (string)asked["/memberProxy/zb/api/friend/getMemberByKey"]["key"]);
+            Assert.Equal(200001, (int)asked["/webPP/api/cloud/colleagePhone/FindByMemId"]["ppId"]);
+
+            Call(card, "pictureBoxxiugai_MouseUp", null, LeftClick);
+            ((TextBox)Get(card, "textBoxbeuizhu")).Text = "老张";
+            Call(card, "pictureBoxxiugai_MouseUp", null, LeftClick);
+            JObject note = Sent(" FriendsEditApp.editNoteName");
+            Assert.Equal("100002", (string)note["friId"]);
+            Assert.Equal("老张", (string)note["name"]);
+
+            Call(card, "pictureBoxtebie_MouseUp", null, LeftClick);
+            Assert.Equal("100002", (string)Sent("FriendsEditApp.specialAttent")["friId"]);
+            Call(card, "pictureBoxtebie_MouseUp", null, LeftClick);
+            Assert.Equal("100002", (string)Sent("FriendsEditApp.specialUnAttent")["friId"]);
+
+            // Delete asks first; the test confirms the question once it is up.
+            System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 200 };
+            confirm.Tick += delegate
+            {
+                CommonTiShiKuang ask = Application.OpenForms.OfType<CommonTiShiKuang>().FirstOrDefault();
+                if (ask != null) { confirm.Stop(); Call(ask, "labelok_MouseUp", null, LeftClick); }
+            };
+            confirm.Start();
+            Call(card, "labeldeletefriend_MouseUp", null, LeftClick);
+            Assert.Equal("100002", (string)Sent("FriendsEditApp.DeleteFriend")["friId"]);
+
+            Call(card, "labeladd_MouseUp", null, LeftClick);
+            Call(card, "labelsend_MouseUp", null, LeftClick);
+            JObject apply = Sent("AddFriendsApp.applyToFri");
+            Assert.Equal("100002", (string)apply["friId"]);
+            Assert.Equal("我是我", (string)apply["applyMsg"]);
+            Assert.True(card.IsDisposed);
+        }
     }
 }
