@@ -28,7 +28,14 @@ namespace SOLNOTRA.Tests
         private readonly List<JObject> sent = new List<JObject>();
         private readonly HttpListener http;
         private readonly TcpListener rpc;
-        private MainForm form;
+        private readonly string url;
+        private MainForm main;
+
+        // The main window, opened on first use so a test can set the replies its start reads.
+        private MainForm form
+        {
+            get { return main ?? (main = OpenMainForm(url)); }
+        }
 
         public ContactsCompanyTests()
         {
@@ -41,12 +48,12 @@ namespace SOLNOTRA.Tests
             rpc.Start();
             new Thread(ServeRpc) { IsBackground = true }.Start();
             Assert.True(Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)rpc.LocalEndpoint).Port));
-            form = OpenMainForm("http://127.0.0.1:" + port);
+            url = "http://127.0.0.1:" + port;
         }
 
         public void Dispose()
         {
-            form.Dispose();
+            if (main != null) main.Dispose();
             http.Stop();
             rpc.Stop();
         }
@@ -70,8 +77,20 @@ namespace SOLNOTRA.Tests
                 string path = c.Request.Url.AbsolutePath;
                 lock (asked) { asked[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject { ["query"] = c.Request.Url.Query + body }; }
                 string reply;
-                lock (replies) { if (!replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}"; }
+                lock (replies)
+                {
+                    // A reply kept for one key (as getMemberByKey's) goes before the path's own.
+                    string key;
+                    lock (asked) { key = (string)asked[path]["key"]; }
+                    if (!replies.TryGetValue(path + "#" + key, out reply) && !replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
+                }
                 byte[] b = Encoding.UTF8.GetBytes(reply);
+                if (path.EndsWith(".png"))
+                {
+                    MemoryStream png = new MemoryStream();
+                    new System.Drawing.Bitmap(8, 8).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    b = png.ToArray();
+                }
                 c.Response.OutputStream.Write(b, 0, b.Length);
                 c.Response.Close();
             }
@@ -193,6 +212,8 @@ namespace SOLNOTRA.Tests
         {
             Reply("/memberProxy/zb/api/friend/getMyContacts", "{\"state\":\"0\",\"params\":{\"resultList\":[" +
                 "{\"memId\":\"100002\",\"name\":\"张三\",\"isFriend\":\"1\"},{\"memId\":\"100003\",\"name\":\"李四\",\"isFriend\":\"1\"}]}}");
+            // The main window reads the friends at its start.
+            WaitFor(() => ((List<Func.MyFriendInfo>)Get(form, "MyFriend")).Count == 2);
             Call(form, "ConstructRightPanelControl", MainForm.PanelName.MyGroup, 1);
             MyGroup groups = (MyGroup)MainForm.RightPanelForm[MainForm.PanelName.MyGroup];
             Call(groups, "label2_MouseClick", null, LeftClick);
@@ -201,7 +222,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("创建群聊", ((Label)Get(build, "labeltitle")).Text);
             // The window's handle is gone with its Load, so the query's reply can't be shown by Invoke:
             // once the friends are in, the "我的好友" label shows them.
-            WaitFor(() => ((System.Collections.IList)Get(build, "MyFriendInfoList")).Count == 2);
+            WaitFor(() => (int)Get(build, "GetMyFriendFlag") == 2);
             Call(build, "ClickLableGetMyFriend", null, EventArgs.Empty);
             Call(build, "ClickItem", null, Item(ClickType.UserItem, "100002", "张三"));
             Call(build, "ClickItem", null, Item(ClickType.UserItem, "100003", "李四"));
@@ -243,7 +264,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void PersonCardEditsTheFriendAndAsksToAddOrDeleteIt()
         {
-            Reply("/memberProxy/zb/api/friend/getMemberByKey", "{\"error\":\"0\",\"result\":[{\"memId\":\"100002\",\"name\":\"张三\"," +
+            Reply("/memberProxy/zb/api/friend/getMemberByKey#100002", "{\"error\":\"0\",\"result\":[{\"memId\":\"100002\",\"name\":\"张三\"," +
                 "\"phone\":\"13800000002\",\"isFriend\":\"1\",\"p\":\"200001\",\"s\":\"1\",\"sp\":\"0\",\"pname\":\"示例科技\"}]}");
             Reply("/webPP/api/cloud/colleagePhone/FindByMemId", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"name\":\"张三\"," +
                 "\"deptName\":\"示例科技\",\"tdeptName\":[\"研发部\"],\"jobLevel\":\"工程师\"}]}}");
@@ -281,6 +302,23 @@ namespace SOLNOTRA.Tests
             Assert.Equal("100002", (string)apply["friId"]);
             Assert.Equal("我是我", (string)apply["applyMsg"]);
             Assert.True(card.IsDisposed);
+        }
+
+        [Fact]
+        public void OwnInfoIsReadAtStartAndShownOnMyCard()
+        {
+            Reply("/memberProxy/zb/api/friend/getMemberByKey", "{\"error\":\"0\",\"result\":[{\"memId\":\"100001\",\"name\":\"王五\"," +
+                "\"avatar\":\"" + url + "/img/100001.png\",\"isFriend\":\"0\",\"p\":\"0\"}]}");
+            MainForm m = form;
+            WaitFor(() => Func.PersonInfo.name == "王五" && File.Exists(Path.Combine(Func.imagetemppath, "100001.jpg")));
+            Assert.Equal("100001", (string)asked["/memberProxy/zb/api/friend/getMemberByKey"]["key"]);
+            Assert.Equal("王五", Func.PersonInfo.name);
+            Assert.True(File.Exists(Path.Combine(Func.imagetemppath, "100001.jpg")));
+
+            Call(m, "HandelClickMore", null, new About.ClickMoreItemEventArgs(About.ClickMoreType.ViewPersonalInfo, "", "", "100001", "王五", "", "", false, false, false, "", "", "0"));
+            FriendPersonCard card = OpenForm<FriendPersonCard>();
+            Assert.Equal("王五", ((Label)Get(card, "labelnickname")).Text);
+            card.Dispose();
         }
     }
 }
