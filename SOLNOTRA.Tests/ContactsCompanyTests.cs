@@ -53,7 +53,12 @@ namespace SOLNOTRA.Tests
 
         public void Dispose()
         {
-            if (main != null) main.Dispose();
+            if (main != null)
+            {
+                // Let the replies still on their way reach the window before it goes.
+                WaitFor(() => false, 1);
+                main.Dispose();
+            }
             http.Stop();
             rpc.Stop();
         }
@@ -319,6 +324,40 @@ namespace SOLNOTRA.Tests
             FriendPersonCard card = OpenForm<FriendPersonCard>();
             Assert.Equal("王五", ((Label)Get(card, "labelnickname")).Text);
             card.Dispose();
+        }
+
+        [Fact]
+        public void CompanyModuleOpensInTheBuiltInBrowserWithItsAuthCode()
+        {
+            // The built-in browser: a script at its path that notes what it was started with.
+            string folder = Path.Combine(Path.GetTempPath(), "h18chrome_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string started = Path.Combine(folder, "started.txt");
+            Func.ChromeExePath = Path.Combine(folder, "CustomChrome.exe");
+            File.WriteAllText(Func.ChromeExePath, "#!/bin/sh\necho \"$@\" > \"" + started + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Func.ChromeExePath).WaitForExit();
+            // It needs the VC runtime: this machine has one whose uninstall entry stands in the registry.
+            string code = "{" + Guid.NewGuid() + "}";
+            string entry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code;
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(entry).Close();
+            Func.VCRestributeVersion["h18"] = code;
+            Reply("/webPP/api/getAuthCode", "{\"state\":\"0\",\"params\":{\"authCode\":\"ac123\"}}");
+            try
+            {
+                var module = new List<Func.ModuleResult> { new Func.ModuleResult("设备管理", "m1", null, false, url + "/app/device", "1") };
+                Call(form, "ConstructRightPanelControl", MainForm.PanelName.QuickEntry, new XmlHelper.MyCommpany("200001", "示例科技", module, true, false, "") { state = 2 });
+                QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
+                Call(quick, "HandleQuickEntryClick", null, new _ChatPanel.QuickEntryControl.QuickEntryClickArgs(_ChatPanel.QuickEntryControl.ModuleClickType.OpenUrl, url + "/app/device", "m1", 1, "设备管理"));
+
+                WaitFor(() => File.Exists(started));
+                Assert.Equal(200001, (int)asked["/webPP/api/getAuthCode"]["ppId"]);
+                Assert.Equal(url + "/app/device?authcode=ac123", File.ReadAllText(started).Trim());
+            }
+            finally
+            {
+                Func.VCRestributeVersion.Remove("h18");
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
+            }
         }
     }
 }
