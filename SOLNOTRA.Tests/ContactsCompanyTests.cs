@@ -84,9 +84,9 @@ namespace SOLNOTRA.Tests
                 string reply;
                 lock (replies)
                 {
-                    // A reply kept for one key (as getMemberByKey's) goes before the path's own.
+                    // A reply kept for one key or parent (getMemberByKey, queryDeptByApp) goes before the path's own.
                     string key;
-                    lock (asked) { key = (string)asked[path]["key"]; }
+                    lock (asked) { key = (string)(asked[path]["key"] ?? asked[path]["parentId"]); }
                     if (!replies.TryGetValue(path + "#" + key, out reply) && !replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
                 }
                 byte[] b = Encoding.UTF8.GetBytes(reply);
@@ -358,6 +358,50 @@ namespace SOLNOTRA.Tests
                 Func.VCRestributeVersion.Remove("h18");
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
             }
+        }
+
+        private static string Departments(string parent, params string[] idAndName)
+        {
+            var list = new JArray();
+            for (int i = 0; i < idAndName.Length; i += 2)
+            {
+                list.Add(new JObject { ["id"] = idAndName[i], ["deptName"] = idAndName[i + 1], ["parentId"] = parent, ["managerId"] = "100003", ["managerName"] = "王强", ["memberCount"] = "1", ["isParentId"] = parent == "-1" ? "1" : "0" });
+            }
+            return new JObject { ["state"] = "0", ["params"] = new JObject { ["resultList"] = list } }.ToString();
+        }
+
+        [Fact]
+        public void OrgChartShowsDepartmentsThenColleaguesAndTheirCard()
+        {
+            Reply("/contacts/general/tDept/queryDeptByApp#-1", Departments("-1", "1", "总经办"));
+            Reply("/contacts/general/tDept/queryDeptByApp#1", Departments("1", "2", "研发部", "3", "售后部"));
+            Reply("/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight", "{\"state\":\"0\",\"params\":{\"pageInfo\":{\"total\":1,\"list\":[" +
+                "{\"memId\":\"100003\",\"name\":\"王强\",\"called\":\"王强\",\"phone\":\"13800000003\",\"deptId\":\"1\"}]}}}");
+            Reply("/memberProxy/zb/api/friend/getMemberByKey#100003", "{\"error\":\"0\",\"result\":[{\"memId\":\"100003\",\"name\":\"王强\",\"isFriend\":\"1\",\"p\":\"200001\"}]}");
+            Call(form, "ConstructRightPanelControl", MainForm.PanelName.CompanyStructure, null);
+            CompanyStructure panel = (CompanyStructure)MainForm.RightPanelForm[MainForm.PanelName.CompanyStructure];
+            panel.Size = new System.Drawing.Size(600, 500);
+            IntPtr handle = panel.Handle;
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+
+            panel.Init("200001", "示例科技");
+            WaitFor(() => list.Items.Cast<ChatListItem>().Any(i => i.ID == "1"));
+            Assert.Equal(200001, (int)asked["/contacts/general/tDept/queryDeptByApp"]["ppId"]);
+
+            ClickItemEventArgs open = Item(ClickType.UserItem, "1", "总经办");
+            open.parentid = "-1";
+            Call(panel, "ClickItem", null, open);
+            WaitFor(() => list.Items.Cast<ChatListItem>().Any(i => i.ID == "100003"));
+            var shown = list.Items.Cast<ChatListItem>().Select(i => i.ID).ToList();
+            Assert.Contains("2", shown);
+            Assert.Contains("3", shown);
+            Assert.Contains("100003", shown);
+            Assert.Equal(1, (int)asked["/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight"]["deptId"]);
+
+            Call(panel, "ClickItem", null, Item(ClickType.UserItem, "100003", "王强"));
+            FriendPersonCard card = OpenForm<FriendPersonCard>();
+            Assert.Equal("王强", ((Label)Get(card, "labelnickname")).Text);
+            card.Dispose();
         }
     }
 }

@@ -583,7 +583,7 @@ namespace solnotra
                     control = new CompanyLogo();
                     break;
                 case PanelName.CompanyStructure:
-                    CompanyStructure structure = new CompanyStructure();
+                    CompanyStructure structure = new CompanyStructure(Func.Mylistitem.pubActId, Func.Mylistitem.pubActName);
                     structure.ClickSend += HandelClickMore;
                     control = structure;
                     break;
