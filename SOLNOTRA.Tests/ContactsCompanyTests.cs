@@ -212,23 +212,30 @@ namespace SOLNOTRA.Tests
             return e;
         }
 
+        private const string TwoFriends = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+            "{\"memId\":\"100002\",\"name\":\"张三\",\"isFriend\":\"1\"},{\"memId\":\"100003\",\"name\":\"李四\",\"isFriend\":\"1\"}]}}";
+
+        // The picker's Load stops at user32 FindWindow under Mono (BuildGroup.6.cs:466) and its handle goes
+        // with it, so its friends query can't show its reply by Invoke: once the friends are in, the
+        // "我的好友" label shows them.
+        private static void ShowFriends(BuildGroup build)
+        {
+            WaitFor(() => (int)Get(build, "GetMyFriendFlag") == 2);
+            Call(build, "ClickLableGetMyFriend", null, EventArgs.Empty);
+        }
+
         [Fact]
         public void CreateGroupFromMyGroupsSendsTheChosenFriends()
         {
-            Reply("/memberProxy/zb/api/friend/getMyContacts", "{\"state\":\"0\",\"params\":{\"resultList\":[" +
-                "{\"memId\":\"100002\",\"name\":\"张三\",\"isFriend\":\"1\"},{\"memId\":\"100003\",\"name\":\"李四\",\"isFriend\":\"1\"}]}}");
+            Reply("/memberProxy/zb/api/friend/getMyContacts", TwoFriends);
             // The main window reads the friends at its start.
             WaitFor(() => ((List<Func.MyFriendInfo>)Get(form, "MyFriend")).Count == 2);
             Call(form, "ConstructRightPanelControl", MainForm.PanelName.MyGroup, 1);
             MyGroup groups = (MyGroup)MainForm.RightPanelForm[MainForm.PanelName.MyGroup];
             Call(groups, "label2_MouseClick", null, LeftClick);
             BuildGroup build = (BuildGroup)Get(form, "controlQun");
-            // Its Load stops at user32 FindWindow under Mono (BuildGroup.6.cs:466), after the friends are shown.
             Assert.Equal("创建群聊", ((Label)Get(build, "labeltitle")).Text);
-            // The window's handle is gone with its Load, so the query's reply can't be shown by Invoke:
-            // once the friends are in, the "我的好友" label shows them.
-            WaitFor(() => (int)Get(build, "GetMyFriendFlag") == 2);
-            Call(build, "ClickLableGetMyFriend", null, EventArgs.Empty);
+            ShowFriends(build);
             Call(build, "ClickItem", null, Item(ClickType.UserItem, "100002", "张三"));
             Call(build, "ClickItem", null, Item(ClickType.UserItem, "100003", "李四"));
             Call(build, "panelsend_MouseUp", null, LeftClick);
@@ -402,6 +409,29 @@ namespace SOLNOTRA.Tests
             FriendPersonCard card = OpenForm<FriendPersonCard>();
             Assert.Equal("王强", ((Label)Get(card, "labelnickname")).Text);
             card.Dispose();
+        }
+
+        [Fact]
+        public void InviteColleaguesSendsTheCompanyCardToTheChosenFriend()
+        {
+            Reply("/memberProxy/zb/api/friend/getMyContacts", TwoFriends);
+            WaitFor(() => ((List<Func.MyFriendInfo>)Get(form, "MyFriend")).Count == 2);
+            ClickItemEventArgs invite = Item(ClickType.邀请同事, "200001", "示例科技");
+            invite.avatr = "logo.png";
+            Call(form, "ClickItem", null, invite);
+            BuildGroup build = (BuildGroup)Get(form, "controlQun");
+            Assert.Equal("发送企业名片", ((Label)Get(build, "labeltitle")).Text);
+            ShowFriends(build);
+            Call(build, "ClickItem", null, Item(ClickType.UserItem, "100002", "张三"));
+            Call(build, "panelsend_MouseUp", null, LeftClick);
+
+            JObject message = Sent("MessageApp.ChatSendMsg");
+            Assert.Equal("100002", (string)message["recver"]);
+            JObject card = JObject.Parse(((string)message["content"]).Substring("card=".Length));
+            Assert.Equal("200001", (string)card["id"]);
+            Assert.Equal("1", (string)card["iscloud"]);
+            Assert.Equal("示例科技", (string)card["name"]);
+            Assert.Equal("logo.png", (string)card["avatar"]);
         }
     }
 }
