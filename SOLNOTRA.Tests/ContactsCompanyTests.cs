@@ -39,6 +39,8 @@ namespace SOLNOTRA.Tests
 
         public ContactsCompanyTests()
         {
+            // Windows of earlier tests leave pool threads waiting on Invoke; the panels' queries need their own.
+            ThreadPool.SetMinThreads(64, 64);
             http = new HttpListener();
             int port = FreePort();
             http.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -432,6 +434,53 @@ namespace SOLNOTRA.Tests
             Assert.Equal("1", (string)card["iscloud"]);
             Assert.Equal("示例科技", (string)card["name"]);
             Assert.Equal("logo.png", (string)card["avatar"]);
+        }
+
+        // Confirms each arrears notice once it is up, and counts them.
+        private static System.Windows.Forms.Timer ConfirmArrears(int[] shown)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                QianFeiTiShiKuang notice = Application.OpenForms.OfType<QianFeiTiShiKuang>().FirstOrDefault(f => f.Visible);
+                if (notice != null) { shown[0]++; Call(notice, "labelok_MouseUp", null, LeftClick); }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void UnpaidCompanyShowsTheArrearsNoticeAndHidesItsModules()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"pubActId\":\"200001\",\"pubActName\":\"示例科技\",\"companyName\":\"示例科技\"}]}}");
+            // The billing stand-in answers unpaid.
+            Reply("/webPP/api/cloud/module/FindPayLast", "{\"state\":\"0\",\"params\":{\"isUse\":\"0\"}}");
+            MainForm m = form;
+            WaitFor(() => Rows("select * from " + Func.MyConcerdCompanyTabelName + " where pubActId='200001'") == 1);
+            Func.Mylistitem.pubActId = "200001";
+            Func.Mylistitem.pubActName = "示例科技";
+            Func.Mylistitem.FullAmount = true;
+            Func.Mylistitem.ModuleStatus = 2;
+            int[] shown = { 0 };
+            System.Windows.Forms.Timer confirm = ConfirmArrears(shown);
+            try
+            {
+                // The company's module refresh asks for its payment.
+                Call(m, "HandelClickMore", null, new About.ClickMoreItemEventArgs(About.ClickMoreType.ModuleRefresh) { companyid = "200001", companyname = "示例科技" });
+                WaitFor(() => shown[0] == 1);
+                Assert.Equal(1, shown[0]);
+                Assert.Equal("200001", (string)asked["/webPP/api/cloud/module/FindPayLast"]["ppId"]);
+                Assert.False(Func.Mylistitem.FullAmount);
+                Assert.Equal(1, Rows("select * from " + Func.MyConcerdCompanyTabelName + " where pubActId='200001' and FullAmount='0'"));
+
+                // My enterprise tab: the notice again, and the modules panel in its arrears state.
+                Call(m, "pictureBoxwode_MouseClick", Get(m, "pictureBoxwode"), LeftClick);
+                WaitFor(() => shown[0] == 2);
+                Assert.Equal(2, shown[0]);
+                QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
+                Assert.Equal("QianFei", Get(quick, "UIState").ToString());
+            }
+            finally { confirm.Stop(); }
         }
     }
 }
