@@ -30,11 +30,13 @@ namespace SOLNOTRA.Tests
         private readonly TcpListener rpc;
         private readonly string url;
         private MainForm main;
+        // What the user folder holds from an earlier session, written before the window opens.
+        private Action stored;
 
         // The main window, opened on first use so a test can set the replies its start reads.
         private MainForm form
         {
-            get { return main ?? (main = OpenMainForm(url)); }
+            get { return main ?? (main = OpenMainForm(url, stored)); }
         }
 
         public ContactsCompanyTests()
@@ -125,7 +127,7 @@ namespace SOLNOTRA.Tests
             catch (Exception) { }
         }
 
-        private static MainForm OpenMainForm(string url)
+        private static MainForm OpenMainForm(string url, Action stored)
         {
             string folder = Path.Combine(Path.GetTempPath(), "h18cc_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -145,6 +147,7 @@ namespace SOLNOTRA.Tests
                 { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
             };
             XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            if (stored != null) stored();
             MainForm form = new MainForm();
             form.Show();
             WaitFor(() => false, 1);
@@ -481,6 +484,52 @@ namespace SOLNOTRA.Tests
                 Assert.Equal("QianFei", Get(quick, "UIState").ToString());
             }
             finally { confirm.Stop(); }
+        }
+
+        private static string Companies(int first, int count)
+        {
+            var list = new JArray();
+            for (int i = first; i < first + count; i++)
+            {
+                list.Add(new JObject { ["pubActId"] = (210000 + i).ToString(), ["pubActName"] = "示例" + i });
+            }
+            return new JObject { ["state"] = "0", ["params"] = new JObject { ["resultList"] = list } }.ToString();
+        }
+
+        [Fact]
+        public void BusinessCircleListsMyCompaniesAndTheSearchBoxFindsCloudCompanies()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"pubActId\":\"200001\",\"pubActName\":\"示例科技\",\"companyName\":\"示例科技\"}]}}");
+            // A company talked with last session is a common one.
+            stored = () =>
+            {
+                XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, "200001", "示例科技", "", "");
+                XmlHelper4.UpdateCommlyCompanyNode(Func.database, Func.MyConcerdCompanyTabelName, "200001", "客服:你好", "2026-12-13 09:00:00.000");
+            };
+            MainForm m = form;
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Call(m, "pictureBoxchangyong_MouseClick", Get(m, "pictureBoxchangyong"), LeftClick);
+            Assert.Contains(list.Items.Cast<ChatListItem>(), i => i.ID == "200001");
+
+            // The "云" sub-tab, then a name typed in the search box and Enter.
+            Call(m, "labelcloud_MouseClick", Get(m, "labelcloud"), LeftClick);
+            Reply("/webPP/api/pubAct/FindByName", Companies(0, 20));
+            TextBox search = (TextBox)Get(m, "textBoxsearch");
+            Call(m, "textBoxsearch_MouseClick", search, LeftClick);
+            search.Text = "示例";
+            Call(m, "textBoxsearch_KeyDown", search, new KeyEventArgs(Keys.Enter));
+            WaitFor(() => list.Items.Count == 20);
+            Assert.Equal("210000", list.Items[0].ID);
+            Assert.Equal("示例", (string)asked["/webPP/api/pubAct/FindByName"]["name"]);
+            Assert.Equal(1, (int)asked["/webPP/api/pubAct/FindByName"]["page"]);
+
+            // Scrolled to the end, the next page is added below.
+            Reply("/webPP/api/pubAct/FindByName", Companies(20, 3));
+            Call(m, "ClickVScroll", list, new ClickItemEventArgs());
+            WaitFor(() => list.Items.Count == 23);
+            Assert.Equal(23, list.Items.Count);
+            Assert.Equal(2, (int)asked["/webPP/api/pubAct/FindByName"]["page"]);
         }
     }
 }

@@ -1291,7 +1291,7 @@ namespace solnotra
                             }
                         }
                         //云搜索企业
-                        else if (task.SearchType11 == SearchQueryType.FirstSearch || task.SearchType11 == SearchQueryType.SearchCloudCompany)
+                        else if (task.SearchType11 == SearchQueryType.FirstSearch || task.SearchType11 == SearchQueryType.SearchCloudCompany || task.SearchType11 == SearchQueryType.AddSearch)
                         {
                             // Company name search, page task.currentpage, 20 per page. The result
                             // is shown only if the cloud tab is still visible when the reply

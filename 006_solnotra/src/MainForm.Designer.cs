@@ -289,6 +289,7 @@ namespace solnotra
             this.textBoxsearch.MouseClick += new System.Windows.Forms.MouseEventHandler(this.textBoxsearch_MouseClick);
             this.textBoxsearch.MouseEnter += new System.EventHandler(this.textBoxsearch_MouseEnter);
             this.textBoxsearch.MouseLeave += new System.EventHandler(this.textBoxsearch_MouseLeave);
+            this.textBoxsearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBoxsearch_KeyDown);
             // 
             // chatListBox1
             // 

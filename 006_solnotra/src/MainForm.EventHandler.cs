@@ -737,6 +737,20 @@ namespace solnotra
         }
 
         /// <summary>
+        /// 云企业搜索：回车后按名称查询第一页，滚动到底时再查下一页(ClickVScroll)
+        /// </summary>
+        private void textBoxsearch_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && SelectedIndex == panelleft.Controls.IndexOf(pictureBoxchangyong)
+                && NavigationIndex == panelnavigation.Controls.IndexOf(labelcloud)
+                && !string.IsNullOrEmpty(textBoxsearch.Text) && textBoxsearch.Text.Contains("搜索企业") == false)
+            {
+                currentpage = 1;
+                Task.Enqueue(new QueryPara("", currentpage, "", textBoxsearch.Text, SearchQueryType.FirstSearch));
+            }
+        }
+
+        /// <summary>
         /// 鼠标指针样式
         /// </summary>
         private void textBoxsearch_MouseEnter(object sender, EventArgs e)
