@@ -531,5 +531,34 @@ namespace SOLNOTRA.Tests
             Assert.Equal(23, list.Items.Count);
             Assert.Equal(2, (int)asked["/webPP/api/pubAct/FindByName"]["page"]);
         }
+
+        [Fact]
+        public void NearbyAndGuessYouLikeListTheCompaniesFound()
+        {
+            MainForm m = form;
+            // The place kept in the settings.
+            Func.AutoLoginPara1.Lat = 29.61;
+            Func.AutoLoginPara1.Lng = 106.50;
+            Reply("/webPP/api/pubAct/getNearbyPubAct", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"pubActId\":\"200001\",\"pubActName\":\"示例科技\",\"addr\":\"重庆\"}]}}");
+            Reply("/webPP/api/cloud/provider/QueryProviderByTypeNameInterface", "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                "{\"pubActId\":\"200002\",\"pubActName\":\"示例机械\"},{\"pubActId\":\"200003\",\"pubActName\":\"示例电子\"}]}}");
+
+            foreach (string menu in new[] { "附近云企业", "猜你喜欢" })
+            {
+                ClickItemEventArgs open = Item(ClickType.产品或地区或行业选择表头, "", menu);
+                open.parentid = "0";
+                Call(m, "ClickItem", null, open);
+            }
+            NearCloudOrGuessInterset nearby = (NearCloudOrGuessInterset)MainForm.RightPanelForm[MainForm.PanelName.NearBy];
+            NearCloudOrGuessInterset guess = (NearCloudOrGuessInterset)MainForm.RightPanelForm[MainForm.PanelName.Interest];
+            ChatListBox near = (ChatListBox)Get(nearby, "chatListBox1");
+            ChatListBox like = (ChatListBox)Get(guess, "chatListBox1");
+            WaitFor(() => near.Items.Count == 1 && like.Items.Count == 2);
+
+            Assert.Equal("200001", near.Items[0].ID);
+            Assert.Equal(new[] { "200002", "200003" }, like.Items.Cast<ChatListItem>().Select(i => i.ID));
+            Assert.Equal(29.61, (double)asked["/webPP/api/pubAct/getNearbyPubAct"]["lat"]);
+            Assert.Equal("1", (string)asked["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"]["type"]);
+        }
     }
 }
