@@ -560,5 +560,23 @@ namespace SOLNOTRA.Tests
             Assert.Equal(29.61, (double)asked["/webPP/api/pubAct/getNearbyPubAct"]["lat"]);
             Assert.Equal("1", (string)asked["/webPP/api/cloud/provider/QueryProviderByTypeNameInterface"]["type"]);
         }
+
+        [Fact]
+        public void OpeningAnApprovalMarksItsNoticeRead()
+        {
+            const string msgId = "2026-12-13 09:30:00.000";
+            stored = () => XmlHelper4.AddNewRecordToLatset(Func.LatestNews, Func.database, new XmlHelper4.LatestRecord("2", "200001", "示例科技", "0", "企业智能机器人",
+                "[审批0;请假申请;张伟;2026-12-13;88;0;1]", "", "", msgId));
+            MainForm m = form;
+            Assert.Equal(1, Rows("select * from " + Func.LatestNews + " where MsgId='" + msgId + "' and Record like '[审批0;%'"));
+
+            // The robot chat hands on the approval it opened, its record now "[审批3...".
+            Call(m, "HandelClickMore", null, new About.ClickMoreItemEventArgs(About.ClickMoreType.OpenExamApproveDetail)
+            {
+                companyid = "200001", robotid = "0", time = msgId, submitcontent = "[审批3;请假申请;张伟;2026-12-13;88;0;1]"
+            });
+
+            Assert.Equal(1, Rows("select * from " + Func.LatestNews + " where MsgId='" + msgId + "' and Record like '[审批3;%'"));
+        }
     }
 }
