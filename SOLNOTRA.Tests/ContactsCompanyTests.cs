@@ -63,7 +63,8 @@ namespace SOLNOTRA.Tests
                 WaitFor(() => false, 1);
                 main.Dispose();
             }
-            http.Stop();
+            // The HTTP listener stays: the window's address-book chain asks again at once on an empty
+            // reply (MainForm.11.cs:44), so a refused connection would keep it asking for the rest of the run.
             rpc.Stop();
         }
 
