@@ -531,6 +531,11 @@ namespace SOLNOTRA.Tests
             WaitFor(() => list.Items.Count == 23);
             Assert.Equal(23, list.Items.Count);
             Assert.Equal(2, (int)asked["/webPP/api/pubAct/FindByName"]["page"]);
+
+            // Back on the "常用" sub-tab the common companies are listed again.
+            Call(m, "labelcommonly_MouseClick", Get(m, "labelcommonly"), LeftClick);
+            WaitFor(() => list.Items.Count == 1);
+            Assert.Equal("200001", list.Items[0].ID);
         }
 
         [Fact]
