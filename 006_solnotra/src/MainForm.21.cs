@@ -515,7 +515,7 @@ namespace solnotra
                 }
                 else if (keys[0] == "QueryPersonHistoryFormHistory")
                 {
-                    UpdateHistoryUI(false, keys[1] == ((int)HistoryMessage.TypeEnum.Group).ToString(), keys[2], "", records);
+                    UpdateHistoryUI(false, keys[1] == ((int)HistoryMessage.TypeEnum.Group).ToString(), "", keys[2], records);
                 }
                 else if (keys[0] == "QueryRobotHistoryFormHistory")
                 {

@@ -408,9 +408,9 @@ namespace SolnotraServer
                 q = Store.Messages.Where(x => (int)x["msgType"] == 0 && ((S(x, "sender") == myId && S(x, "recver") == id2) || (S(x, "sender") == id2 && S(x, "recver") == myId)));
             }
             // lastMsgId is the time of the client's first shown message in ms from 1970-01-01 08:00, plus 1: the page
-            // holds the messages before it, newest first (the first being that shown message itself)
+            // holds the newest messages before it, oldest first (the last being that shown message itself)
             var list = q.Where(x => lastMsgId == 0 || (DateTime.Parse(S(x, "msgId")) - new DateTime(1970, 1, 1, 8, 0, 0)).TotalMilliseconds < lastMsgId).OrderByDescending(x => (long)x["id"]).ToList();
-            return Store.Ok(new JObject { ["list"] = new JArray(list.Take(pageSize)), ["total"] = list.Count, ["hasMore"] = list.Count > pageSize });
+            return Store.Ok(new JObject { ["list"] = new JArray(list.Take(pageSize).Reverse()), ["total"] = list.Count, ["hasMore"] = list.Count > pageSize });
         }
 
         // A question put to a company robot: kept for the history, and answered from the company's robot questions.

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using solnotra.Tool;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    // The chat panels' jobs (history, settings, group card and notice, remote desktop, company robot)
+    // through MainForm on a fresh user folder, with Service talking to a socket server on a free port
+    // that keeps every request and answers it as the server stand-in does (replies set by the request's
+    // tag up to its first ':' or '|', or by its method; a null reply leaves the request unanswered).
+    public class ChatPanelsTests : IDisposable
+    {
+        private readonly List<JObject> requests = new List<JObject>();
+        private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
+        private readonly TcpListener listener;
+        private MainForm form;
+
+        public ChatPanelsTests()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    using (TcpClient c = listener.AcceptTcpClient())
+                    {
+                        NetworkStream s = c.GetStream();
+                        StreamWriter w = new StreamWriter(s, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
+                        StreamReader r = new StreamReader(s, Encoding.UTF8);
+                        w.WriteLine("{\"kind\":\"connected\"}");
+                        w.WriteLine("{\"kind\":\"authed\"}");
+                        string line;
+                        while ((line = r.ReadLine()) != null)
+                        {
+                            JObject req = JObject.Parse(line);
+                            string reply;
+                            lock (requests)
+                            {
+                                requests.Add(req);
+                                if (!replies.TryGetValue(((string)req["tag"]).Split(':', '|')[0], out reply) && !replies.TryGetValue((string)req["method"], out reply)) reply = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{}}";
+                            }
+                            if (reply == null) continue;
+                            w.WriteLine(new JObject { ["kind"] = "ack", ["tag"] = req["tag"], ["body"] = reply }.ToString(Newtonsoft.Json.Formatting.None));
+                        }
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        }
+
+        public void Dispose()
+        {
+            if (form != null) form.Dispose();
+            listener.Stop();
+        }
+
+        private MainForm OpenMainForm()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h17chat_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.name = "我";
+            Func.PersonInfo.token = "tok";
+            Func.SOLNOTRAExePath = folder;
+            Func.database = null;
+            Func.Mylistitem = new Func.CloudSearch();
+            Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
+            var tables = new Dictionary<string, string>
+            {
+                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
+                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
+                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
+                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
+            };
+            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
+            form = new MainForm();
+            form.Show();
+            WaitFor(() => false, 1);
+            return form;
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        // The number of items a chat or history list shows.
+        private static int ItemCount(object list)
+        {
+            object items = list.GetType().GetProperty("Items").GetValue(list);
+            return (int)items.GetType().GetProperty("Count").GetValue(items);
+        }
+
+        private static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+
+        // The count-th request of that method, once Service has sent it.
+        private JObject Sent(string method, int count = 1)
+        {
+            JObject got = null;
+            WaitFor(() => { lock (requests) { got = requests.Where(r => (string)r["method"] == method).Skip(count - 1).FirstOrDefault(); } return got != null; });
+            Assert.NotNull(got);
+            return got;
+        }
+
+        private static JObject Body(JObject request)
+        {
+            return JObject.Parse((string)request["body"]);
+        }
+
+        // Opens the chat with a friend (or group) as a click in the chat list does, and hands back the chat panel.
+        private FriendChat OpenChat(string id, string name, bool isqun)
+        {
+            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.FriendChat, "", "", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), "", id, name, false);
+            args.IsQun = isqun;
+            Call(form, "HandelClickMore", form, args);
+            _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs click = new _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs { Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.我的好友, RobotID = id, RobotName = name };
+            click.EnterInfo.RobotID = id;
+            Call(form, "ClickItem", null, click);
+            FriendChat chat = (FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat];
+            WaitFor(() => false, 1);
+            return chat;
+        }
+
+        private static string Message(string msgId, string sender, string recver, string content)
+        {
+            return "{\"id\":\"1\",\"msgId\":\"" + msgId + "\",\"msgType\":\"0\",\"sender\":\"" + sender + "\",\"recver\":\"" + recver + "\",\"name\":\"李四\",\"content\":\"" + content + "\"}";
+        }
+
+        [Fact]
+        public void HistoryPanelAsksTheServerForThePageAndShowsIt()
+        {
+            replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" +
+                Message("2026-12-13 10:00:00.000", "100001", "100020", "第一条") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", "第二条") + "],\"total\":2}}";
+            replies["GetPersonHistoryFromChat"] = null;
+            OpenMainForm();
+            FriendChat chat = OpenChat("100020", "李四", false);
+
+            Call(chat, "pictureBoxHistorylInfor_MouseUp", null, Left);
+
+            JObject body = Body(Sent("MessageApp.getHistory", 2));
+            Assert.Equal(Func.GetWeiDuPagesize + 1, (int)body["pageSize"]);
+            Assert.Equal(100020, (int)body["id2"]);
+            Assert.Equal(0, (int)body["type"]);
+            HistoryMessageForm history = (HistoryMessageForm)Field(form, "history");
+            WaitFor(() => ItemCount(Field(history, "histortMessage1")) == 2);
+            Assert.Equal(2, ItemCount(Field(history, "histortMessage1")));
+        }
+    
+        [Fact]
+        public void OpeningAChatFetchesItsLatestMessagesThenOlderOnesBeforeTheFirstShown()
+        {
+            replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" +
+                string.Join(",", Enumerable.Range(0, 21).Select(i => Message("2026-12-13 10:00:" + i.ToString("00") + ".000", "100020", "100001", "第" + i + "条"))) + "],\"total\":30}}";
+            OpenMainForm();
+            FriendChat chat = OpenChat("100020", "李四", false);
+
+            JObject body = Body(Sent("MessageApp.getHistory"));
+            Assert.Equal(100020, (int)body["id2"]);
+            Assert.Equal(0L, (long)body["lastMsgId"]);
+            WaitFor(() => ItemCount(Field(chat, "_ChatPanel1")) >= 21);
+            int shown = ItemCount(Field(chat, "_ChatPanel1"));
+            Assert.True(shown >= 21);
+            lock (requests)
+            {
+                replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" +
+                    string.Join(",", Enumerable.Range(55, 5).Select(i => Message("2026-12-13 09:59:" + i + ".000", "100001", "100020", "早" + i))) + "," +
+                    Message("2026-12-13 10:00:00.000", "100020", "100001", "第0条") + "],\"total\":6}}";
+            }
+
+            chat.GetLocalHistory();
+
+            body = Body(Sent("MessageApp.getHistory", 2));
+            Assert.Equal((long)(new DateTime(2026, 12, 13, 10, 0, 0) - new DateTime(1970, 1, 1, 8, 0, 0)).TotalMilliseconds + 1, (long)body["lastMsgId"]);
+            WaitFor(() => ItemCount(Field(chat, "_ChatPanel1")) >= shown + 5);
+            Assert.True(ItemCount(Field(chat, "_ChatPanel1")) >= shown + 5);
+        }
+    }
+}
