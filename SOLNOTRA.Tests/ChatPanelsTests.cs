@@ -62,13 +62,50 @@ namespace SOLNOTRA.Tests
             Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
         }
 
+        // An HTTP server on a free port of 127.0.0.1 for Func.Search: answers each path from httpReplies
+        // and keeps the request bodies it got.
+        private readonly Dictionary<string, string> httpReplies = new Dictionary<string, string>();
+        private readonly Dictionary<string, JObject> httpRequests = new Dictionary<string, JObject>();
+        private HttpListener http;
+
+        private string ServeHttp()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = http.GetContext(); } catch { return; }
+                    string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    string path = c.Request.Url.AbsolutePath, reply;
+                    lock (httpRequests)
+                    {
+                        httpRequests[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject();
+                        if (!httpReplies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
+                    }
+                    byte[] b = Encoding.UTF8.GetBytes(reply);
+                    c.Response.OutputStream.Write(b, 0, b.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + port;
+        }
+
         public void Dispose()
         {
+            if (http != null) http.Stop();
             if (form != null) form.Dispose();
             listener.Stop();
         }
 
-        private MainForm OpenMainForm()
+        private MainForm OpenMainForm(string search = "http://127.0.0.1:1")
         {
             string folder = Path.Combine(Path.GetTempPath(), "h17chat_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -79,7 +116,7 @@ namespace SOLNOTRA.Tests
             Func.SOLNOTRAExePath = folder;
             Func.database = null;
             Func.Mylistitem = new Func.CloudSearch();
-            Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
+            Func.Search = Func.Chat = Func.AddUrl = search;
             var tables = new Dictionary<string, string>
             {
                 { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
@@ -204,6 +241,58 @@ namespace SOLNOTRA.Tests
             Assert.Equal((long)(new DateTime(2026, 12, 13, 10, 0, 0) - new DateTime(1970, 1, 1, 8, 0, 0)).TotalMilliseconds + 1, (long)body["lastMsgId"]);
             WaitFor(() => ItemCount(Field(chat, "_ChatPanel1")) >= shown + 5);
             Assert.True(ItemCount(Field(chat, "_ChatPanel1")) >= shown + 5);
+        }
+    
+        [Fact]
+        public void ChatSettingsShowTheFriendsSettingsAndEachSwitchSetsItOnTheServer()
+        {
+            httpReplies["/memberProxy/zb/api/friend/getMemberConfig"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"notdisturb\":\"0\",\"top\":\"0\",\"showphone\":\"1\",\"showppid\":\"0\"}]}}";
+            OpenMainForm(ServeHttp());
+            FriendChat chat = OpenChat("100020", "李四", false);
+
+            Call(chat, "pictureBoxshezhi_MouseUp", null, Left);
+            ChatSetForm set = null;
+            WaitFor(() => (set = (ChatSetForm)Field(form, "ChatSetForm")) != null);
+            Assert.Equal("100020", (string)httpRequests["/memberProxy/zb/api/friend/getMemberConfig"]["friId"]);
+            List<CheckBox> boxes = set.Controls.OfType<CheckBox>().ToList();
+            Assert.Equal(new[] { false, false, true, false }, boxes.Select(b => b.Checked));
+
+            boxes[0].Checked = true;
+            JObject body = Body(Sent("FriendsEditApp.friendSet"));
+            Assert.Equal("100020", (string)body["friId"]);
+            Assert.Equal("1", (string)body["notDisturb"]);
+            XmlHelper.CommonlyFriend friend = ((List<XmlHelper.CommonlyFriend>)Field(form, "CommonlyFriend")).First(f => f.id == "100020");
+            WaitFor(() => friend.NotDisturb);
+            Assert.True(friend.NotDisturb);
+
+            boxes[2].Checked = false;
+            body = Body(Sent("FriendsEditApp.friendSet", 2));
+            Assert.Equal("0", (string)body["showPhone"]);
+        }
+    
+        [Fact]
+        public void MultiPersonChatCreatesAGroupOfTheChosenFriendsWithThisChatsTwo()
+        {
+            httpReplies["/memberProxy/zb/api/friend/getMyContacts"] = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                "{\"memId\":\"100020\",\"name\":\"李四\",\"isFriend\":\"1\"},{\"memId\":\"100030\",\"name\":\"王五\",\"isFriend\":\"1\"}]}}";
+            OpenMainForm(ServeHttp());
+            FriendChat chat = OpenChat("100020", "李四", false);
+
+            Call(chat, "pictureBoxduoren_MouseUp", null, Left);
+            BuildGroup build = (BuildGroup)Field(form, "controlQun");
+            // The picker's Load stops at user32 FindWindow under Mono before its window handle is
+            // made, so the friends' query callback can't Invoke: once the friends are in, the
+            // test shows them as that callback does.
+            FieldInfo loaded = typeof(BuildGroup).GetField("GetMyFriendFlag", BindingFlags.Static | BindingFlags.NonPublic);
+            WaitFor(() => (int)loaded.GetValue(null) == 2 && ((List<Func.MyFriendInfo>)Field(build, "MyFriendInfoList")).Count == 2);
+            Call(build, "ShowMyFriendInfo");
+            Assert.True(((Dictionary<string, bool>)Field(build, "CurrentItemId")).ContainsKey("100030"));
+            Call(build, "ClickItem", null, new _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs { Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.FullCheck });
+            Call(build, "panelsend_MouseUp", null, Left);
+
+            JObject body = Body(Sent("GroupApp.addGroupMember"));
+            Assert.Equal("0", (string)body["groupId"]);
+            Assert.Equal("100030|100001|100020", (string)body["friIds"]);
         }
     }
 }

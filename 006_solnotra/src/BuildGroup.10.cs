@@ -331,6 +331,7 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     }
 
                         GetMyFriendFlag = 2; 
+                        strResult = str2;
                     }
 
                     if (task.QueryType11 == QueryType.GetDepartmentPersonDropDown)
