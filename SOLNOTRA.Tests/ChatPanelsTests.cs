@@ -294,5 +294,58 @@ namespace SOLNOTRA.Tests
             Assert.Equal("0", (string)body["groupId"]);
             Assert.Equal("100030|100001|100020", (string)body["friIds"]);
         }
+    
+        // Opens the group card of group 300001 (owner 100001, members 100020 and 100030) from its chat.
+        private GroupDetailRight OpenGroupCard(FriendChat chat)
+        {
+            httpReplies["/memberProxy/zb/api/friend/myGroupFriends/300001/100001"] = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                "{\"memId\":\"100001\",\"name\":\"我\",\"isCreateMem\":\"1\"},{\"memId\":\"100020\",\"name\":\"李四\"},{\"memId\":\"100030\",\"name\":\"王五\"}]}}";
+            httpReplies["/memberProxy/zb/api/friend/getGroupConfig"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"gid\":\"300001\",\"gname\":\"示例群\",\"type\":\"0\",\"notdisturb\":\"0\",\"top\":\"0\"}]}}";
+            Call(chat, "pictureBoxqunxiangqing_MouseUp", null, Left);
+            GroupDetailRight card = null;
+            WaitFor(() => (card = (GroupDetailRight)Field(form, "GroupInfo")) != null && card.Visible);
+            Assert.NotNull(card);
+            return card;
+        }
+
+        [Fact]
+        public void GroupCardRenamesTheGroupAndSetsMyNicknameInIt()
+        {
+            OpenMainForm(ServeHttp());
+            GroupDetailRight card = OpenGroupCard(OpenChat("300001", "示例群", true));
+
+            ((TextBox)Field(card, "textBoxxiugaiqun")).Text = "新群名";
+            Call(card, "pictureBoxxiugaiqun_MouseUp", null, Left);
+            JObject body = Body(Sent("GroupApp.groupSetting"));
+            Assert.Equal("300001", (string)body["groupId"]);
+            Assert.Equal("name", (string)body["key"]);
+            Assert.Equal("新群名", (string)body["value"]);
+
+            ((TextBox)Field(card, "textBoxxiugainickname")).Text = "老王";
+            Call(card, "pictureBoxxiunickname_MouseUp", null, Left);
+            body = Body(Sent("FriendsEditApp.editNoteName"));
+            Assert.Equal("1", (string)body["type"]);
+            Assert.Equal("300001", (string)body["groupId"]);
+            Assert.Equal("老王", (string)body["name"]);
+        }
+
+        [Fact]
+        public void GroupCardRemovesAMemberAndLeavesTheGroupOnceConfirmed()
+        {
+            OpenMainForm(ServeHttp());
+            GroupDetailRight card = OpenGroupCard(OpenChat("300001", "示例群", true));
+
+            CommonTiShiKuang confirm = new CommonTiShiKuang("确定删除该群成员吗?", CommonTiShiKuang.TishiType.DeleteMemFromGroup, "300001", "100030");
+            confirm.ClickSend += (s, e) => Call(form, "HandelClickMore", s, e);
+            Call(confirm, "labelok_MouseUp", null, Left);
+            JObject body = Body(Sent("GroupApp.groupMemberEdit"));
+            Assert.Equal("300001", (string)body["groupId"]);
+            Assert.Equal("100030", (string)body["delMemIds"]);
+
+            confirm = new CommonTiShiKuang("确定退出该群聊吗?", CommonTiShiKuang.TishiType.ExitGroup, "300001", Func.PersonInfo.memId);
+            confirm.ClickSend += (s, e) => Call(form, "HandelClickMore", s, e);
+            Call(confirm, "labelok_MouseUp", null, Left);
+            Assert.Equal("300001", (string)Body(Sent("GroupApp.existGroup2"))["groupId"]);
+        }
     }
 }
