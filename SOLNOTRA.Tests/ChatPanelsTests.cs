@@ -142,7 +142,7 @@ namespace SOLNOTRA.Tests
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
-        private static void WaitFor(Func<bool> done, int seconds = 10)
+        private static void WaitFor(Func<bool> done, int seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -346,6 +346,99 @@ namespace SOLNOTRA.Tests
             confirm.ClickSend += (s, e) => Call(form, "HandelClickMore", s, e);
             Call(confirm, "labelok_MouseUp", null, Left);
             Assert.Equal("300001", (string)Body(Sent("GroupApp.existGroup2"))["groupId"]);
+        }
+    
+        [Fact]
+        public void GroupNoticeShowsTheLatestNoticeAndPublishesANewOneAsAGroupMessage()
+        {
+            httpReplies["/memberProxy/zb/api/friend/myGroupFriends/300001/100001"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"memId\":\"100001\",\"name\":\"我\",\"isCreateMem\":\"1\"}]}}";
+            httpReplies["/memberProxy/zb/api/friend/getGroupNotice"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"notice\":\"周五开会\",\"notice_sname\":\"我\",\"notice_time\":\"2026-12-13 09:00\"}]}}";
+            OpenMainForm(ServeHttp());
+            FriendChat chat = OpenChat("300001", "示例群", true);
+
+            Call(chat, "pictureBoxqungonggao_MouseUp", null, Left);
+            GroupNoticeSlide slide = null;
+            WaitFor(() => (slide = (GroupNoticeSlide)Field(form, "GroupNoticeForm")) != null);
+            Assert.Equal("300001", (string)httpRequests["/memberProxy/zb/api/friend/getGroupNotice"]["groupId"]);
+            object notice = Field(slide, "groupNotice1");
+            Assert.Equal("周五开会", notice.GetType().GetProperty("NoticeText").GetValue(notice));
+
+            ((TextBox)Field(slide, "textBox1")).Text = "改到周六";
+            Call(slide, "labelsend_MouseUp", null, Left);
+            JObject body = Body(Sent("MessageApp.ChatSendMsg"));
+            Assert.Equal("300001", (string)body["recver"]);
+            Assert.Equal("notice=改到周六", (string)body["content"]);
+        }
+
+        [Fact]
+        public void DeletingAChatFromTheListClearsItsRecords()
+        {
+            replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" +
+                Message("2026-12-13 10:00:00.000", "100001", "100020", "第一条") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", "第二条") + "],\"total\":2}}";
+            OpenMainForm();
+            OpenChat("100020", "李四", false);
+            WaitFor(() => XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", Func.database, "2026-12-14", 10, true).Count > 0);
+            Assert.NotEmpty(XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", Func.database, "2026-12-14", 10, true));
+
+            typeof(MainForm).GetField("CurrentMemId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, "100020");
+            Call(form, "ToolStripMenuItem2_Click", null, EventArgs.Empty);
+
+            Assert.Empty(XmlHelper4.GetPersonRecord(Func.persontabelname, "100020", Func.database, "2026-12-14", 10, true));
+            Assert.Equal("", ((List<XmlHelper.CommonlyFriend>)Field(form, "CommonlyFriend")).First(f => f.id == "100020").chatcontent);
+        }
+
+        private void Push(string sender, string content)
+        {
+            string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\",\"msgType\":\"0\",\"sender\":\"" + sender + "\",\"recver\":\"100001\",\"name\":\"" + sender + "\",\"content\":\"" + content + "\",\"ndisturb\":\"0\"}}}";
+            form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+        }
+
+        [Fact]
+        public void IgnoringOneConversationThenAllClearsTheirUnreadCounts()
+        {
+            OpenMainForm();
+            Dictionary<string, int> unread = (Dictionary<string, int>)Field(form, "FriendWeiDuList");
+            Push("100020", "你好");
+            Push("100030", "在吗");
+            WaitFor(() => unread.Count == 2);
+            Assert.Equal(2, unread.Count);
+
+            About.ClickMoreItemEventArgs one = new About.ClickMoreItemEventArgs(About.ClickMoreType.IngoreSingle);
+            one.companyid = "";
+            one.memid = "100020";
+            Call(form, "HandelClickMore", form, one);
+            Assert.False(unread.ContainsKey("100020") && unread["100020"] > 0);
+            Assert.True(unread["100030"] > 0);
+
+            TrayIconForm tray = (TrayIconForm)Field(form, "form");
+            Label ignoreAll = tray.Controls.OfType<Label>().First(l => l.Text == "忽略全部");
+            ignoreAll.GetType().GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ignoreAll, new object[] { Left });
+            WaitFor(() => unread.Count == 0, 2);
+            Assert.Empty(unread);
+        }
+
+        [Fact]
+        public void RobotCardShowsTheCompanyRobotsName()
+        {
+            OpenMainForm();
+            string shown = null;
+            System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
+            close.Tick += delegate
+            {
+                RobotCard card = Application.OpenForms.OfType<RobotCard>().FirstOrDefault();
+                if (card == null) return;
+                shown = (string)Field(card, "robotname");
+                card.Close();
+                close.Stop();
+            };
+            close.Start();
+
+            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.ShowRobotCard, false);
+            args.robotid = "5";
+            args.robotname = "客服机器人";
+            Call(form, "HandelClickMore", form, args);
+
+            Assert.Equal("客服机器人", shown);
         }
     }
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace solnotra
 {
     /// <summary>
-    /// 托盘消息窗口：托盘图标闪烁时列出有未读消息的好友、群和企业机器人，点击一项进入该聊天
+    /// 托盘消息窗口：托盘图标闪烁时列出有未读消息的好友、群和企业机器人，点击一项进入该聊天，"忽略全部"清除全部未读
     /// </summary>
     public class TrayIconForm : CCWin.SkinMain
     {
@@ -58,8 +58,22 @@ namespace solnotra
             listBoxItems.Dock = DockStyle.Fill;
             listBoxItems.BorderStyle = BorderStyle.None;
             listBoxItems.MouseClick += new MouseEventHandler(listBoxItems_MouseClick);
+            Label labelignore = new Label();
+            labelignore.Text = "忽略全部";
+            labelignore.Dock = DockStyle.Bottom;
+            labelignore.TextAlign = ContentAlignment.MiddleRight;
+            labelignore.Cursor = Cursors.Hand;
+            labelignore.MouseClick += new MouseEventHandler(delegate
+            {
+                this.Hide();
+                if (ClickSend != null)
+                {
+                    ClickSend(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.IngoreAll));
+                }
+            });
             this.Controls.Add(listBoxItems);
             this.Controls.Add(labeltitle);
+            this.Controls.Add(labelignore);
         }
 
         /// <summary>
