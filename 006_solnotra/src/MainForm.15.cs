@@ -1981,6 +1981,7 @@ namespace solnotra
                                 splitContainer1.Panel2.Controls.Clear();
                                 splitContainer1.Panel2.Controls.Add(RightPanelForm[PanelName.FriendChat]);
                             }
+                            LastChoice.SelectedMemid = e.personinfo.memId;
                          
                             #endregion
                         }
