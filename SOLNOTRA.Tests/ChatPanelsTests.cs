@@ -252,7 +252,7 @@ namespace SOLNOTRA.Tests
 
             Call(chat, "pictureBoxshezhi_MouseUp", null, Left);
             ChatSetForm set = null;
-            WaitFor(() => (set = (ChatSetForm)Field(form, "ChatSetForm")) != null);
+            WaitFor(() => (set = (ChatSetForm)Field(form, "ChatSetForm")) != null && set.Visible);
             Assert.Equal("100020", (string)httpRequests["/memberProxy/zb/api/friend/getMemberConfig"]["friId"]);
             List<CheckBox> boxes = set.Controls.OfType<CheckBox>().ToList();
             Assert.Equal(new[] { false, false, true, false }, boxes.Select(b => b.Checked));
@@ -358,7 +358,7 @@ namespace SOLNOTRA.Tests
 
             Call(chat, "pictureBoxqungonggao_MouseUp", null, Left);
             GroupNoticeSlide slide = null;
-            WaitFor(() => (slide = (GroupNoticeSlide)Field(form, "GroupNoticeForm")) != null);
+            WaitFor(() => (slide = (GroupNoticeSlide)Field(form, "GroupNoticeForm")) != null && slide.Visible);
             Assert.Equal("300001", (string)httpRequests["/memberProxy/zb/api/friend/getGroupNotice"]["groupId"]);
             object notice = Field(slide, "groupNotice1");
             Assert.Equal("周五开会", notice.GetType().GetProperty("NoticeText").GetValue(notice));
@@ -439,6 +439,52 @@ namespace SOLNOTRA.Tests
             Call(form, "HandelClickMore", form, args);
 
             Assert.Equal("客服机器人", shown);
+        }
+    
+        // The remote-desktop message last sent to 100020: "remote=" + {memid, type}.
+        private string RemoteSent(int count)
+        {
+            JObject body = Body(Sent("MessageApp.ChatSendMsg", count));
+            Assert.Equal("100020", (string)body["recver"]);
+            Assert.StartsWith("remote=", (string)body["content"]);
+            JObject remote = JObject.Parse(((string)body["content"]).Substring("remote=".Length));
+            Assert.Equal("100001", (string)remote["memid"]);
+            return (string)remote["type"];
+        }
+
+        [Fact]
+        public void RemoteDesktopRequestCancelAcceptDisconnectAndDenyGoToTheFriendAsRemoteMessages()
+        {
+            OpenMainForm();
+            FriendChat chat = OpenChat("100020", "李四", false);
+            // The friend is signed in to the remote-desktop service (the OMCS stand-in keeps who is online in this process).
+            OMCS.Passive.MultimediaManager friend = new OMCS.Passive.MultimediaManager();
+            friend.Initialize("100020", "", "127.0.0.1", 1);
+            try
+            {
+                Call(chat, "OpenRemote", null, true);
+                Assert.Equal("0", RemoteSent(1));
+                Call(chat, "labelcancel_MouseUp", null, Left);
+                Assert.Equal("2", RemoteSent(2));
+
+                // Asked again, accepted: the controlling side opens the remote-desktop window; disconnect ends it; then a refusal.
+                Call(chat, "OpenRemote", null, true);
+                Assert.Equal("0", RemoteSent(3));
+                Call(chat, "labelaccept_MouseUp", null, Left);
+                Assert.Equal("3", RemoteSent(4));
+                Assert.True(Func.remoteform != null && Func.remoteform.Visible);
+                Call(chat, "labeldisconnect_MouseUp", null, Left);
+                Assert.Equal("5", RemoteSent(5));
+                Call(chat, "labeldeny_MouseUp", null, Left);
+                WaitFor(() => false, 1);
+                lock (requests) Assert.Equal("4", (string)JObject.Parse(((string)Body(requests.Last())["content"]).Substring("remote=".Length))["type"]);
+            }
+            finally
+            {
+                friend.Dispose();
+                if (Func.remoteform != null) Func.remoteform.Dispose();
+                Func.RemoteID = "";
+            }
         }
     }
 }

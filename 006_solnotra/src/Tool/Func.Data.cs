@@ -651,12 +651,12 @@ namespace solnotra
         /// </summary>
         public class RemoteRequestPara
         {
-            public string memId = "";
+            public string memid = "";
             public string type = "";
 
             public RemoteRequestPara(string memId1, string type1)
             {
-                memId = memId1;
+                memid = memId1;
                 type = type1;
             }
         }
