@@ -33,9 +33,27 @@ namespace SOLNOTRA.Tests
             listener.Start();
             new Thread(() =>
             {
+                while (true)
+                {
+                    TcpClient accepted;
+                    try { accepted = listener.AcceptTcpClient(); } catch (Exception) { return; }
+                    new Thread(() => Answer(accepted)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+            Connect();
+        }
+
+        // Service to this test's server (again: a window of an earlier test may have sent it elsewhere).
+        private void Connect()
+        {
+            Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        }
+
+        private void Answer(TcpClient accepted)
+        {
                 try
                 {
-                    using (TcpClient c = listener.AcceptTcpClient())
+                    using (TcpClient c = accepted)
                     {
                         NetworkStream s = c.GetStream();
                         StreamWriter w = new StreamWriter(s, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
@@ -58,8 +76,6 @@ namespace SOLNOTRA.Tests
                     }
                 }
                 catch (Exception) { }
-            }) { IsBackground = true }.Start();
-            Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
         }
 
         // An HTTP server on a free port of 127.0.0.1 for Func.Search: answers each path from httpReplies
@@ -101,6 +117,12 @@ namespace SOLNOTRA.Tests
         public void Dispose()
         {
             if (http != null) http.Stop();
+            // The chat's history-reply timer outlives the window: left running, an unanswered query
+            // would raise TcpDisconnect, and the reconnect would take Service off the next test's server.
+            if (form != null && MainForm.RightPanelForm != null && MainForm.RightPanelForm.ContainsKey(MainForm.PanelName.FriendChat))
+            {
+                ((System.Timers.Timer)Field(MainForm.RightPanelForm[MainForm.PanelName.FriendChat], "timer2")).Stop();
+            }
             if (form != null) form.Dispose();
             listener.Stop();
         }
@@ -186,6 +208,7 @@ namespace SOLNOTRA.Tests
             Call(form, "ClickItem", null, click);
             FriendChat chat = (FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat];
             WaitFor(() => false, 1);
+            Connect();
             return chat;
         }
 
