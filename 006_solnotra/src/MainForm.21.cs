@@ -617,6 +617,8 @@ namespace solnotra
                 case PanelName.FriendChat:
                     FriendChat friendchat = new FriendChat("", "", "", false, "", false, "");
                     friendchat.ClickSend += HandelClickMore;
+                    // 收到的消息等按这个名字判断右侧打开的是好友聊天
+                    friendchat.Name = "好友聊天窗口";
                     control = friendchat;
                     break;
                 case PanelName.MyFriend:

@@ -22,7 +22,7 @@ namespace solnotra
         #region 消息内容
         /// <summary>
         /// 拆分好友和群消息的内容：列表中显示的文字、聊天中显示的文字、需要下载的内容。
-        /// 内容格式：img=文件名,文件名,宽,高；recordFile=文件名,秒数；File=文件名,NFile=地址,Size=..,Type=..,Image=..；
+        /// 内容格式：img=文件名,文件名,宽,高；recordFile=文件名,秒数；File=文件名,NFile=地址,Size=..,Type=File或Folder,Image=..（视频的封面）；
         /// card={id,name,avatar}；link={...}；notice=公告；其他为文本
         /// </summary>
         private FriendChat.NewMessageType MessagePersonConvertSub(string content, out string commonlycontent, out string contmsg, out QueryTcpParaType gettype, out string fileurl, out string filename, out string downfilename, out int soundtime, string msgId, out bool isimage, out Image image)
@@ -90,14 +90,17 @@ namespace solnotra
                 filename = file.ContainsKey("File") ? file["File"] : "";
                 fileurl = file.ContainsKey("NFile") ? file["NFile"] : "";
                 commonlycontent = "[文件]" + filename;
-                contmsg = content;
+                string filetype = file.ContainsKey("Type") && file["Type"] == "Folder" ? _ChatPanel.ResourceTool.FileType.wjj.ToString() : Func.JudgeFileType(filename).ToString();
+                string cover = file.ContainsKey("Image") ? file["Image"] : "";
+                // 记录与发出的文件（FriendChat.SendFile）一样为 "[文件" + RecordFileInfo 的 json + "]"，下载时按它取服务器上的文件
+                contmsg = "[文件" + JsonConvert.SerializeObject(new _ChatPanel.ResourceTool.RecordFileInfo(filename, fileurl, file.ContainsKey("Size") ? file["Size"] : "", filetype, cover, "0", "", "0", "", "", "")) + "]";
                 type = FriendChat.NewMessageType.AddFile;
-                if (file.ContainsKey("Type") && file["Type"].ToLower().Contains("video") && file.ContainsKey("Image") && !string.IsNullOrEmpty(file["Image"]))
+                if (filetype == _ChatPanel.ResourceTool.FileType.video.ToString() && !string.IsNullOrEmpty(cover))
                 {
                     // A video shows its cover, which is downloaded like an image.
                     type = FriendChat.NewMessageType.AddVideo;
-                    fileurl = file["Image"];
-                    downfilename = file["Image"];
+                    fileurl = cover;
+                    downfilename = cover;
                     gettype = QueryTcpParaType.DownVideoCover;
                 }
             }

@@ -511,7 +511,7 @@ namespace _ChatPanel
 		/// This adds a small angle- and radius-dependent offset and then shifts longitude by 0.0065
 		/// and latitude by 0.006. bd_decrypt undoes these steps in reverse order.
 		/// </summary>
-		private void bd_encrypt(double gg_lat, double gg_lon, ref double bd_lat, ref double bd_lon)
+		internal static void bd_encrypt(double gg_lat, double gg_lon, ref double bd_lat, ref double bd_lon)
 		{
 			double x = gg_lon;
 			double y = gg_lat;
@@ -2244,7 +2244,7 @@ namespace _ChatPanel
 							double bd_lon = 0.0;
 							// LocatuionPos holds longitude in X and latitude in Y. The converted
 							// pair is sent as "lat,lon" in Args, with the place name in memid.
-							this.bd_encrypt((double)item.LocatuionPos.Y, (double)item.LocatuionPos.X, ref bd_lat, ref bd_lon);
+							bd_encrypt((double)item.LocatuionPos.Y, (double)item.LocatuionPos.X, ref bd_lat, ref bd_lon);
 							string args = bd_lat.ToString() + "," + bd_lon.ToString();
 							_CustomChatPanel._ChatPanel11.ChatPanelClickEventArgs clickArgs = new _CustomChatPanel._ChatPanel11.ChatPanelClickEventArgs(_CustomChatPanel._ChatPanel11.ChatPanelClickType.ViewMap, args, false);
 							clickArgs.memid = item.LocationName;

@@ -45,17 +45,23 @@ namespace _CustomChatPanel
 
         public enum ChatPanelClickType
         {
-            None, HeadImage, Image, RawImageShow, ImageShow, ImageLoadCompleted, MyAndOthersImage,
+            None, HeadImage, Image, RawImageShow, ImageShow, MyAndOthersImage,
             Url, OpenUrl, LinkHasRelatedHttp, OpenExamApproveDetail, ClickApproval, ClickTask,
-            PlaySound, Voice, VoiceClick, VoicePlay, ClickVoice,
+            PlaySound, Voice, VoiceClick, VoicePlay,
             DownLoad, DownLoadFile, DownloadDirectory, CancelFileTransfer, ContinueUpload, FileResend,
             FailedResend, OpenFile, OpenFolder, RopenDirectory, RopenPathSelect, SaveAs, FileCopy,
             CopyFileOrDirectory, Copy, CopyString, OpenCopy, PlayVideo, OpenVedio, WhetherVideoExit,
-            ViewMap, ClickMap, MyMapAddress, LocationView, View, QueryAndShowCard, PersonCardClick,
-            CompanyCardClick, ClickCompanyHeadImage, ClickUsehead, ClickPennerHead, DianZan,
+            ViewMap, MyMapAddress, LocationView, View, QueryAndShowCard, PersonCardClick,
+            CompanyCardClick, ClickCompanyHeadImage, ClickPennerHead, DianZan,
             ClickDianZan, ClickSubmitDianZan, ChatPanelAtTa, ChatPanelLookHistory, ChangeName,
-            ClickMaxCountMsg, ClickMoreReusltMsg, UpdateChat, UpdataHistoryChat, MouseDoubleClick,
+            ClickMaxCountMsg, ClickMoreReusltMsg, UpdateChat, MouseDoubleClick,
             LableTipContent, RetopBtn, onlyTitleClick,
+            // RobotChat 用这些名字读面板上同样的元素
+            ClickUsehead = HeadImage,
+            ImageLoadCompleted = MyAndOthersImage,
+            ClickVoice = VoiceClick,
+            ClickMap = MyMapAddress,
+            UpdataHistoryChat = RetopBtn,
             复制剪切板 = Copy,
             复制打开 = OpenCopy,
             开始视频播放 = PlayVideo,
@@ -428,7 +434,11 @@ namespace _CustomChatPanel
                     item.ContentImage = img;
                 }
                 item.VoiceTimer = voicetime;
-                item.FullFilePath = fullpath;
+                // 图片文件和视频只换封面，FullFilePath 仍是文件本身
+                if (item.ContentType != ChatListItem11.SendOrReceiveContentType.FilePic && item.ContentType != ChatListItem11.SendOrReceiveContentType.Video)
+                {
+                    item.FullFilePath = fullpath;
+                }
                 Invalidate();
             }
         }
@@ -747,7 +757,7 @@ namespace _CustomChatPanel
         }
 
         /// <summary>
-        /// 左键点在“查看更多”、头像、图片或文件上时，按元素发出 ClickVScroll。
+        /// 左键点在“查看更多”、头像或消息上时，按元素发出宿主（FriendChat、RobotChat）读的点击类型。
         /// </summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
@@ -759,7 +769,7 @@ namespace _CustomChatPanel
             Point pt = new Point(e.X, e.Y + chatVScroll.Value);
             if (moreRect.Contains(pt))
             {
-                ClickVScroll(this, new ChatPanelClickEventArgs(ChatPanelClickType.UpdateChat, "", false));
+                ClickVScroll(this, new ChatPanelClickEventArgs(ChatPanelClickType.RetopBtn, "", false));
                 return;
             }
             foreach (ChatListItem11 item in items)
@@ -784,22 +794,38 @@ namespace _CustomChatPanel
                         case ChatListItem11.SendOrReceiveContentType.Gif:
                             List<string> paths = null;
                             List<Image> all = GetAllImage(ref paths);
-                            args = new ChatPanelClickEventArgs(ChatPanelClickType.RawImageShow, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.MyAndOthersImage, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
                             break;
                         case ChatListItem11.SendOrReceiveContentType.File:
+                        case ChatListItem11.SendOrReceiveContentType.Track:
+                        case ChatListItem11.SendOrReceiveContentType.Video:
                         case ChatListItem11.SendOrReceiveContentType.Folder:
                         case ChatListItem11.SendOrReceiveContentType.FilePic:
-                            args = new ChatPanelClickEventArgs(item.FileTransferState == TransferState.DownloadSuccess || item.PcSend ? ChatPanelClickType.OpenFile : ChatPanelClickType.DownLoad, item.FullFilePath, item.PcSend);
-                            args.IsFile = true;
+                            // 有本地路径（自己发的或已下载）就打开，否则按记录下载；CardName 为服务器上的文件
+                            bool folder = item.ContentType == ChatListItem11.SendOrReceiveContentType.Folder;
+                            args = string.IsNullOrEmpty(item.FullFilePath)
+                                ? new ChatPanelClickEventArgs(ChatPanelClickType.DownloadDirectory, item.Filename, item.PcSend)
+                                : new ChatPanelClickEventArgs(folder ? ChatPanelClickType.RopenDirectory : ChatPanelClickType.RopenPathSelect, item.FullFilePath, item.PcSend);
+                            args.cardname = item.CardName;
+                            args.IsFile = !folder;
                             break;
                         case ChatListItem11.SendOrReceiveContentType.VoiceContent:
-                            args = new ChatPanelClickEventArgs(ChatPanelClickType.PlaySound, item.FullFilePath, item.PcSend);
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.VoiceClick, item.FullFilePath, item.messageType == ChatListItem11.MessageType.Send);
+                            args.ImageIndex = item.VoiceTimer;
+                            args.cardphone = item.Nickname;
                             break;
                         case ChatListItem11.SendOrReceiveContentType.ContentShare:
-                            args = new ChatPanelClickEventArgs(ChatPanelClickType.OpenUrl, item.LinkUrl, true);
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.Url, item.CardMemid, true);
                             break;
                         case ChatListItem11.SendOrReceiveContentType.Card:
-                            args = new ChatPanelClickEventArgs(ChatPanelClickType.QueryAndShowCard, item.CardMemid, item.CardName, item.Phone);
+                            args = new ChatPanelClickEventArgs(item.CardIsCloud ? ChatPanelClickType.CompanyCardClick : ChatPanelClickType.PersonCardClick, item.CardMemid, item.CardName, item.Phone);
+                            args.Args = item.CardName;
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.PictureMap:
+                            double lat = 0, lon = 0;
+                            HistortMessage.bd_encrypt(item.Locationpos.Y, item.Locationpos.X, ref lat, ref lon);
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.MyMapAddress, lat + "," + lon, false);
+                            args.memid = item.MessageContent;
                             break;
                     }
                 }
