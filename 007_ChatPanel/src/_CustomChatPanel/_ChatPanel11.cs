@@ -188,9 +188,10 @@ namespace _CustomChatPanel
         private RightMenuState m_ShowRightMenu = RightMenuState.Init;
         private Font contentFont = new Font("微软雅黑", 10.5F);
         private Font nickFont = new Font("微软雅黑", 9F);
-        private Color colorSend = Color.FromArgb(0x9e, 0xea, 0x6a);
-        private Color colorReceive = Color.White;
+        private Color colorSend = Color.FromArgb(0x1e, 0xc9, 0xd5);
+        private Color colorReceive = Color.FromArgb(0xee, 0xee, 0xee);
         private Color fontColor = Color.Black;
+        private Color sendFontColor = Color.White;
         private int topMargin = 10;
         private Rectangle moreRect = Rectangle.Empty;
         private ChatListItem11 m_SelectItem;
@@ -267,16 +268,22 @@ namespace _CustomChatPanel
             set { colorReceive = value; Invalidate(); }
         }
 
+        /// <summary>
+        /// 发出消息的文字颜色（气泡底色是 ColorSendContent）。
+        /// </summary>
         public Color ColorSendContent1
         {
-            get { return ColorSendContent; }
-            set { ColorSendContent = value; }
+            get { return sendFontColor; }
+            set { sendFontColor = value; Invalidate(); }
         }
 
+        /// <summary>
+        /// 收到消息的文字颜色（气泡底色是 ColorReceiveContent）。
+        /// </summary>
         public Color ColorReceiveContent1
         {
-            get { return ColorReceiveContent; }
-            set { ColorReceiveContent = value; }
+            get { return fontColor; }
+            set { fontColor = value; Invalidate(); }
         }
 
         public Color ScrollBackColor
@@ -593,20 +600,42 @@ namespace _CustomChatPanel
             }
         }
 
+        /// <summary>
+        /// 自己的消息（Send、刚发出的 item、重载后的 System 等）画在右边，对方的（Receive、Other）在左边；
+        /// End/Blank/EmptyMessage 是空行；时间、提示、“查看更多消息”等画成居中的一行字。
+        /// </summary>
         private int DrawItem(Graphics g, ChatListItem11 item, int y, int maxText)
         {
-            if (item.messageType == ChatListItem11.MessageType.Time)
+            bool send = false;
+            switch (item.messageType)
             {
-                SizeF s = g.MeasureString(item.MessageContent, nickFont);
-                Rectangle r = new Rectangle(0, y, Width, (int)s.Height + 2);
-                using (SolidBrush sb = new SolidBrush(Color.Gray))
-                {
-                    g.DrawString(item.MessageContent, nickFont, sb, (Width - s.Width) / 2, y);
-                }
-                item.Bounds = r;
-                return r.Bottom;
+                case ChatListItem11.MessageType.End:
+                case ChatListItem11.MessageType.Blank:
+                case ChatListItem11.MessageType.EmptyMessage:
+                    item.Bounds = new Rectangle(0, y, Width, 0);
+                    return y;
+                case ChatListItem11.MessageType.Send:
+                case ChatListItem11.MessageType.item:
+                case ChatListItem11.MessageType.System:
+                case ChatListItem11.MessageType.Broad:
+                case ChatListItem11.MessageType.JiTui:
+                    send = true;
+                    break;
+                case ChatListItem11.MessageType.Receive:
+                case ChatListItem11.MessageType.Other:
+                    break;
+                default:
+                    bool more = item.messageType == ChatListItem11.MessageType.Tip || item.messageType == ChatListItem11.MessageType.ViewHistory
+                        || item.messageType == ChatListItem11.MessageType.ShowMore;
+                    SizeF s = g.MeasureString(item.MessageContent, nickFont);
+                    Rectangle r = new Rectangle(0, y, Width, (int)s.Height + 2);
+                    using (SolidBrush sb = new SolidBrush(more ? Color.FromArgb(0x3f, 0x92, 0xa2) : Color.Gray))
+                    {
+                        g.DrawString(item.MessageContent, nickFont, sb, (Width - s.Width) / 2, y);
+                    }
+                    item.Bounds = r;
+                    return r.Bottom;
             }
-            bool send = item.messageType == ChatListItem11.MessageType.Send;
             int head = ImageWidth;
             Rectangle headRect = send ? new Rectangle(Width - item.RightMargin - head - 8, y, head, head)
                                       : new Rectangle(item.LeftMargin, y, head, head);
@@ -651,7 +680,7 @@ namespace _CustomChatPanel
             }
             else
             {
-                using (SolidBrush sb = new SolidBrush(fontColor))
+                using (SolidBrush sb = new SolidBrush(send ? sendFontColor : fontColor))
                 {
                     g.DrawString(text ?? "", contentFont, sb, inner);
                 }
