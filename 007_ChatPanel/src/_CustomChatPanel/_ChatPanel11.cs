@@ -705,7 +705,7 @@ namespace _CustomChatPanel
                 case ChatListItem11.SendOrReceiveContentType.File:
                 case ChatListItem11.SendOrReceiveContentType.Folder:
                 case ChatListItem11.SendOrReceiveContentType.FilePic:
-                    return item.FileName;
+                    return string.IsNullOrEmpty(item.FileName) ? item.Filename : item.FileName;
                 case ChatListItem11.SendOrReceiveContentType.VoiceContent:
                     return item.VoiceTimer + "\"";
                 case ChatListItem11.SendOrReceiveContentType.Card:
