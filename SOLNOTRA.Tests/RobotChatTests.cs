@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using solnotra.Tool;
+using Xunit;
+using NewMessageNotice = _ChatPanel.NewMessageNotice.NewMessageNotice;
+
+namespace SOLNOTRA.Tests
+{
+    // The company robot chat (job 55) and the reply from the new-message notice (job 44) through MainForm
+    // on a fresh user folder, with Service talking to a socket server on a free port that keeps every
+    // request and answers it as the server stand-in does, and Func.Search on an HttpListener on a free port.
+    public class RobotChatTests : IDisposable
+    {
+        private readonly List<JObject> requests = new List<JObject>();
+        private readonly TcpListener listener;
+        private MainForm form;
+
+        public RobotChatTests()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient accepted;
+                    try { accepted = listener.AcceptTcpClient(); } catch (Exception) { return; }
+                    new Thread(() => Answer(accepted)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+            Connect();
+        }
+
+        private void Connect()
+        {
+            Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        }
+
+        private void Answer(TcpClient accepted)
+        {
+            try
+            {
+                using (TcpClient c = accepted)
+                {
+                    NetworkStream s = c.GetStream();
+                    StreamWriter w = new StreamWriter(s, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
+                    StreamReader r = new StreamReader(s, Encoding.UTF8);
+                    w.WriteLine("{\"kind\":\"connected\"}");
+                    w.WriteLine("{\"kind\":\"authed\"}");
+                    string line;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        JObject req = JObject.Parse(line);
+                        lock (requests) requests.Add(req);
+                        w.WriteLine(new JObject { ["kind"] = "ack", ["tag"] = req["tag"], ["body"] = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{}}" }.ToString(Newtonsoft.Json.Formatting.None));
+                    }
+                }
+            }
+            catch (Exception) { }
+        }
+
+        private readonly Dictionary<string, string> httpReplies = new Dictionary<string, string>();
+        private readonly Dictionary<string, JObject> httpRequests = new Dictionary<string, JObject>();
+        private HttpListener http;
+
+        private string ServeHttp()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = http.GetContext(); } catch { return; }
+                    string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    string path = c.Request.Url.AbsolutePath, reply;
+                    lock (httpRequests)
+                    {
+                        httpRequests[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject();
+                        if (!httpReplies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
+                    }
+                    byte[] b = Encoding.UTF8.GetBytes(reply);
+                    c.Response.OutputStream.Write(b, 0, b.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + port;
+        }
+
+        public void Dispose()
+        {
+            if (http != null) http.Stop();
+            if (form != null && MainForm.RightPanelForm != null && MainForm.RightPanelForm.ContainsKey(MainForm.PanelName.FriendChat))
+            {
+                ((System.Timers.Timer)Field(MainForm.RightPanelForm[MainForm.PanelName.FriendChat], "timer2")).Stop();
+            }
+            if (form != null) form.Dispose();
+            listener.Stop();
+        }
+
+        private MainForm OpenMainForm(string search = "http://127.0.0.1:1")
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h23robot_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            Func.PersonInfo.memId = "100001";
+            Func.PersonInfo.name = "我";
+            Func.PersonInfo.token = "tok";
+            Func.SOLNOTRAExePath = folder;
+            Func.database = null;
+            Func.Mylistitem = new Func.CloudSearch();
+            Func.Search = Func.Chat = Func.AddUrl = search;
+            var tables = new Dictionary<string, string>
+            {
+                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
+                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
+                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
+                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
+            };
+            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
+            form = new MainForm();
+            form.Show();
+            WaitFor(() => false, 1);
+            return form;
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private JObject Sent(string method, Func<JObject, bool> match)
+        {
+            JObject got = null;
+            WaitFor(() => { lock (requests) { got = requests.Where(r => (string)r["method"] == method).Select(r => JObject.Parse((string)r["body"])).FirstOrDefault(match); } return got != null; });
+            Assert.NotNull(got);
+            return got;
+        }
+
+        // Job 44: a click on a friend's new-message notice opens the chat with the sender, and the text
+        // typed there goes to the sender as MessageApp.ChatSendMsg.
+        [Fact]
+        public void NoticeClickOpensTheSendersChatAndTheReplyGoesToThem()
+        {
+            OpenMainForm();
+            NewMessageNotice.MessageNoticeClickEventArgs e = new NewMessageNotice.MessageNoticeClickEventArgs(NewMessageNotice.MessageNoticeClickType.LeaveMessageShow, 0, "m1", "100030", "", "王五", "", "");
+
+            form.HandelClickNewMessage(null, e);
+            WaitFor(() => false, 1);
+            Connect();
+
+            FriendChat chat = (FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat];
+            Assert.Same(form, chat.FindForm());
+            ((Control)Field(chat, "chatBox1")).Text = "收到";
+            Call(chat, "pictureBoxsend_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+
+            JObject body = Sent("MessageApp.ChatSendMsg", b => (string)b["content"] == "收到");
+            Assert.Equal("100030", (string)body["recver"]);
+            Assert.Equal("0", (string)body["type"]);
+        }
+    }
+}
