@@ -94,7 +94,7 @@ namespace SOLNOTRA.Tests
                     lock (httpRequests)
                     {
                         httpRequests[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject();
-                        if (!httpReplies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
+                        if (!httpReplies.TryGetValue(path + "#" + httpRequests[path]["pid"], out reply) && !httpReplies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}";
                     }
                     byte[] b = Encoding.UTF8.GetBytes(reply);
                     c.Response.OutputStream.Write(b, 0, b.Length);
@@ -190,6 +190,48 @@ namespace SOLNOTRA.Tests
             JObject body = Sent("MessageApp.ChatSendMsg", b => (string)b["content"] == "收到");
             Assert.Equal("100030", (string)body["recver"]);
             Assert.Equal("0", (string)body["type"]);
+        }
+
+        // Job 55: a module robot of a followed company, opened as MainForm builds it, asks Func.Search for
+        // its first-level menu and the first entry's questions, shows them under the menu button, and a
+        // typed question goes out as MessageApp.notifyComMsg tagged sendRobotMsg.
+        [Fact]
+        public void CompanyRobotShowsItsMenuAndSendsTheQuestion()
+        {
+            const string menu = "/robot/general/tAiRobotMenu/windows/queryRobotMenuListThroughModuleIdBySql";
+            httpReplies[menu + "#0"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"id\":\"11\",\"name\":\"请假\",\"question\":\"怎么请假\"}]}}";
+            httpReplies[menu + "#11"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"id\":\"12\",\"name\":\"病假\",\"question\":\"病假怎么请\"}]}}";
+            OpenMainForm(ServeHttp());
+            Func.MyConcerdEnterPriseInfo company = new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "测试公司" };
+            company.Module.Add(new Func.ModuleResult { id = "7", text = "考勤", url = "kq/index" });
+            ((List<Func.MyConcerdEnterPriseInfo>)Field(form, "MyConcerd")).Add(company);
+
+            Call(form, "ConstructCommanyRobotChat", "200001", "7");
+            RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+            WaitFor(() => { lock (httpRequests) return httpRequests.ContainsKey(menu) && (int)httpRequests[menu]["num"] == 2; });
+
+            JObject body;
+            lock (httpRequests) body = httpRequests[menu];
+            Assert.Equal(200001, (int)body["ppId"]);
+            Assert.Equal(7, (int)body["moduleId"]);
+            Assert.Equal("11", (string)body["pid"]);
+            Assert.Equal("tok", (string)body["token"]);
+            WaitFor(() => Convert.ToString(((System.Collections.IDictionary)Field(robot, "SecondMenuStatus"))["请假"]) == "Normal");
+            Call(robot, "pictureBoxfenlei_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            _CustomChatPanel.MenuClassify shown = (_CustomChatPanel.MenuClassify)Field(robot, "MenuClassify1");
+            Assert.Contains(shown, robot.Controls.Cast<Control>());
+            Assert.Equal("请假", shown.Items[0].MenuTitle);
+            Assert.Equal("病假", shown.Items[0].SubItems.Cast<_ChatPanel.MenuClassify.MenuSubItem11>().Single().SubItemTitle);
+
+            ((Control)Field(robot, "richTextBox1")).Text = "年假几天";
+            Call(robot, "pictureBoxsend_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+
+            JObject sent = Sent("MessageApp.notifyComMsg", b => (string)b["content"] == "年假几天");
+            Assert.Equal(200001, (int)sent["ppId"]);
+            Assert.Equal("7", (string)sent["mId"]);
+            Assert.Equal("考勤", (string)sent["mName"]);
+            Assert.Equal("测试公司", (string)sent["ppName"]);
+            lock (requests) Assert.Equal("sendRobotMsg", (string)requests.First(r => (string)r["method"] == "MessageApp.notifyComMsg")["tag"]);
         }
     }
 }
