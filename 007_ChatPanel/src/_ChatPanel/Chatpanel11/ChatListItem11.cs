@@ -674,7 +674,7 @@ namespace _ChatPanel.Chatpanel11
             NoticeWithEmoji = FuHaoNotice,
             Expression = ExpressionPackage,
             CustomEmojiMessage = ExpressionPackage,
-            CloudOffice,
+            CloudOffice = FilePic + 1,
             CloudOfficeType2,
             OfficeOrCarddataItem,
             OfficeOrCarddataItemConfirm,
