@@ -130,24 +130,7 @@ namespace SOLNOTRA.Tests
 
         private static MainForm OpenMainForm(string url, Action stored)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h18cc_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
-            Func.PersonInfo.memId = "100001";
-            Func.PersonInfo.name = "我";
-            Func.PersonInfo.token = "tok";
-            Func.SOLNOTRAExePath = folder;
-            Func.database = null;
-            Func.Mylistitem = new Func.CloudSearch();
-            Func.Search = Func.Chat = Func.AddUrl = url;
-            var tables = new Dictionary<string, string>
-            {
-                { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
-                { "4", Func.Emojiabelname }, { "5", Func.MyConcerdCompanyTabelName }, { "6", Func.PersonCompanyInfoTabelName },
-                { "7", Func.GroupAndPersonInfoTabelName }, { "8", Func.GroupAndCompanyMemberInfo }, { "9", Func.CompanyAddressMemberInfoTabelName },
-                { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
-            };
-            XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            string folder = MainFormTests.NewUserFolder("h18cc", url);
             if (stored != null) stored();
             MainForm form = new MainForm();
             form.Show();

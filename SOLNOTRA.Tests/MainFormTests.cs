@@ -17,9 +17,10 @@ namespace SOLNOTRA.Tests
     // The main window's background jobs, run through MainForm's own handlers on a fresh user folder.
     public class MainFormTests
     {
-        private static MainForm OpenMainForm()
+        /// <summary>A fresh user folder with the chat database, the logged-in member 100001 and the client pointed at url.</summary>
+        internal static string NewUserFolder(string prefix, string url)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h13main_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), prefix + "_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
             Func.PersonInfo.memId = "100001";
@@ -28,7 +29,7 @@ namespace SOLNOTRA.Tests
             Func.SOLNOTRAExePath = folder;
             Func.database = null;
             Func.Mylistitem = new Func.CloudSearch();
-            Func.Search = Func.Chat = Func.AddUrl = "http://127.0.0.1:1";
+            Func.Search = Func.Chat = Func.AddUrl = url;
             var tables = new Dictionary<string, string>
             {
                 { "0", Func.robottabelname }, { "1", Func.persontabelname }, { "2", Func.grouptabelname }, { "3", Func.Deletetabelname },
@@ -37,6 +38,12 @@ namespace SOLNOTRA.Tests
                 { "10", Func.UpdatedDataTabel }, { "11", Func.LoginTableName }, { "12", Func.FavoriteExpression }, { "13", Func.LatestNews }, { "14", Func.DeleteOneRecord },
             };
             XmlHelper4.CreatChatFile(folder, folder, ref Func.database, tables, "1.0.0.0");
+            return folder;
+        }
+
+        private static MainForm OpenMainForm()
+        {
+            string folder = NewUserFolder("h13main", "http://127.0.0.1:1");
             MainForm form = new MainForm();
             form.Show();
             WaitFor(() => false, 1);
