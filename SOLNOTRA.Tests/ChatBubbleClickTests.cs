@@ -60,7 +60,7 @@ namespace SOLNOTRA.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "h20click_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";
             Func.PersonInfo.name = "张伟";
             Func.PersonInfo.token = server.Token;

@@ -22,7 +22,7 @@ namespace SOLNOTRA.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), prefix + "_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";
             Func.PersonInfo.name = "我";
             Func.PersonInfo.token = "tok";

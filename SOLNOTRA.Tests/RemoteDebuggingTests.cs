@@ -126,7 +126,7 @@ namespace SOLNOTRA.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "h19remote_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";
             Func.PersonInfo.phone = "+8613800000001";
             Func.PersonInfo.password = "abc123";

@@ -109,7 +109,7 @@ namespace SOLNOTRA.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "h14start_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ffmpeg.exe"), "");
+            File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.SOLNOTRAExePath = folder;
             XmlHelper.OperationTotalXml2(folder, folder, false);
             Func.AutoLoginPara1 = new XmlHelper.AutoLoginPara();

@@ -662,8 +662,7 @@ namespace solnotra
         /// </summary>      
         private void timer1_Tick(object sender, EventArgs e)
         {
-            solnotra.RawImageShow.POINT lpPoint;
-            solnotra.RawImageShow.GetCursorPos(out lpPoint);
+            Point lpPoint = Cursor.Position;
             if (lpPoint.X < Location.X || lpPoint.X > Location.X + this.Width)
             {
                 this.pictureBoxlast.Visible = false;

@@ -515,9 +515,8 @@ namespace solnotra
                 this.textBox2.Text = "请再次确认密码";
                 this.textBox2.PasswordChar = '\0';
             }
-            // A non-zero result from GetKeyState means Caps Lock is toggled on, so the warning
-            // icon is shown.
-            if (GetKeyState(VK_CAPITAL) != 0) //Caps Lock已激活
+            // Caps Lock toggled on shows the warning icon.
+            if (Control.IsKeyLocked(Keys.CapsLock)) //Caps Lock已激活
             {
                 pictureBoxCapsLock1.Visible = true;
             }
@@ -616,7 +615,7 @@ namespace solnotra
                 this.textBox1.Text = "请输入密码";
                 this.textBox1.PasswordChar = '\0';
             }
-            if (GetKeyState(VK_CAPITAL) != 0) //Caps Lock已激活
+            if (Control.IsKeyLocked(Keys.CapsLock)) //Caps Lock已激活
             {
                 pictureBoxCapsLock2.Visible = true;
             }

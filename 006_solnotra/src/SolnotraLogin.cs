@@ -395,7 +395,7 @@ namespace solnotra
             buttonlogin.Focus();
             buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16));
             int flag;
-            if (0 == GetKeyState(VK_CAPITAL))
+            if (!Control.IsKeyLocked(Keys.CapsLock))
             {
                 flag = 0;
             }
@@ -1798,7 +1798,7 @@ namespace solnotra
             }
      
             int flag;
-            if (0 == GetKeyState(VK_CAPITAL))
+            if (!Control.IsKeyLocked(Keys.CapsLock))
             {
                 flag = 0;
             }
@@ -1846,7 +1846,7 @@ namespace solnotra
             }
 
             int flag;
-            if (0 == GetKeyState(VK_CAPITAL))
+            if (!Control.IsKeyLocked(Keys.CapsLock))
             {
                 flag = 0;
             }

@@ -634,7 +634,7 @@ namespace solnotra.Login
             }
             //获取键盘状态
             int state;
-            short k = GetKeyState(20);
+            short k = (short)(Control.IsKeyLocked(Keys.CapsLock) ? 1 : 0);
             if (k == 0)
             {
                 state = 0;
