@@ -2878,7 +2878,7 @@ namespace solnotra
                         }
                         // 获取我的擅长的公司，过滤出 id
                         XmlHelper4.GetMyCommapny(Func.MyConcerdCompanyTabelName, Func.database, ref Func.Mylistitem);
-                        if (Func.Mylistitem.ModuleStatus == -1)
+                        if (!String.IsNullOrEmpty(Func.Mylistitem.pubActId) && Func.Mylistitem.ModuleStatus == -1)
                         {
                             string tishiCount = "-1";
                             String addurl = Func.Search + "/webPP/api/cloud/module/FindPayLast";
