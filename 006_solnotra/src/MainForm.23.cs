@@ -74,6 +74,12 @@ namespace solnotra
                     itemlist.Add(item.pubActId, item.pubActName);
                 }
             }
+            // On a first login no company is current yet: the member's company of the login reply becomes it.
+            if (string.IsNullOrEmpty(Func.Mylistitem.pubActId) && itemlist.ContainsKey(Func.PersonInfo.ppId))
+            {
+                Func.Mylistitem.pubActId = Func.PersonInfo.ppId;
+                Func.Mylistitem.pubActName = itemlist[Func.PersonInfo.ppId];
+            }
             XmlHelper4.UpdateMyConcerdCompany(Func.database, itemlist, Func.MyConcerdCompanyTabelName, Func.Mylistitem.pubActId);
         }
 
