@@ -6,9 +6,6 @@ namespace solnotra
 {
     public partial class ModifyPassword : UserControl
     {
-        public delegate void ClickEventHandler(object sender, About.ClickMoreItemEventArgs e);
-        public event ClickEventHandler ClickMore;
-
         public ModifyPassword()
         {
             InitializeComponent();

@@ -27,8 +27,8 @@ namespace solnotra
             labelAbout.ForeColor = System.Drawing.Color.FromArgb(Convert.ToInt32("99", 16), Convert.ToInt32("99", 16), Convert.ToInt32("99", 16));
 
 
-            control = new ModifyPassword();
-            ((ModifyPassword)control).ClickMore += new ModifyPassword.ClickEventHandler(HandelClickMore);
+            control = new AccountSettings();
+            ((AccountSettings)control).ClickMore += new AccountSettings.ClickEventHandler(HandelClickMore);
             panel1.Controls.Add(control);
             control.Dock = DockStyle.Fill;
             ShowInTaskbar = false;
@@ -119,12 +119,12 @@ namespace solnotra
                 this.pictureBox2.Image = solnotra.Properties.Resources.geng_duo_qie_huan_1;
                 // Unlike the other two pages this one is never docked, so it keeps the panel size
                 // it had at the moment of the click and does not follow later resizes.
-                ModifyPassword accountSettings = new ModifyPassword();
+                AccountSettings accountSettings = new AccountSettings();
                 panel1.Controls.Clear();
                 accountSettings.Size = new Size(panel1.Width, panel1.Height);
                 accountSettings.Location = new Point(0, 0);
                 panel1.Controls.Add(accountSettings);
-                accountSettings.ClickMore += new ModifyPassword.ClickEventHandler(HandelClickMore);
+                accountSettings.ClickMore += new AccountSettings.ClickEventHandler(HandelClickMore);
             }
             if (funcName.Contains("关于"))
             {
