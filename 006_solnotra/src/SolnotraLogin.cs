@@ -1028,7 +1028,7 @@ namespace solnotra
         private void register_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register4 FormRegister = new Register4(this, pos);
+            Register3 FormRegister = new Register3(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
@@ -3058,7 +3058,7 @@ namespace solnotra
         private void labelsacanregister_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register4 FormRegister = new Register4(this, pos);
+            Register3 FormRegister = new Register3(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
