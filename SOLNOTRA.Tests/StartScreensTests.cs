@@ -28,7 +28,7 @@ namespace SOLNOTRA.Tests
     [Collection("Forms")]
     public class StartScreensTests : IDisposable
     {
-        private Process server;
+        internal Process server;
         private int rpcPort;
         private readonly List<string> serverLines = new List<string>();
 
@@ -65,7 +65,7 @@ namespace SOLNOTRA.Tests
         }
 
         // Starts the server stand-in, points Func.Search at its HTTP API and connects Service to its socket RPC.
-        private void StartServer()
+        internal void StartServer()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "SOLNOTRA.sln")))
@@ -97,7 +97,7 @@ namespace SOLNOTRA.Tests
             Service.CancelAckCallBackFun("OnAuthed");
         }
 
-        private string ServerLine(string start)
+        internal string ServerLine(string start)
         {
             string found = null;
             WaitFor(() => { lock (serverLines) found = serverLines.LastOrDefault(l => l.StartsWith(start)); return found != null; });
@@ -105,7 +105,7 @@ namespace SOLNOTRA.Tests
         }
 
         // A fresh program folder (with the ffmpeg.exe the user folder copies), settings DB and user DB for memId.
-        private static string NewUser(string memId)
+        internal static string NewUser(string memId)
         {
             string folder = Path.Combine(Path.GetTempPath(), "h14start_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -135,14 +135,14 @@ namespace SOLNOTRA.Tests
             return para;
         }
 
-        private static DataTable Query(string sql)
+        internal static DataTable Query(string sql)
         {
             DataTable dt;
             Assert.Equal("", Func.database.ExecuteQuery(sql, null, out dt) ?? "");
             return dt;
         }
 
-        private static void WaitFor(Func<bool> done, int seconds = 10)
+        internal static void WaitFor(Func<bool> done, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -152,7 +152,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
         }
@@ -162,7 +162,7 @@ namespace SOLNOTRA.Tests
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
-        private static MouseEventArgs Left()
+        internal static MouseEventArgs Left()
         {
             return new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
         }
@@ -349,8 +349,8 @@ namespace SOLNOTRA.Tests
             Func.Mylistitem = null;
             Func.PersonInfo.memId = "";
             Func.PersonInfo.phone = "+8613900000077";
-            // The login window that opens Register4 can't be built under Mono (user32 GetKeyState in its
-            // constructor); Register4 only sets its DialogResult once registered and logged in.
+            // Register4 as Register3's next step opens it, with the phone set (see AccountJobsTests); it only sets the
+            // login window's DialogResult once registered and logged in.
             SolnotraLogin login = (SolnotraLogin)FormatterServices.GetUninitializedObject(typeof(SolnotraLogin));
             Register4 register;
             try
@@ -460,7 +460,7 @@ namespace SOLNOTRA.Tests
                 Assert.NotNull(more);
 
                 Assert.NotNull(OpenPage<GeneralSettings>(more, "labelGeneralSettings"));
-                Assert.NotNull(OpenPage<ModifyPassword>(more, "labelAccountSettings"));
+                Assert.NotNull(OpenPage<AccountSettings>(more, "labelAccountSettings"));
 
                 About about = OpenPage<About>(more, "labelAbout");
                 Assert.NotNull(about);
