@@ -463,8 +463,11 @@ namespace solnotra
             InitPanelSearch();
             ShowMyFriendInfo();
             // The form is parented to the window found by this class and title lookup.
-            IntPtr windowHandle = FindWindow("Progman ", "Program   Manager ");
-            SetParent(this.Handle, windowHandle);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                IntPtr windowHandle = FindWindow("Progman ", "Program   Manager ");
+                SetParent(this.Handle, windowHandle);
+            }
         }
 
 

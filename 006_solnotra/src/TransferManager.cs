@@ -287,8 +287,11 @@ namespace solnotra
 			InitPanelSearch();
 			ShowMyFriendInfo();
 			// FindWindow matches these exact class and title strings, trailing spaces included.
-			IntPtr intPtr = FindWindow("Progman ", "Program   Manager ");
-			SetParent(base.Handle, intPtr);
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				IntPtr intPtr = FindWindow("Progman ", "Program   Manager ");
+				SetParent(base.Handle, intPtr);
+			}
 		}
 
 		/// <summary>
