@@ -444,7 +444,8 @@ namespace _ChatPanel.NewMessageNotice
                             this.ShowRightMenu == RightMenuState.Close)
                         {
                             this.ClearItemSelect();
-                            HideCaret(this.Handle);
+                            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                HideCaret(this.Handle);
                             IsShowCaret = false;
                             this.ShowRightMenu = RightMenuState.Init;
                             this.SelectText = "";
@@ -480,11 +481,14 @@ namespace _ChatPanel.NewMessageNotice
                                 // row. It is placed one pixel right of the hit character. The
                                 // screen position subtracts the scroll offset, while CaretPos
                                 // keeps the content position.
-                                CreateCaret(this.Handle, (IntPtr)0, 1, OneRowHeight + 2);
-                                SetCaretPos((int)(ptPos.X + 1), (int)ptPos.Y - chatVScroll.Value);
-                                CaretPos = new Point((int)(ptPos.X + 1), (int)ptPos.Y);
-                                ShowCaret(this.Handle);
-                                this.IsShowCaret = true;
+                                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                {
+                                    CreateCaret(this.Handle, (IntPtr)0, 1, OneRowHeight + 2);
+                                    SetCaretPos((int)(ptPos.X + 1), (int)ptPos.Y - chatVScroll.Value);
+                                    CaretPos = new Point((int)(ptPos.X + 1), (int)ptPos.Y);
+                                    ShowCaret(this.Handle);
+                                    this.IsShowCaret = true;
+                                }
 
                             }
                             // Start and end are set to the same point so the selection is empty
@@ -602,7 +606,8 @@ namespace _ChatPanel.NewMessageNotice
                             this.ShowRightMenu = RightMenuState.Init;
                             this.SelectText = "";
                             this.IsShowCaret = false;
-                            HideCaret(this.Handle);
+                            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                HideCaret(this.Handle);
                         }
                     }
 
@@ -615,7 +620,8 @@ namespace _ChatPanel.NewMessageNotice
                 this.ShowRightMenu = RightMenuState.Init;
                 this.ClearItemSelect();
                 this.SelectText = "";
-                HideCaret(this.Handle);
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    HideCaret(this.Handle);
                 IsShowCaret = false;
             }
             this.Focus();
