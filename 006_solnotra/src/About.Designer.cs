@@ -408,27 +408,27 @@ namespace solnotra
 
 		private void labelcleardevice_MouseEnter(object sender, System.EventArgs e)
 		{
-			string name = ((Label)sender).Name;
+			string name = ((Control)sender).Name;
 			base.Cursor = Cursors.Hand;
 			if (name == "labelversion" || name == "panelversion")
 			{
-				((Panel)((Label)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_2;
+				(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_2;
 				return;
 			}
-			((Panel)((Label)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_2;
+			(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_2;
 		}
 
 		private void labelcleardevice_MouseLeave(object sender, System.EventArgs e)
 		{
-			string senderName = ((Label)sender).Name;
+			string senderName = ((Control)sender).Name;
 			base.Cursor = Cursors.Arrow;
-			((Panel)((Label)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_1;
+			(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_1;
 		}
 
 		private void labelcleardevice_MouseDown(object sender, MouseEventArgs e)
 		{
-			string senderName = ((Label)sender).Name;
-			((Panel)((Label)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_3;
+			string senderName = ((Control)sender).Name;
+			(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_3;
 		}
 
 		public bool DownloadCheckUpdateXml(ref string path)
@@ -457,8 +457,8 @@ namespace solnotra
 
 		private void labelcleardevice_MouseUp(object sender, MouseEventArgs e)
 		{
-			string senderName = ((Label)sender).Name;
-			((Panel)((Label)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_1;
+			string senderName = ((Control)sender).Name;
+			(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_1;
 			if (this.ClickMore != null)
 			{
 				string text = "";

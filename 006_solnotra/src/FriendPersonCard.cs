@@ -842,23 +842,23 @@ namespace solnotra
         private void labelcancel_MouseEnter(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Hand;
-            ((Panel)(((Control)(sender)).Parent)).BackgroundImage = Properties.Resources.qu_xiao_2;
+            (sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = Properties.Resources.qu_xiao_2;
         }
 
         private void labelcancel_MouseLeave(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Arrow;
-            ((Panel)(((Control)(sender)).Parent)).BackgroundImage = Properties.Resources.qu_xiao_1;
+            (sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = Properties.Resources.qu_xiao_1;
         }
 
         private void labelcancel_MouseDown(object sender, MouseEventArgs e)
         {
-            ((Panel)(((Control)(sender)).Parent)).BackgroundImage = Properties.Resources.qu_xiao_3;
+            (sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = Properties.Resources.qu_xiao_3;
         }
 
         private void labelcancel_MouseUp(object sender, MouseEventArgs e)
         {
-            ((Panel)(((Control)(sender)).Parent)).BackgroundImage = Properties.Resources.qu_xiao_1;
+            (sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = Properties.Resources.qu_xiao_1;
             this.Close();
         }
         #endregion
