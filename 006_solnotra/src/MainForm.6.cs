@@ -282,13 +282,15 @@ namespace solnotra
                         // Handle is read inside the UI-thread delegate, since a window handle
                         // should be touched on the thread that owns it.
                         fInfo.hwnd = this.Handle;
-                        FlashWindowEx(ref fInfo);
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                            FlashWindowEx(ref fInfo);
                     }));
                 }
                 else
                 {
                     fInfo.hwnd = this.Handle;
-                    FlashWindowEx(ref fInfo);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        FlashWindowEx(ref fInfo);
                 }
 
                 
@@ -321,7 +323,8 @@ namespace solnotra
                         myIcon.Icon = Resources.dzrnewnobackcolor;
 
                         fInfo.hwnd = this.Handle;
-                        FlashWindowEx(ref fInfo);
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                            FlashWindowEx(ref fInfo);
                     }));
                 }
                 else
@@ -330,7 +333,8 @@ namespace solnotra
                     icontimer.Enabled = false;
                     myIcon.Icon = Resources.dzrnewnobackcolor;
                     fInfo.hwnd = this.Handle;
-                    FlashWindowEx(ref fInfo);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        FlashWindowEx(ref fInfo);
                 }
 
             }
