@@ -286,12 +286,8 @@ namespace SOLNOTRA.Tests
 
             Call(chat, "pictureBoxduoren_MouseUp", null, Left);
             BuildGroup build = (BuildGroup)Field(form, "controlQun");
-            // The picker's Load stops at user32 FindWindow under Mono before its window handle is
-            // made, so the friends' query callback can't Invoke: once the friends are in, the
-            // test shows them as that callback does.
-            FieldInfo loaded = typeof(BuildGroup).GetField("GetMyFriendFlag", BindingFlags.Static | BindingFlags.NonPublic);
-            WaitFor(() => (int)loaded.GetValue(null) == 2 && ((List<Func.MyFriendInfo>)Field(build, "MyFriendInfoList")).Count == 2);
-            Call(build, "ShowMyFriendInfo");
+            // The picker's Load shows the friends once their query answers.
+            WaitFor(() => ((Dictionary<string, bool>)Field(build, "CurrentItemId")).ContainsKey("100030"));
             Assert.True(((Dictionary<string, bool>)Field(build, "CurrentItemId")).ContainsKey("100030"));
             Call(build, "ClickItem", null, new _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs { Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.FullCheck });
             Call(build, "panelsend_MouseUp", null, Left);

@@ -204,13 +204,10 @@ namespace SOLNOTRA.Tests
         private const string TwoFriends = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
             "{\"memId\":\"100002\",\"name\":\"张三\",\"isFriend\":\"1\"},{\"memId\":\"100003\",\"name\":\"李四\",\"isFriend\":\"1\"}]}}";
 
-        // The picker's Load stops at user32 FindWindow under Mono (BuildGroup.6.cs:466) and its handle goes
-        // with it, so its friends query can't show its reply by Invoke: once the friends are in, the
-        // "我的好友" label shows them.
+        // The picker's Load shows the friends once their query answers.
         private static void ShowFriends(BuildGroup build)
         {
-            WaitFor(() => (int)Get(build, "GetMyFriendFlag") == 2);
-            Call(build, "ClickLableGetMyFriend", null, EventArgs.Empty);
+            WaitFor(() => ((Dictionary<string, bool>)Get(build, "CurrentItemId")).Count == 2);
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace SOLNOTRA.Tests
     public class StandInServer : IDisposable
     {
         public readonly string Downloads;
+        public readonly int RpcPort;
         private readonly int httpPort;
         private readonly Process server;
 
@@ -42,7 +43,8 @@ namespace SOLNOTRA.Tests
             File.Copy(Path.Combine(root, "stubs/SolnotraServer/downloads/updatefile/NewSOLNOTRAVersion.xml"), Path.Combine(Downloads, "updatefile", "NewSOLNOTRAVersion.xml"));
             WriteVersion("3.3.6.0");
             httpPort = FreePort();
-            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + FreePort();
+            RpcPort = FreePort();
+            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + RpcPort;
             server = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + args)
             {
                 UseShellExecute = false,

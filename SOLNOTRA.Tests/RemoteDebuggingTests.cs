@@ -185,16 +185,15 @@ namespace SOLNOTRA.Tests
             timer.Start();
         }
 
-        /// <summary>
-        /// Types the phone and password into the gate and presses 登录. The password box's placeholder is selected and
-        /// typed over: a click in the box (textpasswordinput_MouseClick) calls user32 GetKeyState, which Mono lacks.
-        /// </summary>
+        /// <summary>Types the phone and password into the gate and presses 登录.</summary>
         static void SignIn(YuanChengLogin gate, string phone, string password)
         {
             var phoneBox = (TextBox)Field(gate, "textBoxphonenum");
             Call(gate, "textBoxphonenum_MouseClick", phoneBox, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             phoneBox.Text = phone.Substring(3);
             var box = (TextBox)Field(gate, "textpasswordinput");
+            Call(gate, "textpasswordinput_MouseClick", box, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            // What a try before left in the box is selected and typed over.
             box.SelectAll();
             foreach (char c in password)
             {

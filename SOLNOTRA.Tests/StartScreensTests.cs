@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -90,11 +89,10 @@ namespace SOLNOTRA.Tests
                 }
             }) { IsBackground = true }.Start();
             Func.Search = "http://127.0.0.1:" + httpPort;
+            // Service.OnAuthed still reaches a login window's own OnAuthed, as on its own connection.
             ManualResetEvent authed = new ManualResetEvent(false);
-            Service.RegisterAckCallBackFun("OnAuthed", (t, m) => authed.Set());
-            Assert.True(Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", rpcPort));
+            Assert.True(Service.Startup(Service.OnConnected, () => { Service.OnAuthed(); authed.Set(); }, Service.OnMessage, Service.OnAck, true, "127.0.0.1", rpcPort));
             Assert.True(authed.WaitOne(5000));
-            Service.CancelAckCallBackFun("OnAuthed");
         }
 
         private string ServerLine(string start)
@@ -105,7 +103,7 @@ namespace SOLNOTRA.Tests
         }
 
         // A fresh program folder (with the ffmpeg.exe the user folder copies), settings DB and user DB for memId.
-        private static string NewUser(string memId)
+        internal static string NewUser(string memId)
         {
             string folder = Path.Combine(Path.GetTempPath(), "h14start_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -314,8 +312,7 @@ namespace SOLNOTRA.Tests
         private static void TypePassword(Register4 register, string box, string text)
         {
             TextBox sender = Find<TextBox>(register, box);
-            // As a click on the box does (the click itself stops at user32 GetKeyState under Mono).
-            sender.Text = "";
+            Handler(register, box + "_MouseClick", sender, Left());
             foreach (char c in text)
             {
                 Keys key = char.IsDigit(c) ? Keys.D0 + (c - '0') : Keys.A + (char.ToUpper(c) - 'A');
@@ -342,16 +339,16 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void RegisterSetsThePasswordWithTheSentCodeAndLogsInForTheLoginWindowAndTellsARefusedCode()
         {
-            StartServer();
             NewUser("100001");
+            // The login window that opens Register4; its own start connects to www.portal.example:1976, then the
+            // link goes to the stand-in.
+            SolnotraLogin login = new SolnotraLogin();
+            StartServer();
             // As in a program just started: the login after registering makes the user's DB and company item.
             Func.database = null;
             Func.Mylistitem = null;
             Func.PersonInfo.memId = "";
             Func.PersonInfo.phone = "+8613900000077";
-            // The login window that opens Register4 can't be built under Mono (user32 GetKeyState in its
-            // constructor); Register4 only sets its DialogResult once registered and logged in.
-            SolnotraLogin login = (SolnotraLogin)FormatterServices.GetUninitializedObject(typeof(SolnotraLogin));
             Register4 register;
             try
             {
@@ -385,6 +382,7 @@ namespace SOLNOTRA.Tests
                 Service.CancelAckCallBackFun("RegisterAppsendPhoneValidNum");
                 Service.CancelAckCallBackFun("RegisterAppphoneNumValidSetPwd");
                 Service.CancelAckCallBackFun("Login");
+                login.Dispose();
             }
         }
 
