@@ -224,7 +224,7 @@ namespace solnotra
             this.labelswitchlogin.Location = new System.Drawing.Point(160, 344);
             this.labelswitchlogin.Margin = new System.Windows.Forms.Padding(0);
             this.labelswitchlogin.Name = "labelswitchlogin";
-            this.labelswitchlogin.Size = new System.Drawing.Size(100, 18);
+            this.labelswitchlogin.Size = new System.Drawing.Size(100, 20);
             this.labelswitchlogin.TabIndex = 15;
             this.labelswitchlogin.Text = "电子人号登录";
             this.labelswitchlogin.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -476,7 +476,7 @@ namespace solnotra
             this.labelregister.Location = new System.Drawing.Point(272, 344);
             this.labelregister.Margin = new System.Windows.Forms.Padding(0);
             this.labelregister.Name = "labelregister";
-            this.labelregister.Size = new System.Drawing.Size(90, 18);
+            this.labelregister.Size = new System.Drawing.Size(90, 20);
             this.labelregister.TabIndex = 17;
             this.labelregister.Text = "新用户注册";
             this.labelregister.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -529,7 +529,7 @@ namespace solnotra
             this.labelauto.Location = new System.Drawing.Point(50, 344);
             this.labelauto.Margin = new System.Windows.Forms.Padding(0);
             this.labelauto.Name = "labelauto";
-            this.labelauto.Size = new System.Drawing.Size(75, 18);
+            this.labelauto.Size = new System.Drawing.Size(75, 20);
             this.labelauto.TabIndex = 33;
             this.labelauto.Text = "自动登录";
             this.labelauto.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
