@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar's BaseItem and ButtonItem: an item of an ItemPanel. Each
-// item is shown by a WinForms control (a flat Button for a ButtonItem) that the panel hosts.
+// item is shown by a WinForms control (a flat Button sized to its text for a ButtonItem) that the panel hosts.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -67,7 +67,7 @@ namespace DevComponents.DotNetBar
         private Color foreColor;
         private Color hotForeColor;
 
-        public ButtonItem() : base(new Button { FlatStyle = FlatStyle.Flat, AutoSize = true, BackColor = Color.Transparent })
+        public ButtonItem() : base(new Button { FlatStyle = FlatStyle.Flat, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, BackColor = Color.Transparent })
         {
             Button b = (Button)View;
             b.FlatAppearance.BorderSize = 0;

@@ -45,7 +45,39 @@ namespace DevComponents.DotNetBar.SuperGrid
                     col.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                 Columns.Add(col);
             }
+            FitColumns();
             ShowRows();
+        }
+
+        /// <summary>
+        /// Columns take the widths the code sets and a Fill column the rest; where the rest is narrower than the
+        /// Fill column's cell editor (e.g. the device grid's three operation buttons), the other columns give up
+        /// room in proportion to their widths.
+        /// </summary>
+        private void FitColumns()
+        {
+            if (Columns.Count != PrimaryGrid.Columns.Count) return;
+            int set = 0, need = 0;
+            foreach (GridColumn gc in PrimaryGrid.Columns)
+            {
+                if (gc.AutoSizeMode != ColumnAutoSizeMode.Fill) set += gc.Width;
+                else if (gc.RenderControl is Control editor)
+                {
+                    editor.Font = DefaultCellStyle.Font ?? Font;
+                    need += editor.GetPreferredSize(Size.Empty).Width;
+                }
+            }
+            int width = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0);
+            double scale = set > 0 && width - set < need ? Math.Max(0, width - need) / (double)set : 1;
+            for (int i = 0; i < Columns.Count; i++)
+                if (PrimaryGrid.Columns[i].AutoSizeMode != ColumnAutoSizeMode.Fill)
+                    Columns[i].Width = Math.Max(5, (int)(PrimaryGrid.Columns[i].Width * scale));
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            FitColumns();
         }
 
         internal void ShowRows()
