@@ -19,8 +19,7 @@ namespace solnotra.RemoteControl
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(380, 360);
             Padding = new Padding(20);
             table.ColumnCount = 2;
             table.AutoSize = true;
@@ -28,6 +27,7 @@ namespace solnotra.RemoteControl
             btClose.Text = "关闭";
             btClose.DialogResult = DialogResult.OK;
             btClose.Dock = DockStyle.Bottom;
+            btClose.Height = 32;
             Controls.Add(table);
             Controls.Add(btClose);
             AcceptButton = btClose;

@@ -145,14 +145,15 @@ namespace solnotra.RemoteControl.DeviceManage
             }
             if (string.IsNullOrEmpty(remoteManager.VpnServerIP) || string.IsNullOrEmpty(remoteManager.VpnGroupName) || string.IsNullOrEmpty(remoteManager.LocalVpnIP))
             {
-                Invoke(new MethodInvoker(delegate
+                MethodInvoker show = delegate
                 {
                     FormProgress progress = new FormProgress();
                     progress.StartPosition = FormStartPosition.Manual;
                     progress.Location = pos;
                     progress.SetProgressInfo("请先在VPN配置中设置VPN服务器、组名和本机VPN IP", 0);
                     progress.ShowDialog();
-                }));
+                };
+                if (InvokeRequired) Invoke(show); else show();
                 return false;
             }
             StartVPNFlag = edge.Open(remoteManager.VpnServerIP + ":" + remoteManager.VpnServerPort, remoteManager.VpnGroupName, remoteManager.VpnGroupKey, remoteManager.LocalVpnIP);
