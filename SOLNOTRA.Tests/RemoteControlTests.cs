@@ -18,7 +18,7 @@ namespace SOLNOTRA.Tests
     [Collection("Forms")]
     public class RemoteControlTests
     {
-        const string Devices = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"pageInfo\":{\"total\":2,\"list\":[" +
+        internal const string Devices = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"pageInfo\":{\"total\":2,\"list\":[" +
             "{\"oidCode\":\"OID-1\",\"shortCode\":\"100000000001\",\"deviceCode\":\"100000000001\",\"appScene\":\"车间网关\",\"model\":\"GW-200\",\"isOnline\":\"1\",\"control\":\"1\"}," +
             "{\"oidCode\":\"OID-2\",\"shortCode\":\"100000000002\",\"deviceCode\":\"100000000002\",\"appScene\":\"泵站网关\",\"model\":\"GW-100\",\"isOnline\":\"0\",\"control\":\"1\"}]}}}";
 
@@ -42,7 +42,7 @@ namespace SOLNOTRA.Tests
             return port;
         }
 
-        static HttpListener Serve(string reply)
+        internal static HttpListener Serve(string reply)
         {
             var listener = new HttpListener();
             Func.Search = "http://127.0.0.1:" + FreePort();
@@ -66,7 +66,7 @@ namespace SOLNOTRA.Tests
             return listener;
         }
 
-        static FormDeviceMapping OpenDeviceMapping()
+        internal static FormDeviceMapping OpenDeviceMapping()
         {
             Func.PersonInfo.memId = "100001";
             Func.PersonInfo.token = "t";
@@ -81,7 +81,7 @@ namespace SOLNOTRA.Tests
             return form;
         }
 
-        static GridPanel Grid(Form form)
+        internal static GridPanel Grid(Form form)
         {
             return ((SuperGridControl)form.Controls.Find("sgDevice", true)[0]).PrimaryGrid;
         }

@@ -149,7 +149,7 @@ namespace SOLNOTRA.Tests
             return form;
         }
 
-        static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
@@ -159,7 +159,7 @@ namespace SOLNOTRA.Tests
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
-        static void WaitFor(Func<bool> done, int seconds = 10)
+        internal static void WaitFor(Func<bool> done, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -170,7 +170,7 @@ namespace SOLNOTRA.Tests
         }
 
         /// <summary>Acts, on the UI thread, on the first shown form of type T (a modal dialog opened after this call) once ready.</summary>
-        static void WhenShown<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
+        internal static void WhenShown<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
