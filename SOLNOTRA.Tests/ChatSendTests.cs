@@ -426,26 +426,44 @@ namespace SOLNOTRA.Tests
             return File.ReadAllLines(path + ".args");
         }
 
-        // Job 31: a location in the chat opens BMap\OpenMap.exe beside the client with "lat,lng,name".
+        /// <summary>The command line a running process was started with (mono, program, arguments).</summary>
+        private static string[] CommandLine(Process process)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0');
+            }
+            catch (IOException)
+            {
+                return new string[0];
+            }
+        }
+
+        // Job 31: a location in the chat opens the build's BMap\OpenMap.exe beside the client with "lat,lng,name"; the
+        // map stays up (it finds what it loads beside it).
         [Fact]
         public void SharedLocationOpensTheMapProgramOnThatPoint()
         {
             MainForm form = OpenMainForm();
+            Process map = null;
             try
             {
                 bool deletecfg = false;
-                XmlHelper.OperationTotalXml1(Func.SOLNOTRAExePath, ref deletecfg, "v.xml", "u.zip");
-                string map = Recorder(Path.Combine(Func.SOLNOTRAExePath, "BMap", "OpenMap.exe"));
-                Assert.Equal(map, Func.OpenMapPath);
+                XmlHelper.OperationTotalXml1(AppDomain.CurrentDomain.BaseDirectory, ref deletecfg, "v.xml", "u.zip");
                 FriendChat chat = OpenChat(form, "100002", "李娜");
                 _ChatPanel11.ChatPanelClickEventArgs e = new _ChatPanel11.ChatPanelClickEventArgs(_ChatPanel11.ChatPanelClickType.MyMapAddress, "29.57,106.19", false);
                 e.memid = "解放碑";
                 Call(chat, "ClickVScroll11", null, e);
 
-                Assert.Equal(new[] { "29.57,106.19,解放碑" }, StartedWith(map));
+                WaitFor(() => (map = Process.GetProcesses().FirstOrDefault(p => CommandLine(p).Contains(Func.OpenMapPath))) != null, 5);
+                Assert.NotNull(map);
+                Assert.Equal(new[] { Func.OpenMapPath, "29.57,106.19,解放碑" }, CommandLine(map).Skip(1).Take(2));
+                WaitFor(() => false, 3);
+                Assert.False(map.HasExited);
             }
             finally
             {
+                map?.Kill();
                 Close(form);
             }
         }
