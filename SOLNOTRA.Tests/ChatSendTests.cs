@@ -642,26 +642,27 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 27: a video is sent as a file whose cover is cut by ffmpeg (the voice folder's ffmpeg.exe, here a
-        // program that keeps its arguments: no ffmpeg here): one frame at 1 s, 180*290, into the chat image folder,
-        // named as the message's Image.
+        // Job 27: a video is sent as a file whose cover is cut by ffmpeg (the voice folder's ffmpeg.exe, the build's):
+        // one frame at 1 s, 180*290, into the chat image folder, named as the message's Image.
         [Fact]
         public void SentVideoHasItsCoverCutByFfmpegAndNamedInTheMessage()
         {
             MainForm form = OpenMainForm();
             try
             {
-                string ffmpeg = Recorder(Path.Combine(Func.VoicePath, "ffmpeg.exe"));
                 FriendChat chat = OpenChat(form, "100002", "李娜");
                 string video = Path.Combine(Func.SOLNOTRAExePath, "clip.mp4");
-                File.WriteAllText(video, "mp4");
+                Process.Start(new ProcessStartInfo(Path.Combine(Func.VoicePath, "ffmpeg.exe"), "-loglevel error -f lavfi -i testsrc=duration=2:size=320x240:rate=10 " + video) { UseShellExecute = false }).WaitForExit();
                 Call(chat, "SendFile", false, video);
 
-                string[] args = StartedWith(ffmpeg);
                 JObject body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=clip.mp4,"));
-                string cover = Part((string)body["content"], "Image");
-                Assert.Equal(new[] { "-i", video, "-y", "-f", "image2", "-ss", "1", "-t", "0.001", "-s", "180*290", Path.Combine(Func.ChatPersonImagePath, cover) }, args);
-                Assert.Equal("mp4", File.ReadAllText(Oss(Part((string)body["content"], "NFile"))));
+                string cover = Path.Combine(Func.ChatPersonImagePath, Part((string)body["content"], "Image"));
+                WaitFor(() => File.Exists(cover) && new FileInfo(cover).Length > 0, 5);
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(cover))
+                {
+                    Assert.Equal(new System.Drawing.Size(180, 290), image.Size);
+                }
+                Assert.Equal(File.ReadAllBytes(video), File.ReadAllBytes(Oss(Part((string)body["content"], "NFile"))));
             }
             finally
             {
