@@ -357,6 +357,7 @@ namespace solnotra
                             }
 
                             var itemshow = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(content[i], "", imagetemp, _CUSTOM_CONTROLS._ChatListBox.ListItemState.Guess, null, false);
+                            itemshow.ParentID = "2";
                             this.chatListBox1.Items.Add(itemshow);
                         }
 

@@ -651,7 +651,8 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
-        /// 第 parentId 个标题行（"0" 为第一个）下的菜单项换成给出的项。
+        /// 第 parentId 个标题行（"0" 为第一个）下的菜单项换成给出的项（所属 ParentID 为 parentId）；
+        /// 名为 title1、title2 的固定项（猜你喜欢、附近云企业）留在前面。
         /// </summary>
         public void UpdateMenu(string parentId, string[] ids, string[] names, Image[] images, string title1, string title2, bool[] realIcon)
         {
@@ -675,11 +676,16 @@ namespace _CUSTOM_CONTROLS
             }
             while (at < items.Count && !items[at].IsLabel)
             {
+                if (items[at].Text == title1 || items[at].Text == title2)
+                {
+                    at++;
+                    continue;
+                }
                 items.RemoveAt(at);
             }
             for (int i = 0; i < names.Length; i++)
             {
-                items.Insert(at + i, new ChatListItem(names[i], "", images[i], ListItemState.Button, ids[i], realIcon[i]));
+                items.Insert(at + i, new ChatListItem(names[i], "", images[i], ListItemState.Button, ids[i], realIcon[i]) { ParentID = parentId });
             }
             Invalidate();
         }
@@ -918,11 +924,17 @@ namespace _CUSTOM_CONTROLS
         private const ListItemState RemoteToolRow = ListItemState.Big | ListItemState.Editing | ListItemState.Online;
 
         /// <summary>
-        /// 主窗体左侧列表各种行的单击：企业会话行“我的企业表头”、其下的机器人“常用服务内容表头”、
-        /// 好友会话行“我的好友”、通讯录分组行“我的关注表头”、切换企业行“点击切换企业”、
-        /// 菜单目录行“云企业表头_搜索目录表头”；别的行仍是 Click。
+        /// 行的单击按建行的面板的处理函数读的种类发出，onHead、onIcon 表示点在头像或右侧按钮图上：
+        /// 主窗体左侧列表的企业会话行“我的企业表头”、其下的机器人“常用服务内容表头”、好友会话行“我的好友”、
+        /// 通讯录分组行“我的关注表头”、我的企业行“点击切换企业”（切换图标“常用服务表头”）、
+        /// 云企业库菜单行“产品或地区或行业选择表头”（id 为 -1 的提示行重新获取菜单：“云企业表头_搜索目录表头”）；
+        /// 好友行 Claim（头像 ClickImage）、群行 BTN_OPEN_MESSAGE（头像 BTN_IMAGE）、切换企业行 Chat、
+        /// 特别关注行 onClickPortrait；各搜索行（新的好友 Add2、好友 Mouseon、特别关注 onSpadInfoItem、
+        /// 切换企业 MoreAdd、组织架构 AddNew）；云企业行的关注图发关注、别处发查看（猜你喜欢与附近
+        /// Concerd/Remove，搜索 AddVip/ClickHead，产品分类 HaveConcerd/NoConcered）。
+        /// 别的行：按钮图见 IconClickType，头像 HeadImage，其余 Click。
         /// </summary>
-        private static ClickType MainListClickType(ChatListItem item, ChatListSubItem sub)
+        private ClickType RowClickType(ChatListItem item, ChatListSubItem sub, bool onHead, bool onIcon)
         {
             if (sub != null)
             {
@@ -938,12 +950,38 @@ namespace _CUSTOM_CONTROLS
                 case ContactsHeaderRow:
                     return ClickType.我的关注表头;
                 case ListItemState.EnterPrice:
-                    return ClickType.点击切换企业;
+                    return onIcon ? ClickType.常用服务表头 : ClickType.点击切换企业;
                 case ListItemState.ChatList:
                 case ListItemState.Button:
-                    return ClickType.云企业表头_搜索目录表头;
+                    return item.ID == "-1" ? ClickType.云企业表头_搜索目录表头 : ClickType.产品或地区或行业选择表头;
+                case ListItemState.Guess:
+                    return ClickType.产品或地区或行业选择表头;
+                case ListItemState.custom:
+                    return onHead ? ClickType.ClickImage : ClickType.Claim;
+                case ListItemState.Enter:
+                    return onHead ? ClickType.BTN_IMAGE : ClickType.BTN_OPEN_MESSAGE;
+                case ListItemState.ContactsChat:
+                    return onHead ? ClickType.HeadImage : ClickType.Chat;
+                case ListItemState.ListChatFriendInfoType:
+                    return ClickType.onClickPortrait;
+                case ListItemState.Search:
+                    return ClickType.Add2;
+                case ListItemState.LetterSerach:
+                    return ClickType.Mouseon;
+                case ListItemState.ListChatSpadInfoType:
+                    return ClickType.onSpadInfoItem;
+                case ListItemState.JoinGroup:
+                    return ClickType.MoreAdd;
+                case ListItemState.State7:
+                    return ClickType.AddNew;
+                case ListItemState.Concerd:
+                    return onIcon ? ClickType.Concerd : ClickType.Remove;
+                case ListItemState.None:
+                    return onIcon ? ClickType.AddVip : ClickType.ClickHead;
+                case ListItemState.BUsinessCanAddCommunity:
+                    return onIcon ? ClickType.HaveConcerd : ClickType.NoConcered;
                 default:
-                    return ClickType.Click;
+                    return onIcon ? IconClickType(item.ImageClick) : onHead ? ClickType.HeadImage : ClickType.Click;
             }
         }
 
@@ -1161,18 +1199,11 @@ namespace _CUSTOM_CONTROLS
             {
                 type = ClickType.EnterItem;
             }
-            else if (sub == null && IconRect(item).Contains(pt))
+            else if (!item.IsLabel)
             {
-                type = IconClickType(item.ImageClick);
-            }
-            else if (sub == null && item.HeadImage != null && !item.IsLabel
-                && new Rectangle(margin, item.Bounds.Y + (item.Bounds.Height - headSize) / 2, headSize, headSize).Contains(pt))
-            {
-                type = ClickType.HeadImage;
-            }
-            if (type == ClickType.Click)
-            {
-                type = MainListClickType(item, sub);
+                bool onIcon = sub == null && IconRect(item).Contains(pt);
+                type = RowClickType(item, sub, !onIcon && sub == null && item.HeadImage != null
+                    && new Rectangle(margin, item.Bounds.Y + (item.Bounds.Height - headSize) / 2, headSize, headSize).Contains(pt), onIcon);
             }
             if (!item.IsLabel)
             {

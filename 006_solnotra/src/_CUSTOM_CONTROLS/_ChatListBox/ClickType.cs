@@ -1,8 +1,8 @@
 namespace _CUSTOM_CONTROLS._ChatListBox
 {
     /// <summary>
-    /// ChatListBox 点击事件的种类。ChatListBox 自己发出 Click、DoubleClick、RightBottonClick、
-    /// MouseDown、HeadImage、ItemClick；其余由窗体建参数时给出。
+    /// ChatListBox 点击事件的种类。ChatListBox 按行的种类与点中的部分发出建行面板读的种类
+    /// （ChatListBox.RowClickType）；其余由窗体建参数时给出。
     /// </summary>
     public enum ClickType
     {
