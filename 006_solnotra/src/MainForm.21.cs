@@ -567,6 +567,34 @@ namespace solnotra
 
         #region 右侧面板与滑动窗口
         /// <summary>
+        /// 右侧面板发来的企业点击交给ClickItem处理它的那一支：切换企业为“点击切换企业”，关注企业为“树形公司表头”，
+        /// 查看企业为“个人信息表头”，企业资料的进入企业应用为“取消置顶”
+        /// </summary>
+        private void HandelPanelClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
+        {
+            switch (e?.Type)
+            {
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.CompanyCheck:
+                    e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.点击切换企业;
+                    break;
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.Concerd:
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.AddVip:
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.HaveConcerd:
+                    e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.树形公司表头;
+                    break;
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.Remove:
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.ClickHead:
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.NoConcered:
+                    e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.个人信息表头;
+                    break;
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.进入企业应用:
+                    e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.取消置顶;
+                    break;
+            }
+            ClickItem(sender, e);
+        }
+
+        /// <summary>
         /// 建立右侧面板，para为该面板的初始化参数
         /// </summary>
         private void ConstructRightPanelControl(PanelName name, object para)
@@ -593,7 +621,7 @@ namespace solnotra
                 case PanelName.SearchByAdvance:
                     ConstructPara.SearchPara search = (ConstructPara.SearchPara)para;
                     SearchBy searchby = new SearchBy(search.MainName, search.SubName, search.AddName1, search.AddName2, search.searchtype);
-                    searchby.ClickConcerd += new SearchBy.ClickEventHandler(ClickItem);
+                    searchby.ClickConcerd += new SearchBy.ClickEventHandler(HandelPanelClickItem);
                     searchby.ShowTiShiKuang += new SearchBy.ShowTiShiEventHandler(ShowTiShiKuang);
                     control = searchby;
                     break;
@@ -605,13 +633,13 @@ namespace solnotra
                     break;
                 case PanelName.SwitchMyCompany:
                     SwitchMyCompany switchcompany = new SwitchMyCompany(MyConcerd, (int)para);
-                    switchcompany.ClickSwitch += new SwitchMyCompany.ClickEventHandler(ClickItem);
+                    switchcompany.ClickSwitch += new SwitchMyCompany.ClickEventHandler(HandelPanelClickItem);
                     switchcompany.ClickSend += HandelClickMore;
                     control = switchcompany;
                     break;
                 case PanelName.EnterpriseProfile:
                     EnterpriseProfile profile = new EnterpriseProfile((Func.EnterpriseCard)para);
-                    profile.ClickDetail += new EnterpriseProfile.ClickEventHandler(ClickItem);
+                    profile.ClickDetail += new EnterpriseProfile.ClickEventHandler(HandelPanelClickItem);
                     control = profile;
                     break;
                 case PanelName.FriendChat:
@@ -643,18 +671,18 @@ namespace solnotra
                     break;
                 case PanelName.ProductClassifySearch:
                     ProductClassifySearch product = new ProductClassifySearch();
-                    product.ClickConcerd += new ProductClassifySearch.ClickEventHandler(ClickItem);
+                    product.ClickConcerd += new ProductClassifySearch.ClickEventHandler(HandelPanelClickItem);
                     control = product;
                     break;
                 case PanelName.NearBy:
                     NearCloudOrGuessInterset nearby = new NearCloudOrGuessInterset("附近云企业");
-                    nearby.ClickConcerd += new NearCloudOrGuessInterset.ClickEventHandler(ClickItem);
+                    nearby.ClickConcerd += new NearCloudOrGuessInterset.ClickEventHandler(HandelPanelClickItem);
                     nearby.ShowTiShiKuang += new NearCloudOrGuessInterset.ShowTiShiEventHandler(ShowTiShiKuang);
                     control = nearby;
                     break;
                 case PanelName.Interest:
                     NearCloudOrGuessInterset interest = new NearCloudOrGuessInterset("猜你喜欢");
-                    interest.ClickConcerd += new NearCloudOrGuessInterset.ClickEventHandler(ClickItem);
+                    interest.ClickConcerd += new NearCloudOrGuessInterset.ClickEventHandler(HandelPanelClickItem);
                     interest.ShowTiShiKuang += new NearCloudOrGuessInterset.ShowTiShiEventHandler(ShowTiShiKuang);
                     control = interest;
                     break;
