@@ -61,8 +61,11 @@ namespace solnotra
             public string type = "";
             public string isMenu = "";
             public int classfiy = 0;
+            /// <summary>
+            /// 模块图标：image 地址处的图，没有时为默认模块图标
+            /// </summary>
             [JsonIgnore]
-            public Image Headimage = null;
+            public Image Headimage = Properties.Resources.mo_reng_mo_kuai_icon;
 
             public ModuleResult()
             {

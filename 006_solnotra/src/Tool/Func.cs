@@ -361,7 +361,12 @@ namespace solnotra
         #region 服务器应答的解析
         public static List<ModuleResult> InitModuleResult(string result, string pubActId = "", bool all = false)
         {
-            return JsonList<ModuleResult>(result);
+            List<ModuleResult> list = JsonList<ModuleResult>(result);
+            foreach (ModuleResult module in list.Where(item => !string.IsNullOrEmpty(item.image)))
+            {
+                module.Headimage = UriConverToImage(module.image) ?? module.Headimage;
+            }
+            return list;
         }
 
         public static List<MyConcerdEnterPriseInfo> MyConcerd(string result, ref int count)
