@@ -6,7 +6,8 @@ namespace solnotra.Login
 {
     /// <summary>
     /// Header of the left panel while remote debugging is open: its title and 退出 (leave), which
-    /// raises ClickClose with close = true.
+    /// raises ClickClose with close = true from the control named pictureBoxclose, the name
+    /// MainForm.pictureBoxwode_MouseClick takes for a leave.
     /// </summary>
     public class RemoteHeader : UserControl
     {
@@ -25,6 +26,7 @@ namespace solnotra.Login
             lbTitle.TextAlign = ContentAlignment.MiddleLeft;
             lbTitle.Padding = new Padding(12, 0, 0, 0);
             lbExit.Text = "退出";
+            lbExit.Name = "pictureBoxclose";
             lbExit.Dock = DockStyle.Right;
             lbExit.Width = 60;
             lbExit.TextAlign = ContentAlignment.MiddleCenter;
@@ -37,7 +39,7 @@ namespace solnotra.Login
 
         private void lbExit_MouseClick(object sender, MouseEventArgs e)
         {
-            ClickClose?.Invoke(this, true, "", "");
+            ClickClose?.Invoke(lbExit, true, "", "");
         }
     }
 }
