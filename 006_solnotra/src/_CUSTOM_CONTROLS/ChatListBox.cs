@@ -927,9 +927,10 @@ namespace _CUSTOM_CONTROLS
         /// 行的单击按建行的面板的处理函数读的种类发出，onHead、onIcon 表示点在头像或右侧按钮图上：
         /// 主窗体左侧列表的企业会话行“我的企业表头”、其下的机器人“常用服务内容表头”、好友会话行“我的好友”、
         /// 通讯录分组行“我的关注表头”、我的企业行“点击切换企业”（切换图标“常用服务表头”）、
-        /// 云企业库菜单行“产品或地区或行业选择表头”（id 为 -1 的提示行重新获取菜单：“云企业表头_搜索目录表头”）；
+        /// 云企业库菜单行“产品或地区或行业选择表头”（id 为 -1 的提示行重新获取菜单：“云企业表头_搜索目录表头”）、
+        /// 我的关注的企业行“企业员工”；
         /// 好友行 Claim（头像 ClickImage）、群行 BTN_OPEN_MESSAGE（头像 BTN_IMAGE）、切换企业行 Chat、
-        /// 特别关注行 onClickPortrait；各搜索行（新的好友 Add2、好友 Mouseon、特别关注 onSpadInfoItem、
+        /// 特别关注行 onClickPortrait；新的好友行的按钮按好友状态（可添加 Add2、可同意 Agree2，别的 Nothing）；各搜索行（新的好友 Add2、好友 Mouseon、特别关注 onSpadInfoItem、
         /// 切换企业 MoreAdd、组织架构 AddNew）；云企业行的关注图发关注、别处发查看（猜你喜欢与附近
         /// Concerd/Remove，搜索 AddVip/ClickHead，产品分类 HaveConcerd/NoConcered）。
         /// 别的行：按钮图见 IconClickType，头像 HeadImage，其余 Click。
@@ -956,12 +957,18 @@ namespace _CUSTOM_CONTROLS
                     return item.ID == "-1" ? ClickType.云企业表头_搜索目录表头 : ClickType.产品或地区或行业选择表头;
                 case ListItemState.Guess:
                     return ClickType.产品或地区或行业选择表头;
+                case ListItemState.GuanZhuDetailItem:
+                    return ClickType.企业员工;
                 case ListItemState.custom:
                     return onHead ? ClickType.ClickImage : ClickType.Claim;
                 case ListItemState.Enter:
                     return onHead ? ClickType.BTN_IMAGE : ClickType.BTN_OPEN_MESSAGE;
                 case ListItemState.ContactsChat:
                     return onHead ? ClickType.HeadImage : ClickType.Chat;
+                case ListItemState.NewFriend:
+                    return !onIcon ? (onHead ? ClickType.HeadImage : ClickType.Click)
+                        : item.FriendStatus == ChatListItem.NewFriendStatus.canadd ? ClickType.Add2
+                        : item.FriendStatus == ChatListItem.NewFriendStatus.canagree ? ClickType.Agree2 : ClickType.Nothing;
                 case ListItemState.ListChatFriendInfoType:
                     return ClickType.onClickPortrait;
                 case ListItemState.Search:
