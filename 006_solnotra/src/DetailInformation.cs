@@ -29,6 +29,8 @@ namespace solnotra
             this.Controls.Add(profile);
             profile.ClickDetail += delegate (object sender, ClickItemEventArgs e)
             {
+                // 资料卡的进入企业应用（NETCALL）：主窗体在“取消置顶”一支进入企业（放进常用列表并打开它的应用）
+                e.Type = ClickType.取消置顶;
                 this.Close();
                 if (ClickDetail != null)
                 {
