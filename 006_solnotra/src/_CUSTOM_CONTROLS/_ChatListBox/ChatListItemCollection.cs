@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace _CUSTOM_CONTROLS._ChatListBox
 {
     /// <summary>
-    /// ChatListBox 的项集合。加入的项记下所属列表，增删后列表重绘。
+    /// ChatListBox 的项集合。加入的项记下所属列表，增删后列表重绘。窗体也在后台线程增删项
+    /// （菜单、会话），所以增删加锁，枚举的是当时的副本，绘制时不会遇到集合已改动。
     /// </summary>
     public class ChatListItemCollection : IEnumerable
     {
@@ -29,7 +30,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         public void Add(ChatListItem item)
         {
             item.OwnerChatListBox = owner;
-            list.Add(item);
+            lock (list) list.Add(item);
             owner.Invalidate();
         }
 
@@ -41,31 +42,31 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         public void Insert(int index, ChatListItem item)
         {
             item.OwnerChatListBox = owner;
-            list.Insert(index, item);
+            lock (list) list.Insert(index, item);
             owner.Invalidate();
         }
 
         public void Remove(ChatListItem item)
         {
-            list.Remove(item);
+            lock (list) list.Remove(item);
             owner.Invalidate();
         }
 
         public void RemoveAt(int index)
         {
-            list.RemoveAt(index);
+            lock (list) list.RemoveAt(index);
             owner.Invalidate();
         }
 
         public void Clear()
         {
-            list.Clear();
+            lock (list) list.Clear();
             owner.Invalidate();
         }
 
         public IEnumerator GetEnumerator()
         {
-            return list.GetEnumerator();
+            lock (list) return list.ToArray().GetEnumerator();
         }
     }
 }
