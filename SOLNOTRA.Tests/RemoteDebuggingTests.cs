@@ -350,8 +350,12 @@ namespace SOLNOTRA.Tests
                 var panel1 = ((SplitContainer)Field(form, "splitContainer1")).Panel1;
                 Assert.Contains(header, panel1.Controls.Cast<Control>());
 
-                Call(header, "lbExit_MouseClick", header, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                // 退出 clicked: the enterprise tab's company row is shown again.
+                Call(header.Controls.OfType<Label>().First(l => l.Text == "退出"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.DoesNotContain(header, panel1.Controls.Cast<Control>());
+                var list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                Assert.Contains(list, panel1.Controls.Cast<Control>());
+                Assert.Equal(ListItemState.EnterPrice, list.Items[0].ItemState);
                 Assert.Equal(-1, Func.YuanChengInIndex);
                 Assert.Equal("200001", System.Xml.Linq.XDocument.Load(cfg).Root.Element("CompanyID").Value);
             }

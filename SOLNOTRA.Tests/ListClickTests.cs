@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using _CUSTOM_CONTROLS;
+using _CUSTOM_CONTROLS._ChatListBox;
+using Newtonsoft.Json.Linq;
+using solnotra;
+using solnotra.RightPanel;
+using Xunit;
+
+namespace SOLNOTRA.Tests
+{
+    // Clicks on the rows of ChatListBox, raised as the list's own mouse events at a row's part (the row, its
+    // head image, its button), and what the panel or the main window then does; the main window against a
+    // small HTTP server that answers each path with the reply kept for it and keeps the requests it got.
+    public class ListClickTests : IDisposable
+    {
+        private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
+        private readonly Dictionary<string, JObject> asked = new Dictionary<string, JObject>();
+        private readonly HttpListener http = new HttpListener();
+        private readonly string url;
+        private MainForm main;
+
+        public ListClickTests()
+        {
+            ThreadPool.SetMinThreads(64, 64);
+            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            http.Prefixes.Add(url + "/");
+            http.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+            // The billing answers paid, as the stand-in does for a company its test-only call set paid.
+            Reply("/webPP/api/cloud/module/FindPayLast", "{\"state\":\"0\",\"params\":{\"isUse\":\"1\"}}");
+        }
+
+        public void Dispose()
+        {
+            if (main != null)
+            {
+                WaitFor(() => false, 1);
+                main.Dispose();
+            }
+        }
+
+        private void Serve()
+        {
+            while (http.IsListening)
+            {
+                HttpListenerContext c;
+                try { c = http.GetContext(); } catch { return; }
+                string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                string path = c.Request.Url.AbsolutePath;
+                lock (asked) { asked[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject(); }
+                string reply;
+                lock (replies) { if (!replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}"; }
+                byte[] b = Encoding.UTF8.GetBytes(reply);
+                c.Response.OutputStream.Write(b, 0, b.Length);
+                c.Response.Close();
+            }
+        }
+
+        private void Reply(string path, string json)
+        {
+            lock (replies) { replies[path] = json; }
+        }
+
+        private JObject Asked(string path)
+        {
+            JObject got = null;
+            WaitFor(() => { lock (asked) { asked.TryGetValue(path, out got); } return got != null; });
+            Assert.NotNull(got);
+            return got;
+        }
+
+        private static string Companies(params string[] idNameAttent)
+        {
+            var list = new JArray();
+            for (int i = 0; i < idNameAttent.Length; i += 3)
+            {
+                list.Add(new JObject { ["pubActId"] = idNameAttent[i], ["pubActName"] = idNameAttent[i + 1], ["companyName"] = idNameAttent[i + 1], ["isAttent"] = idNameAttent[i + 2] });
+            }
+            return new JObject { ["state"] = "0", ["params"] = new JObject { ["resultList"] = list } }.ToString();
+        }
+
+        // The main window of member 100001 on a fresh user folder, the companies of the reply kept for its start.
+        private MainForm OpenMainForm()
+        {
+            MainFormTests.NewUserFolder("h28list", url);
+            main = new MainForm();
+            main.Show();
+            WaitFor(() => false, 1);
+            return main;
+        }
+
+        private static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static void Raise(Control c, string name, EventArgs e)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
+        // A left click of the user on a control: the mouse goes down and up over it.
+        private static void Click(Control c)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            Raise(c, "OnMouseDown", e);
+            Raise(c, "OnMouseUp", e);
+            Raise(c, "OnMouseClick", e);
+        }
+
+        private enum Part { Row, Head, Button }
+
+        // Moves onto the row's part, presses and lets go, as the mouse does on the list.
+        private static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
+        {
+            Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0));
+            Rectangle r = item.Bounds;
+            Point p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+            if (part == Part.Head)
+            {
+                p = new Point(10 + 19, r.Y + r.Height / 2);
+            }
+            else if (part == Part.Button)
+            {
+                int h = Math.Min(item.ImageClick.Height, r.Height - 4);
+                p = new Point(r.Right - 10 - 1, r.Y + (r.Height - h) / 2);
+            }
+            Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+            Raise(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            Raise(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        }
+
+        private static ChatListItem Row(ChatListBox list, string idOrText)
+        {
+            ChatListItem found = null;
+            WaitFor(() => (found = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ID == idOrText || i.Text == idOrText)) != null);
+            Assert.NotNull(found);
+            return found;
+        }
+
+        private static Control Shown(MainForm m)
+        {
+            SplitContainer split = (SplitContainer)Get(m, "splitContainer1");
+            return split.Panel2.Controls.Count > 0 ? split.Panel2.Controls[0] : null;
+        }
+
+        [Fact]
+        public void FriendRowHeadAndSearchRowAskForThePersonsCard()
+        {
+            var friends = new List<Func.MyFriendInfo> { new Func.MyFriendInfo("", "", "100002", "张三", "", "1", true, false, false, "", "", "0") };
+            MyFriend panel = new MyFriend(friends, 1);
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+            var got = new List<About.ClickMoreItemEventArgs>();
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got.Add(e); };
+
+            ClickRow(list, Row(list, "100002"));
+            ClickRow(list, Row(list, "100002"), Part.Head);
+            ((TextBox)Get(panel, "textBoxsearch")).Text = "100004";
+            ClickRow(list, Row(list, "100004"));
+
+            Assert.Equal(new[] { "100002", "100002", "100004" }, got.Select(e => e.memid));
+            Assert.All(got, e => Assert.Equal(About.ClickMoreType.QueryPersonInfoAndShowCard, e.ClickType));
+        }
+
+        [Fact]
+        public void GroupRowOpensTheGroupChat()
+        {
+            MyGroup panel = new MyGroup(new List<Func.GroupInfo> { new Func.GroupInfo("300001", "项目组") }, 1);
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+            About.ClickMoreItemEventArgs got = null;
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
+
+            ClickRow(list, Row(list, "300001"));
+
+            Assert.Equal(About.ClickMoreType.SendMessage, got.ClickType);
+            Assert.True(got.IsQun);
+            Assert.Equal("300001", got.companyid);
+        }
+
+        [Fact]
+        public void NewFriendButtonAgreesAndTheSearchRowAsksForThePersonsCard()
+        {
+            var requests = new List<Func.NewFriendInfo>
+            {
+                new Func.NewFriendInfo(ChatListItem.NewFriendStatus.canagree, "张三", "100002", "我是张三", "2024-01-01 10:00:00.000", "2024-01-01"),
+            };
+            NewFriend2 panel = new NewFriend2(requests);
+            panel.Init(requests);
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+            var got = new List<About.ClickMoreItemEventArgs>();
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got.Add(e); };
+
+            ClickRow(list, Row(list, "100002"), Part.Button);
+            ((TextBox)Get(panel, "textBoxsearch")).Text = "100004";
+            ClickRow(list, Row(list, "100004"));
+
+            Assert.Equal(About.ClickMoreType.AgreeAddFriend, got[0].ClickType);
+            Assert.Equal("100002", got[0].personinfo.memId);
+            Assert.Equal("2024-01-01 10:00:00.000", got[0].personinfo.msgid);
+            Assert.Equal(About.ClickMoreType.QueryPersonInfoAndShowCard, got[1].ClickType);
+            Assert.Equal("100004", got[1].memid);
+        }
+
+        [Fact]
+        public void CloudMenuRowsOpenTheirSearches()
+        {
+            Reply("/webPP/api/cloud/provider/QueryProviderTypeByMenIdInterface", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"工业设备\",\"name\":\"工业设备\"}]}}");
+            MainForm m = OpenMainForm();
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            // 业务圈 → 云企业库: the common menu comes in under 猜你喜欢 and 附近云企业.
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelcloud"));
+            ClickRow(list, Row(list, "工业设备"));
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch], Shown(m));
+            ClickRow(list, Row(list, "附近云企业"));
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.NearBy], Shown(m));
+            ClickRow(list, Row(list, "按产品"));
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.SearchByProduct], Shown(m));
+
+            // The 云 tab's menu.
+            Click((Control)Get(m, "pictureBoxyun"));
+            ClickRow(list, Row(list, "按行业"));
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.SearchByIndustry], Shown(m));
+        }
+
+        [Fact]
+        public void SwitchIconListsTheCompaniesAndARowSwitchesToIt()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", Companies("200001", "示例科技", "1", "200002", "示例机械", "1"));
+            MainForm m = OpenMainForm();
+            WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 2);
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxwode"));
+            ClickRow(list, list.Items[0], Part.Button);
+            SwitchMyCompany panel = (SwitchMyCompany)MainForm.RightPanelForm[MainForm.PanelName.SwitchMyCompany];
+            Assert.Same(panel, Shown(m));
+            ChatListBox companies = (ChatListBox)Get(panel, "chatListBox1");
+            ClickRow(companies, Row(companies, "200002"));
+
+            Assert.Equal("200002", Func.Mylistitem.pubActId);
+            Assert.Equal("示例机械", Row(list, "200002").Text);
+        }
+
+        // Closes the company card once it is up: its 进入企业应用 is pressed.
+        private static System.Windows.Forms.Timer EnterFromCard(string[] shown)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                DetailInformation card = Application.OpenForms.OfType<DetailInformation>().FirstOrDefault(f => f.Visible);
+                if (card != null)
+                {
+                    timer.Stop();
+                    EnterpriseProfile1 profile = card.Controls.OfType<EnterpriseProfile1>().First();
+                    shown[0] = ((Func.EnterpriseCard)Get(profile, "Args")).pubActName;
+                    Click((Control)Get(profile, "buttonenterapply"));
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void GuessRowShowsTheCompanyCardWhoseEnterAppOpensTheCompany()
+        {
+            Reply("/webPP/api/cloud/provider/QueryProviderByTypeNameInterface", Companies("200002", "示例机械", "0"));
+            Reply("/webPP/api/pubAct/FindById2", Companies("200002", "示例机械", "0"));
+            MainForm m = OpenMainForm();
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelcloud"));
+            ChatListBox guess = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.Interest], "chatListBox1");
+            string[] shown = { null };
+            System.Windows.Forms.Timer enter = EnterFromCard(shown);
+            try
+            {
+                ClickRow(guess, Row(guess, "200002"));
+                WaitFor(() => shown[0] != null);
+            }
+            finally { enter.Stop(); }
+
+            Assert.Equal(200002, (int)Asked("/webPP/api/pubAct/FindById2")["ppId"]);
+            Assert.Equal("示例机械", shown[0]);
+            WaitFor(() => ((List<XmlHelper.CommonlyCompany>)Get(m, "Commonly")).Any(c => c.pubActId == "200002"));
+            Assert.Contains((List<XmlHelper.CommonlyCompany>)Get(m, "Commonly"), c => c.pubActId == "200002");
+        }
+
+        [Fact]
+        public void GuessRowButtonFollowsTheCompany()
+        {
+            Reply("/webPP/api/cloud/provider/QueryProviderByTypeNameInterface", Companies("200002", "示例机械", "0"));
+            Reply("/contacts/general/tPubActColleague/addPhone", "{\"state\":\"0\",\"info\":\"成功\",\"params\":{}}");
+            MainForm m = OpenMainForm();
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelcloud"));
+            ChatListBox guess = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.Interest], "chatListBox1");
+
+            ClickRow(guess, Row(guess, "200002"), Part.Button);
+
+            JObject follow = Asked("/contacts/general/tPubActColleague/addPhone");
+            Assert.Equal(200002, (int)follow["ppId"]);
+            Assert.Equal(2, (int)follow["type"]);
+            Assert.Contains((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd"), c => c.pubActId == "200002");
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.RobotChat], Shown(m));
+        }
+
+        [Fact]
+        public void EnterpriseProfileEnterAppOpensTheCompanysModules()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", Companies("200001", "示例科技", "1"));
+            MainForm m = OpenMainForm();
+            var followed = (List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd");
+            WaitFor(() => followed.Count == 1);
+            followed[0].ModuleStatus = 2;
+            followed[0].Module = Func.InitModuleResult("{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"400002\",\"text\":\"工单管理\",\"url\":\"\",\"image\":\"\",\"classfiy\":1}]}}");
+            EnterpriseProfile profile = (EnterpriseProfile)MainForm.RightPanelForm[MainForm.PanelName.EnterpriseProfile];
+            profile.Init(new Func.EnterpriseCard { pubActId = "200001", pubActName = "示例科技", state = 1 });
+
+            Click((Control)Get(profile, "buttonenterapply"));
+
+            Assert.Contains((List<XmlHelper.CommonlyCompany>)Get(m, "Commonly"), c => c.pubActId == "200001");
+            QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
+            Assert.Same(quick, Shown(m));
+            Assert.Equal("200001", quick.GetCompanyID());
+        }
+
+        // A tile of the module panel: painted, then pressed and let go over its icon.
+        private static void ClickTile(_ChatPanel.QuickEntryControl tiles, string title)
+        {
+            using (Bitmap b = new Bitmap(tiles.Width, tiles.Height))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                Raise(tiles, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, tiles.Width, tiles.Height)));
+            }
+            _ChatPanel.QuickEntryItem item = tiles.Items.Cast<_ChatPanel.QuickEntryItem>().First(i => i.Title == title);
+            Point p = new Point(item.ImageRect.X + item.ImageRect.Width / 2, item.ImageRect.Y + item.ImageRect.Height / 2);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+            Raise(tiles, "OnMouseMove", e);
+            Raise(tiles, "OnMouseDown", e);
+            Raise(tiles, "OnMouseUp", e);
+        }
+
+        [Fact]
+        public void ModuleTilesShowAndOpenTheBrowserOrRemoteDebugging()
+        {
+            // The built-in browser: a script at its path that notes what it was started with; the VC runtime it
+            // needs stands in the registry as this machine's uninstall entry.
+            string folder = Path.Combine(Path.GetTempPath(), "h28chrome_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string started = Path.Combine(folder, "started.txt");
+            Func.ChromeExePath = Path.Combine(folder, "CustomChrome.exe");
+            File.WriteAllText(Func.ChromeExePath, "#!/bin/sh\necho \"$@\" > \"" + started + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Func.ChromeExePath).WaitForExit();
+            string code = "{" + Guid.NewGuid() + "}";
+            string entry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code;
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(entry).Close();
+            Func.VCRestributeVersion["h28"] = code;
+            Reply("/webPP/api/getAuthCode", "{\"state\":\"0\",\"params\":{\"authCode\":\"ac123\"}}");
+            Func.Search = url;
+            Func.PersonInfo.memId = "100001";
+            try
+            {
+                // The modules as the server sends them (no image), and the 远程 tile of a company with remote debugging.
+                List<Func.ModuleResult> modules = Func.InitModuleResult("{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                    "{\"id\":\"400002\",\"text\":\"工单管理\",\"url\":\"" + url + "/app/workorder\",\"image\":\"\",\"classfiy\":1}," +
+                    "{\"id\":\"400003\",\"text\":\"远程调试\",\"url\":\"\",\"image\":\"\",\"classfiy\":2}]}}");
+                modules.Add(new Func.ModuleResult(1));
+                QuickEntry quick = new QuickEntry(new XmlHelper.MyCommpany("200001", "示例科技", modules, true, true, "100000000011") { state = 2 });
+                quick.Size = new Size(600, 500);
+                var raised = new List<About.ClickMoreItemEventArgs>();
+                quick.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { raised.Add(e); };
+                _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(quick, "quickEntryControl1");
+                Assert.Equal(new[] { "工单管理", "远程调试", "远程" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
+
+                ClickTile(tiles, "远程调试");
+                ClickTile(tiles, "远程");
+                Assert.Equal(2, raised.Count(e => e.ClickType == About.ClickMoreType.OpenYuanChengLogin && e.companyid == "200001"));
+
+                ClickTile(tiles, "工单管理");
+                WaitFor(() => File.Exists(started));
+                Assert.Equal(url + "/app/workorder?authcode=ac123", File.ReadAllText(started).Trim());
+            }
+            finally
+            {
+                Func.VCRestributeVersion.Remove("h28");
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
+            }
+        }
+    }
+}
