@@ -149,7 +149,7 @@ namespace SOLNOTRA.Tests
             return form;
         }
 
-        static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
@@ -159,7 +159,7 @@ namespace SOLNOTRA.Tests
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
-        static void WaitFor(Func<bool> done, int seconds = 10)
+        internal static void WaitFor(Func<bool> done, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -170,7 +170,7 @@ namespace SOLNOTRA.Tests
         }
 
         /// <summary>Acts, on the UI thread, on the first shown form of type T (a modal dialog opened after this call) once ready.</summary>
-        static void WhenShown<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
+        internal static void WhenShown<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -185,16 +185,15 @@ namespace SOLNOTRA.Tests
             timer.Start();
         }
 
-        /// <summary>
-        /// Types the phone and password into the gate and presses 登录. The password box's placeholder is selected and
-        /// typed over: a click in the box (textpasswordinput_MouseClick) calls user32 GetKeyState, which Mono lacks.
-        /// </summary>
+        /// <summary>Types the phone and password into the gate and presses 登录.</summary>
         static void SignIn(YuanChengLogin gate, string phone, string password)
         {
             var phoneBox = (TextBox)Field(gate, "textBoxphonenum");
             Call(gate, "textBoxphonenum_MouseClick", phoneBox, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             phoneBox.Text = phone.Substring(3);
             var box = (TextBox)Field(gate, "textpasswordinput");
+            Call(gate, "textpasswordinput_MouseClick", box, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            // What a try before left in the box is selected and typed over.
             box.SelectAll();
             foreach (char c in password)
             {
@@ -350,8 +349,12 @@ namespace SOLNOTRA.Tests
                 var panel1 = ((SplitContainer)Field(form, "splitContainer1")).Panel1;
                 Assert.Contains(header, panel1.Controls.Cast<Control>());
 
-                Call(header, "lbExit_MouseClick", header, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                // 退出 clicked: the enterprise tab's company row is shown again.
+                Call(header.Controls.OfType<Label>().First(l => l.Text == "退出"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.DoesNotContain(header, panel1.Controls.Cast<Control>());
+                var list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                Assert.Contains(list, panel1.Controls.Cast<Control>());
+                Assert.Equal(ListItemState.EnterPrice, list.Items[0].ItemState);
                 Assert.Equal(-1, Func.YuanChengInIndex);
                 Assert.Equal("200001", System.Xml.Linq.XDocument.Load(cfg).Root.Element("CompanyID").Value);
             }

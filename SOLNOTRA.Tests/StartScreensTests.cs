@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -90,11 +89,10 @@ namespace SOLNOTRA.Tests
                 }
             }) { IsBackground = true }.Start();
             Func.Search = "http://127.0.0.1:" + httpPort;
+            // Service.OnAuthed still reaches a login window's own OnAuthed, as on its own connection.
             ManualResetEvent authed = new ManualResetEvent(false);
-            Service.RegisterAckCallBackFun("OnAuthed", (t, m) => authed.Set());
-            Assert.True(Service.Startup(Service.OnConnected, Service.OnAuthed, Service.OnMessage, Service.OnAck, true, "127.0.0.1", rpcPort));
+            Assert.True(Service.Startup(Service.OnConnected, () => { Service.OnAuthed(); authed.Set(); }, Service.OnMessage, Service.OnAck, true, "127.0.0.1", rpcPort));
             Assert.True(authed.WaitOne(5000));
-            Service.CancelAckCallBackFun("OnAuthed");
         }
 
         internal string ServerLine(string start)
@@ -314,8 +312,7 @@ namespace SOLNOTRA.Tests
         private static void TypePassword(Register4 register, string box, string text)
         {
             TextBox sender = Find<TextBox>(register, box);
-            // As a click on the box does (the click itself stops at user32 GetKeyState under Mono).
-            sender.Text = "";
+            Handler(register, box + "_MouseClick", sender, Left());
             foreach (char c in text)
             {
                 Keys key = char.IsDigit(c) ? Keys.D0 + (c - '0') : Keys.A + (char.ToUpper(c) - 'A');
@@ -342,16 +339,16 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void RegisterSetsThePasswordWithTheSentCodeAndLogsInForTheLoginWindowAndTellsARefusedCode()
         {
-            StartServer();
             NewUser("100001");
+            // The login window whose register link opens Register4 through Register3's next step (with the phone set,
+            // see AccountJobsTests); its own start connects to www.portal.example:1976, then the link goes to the stand-in.
+            SolnotraLogin login = new SolnotraLogin();
+            StartServer();
             // As in a program just started: the login after registering makes the user's DB and company item.
             Func.database = null;
             Func.Mylistitem = null;
             Func.PersonInfo.memId = "";
             Func.PersonInfo.phone = "+8613900000077";
-            // Register4 as Register3's next step opens it, with the phone set (see AccountJobsTests); it only sets the
-            // login window's DialogResult once registered and logged in.
-            SolnotraLogin login = (SolnotraLogin)FormatterServices.GetUninitializedObject(typeof(SolnotraLogin));
             Register4 register;
             try
             {
@@ -385,6 +382,7 @@ namespace SOLNOTRA.Tests
                 Service.CancelAckCallBackFun("RegisterAppsendPhoneValidNum");
                 Service.CancelAckCallBackFun("RegisterAppphoneNumValidSetPwd");
                 Service.CancelAckCallBackFun("Login");
+                login.Dispose();
             }
         }
 
