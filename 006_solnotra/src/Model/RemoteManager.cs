@@ -93,6 +93,7 @@ namespace solnotra.Model
             if (Gateways.Keys.Contains(OID))
             {
                 Gateways[OID].VpnServer = this.VpnServerIP + ":" + this.VpnServerPort.ToString();
+                Gateways[OID].ConsoleVpnIP = this.LocalVpnIP;
             }
         }
 
