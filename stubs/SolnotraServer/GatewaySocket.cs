@@ -42,7 +42,7 @@ namespace SolnotraServer
                 bool serial = method == "StartGwSerialBridge" || method == "StopGwSerialBridge";
                 if (!vpn && !serial) info = "未知方法";
                 else if (device == null || Store.S(device, "isOnline") != "1") info = "设备离线";
-                else if (vpn != (Store.S(device, "commType") == "网口")) info = "设备不支持";
+                else if (serial && Store.S(device, "commType") != "串口") info = "设备不支持";
                 else
                 {
                     info = "OK";
