@@ -807,6 +807,13 @@ namespace _CustomChatPanel
                 {
                     continue;
                 }
+                if (item.messageType == ChatListItem11.MessageType.Tip || item.messageType == ChatListItem11.MessageType.ViewHistory
+                    || item.messageType == ChatListItem11.MessageType.ShowMore)
+                {
+                    // “查看更多消息”一行与顶部的“查看更多”一样
+                    ClickVScroll(this, new ChatPanelClickEventArgs(ChatPanelClickType.RetopBtn, "", false));
+                    return;
+                }
                 m_SelectItem = item;
                 SelectMsgid = item.MsgID;
                 ChatPanelClickEventArgs args = null;
@@ -855,6 +862,14 @@ namespace _CustomChatPanel
                             HistortMessage.bd_encrypt(item.Locationpos.Y, item.Locationpos.X, ref lat, ref lon);
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.MyMapAddress, lat + "," + lon, false);
                             args.memid = item.MessageContent;
+                            break;
+                        case ChatListItem11.SendOrReceiveContentType.CloudOffice:
+                        case ChatListItem11.SendOrReceiveContentType.CloudOfficeType2:
+                        case ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem:
+                        case ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm:
+                        case ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm:
+                            // 审批卡片：OfficetTitle 是整条审批内容（"[审批0;…"），RobotChat 据此标记已阅并打开详情
+                            args = new ChatPanelClickEventArgs(ChatPanelClickType.ClickTask, item.OfficetTitle, false);
                             break;
                     }
                 }
