@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using _ChatPanel.TrayControl;
+using _CustomChatPanel;
 
 namespace solnotra
 {
     /// <summary>
-    /// 托盘消息窗口：托盘图标闪烁时列出有未读消息的好友、群和企业机器人，点击一项进入该聊天，"忽略全部"清除全部未读
+    /// 托盘消息窗口：托盘图标闪烁时列出有未读消息的好友、群和企业机器人，点击一项进入该聊天，一项的"忽略"清除它的未读，"忽略全部"清除全部未读
     /// </summary>
     public class TrayIconForm : CCWin.SkinMain
     {
@@ -24,15 +26,10 @@ namespace solnotra
             public string RobotId = "";
             public string RobotName = "";
             public int Count;
-            public override string ToString()
-            {
-                string title = string.IsNullOrEmpty(RobotId) ? Name : Name + " - " + RobotName;
-                return title + "  (" + Count + ")";
-            }
         }
 
         private Label labeltitle;
-        private ListBox listBoxItems;
+        private TrayControl trayItems;
         private Dictionary<string, int> FriendWeiDu;
         private Dictionary<string, Dictionary<string, int>> YeWuWeiDu;
         private Converter<string, string> GetName;
@@ -54,10 +51,9 @@ namespace solnotra
             labeltitle.TextAlign = ContentAlignment.MiddleLeft;
             labeltitle.BackColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
             labeltitle.ForeColor = Color.White;
-            listBoxItems = new ListBox();
-            listBoxItems.Dock = DockStyle.Fill;
-            listBoxItems.BorderStyle = BorderStyle.None;
-            listBoxItems.MouseClick += new MouseEventHandler(listBoxItems_MouseClick);
+            trayItems = new TrayControl();
+            trayItems.Dock = DockStyle.Fill;
+            trayItems.ClickItem += new TrayControl.ClickEventHandler(trayItems_ClickItem);
             Label labelignore = new Label();
             labelignore.Text = "忽略全部";
             labelignore.Dock = DockStyle.Bottom;
@@ -71,7 +67,7 @@ namespace solnotra
                     ClickSend(this, new About.ClickMoreItemEventArgs(About.ClickMoreType.IngoreAll));
                 }
             });
-            this.Controls.Add(listBoxItems);
+            this.Controls.Add(trayItems);
             this.Controls.Add(labeltitle);
             this.Controls.Add(labelignore);
         }
@@ -173,18 +169,36 @@ namespace solnotra
 
         private void ShowItems()
         {
-            listBoxItems.Items.Clear();
+            List<TrayItem> rows = new List<TrayItem>();
             for (int i = Items.Count - 1; i >= 0; i--)
             {
-                listBoxItems.Items.Add(Items[i]);
+                TrayEntry entry = Items[i];
+                bool robot = !string.IsNullOrEmpty(entry.RobotId);
+                TrayItem row = new TrayItem(null, entry.Name, "", entry.Count.ToString(), robot ? TrayItem.MessageTye.Robot : TrayItem.MessageTye.Single, entry.Id, false, entry.Name, entry.RobotName);
+                row.RobotId = entry.RobotId;
+                rows.Add(row);
             }
+            trayItems.SetItems(rows);
         }
 
-        private void listBoxItems_MouseClick(object sender, MouseEventArgs e)
+        private void trayItems_ClickItem(object sender, TrayControl.TrayClickEventArgs e)
         {
-            TrayEntry entry = listBoxItems.SelectedItem as TrayEntry;
+            TrayEntry entry = Items.Where(item => item.Id == e.Item.Memid && item.RobotId == e.Item.RobotId).FirstOrDefault();
             if (entry == null || ClickSend == null)
             {
+                return;
+            }
+            if (e.Ingore)
+            {
+                // 忽略这一个会话；它是最后一个未读会话时托盘图标也停止闪烁
+                About.ClickMoreItemEventArgs ingore = new About.ClickMoreItemEventArgs(About.ClickMoreType.IngoreSingle, Items.Count == 1);
+                ingore.companyid = string.IsNullOrEmpty(entry.RobotId) ? "" : entry.Id;
+                ingore.memid = string.IsNullOrEmpty(entry.RobotId) ? entry.Id : entry.RobotId;
+                ClickSend(this, ingore);
+                if (UpdateItemView(ingore.companyid, ingore.memid))
+                {
+                    this.Hide();
+                }
                 return;
             }
             About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.TrayIconFriendChat);
