@@ -22,10 +22,10 @@ namespace SOLNOTRA.Tests
     // tag up to its first ':' or '|', or by its method; a null reply leaves the request unanswered).
     public class ChatPanelsTests : IDisposable
     {
-        private readonly List<JObject> requests = new List<JObject>();
-        private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
-        private readonly TcpListener listener;
-        private MainForm form;
+        internal readonly List<JObject> requests = new List<JObject>();
+        internal readonly Dictionary<string, string> replies = new Dictionary<string, string>();
+        internal readonly TcpListener listener;
+        internal MainForm form;
 
         public ChatPanelsTests()
         {
@@ -80,11 +80,11 @@ namespace SOLNOTRA.Tests
 
         // An HTTP server on a free port of 127.0.0.1 for Func.Search: answers each path from httpReplies
         // and keeps the request bodies it got.
-        private readonly Dictionary<string, string> httpReplies = new Dictionary<string, string>();
-        private readonly Dictionary<string, JObject> httpRequests = new Dictionary<string, JObject>();
+        internal readonly Dictionary<string, string> httpReplies = new Dictionary<string, string>();
+        internal readonly Dictionary<string, JObject> httpRequests = new Dictionary<string, JObject>();
         private HttpListener http;
 
-        private string ServeHttp()
+        internal string ServeHttp()
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -127,7 +127,7 @@ namespace SOLNOTRA.Tests
             listener.Stop();
         }
 
-        private MainForm OpenMainForm(string search = "http://127.0.0.1:1")
+        internal MainForm OpenMainForm(string search = "http://127.0.0.1:1")
         {
             string folder = MainFormTests.NewUserFolder("h17chat", search);
             typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
@@ -137,17 +137,17 @@ namespace SOLNOTRA.Tests
             return form;
         }
 
-        private static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
-        private static object Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
-        private static void WaitFor(Func<bool> done, int seconds = 20)
+        internal static void WaitFor(Func<bool> done, int seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -158,16 +158,16 @@ namespace SOLNOTRA.Tests
         }
 
         // The number of items a chat or history list shows.
-        private static int ItemCount(object list)
+        internal static int ItemCount(object list)
         {
             object items = list.GetType().GetProperty("Items").GetValue(list);
             return (int)items.GetType().GetProperty("Count").GetValue(items);
         }
 
-        private static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+        internal static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
 
         // The count-th request of that method, once Service has sent it.
-        private JObject Sent(string method, int count = 1)
+        internal JObject Sent(string method, int count = 1)
         {
             JObject got = null;
             WaitFor(() => { lock (requests) { got = requests.Where(r => (string)r["method"] == method).Skip(count - 1).FirstOrDefault(); } return got != null; });
@@ -175,13 +175,13 @@ namespace SOLNOTRA.Tests
             return got;
         }
 
-        private static JObject Body(JObject request)
+        internal static JObject Body(JObject request)
         {
             return JObject.Parse((string)request["body"]);
         }
 
         // Opens the chat with a friend (or group) as a click in the chat list does, and hands back the chat panel.
-        private FriendChat OpenChat(string id, string name, bool isqun)
+        internal FriendChat OpenChat(string id, string name, bool isqun)
         {
             About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.FriendChat, "", "", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), "", id, name, false);
             args.IsQun = isqun;
@@ -195,7 +195,7 @@ namespace SOLNOTRA.Tests
             return chat;
         }
 
-        private static string Message(string msgId, string sender, string recver, string content)
+        internal static string Message(string msgId, string sender, string recver, string content)
         {
             return "{\"id\":\"1\",\"msgId\":\"" + msgId + "\",\"msgType\":\"0\",\"sender\":\"" + sender + "\",\"recver\":\"" + recver + "\",\"name\":\"李四\",\"content\":\"" + content + "\"}";
         }
@@ -302,7 +302,7 @@ namespace SOLNOTRA.Tests
         }
     
         // Opens the group card of group 300001 (owner 100001, members 100020 and 100030) from its chat.
-        private GroupDetailRight OpenGroupCard(FriendChat chat)
+        internal GroupDetailRight OpenGroupCard(FriendChat chat)
         {
             httpReplies["/memberProxy/zb/api/friend/myGroupFriends/300001/100001"] = "{\"state\":\"0\",\"params\":{\"resultList\":[" +
                 "{\"memId\":\"100001\",\"name\":\"我\",\"isCreateMem\":\"1\"},{\"memId\":\"100020\",\"name\":\"李四\"},{\"memId\":\"100030\",\"name\":\"王五\"}]}}";
@@ -393,7 +393,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("", ((List<XmlHelper.CommonlyFriend>)Field(form, "CommonlyFriend")).First(f => f.id == "100020").chatcontent);
         }
 
-        private void Push(string sender, string content)
+        internal void Push(string sender, string content)
         {
             string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\",\"msgType\":\"0\",\"sender\":\"" + sender + "\",\"recver\":\"100001\",\"name\":\"" + sender + "\",\"content\":\"" + content + "\",\"ndisturb\":\"0\"}}}";
             form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
@@ -463,9 +463,10 @@ namespace SOLNOTRA.Tests
         {
             OpenMainForm();
             FriendChat chat = OpenChat("100020", "李四", false);
-            // The friend is signed in to the remote-desktop service (the OMCS stand-in keeps who is online in this process).
-            OMCS.Passive.MultimediaManager friend = new OMCS.Passive.MultimediaManager();
-            friend.Initialize("100020", "", "127.0.0.1", 1);
+            // The remote-desktop server (the OMCS stand-in asks it on this test's server) has the friend online.
+            replies["OMCS.IsUserOnline"] = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"online\":\"1\"}}";
+            Func.RemoteServerIP = "127.0.0.1";
+            Func.RemoteServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             try
             {
                 Call(chat, "OpenRemote", null, true);
@@ -487,7 +488,6 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                friend.Dispose();
                 if (Func.remoteform != null) Func.remoteform.Dispose();
                 Func.RemoteID = "";
             }

@@ -57,7 +57,7 @@ namespace SOLNOTRA.Tests
                 }
                 int rpcPort = FreePort(), httpPort = FreePort();
                 Http = "http://127.0.0.1:" + httpPort + "/apis";
-                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
                 process = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
                 string line;
                 while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))
@@ -412,7 +412,7 @@ namespace SOLNOTRA.Tests
         }
 
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
-        private static string Recorder(string path)
+        internal static string Recorder(string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"$0.args\"\n");

@@ -42,7 +42,7 @@ namespace SOLNOTRA.Tests
             File.Copy(Path.Combine(root, "stubs/SolnotraServer/downloads/updatefile/NewSOLNOTRAVersion.xml"), Path.Combine(Downloads, "updatefile", "NewSOLNOTRAVersion.xml"));
             WriteVersion("3.3.6.0");
             httpPort = FreePort();
-            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + FreePort();
+            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + FreePort() + " --omcs-port " + FreePort();
             server = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + args)
             {
                 UseShellExecute = false,

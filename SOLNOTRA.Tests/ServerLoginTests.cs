@@ -38,7 +38,7 @@ namespace SOLNOTRA.Tests
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
             rpcPort = FreePort();
-            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + FreePort() + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + FreePort() + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
             server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))

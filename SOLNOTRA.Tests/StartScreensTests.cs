@@ -74,7 +74,7 @@ namespace SOLNOTRA.Tests
             }
             rpcPort = FreePort();
             int httpPort = FreePort();
-            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
             server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:" + httpPort))

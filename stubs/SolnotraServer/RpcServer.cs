@@ -148,6 +148,13 @@ namespace SolnotraServer
                         Console.WriteLine("[register] code for {0}: {1}", phone, code);
                         return Store.Ok(null);
                     }
+                case "OMCS.IsUserOnline":
+                    {
+                        // The remote-desktop stand-in (stubs/OMCS) asks, on the OMCS port, whether a member has a live client.
+                        bool online;
+                        lock (connections) online = connections.Any(c => c.MemId == S(body, "userID"));
+                        return Store.Ok(new JObject { ["online"] = online ? "1" : "0" });
+                    }
                 case "RegisterApp.phoneNumValidSetPwd":
                     {
                         // The client sends the memId it holds (not the phone): the member's phone, else the phone the code was issued to.
