@@ -420,6 +420,13 @@ namespace solnotra
                 {
                     value1 = StandbyValue(standby, "pageId");
                     value2 = title;
+                    if (message.Standby1Type == "10")
+                    {
+                        // 新的审批记为"[审批0;申请人;申请时间;标题;状态;表单id;状态值]"：机器人聊天里是审批卡片（点开标为已阅"[审批3"），左侧通知读其后六项
+                        string applicant = StandbyValue(standby, "flowApplicationFormCreateName");
+                        text = "[审批0;" + applicant + ";" + Convert.ToDateTime(message.msgId).ToString("yyyy-MM-dd HH:mm:ss") + ";" + applicant + "的" + StandbyValue(standby, "flowApplicationFormName") + "需要您的审批;待审批;"
+                            + StandbyValue(standby, "flowApplicationFormId") + ";" + StandbyValue(standby, "flowApplicationFormStatus");
+                    }
                 }
                 if (string.IsNullOrEmpty(ppId))
                 {
