@@ -504,7 +504,7 @@ namespace solnotra
                 }
                 // History keys are "kind:type:id2:id3..."; the records go to the chat or the history window.
                 string[] keys = back.Split(':');
-                List<XmlHelper4.ChatRecord> records = InitHistoryRecord(content, keys.Length > 1 && keys[1] == ((int)HistoryMessage.TypeEnum.Group).ToString());
+                List<XmlHelper4.ChatRecord> records = InitHistoryRecord(content);
                 if (keys[0] == "GetPersonHistoryFromChat")
                 {
                     ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateFriendHistoryRecord(keys[2], records, "");
@@ -532,9 +532,9 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 历史消息回复：params中每条消息按推送消息解析，转为聊天记录
+        /// 历史消息回复：params中每条消息按推送消息解析，内容按收到的消息转换，转为聊天记录（自己发的为1，收到的为0）
         /// </summary>
-        private List<XmlHelper4.ChatRecord> InitHistoryRecord(string content, bool isqun)
+        private List<XmlHelper4.ChatRecord> InitHistoryRecord(string content)
         {
             List<XmlHelper4.ChatRecord> records = new List<XmlHelper4.ChatRecord>();
             foreach (JObject message in ReplyMessages(content))
@@ -542,7 +542,8 @@ namespace solnotra
                 string text = new JObject { ["state"] = "0", ["params"] = new JObject { ["msgs"] = message } }.ToString(Formatting.None);
                 Func.SendNewMessage info = new Func.SendNewMessage();
                 Func.OnMessageHandle(text, ref info, Encoding.UTF8.GetBytes(text));
-                records.Add(new XmlHelper4.ChatRecord(isqun ? 2 : 1, info.msgId, info.content, "", info.sender, info.name, info.msgId, 1, info.msgId, "", "", ""));
+                MessagePersonConvertSub(info.content, out info.commonlycontent, out info.contmsg, out QueryTcpParaType gettype, out string fileurl, out string filename, out string downfilename, out int soundtime, info.msgId, out bool isimage, out Image image);
+                records.Add(new XmlHelper4.ChatRecord(info.sender == Func.PersonInfo.memId ? 1 : 0, info.msgId, info.contmsg, "", info.sender, info.name, info.msgId, 1, info.msgId, "", "", ""));
             }
             return records;
         }
