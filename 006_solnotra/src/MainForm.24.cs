@@ -23,7 +23,7 @@ namespace solnotra
         /// <summary>
         /// 拆分好友和群消息的内容：列表中显示的文字、聊天中显示的文字、需要下载的内容。
         /// 内容格式：img=文件名,文件名,宽,高；recordFile=文件名,秒数；File=文件名,NFile=地址,Size=..,Type=File或Folder,Image=..（视频的封面）；
-        /// card={id,name,avatar}；link={...}；notice=公告；其他为文本
+        /// card={id,name,avatar}；link={...}；[地理定位图片:经度:纬度:地点]；notice=公告；其他为文本
         /// </summary>
         private FriendChat.NewMessageType MessagePersonConvertSub(string content, out string commonlycontent, out string contmsg, out QueryTcpParaType gettype, out string fileurl, out string filename, out string downfilename, out int soundtime, string msgId, out bool isimage, out Image image)
         {
@@ -54,6 +54,8 @@ namespace solnotra
                 gettype = QueryTcpParaType.SendMessage;
                 isimage = true;
                 type = FriendChat.NewMessageType.AddImage;
+                // 下载完成前显示占位图（图片气泡需要一张图）
+                image = Resources.tu_pian_yi_shi_xiao;
                 string local = Path.Combine(Func.ChatPersonImagePath, filename);
                 if (File.Exists(local))
                 {
@@ -129,6 +131,25 @@ namespace solnotra
                     fileurl = link["image"].ToString();
                     downfilename = Path.GetFileName(fileurl);
                     gettype = QueryTcpParaType.DownShareImage;
+                }
+            }
+            else if (content.StartsWith("[地理定位") && content.Contains("]"))
+            {
+                // 位置：[地理定位地图图片:经度:纬度:地点名]，地图图片下载完成前显示占位图
+                filename = content.Substring(5, content.IndexOf("]") - 5).Split(':')[0];
+                fileurl = filename;
+                downfilename = filename;
+                commonlycontent = "[地理定位]";
+                type = FriendChat.NewMessageType.AddLocation;
+                image = Resources.tu_pian_yi_shi_xiao;
+                string local = Path.Combine(Func.ChatPersonImagePath, filename);
+                if (filename.Length > 0 && File.Exists(local))
+                {
+                    image = Func.ReadImageFile(local);
+                }
+                else if (filename.Length > 0)
+                {
+                    gettype = QueryTcpParaType.DownLocation;
                 }
             }
             else if (content.StartsWith("notice="))

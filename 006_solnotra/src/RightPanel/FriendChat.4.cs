@@ -207,9 +207,10 @@ namespace solnotra.RightPanel
                     else if (type == NewMessageType.AddLocation)
                     {
                         var valtype = ChatListItem11.SendOrReceiveContentType.Location;
-                        // A location is colon-separated. Part 1 is the first coordinate, part 2
-                        // the second and part 3 the label. Fewer than four parts throws.
-                        var strs = content.Split(':');
+                        // A location is "[地理定位image:x:y:label]", colon-separated inside the
+                        // brackets. Part 1 is the first coordinate, part 2 the second and part 3
+                        // the label. Fewer than four parts throws.
+                        var strs = content.Substring(5, content.IndexOf("]") - 5).Split(':');
                         var point = new PointF((float)Convert.ToDouble(strs[1]), (float)Convert.ToDouble(strs[2]));
                         var item1 = new ChatListItem11(state, img11, Contentimg, memid1, valtype, point, strs[3], "", datetime);
                         if (IsQun)
@@ -713,7 +714,7 @@ namespace solnotra.RightPanel
                     var valtype = ChatListItem11.SendOrReceiveContentType.Location;
                     // The same colon layout as the UI path applies, and at least four parts are
                     // needed.
-                    var strs = Convert.ToString(content).Split(':');
+                    var strs = content.Substring(5, content.IndexOf("]") - 5).Split(':');
                     var point = new PointF((float)Convert.ToDouble(strs[1]), (float)Convert.ToDouble(strs[2]));
                     var item1 = new ChatListItem11(state, img11, Contentimg, memid1, valtype, point, strs[3], "", datetime);
                     if (IsQun)

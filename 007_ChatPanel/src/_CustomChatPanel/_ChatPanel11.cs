@@ -711,6 +711,8 @@ namespace _CustomChatPanel
                 case ChatListItem11.SendOrReceiveContentType.PictureContent:
                 case ChatListItem11.SendOrReceiveContentType.Gif:
                 case ChatListItem11.SendOrReceiveContentType.ExpressionPackage:
+                case ChatListItem11.SendOrReceiveContentType.picAndWord:
+                case ChatListItem11.SendOrReceiveContentType.SendTp:
                     return item.ContentImage == null ? "[图片]" : null;
                 case ChatListItem11.SendOrReceiveContentType.File:
                 case ChatListItem11.SendOrReceiveContentType.Folder:
@@ -821,6 +823,8 @@ namespace _CustomChatPanel
                     {
                         case ChatListItem11.SendOrReceiveContentType.PictureContent:
                         case ChatListItem11.SendOrReceiveContentType.Gif:
+                        case ChatListItem11.SendOrReceiveContentType.picAndWord:
+                        case ChatListItem11.SendOrReceiveContentType.SendTp:
                             List<string> paths = null;
                             List<Image> all = GetAllImage(ref paths);
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.MyAndOthersImage, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
