@@ -153,7 +153,15 @@ namespace solnotra.RightPanel
                     }
                     // An empty nickname marks the item as the local user's own message.
                     chatItem.Nickname = "";
-                    _ChatPanel1.Items.Add(chatItem);
+                    if (message.Contains("[Emoji") || message.Contains("[Expression"))
+                    {
+                        // Emoticon codes are shown as the emoticons, as in a received message.
+                        AddNewMessage(memid, NewMessageType.AddText, message, "", 0, null, sendTime, true, "", 1);
+                    }
+                    else
+                    {
+                        _ChatPanel1.Items.Add(chatItem);
+                    }
                     if (IsQun)
                     {
                         // History is written before the network request. The "-1" passed here is

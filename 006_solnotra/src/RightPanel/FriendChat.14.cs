@@ -168,8 +168,8 @@ namespace solnotra.RightPanel
 
         /// <summary>
         /// Favourites insert a copy of the stored image, with the id used as both names. Built-in
-        /// emoticons are looked up by id in the ExpressionPackage resources. An id with no matching
-        /// image inserts nothing.
+        /// emoticons are looked up by id in the Emoji resources and inserted as their code. An id
+        /// with no matching image inserts nothing.
         /// </summary>
         private void HandleSelectExpressionClickEvent(Object sender, ClickItemEventArgs e)
         {
@@ -189,10 +189,10 @@ namespace solnotra.RightPanel
                 Image img = Properties.Emoji.ResourceManager.GetObject(ID) as Image;
                 if (img != null)
                 {
-                    // Built-in emoticons are inserted under the name id + ".gif", with an empty
-                    // first name.
+                    // Built-in emoticons are inserted as the code "[Emoji_" + id + ".gif]" in the
+                    // text, which the chat shows as the emoticon of that id.
                     String ImageName = ID + ".gif";
-                    chatBox1.InsertImage(img, "", ImageName, false);
+                    chatBox1.SelectedText = "[Emoji_" + ImageName + "]";
                 }
             }
 

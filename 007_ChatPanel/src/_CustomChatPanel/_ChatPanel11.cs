@@ -666,6 +666,16 @@ namespace _CustomChatPanel
             Size content;
             Image img = item.ContentImage;
             string text = ContentText(item);
+            // 表情占位“[表情符号N]”画成 ListEmoji 的第 N 张图，占一个字的位置（链接位置也这样数）
+            Dictionary<int, int> emoji = new Dictionary<int, int>();
+            int start;
+            while (text != null && item.ListEmoji1 != null && (start = text.IndexOf("[表情符号")) >= 0 && text.IndexOf("]", start) > 0)
+            {
+                int end = text.IndexOf("]", start);
+                int n;
+                emoji[start] = int.TryParse(text.Substring(start + 5, end - start - 5), out n) ? n : -1;
+                text = text.Remove(start, end - start + 1).Insert(start, "\u3000");
+            }
             if (img != null && text == null)
             {
                 float k = Math.Min(1f, 200f / Math.Max(img.Width, img.Height));
@@ -694,11 +704,46 @@ namespace _CustomChatPanel
                 {
                     g.DrawString(text ?? "", contentFont, sb, inner);
                 }
+                foreach (KeyValuePair<int, int> at in emoji)
+                {
+                    RectangleF[] r = CharRects(g, text, inner, at.Key, at.Key);
+                    if (r.Length > 0 && at.Value >= 0 && at.Value < item.ListEmoji1.Count)
+                    {
+                        g.DrawImage(item.ListEmoji1[at.Value].Image, r[0]);
+                    }
+                }
+                // 文字里的链接：ReleatedUrlLocationIndex 的第 n 段（首尾字的位置）画在哪里记入 ReleatedRectUrl[n]，点击时用
+                int link = 0;
+                foreach (KeyValuePair<int, int> range in item.ReleatedUrlLocationIndex)
+                {
+                    if (item.ReleatedRectUrl.ContainsKey(link) && text != null && range.Value < text.Length)
+                    {
+                        item.ReleatedRectUrl[link].Clear();
+                        item.ReleatedRectUrl[link].AddRange(CharRects(g, text, inner, range.Key, range.Value));
+                    }
+                    link++;
+                }
             }
             item.TextRect = bubble;
             int bottom = Math.Max(headRect.Bottom, bubble.Bottom);
             item.Bounds = new Rectangle(0, y, Width, bottom - y);
             return bottom;
+        }
+
+        /// <summary>
+        /// 在 r 中画出的 text 里第 first 到 last 个字所占的矩形（每行一个）。
+        /// </summary>
+        private RectangleF[] CharRects(Graphics g, string text, Rectangle r, int first, int last)
+        {
+            using (StringFormat format = new StringFormat())
+            using (Matrix identity = new Matrix())
+            {
+                format.SetMeasurableCharacterRanges(new[] { new CharacterRange(first, last - first + 1) });
+                using (Region region = g.MeasureCharacterRanges(text, contentFont, r, format)[0])
+                {
+                    return region.GetRegionScans(identity);
+                }
+            }
         }
 
         /// <summary>
@@ -859,6 +904,15 @@ namespace _CustomChatPanel
                             HistortMessage.bd_encrypt(item.Locationpos.Y, item.Locationpos.X, ref lat, ref lon);
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.MyMapAddress, lat + "," + lon, false);
                             args.memid = item.MessageContent;
+                            break;
+                        default:
+                            foreach (KeyValuePair<int, List<RectangleF>> url in item.ReleatedRectUrl)
+                            {
+                                if (url.Key < item.ReleatedUrl.Count && url.Value.Exists(r => r.Contains(pt)))
+                                {
+                                    args = new ChatPanelClickEventArgs(ChatPanelClickType.Url, item.ReleatedUrl[url.Key], item.PcSend);
+                                }
+                            }
                             break;
                     }
                 }
