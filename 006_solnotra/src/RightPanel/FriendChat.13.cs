@@ -153,12 +153,9 @@ namespace solnotra.RightPanel
                     }
                     // An empty nickname marks the item as the local user's own message.
                     chatItem.Nickname = "";
-                    if (message.Contains("[Emoji") || message.Contains("[Expression"))
-                    {
-                        // Emoticon codes are shown as the emoticons, as in a received message.
-                        AddNewMessage(memid, NewMessageType.AddText, message, "", 0, null, sendTime, true, "", 1);
-                    }
-                    else
+                    // A text with emoticon codes is shown once sent, as a received one is.
+                    bool emoticons = message.Contains("[Emoji") || message.Contains("[Expression");
+                    if (!emoticons)
                     {
                         _ChatPanel1.Items.Add(chatItem);
                     }
@@ -202,6 +199,10 @@ namespace solnotra.RightPanel
                     }
 
                     Service.Request(11, "MessageApp.ChatSendMsg", ackData, Func.PersonInfo.token, payload);
+                    if (emoticons)
+                    {
+                        AddNewMessage(memid, NewMessageType.AddText, message, "", 0, null, sendTime, true, "", 1);
+                    }
                 }
 
                 // Mention candidates are cleared after every send, even when no text was sent.

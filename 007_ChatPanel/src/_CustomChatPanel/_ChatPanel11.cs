@@ -193,6 +193,8 @@ namespace _CustomChatPanel
         private ShowLoadingOrMoreType m_ShowLoadingOrMore = ShowLoadingOrMoreType.None;
         private RightMenuState m_ShowRightMenu = RightMenuState.Init;
         private Font contentFont = new Font("微软雅黑", 10.5F);
+        // 表情占一个空白字的位置，文字末尾的也要量进去
+        private StringFormat contentFormat = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
         private Font nickFont = new Font("微软雅黑", 9F);
         private Color colorSend = Color.FromArgb(0x1e, 0xc9, 0xd5);
         private Color colorReceive = Color.FromArgb(0xee, 0xee, 0xee);
@@ -683,7 +685,7 @@ namespace _CustomChatPanel
             }
             else
             {
-                SizeF s = g.MeasureString(text ?? "", contentFont, maxText);
+                SizeF s = g.MeasureString(text ?? "", contentFont, maxText, contentFormat);
                 content = new Size((int)s.Width + 1, (int)s.Height + 1);
             }
             int pad = 8;
@@ -702,7 +704,7 @@ namespace _CustomChatPanel
             {
                 using (SolidBrush sb = new SolidBrush(send ? sendFontColor : fontColor))
                 {
-                    g.DrawString(text ?? "", contentFont, sb, inner);
+                    g.DrawString(text ?? "", contentFont, sb, inner, contentFormat);
                 }
                 foreach (KeyValuePair<int, int> at in emoji)
                 {
@@ -735,7 +737,7 @@ namespace _CustomChatPanel
         /// </summary>
         private RectangleF[] CharRects(Graphics g, string text, Rectangle r, int first, int last)
         {
-            using (StringFormat format = new StringFormat())
+            using (StringFormat format = (StringFormat)contentFormat.Clone())
             using (Matrix identity = new Matrix())
             {
                 format.SetMeasurableCharacterRanges(new[] { new CharacterRange(first, last - first + 1) });
