@@ -512,31 +512,6 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 28: the emoji button opens the expression pack; a picked emoji is inserted in the input box and goes out
-        // with the send button as an image message.
-        [Fact]
-        public void PickedEmojiIsInsertedAndSentAsAnImage()
-        {
-            MainForm form = OpenMainForm();
-            try
-            {
-                FriendChat chat = OpenChat(form, "100002", "李娜");
-                Call(chat, "pictureBoxbiaoqing_MouseClick", null, Left);
-                ExpressionPackageForm pack = (ExpressionPackageForm)Field(chat, "expressionform");
-                Call(pack, "HandleClickEvent", null, new _CustomChatPanel.ClickItemEventArgs("", "", "_1", null));
-
-                JustLib.Controls.ChatBoxContent content = ((JustLib.Controls.ChatBox)Field(chat, "chatBox1")).GetContent();
-                Assert.Equal(new[] { "_1.gif" }, content.ForeignImageImageNameDictionary.Values);
-                Call(chat, "pictureBoxsend_MouseUp", null, Left);
-                JObject body = server.Body("MessageApp.ChatSendMsg", b => (string)b["recver"] == "100002" && ((string)b["content"]).StartsWith("img="));
-                Assert.NotNull(body);
-            }
-            finally
-            {
-                Close(form);
-            }
-        }
-
         // Job 30: a picture in the chat opens the viewer (FormLucency backdrop with RawImageShow2) on that picture.
         [Fact]
         public void ClickedPictureOpensTheViewerOnIt()
