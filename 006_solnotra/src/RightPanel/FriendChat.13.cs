@@ -153,7 +153,12 @@ namespace solnotra.RightPanel
                     }
                     // An empty nickname marks the item as the local user's own message.
                     chatItem.Nickname = "";
-                    _ChatPanel1.Items.Add(chatItem);
+                    // A text with emoticon codes is shown once sent, as a received one is.
+                    bool emoticons = message.Contains("[Emoji") || message.Contains("[Expression");
+                    if (!emoticons)
+                    {
+                        _ChatPanel1.Items.Add(chatItem);
+                    }
                     if (IsQun)
                     {
                         // History is written before the network request. The "-1" passed here is
@@ -194,6 +199,10 @@ namespace solnotra.RightPanel
                     }
 
                     Service.Request(11, "MessageApp.ChatSendMsg", ackData, Func.PersonInfo.token, payload);
+                    if (emoticons)
+                    {
+                        AddNewMessage(memid, NewMessageType.AddText, message, "", 0, null, sendTime, true, "", 1);
+                    }
                 }
 
                 // Mention candidates are cleared after every send, even when no text was sent.

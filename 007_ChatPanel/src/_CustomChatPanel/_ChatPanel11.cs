@@ -193,6 +193,8 @@ namespace _CustomChatPanel
         private ShowLoadingOrMoreType m_ShowLoadingOrMore = ShowLoadingOrMoreType.None;
         private RightMenuState m_ShowRightMenu = RightMenuState.Init;
         private Font contentFont = new Font("微软雅黑", 10.5F);
+        // 表情占一个空白字的位置，文字末尾的也要量进去
+        private StringFormat contentFormat = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
         private Font nickFont = new Font("微软雅黑", 9F);
         private Color colorSend = Color.FromArgb(0x1e, 0xc9, 0xd5);
         private Color colorReceive = Color.FromArgb(0xee, 0xee, 0xee);
@@ -666,6 +668,16 @@ namespace _CustomChatPanel
             Size content;
             Image img = item.ContentImage;
             string text = ContentText(item);
+            // 表情占位“[表情符号N]”画成 ListEmoji 的第 N 张图，占一个字的位置（链接位置也这样数）
+            Dictionary<int, int> emoji = new Dictionary<int, int>();
+            int start;
+            while (text != null && item.ListEmoji1 != null && (start = text.IndexOf("[表情符号")) >= 0 && text.IndexOf("]", start) > 0)
+            {
+                int end = text.IndexOf("]", start);
+                int n;
+                emoji[start] = int.TryParse(text.Substring(start + 5, end - start - 5), out n) ? n : -1;
+                text = text.Remove(start, end - start + 1).Insert(start, "\u3000");
+            }
             if (img != null && text == null)
             {
                 float k = Math.Min(1f, 200f / Math.Max(img.Width, img.Height));
@@ -673,7 +685,7 @@ namespace _CustomChatPanel
             }
             else
             {
-                SizeF s = g.MeasureString(text ?? "", contentFont, maxText);
+                SizeF s = g.MeasureString(text ?? "", contentFont, maxText, contentFormat);
                 content = new Size((int)s.Width + 1, (int)s.Height + 1);
             }
             int pad = 8;
@@ -692,13 +704,48 @@ namespace _CustomChatPanel
             {
                 using (SolidBrush sb = new SolidBrush(send ? sendFontColor : fontColor))
                 {
-                    g.DrawString(text ?? "", contentFont, sb, inner);
+                    g.DrawString(text ?? "", contentFont, sb, inner, contentFormat);
+                }
+                foreach (KeyValuePair<int, int> at in emoji)
+                {
+                    RectangleF[] r = CharRects(g, text, inner, at.Key, at.Key);
+                    if (r.Length > 0 && at.Value >= 0 && at.Value < item.ListEmoji1.Count)
+                    {
+                        g.DrawImage(item.ListEmoji1[at.Value].Image, r[0]);
+                    }
+                }
+                // 文字里的链接：ReleatedUrlLocationIndex 的第 n 段（首尾字的位置）画在哪里记入 ReleatedRectUrl[n]，点击时用
+                int link = 0;
+                foreach (KeyValuePair<int, int> range in item.ReleatedUrlLocationIndex)
+                {
+                    if (item.ReleatedRectUrl.ContainsKey(link) && text != null && range.Value < text.Length)
+                    {
+                        item.ReleatedRectUrl[link].Clear();
+                        item.ReleatedRectUrl[link].AddRange(CharRects(g, text, inner, range.Key, range.Value));
+                    }
+                    link++;
                 }
             }
             item.TextRect = bubble;
             int bottom = Math.Max(headRect.Bottom, bubble.Bottom);
             item.Bounds = new Rectangle(0, y, Width, bottom - y);
             return bottom;
+        }
+
+        /// <summary>
+        /// 在 r 中画出的 text 里第 first 到 last 个字所占的矩形（每行一个）。
+        /// </summary>
+        private RectangleF[] CharRects(Graphics g, string text, Rectangle r, int first, int last)
+        {
+            using (StringFormat format = (StringFormat)contentFormat.Clone())
+            using (Matrix identity = new Matrix())
+            {
+                format.SetMeasurableCharacterRanges(new[] { new CharacterRange(first, last - first + 1) });
+                using (Region region = g.MeasureCharacterRanges(text, contentFont, r, format)[0])
+                {
+                    return region.GetRegionScans(identity);
+                }
+            }
         }
 
         /// <summary>
@@ -711,6 +758,8 @@ namespace _CustomChatPanel
                 case ChatListItem11.SendOrReceiveContentType.PictureContent:
                 case ChatListItem11.SendOrReceiveContentType.Gif:
                 case ChatListItem11.SendOrReceiveContentType.ExpressionPackage:
+                case ChatListItem11.SendOrReceiveContentType.picAndWord:
+                case ChatListItem11.SendOrReceiveContentType.SendTp:
                     return item.ContentImage == null ? "[图片]" : null;
                 case ChatListItem11.SendOrReceiveContentType.File:
                 case ChatListItem11.SendOrReceiveContentType.Folder:
@@ -828,6 +877,8 @@ namespace _CustomChatPanel
                     {
                         case ChatListItem11.SendOrReceiveContentType.PictureContent:
                         case ChatListItem11.SendOrReceiveContentType.Gif:
+                        case ChatListItem11.SendOrReceiveContentType.picAndWord:
+                        case ChatListItem11.SendOrReceiveContentType.SendTp:
                             List<string> paths = null;
                             List<Image> all = GetAllImage(ref paths);
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.MyAndOthersImage, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
@@ -870,6 +921,15 @@ namespace _CustomChatPanel
                         case ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm:
                             // 审批卡片：OfficetTitle 是整条审批内容（"[审批0;…"），RobotChat 据此标记已阅并打开详情
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.ClickTask, item.OfficetTitle, false);
+                            break;
+                        default:
+                            foreach (KeyValuePair<int, List<RectangleF>> url in item.ReleatedRectUrl)
+                            {
+                                if (url.Key < item.ReleatedUrl.Count && url.Value.Exists(r => r.Contains(pt)))
+                                {
+                                    args = new ChatPanelClickEventArgs(ChatPanelClickType.Url, item.ReleatedUrl[url.Key], item.PcSend);
+                                }
+                            }
                             break;
                     }
                 }
