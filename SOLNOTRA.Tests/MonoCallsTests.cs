@@ -241,10 +241,13 @@ namespace SOLNOTRA.Tests
             {
                 form.Hide();
                 form.UpdateNewMessage("NewMessage", Push("在吗"));
-                ListBox entries = (ListBox)Field(Field(form, "form"), "listBoxItems");
-                WaitFor(() => entries.Items.Count == 1, 5);
-                entries.SelectedIndex = 0;
-                Raise(entries, "MouseClick", Left);
+                // the tray message window, as hovering the tray icon shows it, and a click on its one row
+                Form tray = (Form)Field(form, "form");
+                tray.Show();
+                Control rows = (Control)Field(tray, "trayItems");
+                var entries = (List<_ChatPanel.TrayControl.TrayItem>)Field(rows, "items");
+                WaitFor(() => entries.Count == 1 && entries[0].Bounds.Contains(Left.Location), 5);
+                Raise(rows, "MouseClick", Left);
 
                 solnotra.RightPanel.FriendChat chat = (solnotra.RightPanel.FriendChat)MainForm.RightPanelForm[MainForm.PanelName.FriendChat];
                 Assert.Same(chat, ((SplitContainer)Field(form, "splitContainer1")).Panel2.Controls[0]);
