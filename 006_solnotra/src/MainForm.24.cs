@@ -153,6 +153,23 @@ namespace solnotra
             {
                 control = (FriendChat)RightPanelForm[PanelName.FriendChat];
             }
+            // 好友的远程协助（"remote={memid,type}"）：请求（"0"控制我的电脑，"1"请我控制他的）记下对方与状态，聊天据此显示接受/拒绝；
+            // 同意（"3"）后显示断开；取消、拒绝、断开（"2"、"4"、"5"）结束这次远程
+            string remotetype = !myself && message.content.StartsWith("remote={") ? (string)JObject.Parse(message.content.Substring("remote=".Length).Replace("\\\"", "\""))["type"] : "";
+            if ((remotetype == "0" || remotetype == "1") && string.IsNullOrEmpty(Func.RemoteID))
+            {
+                Func.RemoteID = id;
+                Func.RemoteState = remotetype == "0" ? 2 : 3;
+                Func.Control = remotetype == "1";
+            }
+            else if (Func.RemoteID == id && remotetype == "3")
+            {
+                Func.RemoteState = Func.Control ? 4 : 5;
+            }
+            else if (Func.RemoteID == id && (remotetype == "2" || remotetype == "4" || remotetype == "5"))
+            {
+                Func.RemoteID = "";
+            }
             EventHandler show = new EventHandler(delegate
             {
                 bool open = splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0].Name == "好友聊天窗口" && control.MemID == id && control.LastMsgID != message.msgId;
