@@ -178,6 +178,76 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A friend's remote-desktop message ("remote={memid,type}") as the server pushes it.
+        private void PushRemote(string type)
+        {
+            panels.Push("100020", "remote={\\\"memid\\\":\\\"100020\\\",\\\"type\\\":\\\"" + type + "\\\"}");
+        }
+
+        private string RemoteSent(int count)
+        {
+            return (string)JObject.Parse(((string)ChatPanelsTests.Body(panels.Sent("MessageApp.ChatSendMsg", count))["content"]).Substring("remote=".Length))["type"];
+        }
+
+        // Item 9: the friend's request to be controlled ("1") shows 接受/拒绝 in his chat; 接受 opens the remote-desktop
+        // window on this, the controlling, side and answers "3".
+        [Fact]
+        public void FriendsRemoteRequestShowsAcceptAndAcceptOpensTheRemoteDesk()
+        {
+            panels.OpenMainForm();
+            FriendChat chat = panels.OpenChat("100020", "李四", false);
+            try
+            {
+                PushRemote("1");
+                ChatPanelsTests.WaitFor(() => Field<Control>(chat, "panelaccept").Visible);
+                Assert.Equal("请求您远程控制他的电脑", Field<Label>(chat, "label2").Text);
+
+                Raise(Field<Control>(chat, "labelaccept"), "OnMouseUp", LeftAt(1, 1));
+
+                Assert.True(Func.remoteform != null && Func.remoteform.Visible && Func.remoteform.FriendId == "100020");
+                Assert.Equal("3", RemoteSent(1));
+            }
+            finally
+            {
+                if (Func.remoteform != null) Func.remoteform.Dispose();
+                Func.RemoteID = "";
+            }
+        }
+
+        // Item 9: the friend's answer to our request: a refusal ("4") ends it, so we can ask again; an acceptance ("3")
+        // opens the remote-desktop window, and the chat opened again shows the session with 断开.
+        [Fact]
+        public void FriendsAnswerEndsOrStartsOurRemoteRequest()
+        {
+            panels.OpenMainForm();
+            FriendChat chat = panels.OpenChat("100020", "李四", false);
+            Func.RemoteServerIP = "127.0.0.1";
+            Func.RemoteServerPort = ((IPEndPoint)panels.listener.LocalEndpoint).Port;
+            panels.replies["OMCS.IsUserOnline"] = "{\"state\":\"0\",\"info\":\"成功\",\"params\":{\"online\":\"1\"}}";
+            ToolStripItem ask = Field<ContextMenuStrip>(Field<Control>(chat, "pictureBoxyuancheng"), "menu").Items[0];
+            try
+            {
+                ask.PerformClick();
+                Assert.Equal("0", RemoteSent(1));
+                PushRemote("4");
+                ChatPanelsTests.WaitFor(() => !Field<Control>(chat, "panelremote").Visible);
+
+                ask.PerformClick();
+                Assert.Equal("0", RemoteSent(2));
+                PushRemote("3");
+                ChatPanelsTests.WaitFor(() => Func.remoteform != null && Func.remoteform.Visible);
+                panels.OpenChat("100030", "王五", false);
+                chat = panels.OpenChat("100020", "李四", false);
+                Assert.Equal("您正在控制", Field<Label>(chat, "label1").Text);
+                Assert.True(Field<Control>(chat, "paneldisconnect").Visible);
+            }
+            finally
+            {
+                if (Func.remoteform != null) Func.remoteform.Dispose();
+                Func.RemoteID = "";
+            }
+        }
+
         // Item 10: an approval notice pushed by the office web app shows in the company robot chat as an approval card;
         // a click marks it read ("[审批3") and opens its details in the browser with the auth code.
         [Fact]
