@@ -414,5 +414,24 @@ namespace SOLNOTRA.Tests
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
             }
         }
+
+        // h32: 业务圈 → 我的关注 lists the followed companies, and a company row shows its profile.
+        [Fact]
+        public void MyConcerdTabListsTheFollowedCompaniesAndARowShowsItsProfile()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", Companies("200001", "示例科技", "1", "200002", "示例机械", "1"));
+            MainForm m = OpenMainForm();
+            WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 2);
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelconcerd"));
+            ClickRow(list, Row(list, "200002"));
+
+            Assert.Equal(2, list.Items.Cast<ChatListItem>().Count(i => i.ItemState == ListItemState.GuanZhuDetailItem));
+            EnterpriseProfile profile = (EnterpriseProfile)MainForm.RightPanelForm[MainForm.PanelName.EnterpriseProfile];
+            Assert.Same(profile, Shown(m));
+            Assert.Equal("示例机械", ((Func.EnterpriseCard)Get(profile, "Args")).pubActName);
+        }
     }
 }

@@ -289,6 +289,11 @@ namespace solnotra
             {
                 if (navigationindex != -1)
                 {
+                    // 换到另一页（常用、云企业库、我的关注）时先清空列表，由调用处填入该页的行
+                    if (navigationindex != NavigationIndex)
+                    {
+                        chatListBox1.Items.Clear();
+                    }
                     NavigationIndex = navigationindex;
                 }
                 panelnavigation.Size = new Size(splitContainer1.Panel1.Width, 36);
@@ -341,6 +346,23 @@ namespace solnotra
                 pictureBoxchangyong_MouseClick(pictureBoxchangyong, e);
             }
             labelcloud_MouseClick(labelcloud, e);
+        }
+
+        /// <summary>
+        /// 业务圈“我的关注”：先显示已有的关注企业，再在后台重新获取（CallBackGroundUpdateUI 按此页显示结果）
+        /// </summary>
+        private void labelconcerd_MouseClick(object sender, MouseEventArgs e)
+        {
+            int MouseIndex = panelnavigation.Controls.IndexOf(labelconcerd);
+            if (MouseIndex != NavigationIndex)
+            {
+                UpdateUITopNavigationBar(panelleft.Controls.IndexOf(pictureBoxchangyong), MouseIndex);
+                UpdateUILeftMyConcerd(MyConcerd.Count > 0 ? 1 : 0, "");
+                splitContainer1.Panel2.Controls.Clear();
+                splitContainer1.Panel2.Controls.Add(RightPanelForm[PanelName.CompanyLogo]);
+                QueryPara para = new QueryPara("", 1, "", "", SearchQueryType.GetMyConcerd);
+                new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(para, new AsyncCallback(CallBackGroundUpdateUI), para);
+            }
         }
 
         /// <summary>

@@ -347,7 +347,7 @@ namespace solnotra
             this.labelconcerd.TabIndex = 2;
             this.labelconcerd.Text = "我的关注";
             this.labelconcerd.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.labelconcerd.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelcommonly_MouseClick);
+            this.labelconcerd.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelconcerd_MouseClick);
             this.labelconcerd.MouseEnter += new System.EventHandler(this.labelcommonly_MouseEnter);
             this.labelconcerd.MouseLeave += new System.EventHandler(this.labelcommonly_MouseLeave);
             // 

@@ -156,11 +156,10 @@ namespace _CUSTOM_CONTROLS
         #region 公共方法
 
         /// <summary>
-        /// 清空项、选择和滚动位置。
+        /// 清空选择和滚动位置（行由调用处清空：MainForm 先建好行再调 Init）。
         /// </summary>
         public void Init()
         {
-            items.Clear();
             m_mouseOnItem = null;
             m_mouseOnSubItem = null;
             m_selectItem = null;
