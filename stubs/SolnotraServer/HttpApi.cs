@@ -215,7 +215,8 @@ namespace SolnotraServer
                         return List(Store.Arr("companies").Where(c => S(c, "productType") == parent).SelectMany(c => c["products"].Select(p => (string)p)).Distinct().Select(v => Level(v, "product", "2")));
                     }
                 case "/webPP/api/cloud/provider/QueryRecommendForYouInterface":
-                    return List(Store.Arr("companies").Where(c => S(c, "ppId") != S(me, "ppId")).Select(c => CompanyCard((JObject)c, myId)));
+                    // 为您推荐: menu entries {id, name}, the product classes of the other companies (a row opens its class)
+                    return List(Store.Arr("companies").Where(c => S(c, "ppId") != S(me, "ppId")).Select(c => S(c, "productType")).Distinct().Select(v => Level(v, "product", "1")));
                 case "/webPP/api/cloud/provider/QueryProviderPerTypeInterface":
                 case "/webPP/api/cloud/provider/OperatorDataInterface":
                     // the product classes panel names the class group_id
@@ -330,6 +331,8 @@ namespace SolnotraServer
         {
             var list = new JArray(questions.Select(q => new JObject { ["id"] = S(q, "id"), ["question"] = S(q, "question"), ["answer"] = S(q, "answer"), ["outUrl"] = S(q, "outUrl") }));
             var reply = Store.Ok(new JObject { ["resultList"] = list });
+            // the 常用问题 list reads "records", a menu's question "status" and "param"
+            reply["records"] = list;
             reply["status"] = list.Count > 0 ? "1" : "0";
             reply["param"] = list.ToString(Formatting.None);
             return reply;
