@@ -625,13 +625,33 @@ namespace solnotra
                     company.RefreshFinished = true;
                 }
             }
+            // 模块面板正显示这个企业（切换企业、刷新时为“正在加载”）：按取到的模块重新显示
+            XmlHelper.MyCommpany quickpara = new XmlHelper.MyCommpany(pubActId, pubActName, module, true, enableyuancheng, shortcode);
+            if (error)
+            {
+                quickpara.state = 0;
+            }
+            else if (!fullamount)
+            {
+                quickpara.state = -2;
+            }
+            else
+            {
+                ConstructModule(ref quickpara);
+            }
+            QuickEntry quick = (QuickEntry)RightPanelForm[PanelName.QuickEntry];
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler(delegate { ShowCommonly(chatListBox1.GetSelectedItem(), chatListBox1.GetSelectedSubItem()); }));
+                this.Invoke(new EventHandler(delegate
+                {
+                    ShowCommonly(chatListBox1.GetSelectedItem(), chatListBox1.GetSelectedSubItem());
+                    if (quick.GetCompanyID() == pubActId) quick.Init(quickpara);
+                }));
             }
             else
             {
                 ShowCommonly(chatListBox1.GetSelectedItem(), chatListBox1.GetSelectedSubItem());
+                if (quick.GetCompanyID() == pubActId) quick.Init(quickpara);
             }
         }
 
