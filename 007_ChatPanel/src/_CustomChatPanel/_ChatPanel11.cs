@@ -140,7 +140,8 @@ namespace _CustomChatPanel
         public event ClickVScrollHandler ClickVScroll;
 
         /// <summary>
-        /// 消息集合，增删后面板重绘。
+        /// 消息集合，增删后面板重绘。机器人的回答也在后台线程加入，所以增删加锁，枚举的是当时的副本，
+        /// 绘制时不会遇到集合已改动。
         /// </summary>
         public class ChatListItem11Collection : IEnumerable
         {
@@ -166,25 +167,25 @@ namespace _CustomChatPanel
             public void Add(ChatListItem11 item)
             {
                 item.OwnerChatListBox = owner;
-                list.Add(item);
+                lock (list) list.Add(item);
                 owner.Invalidate();
             }
 
             public void Remove(ChatListItem11 item)
             {
-                list.Remove(item);
+                lock (list) list.Remove(item);
                 owner.Invalidate();
             }
 
             public void Clear()
             {
-                list.Clear();
+                lock (list) list.Clear();
                 owner.Invalidate();
             }
 
             public IEnumerator GetEnumerator()
             {
-                return list.GetEnumerator();
+                lock (list) return list.ToArray().GetEnumerator();
             }
         }
 
