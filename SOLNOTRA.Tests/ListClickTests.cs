@@ -433,5 +433,91 @@ namespace SOLNOTRA.Tests
             Assert.Same(profile, Shown(m));
             Assert.Equal("示例机械", ((Func.EnterpriseCard)Get(profile, "Args")).pubActName);
         }
+
+        // h32: switching company through the 切换 list shows its module tiles once they are fetched, not 正在加载.
+        [Fact]
+        public void SwitchedCompanyShowsItsModuleTilesOnceFetched()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", Companies("200001", "示例科技", "1", "200002", "示例机械", "1"));
+            Reply("/webPP/api/getMemRoleList", "{\"state\":\"0\",\"params\":{}}");
+            Reply("/webPP/module/selectModuleList", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"400002\",\"text\":\"工单管理\",\"url\":\"\",\"image\":\"\",\"classfiy\":1}]}}");
+            MainForm m = OpenMainForm();
+            WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 2);
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxwode"));
+            ClickRow(list, list.Items[0], Part.Button);
+            ChatListBox companies = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.SwitchMyCompany], "chatListBox1");
+            ClickRow(companies, Row(companies, "200002"));
+
+            QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
+            _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(quick, "quickEntryControl1");
+            WaitFor(() => tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Any(i => i.Title == "工单管理"));
+            Assert.Same(quick, Shown(m));
+            Assert.Equal(new[] { "更多", "工单管理" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
+        }
+
+        // The main window of member 100001 with its HTTP calls at the server stand-in, logged in there.
+        private MainForm OpenMainForm(ChatSendTests.Server server)
+        {
+            MainForm m = OpenMainForm();
+            Func.PersonInfo.token = server.Token;
+            Func.Search = Func.Chat = server.Http;
+            return m;
+        }
+
+        // h32: 业务圈 → 云企业库 → 为您推荐 shows the stand-in's recommended classes, and a row opens its class.
+        [Fact]
+        public void RecommendedRowsShowTheStandInsClassesAndOpenTheClass()
+        {
+            using (ChatSendTests.Server server = new ChatSendTests.Server())
+            {
+                MainForm m = OpenMainForm(server);
+                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+                Click((Control)Get(m, "pictureBoxchangyong"));
+                Click((Control)Get(m, "labelcloud"));
+                ChatListItem row = null;
+                WaitFor(() => (row = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ParentID == "1" && i.Text == "农产品")) != null);
+                Assert.NotNull(row);
+                ClickRow(list, row);
+
+                Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch], Shown(m));
+                Assert.Equal("农产品", typeof(ProductClassifySearch).GetField("currentgroupid", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null));
+            }
+        }
+
+        // h32: the company robot's 常用问题 lists the stand-in's questions, and a click on one gets its answer.
+        [Fact]
+        public void RobotsCommonQuestionGetsItsAnswer()
+        {
+            using (ChatSendTests.Server server = new ChatSendTests.Server())
+            {
+                MainForm m = OpenMainForm(server);
+                Func.MyConcerdEnterPriseInfo company = new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "渝智科技有限公司" };
+                company.Module.Add(new Func.ModuleResult { id = "400001", text = "智能客服", url = "" });
+                ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Add(company);
+                typeof(MainForm).GetMethod("ConstructCommanyRobotChat", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { "200001", "400001" });
+                RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+                _ChatPanel.RelatedIssues.RelatedIssues questions = (_ChatPanel.RelatedIssues.RelatedIssues)Get(robot, "relatedIssues1");
+                WaitFor(() => questions.Items.Count > 1);
+
+                using (Bitmap b = new Bitmap(questions.Width, questions.Height))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    Raise(questions, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, questions.Width, questions.Height)));
+                }
+                Rectangle r = questions.Items.Cast<_ChatPanel.RelatedIssues.ChatListReleatedIssuesItem>().Single(i => i.Content == "如何报修").Bounds;
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                Raise(questions, "OnMouseMove", e);
+                Raise(questions, "OnMouseDown", e);
+                Raise(questions, "OnMouseUp", e);
+
+                _CustomChatPanel._ChatPanel11 chat = (_CustomChatPanel._ChatPanel11)Get(robot, "_ChatPanel1");
+                Func<string[]> answers = () => chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Where(i => i.messageType == _ChatPanel.Chatpanel11.ChatListItem11.MessageType.left).Select(i => i.MessageContent).ToArray();
+                WaitFor(() => answers().Length > 0);
+                Assert.Equal(new[] { "请在工单管理中提交报修工单。" }, answers());
+            }
+        }
     }
 }
