@@ -519,5 +519,21 @@ namespace SOLNOTRA.Tests
                 Assert.Equal(new[] { "请在工单管理中提交报修工单。" }, answers());
             }
         }
+
+        // h32: from 常用 to 云企业库 the list holds the cloud menu only, not 常用's company rows.
+        [Fact]
+        public void CloudTabFromCommonlyShowsOnlyTheCloudMenu()
+        {
+            MainForm m = OpenMainForm();
+            ((List<XmlHelper.CommonlyCompany>)Get(m, "Commonly")).Add(new XmlHelper.CommonlyCompany("200001", "示例科技", "", "2024-01-01 10:00:00", "1"));
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Row(list, "200001");
+
+            Click((Control)Get(m, "labelcloud"));
+
+            Assert.Equal("常用服务", list.Items[0].Text);
+            Assert.DoesNotContain(list.Items.Cast<ChatListItem>(), i => i.ID == "200001");
+        }
     }
 }
