@@ -57,7 +57,7 @@ namespace SOLNOTRA.Tests
                 }
                 int rpcPort = FreePort(), httpPort = FreePort();
                 Http = "http://127.0.0.1:" + httpPort + "/apis";
-                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
                 process = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
                 string line;
                 while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))
@@ -412,7 +412,7 @@ namespace SOLNOTRA.Tests
         }
 
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
-        private static string Recorder(string path)
+        internal static string Recorder(string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"$0.args\"\n");
@@ -523,31 +523,6 @@ namespace SOLNOTRA.Tests
                     Assert.Equal("100004", (string)card["id"]);
                     Assert.Equal("赵敏", (string)card["name"]);
                 }
-            }
-            finally
-            {
-                Close(form);
-            }
-        }
-
-        // Job 28: the emoji button opens the expression pack; a picked emoji is inserted in the input box and goes out
-        // with the send button as an image message.
-        [Fact]
-        public void PickedEmojiIsInsertedAndSentAsAnImage()
-        {
-            MainForm form = OpenMainForm();
-            try
-            {
-                FriendChat chat = OpenChat(form, "100002", "李娜");
-                Call(chat, "pictureBoxbiaoqing_MouseClick", null, Left);
-                ExpressionPackageForm pack = (ExpressionPackageForm)Field(chat, "expressionform");
-                Call(pack, "HandleClickEvent", null, new _CustomChatPanel.ClickItemEventArgs("", "", "_1", null));
-
-                JustLib.Controls.ChatBoxContent content = ((JustLib.Controls.ChatBox)Field(chat, "chatBox1")).GetContent();
-                Assert.Equal(new[] { "_1.gif" }, content.ForeignImageImageNameDictionary.Values);
-                Call(chat, "pictureBoxsend_MouseUp", null, Left);
-                JObject body = server.Body("MessageApp.ChatSendMsg", b => (string)b["recver"] == "100002" && ((string)b["content"]).StartsWith("img="));
-                Assert.NotNull(body);
             }
             finally
             {

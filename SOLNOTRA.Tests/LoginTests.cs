@@ -44,7 +44,7 @@ namespace SOLNOTRA.Tests
             WriteVersion("3.3.6.0");
             httpPort = FreePort();
             RpcPort = FreePort();
-            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + RpcPort;
+            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + RpcPort + " --omcs-port " + FreePort();
             server = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + args)
             {
                 UseShellExecute = false,

@@ -27,7 +27,7 @@ namespace SOLNOTRA.Tests
     [Collection("Forms")]
     public class StartScreensTests : IDisposable
     {
-        private Process server;
+        internal Process server;
         private int rpcPort;
         private readonly List<string> serverLines = new List<string>();
 
@@ -64,7 +64,7 @@ namespace SOLNOTRA.Tests
         }
 
         // Starts the server stand-in, points Func.Search at its HTTP API and connects Service to its socket RPC.
-        private void StartServer()
+        internal void StartServer()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "SOLNOTRA.sln")))
@@ -73,7 +73,7 @@ namespace SOLNOTRA.Tests
             }
             rpcPort = FreePort();
             int httpPort = FreePort();
-            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort;
+            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
             server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:" + httpPort))
@@ -95,7 +95,7 @@ namespace SOLNOTRA.Tests
             Assert.True(authed.WaitOne(5000));
         }
 
-        private string ServerLine(string start)
+        internal string ServerLine(string start)
         {
             string found = null;
             WaitFor(() => { lock (serverLines) found = serverLines.LastOrDefault(l => l.StartsWith(start)); return found != null; });
@@ -133,14 +133,14 @@ namespace SOLNOTRA.Tests
             return para;
         }
 
-        private static DataTable Query(string sql)
+        internal static DataTable Query(string sql)
         {
             DataTable dt;
             Assert.Equal("", Func.database.ExecuteQuery(sql, null, out dt) ?? "");
             return dt;
         }
 
-        private static void WaitFor(Func<bool> done, int seconds = 10)
+        internal static void WaitFor(Func<bool> done, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -150,7 +150,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
         }
@@ -160,7 +160,7 @@ namespace SOLNOTRA.Tests
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
-        private static MouseEventArgs Left()
+        internal static MouseEventArgs Left()
         {
             return new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
         }
@@ -340,8 +340,8 @@ namespace SOLNOTRA.Tests
         public void RegisterSetsThePasswordWithTheSentCodeAndLogsInForTheLoginWindowAndTellsARefusedCode()
         {
             NewUser("100001");
-            // The login window that opens Register4; its own start connects to www.portal.example:1976, then the
-            // link goes to the stand-in.
+            // The login window whose register link opens Register4 through Register3's next step (with the phone set,
+            // see AccountJobsTests); its own start connects to www.portal.example:1976, then the link goes to the stand-in.
             SolnotraLogin login = new SolnotraLogin();
             StartServer();
             // As in a program just started: the login after registering makes the user's DB and company item.
@@ -458,7 +458,7 @@ namespace SOLNOTRA.Tests
                 Assert.NotNull(more);
 
                 Assert.NotNull(OpenPage<GeneralSettings>(more, "labelGeneralSettings"));
-                Assert.NotNull(OpenPage<ModifyPassword>(more, "labelAccountSettings"));
+                Assert.NotNull(OpenPage<AccountSettings>(more, "labelAccountSettings"));
 
                 About about = OpenPage<About>(more, "labelAbout");
                 Assert.NotNull(about);

@@ -1028,7 +1028,7 @@ namespace solnotra
         private void register_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register4 FormRegister = new Register4(this, pos);
+            Register3 FormRegister = new Register3(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
@@ -2878,7 +2878,7 @@ namespace solnotra
                         }
                         // 获取我的擅长的公司，过滤出 id
                         XmlHelper4.GetMyCommapny(Func.MyConcerdCompanyTabelName, Func.database, ref Func.Mylistitem);
-                        if (Func.Mylistitem.ModuleStatus == -1)
+                        if (!String.IsNullOrEmpty(Func.Mylistitem.pubActId) && Func.Mylistitem.ModuleStatus == -1)
                         {
                             string tishiCount = "-1";
                             String addurl = Func.Search + "/webPP/api/cloud/module/FindPayLast";
@@ -3058,7 +3058,7 @@ namespace solnotra
         private void labelsacanregister_MouseClick(object sender, MouseEventArgs e)
         {
             Point pos = new Point(this.Left, this.Top);
-            Register4 FormRegister = new Register4(this, pos);
+            Register3 FormRegister = new Register3(this, pos);
             this.Hide();
             FormRegister.ShowDialog();
         }
