@@ -359,7 +359,8 @@ namespace SolnotraServer
         {
             var x = (JObject)menu.DeepClone();
             var ids = S(menu, "questions").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            x["question"] = string.Join(",", company["robot"]["questions"].Where(q => ids.Contains(S(q, "id"))).Select(q => S(q, "question")));
+            // a menu's question is the text of its first question, whose answer the client asks for
+            x["question"] = S(company["robot"]["questions"].FirstOrDefault(q => ids.Length > 0 && S(q, "id") == ids[0]), "question");
             x["moduleId"] = S(company["robot"], "moduleId");
             return x;
         }

@@ -421,12 +421,14 @@ namespace SolnotraServer
         }
 
         // A question put to a company robot: kept for the history, and answered from the company's robot questions.
+        // An answer the client reports (isAsk 0) is kept as the robot's (sender mId) to the member.
         static JObject RobotMessage(string myId, JObject body)
         {
             string ppId = S(body, "ppId");
             JObject c = Store.Company(ppId);
             if (c == null || c["robot"] == null) return Store.Reply("1", "企业不存在", null);
-            var ask = Store.NewMessage(2, myId, S(body, "mId"), ppId, S(body, "content"), "", "", S(body, "isAsk") == "1" ? "ask" : "answer");
+            bool isAsk = S(body, "isAsk") == "1";
+            var ask = Store.NewMessage(2, isAsk ? myId : S(body, "mId"), isAsk ? S(body, "mId") : myId, ppId, S(body, "content"), "", "", isAsk ? "ask" : "answer");
             ask["robotId"] = S(body, "mId");
             if (S(body, "isAsk") != "1") return Store.Ok(ask);
             JObject best = Robot.Match(c, S(body, "content"));
