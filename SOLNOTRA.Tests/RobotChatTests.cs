@@ -216,5 +216,55 @@ namespace SOLNOTRA.Tests
             Assert.Equal("测试公司", (string)sent["ppName"]);
             lock (requests) Assert.Equal("sendRobotMsg", (string)requests.First(r => (string)r["method"] == "MessageApp.notifyComMsg")["tag"]);
         }
+
+        private static void Raise(Control c, string name, EventArgs e)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
+        // h36, against the server stand-in: the menu 产品咨询 → 网关 asks its first question, and the robot's answer to
+        // a typed question is the robot's (left) again when the chat is opened anew from the stand-in's history.
+        [Fact]
+        public void RobotMenuAsksItsQuestionAndTheAnswerStaysTheRobotsOnReopening()
+        {
+            using (ChatSendTests.Server server = new ChatSendTests.Server())
+            {
+                OpenMainForm();
+                Func.PersonInfo.token = server.Token;
+                Func.Search = Func.Chat = server.Http;
+                Func.MyConcerdEnterPriseInfo company = new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "渝智科技有限公司" };
+                company.Module.Add(new Func.ModuleResult { id = "400001", text = "智能客服", url = "" });
+                ((List<Func.MyConcerdEnterPriseInfo>)Field(form, "MyConcerd")).Add(company);
+                Call(form, "ConstructCommanyRobotChat", "200001", "400001");
+                RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+                _CustomChatPanel._ChatPanel11 chat = (_CustomChatPanel._ChatPanel11)Field(robot, "_ChatPanel1");
+                Func<_ChatPanel.Chatpanel11.ChatListItem11.MessageType, string[]> shown = t => chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Where(i => i.messageType == t).Select(i => i.MessageContent).ToArray();
+                WaitFor(() => Convert.ToString(((System.Collections.IDictionary)Field(robot, "SecondMenuStatus"))["产品咨询"]) == "Normal");
+
+                Raise((Control)Field(robot, "pictureBoxfenlei"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                _CustomChatPanel.MenuClassify menu = (_CustomChatPanel.MenuClassify)Field(robot, "MenuClassify1");
+                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(menu.Width, menu.Height))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+                {
+                    Raise(menu, "OnPaint", new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, menu.Width, menu.Height)));
+                }
+                System.Drawing.Rectangle r = menu.Items[0].SubItems.Cast<_ChatPanel.MenuClassify.MenuSubItem11>().Single(i => i.SubItemTitle == "网关").Bounds;
+                MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                Raise(menu, "OnMouseMove", at);
+                Raise(menu, "OnMouseDown", at);
+                Raise(menu, "OnMouseUp", at);
+                Assert.Equal(new[] { "网关支持哪些协议" }, shown(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.MineMsg));
+                WaitFor(() => shown(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.left).Length == 1);
+
+                ((Control)Field(robot, "richTextBox1")).Text = "网关如何远程调试";
+                Raise((Control)Field(robot, "pictureBoxsend"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Assert.NotNull(server.Body("MessageApp.notifyComMsg", x => (string)x["isAsk"] == "0" && ((string)x["content"]).Contains("在远程调试中连接设备")));
+
+                Call(form, "ConstructCommanyRobotChat", "200001", "400001");
+                WaitFor(() => shown(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.ReceiveMessage).Length > 0);
+                Assert.Equal(new[] { "网关支持哪些协议", "网关如何远程调试" }, shown(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.SendMessage));
+                Assert.Contains("在远程调试中连接设备", shown(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.ReceiveMessage).Single());
+            }
+        }
     }
 }
