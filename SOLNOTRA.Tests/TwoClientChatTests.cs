@@ -249,5 +249,29 @@ namespace SOLNOTRA.Tests
                 Run("Close", form);
             }
         }
+
+        // The 消息 list's line under 李娜 gives what the first commit gives as the summary of what she sends: "[表情]" for a
+        // text with an emoji code (FriendChat's summary of a sent emoji), RemoteDeskAnalyze's "[远程控制协助memid:type:text]"
+        // for a remote-desktop request.
+        [Fact]
+        public void ChatListLineSummarizesAnEmojiTextAndARemoteDesktopRequest()
+        {
+            MainForm form = (MainForm)Run("OpenMainForm");
+            try
+            {
+                _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                Func<string> line = () => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Where(i => i.ID == "100002").Select(i => i.SubText).FirstOrDefault();
+                FromLiNa("好[Emoji__1.gif]");
+                WaitFor(() => line() == "[表情]");
+                Assert.Equal("[表情]", line());
+                FromLiNa("remote={\"memid\":\"100002\",\"type\":\"0\"}");
+                WaitFor(() => line() != "[表情]");
+                Assert.Equal("[远程控制协助100002:0:]", line());
+            }
+            finally
+            {
+                Run("Close", form);
+            }
+        }
     }
 }

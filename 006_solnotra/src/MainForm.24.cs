@@ -158,6 +158,17 @@ namespace solnotra
                 contmsg = content.Substring("notice=".Length);
                 type = FriendChat.NewMessageType.AddNoticeInfo;
             }
+            else if (content.Contains("[Emoji") || content.Contains("[Expression"))
+            {
+                // 带表情的文本：列表中与发出的表情一样为"[表情]"（FriendChat 发送时的摘要）
+                commonlycontent = "[表情]";
+            }
+            else if (content.StartsWith("remote={"))
+            {
+                // 远程协助的请求和回复：列表中为左侧通知所用的"[远程控制协助memid:type:text]"（RemoteDeskAnalyze）
+                bool add = true;
+                RemoteDeskAnalyze(new Func.SendNewMessage { content = content }, ref add, ref commonlycontent, true);
+            }
             return type;
         }
 
