@@ -159,6 +159,11 @@ namespace solnotra.RightPanel
                     {
                         _ChatPanel1.Items.Add(chatItem);
                     }
+                    else
+                    {
+                        // 表情在列表中的摘要，与选中的表情作为图片发出时一样
+                        summary = "[表情]";
+                    }
                     if (IsQun)
                     {
                         // History is written before the network request. The "-1" passed here is
@@ -201,7 +206,7 @@ namespace solnotra.RightPanel
                     Service.Request(11, "MessageApp.ChatSendMsg", ackData, Func.PersonInfo.token, payload);
                     if (emoticons)
                     {
-                        AddNewMessage(memid, NewMessageType.AddText, message, "", 0, null, sendTime, true, "", 1);
+                        AddNewMessage(memid, NewMessageType.AddText, sendText, "", 0, null, sendTime, true, "", 1);
                     }
                 }
 
