@@ -192,6 +192,8 @@ namespace SOLNOTRA.Tests
             RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
             ChatPanelsTests.Call(form, "UpdateRightPanel", false, robot);
             _ChatPanel11 list = Field<_ChatPanel11>(robot, "_ChatPanel1");
+            // the notice is pushed to the chat as a user has it open: its history loaded and shown under the "查看更多消息" row
+            ChatPanelsTests.WaitFor(() => list.Items.Cast<ChatListItem11>().Any(i => i.MessageContent == "查看更多消息"));
             string standby = "{\"ppId\":\"200001\",\"ppName\":\"渝智科技\",\"mId\":\"0\",\"mName\":\"云办公\",\"type\":\"10\",\"flowApplicationFormCreateId\":\"100002\","
                 + "\"flowApplicationFormCreateName\":\"李娜\",\"flowApplicationFormId\":\"77\",\"flowApplicationFormName\":\"请假\",\"flowApplicationFormStatus\":\"1\"}";
             JObject message = new JObject { ["id"] = 1, ["msgId"] = "2026-12-13 10:00:00.000", ["msgType"] = 2, ["sender"] = "200001", ["recver"] = "100001", ["groupId"] = "200001",
