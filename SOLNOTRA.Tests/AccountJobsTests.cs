@@ -26,7 +26,7 @@ namespace SOLNOTRA.Tests
         }
 
         // Raises a control's event as a user's action does (OnMouseClick, OnMouseUp...).
-        private static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }

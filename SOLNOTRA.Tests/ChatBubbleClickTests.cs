@@ -40,7 +40,7 @@ namespace SOLNOTRA.Tests
             return m.Invoke(target, args);
         }
 
-        private static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
@@ -108,7 +108,7 @@ namespace SOLNOTRA.Tests
             form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
         }
 
-        private static ChatListItem11 Bubble(FriendChat chat, Func<ChatListItem11, bool> match)
+        internal static ChatListItem11 Bubble(FriendChat chat, Func<ChatListItem11, bool> match)
         {
             ChatListItem11 found = null;
             WaitFor(() => (found = ((_ChatPanel11)Field(chat, "_ChatPanel1")).Items.Cast<ChatListItem11>().FirstOrDefault(match)) != null);

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using _ChatPanel.ChatSet;
@@ -16,6 +15,7 @@ using solnotra;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using Xunit;
+using static SOLNOTRA.Tests.StandInLayoutTests;
 using ChatListItem11 = _ChatPanel.Chatpanel11.ChatListItem11;
 
 namespace SOLNOTRA.Tests
@@ -31,11 +31,6 @@ namespace SOLNOTRA.Tests
         public void Dispose()
         {
             panels.Dispose();
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
         private static MouseEventArgs LeftAt(int x, int y)

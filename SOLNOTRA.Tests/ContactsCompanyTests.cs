@@ -138,7 +138,7 @@ namespace SOLNOTRA.Tests
             return form;
         }
 
-        private static void WaitFor(Func<bool> done, int seconds = 10)
+        internal static void WaitFor(Func<bool> done, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
@@ -148,7 +148,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        private static object Get(object o, string name)
+        internal static object Get(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {

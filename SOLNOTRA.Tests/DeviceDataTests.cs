@@ -20,10 +20,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void ConnectingADeviceListedBeforeTheVpnPageWasFilledInUsesThePagesLocalVpnIp()
         {
-            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = RemoteControlTests.FreePort();
             var ws = new WebSocketServer(IPAddress.Loopback, port);
             ws.AddWebSocketService<RemoteControlTests.Gateway>("/ws");
             ws.Start();

@@ -14,6 +14,8 @@ using Newtonsoft.Json.Linq;
 using solnotra;
 using solnotra.RightPanel;
 using Xunit;
+using static SOLNOTRA.Tests.AccountJobsTests;
+using static SOLNOTRA.Tests.ContactsCompanyTests;
 
 namespace SOLNOTRA.Tests
 {
@@ -31,10 +33,7 @@ namespace SOLNOTRA.Tests
         public ListClickTests()
         {
             ThreadPool.SetMinThreads(64, 64);
-            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            url = "http://127.0.0.1:" + RemoteControlTests.FreePort();
             http.Prefixes.Add(url + "/");
             http.Start();
             new Thread(Serve) { IsBackground = true }.Start();
@@ -99,31 +98,6 @@ namespace SOLNOTRA.Tests
             main.Show();
             WaitFor(() => false, 1);
             return main;
-        }
-
-        private static void WaitFor(Func<bool> done, int seconds = 10)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static object Get(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static void Raise(Control c, string name, EventArgs e)
-        {
-            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
         }
 
         // A left click of the user on a control: the mouse goes down and up over it.

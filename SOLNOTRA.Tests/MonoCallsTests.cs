@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using _ChatPanel.NewMessageNotice;
 using solnotra;
 using Xunit;
+using static SOLNOTRA.Tests.ChatBubbleClickTests;
+using static SOLNOTRA.Tests.StartScreensTests;
 
 namespace SOLNOTRA.Tests
 {
@@ -26,26 +28,6 @@ namespace SOLNOTRA.Tests
         private static void Raise(Control control, string name, EventArgs e)
         {
             typeof(Control).GetMethod("On" + name, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        private static void WaitFor(Func<bool> done, int seconds = 10)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         // A button made of a panel and the label that fills it, as Mono raises its events: the pointer enters the

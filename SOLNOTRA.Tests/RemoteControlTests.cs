@@ -33,7 +33,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -17,7 +17,7 @@ namespace SOLNOTRA.Tests
     [Collection("Forms")]
     public class StandInLayoutTests
     {
-        static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }

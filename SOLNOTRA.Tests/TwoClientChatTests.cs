@@ -16,6 +16,8 @@ using solnotra;
 using solnotra.RightPanel;
 using solnotra.Tool;
 using Xunit;
+using static SOLNOTRA.Tests.ChatBubbleClickTests;
+using static SOLNOTRA.Tests.StartScreensTests;
 
 namespace SOLNOTRA.Tests
 {
@@ -39,26 +41,11 @@ namespace SOLNOTRA.Tests
             return typeof(ChatSendTests).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(chats, args);
         }
 
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
         /// <summary>Raises a control's own On... method, or the handler it has wired to that event (sender null).</summary>
         private static void Raise(object control, string method, EventArgs e)
         {
             MethodInfo m = control.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(x => x.Name == method);
             m.Invoke(control, m.GetParameters().Length == 1 ? new object[] { e } : new object[] { null, e });
-        }
-
-        private static void WaitFor(Func<bool> done, int seconds = 10)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
         }
 
         /// <summary>李娜 (13800000002) logs in on a connection of her own and sends 张伟 (100001) this content.</summary>
@@ -82,13 +69,6 @@ namespace SOLNOTRA.Tests
                 string lina = (string)request("LoginApp.memberLoginByPhone", new JObject { ["phone"] = "+8613800000002", ["pwd"] = "abc123", ["type"] = Func.LoginType }, "")["params"]["token"];
                 request("MessageApp.ChatSendMsg", new JObject { ["device"] = Func.LoginType, ["type"] = "0", ["recver"] = "100001", ["content"] = content, ["token"] = lina }, lina);
             }
-        }
-
-        private static ChatListItem11 Bubble(FriendChat chat, Func<ChatListItem11, bool> match)
-        {
-            ChatListItem11 found = null;
-            WaitFor(() => (found = ((_ChatPanel11)Field(chat, "_ChatPanel1")).Items.Cast<ChatListItem11>().FirstOrDefault(match)) != null);
-            return found;
         }
 
         /// <summary>A left click on the chat panel at this point of its content, as drawn.</summary>
