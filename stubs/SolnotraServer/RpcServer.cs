@@ -430,7 +430,7 @@ namespace SolnotraServer
             bool isAsk = S(body, "isAsk") == "1";
             var ask = Store.NewMessage(2, isAsk ? myId : S(body, "mId"), isAsk ? S(body, "mId") : myId, ppId, S(body, "content"), "", "", isAsk ? "ask" : "answer");
             ask["robotId"] = S(body, "mId");
-            if (S(body, "isAsk") != "1") return Store.Ok(ask);
+            if (!isAsk) return Store.Ok(ask);
             JObject best = Robot.Match(c, S(body, "content"));
             if (best == null) return Store.Ok(new JObject { ["answer"] = "", ["question"] = S(body, "content") });
             return Store.Ok(new JObject { ["answer"] = S(best, "answer"), ["question"] = S(best, "question"), ["outUrl"] = S(best, "outUrl"), ["id"] = S(best, "id") });

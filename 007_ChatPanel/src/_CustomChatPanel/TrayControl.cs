@@ -50,10 +50,10 @@ namespace _CustomChatPanel
             base.OnPaint(e);
             Graphics g = e.Graphics;
             int y = 0;
+            SizeF size = g.MeasureString("忽略", Font);
             foreach (TrayItem item in items)
             {
                 item.Bounds = new Rectangle(0, y, Width, ItemHeight);
-                SizeF size = g.MeasureString("忽略", Font);
                 item.RectIngore = new RectangleF(Width - size.Width - 8, y + (ItemHeight - size.Height) / 2, size.Width, size.Height);
                 g.DrawString("忽略", Font, Brushes.DarkCyan, item.RectIngore.Location);
                 string title = item.MessageType == TrayItem.MessageTye.Robot ? item.CompanyName + " - " + item.RobotName : item.Name;
