@@ -223,5 +223,35 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        // Issue 22 item 1: the OSS stand-in keeps its objects in the machine's shared folder: a file 张伟 drags into the
+        // chat under one user's application data (XDG_DATA_HOME) is downloaded by a click on its bubble under another's.
+        [Fact]
+        public void FileSentUnderOneUsersDataIsDownloadedUnderAnothers()
+        {
+            MainForm form = OpenMainForm();
+            Environment.SetEnvironmentVariable("SOLNOTRA_OSS_FOLDER", null);
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Func.SOLNOTRAExePath, "zhangwei"));
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string file = Path.Combine(Func.SOLNOTRAExePath, "共享.txt");
+                File.WriteAllText(file, "共享正文");
+                AccountJobsTests.Raise(chat, "OnDragEnter", new DragEventArgs(new DataObject(new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                string content = (string)server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=共享.txt,"))["content"];
+
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Func.SOLNOTRAExePath, "lina"));
+                Receive(form, "2026-12-13 12:00:00.000", content);
+                ClickOn(chat, Bubble(chat, b => b.Filename == "共享.txt" && b.messageType != ChatListItem11.MessageType.UserSend));
+                string saved = Path.Combine(Func.FileRecv, "共享.txt");
+                WaitFor(() => File.Exists(saved));
+                Assert.Equal("共享正文", File.ReadAllText(saved));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+                Close(form);
+            }
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Aliyun OSS client (the cloud store can't be had): a small working store that
 // keeps each object as a file under a local folder, <folder>/<bucket>/<key>, so a file uploaded by
 // one client is downloaded by another that uses the same folder. The folder is the environment
-// setting SOLNOTRA_OSS_FOLDER; by default it lies under the user's local application data.
+// setting SOLNOTRA_OSS_FOLDER; by default it lies under the machine's common application data, which
+// every user of the machine shares (/usr/share under Mono), as a cloud store is one place for all its clients.
 // Unfinished multipart uploads keep their parts under <folder>/.multipart/<uploadId>.
 using System;
 using System.Collections.Generic;
@@ -27,7 +28,7 @@ namespace Aliyun.OSS
                 string folder = Environment.GetEnvironmentVariable("SOLNOTRA_OSS_FOLDER");
                 if (string.IsNullOrEmpty(folder))
                 {
-                    folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SOLNOTRA", "oss");
+                    folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SOLNOTRA", "oss");
                 }
                 return folder;
             }
