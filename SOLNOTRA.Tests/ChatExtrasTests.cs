@@ -286,5 +286,30 @@ namespace SOLNOTRA.Tests
                 Registry.LocalMachine.DeleteSubKey(VcKey, false);
             }
         }
+
+        // Issue 22 item 5: in the screenshot window a double-click inside the dragged selection finishes with it: the
+        // selection's picture goes out as JieTuFinish.
+        [Fact]
+        public void DoubleClickInsideTheSelectionFinishesTheScreenshot()
+        {
+            using (solnotra.ScreenCapture.FrmCapture capture = new solnotra.ScreenCapture.FrmCapture())
+            {
+                var raised = new List<About.ClickMoreItemEventArgs>();
+                capture.ClickSend += (sender, e) => raised.Add(e);
+                Raise(capture, "OnMouseDown", LeftAt(10, 10));
+                Raise(capture, "OnMouseMove", LeftAt(60, 40));
+                Raise(capture, "OnMouseUp", LeftAt(60, 40));
+
+                // a double-click as the window gets it: press, release, the second press (two clicks), release
+                Raise(capture, "OnMouseDown", LeftAt(30, 20));
+                Raise(capture, "OnMouseUp", LeftAt(30, 20));
+                Raise(capture, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 30, 20, 0));
+                Raise(capture, "OnDoubleClick", EventArgs.Empty);
+                Raise(capture, "OnMouseUp", LeftAt(30, 20));
+
+                Assert.Equal(About.ClickMoreType.JieTuFinish, raised.Single().ClickType);
+                Assert.Equal(new Size(50, 30), raised.Single().img.Size);
+            }
+        }
     }
 }

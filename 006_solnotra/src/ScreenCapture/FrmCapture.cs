@@ -86,7 +86,7 @@ namespace solnotra.ScreenCapture
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && !selectRect.Contains(e.Location))
             {
                 selecting = true;
                 startPoint = e.Location;
