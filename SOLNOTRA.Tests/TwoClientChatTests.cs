@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -201,31 +202,46 @@ namespace SOLNOTRA.Tests
         }
 
         // Item 5: a click on the link inside 李娜's text opens the browser on that link; a click on the text beside it
-        // opens nothing.
+        // opens nothing. Issue 22 item 9: on a machine without the VC runtime the link first asks to install it; 确定
+        // starts the installer beside the client (the build's vcredist_x86.exe), and once it has run the link opens.
         [Fact]
         public void ClickedLinkInATextOpensTheBrowserOnIt()
         {
             MainForm form = (MainForm)Run("OpenMainForm");
-            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{h29-link-test}";
+            Dictionary<string, string> known = Func.VCRestributeVersion;
+            // the runtime versions the client knows, as its start reads them
+            XmlHelper.OperationTotalXml2(Func.SOLNOTRAExePath, Path.Combine(Func.SOLNOTRAExePath, "docs"), false);
+            XmlHelper.GetVCRestributeVersion(Func.VCRestribute, Func.databasecfg, "", ref Func.VCRestributeVersion);
+            Action uninstall = () => Func.VCRestributeVersion.Values.ToList().ForEach(code => Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code, false));
+            uninstall();
             try
             {
-                Registry.LocalMachine.CreateSubKey(VcKey).Dispose();
-                Func.VCRestributeVersion["h29"] = "{h29-link-test}";
+                File.Copy("vcredist_x86.exe", Path.Combine(Func.SOLNOTRAExePath, "vcredist_x86.exe"));
                 Func.ChromeExePath = (string)Run("Recorder", Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
                 FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
                 FromLiNa("报告在 http://127.0.0.1/report?q=1 请看");
 
                 ChatListItem11 text = Bubble(chat, b => b.MessageContent.StartsWith("报告在"));
                 ClickAt(chat, new PointF(text.TextRect.X + 10, text.TextRect.Y + text.TextRect.Height / 2));
-                WaitFor(() => File.Exists(Func.ChromeExePath + ".args"), 1);
+                bool asked = false;
+                Timer confirm = new Timer { Interval = 200 };
+                confirm.Tick += delegate
+                {
+                    CommonTiShiKuang ask = Application.OpenForms.OfType<CommonTiShiKuang>().FirstOrDefault();
+                    if (ask != null) { confirm.Stop(); asked = true; Raise(Field(ask, "labelok"), "OnMouseUp", Left()); }
+                };
+                confirm.Start();
+                ClickAt(chat, Middle(text.ReleatedRectUrl[0][0]));
+                Assert.True(asked);
+                WaitFor(Func.InstallVCRunTime);
                 Assert.False(File.Exists(Func.ChromeExePath + ".args"));
                 ClickAt(chat, Middle(text.ReleatedRectUrl[0][0]));
                 Assert.Equal(new[] { "http://127.0.0.1/report?q=1" }, (string[])Run("StartedWith", Func.ChromeExePath));
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h29");
-                Registry.LocalMachine.DeleteSubKey(VcKey, false);
+                uninstall();
+                Func.VCRestributeVersion = known;
                 Run("Close", form);
             }
         }
