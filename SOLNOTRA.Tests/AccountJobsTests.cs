@@ -99,11 +99,14 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // The login window's QR login, scanned by memId on the stand-in's console.
-        private SolnotraLogin QrLogin(string memId)
+        // The login window's QR login, scanned by memId on the stand-in's console (on a fresh user folder, or the last one).
+        private SolnotraLogin QrLogin(string memId, bool sameUserFolder = false)
         {
             screens.StartServer();
-            StartScreensTests.NewUser(memId);
+            if (!sameUserFolder)
+            {
+                StartScreensTests.NewUser(memId);
+            }
             Func.Mylistitem = null;
             // as the login window's authed callback sets them once the connection stands
             Func.CurrentNetworkStatus = Func.StartServiceFlag = Func.AuthFlag = true;
@@ -159,6 +162,39 @@ namespace SOLNOTRA.Tests
             {
                 confirm.Dispose();
                 form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ASecondLoginOnTheSameUserFolderStillListsTheFriends()
+        {
+            for (int login = 1; login <= 2; login++)
+            {
+                if (screens.server != null)
+                {
+                    screens.server.Kill();
+                    screens.server.WaitForExit();
+                }
+                using (SolnotraLogin window = QrLogin("100001", login == 2))
+                {
+                    Assert.True(window.DialogResult == DialogResult.OK, "login " + login);
+                }
+                MainForm form = new MainForm();
+                try
+                {
+                    form.Show();
+                    Raise((Control)typeof(MainForm).GetField("pictureBoxtongxunlu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form), "OnMouseClick", StartScreensTests.Left());
+                    ChatListBox list = (ChatListBox)typeof(MainForm).GetField("chatListBox1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    ListClickTests.ClickRow(list, ListClickTests.Row(list, "电子人好友"));
+                    ChatListBox friends = (ChatListBox)ContactsCompanyTests.Get(MainForm.RightPanelForm[MainForm.PanelName.MyFriend], "chatListBox1");
+                    Func<string[]> shown = () => friends.Items.Cast<ChatListItem>().Select(item => item.ID).Where(id => id == "100002" || id == "100003").OrderBy(id => id).ToArray();
+                    StartScreensTests.WaitFor(() => shown().Length == 2, 20);
+                    Assert.True(shown().Length == 2, "login " + login + " lists " + string.Join(",", shown()));
+                }
+                finally
+                {
+                    form.Dispose();
+                }
             }
         }
     }

@@ -109,10 +109,10 @@ namespace SOLNOTRA.Tests
             Raise(c, "OnMouseClick", e);
         }
 
-        private enum Part { Row, Head, Button }
+        internal enum Part { Row, Head, Button }
 
         // Moves onto the row's part, presses and lets go, as the mouse does on the list.
-        private static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
+        internal static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
         {
             Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0));
             Rectangle r = item.Bounds;
@@ -131,7 +131,7 @@ namespace SOLNOTRA.Tests
             Raise(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
-        private static ChatListItem Row(ChatListBox list, string idOrText)
+        internal static ChatListItem Row(ChatListBox list, string idOrText)
         {
             ChatListItem found = null;
             WaitFor(() => (found = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ID == idOrText || i.Text == idOrText)) != null);

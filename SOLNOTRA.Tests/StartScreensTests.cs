@@ -80,6 +80,7 @@ namespace SOLNOTRA.Tests
             {
             }
             Assert.NotNull(line);
+            lock (serverLines) serverLines.Clear();
             new Thread(() =>
             {
                 string l;

@@ -40,6 +40,7 @@ namespace solnotra
             Commonly = XmlHelper4.GetCommonly(Func.MyConcerdCompanyTabelName, Func.imagetemppath, Func.database);
             CommonlyFriend = XmlHelper4.GetFriendCommonly(Func.GroupAndPersonInfoTabelName, Func.database);
             MyGroupInfo = XmlHelper4.GetMyGroup(Func.GroupAndPersonInfoTabelName, Func.database);
+            MyFriend = XmlHelper4.GetMyFriend(Func.GroupAndPersonInfoTabelName, Func.database).Select(f => new Func.MyFriendInfo("", "", f.MemId, f.NickName, "", "", true, false, false, "", f.NoteName, f.special)).ToList();
             ListConcerd = XmlHelper4.GetSpecialConcerd(Func.GroupAndPersonInfoTabelName, Func.database);
             NewFriendInfo = XmlHelper4.GetNewFriendHistory(Func.GroupAndPersonInfoTabelName, Func.database);
             ListTop = XmlHelper4.GetChatTop(Func.GroupAndPersonInfoTabelName, Func.database);
