@@ -15,6 +15,7 @@ using Newtonsoft.Json.Linq;
 using solnotra;
 using solnotra.Tool;
 using Xunit;
+using static SOLNOTRA.Tests.AccountJobsTests;
 
 namespace SOLNOTRA.Tests
 {
@@ -390,6 +391,60 @@ namespace SOLNOTRA.Tests
             finally
             {
                 form.Dispose();
+            }
+        }
+
+        // The 消息 list's right-click menu on a friend's chat: pin, do-not-disturb and special attention, each shown
+        // by the menu the next right-click opens.
+        [Fact]
+        public void ChatListMenuPinsMutesAndFollowsTheChatUnderTheMouse()
+        {
+            using (Wire wire = new Wire())
+            {
+                MainForm form = OpenMainForm();
+                try
+                {
+                    Raise((Control)Field(form, "pictureBoxxiaoxi"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-14 05:00:00.000\",\"msgType\":\"0\",\"sender\":\"100002\",\"recver\":\"100001\",\"name\":\"李娜\",\"content\":\"你好\",\"ndisturb\":\"0\"}}}";
+                    form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+                    _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem row = ListClickTests.Row(list, "100002");
+                    ContextMenuStrip menu = (ContextMenuStrip)Field(form, "MenuStripdelete");
+                    // the right-click on the row: the list takes the press, the window system opens its menu there
+                    Func<string, ToolStripItem> rightClick = name =>
+                    {
+                        menu.Close();
+                        System.Drawing.Point p = new System.Drawing.Point(row.Bounds.X + row.Bounds.Width / 2, row.Bounds.Y + row.Bounds.Height / 2);
+                        Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                        Raise(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, p.X, p.Y, 0));
+                        Raise(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, p.X, p.Y, 0));
+                        list.ContextMenuStrip.Show(list, p);
+                        return (ToolStripItem)Field(form, name);
+                    };
+                    rightClick("toolStrichattop").PerformClick();
+                    Assert.True(row.ChatTop);
+                    Assert.Equal("取消置顶", rightClick("toolStrichattop").Text);
+
+                    rightClick("ToolStripMenunotdisturb").PerformClick();
+                    JObject set = wire.Next("FriendsEditApp.friendSet");
+                    Assert.Equal("100002", (string)JObject.Parse((string)set["body"])["friId"]);
+                    Assert.Equal("1", (string)JObject.Parse((string)set["body"])["notDisturb"]);
+                    wire.Ack((string)set["tag"], "{\"state\":\"0\",\"info\":\"成功\"}");
+                    WaitFor(() => row.NotDisturb);
+                    Assert.Equal("开启新消息提醒", rightClick("ToolStripMenunotdisturb").Text);
+
+                    rightClick("ToolStripspecialconcerd").PerformClick();
+                    JObject follow = wire.Next("FriendsEditApp.specialAttent");
+                    Assert.Equal("100002", (string)JObject.Parse((string)follow["body"])["friId"]);
+                    wire.Ack((string)follow["tag"], "{\"state\":\"0\",\"info\":\"成功\"}");
+                    WaitFor(() => row.IsSpecial);
+                    Assert.Equal("取消特别关注", rightClick("ToolStripspecialconcerd").Text);
+                    menu.Close();
+                }
+                finally
+                {
+                    form.Dispose();
+                }
             }
         }
 

@@ -467,6 +467,36 @@ namespace solnotra
             }
         }
 
+        // The 消息 list's menu items hand the chat under the mouse on as the chat settings and the person card do.
+        private void toolStrichattop_Click(object sender, EventArgs e)
+        {
+            this.chatListBox1.LeaveEnabled = true;
+            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.ChatChatTopper, this.CurrentMemId);
+            args.companyid = this.toolStrichattop.Text == "聊天置顶" ? "1" : "0";
+            HandelClickMore(this, args);
+        }
+
+        private void ToolStripMenunotdisturb_Click(object sender, EventArgs e)
+        {
+            this.chatListBox1.LeaveEnabled = true;
+            bool isqun = this.MyGroupInfo.Where(item => item.groupId == this.CurrentMemId).FirstOrDefault() != null;
+            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(isqun ? About.ClickMoreType.ChatGroupNotDisturb : About.ClickMoreType.ChatNotDisturb, this.CurrentMemId);
+            args.companyid = this.ToolStripMenunotdisturb.Text == "免打扰设置" ? "1" : "0";
+            HandelClickMore(this, args);
+        }
+
+        private void ToolStripspecialconcerd_Click(object sender, EventArgs e)
+        {
+            this.chatListBox1.LeaveEnabled = true;
+            Func.MyFriendInfo friend = this.MyFriend.Where(item => item.memId == this.CurrentMemId).FirstOrDefault() ?? new Func.MyFriendInfo();
+            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(this.ToolStripspecialconcerd.Text == "特别关注" ? About.ClickMoreType.AddSpecial : About.ClickMoreType.CancelSpecial, this.CurrentMemId, friend.NickName);
+            args.memid = this.CurrentMemId;
+            args.robotname = friend.note;
+            args.robotid = friend.phone;
+            args.Imagename = this.CurrentMemId;
+            HandelClickMore(this, args);
+        }
+
         private void MenuStripdelete_Opened(object sender, EventArgs e)
         {
             // The hovered item is re-marked once the menu is open, using the fields captured

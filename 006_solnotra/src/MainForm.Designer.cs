@@ -485,18 +485,21 @@ namespace solnotra
             this.toolStrichattop.Name = "toolStrichattop";
             this.toolStrichattop.Size = new System.Drawing.Size(160, 22);
             this.toolStrichattop.Text = "置顶";
+            this.toolStrichattop.Click += new System.EventHandler(this.toolStrichattop_Click);
             // 
             // ToolStripMenunotdisturb
             // 
             this.ToolStripMenunotdisturb.Name = "ToolStripMenunotdisturb";
             this.ToolStripMenunotdisturb.Size = new System.Drawing.Size(160, 22);
             this.ToolStripMenunotdisturb.Text = "免打扰设置";
+            this.ToolStripMenunotdisturb.Click += new System.EventHandler(this.ToolStripMenunotdisturb_Click);
             // 
             // ToolStripspecialconcerd
             // 
             this.ToolStripspecialconcerd.Name = "ToolStripspecialconcerd";
             this.ToolStripspecialconcerd.Size = new System.Drawing.Size(160, 22);
             this.ToolStripspecialconcerd.Text = "特别关注";
+            this.ToolStripspecialconcerd.Click += new System.EventHandler(this.ToolStripspecialconcerd_Click);
             // 
             // toolStripdeletechat
             // 

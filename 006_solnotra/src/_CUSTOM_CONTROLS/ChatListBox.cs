@@ -464,18 +464,14 @@ namespace _CUSTOM_CONTROLS
         /// <summary>
         /// 置顶（或取消置顶）该会话：置顶的项移到最前。
         /// </summary>
-        public void SetChatTop(string top, string id, string time)
+        public void SetChatTop(string id, string top, string time)
         {
             ChatListItem item = FindItem(id);
             if (item == null)
             {
                 return;
             }
-            item.ChatTop = top == "1" || top == "true";
-            if (!string.IsNullOrEmpty(time))
-            {
-                item.Time = time;
-            }
+            item.ChatTopTime = top == "1" || top == "true" ? time : "";
             if (item.ChatTop)
             {
                 items.Remove(item);

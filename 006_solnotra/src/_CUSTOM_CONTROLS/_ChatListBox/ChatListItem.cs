@@ -72,7 +72,7 @@ namespace _CUSTOM_CONTROLS._ChatListBox
         public bool ShowIcon = true;
         public bool IsOpen = false;
         public bool IsAtItem = false;
-        public bool ChatTop = false;
+        public bool ChatTop { get { return !string.IsNullOrEmpty(ChatTopTime); } }
         /// <summary>
         /// 未读消息数。
         /// </summary>
