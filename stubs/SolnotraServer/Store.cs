@@ -36,7 +36,7 @@ namespace SolnotraServer
         public static JObject Member(string memIdOrPhone)
         {
             if (string.IsNullOrEmpty(memIdOrPhone)) return null;
-            return Arr("members").Cast<JObject>().FirstOrDefault(m => S(m, "memId") == memIdOrPhone || S(m, "phone") == memIdOrPhone);
+            return Arr("members").Cast<JObject>().FirstOrDefault(m => S(m, "memId") == memIdOrPhone || S(m, "phone") == memIdOrPhone || S(m, "phone") == "+86" + memIdOrPhone);
         }
 
         public static JObject MemberByToken(string token)
