@@ -71,6 +71,7 @@ namespace solnotra
             chatListBox1.ClickImage += new _CUSTOM_CONTROLS.ChatListBox.ClickEventHandler(ClickItem);
             chatListBox1.ClickVScroll += new _CUSTOM_CONTROLS.ChatListBox.ClickVScrollHandler(ClickChatlistboxVScroll);
             companyCombox1.ClickDropUp += new CustomControl.CompanyCombox.ClickEventHandler(ClickComboxHandler1);
+            pathExpandControl1.ImageNext = Properties.Resources.lu_jing_jian_tou;
             pathExpandControl1.ClickVScroll += new _ChatPanel.PathExpand.PathExpandControl.ClickVScrollHandler(ClickPathExpandHandler);
             selectedListBox1.ClickImage += new _ChatPanel.HaveSelectedItem.SelectedListBox.ClickEventHandler(SelectedItemClick);
             SetData(title, allcompany, myfriend, mygroup, state, havecheck, groupid, concerd);
