@@ -790,6 +790,10 @@ namespace _CUSTOM_CONTROLS
                 {
                     g.DrawLine(p, rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
                 }
+                if (!IconRect(item).IsEmpty)
+                {
+                    g.DrawImage(item.ImageClick, IconRect(item));
+                }
                 return;
             }
             using (SolidBrush sb = new SolidBrush(BackOf(item)))
@@ -874,11 +878,11 @@ namespace _CUSTOM_CONTROLS
         #endregion
 
         /// <summary>
-        /// 行右侧按钮图（ImageClick）的区域；没有时为空。
+        /// 行右侧按钮图（ImageClick）的区域；没有时为空。标题行的按钮图（我的群组“普通群”的新建图）单击发 OpenNewGroup。
         /// </summary>
         private Rectangle IconRect(ChatListItem item)
         {
-            if (item.ImageClick == null || !item.ShowIcon || item.IsLabel)
+            if (item.ImageClick == null || !item.ShowIcon)
             {
                 return Rectangle.Empty;
             }
@@ -1204,6 +1208,10 @@ namespace _CUSTOM_CONTROLS
             else if (sub == null && item.Selectedstate > 0)
             {
                 type = ClickType.EnterItem;
+            }
+            else if (sub == null && item.IsLabel && IconRect(item).Contains(pt))
+            {
+                type = ClickType.OpenNewGroup;
             }
             else if (!item.IsLabel)
             {
