@@ -79,9 +79,10 @@ namespace ControlsExample
             ExampleForm form = new ExampleForm();
             if (Array.IndexOf(args, "--drop") >= 0)
             {
-                form.Shown += delegate { form.DropDown(); };
+                // Shown comes before the dialog's loop disables the other windows (the list among them): open it from the loop.
+                form.Shown += delegate { form.BeginInvoke(new MethodInvoker(form.DropDown)); };
             }
-            Application.Run(form);
+            form.ShowDialog();
         }
     }
 }
