@@ -644,5 +644,60 @@ namespace SOLNOTRA.Tests
                 Close(form);
             }
         }
+
+        // Issue 23 item 1: 通讯录 → 群聊's header image opens the picker; two friends picked in its list make the group on
+        // the server, which takes the ids as the client joins them ("|"), and the chat list shows it.
+        [Fact]
+        public void GroupOfTwoPickedFriendsIsMadeOnTheServer()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                ChatListBox left = (ChatListBox)Field(form, "chatListBox1");
+                ListClickTests.Click((Control)Field(form, "pictureBoxtongxunlu"));
+                ListClickTests.ClickRow(left, ListClickTests.Row(left, "电子人好友"));
+                WaitFor(() => ((List<Func.MyFriendInfo>)Field(form, "MyFriend")).Count == 2);
+                ListClickTests.ClickRow(left, ListClickTests.Row(left, "群聊"));
+                ChatListBox groups = (ChatListBox)Field(MainForm.RightPanelForm[MainForm.PanelName.MyGroup], "chatListBox1");
+                ListClickTests.ClickRow(groups, ListClickTests.Row(groups, "普通群"), ListClickTests.Part.Button);
+                BuildGroup pick = (BuildGroup)Field(form, "controlQun");
+                ChatListBox friends = (ChatListBox)Field(pick, "chatListBox1");
+                ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100002"));
+                ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100003"));
+                AccountJobsTests.Raise((Control)Field(pick, "labelsend"), "OnMouseUp", Left);
+
+                WaitFor(() => left.Items.Cast<ChatListItem>().Any(i => i.Text == "张伟、李娜、王强"));
+                Assert.Contains(left.Items.Cast<ChatListItem>(), i => i.Text == "张伟、李娜、王强");
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Issue 23 item 5: a phone number typed without +86 in the friends panel's search box finds the member on the server.
+        [Fact]
+        public void PhoneTypedInTheSearchBoxFindsThePerson()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                Call(form, "ConstructRightPanelControl", MainForm.PanelName.MyFriend, 1);
+                Control panel = MainForm.RightPanelForm[MainForm.PanelName.MyFriend];
+                ((TextBox)Field(panel, "textBoxsearch")).Text = "13800000003";
+                ChatListBox list = (ChatListBox)Field(panel, "chatListBox1");
+                ListClickTests.ClickRow(list, ListClickTests.Row(list, "13800000003"));
+
+                FriendPersonCard card = null;
+                WaitFor(() => (card = Application.OpenForms.OfType<FriendPersonCard>().FirstOrDefault()) != null);
+                Assert.NotNull(card);
+                Assert.Equal("王强", ((Label)Field(card, "labelnickname")).Text);
+                card.Dispose();
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }

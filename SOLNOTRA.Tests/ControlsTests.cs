@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using _CUSTOM_CONTROLS;
@@ -50,6 +52,37 @@ namespace SOLNOTRA.Tests
             notice.Items.Add(item);
 
             Assert.Equal(1, notice.Items.Count);
+        }
+
+        // Issue 23 item 11: ControlsExample's close button, whose picture takes the click and sets the form's DialogResult,
+        // closes the example's form (its Main shows it as a dialog).
+        [Fact]
+        public void ExampleFormClosesOnItsCloseButton()
+        {
+            bool byButton = true;
+            int ticks = 0;
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.OfType<ControlsExample.ExampleForm>().FirstOrDefault();
+                if (form == null) return;
+                if (ticks++ == 0)
+                {
+                    Control close = form.Controls.Cast<Control>().Single(c => c.GetType().Name == "SolnotraCloseButton");
+                    AccountJobsTests.Raise((Control)close.GetType().GetField("pbClose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(close), "OnClick", EventArgs.Empty);
+                }
+                else
+                {
+                    byButton = false;
+                    form.Close();
+                }
+            };
+            timer.Start();
+
+            typeof(ControlsExample.ExampleForm).Assembly.GetType("ControlsExample.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+            timer.Dispose();
+
+            Assert.True(byButton);
         }
     }
 }

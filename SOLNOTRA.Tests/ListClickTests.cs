@@ -101,7 +101,7 @@ namespace SOLNOTRA.Tests
         }
 
         // A left click of the user on a control: the mouse goes down and up over it.
-        private static void Click(Control c)
+        internal static void Click(Control c)
         {
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
             Raise(c, "OnMouseDown", e);
@@ -109,10 +109,10 @@ namespace SOLNOTRA.Tests
             Raise(c, "OnMouseClick", e);
         }
 
-        private enum Part { Row, Head, Button }
+        internal enum Part { Row, Head, Button }
 
         // Moves onto the row's part, presses and lets go, as the mouse does on the list.
-        private static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
+        internal static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
         {
             Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0));
             Rectangle r = item.Bounds;
@@ -131,7 +131,7 @@ namespace SOLNOTRA.Tests
             Raise(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
-        private static ChatListItem Row(ChatListBox list, string idOrText)
+        internal static ChatListItem Row(ChatListBox list, string idOrText)
         {
             ChatListItem found = null;
             WaitFor(() => (found = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ID == idOrText || i.Text == idOrText)) != null);
@@ -508,6 +508,56 @@ namespace SOLNOTRA.Tests
 
             Assert.Equal("常用服务", list.Items[0].Text);
             Assert.DoesNotContain(list.Items.Cast<ChatListItem>(), i => i.ID == "200001");
+        }
+
+        // Issue 23 item 3: the image on MyGroup's 普通群 header starts a new group, also when groups are listed.
+        [Fact]
+        public void NormalGroupsHeaderImageStartsANewGroup()
+        {
+            MyGroup panel = new MyGroup(new List<Func.GroupInfo> { new Func.GroupInfo("300001", "项目组") }, 1);
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+            About.ClickMoreItemEventArgs got = null;
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
+
+            ClickRow(list, Row(list, "普通群"), Part.Button);
+
+            Assert.NotNull(got);
+            Assert.Equal(About.ClickMoreType.OpenCreateGroup, got.ClickType);
+        }
+
+        // Issue 23 item 2: in the group picker, a company picked in its combo box, then its 组织架构 row: the path shows
+        // company → 组织架构 with its arrow image between them.
+        [Fact]
+        public void PickerPathToACompanysOrgChartIsDrawn()
+        {
+            BuildGroup pick = new BuildGroup("创建群聊", new List<Func.PersonInAllCompany> { new Func.PersonInAllCompany("200001", "示例科技") }, new List<Func.MyFriendInfo>(),
+                new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup, new List<string>(), "", new List<Func.SpecialConcerd>());
+            pick.Show();
+            try
+            {
+                Control combo = (Control)Get(pick, "companyCombox1");
+                Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
+                names.Refresh();
+                // the rows: 我的好友, 群聊, 特别关注, 示例科技
+                int row = names.GetListHeight();
+                Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, row * 3 + row / 2, 0));
+                Raise(names, "OnClick", EventArgs.Empty);
+                ChatListBox list = (ChatListBox)Get(pick, "chatListBox1");
+                ClickRow(list, Row(list, "组织架构"));
+
+                _ChatPanel.PathExpand.PathExpandControl path = (_ChatPanel.PathExpand.PathExpandControl)Get(pick, "pathExpandControl1");
+                Assert.Equal(2, path.Items.Count);
+                using (Bitmap shot = new Bitmap(path.Width, path.Height))
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    Raise(path, "OnPaint", new PaintEventArgs(g, path.ClientRectangle));
+                }
+            }
+            finally
+            {
+                pick.Dispose();
+            }
         }
     }
 }
