@@ -431,6 +431,25 @@ namespace SOLNOTRA.Tests
             Assert.Equal(new[] { "更多", "工单管理" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
         }
 
+        // 通讯录 → 新的好友 in the window at the size a user's client opens with here (963×603; the test display opens it
+        // larger): the request list is laid out at the right-hand area's width, so the agree button at its right is inside it.
+        [Fact]
+        public void NewFriendListFitsTheRightHandArea()
+        {
+            MainForm m = OpenMainForm();
+            m.Size = new Size(963, 603);
+            ((List<Func.NewFriendInfo>)Get(m, "NewFriendInfo")).Add(new Func.NewFriendInfo(ChatListItem.NewFriendStatus.canagree, "赵敏", "100004", "我是赵敏", "2026-12-14 10:00:00.000", "2026-12-14"));
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxtongxunlu"));
+            ClickRow(list, Row(list, "新的好友"));
+
+            NewFriend2 panel = (NewFriend2)MainForm.RightPanelForm[MainForm.PanelName.NewFriend];
+            ChatListBox requests = (ChatListBox)Get(panel, "chatListBox1");
+            Assert.Same(panel, Shown(m));
+            Assert.Equal(((SplitContainer)Get(m, "splitContainer1")).Panel2.Width, requests.Width);
+        }
+
         // The main window of member 100001 with its HTTP calls at the server stand-in, logged in there.
         private MainForm OpenMainForm(ChatSendTests.Server server)
         {

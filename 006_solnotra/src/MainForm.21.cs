@@ -690,6 +690,9 @@ namespace solnotra
                 case PanelName.NewFriend:
                     NewFriend2 newfriend = new NewFriend2(NewFriendInfo);
                     newfriend.ClickSend += HandelClickMore;
+                    // It lays its list out at its own width when Init runs, before it is docked: it keeps the right-hand area's size while not shown too.
+                    newfriend.Size = splitContainer1.Panel2.Size;
+                    splitContainer1.Panel2.SizeChanged += delegate { newfriend.Size = splitContainer1.Panel2.Size; };
                     control = newfriend;
                     break;
                 case PanelName.ProductClassifySearch:
