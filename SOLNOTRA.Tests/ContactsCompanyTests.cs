@@ -398,13 +398,14 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
-        public void InviteColleaguesSendsTheCompanyCardToTheChosenFriend()
+        public void SharingTheCompanyCardSendsItToTheChosenFriend()
         {
             Reply("/memberProxy/zb/api/friend/getMyContacts", TwoFriends);
             WaitFor(() => ((List<Func.MyFriendInfo>)Get(form, "MyFriend")).Count == 2);
-            ClickItemEventArgs invite = Item(ClickType.邀请同事, "200001", "示例科技");
-            invite.avatr = "logo.png";
-            Call(form, "ClickItem", null, invite);
+            // The company profile's share button (分享企业名片) opens the picker of 邀请同事.
+            EnterpriseProfile profile = (EnterpriseProfile)MainForm.RightPanelForm[MainForm.PanelName.EnterpriseProfile];
+            profile.Init(new Func.EnterpriseCard { pubActId = "200001", pubActName = "示例科技", avatar = "logo.png", state = 1 });
+            AccountJobsTests.Raise((Control)Get(profile, "pictureBoxfasongmingpian"), "OnMouseUp", LeftClick);
             BuildGroup build = (BuildGroup)Get(form, "controlQun");
             Assert.Equal("发送企业名片", ((Label)Get(build, "labeltitle")).Text);
             ShowFriends(build);

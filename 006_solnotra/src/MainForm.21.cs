@@ -591,7 +591,8 @@ namespace solnotra
         #region 右侧面板与滑动窗口
         /// <summary>
         /// 右侧面板发来的企业点击交给ClickItem处理它的那一支：切换企业为“点击切换企业”，关注企业为“树形公司表头”，
-        /// 查看企业为“个人信息表头”，企业资料的进入企业应用为“取消置顶”
+        /// 查看企业为“个人信息表头”，企业资料的进入企业应用为“取消置顶”，
+        /// 分享企业名片为“邀请同事”（选好友发送企业名片）
         /// </summary>
         private void HandelPanelClickItem(object sender, _CUSTOM_CONTROLS._ChatListBox.ClickItemEventArgs e)
         {
@@ -612,6 +613,9 @@ namespace solnotra
                     break;
                 case _CUSTOM_CONTROLS._ChatListBox.ClickType.进入企业应用:
                     e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.取消置顶;
+                    break;
+                case _CUSTOM_CONTROLS._ChatListBox.ClickType.分享企业名片:
+                    e.Type = _CUSTOM_CONTROLS._ChatListBox.ClickType.邀请同事;
                     break;
             }
             ClickItem(sender, e);
