@@ -480,6 +480,39 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // 为您推荐 → a class → one of its tiles lists the stand-in's companies of that product.
+        [Fact]
+        public void RecommendedClassTileListsItsCompanies()
+        {
+            using (ChatSendTests.Server server = new ChatSendTests.Server())
+            {
+                MainForm m = OpenMainForm(server);
+                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+                Click((Control)Get(m, "pictureBoxchangyong"));
+                Click((Control)Get(m, "labelcloud"));
+                ChatListItem row = null;
+                WaitFor(() => (row = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ParentID == "1" && i.Text == "农产品")) != null);
+                ClickRow(list, row);
+                ProductClassifySearch panel = (ProductClassifySearch)MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch];
+                _CustomChatPanel.CompanyCloudSearch tiles = (_CustomChatPanel.CompanyCloudSearch)Get(panel, "companyCloudSearch1");
+                // Once shown, the tiles have had their paints (each one also raises the tile handler with no tile).
+                WaitFor(() => tiles.Visible);
+                WaitFor(() => false, 1);
+
+                using (Bitmap b = new Bitmap(tiles.Width, tiles.Height))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    Raise(tiles, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, tiles.Width, tiles.Height)));
+                }
+                Rectangle r = tiles.Items[0].RectImage;
+                Raise(tiles, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                Raise(tiles, "OnClick", EventArgs.Empty);
+
+                ChatListBox companies = (ChatListBox)Get(panel, "chatListBox1");
+                Assert.Equal("京华农业合作社", Row(companies, "200003").Text);
+            }
+        }
+
         // h32: the company robot's 常用问题 lists the stand-in's questions, and a click on one gets its answer.
         [Fact]
         public void RobotsCommonQuestionGetsItsAnswer()

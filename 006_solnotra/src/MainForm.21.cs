@@ -700,7 +700,8 @@ namespace solnotra
                     control = newfriend;
                     break;
                 case PanelName.ProductClassifySearch:
-                    ProductClassifySearch product = new ProductClassifySearch();
+                    // The constructor with arguments wires the list's and the class tiles' clicks; an empty type loads nothing until Init.
+                    ProductClassifySearch product = new ProductClassifySearch("", "", "", Size.Empty);
                     product.ClickConcerd += new ProductClassifySearch.ClickEventHandler(HandelPanelClickItem);
                     control = product;
                     break;
