@@ -225,6 +225,28 @@ namespace SOLNOTRA.Tests
             Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.SearchByIndustry], Shown(m));
         }
 
+        // 业务圈 → 云企业库 → 附近云企业 with no place kept: the place of this machine's address is asked, kept, and the
+        // companies near it are asked for and listed.
+        [Fact]
+        public void NearbyCompaniesAreTheOnesNearThePlaceOfThisAddress()
+        {
+            Reply("/location/ip", "{\"state\":\"0\",\"params\":{\"lat\":\"29.60\",\"lng\":\"106.52\",\"area\":\"重庆市渝北区\"}}");
+            Reply("/webPP/api/pubAct/getNearbyPubAct", Companies("200001", "示例科技", "0"));
+            MainForm m = OpenMainForm();
+            Func.AutoLoginPara1.Lat = Func.AutoLoginPara1.Lng = -1;
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelcloud"));
+            ClickRow(list, Row(list, "附近云企业"));
+
+            Assert.NotNull(Row((ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.NearBy], "chatListBox1"), "200001"));
+            JObject nearby = Asked("/webPP/api/pubAct/getNearbyPubAct");
+            Assert.Equal(29.60, (double)nearby["lat"]);
+            Assert.Equal(106.52, (double)nearby["lng"]);
+            Assert.Equal(29.60, Func.AutoLoginPara1.Lat);
+        }
+
         [Fact]
         public void SwitchIconListsTheCompaniesAndARowSwitchesToIt()
         {

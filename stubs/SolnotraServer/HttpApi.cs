@@ -1,6 +1,7 @@
 // Stands in for the SOLNOTRA server's HTTP side: the JSON API under Func.Search (http://www.portal.example/apis,
 // POST JSON), the robot API under Func.Chat (http://ec.portal.example:10000, GET), the device calls, the
-// downloads (version XML, update packages) and one test-only path. Answers are built from the data file.
+// downloads (version XML, update packages), the outside IP location lookup (/location/ip) and one test-only path.
+// Answers are built from the data file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,7 @@ namespace SolnotraServer
                     foreach (var pair in text.Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)) body[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
                 }
                 if (path.StartsWith("/apis")) path = path.Substring(5);
+                if (path == "/location/ip" && S(body, "ip") == "") body["ip"] = req.RemoteEndPoint.Address.ToString();
                 JObject reply;
                 lock (Store.Lock)
                 {
@@ -97,6 +99,14 @@ namespace SolnotraServer
                 return Store.Ok(new JObject { ["ppId"] = S(body, "ppId"), ["isUse"] = Store.PaidCompanies.Contains(S(body, "ppId")) ? "1" : "0" });
             }
             if (path.StartsWith("/Robot/")) return RobotGet(path, body);
+            if (path == "/location/ip")
+            {
+                // Stands for the outside IP location service (no login): the place of the caller's address, or of the
+                // "ip" asked, from the data's ipLocations (the first whose prefix the address starts with).
+                JToken at = Store.Arr("ipLocations").FirstOrDefault(l => S(body, "ip").StartsWith(S(l, "prefix")));
+                if (at == null) return Store.Reply("1", "未知地址", null);
+                return Store.Ok(new JObject { ["ip"] = S(body, "ip"), ["area"] = S(at, "area"), ["lat"] = S(at, "lat"), ["lng"] = S(at, "lng") });
+            }
 
             JObject me = Store.MemberByToken(S(body, "token"));
             if (me == null) return NeedLogin;
