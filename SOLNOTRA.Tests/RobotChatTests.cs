@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using solnotra;
 using solnotra.RightPanel;
@@ -220,6 +221,92 @@ namespace SOLNOTRA.Tests
         private static void Raise(Control c, string name, EventArgs e)
         {
             typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>企业智能机器人's chat of company 200001 (in 业务圈 with its modules fetched) as a click on its row opens it, once its history is shown.</summary>
+        private _CustomChatPanel._ChatPanel11 OpenSmartRobot()
+        {
+            ((List<Func.MyConcerdEnterPriseInfo>)Field(form, "MyConcerd")).Add(new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "渝智科技", ModuleStatus = 2 });
+            Call(form, "ConstructCommanyRobotChat", "200001", "0");
+            RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+            Call(form, "UpdateRightPanel", false, robot);
+            _CustomChatPanel._ChatPanel11 chat = (_CustomChatPanel._ChatPanel11)Field(robot, "_ChatPanel1");
+            WaitFor(() => chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Any(i => i.MessageContent == "查看更多消息"));
+            return chat;
+        }
+
+        /// <summary>A left click on the middle of r as the chat panel has drawn it.</summary>
+        private static void ClickOn(_CustomChatPanel._ChatPanel11 chat, System.Drawing.Rectangle r)
+        {
+            chat.Refresh();
+            object bar = Field(chat, "chatVScroll");
+            int scroll = (int)bar.GetType().GetProperty("Value").GetValue(bar);
+            Raise(chat, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2 - scroll, 0));
+        }
+
+        // Issue 22 item 7: a click on the robot's head image in 企业智能机器人's chat opens its card titled with its name.
+        [Fact]
+        public void RobotHeadOpensTheCardWithTheRobotsName()
+        {
+            OpenMainForm();
+            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
+            var answer = new _ChatPanel.Chatpanel11.ChatListItem11(_ChatPanel.Chatpanel11.ChatListItem11.MessageType.left, "您好", new System.Drawing.Bitmap(38, 38), "0", "企业智能机器人", "2026-12-13 10:00:00", 1);
+            chat.Items.Add(answer);
+            string shown = null;
+            System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
+            close.Tick += delegate
+            {
+                RobotCard card = Application.OpenForms.OfType<RobotCard>().FirstOrDefault();
+                if (card == null) return;
+                shown = (string)Field(card, "robotname");
+                card.Close();
+                close.Stop();
+            };
+            close.Start();
+            chat.Refresh();
+
+            ClickOn(chat, answer.HeadRect);
+
+            Assert.Equal("企业智能机器人", shown);
+        }
+
+        // Issue 22 item 8: an alarm module's answer with its like url shows 点赞 under it in the robot chat; a click records the like
+        // (the local record keeps no like url), tells the server (addLikeNum) and opens the like url in the browser, and the area goes.
+        [Fact]
+        public void LikeUnderARobotAnswerRecordsAndSendsTheLike()
+        {
+            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{h40-like-test}";
+            OpenMainForm(ServeHttp());
+            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
+            string standby = "{\"ppId\":\"200001\",\"ppName\":\"渝智科技\",\"mId\":\"0\",\"mName\":\"企业智能机器人\",\"robotName\":\"预警机器人\",\"type\":\"30\","
+                + "\"answer\":\"请检查网关电源\",\"answerUrl\":\"http://127.0.0.1/Robot/question/setGoodQuestion?questionId=600001\"}";
+            JObject message = new JObject { ["id"] = 1, ["msgId"] = "2026-12-13 10:00:00.000", ["msgType"] = 2, ["sender"] = "200001", ["recver"] = "100001", ["groupId"] = "200001",
+                ["content"] = "请检查网关电源", ["standby1"] = standby, ["standby1Type"] = "30" };
+            form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(new JObject { ["state"] = "0", ["params"] = new JObject { ["msgs"] = message } }.ToString())));
+            Func<_ChatPanel.Chatpanel11.ChatListItem11> answer = () => chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().FirstOrDefault(i => i.MessageContent == "请检查网关电源");
+            WaitFor(() => answer() != null);
+            chat.Refresh();
+            Assert.False(answer().DianZanRect.IsEmpty);
+            try
+            {
+                Registry.LocalMachine.CreateSubKey(VcKey).Dispose();
+                Func.VCRestributeVersion["h40"] = "{h40-like-test}";
+                Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
+
+                ClickOn(chat, answer().DianZanRect);
+
+                Assert.Equal("", XmlHelper4.GetRobotRecord(Func.robottabelname, "200001", "0", Func.database, "2099-01-01", 10, true).Single(r => r.chatrecord == "请检查网关电源").Answerurl);
+                lock (httpRequests) Assert.Equal(200001, (int)httpRequests["/robot/general/tAiQuestion/windows/addLikeNum"]["ppId"]);
+                WaitFor(() => File.Exists(Func.ChromeExePath + ".args") && new FileInfo(Func.ChromeExePath + ".args").Length > 0, 5);
+                Assert.Contains("setGoodQuestion?questionId=600001", File.ReadAllText(Func.ChromeExePath + ".args"));
+                chat.Refresh();
+                Assert.True(answer().DianZanRect.IsEmpty);
+            }
+            finally
+            {
+                Func.VCRestributeVersion.Remove("h40");
+                Registry.LocalMachine.DeleteSubKey(VcKey, false);
+            }
         }
 
         // h36, against the server stand-in: the menu 产品咨询 → 网关 asks its first question, and the robot's answer to

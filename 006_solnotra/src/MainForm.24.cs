@@ -493,7 +493,13 @@ namespace solnotra
                 message.robotname = robotName;
                 message.contmsg = text;
 
-                XmlHelper4.AddNewRecordToRobot(Func.robottabelname, new XmlHelper4.RobotChatRecord(ppId, robotId, text, message.msgId, 0, "", value1), Func.database);
+                // 报警的方案按 sendtype 2 记（以 standby1 的 robotName 显示），带点赞用的 answerUrl，赞过后 ModifRobotDianZan 清掉
+                int sendtype = pushtype == RobotPushType.ModuleAlrm1 || pushtype == RobotPushType.ModuleAlrm2 ? 2 : 0;
+                string answerUrl = StandbyValue(standby, "answerUrl");
+                XmlHelper4.RobotChatRecord record = new XmlHelper4.RobotChatRecord(ppId, robotId, text, message.msgId, sendtype, "", value1);
+                record.answerurl = answerUrl;
+                record.Robotname = StandbyValue(standby, "robotName");
+                XmlHelper4.AddNewRecordToRobot(Func.robottabelname, record, Func.database);
                 UpDateCacheCommonly(ppName, ppId, message.msgId, text, "1");
 
                 bool viewing = this.Visible && SelectedIndex == panelleft.Controls.IndexOf(pictureBoxchangyong) && chatListBox1.GetSelectedItem() == ppId && chatListBox1.GetSelectedSubItem() == robotId;
@@ -507,7 +513,7 @@ namespace solnotra
                 EventHandler show = new EventHandler(delegate
                 {
                     ShowCommonly(chatListBox1.GetSelectedItem(), chatListBox1.GetSelectedSubItem());
-                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).AddNewMessage(ppId, robotId, text, message.msgId, 0, robotName, "", formid);
+                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).AddNewMessage(ppId, robotId, text, message.msgId, sendtype, sendtype == 2 ? record.Robotname : robotName, answerUrl, formid);
                     UpdateLeftButton(SelectedIndex);
                 });
                 if (this.InvokeRequired)

@@ -729,6 +729,19 @@ namespace _CustomChatPanel
             }
             item.TextRect = bubble;
             int bottom = Math.Max(headRect.Bottom, bubble.Bottom);
+            // 带 AnswerUrl（还没赞过）的机器人回答：气泡下画点赞图和“点赞”，点中时发 ClickSubmitDianZan、ClickDianZan
+            item.DianZanRect = Rectangle.Empty;
+            if (!send && DianZanImage != null && !string.IsNullOrEmpty(item.AnswerUrl))
+            {
+                SizeF zan = g.MeasureString("点赞", nickFont);
+                item.DianZanRect = new Rectangle(bubble.X, bubble.Bottom + 4, 20 + (int)zan.Width, Math.Max(16, (int)zan.Height));
+                g.DrawImage(DianZanImage, item.DianZanRect.X, item.DianZanRect.Y, 16, 16);
+                using (SolidBrush sb = new SolidBrush(Color.FromArgb(0x3f, 0x92, 0xa2)))
+                {
+                    g.DrawString("点赞", nickFont, sb, item.DianZanRect.X + 20, item.DianZanRect.Y);
+                }
+                bottom = Math.Max(bottom, item.DianZanRect.Bottom);
+            }
             item.Bounds = new Rectangle(0, y, Width, bottom - y);
             return bottom;
         }
@@ -750,7 +763,7 @@ namespace _CustomChatPanel
         }
 
         /// <summary>
-        /// 气泡里的文字；图片消息返回 null（画图片）。
+        /// 气泡里的文字；图片、视频封面、位置地图返回 null（画图片）。
         /// </summary>
         private static string ContentText(ChatListItem11 item)
         {
@@ -761,6 +774,8 @@ namespace _CustomChatPanel
                 case ChatListItem11.SendOrReceiveContentType.ExpressionPackage:
                 case ChatListItem11.SendOrReceiveContentType.picAndWord:
                 case ChatListItem11.SendOrReceiveContentType.SendTp:
+                case ChatListItem11.SendOrReceiveContentType.Video:
+                case ChatListItem11.SendOrReceiveContentType.PictureMap:
                     return item.ContentImage == null ? "[图片]" : null;
                 case ChatListItem11.SendOrReceiveContentType.File:
                 case ChatListItem11.SendOrReceiveContentType.Folder:
@@ -867,9 +882,20 @@ namespace _CustomChatPanel
                 m_SelectItem = item;
                 SelectMsgid = item.MsgID;
                 ChatPanelClickEventArgs args = null;
-                if (item.HeadRect.Contains(pt))
+                if (item.DianZanRect.Contains(pt))
                 {
-                    args = new ChatPanelClickEventArgs(ChatPanelClickType.HeadImage, item.Memid, item.PcSend);
+                    // RobotChat 记下这条赞（本地记录与 addLikeNum），再用浏览器打开回答的 AnswerUrl；赞过的不再画点赞
+                    ChatPanelClickEventArgs like = new ChatPanelClickEventArgs(ChatPanelClickType.ClickSubmitDianZan, item.Memid, item.MessageContent, item.Nickname);
+                    like.msgid = item.MsgID;
+                    ClickVScroll(this, like);
+                    args = new ChatPanelClickEventArgs(ChatPanelClickType.ClickDianZan, item.AnswerUrl, false);
+                    item.AnswerUrl = "";
+                    Invalidate();
+                }
+                else if (item.HeadRect.Contains(pt))
+                {
+                    // RobotChat 把 Args 接在“企业智能”或模块名后，作机器人名片的标题
+                    args = new ChatPanelClickEventArgs(ChatPanelClickType.HeadImage, "机器人", item.PcSend);
                     args.memid = item.Memid;
                 }
                 else if (item.TextRect.Contains(pt))
@@ -885,7 +911,6 @@ namespace _CustomChatPanel
                             args = new ChatPanelClickEventArgs(ChatPanelClickType.MyAndOthersImage, item.ContentImage, Math.Max(0, all.IndexOf(item.ContentImage)), item.FullFilePath);
                             break;
                         case ChatListItem11.SendOrReceiveContentType.File:
-                        case ChatListItem11.SendOrReceiveContentType.Track:
                         case ChatListItem11.SendOrReceiveContentType.Video:
                         case ChatListItem11.SendOrReceiveContentType.Folder:
                         case ChatListItem11.SendOrReceiveContentType.FilePic:

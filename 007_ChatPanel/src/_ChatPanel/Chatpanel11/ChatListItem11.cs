@@ -593,7 +593,7 @@ namespace _ChatPanel.Chatpanel11
             YouMsg = Receive,
             TextFrom = Receive,
             left = Receive,
-            Left = Receive,
+            Left = Send,
             LeftFrame = Receive,
             HeadLeftAndTextRight = Receive,
             TimeMessage = Time,
@@ -612,14 +612,14 @@ namespace _ChatPanel.Chatpanel11
             Other,
             ShowAd,
             System,
-            system = System,
             SystemTip,
             Tip,
             ViewHistory,
             item,
             FriendSend = Receive,
             MySend = Send,
-            LatestRecord
+            LatestRecord = Time,
+            system = Time
         }
 
         public enum SendOrReceiveContentType
@@ -681,10 +681,10 @@ namespace _ChatPanel.Chatpanel11
             OfficeOrCarddataItemUnconfirm,
             Other,
             SendTp,
-            Track,
             Warming,
             WordGongAo,
-            picAndWord
+            picAndWord,
+            Track = File
         }
 
         /// <summary>
