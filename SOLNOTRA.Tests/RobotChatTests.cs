@@ -270,7 +270,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("企业智能机器人", shown);
         }
 
-        // Issue 22 item 8: an alarm module's answer with its like url shows 点赞 under it in the robot chat; a click records the like
+        // Issue 22 item 8: an alarm module's answer with its like url shows the like image under it in the robot chat; a click records the like
         // (the local record keeps no like url), tells the server (addLikeNum) and opens the like url in the browser, and the area goes.
         [Fact]
         public void LikeUnderARobotAnswerRecordsAndSendsTheLike()

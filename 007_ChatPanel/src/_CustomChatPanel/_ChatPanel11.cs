@@ -729,17 +729,12 @@ namespace _CustomChatPanel
             }
             item.TextRect = bubble;
             int bottom = Math.Max(headRect.Bottom, bubble.Bottom);
-            // 带 AnswerUrl（还没赞过）的机器人回答：气泡下画点赞图和“点赞”，点中时发 ClickSubmitDianZan、ClickDianZan
+            // 带 AnswerUrl（还没赞过）的机器人回答：气泡下画点赞图，点中时发 ClickSubmitDianZan、ClickDianZan
             item.DianZanRect = Rectangle.Empty;
             if (!send && DianZanImage != null && !string.IsNullOrEmpty(item.AnswerUrl))
             {
-                SizeF zan = g.MeasureString("点赞", nickFont);
-                item.DianZanRect = new Rectangle(bubble.X, bubble.Bottom + 4, 20 + (int)zan.Width, Math.Max(16, (int)zan.Height));
-                g.DrawImage(DianZanImage, item.DianZanRect.X, item.DianZanRect.Y, 16, 16);
-                using (SolidBrush sb = new SolidBrush(Color.FromArgb(0x3f, 0x92, 0xa2)))
-                {
-                    g.DrawString("点赞", nickFont, sb, item.DianZanRect.X + 20, item.DianZanRect.Y);
-                }
+                item.DianZanRect = new Rectangle(new Point(bubble.X, bubble.Bottom + 4), DianZanImage.Size);
+                g.DrawImage(DianZanImage, item.DianZanRect);
                 bottom = Math.Max(bottom, item.DianZanRect.Bottom);
             }
             item.Bounds = new Rectangle(0, y, Width, bottom - y);
