@@ -101,7 +101,7 @@ namespace SOLNOTRA.Tests
         }
 
         // A left click of the user on a control: the mouse goes down and up over it.
-        private static void Click(Control c)
+        internal static void Click(Control c)
         {
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
             Raise(c, "OnMouseDown", e);
@@ -109,10 +109,10 @@ namespace SOLNOTRA.Tests
             Raise(c, "OnMouseClick", e);
         }
 
-        private enum Part { Row, Head, Button }
+        internal enum Part { Row, Head, Button }
 
         // Moves onto the row's part, presses and lets go, as the mouse does on the list.
-        private static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
+        internal static void ClickRow(ChatListBox list, ChatListItem item, Part part = Part.Row)
         {
             Raise(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0));
             Rectangle r = item.Bounds;
@@ -131,7 +131,7 @@ namespace SOLNOTRA.Tests
             Raise(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
-        private static ChatListItem Row(ChatListBox list, string idOrText)
+        internal static ChatListItem Row(ChatListBox list, string idOrText)
         {
             ChatListItem found = null;
             WaitFor(() => (found = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ID == idOrText || i.Text == idOrText)) != null);
@@ -223,6 +223,28 @@ namespace SOLNOTRA.Tests
             Click((Control)Get(m, "pictureBoxyun"));
             ClickRow(list, Row(list, "按行业"));
             Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.SearchByIndustry], Shown(m));
+        }
+
+        // 业务圈 → 云企业库 → 附近云企业 with no place kept: the place of this machine's address is asked, kept, and the
+        // companies near it are asked for and listed.
+        [Fact]
+        public void NearbyCompaniesAreTheOnesNearThePlaceOfThisAddress()
+        {
+            Reply("/location/ip", "{\"state\":\"0\",\"params\":{\"lat\":\"29.60\",\"lng\":\"106.52\",\"area\":\"重庆市渝北区\"}}");
+            Reply("/webPP/api/pubAct/getNearbyPubAct", Companies("200001", "示例科技", "0"));
+            MainForm m = OpenMainForm();
+            Func.AutoLoginPara1.Lat = Func.AutoLoginPara1.Lng = -1;
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxchangyong"));
+            Click((Control)Get(m, "labelcloud"));
+            ClickRow(list, Row(list, "附近云企业"));
+
+            Assert.NotNull(Row((ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.NearBy], "chatListBox1"), "200001"));
+            JObject nearby = Asked("/webPP/api/pubAct/getNearbyPubAct");
+            Assert.Equal(29.60, (double)nearby["lat"]);
+            Assert.Equal(106.52, (double)nearby["lng"]);
+            Assert.Equal(29.60, Func.AutoLoginPara1.Lat);
         }
 
         [Fact]
@@ -431,6 +453,25 @@ namespace SOLNOTRA.Tests
             Assert.Equal(new[] { "更多", "工单管理" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
         }
 
+        // 通讯录 → 新的好友 in the window at the size a user's client opens with here (963×603; the test display opens it
+        // larger): the request list is laid out at the right-hand area's width, so the agree button at its right is inside it.
+        [Fact]
+        public void NewFriendListFitsTheRightHandArea()
+        {
+            MainForm m = OpenMainForm();
+            m.Size = new Size(963, 603);
+            ((List<Func.NewFriendInfo>)Get(m, "NewFriendInfo")).Add(new Func.NewFriendInfo(ChatListItem.NewFriendStatus.canagree, "赵敏", "100004", "我是赵敏", "2026-12-14 10:00:00.000", "2026-12-14"));
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+
+            Click((Control)Get(m, "pictureBoxtongxunlu"));
+            ClickRow(list, Row(list, "新的好友"));
+
+            NewFriend2 panel = (NewFriend2)MainForm.RightPanelForm[MainForm.PanelName.NewFriend];
+            ChatListBox requests = (ChatListBox)Get(panel, "chatListBox1");
+            Assert.Same(panel, Shown(m));
+            Assert.Equal(((SplitContainer)Get(m, "splitContainer1")).Panel2.Width, requests.Width);
+        }
+
         // The main window of member 100001 with its HTTP calls at the server stand-in, logged in there.
         private MainForm OpenMainForm(ChatSendTests.Server server)
         {
@@ -458,6 +499,39 @@ namespace SOLNOTRA.Tests
 
                 Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch], Shown(m));
                 Assert.Equal("农产品", typeof(ProductClassifySearch).GetField("currentgroupid", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null));
+            }
+        }
+
+        // 为您推荐 → a class → one of its tiles lists the stand-in's companies of that product.
+        [Fact]
+        public void RecommendedClassTileListsItsCompanies()
+        {
+            using (ChatSendTests.Server server = new ChatSendTests.Server())
+            {
+                MainForm m = OpenMainForm(server);
+                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+                Click((Control)Get(m, "pictureBoxchangyong"));
+                Click((Control)Get(m, "labelcloud"));
+                ChatListItem row = null;
+                WaitFor(() => (row = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ParentID == "1" && i.Text == "农产品")) != null);
+                ClickRow(list, row);
+                ProductClassifySearch panel = (ProductClassifySearch)MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch];
+                _CustomChatPanel.CompanyCloudSearch tiles = (_CustomChatPanel.CompanyCloudSearch)Get(panel, "companyCloudSearch1");
+                // Once shown, the tiles have had their paints (each one also raises the tile handler with no tile).
+                WaitFor(() => tiles.Visible);
+                WaitFor(() => false, 1);
+
+                using (Bitmap b = new Bitmap(tiles.Width, tiles.Height))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    Raise(tiles, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, tiles.Width, tiles.Height)));
+                }
+                Rectangle r = tiles.Items[0].RectImage;
+                Raise(tiles, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                Raise(tiles, "OnClick", EventArgs.Empty);
+
+                ChatListBox companies = (ChatListBox)Get(panel, "chatListBox1");
+                Assert.Equal("京华农业合作社", Row(companies, "200003").Text);
             }
         }
 
@@ -508,6 +582,56 @@ namespace SOLNOTRA.Tests
 
             Assert.Equal("常用服务", list.Items[0].Text);
             Assert.DoesNotContain(list.Items.Cast<ChatListItem>(), i => i.ID == "200001");
+        }
+
+        // Issue 23 item 3: the image on MyGroup's 普通群 header starts a new group, also when groups are listed.
+        [Fact]
+        public void NormalGroupsHeaderImageStartsANewGroup()
+        {
+            MyGroup panel = new MyGroup(new List<Func.GroupInfo> { new Func.GroupInfo("300001", "项目组") }, 1);
+            ChatListBox list = (ChatListBox)Get(panel, "chatListBox1");
+            About.ClickMoreItemEventArgs got = null;
+            panel.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
+
+            ClickRow(list, Row(list, "普通群"), Part.Button);
+
+            Assert.NotNull(got);
+            Assert.Equal(About.ClickMoreType.OpenCreateGroup, got.ClickType);
+        }
+
+        // Issue 23 item 2: in the group picker, a company picked in its combo box, then its 组织架构 row: the path shows
+        // company → 组织架构 with its arrow image between them.
+        [Fact]
+        public void PickerPathToACompanysOrgChartIsDrawn()
+        {
+            BuildGroup pick = new BuildGroup("创建群聊", new List<Func.PersonInAllCompany> { new Func.PersonInAllCompany("200001", "示例科技") }, new List<Func.MyFriendInfo>(),
+                new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup, new List<string>(), "", new List<Func.SpecialConcerd>());
+            pick.Show();
+            try
+            {
+                Control combo = (Control)Get(pick, "companyCombox1");
+                Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
+                names.Refresh();
+                // the rows: 我的好友, 群聊, 特别关注, 示例科技
+                int row = names.GetListHeight();
+                Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, row * 3 + row / 2, 0));
+                Raise(names, "OnClick", EventArgs.Empty);
+                ChatListBox list = (ChatListBox)Get(pick, "chatListBox1");
+                ClickRow(list, Row(list, "组织架构"));
+
+                _ChatPanel.PathExpand.PathExpandControl path = (_ChatPanel.PathExpand.PathExpandControl)Get(pick, "pathExpandControl1");
+                Assert.Equal(2, path.Items.Count);
+                using (Bitmap shot = new Bitmap(path.Width, path.Height))
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    Raise(path, "OnPaint", new PaintEventArgs(g, path.ClientRectangle));
+                }
+            }
+            finally
+            {
+                pick.Dispose();
+            }
         }
     }
 }
