@@ -23,7 +23,7 @@ namespace solnotra
         /// <summary>
         /// 拆分好友和群消息的内容：列表中显示的文字、聊天中显示的文字、需要下载的内容。
         /// 内容格式：img=文件名,文件名,宽,高；recordFile=文件名,秒数；File=文件名,NFile=地址,Size=..,Type=File或Folder,Image=..（视频的封面）；
-        /// card={id,name,avatar}；link={...}；[地理定位图片:经度:纬度:地点]；notice=公告；其他为文本
+        /// card={id,name,avatar[,iscloud]}（聊天中为"[名片,id,名字,电话,头像,企业名片为1"）；link={...}；[地理定位图片:经度:纬度:地点]；notice=公告；其他为文本
         /// </summary>
         private FriendChat.NewMessageType MessagePersonConvertSub(string content, out string commonlycontent, out string contmsg, out QueryTcpParaType gettype, out string fileurl, out string filename, out string downfilename, out int soundtime, string msgId, out bool isimage, out Image image)
         {
@@ -112,7 +112,7 @@ namespace solnotra
                 string id = card["id"] == null ? "" : card["id"].ToString();
                 string name = card["name"] == null ? "" : card["name"].ToString();
                 commonlycontent = "[名片]" + name;
-                contmsg = content;
+                contmsg = CardRecord(id, name, card["avatar"] == null ? "" : card["avatar"].ToString(), card["iscloud"] == null ? "0" : card["iscloud"].ToString());
                 type = FriendChat.NewMessageType.AddBussinessCard;
                 if (card["avatar"] != null && !string.IsNullOrEmpty(card["avatar"].ToString()))
                 {
@@ -170,6 +170,14 @@ namespace solnotra
                 RemoteDeskAnalyze(new Func.SendNewMessage { content = content }, ref add, ref commonlycontent, true);
             }
             return type;
+        }
+
+        /// <summary>
+        /// 名片在聊天和记录中的写法，FriendChat 和历史记录按逗号读：[名片,id,名字,电话,头像,企业名片为1
+        /// </summary>
+        private static string CardRecord(string id, string name, string avatar, string iscloud)
+        {
+            return "[名片," + id + "," + name + ",," + avatar + "," + iscloud;
         }
 
         /// <summary>
@@ -562,13 +570,12 @@ namespace solnotra
         }
 
         /// <summary>
-        /// 发出的名片：每个好友（friendids）和群（groupids，以|分隔）记一条发送中的记录，返回各自的时间标识
+        /// 发出的名片：每个好友（friendids）和群（groupids，以|分隔）记一条发送中的记录、加到打开的这个聊天中，返回各自的时间标识
         /// </summary>
         private void SendBusssinessCard(string memid, string name, string friendids, string friendnames, string groupids, string groupnames, string notename, string avatar, ref List<string> FriendTimeList, ref List<string> CompanyTimeList, int iscloud = 0)
         {
-            string content = iscloud == 1
-                ? "card={\"id\":\"" + memid + "\",\"iscloud\":\"1\",\"name\":\"" + name + "\",\"avatar\":\"" + avatar + "\"}"
-                : "card={\"id\":\"" + (string.IsNullOrEmpty(notename) ? memid : notename) + "\",\"name\":\"" + name + "\",\"avatar\":\"" + avatar + "\"}";
+            string content = CardRecord(iscloud == 1 || string.IsNullOrEmpty(notename) ? memid : notename, name, avatar, iscloud.ToString());
+            FriendChat chat = (FriendChat)RightPanelForm[PanelName.FriendChat];
             DateTime now = DateTime.Now;
             string[] friends = friendids.Split('|');
             string[] fnames = (friendnames ?? "").Split('|');
@@ -581,6 +588,7 @@ namespace solnotra
                     continue;
                 }
                 XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, new XmlHelper4.PersonChatRecord(friends[i], content, time, 1, "0"));
+                chat.AddNewMessage(friends[i], FriendChat.NewMessageType.AddBussinessCard, content, "", 0, null, time, true, "", 0);
                 UpDateCommonlyFrinend3(i < fnames.Length ? fnames[i] : "", friends[i], "[名片]" + name, false, time, false, false, "");
             }
             string[] groups = groupids.Split('|');
@@ -594,6 +602,7 @@ namespace solnotra
                     continue;
                 }
                 XmlHelper4.AddNewRecrdToGroup(Func.grouptabelname, Func.database, new XmlHelper4.GroupChatRecord(groups[i], Func.PersonInfo.memId, Func.PersonInfo.name, content, time, "0", "", "", ""));
+                chat.AddNewMessage(groups[i], FriendChat.NewMessageType.AddBussinessCard, content, "", 0, null, time, true, Func.PersonInfo.name, Func.PersonInfo.memId, "", 0, null, "");
                 UpDateCommonlyFrinend3(i < gnames.Length ? gnames[i] : "", groups[i], "[名片]" + name, false, time, true, false, "");
             }
             ShowCommonlyFriend("");
