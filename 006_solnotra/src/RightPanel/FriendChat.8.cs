@@ -79,7 +79,12 @@ namespace solnotra.RightPanel
 					_ChatPanel.Chatpanel11.ChatListItem11.MessageType.End, "", null, "", "", "", 1);
 				// Items already on screen are kept so they can be appended after this page, which
 				// sits earlier in time.
-				var oldItems = Chatitem.ToArray();
+				// The messages sent and received since the chat was opened (Send/Receive) are on the panel only, not in
+				// Chatitem: they stay after it too, unless this page holds their records.
+				var pageIds = new HashSet<string>(ss.Select(r => r.MsgID).Concat(ss.Select(r => r.NewMsgId)));
+				var oldItems = Chatitem.Concat(_ChatPanel1.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Where(item =>
+					(item.messageType == _ChatPanel.Chatpanel11.ChatListItem11.MessageType.Send || item.messageType == _ChatPanel.Chatpanel11.ChatListItem11.MessageType.Receive)
+					&& !Chatitem.Contains(item) && !pageIds.Contains(item.MsgID))).ToArray();
 				Chatitem = new List<_ChatPanel.Chatpanel11.ChatListItem11>();
 				DateTime lastTimeMark = DateTime.Now;
 				var itemCount = 0;
