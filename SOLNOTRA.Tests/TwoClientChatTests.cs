@@ -253,5 +253,63 @@ namespace SOLNOTRA.Tests
                 Run("Close", form);
             }
         }
+
+        // Issue 22 item 3: the cards 李娜's client sends (card={…}, a company's with "iscloud":"1") show in the open chat as
+        // cards, a company's as one, and again when the chat is reopened from its records; a click on the person's card
+        // opens his card.
+        [Fact]
+        public void ReceivedCardsShowAsCardsAndOpenThePersonsCard()
+        {
+            MainForm form = (MainForm)Run("OpenMainForm");
+            try
+            {
+                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FromLiNa("card={\"id\":\"100003\",\"name\":\"王强\",\"avatar\":\"\"}");
+                FromLiNa("card={\"id\":\"200001\",\"iscloud\":\"1\",\"name\":\"渝智科技有限公司\",\"avatar\":\"\"}");
+                Assert.True(Bubble(chat, b => b.CardName == "渝智科技有限公司").CardIsCloud);
+                ChatListItem11 card = Bubble(chat, b => b.CardName == "王强");
+                Assert.Equal(ChatListItem11.SendOrReceiveContentType.Card, card.ContentType);
+                Assert.False(card.CardIsCloud);
+
+                ClickAt(chat, Middle(card.TextRect));
+                Form shown = null;
+                WaitFor(() => (shown = Application.OpenForms.OfType<FriendPersonCard>().FirstOrDefault()) != null);
+                Assert.NotNull(shown);
+                shown.Dispose();
+
+                Run("OpenChat", form, "100003", "王强");
+                chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                Assert.Equal("100003", Bubble(chat, b => b.CardName == "王强").CardMemid);
+            }
+            finally
+            {
+                Run("Close", form);
+            }
+        }
+
+        // Issue 22 item 6: 查看更多消息 with nothing older left than the history the chat opened with keeps what the chat shows,
+        // 李娜's message that came while the chat was open among it.
+        [Fact]
+        public void MoreMessagesWithNothingOlderKeepsTheChat()
+        {
+            FromLiNa("早");
+            FromLiNa("早上好呀");
+            MainForm form = (MainForm)Run("OpenMainForm");
+            try
+            {
+                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FromLiNa("还在吗");
+                Bubble(chat, b => b.MessageContent == "还在吗");
+                _ChatPanel11 panel = (_ChatPanel11)Field(chat, "_ChatPanel1");
+                panel.Refresh();
+                ClickAt(chat, Middle(panel.Items.Cast<ChatListItem11>().Single(b => b.MessageContent == "查看更多消息").Bounds));
+                WaitFor(() => false, 1);
+                Assert.Contains(panel.Items.Cast<ChatListItem11>(), b => b.MessageContent == "还在吗");
+            }
+            finally
+            {
+                Run("Close", form);
+            }
+        }
     }
 }
