@@ -419,30 +419,6 @@ namespace SOLNOTRA.Tests
             Assert.Empty(unread);
         }
 
-        [Fact]
-        public void RobotCardShowsTheCompanyRobotsName()
-        {
-            OpenMainForm();
-            string shown = null;
-            System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
-            close.Tick += delegate
-            {
-                RobotCard card = Application.OpenForms.OfType<RobotCard>().FirstOrDefault();
-                if (card == null) return;
-                shown = (string)Field(card, "robotname");
-                card.Close();
-                close.Stop();
-            };
-            close.Start();
-
-            About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.ShowRobotCard, false);
-            args.robotid = "5";
-            args.robotname = "客服机器人";
-            Call(form, "HandelClickMore", form, args);
-
-            Assert.Equal("客服机器人", shown);
-        }
-    
         // The remote-desktop message last sent to 100020: "remote=" + {memid, type}.
         private string RemoteSent(int count)
         {

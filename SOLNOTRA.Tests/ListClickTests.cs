@@ -481,28 +481,8 @@ namespace SOLNOTRA.Tests
             return m;
         }
 
-        // h32: 业务圈 → 云企业库 → 为您推荐 shows the stand-in's recommended classes, and a row opens its class.
-        [Fact]
-        public void RecommendedRowsShowTheStandInsClassesAndOpenTheClass()
-        {
-            using (ChatSendTests.Server server = new ChatSendTests.Server())
-            {
-                MainForm m = OpenMainForm(server);
-                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
-
-                Click((Control)Get(m, "pictureBoxchangyong"));
-                Click((Control)Get(m, "labelcloud"));
-                ChatListItem row = null;
-                WaitFor(() => (row = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ParentID == "1" && i.Text == "农产品")) != null);
-                Assert.NotNull(row);
-                ClickRow(list, row);
-
-                Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch], Shown(m));
-                Assert.Equal("农产品", typeof(ProductClassifySearch).GetField("currentgroupid", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null));
-            }
-        }
-
-        // 为您推荐 → a class → one of its tiles lists the stand-in's companies of that product.
+        // 业务圈 → 云企业库 → 为您推荐 shows the stand-in's recommended classes, a row opens its class, and one of its tiles
+        // lists the stand-in's companies of that product.
         [Fact]
         public void RecommendedClassTileListsItsCompanies()
         {
@@ -516,6 +496,8 @@ namespace SOLNOTRA.Tests
                 WaitFor(() => (row = list.Items.Cast<ChatListItem>().FirstOrDefault(i => i.ParentID == "1" && i.Text == "农产品")) != null);
                 ClickRow(list, row);
                 ProductClassifySearch panel = (ProductClassifySearch)MainForm.RightPanelForm[MainForm.PanelName.ProductClassifySearch];
+                Assert.Same(panel, Shown(m));
+                Assert.Equal("农产品", typeof(ProductClassifySearch).GetField("currentgroupid", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null));
                 _CustomChatPanel.CompanyCloudSearch tiles = (_CustomChatPanel.CompanyCloudSearch)Get(panel, "companyCloudSearch1");
                 // Once shown, the tiles have had their paints (each one also raises the tile handler with no tile).
                 WaitFor(() => tiles.Visible);
