@@ -420,7 +420,7 @@ namespace SOLNOTRA.Tests
             return path;
         }
 
-        private static string[] StartedWith(string path)
+        internal static string[] StartedWith(string path)
         {
             WaitFor(() => File.Exists(path + ".args") && new FileInfo(path + ".args").Length > 0, 5);
             return File.ReadAllLines(path + ".args");

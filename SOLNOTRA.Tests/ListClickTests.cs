@@ -33,8 +33,10 @@ namespace SOLNOTRA.Tests
         public ListClickTests()
         {
             ThreadPool.SetMinThreads(64, 64);
-            url = "http://127.0.0.1:" + RemoteControlTests.FreePort();
-            http.Prefixes.Add(url + "/");
+            int port = RemoteControlTests.FreePort();
+            url = "http://127.0.0.1:" + port;
+            // any host name: a download the code names at a fixed host comes here through the proxy a test sets
+            http.Prefixes.Add("http://*:" + port + "/");
             http.Start();
             new Thread(Serve) { IsBackground = true }.Start();
             // The billing answers paid, as the stand-in does for a company its test-only call set paid.
@@ -61,7 +63,8 @@ namespace SOLNOTRA.Tests
                 lock (asked) { asked[path] = body.StartsWith("{") ? JObject.Parse(body) : new JObject(); }
                 string reply;
                 lock (replies) { if (!replies.TryGetValue(path, out reply)) reply = "{\"state\":\"1\",\"info\":\"no\"}"; }
-                byte[] b = Encoding.UTF8.GetBytes(reply);
+                byte[] b = path.StartsWith("/download/") ? File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/SolnotraServer/bin/Debug/downloads", path.Substring(10))) : Encoding.UTF8.GetBytes(reply);
+                c.Response.ContentLength64 = b.Length;
                 c.Response.OutputStream.Write(b, 0, b.Length);
                 c.Response.Close();
             }
@@ -408,6 +411,62 @@ namespace SOLNOTRA.Tests
             {
                 Func.VCRestributeVersion.Remove("h28");
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
+            }
+        }
+
+        // Issue 22 item 9: on a machine without the VC runtime a module tile asks to install it; 确定 downloads the
+        // installer (the server stand-in's), which the finished download starts; the main window takes clicks again, and
+        // the next click on the tile opens the module in the built-in browser.
+        [Fact]
+        public void ModuleTileDownloadsAndRunsTheVcRuntimeInstallerThenOpensTheModule()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", Companies("200001", "示例科技", "1"));
+            Reply("/webPP/module/selectModuleList", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"400002\",\"text\":\"工单管理\",\"url\":\"" + url + "/app/workorder\",\"image\":\"\",\"classfiy\":1}]}}");
+            Reply("/webPP/api/getMemRoleList", "{\"state\":\"0\",\"params\":{}}");
+            Reply("/webPP/api/getAuthCode", "{\"state\":\"0\",\"params\":{\"authCode\":\"ac123\"}}");
+            MainForm m = OpenMainForm();
+            XmlHelper.OperationTotalXml2(Func.SOLNOTRAExePath, Path.Combine(Func.SOLNOTRAExePath, "docs"), false);
+            XmlHelper.GetVCRestributeVersion(Func.VCRestribute, Func.databasecfg, "", ref Func.VCRestributeVersion);
+            Action uninstall = () => Func.VCRestributeVersion.Values.ToList().ForEach(code => Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code, false));
+            uninstall();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                // the client's folder is the one the download is saved in; the downloads' host is this test's server
+                Func.SOLNOTRAExePath = AppDomain.CurrentDomain.BaseDirectory;
+                WebRequest.DefaultWebProxy = new WebProxy(url);
+                Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Path.GetTempPath(), "h46chrome_" + Guid.NewGuid().ToString("N"), "CustomChrome.exe"));
+                WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 1);
+                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+                Click((Control)Get(m, "pictureBoxwode"));
+                ClickRow(list, list.Items[0], Part.Button);
+                ChatListBox companies = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.SwitchMyCompany], "chatListBox1");
+                ClickRow(companies, Row(companies, "200001"));
+                QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
+                _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(quick, "quickEntryControl1");
+                WaitFor(() => tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Any(i => i.Title == "工单管理"));
+                bool asked = false;
+                System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 200 };
+                confirm.Tick += delegate
+                {
+                    CommonTiShiKuang ask = Application.OpenForms.OfType<CommonTiShiKuang>().FirstOrDefault();
+                    if (ask != null) { confirm.Stop(); asked = true; Control ok = (Control)Get(ask, "labelok"); Raise(ok, "OnMouseDown", StartScreensTests.Left()); Raise(ok, "OnMouseUp", StartScreensTests.Left()); }
+                };
+                confirm.Start();
+                ClickTile(tiles, "工单管理");
+                Assert.True(asked);
+                WaitFor(Func.InstallVCRunTime);
+                Assert.True(Func.InstallVCRunTime());
+                Assert.True(m.Enabled);
+                Assert.DoesNotContain(Application.OpenForms.OfType<TiShikuag>(), t => ((Label)Get(t, "labeltitle")).Text.StartsWith("下载更新包失败"));
+
+                ClickTile(tiles, "工单管理");
+                Assert.Equal(new[] { url + "/app/workorder?authcode=ac123" }, ChatSendTests.StartedWith(Func.ChromeExePath));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                uninstall();
             }
         }
 

@@ -272,14 +272,14 @@ namespace solnotra
                     if (this.InvokeRequired)
                     {
                         //这里必须先执行隐藏，否则关闭对话框状态为false
-                        this.Invoke(new EventHandler(delegate { this.Hide(); }));
+                        this.Invoke(new EventHandler(delegate { this.DialogResult = DialogResult.OK; this.Hide(); }));
                     }
                     else
                     {
                         this.Hide();
                     }
                     ClickSend(this, args);
-                    if (this.InvokeRequired)
+                    if (this.InvokeRequired && this.IsHandleCreated)
                     {
                         this.Invoke(new EventHandler(delegate { labelvalue.Text = "100%"; this.Close(); }));
                     }

@@ -2271,7 +2271,7 @@ namespace solnotra
                     case ClickMoreType.DownFinished:
                         if (!e.IsRobot)
                         {
-                            foreach (Process pro in Process.GetProcesses())
+                            foreach (Process pro in Process.GetProcessesByName("UpdateFile"))
                             {
                                 if (pro.ProcessName.ToUpper() == "UPDATEFILE")
                                 {
