@@ -6,7 +6,7 @@
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 for host in www.portal.example ec.portal.example download.example downloads.example www.vendor.example; do
-    grep -qE "^127\.0\.0\.1[[:space:]].*[[:space:]]$host([[:space:]]|\$)" /etc/hosts || echo "127.0.0.1 $host" >> /etc/hosts
+    grep -qE "^127\.0\.0\.1[[:space:]](.*[[:space:]])?$host([[:space:]]|\$)" /etc/hosts || echo "127.0.0.1 $host" >> /etc/hosts
 done
 [ -f "$here/bin/Debug/SolnotraServer.exe" ] || dotnet build "$here/SolnotraServer.csproj"
 exec mono "$here/bin/Debug/SolnotraServer.exe" "$@"
