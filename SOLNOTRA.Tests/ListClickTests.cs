@@ -432,9 +432,10 @@ namespace SOLNOTRA.Tests
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             try
             {
-                // the client's folder is the one the download is saved in; the downloads' host is this test's server
+                // the client's folder is the one the download is saved in; the downloads' host is this test's server (the
+                // client's calls to this machine go straight, not through it)
                 Func.SOLNOTRAExePath = AppDomain.CurrentDomain.BaseDirectory;
-                WebRequest.DefaultWebProxy = new WebProxy(url);
+                WebRequest.DefaultWebProxy = new WebProxy(url, true);
                 Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Path.GetTempPath(), "h46chrome_" + Guid.NewGuid().ToString("N"), "CustomChrome.exe"));
                 WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 1);
                 ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
