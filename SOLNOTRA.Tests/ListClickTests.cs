@@ -438,14 +438,7 @@ namespace SOLNOTRA.Tests
                 WebRequest.DefaultWebProxy = new WebProxy(url, true);
                 Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Path.GetTempPath(), "h46chrome_" + Guid.NewGuid().ToString("N"), "CustomChrome.exe"));
                 WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 1);
-                ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
-                Click((Control)Get(m, "pictureBoxwode"));
-                ClickRow(list, list.Items[0], Part.Button);
-                ChatListBox companies = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.SwitchMyCompany], "chatListBox1");
-                ClickRow(companies, Row(companies, "200001"));
-                QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
-                _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(quick, "quickEntryControl1");
-                WaitFor(() => tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Any(i => i.Title == "工单管理"));
+                _ChatPanel.QuickEntryControl tiles = SwitchToCompanysTiles(m, "200001");
                 bool asked = false;
                 System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 200 };
                 confirm.Tick += delegate
@@ -499,18 +492,23 @@ namespace SOLNOTRA.Tests
             Reply("/webPP/module/selectModuleList", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"400002\",\"text\":\"工单管理\",\"url\":\"\",\"image\":\"\",\"classfiy\":1}]}}");
             MainForm m = OpenMainForm();
             WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 2);
-            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
 
+            _ChatPanel.QuickEntryControl tiles = SwitchToCompanysTiles(m, "200002");
+            Assert.Same(MainForm.RightPanelForm[MainForm.PanelName.QuickEntry], Shown(m));
+            Assert.Equal(new[] { "更多", "工单管理" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
+        }
+
+        // 我的企业 → the switch button → the company ppId: its module tiles, once 工单管理 is among them.
+        private _ChatPanel.QuickEntryControl SwitchToCompanysTiles(MainForm m, string ppId)
+        {
+            ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
             Click((Control)Get(m, "pictureBoxwode"));
             ClickRow(list, list.Items[0], Part.Button);
             ChatListBox companies = (ChatListBox)Get(MainForm.RightPanelForm[MainForm.PanelName.SwitchMyCompany], "chatListBox1");
-            ClickRow(companies, Row(companies, "200002"));
-
-            QuickEntry quick = (QuickEntry)MainForm.RightPanelForm[MainForm.PanelName.QuickEntry];
-            _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(quick, "quickEntryControl1");
+            ClickRow(companies, Row(companies, ppId));
+            _ChatPanel.QuickEntryControl tiles = (_ChatPanel.QuickEntryControl)Get(MainForm.RightPanelForm[MainForm.PanelName.QuickEntry], "quickEntryControl1");
             WaitFor(() => tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Any(i => i.Title == "工单管理"));
-            Assert.Same(quick, Shown(m));
-            Assert.Equal(new[] { "更多", "工单管理" }, tiles.Items.Cast<_ChatPanel.QuickEntryItem>().Select(i => i.Title));
+            return tiles;
         }
 
         // 通讯录 → 新的好友 in the window at the size a user's client opens with here (963×603; the test display opens it
