@@ -33,6 +33,8 @@ namespace SolnotraServer
     public static class RpcServer
     {
         static readonly List<RpcConnection> connections = new List<RpcConnection>();
+        // member ids in a list: the client joins them with '|'
+        static readonly char[] MemberIdSeparators = { ',', ';', '|' };
 
         public static void Start(IPAddress address, int port)
         {
@@ -295,7 +297,7 @@ namespace SolnotraServer
                     }
                 case "GroupApp.addGroupMember":
                     {
-                        var ids = S(body, "friIds").Split(new[] { ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries).Where(x => Store.Member(x) != null).ToList();
+                        var ids = S(body, "friIds").Split(MemberIdSeparators, StringSplitOptions.RemoveEmptyEntries).Where(x => Store.Member(x) != null).ToList();
                         if (ids.Count == 0) return Store.Reply("1", "请选择群成员", null);
                         var g = new JObject { ["id"] = Store.NewId("groups", "id"), ["type"] = "0", ["avatar"] = "", ["ownerId"] = myId, ["admins"] = new JArray(myId), ["members"] = new JArray(), ["notices"] = new JArray(), ["settings"] = new JObject { ["verify"] = "0", ["onlyadmin"] = "0", ["history"] = "1" } };
                         ids.Insert(0, myId);
@@ -318,9 +320,9 @@ namespace SolnotraServer
                         JObject g = Store.Group(S(body, "groupId"));
                         if (g == null) return Store.Reply("1", "群不存在", null);
                         var members = (JArray)g["members"];
-                        var del = S(body, "delMemIds").Split(new[] { ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries);
+                        var del = S(body, "delMemIds").Split(MemberIdSeparators, StringSplitOptions.RemoveEmptyEntries);
                         if (del.Length > 0 && S(g, "ownerId") != myId) return Store.Reply("1", "只有群主可以移除成员", null);
-                        foreach (var id in S(body, "addMemIds").Split(new[] { ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (var id in S(body, "addMemIds").Split(MemberIdSeparators, StringSplitOptions.RemoveEmptyEntries))
                         {
                             if (Store.Member(id) != null && Store.GroupMember(g, id) == null) members.Add(new JObject { ["memId"] = id, ["gnote"] = "", ["notDisturb"] = "0", ["top"] = "0" });
                         }

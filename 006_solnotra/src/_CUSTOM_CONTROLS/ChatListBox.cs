@@ -786,9 +786,10 @@ namespace _CUSTOM_CONTROLS
                 {
                     g.DrawLine(p, rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
                 }
-                if (!IconRect(item).IsEmpty)
+                Rectangle labelIcon = IconRect(item);
+                if (!labelIcon.IsEmpty)
                 {
-                    g.DrawImage(item.ImageClick, IconRect(item));
+                    g.DrawImage(item.ImageClick, labelIcon);
                 }
                 return;
             }
