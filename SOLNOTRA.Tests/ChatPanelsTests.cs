@@ -204,7 +204,7 @@ namespace SOLNOTRA.Tests
         public void HistoryPanelAsksTheServerForThePageAndShowsIt()
         {
             replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" +
-                Message("2026-12-13 10:00:00.000", "100001", "100020", "第一条") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", "第二条") + "],\"total\":2}}";
+                Message("2026-12-13 10:00:00.000", "100001", "100020", "第一条") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", "File=report.txt,NFile=k1.txt,Size=12B,Type=File,Image=") + "],\"total\":2}}";
             replies["GetPersonHistoryFromChat"] = null;
             OpenMainForm();
             FriendChat chat = OpenChat("100020", "李四", false);
@@ -218,6 +218,10 @@ namespace SOLNOTRA.Tests
             HistoryMessageForm history = (HistoryMessageForm)Field(form, "history");
             WaitFor(() => ItemCount(Field(history, "histortMessage1")) == 2);
             Assert.Equal(2, ItemCount(Field(history, "histortMessage1")));
+            // the received file is a file row, drawn with its name
+            _ChatPanel.HistortMessage list = (_ChatPanel.HistortMessage)Field(history, "histortMessage1");
+            _ChatPanel.HistoryMessage.ChatHistoryMessageItem file = list.Items.Cast<_ChatPanel.HistoryMessage.ChatHistoryMessageItem>().Single(i => i.Filename == "report.txt");
+            Assert.Equal(_ChatPanel.HistoryMessage.ChatHistoryMessageItem.ContentType.File, file.MessageContentType);
         }
     
         [Fact]

@@ -13,7 +13,7 @@ namespace _ChatPanel.HistoryMessage
         /// The content type decides which layout branch GetHeight takes. Picture is promoted to Gif
         /// when the image has more than one frame.
         /// </summary>
-        public enum ContentType { FuHaoAndText, Text, Picture, Voice, ContentShare, PictureMap, Card, ExamineAndApprove, AuditCommentOrConcerd, ExamineAndHaveRead, MessageNotice,Gif,File,Folder,Video,FilePic, Emoji = FuHaoAndText, 普通文本 = Text, 图片_本地图片存在 = Picture, 地理位置_本地图片存在 = PictureMap, 地理位置_加载图片失败, 名片_不显示企名称 = Card, 审批_1已阅 = ExamineAndHaveRead, 审批_1未读 = ExamineAndApprove, 审批_3未读, 文件夹_打开目录 = Folder, 视频_本地图片存在 = Video }
+        public enum ContentType { FuHaoAndText, Text, Picture, Voice, ContentShare, PictureMap, Card, ExamineAndApprove, AuditCommentOrConcerd, ExamineAndHaveRead, MessageNotice,Gif,File,Folder,Video,FilePic, Emoji = FuHaoAndText, 普通文本 = File, 图片_本地图片存在 = Picture, 地理位置_本地图片存在 = PictureMap, 地理位置_加载图片失败, 名片_不显示企名称 = Card, 审批_1已阅 = ExamineAndHaveRead, 审批_1未读 = ExamineAndApprove, 审批_3未读, 文件夹_打开目录 = Folder, 视频_本地图片存在 = Video }
         /// <summary>
         /// Entries of type DateTime are measured as a single string in GetHeight, whatever their
         /// content type is.
