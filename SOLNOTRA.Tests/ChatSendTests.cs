@@ -646,7 +646,8 @@ namespace SOLNOTRA.Tests
         }
 
         // Issue 23 item 1: 通讯录 → 群聊's header image opens the picker; two friends picked in its list make the group on
-        // the server, which takes the ids as the client joins them ("|"), and the chat list shows it.
+        // the server, which takes the ids as the client joins them ("|"), and the chat list shows it. Issue 26 item 1: both
+        // picks are drawn in the picked list, and a click on a tile's clear button drops that pick, its row left to pick again.
         [Fact]
         public void GroupOfTwoPickedFriendsIsMadeOnTheServer()
         {
@@ -663,6 +664,15 @@ namespace SOLNOTRA.Tests
                 BuildGroup pick = (BuildGroup)Field(form, "controlQun");
                 ChatListBox friends = (ChatListBox)Field(pick, "chatListBox1");
                 ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100002"));
+                ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100003"));
+                // the second tile's clear button, once both tiles are drawn
+                var picked = (_ChatPanel.HaveSelectedItem.SelectedListBox)Field(pick, "selectedListBox1");
+                WaitFor(() => picked.Items.Count == 2 && picked.Items[1].Bounds.Width > 0);
+                System.Drawing.Rectangle clear = picked.Items[1].ImageClickRect;
+                foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    AccountJobsTests.Raise(picked, m, new MouseEventArgs(m == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, clear.X + 12, clear.Y + 12, 0));
+                Assert.Equal(1, picked.Items.Count);
+                Assert.Equal("已选择:1/1000", ((Label)Field(pick, "labelselect")).Text);
                 ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100003"));
                 AccountJobsTests.Raise((Control)Field(pick, "labelsend"), "OnMouseUp", Left);
 

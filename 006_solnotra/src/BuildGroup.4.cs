@@ -897,7 +897,7 @@ namespace solnotra
             try
             {
                 _CustomChatPanel.ClickType type = e.Type;
-                if (type == _CustomChatPanel.ClickType.亲密按钮选择)
+                if (type == _CustomChatPanel.ClickType.QingChu)
                 {
                     string pubActId = e.EnterInfo.pubActId;
                     List<string> removeid = e.Removeid;

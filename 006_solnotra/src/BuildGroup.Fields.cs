@@ -72,6 +72,9 @@ namespace solnotra
             chatListBox1.ClickVScroll += new _CUSTOM_CONTROLS.ChatListBox.ClickVScrollHandler(ClickChatlistboxVScroll);
             companyCombox1.ClickDropUp += new CustomControl.CompanyCombox.ClickEventHandler(ClickComboxHandler1);
             pathExpandControl1.ImageNext = Properties.Resources.lu_jing_jian_tou;
+            selectedListBox1.QingchuStatus1 = Properties.Resources.qing_chu_1;
+            selectedListBox1.QingchuStatus2 = Properties.Resources.qing_chu_2;
+            selectedListBox1.QingchuStatus3 = Properties.Resources.qing_chu_3;
             pathExpandControl1.ClickVScroll += new _ChatPanel.PathExpand.PathExpandControl.ClickVScrollHandler(ClickPathExpandHandler);
             selectedListBox1.ClickImage += new _ChatPanel.HaveSelectedItem.SelectedListBox.ClickEventHandler(SelectedItemClick);
             SetData(title, allcompany, myfriend, mygroup, state, havecheck, groupid, concerd);

@@ -181,12 +181,20 @@ namespace _CUSTOM_CONTROLS
             return null;
         }
 
+        /// <summary>
+        /// id 那一项勾选（状态 4）时改回未选（勾选状态 1，勾选图 SlectedStatus1）；这一行留在列表里。
+        /// </summary>
         public void RemoveItem(string id)
         {
             ChatListItem item = FindItem(id);
-            if (item != null)
+            if (item != null && item.Selectedstate == 4)
             {
-                items.Remove(item);
+                item.Selectedstate = 1;
+                if (SlectedStatus1 != null)
+                {
+                    item.ImageClick = SlectedStatus1;
+                }
+                Invalidate();
             }
         }
 

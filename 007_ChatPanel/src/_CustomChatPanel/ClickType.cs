@@ -1,8 +1,7 @@
 namespace _CustomChatPanel
 {
     /// <summary>
-    /// Same members in the same order as _ChatPanel.Chatpanel11.ClickType, so casting keeps values;
-    /// 亲密按钮选择, which only this one has, comes last.
+    /// Same members in the same order as _ChatPanel.Chatpanel11.ClickType, so casting keeps values.
     /// </summary>
     public enum ClickType
     {
@@ -18,7 +17,6 @@ namespace _CustomChatPanel
         ClickEnterApply,//下方窗口发起会话
         MoveOnSwitch,
         MoveLeaveSwitch,
-        QingChu,
-        亲密按钮选择
+        QingChu
     }
 }
