@@ -2,7 +2,7 @@ namespace _CustomChatPanel
 {
     /// <summary>
     /// Same members in the same order as _ChatPanel.Chatpanel11.ClickType, so casting keeps values;
-    /// 亲密按钮选择, which only this one has, comes last.
+    /// 亲密按钮选择 (BuildGroup's check of a picked tile's clear button) is QingChu's other name.
     /// </summary>
     public enum ClickType
     {
@@ -19,6 +19,6 @@ namespace _CustomChatPanel
         MoveOnSwitch,
         MoveLeaveSwitch,
         QingChu,
-        亲密按钮选择
+        亲密按钮选择 = QingChu
     }
 }
