@@ -414,6 +414,7 @@ namespace SolnotraServer
             {
                 ["pubActId"] = S(c, "ppId"), ["ppId"] = S(c, "ppId"), ["pubActName"] = S(c, "pubActName"), ["intro"] = S(c, "intro"), ["addr"] = S(c, "addr"),
                 ["detailedAddr"] = S(c, "detailedAddr"), ["telephone"] = S(c, "telephone"), ["tel"] = S(c, "telephone"), ["website"] = S(c, "website"),
+                ["c_tel"] = S(c, "telephone"), ["web"] = S(c, "website"),
                 ["verified"] = S(c, "verified"), ["avatar"] = S(c, "logo"), ["logo"] = S(c, "logo"), ["lat"] = S(c, "lat"), ["lng"] = S(c, "lng"),
                 ["industry"] = S(c, "industry"), ["province"] = S(c, "province"), ["city"] = S(c, "city"), ["products"] = c["products"].DeepClone(),
                 ["isAttent"] = ((JArray)c["colleagues"]).Any(x => S(x, "memId") == myId) ? "1" : "0"
