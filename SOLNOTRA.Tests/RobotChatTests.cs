@@ -270,6 +270,32 @@ namespace SOLNOTRA.Tests
             Assert.Equal("企业智能机器人", shown);
         }
 
+        // Issue 26 item 3: keys pressed in 企业智能机器人's box (through the box's own key messages, as Mono's RichTextBox
+        // gets them): Enter in the empty box sends nothing, and each typed question + Enter is shown and recorded as
+        // typed, with no newline left from an earlier Enter, and the box is empty again.
+        [Fact]
+        public void EnterInTheRobotBoxSendsTheQuestionWithNoNewline()
+        {
+            OpenMainForm();
+            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
+            Control box = (Control)Field(MainForm.RightPanelForm[MainForm.PanelName.RobotChat], "richTextBox1");
+            // A key as the message loop hands it to the box: WM_KEYDOWN, then the WM_CHAR it makes, then WM_KEYUP.
+            Action<char> press = c =>
+            {
+                foreach (int msg in new[] { 0x100, 0x102, 0x101 })
+                {
+                    object[] m = { Message.Create(box.Handle, msg, (IntPtr)(msg == 0x102 ? c : char.ToUpper(c)), (IntPtr)1) };
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, m);
+                }
+                WaitFor(() => false, c == '\r' ? 1 : 0);
+            };
+            foreach (char c in "\rModbus\rMQTT\r") press(c);
+
+            Assert.Equal(new[] { "Modbus", "MQTT" }, chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Where(i => i.messageType == _ChatPanel.Chatpanel11.ChatListItem11.MessageType.send).Select(i => i.MessageContent));
+            Assert.Equal(new[] { "MQTT", "Modbus" }, XmlHelper4.GetRobotRecord(Func.robottabelname, "200001", "0", Func.database, "2099-01-01", 10, true).Select(r => r.chatrecord).Where(r => r.Contains("M")).OrderBy(r => r, StringComparer.Ordinal));
+            Assert.Equal("", box.Text);
+        }
+
         // Issue 22 item 8: an alarm module's answer with its like url shows the like image under it in the robot chat; a click records the like
         // (the local record keeps no like url), tells the server (addLikeNum) and opens the like url in the browser, and the area goes.
         [Fact]

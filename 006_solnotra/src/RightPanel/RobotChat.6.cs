@@ -103,9 +103,10 @@ namespace solnotra.RightPanel
             }
             else if (e.KeyCode == Keys.Return)
             {
-                // Plain Enter is always swallowed, so it never inserts a newline. Only Ctrl+Enter
-                // does, through the empty branch above.
+                // Plain Enter is always swallowed, its key press too, so it never inserts a newline.
+                // Only Ctrl+Enter does, through the empty branch above.
                 e.Handled = true;
+                e.SuppressKeyPress = true;
                 if (!string.IsNullOrEmpty(richTextBox1.Text))
                 {
                     string last = richTextBox1.Text;
