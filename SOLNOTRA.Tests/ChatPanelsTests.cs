@@ -222,6 +222,22 @@ namespace SOLNOTRA.Tests
             _ChatPanel.HistortMessage list = (_ChatPanel.HistortMessage)Field(history, "histortMessage1");
             _ChatPanel.HistoryMessage.ChatHistoryMessageItem file = list.Items.Cast<_ChatPanel.HistoryMessage.ChatHistoryMessageItem>().Single(i => i.Filename == "report.txt");
             Assert.Equal(_ChatPanel.HistoryMessage.ChatHistoryMessageItem.ContentType.File, file.MessageContentType);
+            // not yet downloaded, it offers 下载; a click there saves it into the receive folder
+            Environment.SetEnvironmentVariable("SOLNOTRA_OSS_FOLDER", Path.Combine(Func.SOLNOTRAExePath, "oss"));
+            Directory.CreateDirectory(Path.Combine(Func.SOLNOTRAExePath, "oss", Func.OssClientPara.bucketName));
+            File.WriteAllText(Path.Combine(Func.SOLNOTRAExePath, "oss", Func.OssClientPara.bucketName, "k1.txt"), "报告正文");
+            list.Refresh();
+            System.Drawing.RectangleF download = file.FirstClickRect;
+            Assert.False(download.IsEmpty);
+            MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, (int)(download.X + download.Width / 2), (int)(download.Y + download.Height / 2), 0);
+            AccountJobsTests.Raise(list, "OnMouseMove", at);
+            AccountJobsTests.Raise(list, "OnMouseDown", at);
+            AccountJobsTests.Raise(list, "OnMouseUp", at);
+            AccountJobsTests.Raise(list, "OnClick", EventArgs.Empty);
+            string saved = Path.Combine(Func.FileRecv, "report.txt");
+            WaitFor(() => file.FileTransferState == _ChatPanel.ResourceTool.TransferState.DownloadSuccess);
+            Assert.Equal("报告正文", File.ReadAllText(saved));
+            Assert.Equal(_ChatPanel.ResourceTool.TransferState.DownloadSuccess, file.FileTransferState);
         }
     
         [Fact]

@@ -1277,7 +1277,7 @@ namespace solnotra
 			else if (e.clicktype == ChatPanelClickType.DownLoad)
 			{
 				string FileRecord = "";
-				XmlHelper4.GetOneMessage(Func.LatestNews, Func.database, e.msgid, ref FileRecord);
+				XmlHelper4.GetOneMessage(IsQun ? Func.grouptabelname : Func.persontabelname, Func.database, e.msgid, ref FileRecord);
 				string json = FileRecord.Substring(3, FileRecord.Length - 4);
 				JObject.Parse(json);
 				RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(json);
@@ -1377,7 +1377,7 @@ namespace solnotra
 					if (saveFileDialog1.ShowDialog() == DialogResult.OK && ClickSend != null)
 					{
 						string FileRecord = "";
-						XmlHelper4.GetOneMessage(Func.LatestNews, Func.database, e.msgid, ref FileRecord);
+						XmlHelper4.GetOneMessage(IsQun ? Func.grouptabelname : Func.persontabelname, Func.database, e.msgid, ref FileRecord);
 						string json = FileRecord.Substring(3, FileRecord.Length - 4);
 						JObject.Parse(json);
 						RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(json);
@@ -1408,7 +1408,7 @@ namespace solnotra
 					if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 					{
 						string FileRecord2 = "";
-						XmlHelper4.GetOneMessage(Func.LatestNews, Func.database, e.msgid, ref FileRecord2);
+						XmlHelper4.GetOneMessage(IsQun ? Func.grouptabelname : Func.persontabelname, Func.database, e.msgid, ref FileRecord2);
 						string json2 = FileRecord2.Substring(3, FileRecord2.Length - 4);
 						JObject.Parse(json2);
 						RecordFileInfo fileinfo2 = JsonConvert.DeserializeObject<RecordFileInfo>(json2);

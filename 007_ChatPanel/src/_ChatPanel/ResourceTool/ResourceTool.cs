@@ -31,6 +31,7 @@ namespace _ChatPanel.ResourceTool
         FileExpiry,
         Unknown = Init,
         NonDownload = Init,
+        开始 = Init,
         下载中 = Downloading,
         Loading = Downloading,
         Receiving = Downloading,
@@ -90,8 +91,7 @@ namespace _ChatPanel.ResourceTool
         PC终端正在发送,
         保存失败,
         发送被拒绝,
-        接收被拒绝,
-        开始
+        接收被拒绝
     }
     public enum FileType
     {
