@@ -179,8 +179,9 @@ namespace SOLNOTRA.Tests
         }
 
         // The HTTP API (Func.Search) on a free port: keeps each request body by path and answers the member lookup
-        // getMemberByKey with the given text, any other call (the main window's own queries) with a refusal.
-        private static HttpListener Http(string reply, ConcurrentDictionary<string, string> requests)
+        // getMemberByKey (or the given path, once the gate is open) with the given text, any other call (the main
+        // window's own queries) with a refusal.
+        private static HttpListener Http(string reply, ConcurrentDictionary<string, string> requests, string answered = "/memberProxy/zb/api/friend/getMemberByKey", WaitHandle gate = null)
         {
             int port = FreePort();
             HttpListener listener = new HttpListener();
@@ -195,7 +196,11 @@ namespace SOLNOTRA.Tests
                         HttpListenerContext c = listener.GetContext();
                         string path = c.Request.Url.AbsolutePath;
                         requests[path] = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                        byte[] b = Encoding.UTF8.GetBytes(path == "/memberProxy/zb/api/friend/getMemberByKey" ? reply : "{\"state\":\"1\",\"info\":\"no\"}");
+                        if (path == answered && gate != null)
+                        {
+                            gate.WaitOne(10000);
+                        }
+                        byte[] b = Encoding.UTF8.GetBytes(path == answered ? reply : "{\"state\":\"1\",\"info\":\"no\"}");
                         c.Response.OutputStream.Write(b, 0, b.Length);
                         c.Response.Close();
                     }
@@ -391,6 +396,48 @@ namespace SOLNOTRA.Tests
             finally
             {
                 form.Dispose();
+            }
+        }
+
+        // A first login on a fresh user folder: the unread message from 李娜 comes before her row of the friend list is
+        // stored; the next login on that folder still lists her chat in 消息.
+        [Fact]
+        public void FirstLoginsUnreadChatIsListedAgainAtTheNextLogin()
+        {
+            ConcurrentDictionary<string, string> requests = new ConcurrentDictionary<string, string>();
+            using (ManualResetEvent friends = new ManualResetEvent(false))
+            using (Wire wire = new Wire())
+            using (HttpListener http = Http("{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"memId\":\"100002\",\"name\":\"李娜\",\"isFriend\":\"1\"}]}}", requests, "/memberProxy/zb/api/friend/getMyContacts", friends))
+            {
+                MainFormTests.NewUserFolder("h15main", Func.Search);
+                MainForm form = new MainForm();
+                form.Show();
+                try
+                {
+                    JObject unread = wire.Next("MessageApp.getUnreadMsgs");
+                    wire.Ack((string)unread["tag"], "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[{\"msgId\":\"2026-12-14 05:00:00.000\",\"msgType\":\"0\",\"sender\":\"100002\",\"recver\":\"100001\",\"name\":\"李娜\",\"content\":\"你好\",\"ndisturb\":\"0\"}]}}");
+                    _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Any(i => i.ID == "100002"));
+                    friends.Set();
+                    // the friend list is stored before the chain asks for the groups
+                    WaitFor(() => requests.ContainsKey("/memberProxy/zb/api/friend/allGroups"));
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+                form = new MainForm();
+                form.Show();
+                try
+                {
+                    _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
+                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Any(i => i.ID == "100002"), 3);
+                    Assert.Contains(list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>(), i => i.ID == "100002");
+                }
+                finally
+                {
+                    form.Dispose();
+                }
             }
         }
 

@@ -63,6 +63,15 @@ namespace solnotra
                 list.Add(new XmlHelper.MyFriend(item.memId, item.NickName, item.note, item.Special));
             }
             XmlHelper4.UpdateMyFriend(Func.GroupAndPersonInfoTabelName, Func.database, list);
+            // A friend's chat that came before the friend rows were written (the unread messages of a
+            // first login) has no row to keep it: it goes into the friend's row now.
+            lock (LockCommonlyFriend)
+            {
+                foreach (XmlHelper.CommonlyFriend chat in CommonlyFriend.Where(c => !c.IsQun && !string.IsNullOrEmpty(c.Msgid) && friends.Any(f => f.memId == c.id)))
+                {
+                    XmlHelper4.UpdateCommonyFriend(Func.GroupAndPersonInfoTabelName, Func.database, chat.id, chat.chatcontent, chat.Msgid);
+                }
+            }
         }
 
         private void SavaMyConcerd(List<Func.MyConcerdEnterPriseInfo> list)
