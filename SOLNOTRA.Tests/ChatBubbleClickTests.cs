@@ -224,6 +224,36 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // Issue 26: while a clicked file comes down, its notice record stays "1" (under way), not "-2" (expired, what
+        // a reload would show if the client ends mid-download); done, the notice's record is "3" and the chat's "4".
+        [Fact]
+        public void FileComingDownIsNotRecordedAsExpired()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                using (FileStream big = File.Create(Oss("k22.bin", ""))) big.SetLength(200 << 10);
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                Receive(form, "2026-12-13 12:00:00.000", "File=大文件.bin,NFile=k22.bin,Size=200.00KB,Type=File,Image=");
+                ClickOn(chat, Bubble(chat, b => b.Filename == "大文件.bin"));
+                List<string> notice = new List<string>();
+                WaitFor(() => { notice.Add(State(Func.LatestNews)); return notice.Last() == "3"; }, 60);
+                Assert.DoesNotContain("-2", notice);
+                Assert.Equal("3", notice.Last());
+                Assert.Equal("4", State(Func.persontabelname));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        private static string State(string table)
+        {
+            string record = XmlHelper4.GetFailedRecord(table, Func.database, "2026-12-13 12:00:00.000");
+            return string.IsNullOrEmpty(record) ? "" : (string)JObject.Parse(record.Substring(3, record.Length - 4))["State"];
+        }
+
         // Issue 22 item 1: the OSS stand-in keeps its objects in the machine's shared folder: a file 张伟 drags into the
         // chat under one user's application data (XDG_DATA_HOME) is downloaded by a click on its bubble under another's.
         [Fact]
