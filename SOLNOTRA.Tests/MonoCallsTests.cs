@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -177,6 +180,54 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
+                form.Dispose();
+            }
+        }
+
+        // Issue 26: a move from a notice's 清除 spot onto its text withdraws the hint that spot showed (HideToolTrip) and
+        // does nothing else: no voice playback and no text-to-speech request (these go through the machine's proxy).
+        // The hint is Mono's tooltip window (ToolTip.tooltip_window).
+        [Fact]
+        public void MoveOverANoticeHidesItsHintAndAsksForNoSpeech()
+        {
+            MainForm form = OpenMainForm("h60hover");
+            List<string> asked = new List<string>();
+            TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            new Thread(() => { try { while (true) using (TcpClient c = proxy.AcceptTcpClient()) lock (asked) asked.Add(new StreamReader(c.GetStream()).ReadLine()); } catch (SocketException) { } }) { IsBackground = true }.Start();
+            IWebProxy was = WebRequest.DefaultWebProxy;
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port, true);
+                NewMessageNotice notice = (NewMessageNotice)Field(Field(form, "leftnotice"), "newMessageNotice1");
+                ToolTip tip = (ToolTip)Field(Field(form, "leftnotice"), "toolTip1");
+                Control hint = (Control)Field(tip, "tooltip_window");
+                form.UpdateNewMessage("NewMessage", Push("在吗"));
+                WaitFor(() => notice.Items.Count == 1, 5);
+                MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
+                notice.Refresh();
+                WaitFor(() => !item.ContentRect.IsEmpty, 3);
+                Point text = new Point(item.ContentRect.X + 5, item.ContentRect.Y + item.ContentRect.Height / 2);
+                Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, text.X, text.Y, 0));
+                notice.Refresh();
+                WaitFor(() => !item.QingChuRect.IsEmpty, 3);
+
+                Point clear = new Point(item.QingChuRect.X + item.QingChuRect.Width / 2, item.QingChuRect.Y + item.QingChuRect.Height / 2);
+                Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, clear.X, clear.Y, 0));
+                Raise(notice, "MouseEnter", EventArgs.Empty);
+                WaitFor(() => hint.Visible, 5);
+                Assert.Equal("清除", tip.GetToolTip(notice));
+                Assert.True(hint.Visible);
+
+                Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, text.X, text.Y, 0));
+                WaitFor(() => false, 1);
+                Assert.False(hint.Visible);
+                lock (asked) Assert.DoesNotContain(asked, line => line != null && line.Contains("text2audio"));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = was;
+                proxy.Stop();
                 form.Dispose();
             }
         }
