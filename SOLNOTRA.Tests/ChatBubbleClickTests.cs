@@ -248,6 +248,43 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // Issue 26: a downloaded file's left notice whose saved file is gone: 复制 in its right-click menu asks to download
+        // it again; the dialog's 重新下载 brings the file back into the receive folder.
+        [Fact]
+        public void CopyOnANoticeWhoseFileIsGoneDownloadsItAgain()
+        {
+            MainForm form = OpenMainForm();
+            System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 100 };
+            try
+            {
+                Oss("k26.txt", "通知正文");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                Receive(form, "2026-12-13 13:00:00.000", "File=通知.txt,NFile=k26.txt,Size=12.00B,Type=File,Image=");
+                ClickOn(chat, Bubble(chat, b => b.Filename == "通知.txt"));
+                string saved = Path.Combine(Func.FileRecv, "通知.txt");
+                _ChatPanel.NewMessageNotice.NewMessageNotice notice = (_ChatPanel.NewMessageNotice.NewMessageNotice)Field(Field(form, "leftnotice"), "newMessageNotice1");
+                _ChatPanel.NewMessageNotice.MessageNoticeItem item = notice.Items.Cast<_ChatPanel.NewMessageNotice.MessageNoticeItem>().Single();
+                WaitFor(() => File.Exists(saved) && item.FileTransferState == _ChatPanel.ResourceTool.TransferState.DownloadSuccess);
+                File.Delete(saved);
+
+                notice.Refresh();
+                Point on = new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2);
+                AccountJobsTests.Raise(notice, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, on.X, on.Y, 0));
+                AccountJobsTests.Raise(notice, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, on.X, on.Y, 0));
+                confirm.Tick += (s, e) => Application.OpenForms.OfType<DirectoryNotExit>().Where(f => f.Visible).ToList()
+                    .ForEach(f => AccountJobsTests.Raise((Control)Field(f, "labelok"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                confirm.Start();
+                ((ToolStripMenuItem)Field(Field(form, "leftnotice"), "ToolStripMenuItemCopy")).PerformClick();
+                WaitFor(() => File.Exists(saved));
+                Assert.Equal("通知正文", File.ReadAllText(saved));
+            }
+            finally
+            {
+                confirm.Dispose();
+                Close(form);
+            }
+        }
+
         private static string State(string table)
         {
             string record = XmlHelper4.GetFailedRecord(table, Func.database, "2026-12-13 12:00:00.000");

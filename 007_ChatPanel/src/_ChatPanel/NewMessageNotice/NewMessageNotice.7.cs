@@ -114,11 +114,11 @@ namespace _ChatPanel.NewMessageNotice
             PauseFileTransfer = CancelFileTransfer,
             ShowToolTip = ShowToolTrip,
             MouseMoveIntoControl = HideToolTrip,
+            RevocationRequest = DownLoadFile,
             HandleEvent = CancelFileTransfer + 1,
             LeaveMessageShow,
             MusicInvalid,
             NewFriendRequest,
-            RevocationRequest,
             ShowWorkFlowDesk,
             UpdateApprovalState
         }
