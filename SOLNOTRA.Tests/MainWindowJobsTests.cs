@@ -179,9 +179,9 @@ namespace SOLNOTRA.Tests
         }
 
         // The HTTP API (Func.Search) on a free port: keeps each request body by path and answers the member lookup
-        // getMemberByKey (or the given path, once the gate is open) with the given text, any other call (the main
-        // window's own queries) with a refusal.
-        private static HttpListener Http(string reply, ConcurrentDictionary<string, string> requests, string answered = "/memberProxy/zb/api/friend/getMemberByKey", WaitHandle gate = null)
+        // getMemberByKey (or the given path, once the gate is open) with the given text, each path of replies with its own text,
+        // any other call (the main window's own queries) with a refusal.
+        private static HttpListener Http(string reply, ConcurrentDictionary<string, string> requests, string answered = "/memberProxy/zb/api/friend/getMemberByKey", WaitHandle gate = null, IDictionary<string, string> replies = null)
         {
             int port = FreePort();
             HttpListener listener = new HttpListener();
@@ -200,7 +200,7 @@ namespace SOLNOTRA.Tests
                         {
                             gate.WaitOne(10000);
                         }
-                        byte[] b = Encoding.UTF8.GetBytes(path == answered ? reply : "{\"state\":\"1\",\"info\":\"no\"}");
+                        byte[] b = Encoding.UTF8.GetBytes(path == answered ? reply : replies != null && replies.ContainsKey(path) ? replies[path] : "{\"state\":\"1\",\"info\":\"no\"}");
                         c.Response.OutputStream.Write(b, 0, b.Length);
                         c.Response.Close();
                     }
@@ -399,15 +399,17 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // A first login on a fresh user folder: the unread message from 李娜 comes before her row of the friend list is
-        // stored; the next login on that folder still lists her chat in 消息.
+        // A first login on a fresh user folder: the unread messages from 李娜 and in 研发项目组 come before the rows of the
+        // friend and group lists are stored; the next login on that folder still lists both chats in 消息.
         [Fact]
         public void FirstLoginsUnreadChatIsListedAgainAtTheNextLogin()
         {
             ConcurrentDictionary<string, string> requests = new ConcurrentDictionary<string, string>();
             using (ManualResetEvent friends = new ManualResetEvent(false))
             using (Wire wire = new Wire())
-            using (HttpListener http = Http("{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"memId\":\"100002\",\"name\":\"李娜\",\"isFriend\":\"1\"}]}}", requests, "/memberProxy/zb/api/friend/getMyContacts", friends))
+            using (HttpListener http = Http("{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"memId\":\"100002\",\"name\":\"李娜\",\"isFriend\":\"1\"}]}}", requests, "/memberProxy/zb/api/friend/getMyContacts", friends, new Dictionary<string, string> {
+                { "/memberProxy/zb/api/friend/allGroups", "{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"groupId\":\"300001\",\"groupName\":\"研发项目组\",\"type\":\"0\"}]}}" },
+                { "/memberProxy/zb/api/friend/allSpecialAttent", "" } }))
             {
                 MainFormTests.NewUserFolder("h15main", Func.Search);
                 MainForm form = new MainForm();
@@ -415,12 +417,13 @@ namespace SOLNOTRA.Tests
                 try
                 {
                     JObject unread = wire.Next("MessageApp.getUnreadMsgs");
-                    wire.Ack((string)unread["tag"], "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[{\"msgId\":\"2026-12-14 05:00:00.000\",\"msgType\":\"0\",\"sender\":\"100002\",\"recver\":\"100001\",\"name\":\"李娜\",\"content\":\"你好\",\"ndisturb\":\"0\"}]}}");
+                    wire.Ack((string)unread["tag"], "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[{\"msgId\":\"2026-12-14 05:00:00.000\",\"msgType\":\"0\",\"sender\":\"100002\",\"recver\":\"100001\",\"name\":\"李娜\",\"content\":\"你好\",\"ndisturb\":\"0\"},"
+                        + "{\"msgId\":\"2026-12-14 05:00:01.000\",\"msgType\":\"1\",\"sender\":\"100003\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"研发项目组\",\"name\":\"王强\",\"content\":\"大家好\",\"ndisturb\":\"0\"}]}}");
                     _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
-                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Any(i => i.ID == "100002"));
+                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Count(i => i.ID == "100002" || i.ID == "300001") == 2);
                     friends.Set();
-                    // the friend list is stored before the chain asks for the groups
-                    WaitFor(() => requests.ContainsKey("/memberProxy/zb/api/friend/allGroups"));
+                    // the friend and then the group list are stored before the chain asks for the special follows
+                    WaitFor(() => requests.ContainsKey("/memberProxy/zb/api/friend/allSpecialAttent"));
                 }
                 finally
                 {
@@ -431,8 +434,9 @@ namespace SOLNOTRA.Tests
                 try
                 {
                     _CUSTOM_CONTROLS.ChatListBox list = (_CUSTOM_CONTROLS.ChatListBox)Field(form, "chatListBox1");
-                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Any(i => i.ID == "100002"), 3);
+                    WaitFor(() => list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>().Count(i => i.ID == "100002" || i.ID == "300001") == 2, 3);
                     Assert.Contains(list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>(), i => i.ID == "100002");
+                    Assert.Contains(list.Items.Cast<_CUSTOM_CONTROLS._ChatListBox.ChatListItem>(), i => i.ID == "300001");
                 }
                 finally
                 {

@@ -413,6 +413,7 @@ namespace solnotra
                             XmlHelper4.UpdateGetDataFlag(Func.UpdatedDataTabel, Func.database, "GetMyGroupFlag");
                             MyGroupInfo = Func.InitGroupResult(r);
                             XmlHelper4.UpdateMyGroup(Func.GroupAndPersonInfoTabelName, Func.database, MyGroupInfo);
+                            SaveCommonlyChats(true, MyGroupInfo.Select(g => g.groupId));
                             if (this.InvokeRequired)
                             {
                                 this.Invoke(new EventHandler(delegate (object objj, EventArgs ee)

@@ -63,11 +63,18 @@ namespace solnotra
                 list.Add(new XmlHelper.MyFriend(item.memId, item.NickName, item.note, item.Special));
             }
             XmlHelper4.UpdateMyFriend(Func.GroupAndPersonInfoTabelName, Func.database, list);
-            // A friend's chat that came before the friend rows were written (the unread messages of a
-            // first login) has no row to keep it: it goes into the friend's row now.
+            SaveCommonlyChats(false, friends.Select(f => f.memId));
+        }
+
+        /// <summary>
+        /// A friend's or group's chat that came before the friend or group rows were written (the unread
+        /// messages of a first login) has no row to keep it: it goes into its row now.
+        /// </summary>
+        private void SaveCommonlyChats(bool isqun, IEnumerable<string> ids)
+        {
             lock (LockCommonlyFriend)
             {
-                foreach (XmlHelper.CommonlyFriend chat in CommonlyFriend.Where(c => !c.IsQun && !string.IsNullOrEmpty(c.Msgid) && friends.Any(f => f.memId == c.id)))
+                foreach (XmlHelper.CommonlyFriend chat in CommonlyFriend.Where(c => c.IsQun == isqun && !string.IsNullOrEmpty(c.Msgid) && ids.Contains(c.id)))
                 {
                     XmlHelper4.UpdateCommonyFriend(Func.GroupAndPersonInfoTabelName, Func.database, chat.id, chat.chatcontent, chat.Msgid);
                 }
