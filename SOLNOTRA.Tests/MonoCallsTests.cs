@@ -155,6 +155,19 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A pushed message's notice in the left panel, painted, with the mouse moved onto its text (at text).
+        private static MessageNoticeItem MoveOntoANoticesText(MainForm form, NewMessageNotice notice, out Point text)
+        {
+            form.UpdateNewMessage("NewMessage", Push("在吗"));
+            WaitFor(() => notice.Items.Count == 1, 5);
+            MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
+            notice.Refresh();
+            WaitFor(() => !item.ContentRect.IsEmpty, 3);
+            text = new Point(item.ContentRect.X + 5, item.ContentRect.Y + item.ContentRect.Height / 2);
+            Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, text.X, text.Y, 0));
+            return item;
+        }
+
         [Fact]
         public void LeftNoticeEntryTakesAClickOnItsTextAndBelowIt()
         {
@@ -162,14 +175,7 @@ namespace SOLNOTRA.Tests
             try
             {
                 NewMessageNotice notice = (NewMessageNotice)Field(Field(form, "leftnotice"), "newMessageNotice1");
-                form.UpdateNewMessage("NewMessage", Push("在吗"));
-                WaitFor(() => notice.Items.Count == 1, 5);
-                MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
-                notice.Refresh();
-                WaitFor(() => !item.ContentRect.IsEmpty, 3);
-
-                Point text = new Point(item.ContentRect.X + 5, item.ContentRect.Y + item.ContentRect.Height / 2);
-                Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, text.X, text.Y, 0));
+                MessageNoticeItem item = MoveOntoANoticesText(form, notice, out Point text);
                 Raise(notice, "MouseDown", new MouseEventArgs(MouseButtons.Left, 1, text.X, text.Y, 0));
                 Assert.Same(item, Field(notice, "textsleectitem"));
 
@@ -202,13 +208,7 @@ namespace SOLNOTRA.Tests
                 NewMessageNotice notice = (NewMessageNotice)Field(Field(form, "leftnotice"), "newMessageNotice1");
                 ToolTip tip = (ToolTip)Field(Field(form, "leftnotice"), "toolTip1");
                 Control hint = (Control)Field(tip, "tooltip_window");
-                form.UpdateNewMessage("NewMessage", Push("在吗"));
-                WaitFor(() => notice.Items.Count == 1, 5);
-                MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
-                notice.Refresh();
-                WaitFor(() => !item.ContentRect.IsEmpty, 3);
-                Point text = new Point(item.ContentRect.X + 5, item.ContentRect.Y + item.ContentRect.Height / 2);
-                Raise(notice, "MouseMove", new MouseEventArgs(MouseButtons.None, 0, text.X, text.Y, 0));
+                MessageNoticeItem item = MoveOntoANoticesText(form, notice, out Point text);
                 notice.Refresh();
                 WaitFor(() => !item.QingChuRect.IsEmpty, 3);
 
