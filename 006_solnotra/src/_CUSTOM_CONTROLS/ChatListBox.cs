@@ -189,11 +189,7 @@ namespace _CUSTOM_CONTROLS
             ChatListItem item = FindItem(id);
             if (item != null && item.Selectedstate == 4)
             {
-                item.Selectedstate = 1;
-                if (SlectedStatus1 != null)
-                {
-                    item.ImageClick = SlectedStatus1;
-                }
+                Untick(item);
                 Invalidate();
             }
         }
@@ -527,6 +523,18 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
+        /// 这一项改回未选（勾选状态 1，勾选图 SlectedStatus1，已设时）。
+        /// </summary>
+        private void Untick(ChatListItem item)
+        {
+            item.Selectedstate = 1;
+            if (SlectedStatus1 != null)
+            {
+                item.ImageClick = SlectedStatus1;
+            }
+        }
+
+        /// <summary>
         /// 勾选（状态 4）的项中 id 不在 ids 里的改回未选（勾选状态 1，勾选图 SlectedStatus1）。
         /// </summary>
         public void CancelSelectAll(List<string> ids)
@@ -535,11 +543,7 @@ namespace _CUSTOM_CONTROLS
             {
                 if (item.Selectedstate == 4 && !ids.Contains(item.ID))
                 {
-                    item.Selectedstate = 1;
-                    if (SlectedStatus1 != null)
-                    {
-                        item.ImageClick = SlectedStatus1;
-                    }
+                    Untick(item);
                 }
             }
             Invalidate();
@@ -564,11 +568,7 @@ namespace _CUSTOM_CONTROLS
                 }
                 else if (item.Selectedstate == 4)
                 {
-                    item.Selectedstate = 1;
-                    if (SlectedStatus1 != null)
-                    {
-                        item.ImageClick = SlectedStatus1;
-                    }
+                    Untick(item);
                 }
             }
             Invalidate();
