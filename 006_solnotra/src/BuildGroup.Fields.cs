@@ -75,6 +75,12 @@ namespace solnotra
             selectedListBox1.QingchuStatus1 = Properties.Resources.qing_chu_1;
             selectedListBox1.QingchuStatus2 = Properties.Resources.qing_chu_2;
             selectedListBox1.QingchuStatus3 = Properties.Resources.qing_chu_3;
+            chatListBox1.SlectedStatus1 = Properties.Resources.dan_xuan_kuang_1;
+            chatListBox1.SlectedStatus2 = Properties.Resources.dan_xuan_kuang_2;
+            chatListBox1.SlectedStatus3 = Properties.Resources.dan_xuan_kuang_3;
+            chatListBox1.SlectedStatus4 = Properties.Resources.dan_xuan_kuang_4;
+            chatListBox1.SlectedStatus5 = Properties.Resources.dan_xuan_kuang_5;
+            chatListBox1.SlectedStatus6 = Properties.Resources.dan_xuan_kuang_6;
             pathExpandControl1.ClickVScroll += new _ChatPanel.PathExpand.PathExpandControl.ClickVScrollHandler(ClickPathExpandHandler);
             selectedListBox1.ClickImage += new _ChatPanel.HaveSelectedItem.SelectedListBox.ClickEventHandler(SelectedItemClick);
             SetData(title, allcompany, myfriend, mygroup, state, havecheck, groupid, concerd);

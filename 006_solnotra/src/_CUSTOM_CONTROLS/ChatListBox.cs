@@ -535,6 +535,18 @@ namespace _CUSTOM_CONTROLS
         }
 
         /// <summary>
+        /// 这一项勾选（状态 4，勾选图 SlectedStatus4，已设时）。
+        /// </summary>
+        private void Tick(ChatListItem item)
+        {
+            item.Selectedstate = 4;
+            if (SlectedStatus4 != null)
+            {
+                item.ImageClick = SlectedStatus4;
+            }
+        }
+
+        /// <summary>
         /// 勾选（状态 4）的项中 id 不在 ids 里的改回未选（勾选状态 1，勾选图 SlectedStatus1）。
         /// </summary>
         public void CancelSelectAll(List<string> ids)
@@ -560,11 +572,7 @@ namespace _CUSTOM_CONTROLS
                 if (item.ID == id)
                 {
                     m_selectItem = item;
-                    item.Selectedstate = 4;
-                    if (SlectedStatus4 != null)
-                    {
-                        item.ImageClick = SlectedStatus4;
-                    }
+                    Tick(item);
                 }
                 else if (item.Selectedstate == 4)
                 {
@@ -1003,7 +1011,7 @@ namespace _CUSTOM_CONTROLS
         /// <summary>
         /// 选择行（勾选状态大于 0）的点击：“全选”行（id 为空）发 FullCheck 或 CancelFullCheck，
         /// 其余行发 UserItem 或 CancelCheck；已勾选是状态 4。点在部门行的勾选框以外时是进入部门
-        /// （EnterItem），由调用处判断。
+        /// （EnterItem），由调用处判断。调用处随之把这一行勾选或改回未选（状态 7 的行不变）。
         /// </summary>
         private static ClickType CheckClickType(ChatListItem item)
         {
@@ -1209,6 +1217,14 @@ namespace _CUSTOM_CONTROLS
             else if (sub == null && item.Selectedstate > 0 && (IconRect(item).Contains(pt) || !item.IsDepartment))
             {
                 type = CheckClickType(item);
+                if (item.Selectedstate == 4)
+                {
+                    Untick(item);
+                }
+                else if (item.Selectedstate == 1)
+                {
+                    Tick(item);
+                }
             }
             else if (sub == null && item.Selectedstate > 0)
             {
