@@ -648,6 +648,7 @@ namespace SOLNOTRA.Tests
         // Issue 23 item 1: 通讯录 → 群聊's header image opens the picker; two friends picked in its list make the group on
         // the server, which takes the ids as the client joins them ("|"), and the chat list shows it. Issue 26 item 1: both
         // picks are drawn in the picked list, and a click on a tile's clear button drops that pick, its row left to pick again.
+        // Issue 29: a click on a pick row ticks it, so the next click on it (or on 全选) un-picks.
         [Fact]
         public void GroupOfTwoPickedFriendsIsMadeOnTheServer()
         {
@@ -663,16 +664,32 @@ namespace SOLNOTRA.Tests
                 ListClickTests.ClickRow(groups, ListClickTests.Row(groups, "普通群"), ListClickTests.Part.Button);
                 BuildGroup pick = (BuildGroup)Field(form, "controlQun");
                 ChatListBox friends = (ChatListBox)Field(pick, "chatListBox1");
-                ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100002"));
+                var picked = (_ChatPanel.HaveSelectedItem.SelectedListBox)Field(pick, "selectedListBox1");
+                Label count = (Label)Field(pick, "labelselect");
+                // 全选 (the row with no id) picks both friends; its second click drops them
+                ChatListItem all = ListClickTests.Row(friends, "全选");
+                ListClickTests.ClickRow(friends, all);
+                Assert.Equal("已选择:2/1000", count.Text);
+                ListClickTests.ClickRow(friends, all);
+                Assert.Equal(0, picked.Items.Count);
+                Assert.Equal("已选择:0/1000", count.Text);
+                // a click on a person's row picks and ticks it, a second un-picks it, a third picks again
+                ChatListItem li = ListClickTests.Row(friends, "100002");
+                ListClickTests.ClickRow(friends, li);
+                Assert.Equal(4, li.Selectedstate);
+                Assert.Same(friends.SlectedStatus4, li.ImageClick);
+                ListClickTests.ClickRow(friends, li);
+                Assert.Equal(0, picked.Items.Count);
+                Assert.Equal("已选择:0/1000", count.Text);
+                ListClickTests.ClickRow(friends, li);
                 ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100003"));
                 // the second tile's clear button, once both tiles are drawn
-                var picked = (_ChatPanel.HaveSelectedItem.SelectedListBox)Field(pick, "selectedListBox1");
                 WaitFor(() => picked.Items.Count == 2 && picked.Items[1].Bounds.Width > 0);
                 System.Drawing.Rectangle clear = picked.Items[1].ImageClickRect;
                 foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
                     AccountJobsTests.Raise(picked, m, new MouseEventArgs(m == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, clear.X + 12, clear.Y + 12, 0));
                 Assert.Equal(1, picked.Items.Count);
-                Assert.Equal("已选择:1/1000", ((Label)Field(pick, "labelselect")).Text);
+                Assert.Equal("已选择:1/1000", count.Text);
                 ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100003"));
                 AccountJobsTests.Raise((Control)Field(pick, "labelsend"), "OnMouseUp", Left);
 
