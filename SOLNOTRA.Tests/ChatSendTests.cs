@@ -666,10 +666,13 @@ namespace SOLNOTRA.Tests
                 ChatListBox friends = (ChatListBox)Field(pick, "chatListBox1");
                 var picked = (_ChatPanel.HaveSelectedItem.SelectedListBox)Field(pick, "selectedListBox1");
                 Label count = (Label)Field(pick, "labelselect");
-                // 全选 (the row with no id) picks both friends; its second click drops them
+                // 全选 (the row with no id) picks both friends and ticks their rows, so a click on one un-picks him;
+                // its second click drops the rest
                 ChatListItem all = ListClickTests.Row(friends, "全选");
                 ListClickTests.ClickRow(friends, all);
                 Assert.Equal("已选择:2/1000", count.Text);
+                ListClickTests.ClickRow(friends, ListClickTests.Row(friends, "100002"));
+                Assert.Equal("已选择:1/1000", count.Text);
                 ListClickTests.ClickRow(friends, all);
                 Assert.Equal(0, picked.Items.Count);
                 Assert.Equal("已选择:0/1000", count.Text);

@@ -1223,7 +1223,14 @@ namespace _CUSTOM_CONTROLS
                 }
                 else if (item.Selectedstate == 1)
                 {
-                    Tick(item);
+                    // “全选”行勾选时，未选（状态 1）的行一并勾选
+                    foreach (ChatListItem row in items)
+                    {
+                        if (row == item || string.IsNullOrEmpty(item.ID) && row.Selectedstate == 1)
+                        {
+                            Tick(row);
+                        }
+                    }
                 }
             }
             else if (sub == null && item.Selectedstate > 0)
