@@ -248,9 +248,13 @@ namespace SolnotraServer
                     {
                         if (company == null) return Store.Reply("1", "企业不存在", null);
                         string dept = S(body, "deptId");
+                        // queryListByApp takes a department with its sub-departments; queryListBySqlPageNoChildByRight its own members only
+                        var depts = new List<string> { dept };
+                        for (int i = 0; path.EndsWith("queryListByApp") && i < depts.Count; i++)
+                            depts.AddRange(company["departments"].Where(d => S(d, "parentId") == depts[i]).Select(d => S(d, "id")));
                         // queryListByApp's type: 2 the company's followers (关注用户), 3 its external contacts (外部联系人)
                         string people = S(body, "type") == "2" ? "followers" : S(body, "type") == "3" ? "externals" : "colleagues";
-                        var list = ((JArray)company[people] ?? new JArray()).Where(x => dept == "" || dept == "0" || S(x, "deptId") == dept).Select(x => Colleague(company, (JObject)x, myId));
+                        var list = ((JArray)company[people] ?? new JArray()).Where(x => dept == "" || dept == "0" || depts.Contains(S(x, "deptId"))).Select(x => Colleague(company, (JObject)x, myId));
                         return Page(list, body);
                     }
                 case "/contacts/general/tPubActColleague/addPhone":
