@@ -1221,12 +1221,16 @@ namespace _CUSTOM_CONTROLS
                 {
                     Untick(item);
                 }
+                else if (item.Selectedstate == 1 && !string.IsNullOrEmpty(item.ID))
+                {
+                    Tick(item);
+                }
                 else if (item.Selectedstate == 1)
                 {
                     // “全选”行勾选时，未选（状态 1）的行一并勾选
                     foreach (ChatListItem row in items)
                     {
-                        if (row == item || string.IsNullOrEmpty(item.ID) && row.Selectedstate == 1)
+                        if (row.Selectedstate == 1)
                         {
                             Tick(row);
                         }
