@@ -96,6 +96,10 @@ namespace solnotra
             // active either way.
             if (!string.IsNullOrEmpty(labelname))
             {
+                // The reply's callback runs on a pool thread and hands its control changes to the UI thread only when
+                // InvokeRequired, which stays false until the panel has a handle (it is built unshown at start-up): the
+                // handle is made here on the UI thread, so no control is made on the pool thread.
+                CreateHandle();
                 QueryHandler task = Query.QueryResult;
                 task.BeginInvoke(F1, CallBackUpdateUI, F1);
             }
