@@ -309,7 +309,8 @@ namespace SOLNOTRA.Tests
 
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Func.SOLNOTRAExePath, "lina"));
                 Receive(form, "2026-12-13 12:00:00.000", content);
-                ClickOn(chat, Bubble(chat, b => b.Filename == "共享.txt" && b.messageType != ChatListItem11.MessageType.UserSend));
+                // her bubble by its id: once the server's history rebuilds the chat, 张伟's own file is a System bubble, not UserSend
+                ClickOn(chat, Bubble(chat, b => b.Filename == "共享.txt" && b.MsgID == "2026-12-13 12:00:00.000"));
                 string saved = Path.Combine(Func.FileRecv, "共享.txt");
                 WaitFor(() => File.Exists(saved));
                 Assert.Equal("共享正文", File.ReadAllText(saved));
