@@ -37,13 +37,15 @@ namespace SOLNOTRA.Tests
             public readonly string Http;
             public readonly string Token;
 
+            // the stand-in's ports, each held until all are picked so that no two are the same
+            private static readonly List<TcpListener> picked = new List<TcpListener>();
+
             private static int FreePort()
             {
                 TcpListener l = new TcpListener(IPAddress.Loopback, 0);
                 l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                return port;
+                picked.Add(l);
+                return ((IPEndPoint)l.LocalEndpoint).Port;
             }
 
             public Server()
@@ -55,12 +57,14 @@ namespace SOLNOTRA.Tests
                 {
                     root = Path.GetDirectoryName(root.TrimEnd('/'));
                 }
-                int rpcPort = FreePort(), httpPort = FreePort();
+                int rpcPort = FreePort(), httpPort = FreePort(), robotPort = FreePort();
                 Http = "http://127.0.0.1:" + httpPort + "/apis";
-                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
+                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + robotPort + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
+                picked.ForEach(l => l.Stop());
                 process = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
                 string line;
-                while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))
+                // up once the last of its servers is (the robot port's HTTP), so no port of this process takes one of its ports first
+                while ((line = process.StandardOutput.ReadLine()) != null && line != "HTTP and websocket on 127.0.0.1:" + robotPort)
                 {
                 }
                 new Thread(() => process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
