@@ -125,7 +125,8 @@ namespace SOLNOTRA.Tests
                 FromLiNa("img=k29.png,k29.png,40,30");
 
                 ChatListItem11 picture = Bubble(chat, b => b.ContentType == ChatListItem11.SendOrReceiveContentType.PictureContent && b.ContentImage != null && b.ContentImage.Width == 40);
-                Assert.Equal(ChatListItem11.MessageType.Receive, picture.messageType);
+                // her side: Receive as it comes in, Other once the server's history has rebuilt the chat from the records
+                Assert.Contains(picture.messageType, new[] { ChatListItem11.MessageType.Receive, ChatListItem11.MessageType.Other });
             }
             finally
             {
