@@ -37,17 +37,6 @@ namespace SOLNOTRA.Tests
             public readonly string Http;
             public readonly string Token;
 
-            // the stand-in's ports, each held until all are picked so that no two are the same
-            private static readonly List<TcpListener> picked = new List<TcpListener>();
-
-            private static int FreePort()
-            {
-                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                picked.Add(l);
-                return ((IPEndPoint)l.LocalEndpoint).Port;
-            }
-
             public Server()
             {
                 // each main window's notice form keeps two pool threads looping for good: room for the client's own work
@@ -57,10 +46,10 @@ namespace SOLNOTRA.Tests
                 {
                     root = Path.GetDirectoryName(root.TrimEnd('/'));
                 }
-                int rpcPort = FreePort(), httpPort = FreePort(), robotPort = FreePort();
+                int[] ports = RemoteControlTests.FreePorts(4);
+                int rpcPort = ports[0], httpPort = ports[1], robotPort = ports[2];
                 Http = "http://127.0.0.1:" + httpPort + "/apis";
-                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + robotPort + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
-                picked.ForEach(l => l.Stop());
+                string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + robotPort + " --rpc-port " + rpcPort + " --omcs-port " + ports[3];
                 process = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
                 string line;
                 // up once the last of its servers is (the robot port's HTTP), so no port of this process takes one of its ports first

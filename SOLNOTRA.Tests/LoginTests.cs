@@ -22,15 +22,6 @@ namespace SOLNOTRA.Tests
         private readonly int httpPort;
         private readonly Process server;
 
-        private static int FreePort()
-        {
-            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         public StandInServer()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -42,9 +33,10 @@ namespace SOLNOTRA.Tests
             Directory.CreateDirectory(Path.Combine(Downloads, "updatefile"));
             File.Copy(Path.Combine(root, "stubs/SolnotraServer/downloads/updatefile/NewSOLNOTRAVersion.xml"), Path.Combine(Downloads, "updatefile", "NewSOLNOTRAVersion.xml"));
             WriteVersion("3.3.6.0");
-            httpPort = FreePort();
-            RpcPort = FreePort();
-            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + RpcPort + " --omcs-port " + FreePort();
+            int[] ports = RemoteControlTests.FreePorts(4);
+            httpPort = ports[0];
+            RpcPort = ports[1];
+            string args = " --downloads " + Downloads + " --http-port " + httpPort + " --robot-port " + ports[2] + " --rpc-port " + RpcPort + " --omcs-port " + ports[3];
             server = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + args)
             {
                 UseShellExecute = false,

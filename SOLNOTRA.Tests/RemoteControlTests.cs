@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -40,6 +41,16 @@ namespace SOLNOTRA.Tests
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
+        }
+
+        // count different free ports: each listener is held until all are chosen, as one stopped at once could give its port again
+        internal static int[] FreePorts(int count)
+        {
+            var held = Enumerable.Range(0, count).Select(i => new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0)).ToList();
+            held.ForEach(l => l.Start());
+            int[] ports = held.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
+            held.ForEach(l => l.Stop());
+            return ports;
         }
 
         internal static HttpListener Serve(string reply)

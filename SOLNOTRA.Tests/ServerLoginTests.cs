@@ -21,15 +21,6 @@ namespace SOLNOTRA.Tests
         private readonly Process server;
         private readonly int rpcPort;
 
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         public ServerLoginTests()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -37,8 +28,9 @@ namespace SOLNOTRA.Tests
             {
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            rpcPort = FreePort();
-            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + FreePort() + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
+            int[] ports = RemoteControlTests.FreePorts(4);
+            rpcPort = ports[0];
+            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + ports[1] + " --robot-port " + ports[2] + " --rpc-port " + rpcPort + " --omcs-port " + ports[3];
             server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("socket RPC on"))

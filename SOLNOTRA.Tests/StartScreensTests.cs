@@ -54,15 +54,6 @@ namespace SOLNOTRA.Tests
             Func.deviceToken = (string)saved[6];
         }
 
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         // Starts the server stand-in, points Func.Search at its HTTP API and connects Service to its socket RPC.
         internal void StartServer()
         {
@@ -71,9 +62,10 @@ namespace SOLNOTRA.Tests
             {
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            rpcPort = FreePort();
-            int httpPort = FreePort();
-            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + FreePort() + " --rpc-port " + rpcPort + " --omcs-port " + FreePort();
+            int[] ports = RemoteControlTests.FreePorts(4);
+            rpcPort = ports[0];
+            int httpPort = ports[1];
+            string args = Path.Combine(root, "stubs/SolnotraServer/bin/Debug/SolnotraServer.exe") + " --bind 127.0.0.1 --http-port " + httpPort + " --robot-port " + ports[2] + " --rpc-port " + rpcPort + " --omcs-port " + ports[3];
             server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("HTTP and websocket on 127.0.0.1:" + httpPort))
