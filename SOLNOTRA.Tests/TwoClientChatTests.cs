@@ -72,6 +72,19 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        /// <summary>
+        /// 张伟 opens his chat with this friend, as ChatSendTests does, and waits until it shows its first history page:
+        /// the server's records rebuild the chat then, and a message that came before shows from its record (a location
+        /// without its map picture as a picture), not as it came in.
+        /// </summary>
+        private FriendChat OpenChat(MainForm form, string id, string name)
+        {
+            FriendChat chat = (FriendChat)Run("OpenChat", form, id, name);
+            _ChatPanel11 panel = (_ChatPanel11)Field(chat, "_ChatPanel1");
+            WaitFor(() => panel.ShowLoadingOrMore != _ChatPanel11.ShowLoadingOrMoreType.LoadFailToNoRecord && panel.ShowLoadingOrMore != _ChatPanel11.ShowLoadingOrMoreType.LodingFail);
+            return chat;
+        }
+
         /// <summary>A left click on the chat panel at this point of its content, as drawn.</summary>
         private static void ClickAt(FriendChat chat, PointF at)
         {
@@ -98,7 +111,7 @@ namespace SOLNOTRA.Tests
             MainForm form = (MainForm)Run("OpenMainForm");
             try
             {
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
 
                 Assert.Equal(ChatListItem11.MessageType.Other, Bubble(chat, b => b.MessageContent == "早上好").messageType);
                 ChatListItem11 file = Bubble(chat, b => b.Filename == "合同.txt");
@@ -118,15 +131,14 @@ namespace SOLNOTRA.Tests
             MainForm form = (MainForm)Run("OpenMainForm");
             try
             {
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 string oss = Path.Combine(Environment.GetEnvironmentVariable("SOLNOTRA_OSS_FOLDER"), Func.OssClientPara.bucketName, "k29.png");
                 Directory.CreateDirectory(Path.GetDirectoryName(oss));
                 new Bitmap(40, 30).Save(oss, ImageFormat.Png);
                 FromLiNa("img=k29.png,k29.png,40,30");
 
                 ChatListItem11 picture = Bubble(chat, b => b.ContentType == ChatListItem11.SendOrReceiveContentType.PictureContent && b.ContentImage != null && b.ContentImage.Width == 40);
-                // her side: Receive as it comes in, Other once the server's history has rebuilt the chat from the records
-                Assert.Contains(picture.messageType, new[] { ChatListItem11.MessageType.Receive, ChatListItem11.MessageType.Other });
+                Assert.Equal(ChatListItem11.MessageType.Receive, picture.messageType);
             }
             finally
             {
@@ -142,7 +154,7 @@ namespace SOLNOTRA.Tests
             MainForm form = (MainForm)Run("OpenMainForm");
             try
             {
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 Raise(chat, "pictureBoxbiaoqing_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
                 Control emoji = (Control)Field(Field(chat, "expressionform"), "expressionPackage1");
                 emoji.Refresh();
@@ -187,7 +199,7 @@ namespace SOLNOTRA.Tests
                 bool deletecfg = false;
                 XmlHelper.OperationTotalXml1(Func.SOLNOTRAExePath, ref deletecfg, "v.xml", "u.zip");
                 string map = (string)Run("Recorder", Path.Combine(Func.SOLNOTRAExePath, "BMap", "OpenMap.exe"));
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 FromLiNa("[地理定位:106.58:29.56:解放碑]");
 
                 ClickAt(chat, Middle(Bubble(chat, b => b.ContentType == ChatListItem11.SendOrReceiveContentType.PictureMap).TextRect));
@@ -219,7 +231,7 @@ namespace SOLNOTRA.Tests
             {
                 File.Copy("vcredist_x86.exe", Path.Combine(Func.SOLNOTRAExePath, "vcredist_x86.exe"));
                 Func.ChromeExePath = (string)Run("Recorder", Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 FromLiNa("报告在 http://127.0.0.1/report?q=1 请看");
 
                 ChatListItem11 text = Bubble(chat, b => b.MessageContent.StartsWith("报告在"));
@@ -280,7 +292,7 @@ namespace SOLNOTRA.Tests
             MainForm form = (MainForm)Run("OpenMainForm");
             try
             {
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 FromLiNa("card={\"id\":\"100003\",\"name\":\"王强\",\"avatar\":\"\"}");
                 FromLiNa("card={\"id\":\"200001\",\"iscloud\":\"1\",\"name\":\"渝智科技有限公司\",\"avatar\":\"\"}");
                 Assert.True(Bubble(chat, b => b.CardName == "渝智科技有限公司").CardIsCloud);
@@ -294,8 +306,8 @@ namespace SOLNOTRA.Tests
                 Assert.NotNull(shown);
                 shown.Dispose();
 
-                Run("OpenChat", form, "100003", "王强");
-                chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                OpenChat(form, "100003", "王强");
+                chat = OpenChat(form, "100002", "李娜");
                 Assert.Equal("100003", Bubble(chat, b => b.CardName == "王强").CardMemid);
             }
             finally
@@ -314,7 +326,7 @@ namespace SOLNOTRA.Tests
             MainForm form = (MainForm)Run("OpenMainForm");
             try
             {
-                FriendChat chat = (FriendChat)Run("OpenChat", form, "100002", "李娜");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
                 FromLiNa("还在吗");
                 Bubble(chat, b => b.MessageContent == "还在吗");
                 _ChatPanel11 panel = (_ChatPanel11)Field(chat, "_ChatPanel1");
