@@ -49,9 +49,8 @@ namespace CustomControl
             size = TextRenderer.MeasureText(@"我", ContentFont);
             // Starting guess for the characters per line: the panel width divided by the width of
             // one wide glyph, minus one. For example, a width of 200 and a glyph width of 12 give
-            // 200 / 12 - 1 = 15. The width must be more than twice a glyph width, or this becomes
-            // zero or negative.
-            int everyrowNum = Convert.ToInt32(width / size.Width) - 1;
+            // 200 / 12 - 1 = 15. The guess is never less than one character.
+            int everyrowNum = Math.Max(1, Convert.ToInt32(width / size.Width) - 1);
             // Upper bound on the rows used to size the result array. For example, 40 characters at
             // 15 per line give 40 / 15 + 1 = 3.
             int maxrow = Convert.ToInt32(MessageContent.Length / everyrowNum) + 1;//最多有多少行
@@ -95,9 +94,9 @@ namespace CustomControl
                         }
                         else
                         {
-                            // Past the width: only count - 1 characters are taken off, so the
-                            // character that overflowed starts the next line.
-                            msg = msg.Remove(0, count - 1);
+                            // Past the width: only count - 1 characters (at least one) are taken
+                            // off, so the character that overflowed starts the next line.
+                            msg = msg.Remove(0, Math.Max(1, count - 1));
                             CutStr[rows] = val;
                             rows++;
                             TopLen += count - 1;
@@ -260,6 +259,11 @@ namespace CustomControl
             // Layout restarts below the title. Every control is removed, then the title and close
             // button are put back before the stored entries are replayed.
             this.CurrentHeight = this.labeltitle.Height;
+            for (int j = this.panel1.Controls.Count - 1; j >= 0; j--)
+            {
+                Control old = this.panel1.Controls[j];
+                if (old != labeltitle && old != pictureBoxclose) old.Dispose();
+            }
             this.panel1.Controls.Clear();
             this.panel1.Controls.Add(labeltitle);
             this.panel1.Controls.Add(pictureBoxclose);
