@@ -213,6 +213,7 @@ namespace solnotra
         public ComboxPanel(int ItemHeight)
         {
             InitializeComponent();
+            this.ItemHeight = _ItemHeight = ItemHeight;
             Selectitem = new List<Item>();
             this.ShowInTaskbar = false;
         }
@@ -222,6 +223,7 @@ namespace solnotra
         public ComboxPanel(int ItemHeight, int width, int height)
         {
             InitializeComponent();
+            this.ItemHeight = _ItemHeight = ItemHeight;
             this.Width = width;
             this.Height = height;
             Selectitem = new List<Item>();
