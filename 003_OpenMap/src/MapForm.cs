@@ -241,7 +241,7 @@ namespace OpenMap
 				base.WndProc(ref m);
 				// WM_NCHITTEST: the default result is taken first, then overridden within 5 pixels
 				// of an edge so the borderless window can be resized from any side or corner.
-				Point point = new Point((int)(long)m.LParam & 0xFFFF, ((int)(long)m.LParam >> 16) & 0xFFFF);
+				Point point = new Point((short)((long)m.LParam & 0xFFFF), (short)(((long)m.LParam >> 16) & 0xFFFF));
 				point = PointToClient(point);
 				// Left edge; corners take precedence over plain edges, so a point in the top-left
 				// 5x5 square reports a corner rather than left or top.
