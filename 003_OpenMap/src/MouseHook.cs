@@ -112,9 +112,9 @@ namespace OpenMap
 		{
 			try
 			{
-				// The hook handler only acts when nCode is positive and someone is subscribed to
+				// The hook handler only acts when nCode is non-negative and someone is subscribed to
 				// OnMouseActivity; other cases go straight to CallNextHookEx.
-				if ((nCode > 0) && (OnMouseActivity != null))
+				if ((nCode >= 0) && (OnMouseActivity != null))
 				{
 					int num = 0;
 					int i = wParam.ToInt32();
