@@ -106,9 +106,9 @@ namespace UpdateFile
 
                 InheritanceFlags iFlags = InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit;
 
-                FileSystemAccessRule everyoneFileSystemAccessRule = new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, iFlags, PropagationFlags.None, AccessControlType.Allow);
+                FileSystemAccessRule everyoneFileSystemAccessRule = new FileSystemAccessRule("Everyone", FileSystemRights.ReadAndExecute, iFlags, PropagationFlags.None, AccessControlType.Allow);
 
-                FileSystemAccessRule everyData = new FileSystemAccessRule("Users", FileSystemRights.FullControl, iFlags, PropagationFlags.None, AccessControlType.Allow);
+                FileSystemAccessRule everyData = new FileSystemAccessRule("Users", FileSystemRights.ReadAndExecute, iFlags, PropagationFlags.None, AccessControlType.Allow);
 
                 bool isModified = false;
 
@@ -236,7 +236,7 @@ namespace UpdateFile
             }
             catch
             {
-
+                throw;
             }
         }
         private void btnExit_Click(object sender, EventArgs e)
@@ -277,7 +277,7 @@ namespace UpdateFile
                     }
                     catch
                     {
-
+                        throw;
                     }
                 }
                 this.customProgressBar1.SetProgressValue(1);
@@ -297,7 +297,12 @@ namespace UpdateFile
                     this.DialogResult = DialogResult.OK;
                 }
             }
-            catch { }
+            catch
+            {
+                // A file that could not be copied stops the update short of 100%; the cancel button
+                // is shown so the user can leave.
+                this.Invoke(new EventHandler((e, l) => { panel1.Visible = true; }));
+            }
         }
 
         private long TotalSize = 0;
