@@ -235,7 +235,7 @@ namespace LorneRex
                         x = blockRightBorder;
                         }
                     btnMoveBlock.Location = new Point(x, btnMoveBlock.Location.Y);
-                    trackValue = (int)((x - blockLeftBorder) / GetPointToStep(step));
+                    trackValue = minValue + (int)((x - blockLeftBorder) * ((maxValue - minValue) / step) / (double)trackLineWidth) * step;
                     Invalidate();
                     }
                 // Raised on every left-button release, even when the value did not change. Only
@@ -268,10 +268,11 @@ namespace LorneRex
                     x = blockRightBorder;
                     }
                 btnMoveBlock.Location = new Point(x, btnMoveBlock.Location.Y);
-                // Converts the thumb's pixel offset back to a step count, truncated toward zero.
-                // Example: x = 100 at 0.0556 px per step gives 1800. This writes the field
+                // Converts the thumb's pixel offset back to a step count, truncated toward zero,
+                // and then to a value counted from MinValue.
+                // Example: x = 100 on a 200 px line over 3600 steps gives 1800. This writes the field
                 // directly, so the TrackValue clamp is not applied.
-                trackValue = (int)((x - blockLeftBorder) / GetPointToStep(step));
+                trackValue = minValue + (int)((x - blockLeftBorder) * ((maxValue - minValue) / step) / (double)trackLineWidth) * step;
                 Invalidate();
                 }
             }
@@ -299,7 +300,7 @@ namespace LorneRex
             {
             // This is the inverse of the mouse mapping. Example: 1800 × 0.0556 ≈ 100 px from the
             // left border, cast to int.
-            double offsetPX = trackValue * GetPointToStep(step);
+            double offsetPX = (trackValue - minValue) / (double)step * GetPointToStep(step);
             int x = (int)(blockLeftBorder + offsetPX);
             btnMoveBlock.Location = new Point(x, btnMoveBlock.Location.Y);
             Invalidate();
@@ -319,20 +320,21 @@ namespace LorneRex
             }
 
         /// <summary>
-        /// Borders and line length are computed only here, from the size at creation. MoveBlockSize
-        /// must therefore be set before the control is created. This also resets trackValue to
-        /// MinValue, so a TrackValue assigned earlier is lost.
+        /// Borders and line length are computed only here, from the current size, at creation and
+        /// on resize. MoveBlockSize must therefore be set before the control is created. This also
+        /// clamps trackValue to [MinValue, MaxValue] and repositions the thumb.
         /// </summary>
         private void InitialConrol()
             {
             blockLeftBorder = 0;
             btnMoveBlock = new Rectangle(new Point(blockLeftBorder, (Height - btnMoveBlockSize.Height) / 2), btnMoveBlockSize);
-            blockRightBorder = Width - btnMoveBlock.Width - 1;
+            blockRightBorder = Width - (btnMoveBlock.Width / 2) * 2;
             // (w / 2) * 2 drops one pixel for an odd thumb width. With the default 8 it equals
             // Width - 8.
             trackLineWidth = Width - (btnMoveBlockSize.Width / 2) * 2;
 
-            trackValue = minValue;
+            trackValue = Math.Max(minValue, Math.Min(maxValue, trackValue));
+            TrackValueMove();
             }
 
         protected override void OnCreateControl()
@@ -340,6 +342,16 @@ namespace LorneRex
             base.OnCreateControl();
 
             InitialConrol();
+            }
+
+        protected override void OnSizeChanged(EventArgs e)
+            {
+            base.OnSizeChanged(e);
+
+            if (Created)
+                {
+                InitialConrol();
+                }
             }
 
         /// <summary>
