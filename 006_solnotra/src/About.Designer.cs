@@ -455,6 +455,26 @@ namespace solnotra
 			}
 		}
 
+		private static int CompareVersionText(string a, string b)
+		{
+			string[] pa = (a ?? "").Split('.');
+			string[] pb = (b ?? "").Split('.');
+			for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+			{
+				int x = 0;
+				int y = 0;
+				if ((i < pa.Length && !int.TryParse(pa[i], out x)) || (i < pb.Length && !int.TryParse(pb[i], out y)))
+				{
+					return Math.Sign((a ?? "").CompareTo(b));
+				}
+				if (x != y)
+				{
+					return x < y ? -1 : 1;
+				}
+			}
+			return 0;
+		}
+
 		private void labelcleardevice_MouseUp(object sender, MouseEventArgs e)
 		{
 			string senderName = ((Control)sender).Name;
@@ -473,7 +493,7 @@ namespace solnotra
 						string text2 = "";
 						XmlHelper.GetUpdatePara(Func.VersionPath, ref array, ref text2);
 						string currentVersion = Func.AutoLoginPara1.CurrentVersion;
-						int num = text2.CompareTo(currentVersion);
+						int num = About.CompareVersionText(text2, currentVersion);
 						if (num == 0)
 						{
 							this.label2.Focus();
@@ -697,7 +717,7 @@ namespace solnotra
 			}
 			Func.AutoLoginPara1.GetVersion = true;
 			string currentVersion = Func.AutoLoginPara1.CurrentVersion;
-			int num = latestversion.CompareTo(currentVersion);
+			int num = About.CompareVersionText(latestversion, currentVersion);
 			if (num == 0)
 			{
 				if (this.FormTishi != null)
