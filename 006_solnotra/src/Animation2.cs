@@ -38,13 +38,13 @@ namespace solnotra
         {
             if (direction1 == AnchorStyles.None)// 无动画，直接显示或隐藏
             {
-                control.Visible = visible1;
+                control1.Visible = visible1;
             }
             else
             {
                 if (!visible1)
                 {
-                    control.Hide();
+                    control1.Hide();
                 }
                 //目的地的高度宽度
                 destSize = new Size(control1.Width, control1.Height);
@@ -150,6 +150,7 @@ namespace solnotra
                     {
                         // The form is hidden once it has slid fully past its original right edge.
                         control.Visible = false;
+                        control.Left = left;
                     }
                     break;
             }
