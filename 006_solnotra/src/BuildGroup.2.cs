@@ -433,6 +433,65 @@ namespace solnotra
 
 
 
+                        string ManagerId = "";
+                        string ManagerName = "";
+                        if (this.infolist[companyid].ContainsKey(departmentid))
+                        {
+                            if (!string.IsNullOrEmpty(this.infolist[companyid][departmentid].managerId))
+                            {
+                                ManagerId = this.infolist[companyid][departmentid].managerId;
+                                ManagerName = this.infolist[companyid][departmentid].managerName;
+                                if (HaveSelected.Contains(ManagerId))
+                                {
+                                    img = solnotra.Properties.Resources.dan_xuan_kuang_7;
+                                    state = 7;
+                                }
+                                else if (FinalSelectID.Contains(ManagerId))
+                                {
+                                    List<string> ss = new List<string>();
+                                    selectedListBox1.GetAllItem(ref ss);
+                                    if (!ss.Contains(ManagerId))
+                                    {
+                                        img = solnotra.Properties.Resources.dan_xuan_kuang_7;
+                                        state = 7;
+                                    }
+                                    else
+                                    {
+                                        img = solnotra.Properties.Resources.dan_xuan_kuang_4;
+                                        state = 4;
+                                    }
+                                }
+                                else
+                                {
+                                    img = solnotra.Properties.Resources.dan_xuan_kuang_1;
+                                    state = 1;
+                                    CanBeIng = false;
+                                }
+
+                                if (!CurrentItemId.ContainsKey(ManagerId))
+                                {
+                                    CurrentItemId.Add(ManagerId, false);
+                                }
+                                if (!CurrentItemName.ContainsKey(ManagerId))
+                                {
+                                    CurrentItemName.Add(ManagerId, ManagerName);
+                                }
+                                bool flag = false;
+                                Image img1 = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
+                                if (flag)
+                                {
+                                    if (this.imageList1.Images.ContainsKey(ManagerId))
+                                    {
+                                        imageList1.Images.RemoveByKey(ManagerId);
+                                    }
+                                    imageList1.Images.Add(ManagerId, img1);
+                                    img1 = this.imageList1.Images[ManagerId];
+                                }
+                                ChatListItem item = new ChatListItem(ManagerName, img1, img, ListItemState.CanChange, ManagerId, state, false);
+                                chatListBox1.Items.Add(item);
+                                row++;
+                            }
+                        }
                         if (this.infolist[companyid].ContainsKey(departmentid))
                         {
                             // A department id missing from the company's data simply adds no
@@ -442,6 +501,11 @@ namespace solnotra
                                 #region
                                 for (int workid = 0; workid < this.infolist[companyid][departmentid].MemberList.Count; workid++)
                                 {
+                                    //过滤负责人
+                                    if (this.infolist[companyid][departmentid].MemberList[workid].memId == ManagerId)
+                                    {
+                                        continue;
+                                    }
                                     if (HaveSelected.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                     {
                                         img = solnotra.Properties.Resources.dan_xuan_kuang_7;
