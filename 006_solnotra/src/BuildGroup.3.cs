@@ -58,7 +58,7 @@ namespace solnotra
                     // members have already been loaded is not requested again.
                     if (infolist[Id][OID].GetMemberFinished != 2)
                     {
-                        TaskData data = new TaskData(QueryType.GetDepartmentPersonDropDown, ClickType.ShowDetail, last, OID);
+                        TaskData data = new TaskData(QueryType.GetDepartmentPersonDropDown, ClickType.ShowDetail, Id, OID);
                         data.ParentId = item;
                         QueryHandler _ManualInvoker = new QueryHandler(Query.QueryResult);
                         // BeginInvoke runs Query.QueryResult on a thread-pool thread so the form
