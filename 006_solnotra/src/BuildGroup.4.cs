@@ -122,7 +122,7 @@ namespace solnotra
                     }
                     // Members of this department and all its sub-departments are already cached,
                     // so they are selected at once without a query.
-                    if (this.AllMemidInDepartment.ContainsKey(selectKey))
+                    if (this.AllMemidInDepartment.ContainsKey(selectKey) && this.AllMemidInDepartment[selectKey].QueryFinished)
                     {
                         foreach (string memberId in this.AllMemidInDepartment[selectKey].MemberInfo.Keys)
                         {
@@ -840,7 +840,18 @@ namespace solnotra
                             }
                             // DeleteMember removes these ids from the enclosing entry rather than
                             // removing the entry itself.
-                            this.selectedListBox1.DeleteMember(selectKey, departmentMembers);
+                            string enclosingKey = selectKey;
+                            List<string> lastDepartments = this.pathExpandControl1.GetAllLastDepartment();
+                            List<string> allItems = new List<string>();
+                            this.selectedListBox1.GetAllItem(ref allItems);
+                            for (int i = 0; i < allItems.Count; i++)
+                            {
+                                if (allItems[i].Contains("|") && lastDepartments.Contains(allItems[i]))
+                                {
+                                    enclosingKey = allItems[i];
+                                }
+                            }
+                            this.selectedListBox1.DeleteMember(enclosingKey, departmentMembers);
                             this.labelselect.Text = "已选择:" + this.FinalSelectID.Count.ToString() + "/1000";
                         }
                         else
