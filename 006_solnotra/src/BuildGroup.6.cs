@@ -600,6 +600,8 @@ namespace solnotra
                     GroupInfo1 TTg1 = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
                     if (TTg1 != null && TTg1.MembermMemid != null && TTg1.MembermMemid.Count > 0)
                     {
+                        List<string> selectedItem = new List<string>();
+                        selectedListBox1.GetAllItem(ref selectedItem);
                         for (int i = 0; i < TTg1.MembermMemid.Count; i++)
                         {
                             bool HaveHead5 = false;
@@ -629,7 +631,7 @@ namespace solnotra
                             }
                             else if (FinalSelectID.Contains(TTg1.MembermMemid[i]))
                             {
-                                if (!lastid.Contains(MyFriendInfoList[i].memId))
+                                if (!selectedItem.Contains(TTg1.MembermMemid[i]))
                                 {
                                     titem.Selectedstate = 7;
                                     titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
@@ -752,6 +754,8 @@ namespace solnotra
                     GroupInfo1 TTg1 = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
                     if (TTg1 != null && TTg1.MembermMemid != null && TTg1.MembermMemid.Count > 0)
                     {
+                        List<string> selectedItem = new List<string>();
+                        selectedListBox1.GetAllItem(ref selectedItem);
                         for (int i = 0; i < TTg1.MembermMemid.Count; i++)
                         {
                             bool HaveHead5 = false;
@@ -776,7 +780,7 @@ namespace solnotra
                             }
                             else if (FinalSelectID.Contains(TTg1.MembermMemid[i]))
                             {
-                                if (!lastid.Contains(MyFriendInfoList[i].memId))
+                                if (!selectedItem.Contains(TTg1.MembermMemid[i]))
                                 {
                                     titem.Selectedstate = 7;
                                     titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
