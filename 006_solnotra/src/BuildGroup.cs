@@ -21,6 +21,14 @@ namespace solnotra
 		{
 			try
 			{
+				if (InvokeRequired)
+				{
+					Invoke(new EventHandler(delegate(object sender, EventArgs args)
+					{
+						UpdateUI(showstate, departmentinfo, personinfo, companyid, managerid, managername, noresulttext);
+					}));
+					return;
+				}
 				// The current contents of the selected list are read once, before any list is
 				// rebuilt. Departments are marked as checked only when their id is in this
 				// snapshot.
