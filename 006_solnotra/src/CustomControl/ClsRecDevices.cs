@@ -62,19 +62,22 @@ namespace solnotra.CustomControl
             // Ends any earlier session under the alias first so the open below can reuse the name.
             // A failed MCI command only returns an error code and does not throw.
             mciSendString("close My", strBuf, strBuf.Length, 0);//关闭设备
+            int ret = -1;
             try
             {
                 // The "new" element opens an empty waveaudio buffer. Pause, resume, stop and save
                 // all reach it through the alias My.
-                mciSendString("open new type waveaudio alias My", strBuf, strBuf.Length, 0);//开启设备，并向设备录音
-                mciSendString("record My", strBuf, strBuf.Length, 0);
+                ret = mciSendString("open new type waveaudio alias My", strBuf, strBuf.Length, 0);//开启设备，并向设备录音
+                if (ret == 0)
+                    ret = mciSendString("record My", strBuf, strBuf.Length, 0);
             }
             catch (Exception e)
             {
                 string ss = e.Message.ToString();
+                ret = -1;
             }
       
-            return true;
+            return ret == 0;
 
 
         }
@@ -135,17 +138,21 @@ namespace solnotra.CustomControl
             string strBuf = "";
             strBuf = strBuf.PadLeft(128, Convert.ToChar(" "));
 
+            int ret = -1;
             try
             {
                 // The quotes let MCI accept paths that contain spaces. Save must run before close,
                 // because close releases the alias and the recording held under it.
-                mciSendString("save My \"" + path + "\"", strBuf, strBuf.Length, 0);//保存音乐
-                mciSendString("close My", strBuf, strBuf.Length, 0);//关闭音乐
+                ret = mciSendString("save My \"" + path + "\"", strBuf, strBuf.Length, 0);//保存音乐
+                if (ret == 0)
+                    mciSendString("close My", strBuf, strBuf.Length, 0);//关闭音乐
             }
             catch (Exception e)
             {
                 string ss = e.Message.ToString(); 
             }
+            if (ret != 0)
+                throw new System.IO.IOException("MCI save failed with error code " + ret);
         }
         #endregion
 
