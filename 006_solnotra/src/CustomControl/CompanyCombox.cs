@@ -193,7 +193,7 @@ namespace solnotra.CustomControl
                 ss = null;
             }
 
-            ss = new CompanyPanel(m_ListInfo);
+            ss = new CompanyPanel(Items);
             ss.ShowInTaskbar = false;
             int h = m_ListInfo.Count;
             int height = 0;
@@ -287,7 +287,7 @@ namespace solnotra.CustomControl
                         this.ss.Close();
                         this.ss = null;
                     }
-                    ss = new CompanyPanel(m_ListInfo);
+                    ss = new CompanyPanel(Items);
                     var height = this.ss.GetListHeight() * m_ListInfo.Count;
                     this.ss.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
                     this.ss.SelectItem += new CompanyPanel.ClickEventHandler(ClickItem);
@@ -307,7 +307,7 @@ namespace solnotra.CustomControl
                 ss.Close();
                 ss = null;
             }
-            ss = new CompanyPanel(m_ListInfo);
+            ss = new CompanyPanel(Items);
             var listHeight = ss.GetListHeight() * m_ListInfo.Count;
             ss.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             ss.SelectItem += new CompanyPanel.ClickEventHandler(ClickItem);
