@@ -47,9 +47,8 @@ namespace solnotra.CustomControl
             size = System.Windows.Forms.TextRenderer.MeasureText("我", this.ContentFont);//测量下每个字的宽度
             // Characters per row are estimated from the width of one CJK glyph, less one. For
             // example, width 199 and a glyph 12 wide give 199/12 - 1 = 15. If width is narrower
-            // than two glyphs this becomes zero or negative and the division on the next line
-            // fails.
-            int countwidth = Convert.ToInt32(width/ size.Width)-1;
+            // than two glyphs the estimate is raised to one character per row.
+            int countwidth = Math.Max(Convert.ToInt32(width/ size.Width)-1, 1);
             // Sized from the estimate plus one spare row. Rows cut shorter than countwidth can
             // need more slots than this, and then the writes into temp go past its end.
             temp = new string[Convert.ToInt32(MessageContent.Length / countwidth) + 1];//多显示一行
@@ -94,9 +93,9 @@ namespace solnotra.CustomControl
                 }
                 else
                 {                   
-                    // When length is 1 and a single character is already wider than width, nothing
-                    // is removed and the loop never ends.
-                    SpareString = SpareString.Remove(0, length-1);//多减一个成为下一次拦截的首字符
+                    // When length is 1 and a single character is already wider than width, that
+                    // character is removed and kept as a row of its own.
+                    SpareString = SpareString.Remove(0, Math.Max(length-1, 1));//多减一个成为下一次拦截的首字符
                     temp[rows] = contente;
                     rows++;
                     count += length-1;
