@@ -274,8 +274,20 @@ namespace solnotra.CustomControl {
                 // A resize throws away every item and rebuilds it at the new width. Clearing
                 // removes the title too, so it is added back first and CurrentHeight restarts just
                 // below it.
+                Control[] oldItems = new Control[this.panel1.Controls.Count];
+                this.panel1.Controls.CopyTo(oldItems, 0);
                 this.panel1.Controls.Clear();
                 this.panel1.Controls.Add(this.labeltitle);
+                foreach (Control old in oldItems) {
+                    if (old == this.labeltitle) continue;
+                    PictureBox oldpb = old as PictureBox;
+                    if (oldpb != null && oldpb.Image != null) {
+                        Image oldImage = oldpb.Image;
+                        oldpb.Image = null;
+                        oldImage.Dispose();
+                    }
+                    old.Dispose();
+                }
 
                 this.labeltitle.Size = new Size(panel1.Width, 36);
                 this.labeltitle.Location = new Point(0, 0);
