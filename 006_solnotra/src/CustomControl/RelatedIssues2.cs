@@ -94,6 +94,10 @@ namespace solnotra.CustomControl
                         ++_len;
                     }
                 }
+                if (s.Length == 0)
+                {
+                    break;
+                }
                 // An exact fit keeps all _len characters. Otherwise the last character overflowed,
                 // so only _len - 1 are consumed and go back for the next line.
                 if (size.Width == width)
@@ -314,6 +318,7 @@ namespace solnotra.CustomControl
                 int height = this.Height;
                 // Clears all items and rebuilds them at the new width so the line wrapping is
                 // recalculated. labeltitle is added back first so it stays at the top.
+                DisposeItems();
                 panel1.Controls.Clear();
                 panel1.Controls.Add(labeltitle);
                 labeltitle.Size = new Size(panel1.Width, 36);
@@ -336,6 +341,26 @@ namespace solnotra.CustomControl
             }
         }
 
+        private void DisposeItems()
+        {
+            for (int i = panel1.Controls.Count - 1; i >= 0; i--)
+            {
+                Control c = panel1.Controls[i];
+                if (c == labeltitle)
+                {
+                    continue;
+                }
+                PictureBox p = c as PictureBox;
+                if (p != null && p.Image != null)
+                {
+                    Image img = p.Image;
+                    p.Image = null;
+                    img.Dispose();
+                }
+                c.Dispose();
+            }
+        }
+
         private void RelatedIssues_Paint(object sender, PaintEventArgs e)
         {
             try
@@ -343,6 +368,7 @@ namespace solnotra.CustomControl
                 int width = this.Width;
                 // Rebuilds all child controls on every paint, so the layout always follows the
                 // current width.
+                DisposeItems();
                 panel1.Controls.Clear();
                 panel1.Controls.Add(labeltitle);
                 labeltitle.Size = new Size(panel1.Width, 36);
