@@ -127,7 +127,6 @@ namespace solnotra.CustomControl
                 {
                     this.panel1.Controls.Clear();
                 }
-                panel1.AutoScrollPosition = new Point(0, 0);
                 //列标题
                 Label l = new Label();
                 l.AutoSize = false;
@@ -139,7 +138,20 @@ namespace solnotra.CustomControl
                 l.Font = new Font("微软雅黑", 10F);
                 l.Text = mainTitle;
                 CurrentHeight += _ItemHeight;
-                this.panel1.Controls.Add(l);
+                if (InvokeRequired)
+                {
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        panel1.AutoScrollPosition = new Point(0, 0);
+                        this.panel1.Controls.Add(l);
+                    }
+                       ));
+                }
+                else
+                {
+                    panel1.AutoScrollPosition = new Point(0, 0);
+                    this.panel1.Controls.Add(l);
+                }
 
                 //添加一条横线
                 System.Windows.Forms.PictureBox pic = new PictureBox();
