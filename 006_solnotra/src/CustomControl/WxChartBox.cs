@@ -165,7 +165,7 @@ namespace solnotra.CustomControl
         public int ImageWidth
         {
             get { return this._imagewidth; }
-            set { this._imagewidth = value; }
+            set { this._imagewidth = value; this.startpos = this._imagewidth + this.BorderMargin; }
         }
     
         public Image Img
@@ -214,9 +214,17 @@ namespace solnotra.CustomControl
         public string MessageContent
         {
             get { return _messagecontent; }
-            // Only repaints; the stored lines in substring keep the old text until GetSubString
-            // runs again.
-            set { _messagecontent = value; this.Invalidate(); }
+            // Measures the new text again, resizes the control and repaints.
+            set
+            {
+                _messagecontent = value;
+                using (Graphics g = this.CreateGraphics())
+                {
+                    this.substring = this.GetSubString(g, this._messagecontent, ref this.Actualwidth, ref this.TotalRows, ref this.TotalHeight, ref this.PerLineHeight);
+                }
+                this.Size = new Size(this.Actualwidth, this.TotalHeight);
+                this.Invalidate();
+            }
         }
 
         /// <summary>
@@ -585,7 +593,7 @@ namespace solnotra.CustomControl
                         temp = temp.Remove(0, CurrLen - 1);
                         if (rows >= substring.Length)
                             return substring;
-                        substring[rows] = NewLine;
+                        substring[rows] = NewLine.Substring(0, CurrLen - 1);
                         rows++;
                         count += (CurrLen - 1);
                     }
