@@ -229,6 +229,15 @@ namespace solnotra
                         if (ClickSend != null)
                             ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.AbortDownload));
                     }
+                    else
+                    {
+                        if (ClickSend != null)
+                            ClickSend(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.AbortDownload));
+                        if (Func.LogErrorWrite)
+                        {
+                            Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   OnDownloadFileCompleted:" + e.Error.Message);
+                        }
+                    }
                     return;
                 }
 
