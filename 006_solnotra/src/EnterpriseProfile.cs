@@ -157,6 +157,7 @@ namespace solnotra
             // Kept for the share-card handler. It is replaced on every Init, so sharing always
             // uses the last card passed in.
             ClickItemEventArgse = e1;
+            Args = e1;
             textBox1.Text = e1.pubActName;
             // Collapses any selection so the read-only name is not shown highlighted.
             textBox1.Select(0, 0);
@@ -179,7 +180,6 @@ namespace solnotra
             // state < 0 means still fetching, 0 means the fetch failed, and anything above 0 means
             // the card data arrived.
             int State = e1.state;
-            Args = e1;
             if (State < 0)//正在获取
             {
                 UIState = ShowState.Loading;
@@ -192,7 +192,7 @@ namespace solnotra
                 }
                 else
                 {
-                    if (Args.pubActId == e1.pubActId)
+                    if (UIState != ShowState.Loading || Args.pubActId == e1.pubActId)
                     {
                         UIState = ShowState.GetFailed;
                     }
@@ -211,7 +211,7 @@ namespace solnotra
                 }
                 else
                 {
-                    if (Args.pubActId == e1.pubActId)
+                    if (UIState != ShowState.Loading || Args.pubActId == e1.pubActId)
                     {
                         UIState = ShowState.Normal;
                     }
@@ -220,6 +220,10 @@ namespace solnotra
                         UIState = ShowState.Loading;
                     }
                 }
+            }
+            if (State < 0 || UIState != ShowState.Loading)
+            {
+                Args = e1;
             }
             // Visibility is reset for the new state first. In Normal this hides both detail
             // controls, and the intro branch below then shows exactly one of them.
