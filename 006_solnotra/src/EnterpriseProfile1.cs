@@ -386,8 +386,8 @@ namespace solnotra
             {
                 ClickItemEventArgs cie = new ClickItemEventArgs();
                 cie.EnterInfo = new EnterpriseInfo();
-                cie.EnterInfo.pubActId = Args.pubActId;
-                cie.EnterInfo.pubActName = Args.pubActName;
+                cie.EnterInfo.pubActId = Args != null ? Args.pubActId : labelid.Text;
+                cie.EnterInfo.pubActName = Args != null ? Args.pubActName : textBox1.Text;
                 cie.Type = ClickType.NETCALL;
                 ClickDetail(sender, cie);
             }
