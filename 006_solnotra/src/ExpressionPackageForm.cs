@@ -199,6 +199,7 @@ namespace solnotra
             if (list.Count > 0)
             {
                 panelnoexpression.Visible = false;
+                expressionPackage1.Visible = true;
                 for (int i = 0; i < list.Count; i++)
                 {
                     // The favourites folder sits next to ChatPersonImagePath, not inside it. Names
