@@ -111,7 +111,7 @@ namespace solnotra
             // textBoxbeuizhu
             // 
             this.textBoxbeuizhu.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.textBoxbeuizhu.Location = new System.Drawing.Point(26, 30);
+            this.textBoxbeuizhu.Location = new System.Drawing.Point(26, 2);
             this.textBoxbeuizhu.Margin = new System.Windows.Forms.Padding(0);
             this.textBoxbeuizhu.Name = "textBoxbeuizhu";
             this.textBoxbeuizhu.Size = new System.Drawing.Size(100, 18);
