@@ -991,7 +991,7 @@ namespace solnotra
                             ss.submitcontent = personinfo.NickName;
                             ss.robotname = personinfo.note;
                             ss.robotid = personinfo.phone;
-                            ss.robotname = "-1";
+                            ss.Imagename = "-1";
                         }
                         else
                         {
@@ -999,7 +999,7 @@ namespace solnotra
                             ss.submitcontent = personinfo.NickName;
                             ss.robotname = personinfo.note;
                             ss.robotid = personinfo.phone;
-                            ss.robotname = personinfo.memId;
+                            ss.Imagename = personinfo.memId;
                         }
                         ClickSend.Invoke(this, ss);
                     }
