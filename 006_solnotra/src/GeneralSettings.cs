@@ -743,7 +743,7 @@ namespace solnotra
 			object temp = null;
 			if (Environment.Is64BitOperatingSystem)
 			{
-				rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true);
+				rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run");
 				if (rk != null)
 				{
 					temp = rk.GetValue("电子人");
@@ -751,7 +751,7 @@ namespace solnotra
 			}
 			else
 			{
-				rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true);
+				rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
 				if (rk != null)
 				{
 					temp = rk.GetValue("电子人");
