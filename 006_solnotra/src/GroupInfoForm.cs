@@ -312,6 +312,8 @@ namespace solnotra
         /// </summary>
         private void textBoxsearch_MouseClick(object sender, MouseEventArgs e)
         {
+            if (!this.pictureBoxsearch.Visible)
+                return;
             this.pictureBoxsearch.Visible = false;
             this.textBoxsearch.Size = new Size(panelsearchsub.Width - 13, 18);
             this.textBoxsearch.Location = new Point(13, 3);
@@ -573,9 +575,9 @@ namespace solnotra
                 this.labelgroupname.Visible = true;
                 // Puts the name back at x 63, which is 13 + 38 + 12, the same spot the layout code
                 // computes.
-                labelgroupname.Location = new Point(63, pictureBoxgroup.Location.Y);
+                labelgroupname.Location = new Point(63, isDepartment ? pictureBoxgroup.Location.Y : pictureBoxgroup.Location.Y + (pictureBoxgroup.Height - labelgroupname.Height) / 2);
                 this.pictureBoxxiugaiqun.Location = new Point(this.labelgroupname.Location.X + this.labelgroupname.Width + 8, this.labelgroupname.Location.Y + (this.labelgroupname.Height - this.pictureBoxxiugaiqun.Height) / 2);
-                this.paneldepartment.Visible = true;
+                this.paneldepartment.Visible = isDepartment;
                 if (isDepartment)
                 {
                     this.paneldepartment.Location = new Point(this.pictureBoxxiugaiqun.Location.X + this.pictureBoxxiugaiqun.Width + 8, this.labelgroupname.Location.Y + (this.labelgroupname.Height - this.pictureBoxxiugaiqun.Height) / 2);
@@ -601,8 +603,8 @@ namespace solnotra
             else
             {
                 // Hides the name, shows the edit box where the name was, and enlarges the icon
-                // into a confirm button 6 px to its right. The box always starts empty rather than
-                // holding the current name.
+                // into a confirm button 6 px to its right. The box starts out holding the current
+                // name.
                 this.labelgroupname.Visible = false;
                 this.panelxiugaiqun.Visible = true;
                 this.panelxiugaiqun.Location = new Point(this.pictureBoxgroup.Location.X + this.pictureBoxgroup.Width + 12, this.pictureBoxgroup.Location.Y);
@@ -612,7 +614,7 @@ namespace solnotra
                 this.pictureBoxxiugaiqun.Image = solnotra.Properties.Resources.bei_zhu_que_reng_1;
                 this.pictureBoxxiugaiqun.Location = new Point(this.panelxiugaiqun.Location.X + this.panelxiugaiqun.Width + 6, this.panelxiugaiqun.Location.Y + (this.panelxiugaiqun.Height - this.pictureBoxxiugaiqun.Height) / 2);
                 xiugaiqun = true;
-                textBoxxiugaiqun.Text = "";
+                textBoxxiugaiqun.Text = this.labelgroupname.Text;
                 this.paneldepartment.Visible = false;
 
             }
