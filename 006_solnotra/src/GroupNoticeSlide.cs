@@ -23,8 +23,8 @@ namespace solnotra
         /// </summary>
         public MainForm.ShowUI ShowState = MainForm.ShowUI.HaveClosed;//是否显示滑动画面
         /// <summary>
-        /// True only when a non-empty title was passed in. After a publish it is not set to true,
-        /// so Cancel can still bring back the placeholder.
+        /// True when a non-empty title was passed in, and set to true after a publish so Cancel
+        /// shows the published notice.
         /// </summary>
         private bool ShowNotice;
 
@@ -400,6 +400,7 @@ namespace solnotra
             this.groupNotice1.NoticeText = noticetext;
             this.groupNotice1.ShowNotice = true;
             this.groupNotice1.Visible = true;
+            ShowNotice = true;
             if (ClickSend != null)
             {
                 About.ClickMoreItemEventArgs e1 = new About.ClickMoreItemEventArgs(About.ClickMoreType.SendGroupNotice, noticetext);
