@@ -10,6 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Runtime.Remoting.Messaging;
+using System.Text;
 using System.Windows.Forms;
 using _ChatPanel;
 using _ChatPanel.HistoryMessage;
@@ -1823,6 +1824,7 @@ namespace solnotra
 							LastAddTime = dttemp;
 						}
 					}
+					item = null;
 					type = ChatHistoryMessageItem.HistoryMessageType.Own;
 					if (ss[i].RecordType1 == 0)
 					{
@@ -2045,6 +2047,7 @@ namespace solnotra
 									{
 										OfficeType = messageList[0];
 										OtherInfo = messageList[1] + ";" + messageList[2] + ";" + messageList[3] + ";" + messageList[4];
+										ItemType2 = OfficeType == "3" ? ChatHistoryMessageItem.ContentType.审批_3未读 : (OfficeType == "1" || OfficeType == "2") ? ChatHistoryMessageItem.ContentType.审批_1已阅 : ChatHistoryMessageItem.ContentType.审批_1未读;
 									}
 								}
 							}
@@ -2154,6 +2157,10 @@ namespace solnotra
 									NewMessage = NewMessage.Replace(OldEmojiStr, "[表情符号" + Emojiindex.ToString() + "]");
 									Emojiindex++;
 								}
+								else
+								{
+									break;
+								}
 							}
 							rm = new ResourceManager("solnotra.Properties.IosExpression", assembly);
 							while (NewMessage.Contains("[Expression"))
@@ -2173,6 +2180,10 @@ namespace solnotra
 									GroupEmoji.Add(Emojiimgaddress2);
 									NewMessage = NewMessage.Replace(OldEmojiStr2, "[表情符号" + Emojiindex.ToString() + "]");
 									Emojiindex++;
+								}
+								else
+								{
+									break;
 								}
 							}
 							NewMessage += "(公告)";
@@ -2343,6 +2354,10 @@ namespace solnotra
 									message = message.Replace(OldEmojiStr3, "[表情符号" + Emojiindex2.ToString() + "]");
 									Emojiindex2++;
 								}
+								else
+								{
+									break;
+								}
 							}
 							rm2 = new ResourceManager("solnotra.Properties.IosExpression", assembly2);
 							while (message.Contains("[Expression"))
@@ -2362,6 +2377,10 @@ namespace solnotra
 									MyGroupEmoji.Add(Emojiimgaddress4);
 									message = message.Replace(OldEmojiStr4, "[表情符号" + Emojiindex2.ToString() + "]");
 									Emojiindex2++;
+								}
+								else
+								{
+									break;
 								}
 							}
 							item = new ChatHistoryMessageItem(message, type, timestr, ss[i].MsgID, true);
@@ -2385,6 +2404,10 @@ namespace solnotra
 							}
 						}
 						item.NickName = robotnickname;
+					}
+					if (item == null)
+					{
+						continue;
 					}
 					if (IsQun)
 					{
@@ -2603,7 +2626,7 @@ namespace solnotra
 					}
 				}
 				int recordcout = listrobotrecord.Count;
-				ShowUnlockButton(false, recordcout, FirstLoad);
+				ShowUnlockButton(false, recordcout, false);
 				if (listrobotrecord.Count > 0)
 				{
 					listrobotrecord = listrobotrecord.OrderBy((XmlHelper4.ChatRecord item) => item.MsgID).ToList<XmlHelper4.ChatRecord>();
@@ -2978,6 +3001,18 @@ namespace solnotra
 			}
 		}
 
+		private static string BuildHtmlClipboard(string fragment)
+		{
+			string header = "Version:0.9\r\nStartHTML:{0:00000000}\r\nEndHTML:{1:00000000}\r\nStartFragment:{2:00000000}\r\nEndFragment:{3:00000000}\r\n";
+			string pre = "<html><body><!--StartFragment-->";
+			string post = "<!--EndFragment--></body></html>";
+			int startHtml = string.Format(header, 0, 0, 0, 0).Length;
+			int startFragment = startHtml + Encoding.UTF8.GetByteCount(pre);
+			int endFragment = startFragment + Encoding.UTF8.GetByteCount(fragment);
+			int endHtml = endFragment + Encoding.UTF8.GetByteCount(post);
+			return string.Format(header, startHtml, endHtml, startFragment, endFragment) + pre + fragment + post;
+		}
+
 		private void 复制ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			try
@@ -3007,7 +3042,7 @@ namespace solnotra
 					{
 						if (!string.IsNullOrEmpty(path))
 						{
-							string content = string.Format("Version:0.9StartHTML:00000176EndHTML:00000326StartFragment:00000210EndFragment:00000290SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html <html> <body> <!--StartFragment--><img src=\"file:///{0}\" /><!--EndFragment--> </body> </html>", path.Replace("\\", "/"));
+							string content = BuildHtmlClipboard(string.Format("<img src=\"file:///{0}\" />", path.Replace("\\", "/")));
 							Clipboard.Clear();
 							Clipboard.SetText(content, TextDataFormat.Html);
 						}
