@@ -109,6 +109,10 @@ namespace solnotra
             }
             else
             {
+                imageList2 = new System.Windows.Forms.ImageList();
+                imageList2.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+                imageList2.ImageSize = new System.Drawing.Size(52, 52);
+                imageList2.TransparentColor = Color.Transparent;
                 newMessageNotice1.Visible = true;
                 labelnoresult.Visible = true;
                 labelnoresult.BringToFront();
@@ -1368,10 +1372,10 @@ namespace solnotra
                                 args.voicepath = "暂不支持语音文件播放";
                                 ClickNewMessage(this, args);
                                 newMessageNotice1.StopPlaySound();
+                                TaskPlaySond.Clear();
+                                Thread.Sleep(500);
+                                continue;
                             }
-                            TaskPlaySond.Clear();
-                            Thread.Sleep(500);
-                            continue;
                         }
                         if (axWindowsMediaPlayer1.playState == WMPLib.WMPPlayState.wmppsMediaEnded ||
                             axWindowsMediaPlayer1.playState == WMPLib.WMPPlayState.wmppsReady ||
@@ -1469,7 +1473,7 @@ namespace solnotra
             {
                 msg11 = "语音";
             }
-            else if (content.Contains("文件"))
+            else if (content.Contains("[文件") && content.Contains("]"))
             {
                 msg11 = "文件";
             }
@@ -1867,9 +1871,7 @@ namespace solnotra
             {
                 if (File.Exists(path))
                 {
-                    System.IO.FileStream fs = System.IO.File.Open(path, System.IO.FileMode.Open);
-                    img = System.Drawing.Image.FromStream(fs);
-                    fs.Close();
+                    img = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
                 }
                 else
                 {
@@ -2013,14 +2015,20 @@ namespace solnotra
                     {
                         if (!string.IsNullOrEmpty(path))
                         {
-                            string htmlstr = string.Format("Version:0.9" +
-                            "StartHTML:00000176" +
-                            "EndHTML:00000326" +
-                            "StartFragment:00000210" +
-                            "EndFragment:00000290" +
-                             "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html" +
-                             " <html> <body> <!--StartFragment--><img src=\"file:///{0}\" /><!--EndFragment--> </body> </html>",
-                            path.Replace("\\", "/"));
+                            string fragment = string.Format("<img src=\"file:///{0}\" />", path.Replace("\\", "/"));
+                            string headerformat = "Version:0.9\r\n" +
+                            "StartHTML:{0:D8}\r\n" +
+                            "EndHTML:{1:D8}\r\n" +
+                            "StartFragment:{2:D8}\r\n" +
+                            "EndFragment:{3:D8}\r\n" +
+                             "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n";
+                            string htmlstart = "<html><body><!--StartFragment-->";
+                            string htmlend = "<!--EndFragment--></body></html>";
+                            int starthtml = Encoding.UTF8.GetByteCount(string.Format(headerformat, 0, 0, 0, 0));
+                            int startfragment = starthtml + Encoding.UTF8.GetByteCount(htmlstart);
+                            int endfragment = startfragment + Encoding.UTF8.GetByteCount(fragment);
+                            int endhtml = endfragment + Encoding.UTF8.GetByteCount(htmlend);
+                            string htmlstr = string.Format(headerformat, starthtml, endhtml, startfragment, endfragment) + htmlstart + fragment + htmlend;
                             System.Windows.Forms.Clipboard.Clear();
                             System.Windows.Forms.Clipboard.SetText(htmlstr, System.Windows.Forms.TextDataFormat.Html);
                         }
