@@ -373,7 +373,7 @@ namespace solnotra
             labelnomenu.Location = new System.Drawing.Point(pictureBoxnomenu.Location.X + pictureBoxnomenu.Width + 3, (panelNoMenu.Height - labelnomenu.Height) / 2);
         }
 
-        List<_ChatPanel.CustomAtControl.ChatListAtItem> pMemList;
+        List<_ChatPanel.CustomAtControl.ChatListAtItem> pMemList = new List<_ChatPanel.CustomAtControl.ChatListAtItem>();
         /// <summary>
         /// Fills pMemList and the list with fixed sample members, replacing anything already there.
         /// </summary>
