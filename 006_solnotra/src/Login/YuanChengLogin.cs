@@ -347,6 +347,7 @@ namespace solnotra.Login
 
                 LastLoginTime = DateTime.Now;
                 Func.GuidTo16String();
+                string logintext = buttonlogin.Text;
                 buttonlogin.Text = "正在登录...";
                 buttonlogin.BaseColor = System.Drawing.Color.FromArgb(Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16));
                 EnableFlag = false;
@@ -360,6 +361,9 @@ namespace solnotra.Login
                     }
                     else
                     {
+                        buttonlogin.Text = logintext;
+                        buttonlogin.BaseColor = System.Drawing.Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                        EnableFlag = true;
                         ShowTiShiKuang("请输入正确的账号或密码");
                         return;
                     }
@@ -375,6 +379,9 @@ namespace solnotra.Login
                     }
                     else
                     {
+                        buttonlogin.Text = logintext;
+                        buttonlogin.BaseColor = System.Drawing.Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                        EnableFlag = true;
                         ShowTiShiKuang("请输入正确的账号或密码");
                         return;
                     }
@@ -765,8 +772,11 @@ namespace solnotra.Login
                             }
                             else//Delete
                             {
-                                textBox7.Text = textBox7.Text.Remove(CursorIndex, 1);
-                                password = password.Remove(CursorIndex, 1);
+                                if (CursorIndex < password.Length)
+                                {
+                                    textBox7.Text = textBox7.Text.Remove(CursorIndex, 1);
+                                    password = password.Remove(CursorIndex, 1);
+                                }
                             }
                         else//选中了区间
                         {
