@@ -191,8 +191,7 @@ namespace solnotra
                                 if (!string.IsNullOrEmpty(querydepartmentid))
                                 {
                                     // Member queries always begin at page 1. Paging works by
-                                    // re-sending the same para, so the page number set here is
-                                    // what gets re-sent.
+                                    // re-sending the same para with its page advanced by one.
                                     companyPara = new QueryCompanyAdressBookPara(QueryCompanyAdressBookType.GetDepartmentMember, querydepartmentid, querycompanyid, 1);
                                 }
                                 else
@@ -318,6 +317,7 @@ namespace solnotra
                         if (nextflag == "0")
                         {
                             //部门成员重新获取
+                            para.page++;
                             new QueryAdressBookHandler(QueryAdressBook.QueryResult).BeginInvoke(para, new AsyncCallback(CallBackAdressBookUpdateUI), para);
                         }
                         else
