@@ -108,6 +108,8 @@ namespace solnotra
                                             {
 
                                             }
+                                        }
+                                    }
                                             XmlHelper.CommonlyFriend commonlyfriend = null;
                                             commonlyfriend = CommonlyFriend.Where(item => item.id == task.sender).FirstOrDefault();
                                             if (commonlyfriend != null)
@@ -151,8 +153,6 @@ namespace solnotra
                                                 }
                                             }
                                             UpdateUIAccordingPersonInfo(meminfo.memId, head_img, finalsendername, true);
-                                        }
-                                    }
                                 }
                             }
                         }
@@ -161,7 +161,7 @@ namespace solnotra
                             var webUrl = Func.Search + "/memberProxy/zb/api/img/GetImg";
                             var json = new Dictionary<object, object>()
                                 {
-                                    {"groupId",Convert.ToInt32(Func.PersonInfo.memId)},
+                                    {"groupId",task.sender},
                                     {"token",Func.PersonInfo.token}
                                 };
                             postData = JsonConvert.SerializeObject(json);
