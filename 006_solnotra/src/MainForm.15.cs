@@ -1698,6 +1698,7 @@ namespace solnotra
                     case ClickMoreType.IngoreAddFriend:
                         string memid2 = e.personinfo.memId;
                         XmlHelper.CommonlyFriend friend2 = CommonlyFriend.Where(item => item.id == memid2).FirstOrDefault();
+                        string addmsgid2 = friend2 != null ? friend2.addfriendmsgid : "";
                         if (!e.IsTemp)
                         {
                             if (friend2 != null)
@@ -1708,7 +1709,10 @@ namespace solnotra
                         else
                         {
                             int index222 = this.CommonlyFriend.IndexOf(friend2);
-                            CommonlyFriend[index222].addfriendmsgid = "";
+                            if (index222 != -1)
+                            {
+                                CommonlyFriend[index222].addfriendmsgid = "";
+                            }
                         }
                         if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxxiaoxi))
                         {
@@ -1727,8 +1731,8 @@ namespace solnotra
                         }
                         if (leftnotice != null && !leftnotice.IsDisposed)
                         {
-                            leftnotice.UpdateAddFriendState(e.personinfo.memId, friend2.addfriendmsgid, "已拒绝");
-                            XmlHelper4.UpdateAddFriendStateRecord(Func.LatestNews, Func.database, "0", e.personinfo.memId, "已拒绝", friend2.addfriendmsgid);
+                            leftnotice.UpdateAddFriendState(e.personinfo.memId, addmsgid2, "已拒绝");
+                            XmlHelper4.UpdateAddFriendStateRecord(Func.LatestNews, Func.database, "0", e.personinfo.memId, "已拒绝", addmsgid2);
                         }
                         break;
 
@@ -2376,7 +2380,7 @@ namespace solnotra
                         }
                         break;
                     case ClickMoreType.FriendChat:
-                        string chagnyong3 = splitContainer1.Panel2.Controls[0].Name;
+                        string chagnyong3 = splitContainer1.Panel2.Controls.Count > 0 ? splitContainer1.Panel2.Controls[0].Name : "";
                         UpdateWeiDuFriendList(e.robotid, true);
                         UpdateLeftButton(this.SelectedIndex);
                         UpDateCommonlyFrinend2(e.robotname, e.robotid, e.submitcontent, e.time, e.IsQun, false, e.IsTemp, "",true,false,"","","");
