@@ -44,7 +44,7 @@ namespace solnotra
                                 ResourceTool.TransferState fillstate = ResourceTool.TransferState.HasFill;
                                 if (recordfileinfo.State == "3")
                                 {
-                                    XmlHelper4.UpdateTransferFileState(Func.grouptabelname, isgroup, memid, e.msgid, recordfileinfo.SavePath,
+                                    XmlHelper4.UpdateTransferFileState(keytabelname, isgroup, memid, e.msgid, recordfileinfo.SavePath,
                                     Func.database, "4");
 
                                     XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, e.secondtitleid, e.firstsenderid, e.msgid, "4", recordfileinfo.SavePath,
@@ -133,7 +133,7 @@ namespace solnotra
                             XmlHelper4.UpdateTransferFileState(keytabelname, isgroup, memid, e.msgid, "",
                                 Func.database, "2");
 
-                            XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, e.firstsenderid, e.secondtitleid, e.msgid, "2", "",
+                            XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, e.secondtitleid, e.firstsenderid, e.msgid, "2", "",
                                 Func.database);
                             //刷新界面
                             ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateFileTransferState(memid, e.msgid, true);
@@ -219,7 +219,7 @@ namespace solnotra
                             if (SelectedIndex == (panelleft.Controls.IndexOf(pictureBoxxiaoxi)))
                             {
                                 InitCommonlyFriend(CommonlyFriend);
-                                if (target.istemp == false)
+                                if (target == null || target.istemp == false)
                                 {
                                     string itemsel = chatListBox1.GetSelectedItem();
                                     XmlHelper4.IngoreAddFriend(Func.GroupAndPersonInfoTabelName, Func.database,
