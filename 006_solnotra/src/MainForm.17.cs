@@ -427,10 +427,10 @@ namespace solnotra
                     friend.pubActName = pubActName;
 
                     friend.EnableYuanCheng = false;
-                    friend.ModuleStatus = 2;
+                    friend.ModuleStatus = moduleitem == null ? -1 : 2;
                     friend.Module = new List<ModuleResult>();
                     friend.EnableYuanCheng = EnableYuanCheng;
-                    for (int j = 0; j < moduleitem.Count; j++)
+                    for (int j = 0; moduleitem != null && j < moduleitem.Count; j++)
                     {
                         friend.Module.Add(new ModuleResult(moduleitem[j]));
                     }
