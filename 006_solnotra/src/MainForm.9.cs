@@ -180,7 +180,7 @@ namespace solnotra
             // LockCommonlyFriend.
             lock (LockCommonlyFriend)
             {
-                if (commonlyItem != null && FirstCreateMember.name != groupGname)
+                if (commonlyItem != null && commonlyItem.name != groupGname)
                 {
                     int i = CommonlyFriend.IndexOf(commonlyItem);
                     CommonlyFriend[i].name = groupGname;
