@@ -160,7 +160,7 @@ namespace solnotra
 
                         // Matching is by member id, so a repeat reply for the same contact adds no
                         // duplicate entry.
-                        var itemf = ListConcerd.Where(item => item.memId == memid).FirstOrDefault();
+                        var itemf = ListConcerd.Where(item => memid != "-1" ? item.memId == memid : item.phone == phone).FirstOrDefault();
                         if (itemf == null)
                         {
                             SpecialConcerd Special = new SpecialConcerd();
@@ -178,7 +178,7 @@ namespace solnotra
                             else
                             {
 
-                                XmlHelper4.UpdateOneSpecialConcerd(GroupAndPersonInfoTabelName, database, memid, Special.name, Special.note, "1");
+                                XmlHelper4.UpdateOneSpecialConcerd(GroupAndPersonInfoTabelName, database, phone, Special.name, Special.note, "1");
                             }
 
                             ListConcerd.Add(Special);
@@ -1121,7 +1121,8 @@ namespace solnotra
                     {
                         XmlHelper4.UpdateAddFriendStateRecord(LatestNews, database, "0", sender1, "已同意", strneirong[3]);
 
-                        leftnotice.UpdateAddFriendState(sender1, strneirong[3],"已同意");
+                        if (leftnotice != null && !leftnotice.IsDisposed)
+                            leftnotice.UpdateAddFriendState(sender1, strneirong[3],"已同意");
                     }
 
                     // With state "9", the friend's details come from the key and from
