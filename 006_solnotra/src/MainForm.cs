@@ -438,10 +438,9 @@ namespace solnotra
                                 {
                                     CommonlyFriend[j].name = itemMy.NickName;
                                 }
-                                // The break ends the whole pass after the first entry that is
-                                // renamed, so later entries are neither renamed nor checked for
-                                // removal on this call.
-                                break;
+                                // The continue moves on to the next entry, so later entries are
+                                // also renamed or checked for removal on this call.
+                                continue;
                             }
                         }
                     }
