@@ -121,7 +121,7 @@ namespace solnotra
             Labelname = labelname;
             LastFlag = false;
             CloudResult.Clear();
-            chatListBox1.Init();       
+            if (InvokeRequired) { this.Invoke((EventHandler)delegate { chatListBox1.Init(); }); } else { chatListBox1.Init(); }
             currentpage = 1;
             // Init may be called from a non-UI thread. All control changes are then marshalled,
             // while the shared paging state above is reset directly on the calling thread.
@@ -186,7 +186,7 @@ namespace solnotra
                     searchname = "重庆";
                 }
             }
-            Enabled = true;
+            if (InvokeRequired) { this.Invoke((EventHandler)delegate { Enabled = true; }); } else { Enabled = true; }
             // After the view has been reset, the first page is requested again from page 1.
             TaskData F1 = new TaskData(TaskType.FirstLoad, true);
             QueryHandler task = Query.QueryResult;
