@@ -227,6 +227,8 @@ namespace solnotra
                 // Normal and NoResult are set only here, so later repaints know which layout to
                 // reapply.
                 UIState = ShowState.Normal;
+                this.chatListBox1.Size = new Size(this.Width, this.Height - 36);
+                this.chatListBox1.Location = new Point(0, 36);
             }
             else
             {
@@ -438,8 +440,9 @@ namespace solnotra
                     // into imageList1, and the list item takes the ImageList copy rather than this
                     // object.
                     using (FileStream fileStream = System.IO.File.Open(path3, FileMode.Open))
+                    using (Image loaded = Image.FromStream(fileStream))
                     {
-                        image = Image.FromStream(fileStream);
+                        image = new Bitmap(loaded);
                     }
                     exit = true;
                 }
@@ -612,6 +615,10 @@ namespace solnotra
 
         private void textBoxsearch_TextChanged(object sender, EventArgs e)
         {
+            if (this.textBoxsearch.Text == "请输入对方电子人号或手机号进行搜索")
+            {
+                return;
+            }
             // An empty box resets the list only when the user cleared it. When the placeholder is
             // removed by a click, Clicked is true, so this branch is skipped once and the flag is
             // reset just below. Without that flag the first click would also rebuild the full
