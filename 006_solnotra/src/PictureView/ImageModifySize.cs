@@ -45,7 +45,7 @@ namespace solnotra.PictureView
 
             foreach (Guid gid in img.FrameDimensionsList)
             {
-                FrameDimension fd = FrameDimension.Time;
+                FrameDimension fd = new FrameDimension(gid);
                 int count = img.GetFrameCount(fd);
        
                 System.Drawing.Imaging.Encoder enc = System.Drawing.Imaging.Encoder.SaveFlag;
