@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace solnotra
 {
@@ -175,11 +176,11 @@ namespace solnotra
                 case 0x0084:            //NCHITTEST - hit test
                     base.WndProc(ref m);
 
-                    // LParam packs screen coordinates as low word X and high word Y. Masking with
-                    // 0xFFFF drops the sign, so on a monitor left of or above the primary one a
-                    // negative coordinate such as -10 comes out as 65526.
-                    Point vPoint = new Point((int)m.LParam & 0xFFFF,
-                        (int)m.LParam >> 16 & 0xFFFF);
+                    // LParam packs screen coordinates as low word X and high word Y. Each word is
+                    // cast to short, so on a monitor left of or above the primary one a
+                    // negative coordinate such as -10 keeps its sign.
+                    Point vPoint = new Point((short)((int)m.LParam & 0xFFFF),
+                        (short)((int)m.LParam >> 16 & 0xFFFF));
 
                     vPoint = PointToClient(vPoint);
                     //调整当前窗体拉伸大小
@@ -753,21 +754,23 @@ namespace solnotra
             string fileName = RawImage.ImageName;
 
             // This builds a CF_HTML clipboard block holding an img tag that points at the local
-            // file. The offset header values are fixed numbers and are not computed from the
-            // actual string lengths.
-            string clip = "Version:0.9"
-+ "StartHTML:00000176"
-+ "EndHTML:00000326"
-+ "StartFragment:00000210"
-+ "EndFragment:00000290"
-+ "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html "
-+ "<html> "
-+ "<body> "
-+ "<!--StartFragment-->"
-+ "<img src=\"file:///" + fileName.Replace("\\", "/") + "\" />"
-+ "<!--EndFragment--> "
-+ "</body> "
-+ "</html>";
+            // file. The offset header values are computed from the UTF-8 byte lengths of the
+            // parts.
+            string headerFormat = "Version:0.9\r\n"
++ "StartHTML:{0:D8}\r\n"
++ "EndHTML:{1:D8}\r\n"
++ "StartFragment:{2:D8}\r\n"
++ "EndFragment:{3:D8}\r\n"
++ "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n";
+            string pre = "<html>\r\n<body>\r\n<!--StartFragment-->";
+            string fragment = "<img src=\"file:///" + fileName.Replace("\\", "/") + "\" />";
+            string post = "<!--EndFragment-->\r\n</body>\r\n</html>";
+            int startHtml = Encoding.UTF8.GetByteCount(string.Format(headerFormat, 0, 0, 0, 0));
+            int startFragment = startHtml + Encoding.UTF8.GetByteCount(pre);
+            int endFragment = startFragment + Encoding.UTF8.GetByteCount(fragment);
+            int endHtml = endFragment + Encoding.UTF8.GetByteCount(post);
+            string clip = string.Format(headerFormat, startHtml, endHtml, startFragment, endFragment)
++ pre + fragment + post;
 
             // Clear comes first so that no other formats from an earlier copy are left next to the
             // HTML.
