@@ -85,7 +85,7 @@ namespace solnotra
                 double sizeimg = Size.Width * 1.0 / img.Width;
                 double height = size.Height * 1.0 / img.Height;
                 double mini = sizeimg < height ? sizeimg : height;
-                btnTs.Text = Convert.ToInt32(100)  + "%";
+                btnTs.Text = Convert.ToInt32((mini  * 100)) + "%";
                 Bl = Convert.ToInt32((mini  * 100));
                 pictureBox1.Size=new System.Drawing.Size(Convert.ToInt32(sizeimg1.Width  * mini ), Convert.ToInt32(sizeimg1.Height * mini));
                 pictureBox1.Image = this.img;
