@@ -105,8 +105,8 @@ namespace solnotra.RemoteControl
         /// <summary>
         /// Validates the IP before writing any serial field, so a bad address leaves the gateway's
         /// serial settings untouched; CommType, however, is already written at that point. The IP
-        /// is checked even in serial mode, so serial settings can't be saved with an invalid
-        /// address.
+        /// is checked only when the network port is selected; in serial mode it is stored as
+        /// entered.
         /// </summary>
         private void btOK_Click(object sender, EventArgs e)
         {
@@ -115,9 +115,10 @@ namespace solnotra.RemoteControl
             gateway.device.CommType = this.cbCommType.Text;
 
             string ip = this.tbIP.Text;
+            bool serialMode = this.cbCommType.Text == "串口";
             try
             {
-                IPAddress.Parse(this.tbIP.Text);
+                if (!serialMode) IPAddress.Parse(this.tbIP.Text);
             }
             catch
             {
@@ -127,7 +128,7 @@ namespace solnotra.RemoteControl
             // IPAddress.Parse also accepts short forms such as "10.1" or plain numbers; requiring
             // exactly four dot-separated parts rejects those. IPv6 text has no dots, so it fails
             // here too.
-            if (ip.Split('.').Length != 4)
+            if (!serialMode && ip.Split('.').Length != 4)
             { MessageBox.Show("请输入合法的IP地址"); return; }
 
             gateway.device.IP = this.tbIP.Text;
