@@ -124,7 +124,7 @@ namespace solnotra.RemoteControl
                 {
                     this.btCancel.Text = "完    成";
 
-                    if (this.delayCloseTime > 0 && !this.timer.Enabled)
+                    if (this.delayCloseTime > 0 && !this.beginClose && !this.timer.Enabled)
                     {
                         this.timer.Interval = this.delayCloseTime;
                         this.timer.Enabled = true;
@@ -169,8 +169,8 @@ namespace solnotra.RemoteControl
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             this.timer.Enabled = false;
-            this.timer.Dispose();
             this.BeginClose();
+            this.timer.Dispose();
         }
 
         private void gradientTimer_Elapsed(object sender, ElapsedEventArgs e)
