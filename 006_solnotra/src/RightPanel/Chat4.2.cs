@@ -331,10 +331,14 @@ namespace solnotra.RightPanel
                                     for (int n = 0; n < tempurl.Count; n++)
                                     {
                                         int aa = msgtemplate.IndexOf(tempurl[n]);
+                                        while (aa >= 0 && UrlLocation.ContainsKey(aa))
+                                        {
+                                            aa = msgtemplate.IndexOf(tempurl[n], aa + 1);
+                                        }
                                         int bb = tempurl[n].Length;
                                         // Dictionary.Add throws if two links produce the same
-                                        // start index. IndexOf returns the first match, so a link
-                                        // that appears twice produces the same index twice.
+                                        // start index. A link that appears twice is searched again
+                                        // past its earlier match, so each copy gets its own index.
                                         UrlLocation.Add(aa, bb + aa - 1);
                                     }
                                     // Sorted by start index so that the link list below follows
@@ -347,7 +351,7 @@ namespace solnotra.RightPanel
                                         // The link text is re-read at each stored position so that
                                         // ReleatedUrl lines up entry for entry with
                                         // ReleatedUrlLocationIndex.
-                                        string conten = message.Substring(i2, UrlLocation1[i2] - i2 + 1);
+                                        string conten = msgtemplate.Substring(i2, UrlLocation1[i2] - i2 + 1);
                                         tempurl.Add(conten);
                                     }
                                 }
