@@ -28,11 +28,11 @@ namespace solnotra.RightPanel
             // from a stream needs that stream kept open for the image's whole lifetime.
             FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);//将图片以文件流的形式进行保存
             Image image = Image.FromStream(fs);
-            fs.Close();
-            fs.Dispose();
             // This copy is independent of the stream, so both the stream and the decoded Image can
             // be released before returning.
             Bitmap outerBmp = new Bitmap(image);
+            fs.Close();
+            fs.Dispose();
             image.Dispose();
             GC.Collect();
             return outerBmp;
@@ -899,7 +899,7 @@ namespace solnotra.RightPanel
                             LatestRecord = DateTime.Now;
                         }
 
-                        var item = new solnotra.RightPanel._ChatPanel.Chatpanel11.ChatListItem11(solnotra.RightPanel._ChatPanel.Chatpanel11.ChatListItem11.MessageType.Send, question1, imageList1.Images[Func.PersonInfo.memId], Func.PersonInfo.memId, robotname);
+                        var item = new solnotra.RightPanel._ChatPanel.Chatpanel11.ChatListItem11(solnotra.RightPanel._ChatPanel.Chatpanel11.ChatListItem11.MessageType.Send, question1, imageList1.Images[Func.PersonInfo.memId], Func.PersonInfo.memId, Func.PersonInfo.name);
                         List<string> lst = new List<string>();
                         _ChatPanel1.Items.Add(item);
                         _ChatPanel1.RealVScrollPos = _CustomChatPanel._ChatPanel11.VScrollPos.bottom;
