@@ -319,14 +319,14 @@ namespace solnotra.RightPanel
                                                     {
                                                         int index = answerfilter.IndexOf(ReleatedUrl[j]);
                                                         int len = ReleatedUrl[j].Length;
-                                                        url1.Add(index, len + index - 1);
+                                                        url1[index] = len + index - 1;
                                                     }
                                                     Dictionary<int, int> dic = url1.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value);
                                                     chatlist1.ReleatedUrlLocationIndex = dic;
                                                     ReleatedUrl.Clear();
                                                     foreach (int start in dic.Keys)
                                                     {
-                                                        string str2 = finalanswer.Substring(start, dic[start] - start + 1);
+                                                        string str2 = answerfilter.Substring(start, dic[start] - start + 1);
                                                         ReleatedUrl.Add(str2);
                                                     }
                                                 }
@@ -529,7 +529,6 @@ namespace solnotra.RightPanel
                                         this.Invoke(new EventHandler(delegate
                                         {
                                             ChatListItem11 chatlist = new ChatListItem11(ChatListItem11.MessageType.Text, finalanswer, robotimage, robotid, "智能机器人");
-                                            _ChatPanel1.Items.Add(chatlist);
                                             outUrl = outUrl.Replace(" ", "");
                                             if (!string.IsNullOrEmpty(outUrl))
                                             {
@@ -551,7 +550,7 @@ namespace solnotra.RightPanel
                                                     {
                                                         int index = answerfilter.IndexOf(ReleatedUrl[j]);
                                                         int len = ReleatedUrl[j].Length;
-                                                        url1.Add(index, len + index - 1);
+                                                        url1[index] = len + index - 1;
                                                     }
                                                     Dictionary<int, int> dic = url1.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value);
                                                     chatlist.ReleatedUrlLocationIndex = dic;
@@ -559,7 +558,7 @@ namespace solnotra.RightPanel
                                                     ReleatedUrl.Clear();
                                                     foreach (int start in dic.Keys)
                                                     {
-                                                        string str2 = finalanswer.Substring(start, dic[start] - start + 1);
+                                                        string str2 = answerfilter.Substring(start, dic[start] - start + 1);
                                                         ReleatedUrl.Add(str2);
                                                     }
                                                 }
@@ -590,6 +589,7 @@ namespace solnotra.RightPanel
                                                 for (int i = 0; i < n; i++)
                                                 {
                                                     ChatListReleatedIssuesItem item1 = new ChatListReleatedIssuesItem(Releatedquestion[i]);
+                                                    relatedIssues2.Items.Add(item1);
                                                 }
                                             }
                                         }));
@@ -624,6 +624,7 @@ namespace solnotra.RightPanel
                                             {
                                                 ChatListReleatedIssuesItem item1 = new ChatListReleatedIssuesItem(Releatedquestion[i]);
 
+                                                relatedIssues2.Items.Add(item1);
                                             }
                                         }
                                     }
