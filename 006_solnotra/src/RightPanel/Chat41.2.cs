@@ -230,9 +230,9 @@ namespace solnotra.RightPanel
                             string messageContent = Chatitem[i].MessageContent;
                             // The tag is assumed to be three characters, like "[图片", followed by a
                             // name and a "]". The Substring throws when "]" is missing or comes
-                            // before index 3. Unlike the inline branch at 491, this branch also
-                            // handles "[表情".
-                            if (messageContent.Contains("[图片") || messageContent.Contains("[表情"))
+                            // before index 3. This branch also handles "[表情", but not the
+                            // numbered "[表情符号" emoji placeholders.
+                            if (messageContent.Contains("[图片") || (messageContent.Contains("[表情") && !messageContent.Contains("[表情符号")))
                             {
                                 string imagename = messageContent.Substring(3, messageContent.IndexOf("]") - 3);
                                 Image sendimage = Properties.Resources.tu_pian_yi_shi_xiao;
@@ -495,10 +495,9 @@ namespace solnotra.RightPanel
                                     // Each link is mapped from its start to its inclusive end
                                     // index, which is start + length - 1. For example, a
                                     // 10-character link at index 4 maps 4 to 13. Positions are
-                                    // searched in the text with newlines removed, but the link
-                                    // text is then cut from the original text, so a newline before
-                                    // a link shifts the cut. A link that appears twice hits
-                                    // Dictionary.Add with the same key and throws. A link that
+                                    // searched, and the link text is cut, in the text as the
+                                    // panel draws it, newlines included. A link that appears twice
+                                    // takes its next occurrence. A link that
                                     // isn't found gives key -1.
                                     if (templist1.Count > 0)
                                     {
@@ -506,13 +505,13 @@ namespace solnotra.RightPanel
                                         {
                                             Dictionary<int, int> dic = new Dictionary<int, int>();
                                             string tempmessage = messageContent;
-                                            if (!string.IsNullOrEmpty(messageContent))
-                                            {
-                                                tempmessage = messageContent.Replace("\n", "");
-                                            }
                                             for (int ii = 0; ii < templist1.Count; ii++)
                                             {
                                                 int index = tempmessage.IndexOf(templist1[ii]);
+                                                while (index >= 0 && dic.ContainsKey(index))
+                                                {
+                                                    index = tempmessage.IndexOf(templist1[ii], index + 1);
+                                                }
                                                 int index1 = templist1[ii].Length;
                                                 dic.Add(index, index1 + index - 1);
                                             }
@@ -524,7 +523,7 @@ namespace solnotra.RightPanel
                                             templist1.Clear();
                                             foreach (int ttt in dicsort.Keys)
                                             {
-                                                string tempreleatedurl = messageContent.Substring(ttt, dicsort[ttt] - ttt + 1);
+                                                string tempreleatedurl = tempmessage.Substring(ttt, dicsort[ttt] - ttt + 1);
                                                 templist1.Add(tempreleatedurl);
                                             }
                                         }
@@ -600,15 +599,22 @@ namespace solnotra.RightPanel
                     {
                         _ChatPanel.Chatpanel11.ChatListItem11 listitem = Chatitem[i];
                         string messageContent = Chatitem[i].MessageContent;
-                        // The inline path handles only "[图片". Sticker tags fall through to the
-                        // text branches below, unlike on the invoked path.
-                        if (messageContent.Contains("[图片"))
+                        // The inline path handles "[图片" and sticker tags, as on the invoked path.
+                        if (messageContent.Contains("[图片") || (messageContent.Contains("[表情") && !messageContent.Contains("[表情符号")))
                         {
                             string imagename = messageContent.Substring(3, messageContent.IndexOf("]") - 3);
                             string imagepath = System.IO.Path.Combine(Func.ChatRobotImagePath, imagename);
                             Image sendimage = Properties.Resources.tu_pian_yi_shi_xiao;
                             Image sendimage1 = Properties.Resources.tu_pian_yi_shi_xiao;
-                            if (System.IO.File.Exists(imagepath))
+                            if (!messageContent.Contains("[图片"))
+                            {
+                                sendimage = Properties.Emoji.ResourceManager.GetObject(System.IO.Path.GetFileNameWithoutExtension(imagename)) as Image;
+                                if (sendimage == null)
+                                {
+                                    sendimage = sendimage1;
+                                }
+                            }
+                            else if (System.IO.File.Exists(imagepath))
                             {
                                 // Here the fallback image goes into ReadImageFile, instead of
                                 // being checked for null afterwards as at 205.
@@ -812,13 +818,13 @@ namespace solnotra.RightPanel
                                 {
                                     Dictionary<int, int> dic = new Dictionary<int, int>();
                                     string tempmessage = messageContent;
-                                    if (!string.IsNullOrEmpty(messageContent))
-                                    {
-                                        tempmessage = messageContent.Replace("\n", "");
-                                    }
                                     for (int ii = 0; ii < templist1.Count; ii++)
                                     {
                                         int index = tempmessage.IndexOf(templist1[ii]);
+                                        while (index >= 0 && dic.ContainsKey(index))
+                                        {
+                                            index = tempmessage.IndexOf(templist1[ii], index + 1);
+                                        }
                                         int index1 = templist1[ii].Length;
                                         dic.Add(index, index1 + index - 1);
                                     }
@@ -828,7 +834,7 @@ namespace solnotra.RightPanel
                                     templist1.Clear();
                                     foreach (int ttt in dicsort.Keys)
                                     {
-                                        string tempreleatedurl = messageContent.Substring(ttt, dicsort[ttt] - ttt + 1);
+                                        string tempreleatedurl = tempmessage.Substring(ttt, dicsort[ttt] - ttt + 1);
                                         templist1.Add(tempreleatedurl);
                                     }
                                 }
