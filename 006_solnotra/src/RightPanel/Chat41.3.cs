@@ -366,12 +366,19 @@ namespace solnotra.RightPanel
                                             index2 += Realcontent[n].Length;
                                         }
                                     }
-                                    index = index + index2;
                                     int stlen = Url[k].Length;
-                                    // Maps start to inclusive end. If the same URL appears in two
-                                    // runs, the second Add with the same start would throw, but
-                                    // different runs give different starts.
-                                    LocationIndex.Add(index, stlen + index - 1);
+                                    // Maps start to inclusive end. A URL listed twice takes the
+                                    // first place not yet recorded, so each entry of Url keeps
+                                    // its own place, in the same order.
+                                    while (index != -1 && LocationIndex.ContainsKey(index + index2))
+                                    {
+                                        index = Realcontent[t].IndexOf(Url[k], index + 1);
+                                    }
+                                    if (index != -1)
+                                    {
+                                        LocationIndex.Add(index + index2, stlen + index + index2 - 1);
+                                        break;
+                                    }
                                 }
                             }
                         }
@@ -628,15 +635,15 @@ namespace solnotra.RightPanel
         {
             try
             {
-                // Expected shape: {state, params:{page:{content:[{taContent}]}}}. Every bracket is
-                // removed from content so that one array element can be parsed as an object. Any
-                // bracket inside taContent is lost as a result.
+                // Expected shape: {state, params:{page:{content:[{taContent}]}}}. The first element
+                // of the content array is read as an object.
                 JObject jo = JObject.Parse( content );
                 string bodycontent = jo[ "params" ].ToString();
                 state = jo[ "state" ].ToString();
                 JObject jo1 = JObject.Parse( bodycontent );
                 jo1 = JObject.Parse( jo1[ "page" ].ToString() );
-                jo1 = JObject.Parse( jo1[ "content" ].ToString().Replace( "[" , "" ).Replace( "]" , "" ) );
+                JToken contenttoken = jo1[ "content" ];
+                jo1 = contenttoken is JArray ? (JObject)contenttoken[ 0 ] : JObject.Parse( contenttoken.ToString() );
                 return jo1[ "taContent" ].ToString();
             }
             catch(Exception ex1)
@@ -698,10 +705,11 @@ namespace solnotra.RightPanel
         //使用线程来实现复制粘贴功能
         private void CopyAndPaste( object obj )
         {
-            // The argument is "text,op". Text that contains a comma moves op out of index 1. A
-            // string with no comma gives a single-element array, and task[1] then throws, because
-            // Split never returns an empty array.
-            string[] task = ( (string)obj ).Split( ',' );
+            // The argument is "text,op". The op follows the last comma, so the text may contain
+            // commas. A string with no comma gives an empty array and nothing is done.
+            string arg = (string)obj;
+            int comma = arg.LastIndexOf( ',' );
+            string[] task = comma < 0 ? new string[ 0 ] : new string[] { arg.Substring( 0 , comma ) , arg.Substring( comma + 1 ) };
             if ( task.Length == 0 )
                 return;
             if ( task[ 1 ] == "copy" )
@@ -838,12 +846,11 @@ namespace solnotra.RightPanel
                                     //处理掉回答内容中的[]选项
                                     int ileft = jo3.IndexOf('[');
                                     int iright = jo3.IndexOf(']');
-                                    // The null set here is replaced right away. With no '[' found,
-                                    // Remove(-1, …) throws, the inner catch ignores it, and result
-                                    // stays null.
+                                    // With no usable bracket pair the answer text is kept as it is.
                                     if ((ileft == -1) || ((iright - ileft + 1) < 0))
-                                        result = null;
-                                    result = jo3.Remove(ileft, iright - ileft + 1);
+                                        result = jo3;
+                                    else
+                                        result = jo3.Remove(ileft, iright - ileft + 1);
                                 }
                             }
                             catch
