@@ -497,13 +497,17 @@ namespace solnotra.RightPanel
                                                     // Each found URL is mapped as start index to
                                                     // inclusive end index. For example, a 20-character
                                                     // URL at index 10 maps 10 to 29, and Substring(10,
-                                                    // 29 - 10 + 1) takes it back out. Two URLs found at
-                                                    // the same start make Add throw. IndexOf gives -1
+                                                    // 29 - 10 + 1) takes it back out. A URL found twice
+                                                    // takes its next place. IndexOf gives -1
                                                     // when a URL is not found in the text.
                                                     Dictionary<int, int> LocationIndex = new Dictionary<int, int>();
                                                     for (int i = 0; i < releatedurl.Count; i++)
                                                     {
-                                                        int index = newAnswer.IndexOf(releatedurl[i]);
+                                                        int index = finaanswer.IndexOf(releatedurl[i]);
+                                                        while (LocationIndex.ContainsKey(index))
+                                                        {
+                                                            index = finaanswer.IndexOf(releatedurl[i], index + 1);
+                                                        }
                                                         int releatedurllength = releatedurl[i].Length;
                                                         LocationIndex.Add(index, releatedurllength + index - 1);
                                                     }
@@ -523,24 +527,38 @@ namespace solnotra.RightPanel
                                                 ChatListItem41.ReleatedUrl = releatedurl;
                                             }
                                             ChatListItem41.Nickname = robotname;
-                                            _ChatPanel1.RealVScrollPos = "1";
-                                            // Unlike the other branches, this one adds to
-                                            // _ChatPanel1 directly without Invoke, even though it
-                                            // runs on the worker.
-                                            _ChatPanel1.Items.Add(ChatListItem41);
+                                            // As in the other branches, the item is added through
+                                            // Invoke when this runs on the worker, and the title is
+                                            // read there too.
+                                            string title = "";
+                                            if (InvokeRequired)
+                                            {
+                                                this.Invoke(new EventHandler(delegate
+                                                {
+                                                    _ChatPanel1.RealVScrollPos = "1";
+                                                    _ChatPanel1.Items.Add(ChatListItem41);
+                                                    title = labeltitle.Text;
+                                                }));
+                                            }
+                                            else
+                                            {
+                                                _ChatPanel1.RealVScrollPos = "1";
+                                                _ChatPanel1.Items.Add(ChatListItem41);
+                                                title = labeltitle.Text;
+                                            }
                                             // Three records are written for each answer: the
                                             // company list summary line, "title:answer", with
                                             // newlines removed; the full robot chat record, with
                                             // millisecond time; and the sendchat event to the
                                             // host.
-                                            XmlHelper4.UpdateCommlyCompanyNode(Func.database, Func.MyConcerdCompanyTabelName, companyid, labeltitle.Text + ":" + newAnswer, datetime);
+                                            XmlHelper4.UpdateCommlyCompanyNode(Func.database, Func.MyConcerdCompanyTabelName, companyid, title + ":" + newAnswer, datetime);
                                             string time1 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
 
                                             XmlHelper4.RobotChatRecord mContent = new XmlHelper4.RobotChatRecord(companyid, robotid, finaanswer, time1, 0, "", "");
                                             XmlHelper4.AddNewRecordToRobot(Func.robottabelname, mContent, Func.database);
                                             if (ClickSend != null)
                                             {
-                                                ClickSend.Invoke(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.sendchat, labeltitle.Text + ":" + finaanswer, companyid, datetime, companyname, robotid, robotname));
+                                                ClickSend.Invoke(null, new About.ClickMoreItemEventArgs(About.ClickMoreType.sendchat, title + ":" + finaanswer, companyid, datetime, companyname, robotid, robotname));
                                             }
                                         }
                                         catch
@@ -776,7 +794,11 @@ namespace solnotra.RightPanel
                                                 }
                                                 for (int i = 0; i < releatedurl.Count; i++)
                                                 {
-                                                    int index = newAnswer.IndexOf(releatedurl[i]);
+                                                    int index = FinalAnswer.IndexOf(releatedurl[i]);
+                                                    while (LocationIndex.ContainsKey(index))
+                                                    {
+                                                        index = FinalAnswer.IndexOf(releatedurl[i], index + 1);
+                                                    }
                                                     int releatedurllength = releatedurl[i].Length;
                                                     LocationIndex.Add(index, releatedurllength + index - 1);
                                                 }
@@ -869,7 +891,11 @@ namespace solnotra.RightPanel
                                             }
                                             for (int i = 0; i < releatedurl.Count; i++)
                                             {
-                                                int index = newAnswer.IndexOf(releatedurl[i]);
+                                                int index = FinalAnswer.IndexOf(releatedurl[i]);
+                                                while (LocationIndex.ContainsKey(index))
+                                                {
+                                                    index = FinalAnswer.IndexOf(releatedurl[i], index + 1);
+                                                }
                                                 int releatedurllength = releatedurl[i].Length;
                                                 LocationIndex.Add(index, releatedurllength + index - 1);
                                             }
