@@ -414,23 +414,22 @@ namespace solnotra.RightPanel
                                 if (urllist != null && urllist.Count > 0)
                                 {
                                     Dictionary<int, int> dictoriginal = new Dictionary<int, int>();
+                                    // Offsets are measured on the text as the panel draws it,
+                                    // newlines included, and the substrings below are cut from
+                                    // that same text.
                                     string srccontent = content1;
-                                    if (!string.IsNullOrEmpty(content1))
-                                    {
-                                        // Offsets are measured on the text with newlines removed,
-                                        // but the substrings below are cut from the original text.
-                                        // When newlines come before a link, the two no longer line
-                                        // up.
-                                        srccontent = content1.Replace("\n", "");
-                                    }
 
                                     for (int i = 0; i < urllist.Count; i++)
                                     {
                                         int satrtIndex = srccontent.IndexOf(urllist[i]);
+                                        while (satrtIndex >= 0 && dictoriginal.ContainsKey(satrtIndex))
+                                        {
+                                            satrtIndex = srccontent.IndexOf(urllist[i], satrtIndex + 1);
+                                        }
                                         int len = urllist[i].Length;
                                         // The value is the inclusive end index, e.g. a
                                         // 10-character link at 4 maps 4 to 13. The same link found
-                                        // twice gives the same key, and Dictionary.Add throws.
+                                        // twice takes its next place.
                                         dictoriginal.Add(satrtIndex, len + satrtIndex - 1);
                                     }
                                     Dictionary<int, int> dic2 = dictoriginal.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value);
@@ -438,7 +437,7 @@ namespace solnotra.RightPanel
                                     urllist.Clear();
                                     foreach (int v in dic2.Keys)
                                     {
-                                        string str = content1.Substring(v, dic2[v] - v + 1);
+                                        string str = srccontent.Substring(v, dic2[v] - v + 1);
                                         urllist.Add(str);
                                     }
                                 }
@@ -634,20 +633,20 @@ namespace solnotra.RightPanel
 
                         if (urllist.Count() > 0)
                         {
-                            // Offsets use the text with newlines removed, while the substrings use
-                            // the original text. A repeated link throws on Add.
+                            // Offsets and the substrings both use the text as drawn, newlines
+                            // included. A repeated link takes its next place.
                             if (urllist != null && urllist.Count > 0)
                             {
                                 Dictionary<int, int> dictoriginal = new Dictionary<int, int>();
                                 string srccontent = content1;
-                                if (!string.IsNullOrEmpty(content1))
-                                {
-                                    srccontent = content1.Replace("\n", "");
-                                }
 
                                 for (int i = 0; i < urllist.Count; i++)
                                 {
                                     int satrtIndex = srccontent.IndexOf(urllist[i]);
+                                    while (satrtIndex >= 0 && dictoriginal.ContainsKey(satrtIndex))
+                                    {
+                                        satrtIndex = srccontent.IndexOf(urllist[i], satrtIndex + 1);
+                                    }
                                     int len = urllist[i].Length;
                                     dictoriginal.Add(satrtIndex, len + satrtIndex - 1);
                                 }
@@ -656,7 +655,7 @@ namespace solnotra.RightPanel
                                 urllist.Clear();
                                 foreach (int v in dic2.Keys)
                                 {
-                                    string str = content1.Substring(v, dic2[v] - v + 1);
+                                    string str = srccontent.Substring(v, dic2[v] - v + 1);
                                     urllist.Add(str);
                                 }
                             }
