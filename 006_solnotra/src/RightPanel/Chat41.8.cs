@@ -442,8 +442,8 @@ namespace solnotra.RightPanel
                     string send1 = send;
                     if (!string.IsNullOrEmpty(send))
                     {
-                        // Newlines are removed for URL detection, the recent-chat preview, the
-                        // robot request and the answer query. The bubble still shows the original
+                        // Newlines are removed for the recent-chat preview, the robot request
+                        // and the answer query. The bubble still shows the original
                         // text.
                         send1 = send.Replace("\n", "");
                     }
@@ -452,7 +452,7 @@ namespace solnotra.RightPanel
 
              
                     List<string> listurl = new List<string>();
-                    JudgeUrl(send1, ref listurl);
+                    JudgeUrl(send, ref listurl);
                     item1.Nickname = "";
                     if (listurl.Count > 0)
                     {
@@ -462,10 +462,14 @@ namespace solnotra.RightPanel
                             Dictionary<int, int> indexurl = new Dictionary<int, int>();
                             for (int i=0;i<listurl.Count;i++)
                             {
-                                int star1 = send1.IndexOf(listurl[i]);
+                                int star1 = send.IndexOf(listurl[i]);
+                                while (star1 >= 0 && indexurl.ContainsKey(star1))
+                                {
+                                    star1 = send.IndexOf(listurl[i], star1 + 1);
+                                }
                                 int lenth1 = listurl[i].Length;
                                 // Each URL maps its start index to its inclusive end index in
-                                // send1. A URL at 5 with length 10 maps 5 to 14.
+                                // the displayed text send. A URL at 5 with length 10 maps 5 to 14.
                                 indexurl.Add(star1,lenth1+star1-1);
 
                             }
@@ -785,9 +789,17 @@ namespace solnotra.RightPanel
             {
                 string filename = cont.Substring(6);
                 string path1 = Path.Combine(Func.ChatRobotImagePath, filename);
-                // This is a CF_HTML block whose header offsets are fixed numbers. Changing the
-                // template text moves the real positions away from them.
-                string html = string.Format("Version:0.9" + "StartHTML:00000176" + "EndHTML:00000326" + "StartFragment:00000210" + "EndFragment:00000290" + "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html " + "<html> " + "<body> " + "<!--StartFragment-->" + "<img src=\"file:///{0}\" />" + "<!--EndFragment--> " + "</body> " + "</html>", path1.Replace("\\", "/"));
+                // This is a CF_HTML block whose header offsets are computed from the UTF-8 byte
+                // lengths of its parts.
+                string source = "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n";
+                string pre = "<html>\r\n" + "<body>\r\n" + "<!--StartFragment-->";
+                string frag = string.Format("<img src=\"file:///{0}\" />", path1.Replace("\\", "/"));
+                string post = "<!--EndFragment-->\r\n" + "</body>\r\n" + "</html>";
+                int startHtml = Encoding.UTF8.GetByteCount("Version:0.9\r\nStartHTML:00000000\r\nEndHTML:00000000\r\nStartFragment:00000000\r\nEndFragment:00000000\r\n" + source);
+                int startFrag = startHtml + Encoding.UTF8.GetByteCount(pre);
+                int endFrag = startFrag + Encoding.UTF8.GetByteCount(frag);
+                int endHtml = endFrag + Encoding.UTF8.GetByteCount(post);
+                string html = string.Format("Version:0.9\r\nStartHTML:{0:D8}\r\nEndHTML:{1:D8}\r\nStartFragment:{2:D8}\r\nEndFragment:{3:D8}\r\n", startHtml, endHtml, startFrag, endFrag) + source + pre + frag + post;
 
 
 
