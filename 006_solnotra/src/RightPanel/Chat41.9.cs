@@ -147,7 +147,7 @@ namespace solnotra.RightPanel
             {
                 if (data.GetDataPresent(DataFormats.Text))
                 {
-                    this.richTextBox1.Text = (string)data.GetData(DataFormats.Text);
+                    this.richTextBox1.SelectedText = (string)data.GetData(DataFormats.Text);
                 }
                 this.richTextBox1.Select(this.richTextBox1.TextLength,0);
                 this.richTextBox1.ScrollToCaret(); 
@@ -692,8 +692,8 @@ namespace solnotra.RightPanel
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
             Clipboard.Clear();
-            // Copies the whole input text, not only the selection.
-            Clipboard.SetDataObject(richTextBox1.Text);
+            // Copies the selected input text.
+            Clipboard.SetDataObject(richTextBox1.SelectedText);
         }
 
         private void ToolStripMenuItemSaveImg_Click(object sender, EventArgs e)
