@@ -323,6 +323,11 @@ namespace solnotra.RightPanel
         /// </summary>
         public void Init(Image RobotImage1, string companyname1, string companyid1, string robotid1, bool isnewconcerd1, string robotname1, Image moduleimage1, bool defaultnimage1, string moduleurl1, string modulename, bool moduleExit, string chatcache)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(() => this.Init(RobotImage1, companyname1, companyid1, robotid1, isnewconcerd1, robotname1, moduleimage1, defaultnimage1, moduleurl1, modulename, moduleExit, chatcache)));
+                return;
+            }
             this._ChatPanel1.EnterFocus = true;
             this.moduleimage = moduleimage1;
             this.FirstMenuStatus = MenuStatus.Init;
@@ -386,7 +391,7 @@ namespace solnotra.RightPanel
             else
             {
                 // When defaultnimage1 is set, the image is shown without scaling or HandleImage.
-                // Visible is not changed in that branch.
+                // Visible is set to true in both branches.
                 if (!defaultnimage1)
                 {
                     System.Windows.Forms.ImageList imageList = new System.Windows.Forms.ImageList();
@@ -401,6 +406,7 @@ namespace solnotra.RightPanel
                 }
                 else
                 {
+                    this.pictureBoxmodule.Visible = true;
                     this.pictureBoxmodule.Image = moduleimage1;
                 }
             }
@@ -448,7 +454,7 @@ namespace solnotra.RightPanel
                         this.labeltitle.Text = modulename + "机器人";
                         MooduleName = modulename;
                     }
-                    this.richTextBox1.Text = "";
+                    this.richTextBox1.Text = chatcache;
                     this.tooltip1.RemoveAll();
                     this.tooltip1.SetToolTip(this.pictureBoxmodule, "进入"+modulename);
 
@@ -517,7 +523,7 @@ namespace solnotra.RightPanel
                     this.labeltitle.Text = modulename + "机器人";
                     MooduleName = modulename;
                 }
-                this.richTextBox1.Text = "";
+                this.richTextBox1.Text = chatcache;
 
                 this.tooltip1.RemoveAll();
                 this.tooltip1.SetToolTip(this.pictureBoxmodule, "进入" + modulename);
