@@ -304,7 +304,9 @@ namespace SOLNOTRA.Tests
                 FriendChat chat = OpenChat(form, "100002", "李娜");
                 string file = Path.Combine(Func.SOLNOTRAExePath, "共享.txt");
                 File.WriteAllText(file, "共享正文");
-                AccountJobsTests.Raise(chat, "OnDragEnter", new DragEventArgs(new DataObject(new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                DragEventArgs drag = new DragEventArgs(new DataObject(new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                AccountJobsTests.Raise(chat, "OnDragEnter", drag);
+                AccountJobsTests.Raise(chat, "OnDragDrop", drag);
                 string content = (string)server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=共享.txt,"))["content"];
 
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Func.SOLNOTRAExePath, "lina"));

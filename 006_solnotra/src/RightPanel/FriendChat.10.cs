@@ -43,9 +43,20 @@ namespace solnotra.RightPanel
             }
         }
         /// <summary>
-        /// Files are sent as soon as the drag enters, not on drop.
+        /// Files are sent only when they are dropped, not when the drag enters.
         /// </summary>
         private void chatBox1_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = DragDropEffects.Copy;
+            Control box = sender as Control;
+            if (box != null)
+            {
+                box.DragDrop -= chatBox1_DropFiles;
+                box.DragDrop += chatBox1_DropFiles;
+            }
+        }
+
+        private void chatBox1_DropFiles(object sender, DragEventArgs e)
         {
             string[] filename = (string[])e.Data.GetData(typeof(string[]));//路径
             HandleFileOrFolderDragDrop(filename);
