@@ -321,10 +321,8 @@ namespace solnotra.RightPanel
                     IDataObject obj2 = Clipboard.GetDataObject();
                     if (obj2.GetDataPresent(DataFormats.Text))
                     {
-                        // Paste() inserts the clipboard text at the caret, and then the same text
-                        // is appended again at the end. Both steps change the box.
-                        this.chatBox1.Paste();
-                        this.chatBox1.Text = this.chatBox1.Text + ((string)obj2.GetData(DataFormats.Text));
+                        // The clipboard text is inserted once, as plain text, at the caret.
+                        this.chatBox1.SelectedText = (string)obj2.GetData(DataFormats.Text);
                         this.chatBox1.Select(this.chatBox1.TextLength, 0);
                         this.chatBox1.ScrollToCaret();
                         e.Handled = true;
