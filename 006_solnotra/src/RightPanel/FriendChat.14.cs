@@ -209,10 +209,10 @@ namespace solnotra.RightPanel
                 return;
             }
             CurrentReleatedIssueWidth = 0;
-            // The remote layout is applied only when the agree/ignore control exists and is
+            // The remote layout is applied only when the agree/ignore control is absent or
             // hidden. Otherwise the button is disabled, so a request cannot be laid out over a
             // pending prompt.
-            if (ControlAgreeOrIngore != null && !ControlAgreeOrIngore.Visible)
+            if (ControlAgreeOrIngore == null || !ControlAgreeOrIngore.Visible)
             {
                 ShowYuanCheng = true;
                 panelremote.Visible = true;
