@@ -297,9 +297,7 @@ namespace solnotra.RightPanel
 
                         if (Result == "OK")
                         {
-                            string gg = Path.GetExtension(task.url).Substring(1);
-                            // The upload result of the file itself is not checked; the message is
-                            // sent regardless.
+                            string gg = Path.GetExtension(task.url).TrimStart('.');
                             string ggg = Func.UploadToS3(task.url, task.imagename);
                             string type = "0";
 
@@ -308,6 +306,17 @@ namespace solnotra.RightPanel
                             if (task.IsQun)
                             {
                                 type = "1";
+                            }
+                            // If the upload of the file itself fails, no message is sent and
+                            // false is returned. As for a picture, the identifier is still
+                            // recorded, so the message is marked as failed and can be resent.
+                            if (ggg != "OK")
+                            {
+                                lock (Func.Locksendinfo)
+                                {
+                                    Func.SendMessageInfo.Add("sendMsg;" + type + ";" + task.recever + ";" + task.datetime);
+                                }
+                                return false;
                             }
                             string filetype = "File";
                             if (task.FileType == "Folder")
