@@ -864,7 +864,7 @@ namespace solnotra.RightPanel
                     {
                         if (contentlist[j].Contains(_Url[i]))
                         {
-                            int begin = contentlist[j].IndexOf(_Url[i]);
+                            int start = contentlist[j].IndexOf(_Url[i]);
                             int lengthtojian = 0;
                             // This adds up the length of all pieces before piece j. An emoji piece
                             // counts as 1 and a text piece counts its full length, so the offset
@@ -880,10 +880,20 @@ namespace solnotra.RightPanel
                                     lengthtojian = lengthtojian + contentlist[m].Length;
                                 }
                             }
-                            begin = begin + lengthtojian;
-                            int Length = _Url[i].Length;
+                            // A URL listed twice takes the first place not yet recorded, so
+                            // each entry of _Url keeps its own place, in the same order.
+                            while (start != -1 && _LocationIndex.ContainsKey(start + lengthtojian))
+                            {
+                                start = contentlist[j].IndexOf(_Url[i], start + 1);
+                            }
+                            if (start != -1)
+                            {
+                                int begin = start + lengthtojian;
+                                int Length = _Url[i].Length;
 
-                            _LocationIndex.Add(begin, Length + begin - 1);
+                                _LocationIndex.Add(begin, Length + begin - 1);
+                                break;
+                            }
 
                         }
                     }
