@@ -325,7 +325,8 @@ namespace solnotra.RightPanel
 						var sourceItem = Chatitem[i];
 						var messageContent = Chatitem[i].MessageContent;
 						var imagePath = "";
-						if (messageContent.Contains("[图片") || messageContent.Contains("[表情"))
+						if (messageContent.Contains("[图片") ||
+						    (messageContent.Contains("[表情") && !messageContent.Contains("[表情包")))
 						{
 							// The 3 skips the three-character tag. For example, "[图片abc.jpg]"
 							// gives "abc.jpg".
@@ -664,13 +665,13 @@ namespace solnotra.RightPanel
 								}
 
 								resourceManager = new ResourceManager("solnotra.Properties.IosExpression", entryAssembly);
-								while (messageContent.Contains("[Expression"))
+								while (noticeContent.Contains("[Expression"))
 								{
-									var start = messageContent.IndexOf("[Expression");
-									var end = messageContent.IndexOf("]", start);
+									var start = noticeContent.IndexOf("[Expression");
+									var end = noticeContent.IndexOf("]", start);
 									if (end != -1 && end > start)
 									{
-										var token = messageContent.Substring(start, end - start + 1);
+										var token = noticeContent.Substring(start, end - start + 1);
 										// 11 is the length of "[Expression", so
 										// "[Expressionwink.png]" gives "wink.png".
 										var emojiName = token.Substring(11, token.Length - 1 - 11);
@@ -682,7 +683,7 @@ namespace solnotra.RightPanel
 										}
 
 										emojiImages.Add(emoji);
-										messageContent = messageContent.Replace(token, "[表情符号" + emojiIndex + "]");
+										noticeContent = noticeContent.Replace(token, "[表情符号" + emojiIndex + "]");
 										emojiIndex++;
 									}
 									else
@@ -936,23 +937,20 @@ namespace solnotra.RightPanel
 									if (urls != null && urls.Count > 0)
 									{
 										Dictionary<int, int> locations = new Dictionary<int, int>();
-										string flatContent = messageContent;
-										if (!string.IsNullOrEmpty(messageContent))
-										{
-											// Positions are searched in the text with newlines
-											// removed, and each URL is then cut back out of the
-											// unflattened text at those positions.
-											flatContent = messageContent.Replace("\n", "");
-										}
-
+										// Positions are searched in the text as shown, newlines
+										// included, and each URL is then cut back out of that
+										// same text at those positions.
 										for (int k = 0; k < urls.Count; k++)
 										{
-											int index = flatContent.IndexOf(urls[k]);
+											int index = messageContent.IndexOf(urls[k]);
+											while (index != -1 && locations.ContainsKey(index))
+											{
+												index = messageContent.IndexOf(urls[k], index + 1);
+											}
 											int length = urls[k].Length;
 											// The value is the inclusive end index. For example, a
 											// 10-character URL at index 4 maps 4 to 13. A URL text
-											// that repeats produces the same key twice, which
-											// throws.
+											// that repeats is placed at its next occurrence.
 											locations.Add(index, length + index - 1);
 										}
 
@@ -992,7 +990,10 @@ namespace solnotra.RightPanel
 					}
 				}
 
-				_ChatPanel1.RealVScrollPos = "1";
+				if (CurrentShowPage == 1)
+				{
+					_ChatPanel1.RealVScrollPos = "1";
+				}
 				if (missingHeadIds != null && missingHeadIds.Count > 0)
 				{
 					for (var i = 0; i < missingHeadIds.Count; i++)
