@@ -162,7 +162,7 @@ namespace solnotra.RightPanel
                         {
                             for (int j = 0; j < ss2.Length; j++)
                             {
-                                if (!string.IsNullOrEmpty(ss2[j]))
+                                if (!string.IsNullOrEmpty(ss2[j]) && !item.AtItem.ContainsKey(ss2[j]))
                                     item.AtItem.Add(ss2[j], ss1[j]);
                             }
                         }
@@ -678,11 +678,8 @@ namespace solnotra.RightPanel
                                     if (ReleatedUrl != null && ReleatedUrl.Count > 0)
                                     {
                                         Dictionary<int, int> order = new Dictionary<int, int>();//开始为key 结束为value
+                                        // Positions are found in the text as shown, newlines included.
                                         string str1 = strText;
-                                        if (!string.IsNullOrEmpty(strText))
-                                        {
-                                            str1 = strText.Replace("\n", "");
-                                        }
                                         for (int j = 0; j < ReleatedUrl.Count; j++)
                                         {
                                             int q = str1.IndexOf(ReleatedUrl[j]);
@@ -697,7 +694,7 @@ namespace solnotra.RightPanel
                                         ReleatedUrl.Clear();
                                         foreach (int w in f.Keys)
                                         {
-                                            string block1 = strText.Substring(w, f[w] - w + 1);
+                                            string block1 = str1.Substring(w, f[w] - w + 1);
                                             ReleatedUrl.Add(block1);
                                         }
                                     }
