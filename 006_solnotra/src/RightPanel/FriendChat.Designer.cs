@@ -191,7 +191,7 @@ namespace solnotra.RightPanel
         void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
             Clipboard.Clear();
-            Clipboard.SetDataObject(chatBox1.Text);
+            Clipboard.SetDataObject(chatBox1.SelectedText);
         }
 
 
@@ -212,7 +212,7 @@ namespace solnotra.RightPanel
             }
             else if (iData.GetDataPresent(DataFormats.Text))
             {
-                chatBox1.Text = (string)iData.GetData(DataFormats.Text);
+                chatBox1.SelectedText = (string)iData.GetData(DataFormats.Text);
                 chatBox1.Select(chatBox1.TextLength, 0);//将滚光标移动到文本的最低端
                 chatBox1.ScrollToCaret();
             }
