@@ -283,6 +283,10 @@ namespace solnotra.RightPanel
                 // AsyncResult.AsyncDelegate gives it back without storing it in a field.
                 string text = ((ProductClassifySearch.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 ProductClassifySearch.TaskData task = (ProductClassifySearch.TaskData)result.AsyncState;
+                if (task.TaskName != ProductClassifySearch.TaskType.GetFirstMenu)
+                {
+                    ProductClassifySearch.Querying = false;
+                }
                 // An empty reply shows the failure picture for the first load and for a category
                 // load, but during paging it only hides the bottom spinner so the rows already
                 // shown stay visible.
@@ -1057,10 +1061,12 @@ namespace solnotra.RightPanel
                 this.panelsearchsub.Controls.Remove(this.qingchu);
                 this.qingchu = null;
             }
-            // Rows are appended without clearing the list first; the TextChanged raised by
+            // The list is cleared before the rows are appended, since the TextChanged raised by
             // InitPanelSearch has normally already rebuilt the full list through BackToRaw.
             if (CurrentState == ShowUIState.ShowResult)
             {
+                this.chatListBox1.Items.Clear();
+                this.chatListBox1.Init();
                 for (int j = 0; j < ListItem.Count; j++)
                 {
                     System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
@@ -1316,7 +1322,14 @@ namespace solnotra.RightPanel
             }
             if (this.Controls.Contains(this.panelsearchsub))
             {
-                this.InitPanelSearch(this.SearchText, this.PathControlHeight);
+                if (this.textBoxsearch.Text == this.SearchText)
+                {
+                    this.InitPanelSearch(this.SearchText, this.PathControlHeight);
+                }
+                else
+                {
+                    this.panelsearchsub.Location = new Point(this.Width - this.panelsearchsub.Width - 13, (this.PathControlHeight - this.panelsearchsub.Height) / 2);
+                }
             }
             if (this.Loading.Visible)
             {
@@ -1368,7 +1381,14 @@ namespace solnotra.RightPanel
             }
             if (this.Controls.Contains(this.panelsearchsub))
             {
-                this.InitPanelSearch(this.SearchText, this.PathControlHeight);
+                if (this.textBoxsearch.Text == this.SearchText)
+                {
+                    this.InitPanelSearch(this.SearchText, this.PathControlHeight);
+                }
+                else
+                {
+                    this.panelsearchsub.Location = new Point(this.Width - this.panelsearchsub.Width - 13, (this.PathControlHeight - this.panelsearchsub.Height) / 2);
+                }
             }
             if (this.Loading.Visible)
             {
@@ -1485,11 +1505,11 @@ namespace solnotra.RightPanel
                     }
                     else
                     {
-                        // Querying is set here on the worker thread and cleared only in
-                        // CallBackUpdateUI's list branch, so while a page request is in flight
-                        // ClickVScroll will not start another; a response that returns the login
-                        // prompt from the first request skips CurrentPage++ but still passes
-                        // through the branch that clears the flag.
+                        // Querying is set here on the worker thread and cleared in
+                        // CallBackUpdateUI when the reply arrives, so while a page request is in
+                        // flight ClickVScroll will not start another; a response that returns the
+                        // login prompt from the first request skips CurrentPage++ and also clears
+                        // the flag.
                         ProductClassifySearch.Querying = true;
                         // A category click (GetDetailInMenu) first posts to OperatorDataInterface
                         // and stops early if that reply asks for login; paging (FlipSearch) goes
