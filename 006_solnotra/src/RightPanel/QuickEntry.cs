@@ -33,10 +33,10 @@ namespace solnotra.RightPanel
         private Boolean  EnableGuanLiYuan = true;
         private int LoadingSize = 25;
         /// <summary>
-        /// Static, so it is shared by every QuickEntry. Each constructor or Init call overwrites
-        /// it, and GetCompanyID and Query read whatever value was set last.
+        /// Held per QuickEntry. The constructor or Init sets it, GetCompanyID reads it, and
+        /// Query reads the copy carried in each Task.
         /// </summary>
-        private static string companyid = "";
+        private string companyid = "";
         public QuickEntry(XmlHelper.MyCommpany Commpany)
         {
             InitializeComponent();
@@ -616,7 +616,7 @@ namespace solnotra.RightPanel
                     string pm = JsonConvert.SerializeObject(new Dictionary<object, object>
                     {
                         { "memId",Convert.ToInt32( Func.PersonInfo.memId)},// 用户id
-                        { "ppId",QuickEntry.companyid},   // 企业ID
+                        { "ppId",task.companyid},   // 企业ID
                         { "token",Func.PersonInfo.token}  //密钥  
                     });
                     string authurl = http.HttpPost(url, pm);
