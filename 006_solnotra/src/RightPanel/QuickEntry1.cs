@@ -856,6 +856,7 @@ namespace solnotra.RightPanel
         #region 组件设计器生成的代码
         protected override void Dispose(bool disposing)
         {
+            ThreadEnabled = false;
             if (disposing && (components != null))
             {
                 components.Dispose();
