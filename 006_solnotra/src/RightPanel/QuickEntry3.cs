@@ -601,6 +601,7 @@ namespace solnotra.RightPanel
                         this.Controls.Add(this.pictureBox1);
                         this.Controls.Add(this.labelguanliyuan);
 
+                        ItemCout = 0;
                         if (Commpany != null && Commpany.Module != null && Commpany.Module.Count > 0)
                         {
                             urltemp = new string[Commpany.Module.Count];
@@ -732,6 +733,7 @@ namespace solnotra.RightPanel
                     this.Controls.Add(this.pictureBox1);
                     this.Controls.Add(this.labelguanliyuan);
 
+                    ItemCout = 0;
                     if (Commpany != null && Commpany.Module != null && Commpany.Module.Count > 0)
                     {
                         urltemp = new string[Commpany.Module.Count];
@@ -1084,7 +1086,7 @@ namespace solnotra.RightPanel
                         if (j * ItewidthCount + i < ItemCout)
                         {
                             int icount = i + j * ItewidthCount;
-                            if (i + j * ItewidthCount > 12)//不足一行，
+                            if (i + j * ItewidthCount > ItemCout)//不足一行，
                                 break;
 
                             // Tiles after the first leftoffset tiles keep the offset already
@@ -1337,8 +1339,8 @@ namespace solnotra.RightPanel
                     string para = "scope=snsapi_base&ppId=" + ppId + "&userId=" + Func.PersonInfo.memId;
 
 
-                    // WaitAll needs every handle signalled. Handle 1 is set up front, so the wait
-                    // really ends when QueryUrl sets handle 0. The caller blocks until then, with
+                    // Handle 1 is set up front, and the wait is on handle 0 alone, which QueryUrl
+                    // sets. The caller blocks until then, with
                     // no timeout.
                     System.Threading.ManualResetEvent[] manualEvents = new System.Threading.ManualResetEvent[2];
                     for (int i = 0; i < 2; i++)
@@ -1348,7 +1350,7 @@ namespace solnotra.RightPanel
                     manualEvents[1].Set();
                     UrlQueryPara paras = new UrlQueryPara(url1, manualEvents[0], para);
                     ThreadPool.QueueUserWorkItem(new WaitCallback(QueryUrl), paras);
-                    WaitHandle.WaitAll(manualEvents);
+                    manualEvents[0].WaitOne();
 
                     // SearchResult is 2 only after QueryUrl parsed a "code" field. Anything else
                     // means no usable code.
@@ -1439,11 +1441,17 @@ namespace solnotra.RightPanel
                     return;
                 }
 
-                // If parsing throws here, the event is never set and the waiting UI thread stays
-                // blocked.
-                JObject oo = JObject.Parse(result);
-                para.code = oo["code"].ToString();
-                para.SearchResult = 2;
+                // If parsing fails, the result stays -1 and the event is still set.
+                try
+                {
+                    JObject oo = JObject.Parse(result);
+                    para.code = oo["code"].ToString();
+                    para.SearchResult = 2;
+                }
+                catch
+                {
+                    para.SearchResult = -1;
+                }
                 para.ManualResetEvent1.Set();
 
 
@@ -1883,7 +1891,7 @@ namespace solnotra.RightPanel
         }
       
         /// <summary>
-        /// Returns the last shell window whose address contains ieWindowName, or null for an empty
+        /// Returns the last shell window whose address begins with ieWindowName, or null for an empty
         /// name. ShellWindows also lists Explorer folder windows, which are not filtered here.
         /// </summary>
         private InternetExplorer getWindowObject(string ieWindowName)
@@ -1897,7 +1905,7 @@ namespace solnotra.RightPanel
 
                 foreach (InternetExplorer ie in shellWindows)
                 {
-                    if (ie.LocationURL.Contains(ieWindowName))
+                    if (ie.LocationURL.StartsWith(ieWindowName, StringComparison.Ordinal))
                         ieWindow = ie;
                 }
                 return ieWindow;
