@@ -210,7 +210,7 @@ namespace solnotra.RightPanel
                                     if (MenuRelation != null && MenuRelation.Count > 0
                                         && Menu != null && Menu.Count > 0)
                                     {
-                                        List<MenuQuestion> questions = Menu.Where(obj => obj.Key == MenuRelation.FirstOrDefault().Key).FirstOrDefault().Value;
+                                        List<MenuQuestion> questions = Menu.Where(obj => obj.Key == FirstselectedMenuName).FirstOrDefault().Value;
                                         if (questions != null && questions.Count > 0)
                                         {
                                             for (int i = 0; i < questions.Count; i++)
