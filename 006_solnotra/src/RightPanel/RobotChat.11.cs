@@ -175,8 +175,8 @@ namespace solnotra.RightPanel
             /// <summary>
             /// Runs one request synchronously for the given task type and returns the raw server
             /// text. Upload tasks return "" on success and "Failed" otherwise. Every other path
-            /// returns the response body or "". Any exception is logged and turned into "", so
-            /// callers see a thrown error the same way as an empty reply.
+            /// returns the response body or "". Any exception is logged and turned into "Failed"
+            /// for uploads and "" otherwise, so callers see a thrown error the same way as an empty reply.
             /// </summary>
             public static string QueryResult(Task task)
             {
@@ -340,6 +340,8 @@ namespace solnotra.RightPanel
                     {
                         Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   Chat4QueryResult:" + ex.Message);
                     }
+                    if (task != null && (task.mTaskType == TaskType.UpLoadImage || task.mTaskType == TaskType.UpLoadVoice))
+                    {return "Failed";}
                     return "";
                 }
             }
