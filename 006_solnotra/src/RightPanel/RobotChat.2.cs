@@ -479,6 +479,10 @@ namespace solnotra.RightPanel
                                 for (int i = 0; i < urls.Count; i++)
                                 {
                                     int index = htmlanswer.IndexOf(urls[i]);
+                                    while (index >= 0 && da.ContainsKey(index))
+                                    {
+                                        index = htmlanswer.IndexOf(urls[i], index + 1);
+                                    }
                                     int length = urls[i].Length;
                                     da.Add(index, index + length - 1);
                                 }
@@ -491,17 +495,24 @@ namespace solnotra.RightPanel
                                 urls.Clear();
                                 foreach (int index in daRaise.Keys)
                                 {
-                                    string url = finalanswer.Substring(index, daRaise[index] - index + 1);
+                                    string url = htmlanswer.Substring(index, daRaise[index] - index + 1);
                                     urls.Add(url);
                                 }
                             }
                             finalitem.ReleatedUrl = urls;
                         }
                         finalitem.Nickname = robotname;
-                        // This branch changes the chat list without Invoke, so it assumes it runs
-                        // where that is allowed.
-                        this._ChatPanel1.RealVScrollPos = "1";
-                        this._ChatPanel1.Items.Add(finalitem);
+                        // The chat list is changed through Invoke when called off the UI thread.
+                        if (this.InvokeRequired)
+                        {
+                            this.Invoke(new EventHandler(delegate
+                            { this._ChatPanel1.RealVScrollPos = "1"; this._ChatPanel1.Items.Add(finalitem); }));
+                        }
+                        else
+                        {
+                            this._ChatPanel1.RealVScrollPos = "1";
+                            this._ChatPanel1.Items.Add(finalitem);
+                        }
                         // The company list entry gets "title:answer" without newlines, while the
                         // robot record keeps the full answer.
                         XmlHelper4.UpdateCommlyCompanyNode(Func.database, Func.MyConcerdCompanyTabelName, companyid, labeltitle.Text + ":" + htmlanswer, datetime);
@@ -708,6 +719,10 @@ namespace solnotra.RightPanel
                                         for (int i = 0; i < urls.Count; i++)
                                         {
                                             int index = hans.IndexOf(urls[i]);
+                                            while (index >= 0 && da.ContainsKey(index))
+                                            {
+                                                index = hans.IndexOf(urls[i], index + 1);
+                                            }
                                             int length = urls[i].Length;
                                             da.Add(index, index + length - 1);
                                         }
@@ -716,7 +731,7 @@ namespace solnotra.RightPanel
                                         urls.Clear();
                                         foreach (int index in daRaise.Keys)
                                         {
-                                            string url = finalanswer.Substring(index, daRaise[index] - index + 1);
+                                            string url = hans.Substring(index, daRaise[index] - index + 1);
                                             urls.Add(url);
                                         }
                                     }
@@ -793,6 +808,10 @@ namespace solnotra.RightPanel
                                     for (int i = 0; i < urls.Count; i++)
                                     {
                                         int index = hans.IndexOf(urls[i]);
+                                        while (index >= 0 && da.ContainsKey(index))
+                                        {
+                                            index = hans.IndexOf(urls[i], index + 1);
+                                        }
                                         int length = urls[i].Length;
                                         da.Add(index, index + length - 1);
                                     }
@@ -801,7 +820,7 @@ namespace solnotra.RightPanel
                                     urls.Clear();
                                     foreach (int index in daRaise.Keys)
                                     {
-                                        string url = finalanswer.Substring(index, daRaise[index] - index + 1);
+                                        string url = hans.Substring(index, daRaise[index] - index + 1);
                                         urls.Add(url);
                                     }
                                 }
