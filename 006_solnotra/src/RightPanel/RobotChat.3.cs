@@ -537,6 +537,10 @@ namespace solnotra.RightPanel
                                                 for (var i = 0; i < list.Count; i++)
                                                 {
                                                     var startIndex = str1.IndexOf(list[i]);
+                                                    while (startIndex >= 0 && urllocation.ContainsKey(startIndex))
+                                                    {
+                                                        startIndex = str1.IndexOf(list[i], startIndex + 1);
+                                                    }
                                                     var length = list[i].Length;
                                                     urllocation.Add(startIndex, length + startIndex - 1);
                                                 }
@@ -552,7 +556,7 @@ namespace solnotra.RightPanel
                                                     // The URLs are re-cut from the text using the sorted
                                                     // positions, so ReleatedUrl and the position map
                                                     // list the same spans in the same order.
-                                                    var url = contentnew.Substring(vv, urllocation1[vv] - vv + 1);
+                                                    var url = str1.Substring(vv, urllocation1[vv] - vv + 1);
                                                     list.Add(url);
                                                 }
                                             }
@@ -828,8 +832,8 @@ namespace solnotra.RightPanel
                                 {
                                     if (list != null && list.Count > 0)
                                     {
-                                        // Positions are measured in newline-stripped text.
-                                        // Duplicate URLs collide on the same start key as above.
+                                        // Positions are measured in newline-stripped text; a
+                                        // URL found again takes its next occurrence.
                                         var urllocation = new Dictionary<int, int>();
                                         var str1 = contentnew;
                                         if (!string.IsNullOrEmpty(contentnew))
@@ -839,6 +843,10 @@ namespace solnotra.RightPanel
                                         for (var i = 0; i < list.Count; i++)
                                         {
                                             var startIndex = str1.IndexOf(list[i]);
+                                            while (startIndex >= 0 && urllocation.ContainsKey(startIndex))
+                                            {
+                                                startIndex = str1.IndexOf(list[i], startIndex + 1);
+                                            }
                                             var length = list[i].Length;
                                             urllocation.Add(startIndex, length + startIndex - 1);
                                         }
@@ -849,7 +857,7 @@ namespace solnotra.RightPanel
                                         list.Clear();
                                         foreach (var vv in urllocation1.Keys)
                                         {
-                                            var url = contentnew.Substring(vv, urllocation1[vv] - vv + 1);
+                                            var url = str1.Substring(vv, urllocation1[vv] - vv + 1);
                                             list.Add(url);
                                         }
                                     }
