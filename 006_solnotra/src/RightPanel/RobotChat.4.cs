@@ -311,10 +311,13 @@ namespace solnotra.RightPanel
                             Dictionary<int, int> tempDic = new Dictionary<int, int>();
                             for (int i = 0; i < urlList.Count; i++)
                             {
-                                // IndexOf finds the first occurrence, so the same link appearing
-                                // twice gives the same start key and Add throws, which the outer
-                                // catch turns into a silently unsent message.
+                                // A link that appears more than once takes its next occurrence
+                                // not already recorded.
                                 int startIndex = urlStr.IndexOf(urlList[i]);
+                                while (startIndex >= 0 && tempDic.ContainsKey(startIndex))
+                                {
+                                    startIndex = urlStr.IndexOf(urlList[i], startIndex + 1);
+                                }
                                 int length = urlList[i].Length;
                                 // Value is the inclusive end index: a 10-character link starting
                                 // at 5 is stored as 5 -> 14.
@@ -322,14 +325,13 @@ namespace solnotra.RightPanel
                             }
                             // Sorting by start position lets ReleatedUrl follow the order the
                             // links appear in the text.
-                            Dictionary<int, int> sortDic = tempDic.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value);
+                            Dictionary<int, int> sortDic = tempDic.OrderBy(o => o.Key).ToDictionary(o => MapToOriginalIndex(s, o.Key), p => MapToOriginalIndex(s, p.Value));
                             item.ReleatedUrlLocationIndex = sortDic;
                             urlList.Clear();
                             foreach (var key in sortDic.Keys)
                             {
-                                // Offsets were found in urlStr, which has newlines removed, but
-                                // are cut from s; if a newline comes before a link, the cut text
-                                // in s is shifted by that many characters.
+                                // Offsets found in urlStr, which has newlines removed, were mapped
+                                // back to positions in s before cutting.
                                 string text = s.Substring(key, sortDic[key] - key + 1);
                                 urlList.Add(text);
                             }
@@ -383,6 +385,23 @@ namespace solnotra.RightPanel
                 if (Func.LogErrorWrite)
                     Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   pictureBoxguanzhu_MouseClick:" + ex.Message);
             }
+        }
+
+        private static int MapToOriginalIndex(string original, int strippedIndex)
+        {
+            int count = -1;
+            for (int j = 0; j < original.Length; j++)
+            {
+                if (original[j] != '\n')
+                {
+                    count++;
+                    if (count == strippedIndex)
+                    {
+                        return j;
+                    }
+                }
+            }
+            return original.Length;
         }
 
         private void richTextBox1_MouseClick(object sender, MouseEventArgs e)
