@@ -212,13 +212,18 @@ namespace solnotra.RightPanel
                 // the tag starts the text.
                 string file = tex.Substring(6);
                 string tmpFile = System.IO.Path.Combine(Func.ChatRobotImagePath, file);
-                // CF_HTML payload with fixed header offsets, so other programs paste it as an img
+                // CF_HTML payload with header offsets computed from the content, so other programs paste it as an img
                 // pointing at the local file. Backslashes become slashes for the file URL.
-                string d = string.Format("Version:0.9" + "StartHTML:00000176" + "EndHTML:00000326" + "StartFragment:00000210" + "EndFragment:00000290" + "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html " +
-                "<html> " + "<body> " +
-                "<!--StartFragment--><img src=\"file:///{0}\" /><!--EndFragment--> " +
-                "</body> " +
-                "</html>", tmpFile.Replace("\\", "/"));
+                string frag = string.Format("<img src=\"file:///{0}\" />", tmpFile.Replace("\\", "/"));
+                string pre = "<html>\r\n<body>\r\n<!--StartFragment-->";
+                string post = "<!--EndFragment-->\r\n</body>\r\n</html>";
+                string head = "Version:0.9\r\n" + "StartHTML:{0:D8}\r\n" + "EndHTML:{1:D8}\r\n" + "StartFragment:{2:D8}\r\n" + "EndFragment:{3:D8}\r\n" + "SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n";
+                System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
+                int startHtml = utf8.GetByteCount(string.Format(head, 0, 0, 0, 0));
+                int startFrag = startHtml + utf8.GetByteCount(pre);
+                int endFrag = startFrag + utf8.GetByteCount(frag);
+                int endHtml = endFrag + utf8.GetByteCount(post);
+                string d = string.Format(head, startHtml, endHtml, startFrag, endFrag) + pre + frag + post;
                 Clipboard.Clear();
                 Clipboard.SetText(d, TextDataFormat.Html);
             }
@@ -359,9 +364,8 @@ namespace solnotra.RightPanel
             {
                 if (fetch.GetDataPresent(DataFormats.Text))
                 {
-                    // Replaces the whole input text rather than inserting at the caret. The caret
-                    // is then moved to the end.
-                    this.richTextBox1.Text = fetch.GetData(DataFormats.Text).ToString();
+                    // Inserts the text at the caret. The caret is then moved to the end.
+                    this.richTextBox1.SelectedText = fetch.GetData(DataFormats.Text).ToString();
                 }
                 this.richTextBox1.Select(this.richTextBox1.TextLength, 0);
                 this.richTextBox1.ScrollToCaret();
