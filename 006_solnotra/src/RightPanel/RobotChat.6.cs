@@ -183,9 +183,9 @@ namespace solnotra.RightPanel
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
             Clipboard.Clear();
-            // This copies the whole box text, not just the selection, even though the menu item is
-            // enabled only when something is selected.
-            Clipboard.SetDataObject(this.richTextBox1.Text);
+            // This copies only the selected text; the menu item is enabled only when something is
+            // selected.
+            Clipboard.SetDataObject(this.richTextBox1.SelectedText);
         }
 
         private void ToolStripMenuItemSaveImg_Click(object sender, EventArgs e)
@@ -626,8 +626,7 @@ namespace solnotra.RightPanel
                 this.Invoke(new EventHandler(delegate
                 {
                     _ChatPanel1.Items.Clear();
-                    // The cached draft is restored with the caret at its end. In this cross-thread
-                    // branch, though, the text is cleared again a few lines below.
+                    // The cached draft is restored with the caret at its end.
                     richTextBox1.Text = chatcache;
                     if (!string.IsNullOrEmpty(richTextBox1.Text))
                     {
@@ -645,7 +644,6 @@ namespace solnotra.RightPanel
                         labeltitle.Text = modulename + "机器人";
                         MooduleName = modulename;
                     }
-                    richTextBox1.Text = "";
                     tooltip1.RemoveAll();
 
                     tooltip1.SetToolTip(this.pictureBoxmodule, "进入" + modulename);
