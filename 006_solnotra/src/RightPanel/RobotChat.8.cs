@@ -319,9 +319,9 @@ public partial class RobotChat : UserControl
 									contentType2 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm;
 								}
 								// When the form status is "1", the card text is refreshed from the
-								// stored robot record for the same flow id. Only flowStatus and
-								// content are replaced here, so contentType2 keeps the value
-								// chosen from the original status.
+								// stored robot record for the same flow id. flowStatus and
+								// content are replaced here, and contentType2 is chosen again
+								// from the refreshed status.
 								if (text7 == "1")
 								{
 									string text8 = "";
@@ -333,6 +333,7 @@ public partial class RobotChat : UserControl
 										{
 											flowStatus = array2[0];
 											content = array2[1] + ";" + array2[2] + ";" + array2[3] + ";" + array2[4];
+											contentType2 = (flowStatus == "1" || flowStatus == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
 										}
 									}
 								}
@@ -504,16 +505,19 @@ public partial class RobotChat : UserControl
 										string text10 = text3;
 										if (!string.IsNullOrEmpty(text3))
 										{
-											// Positions come from a copy with '\n' removed, but
-											// the substrings are later cut from the original text.
-											// Any newline before a URL shifts the extracted text.
+											// Positions come from a copy with '\n' removed, and
+											// the substrings are later cut from that same copy.
 											// A URL that is not found gives -1, and a URL found
-											// twice gives a duplicate key, which makes Add throw.
+											// again takes its next occurrence.
 											text10 = text3.Replace("\n", "");
 										}
 										for (int l = 0; l < list3.Count; l++)
 										{
 											int num9 = text10.IndexOf(list3[l]);
+											while (num9 >= 0 && dictionary2.ContainsKey(num9))
+											{
+												num9 = text10.IndexOf(list3[l], num9 + 1);
+											}
 											int length = list3[l].Length;
 											dictionary2.Add(num9, length + num9 - 1);
 										}
@@ -525,7 +529,7 @@ public partial class RobotChat : UserControl
 										list3.Clear();
 										foreach (int key in dictionary3.Keys)
 										{
-											string item = text3.Substring(key, dictionary3[key] - key + 1);
+											string item = text10.Substring(key, dictionary3[key] - key + 1);
 											list3.Add(item);
 										}
 									}
@@ -640,6 +644,7 @@ public partial class RobotChat : UserControl
 									{
 										flowStatus2 = array4[0];
 										content3 = array4[1] + ";" + array4[2] + ";" + array4[3] + ";" + array4[4];
+										contentType4 = (flowStatus2 == "1" || flowStatus2 == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus2 == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
 									}
 								}
 							}
@@ -809,6 +814,10 @@ public partial class RobotChat : UserControl
 								for (int n = 0; n < list6.Count; n++)
 								{
 									int num16 = text22.IndexOf(list6[n]);
+									while (num16 >= 0 && dictionary5.ContainsKey(num16))
+									{
+										num16 = text22.IndexOf(list6[n], num16 + 1);
+									}
 									int length2 = list6[n].Length;
 									dictionary5.Add(num16, length2 + num16 - 1);
 								}
@@ -817,7 +826,7 @@ public partial class RobotChat : UserControl
 								list6.Clear();
 								foreach (int key2 in dictionary6.Keys)
 								{
-									string item2 = text4.Substring(key2, dictionary6[key2] - key2 + 1);
+									string item2 = text22.Substring(key2, dictionary6[key2] - key2 + 1);
 									list6.Add(item2);
 								}
 							}
