@@ -365,7 +365,7 @@ namespace solnotra.RightPanel
                                 }
                                 Beginindex += Beginindex1;
                                 int Endindex = Url[i].Length;
-                                LocationIndex.Add(Beginindex, Endindex + Beginindex - 1);
+                                LocationIndex[Beginindex] = Endindex + Beginindex - 1;
                             }
                         }
                     }
@@ -380,7 +380,10 @@ namespace solnotra.RightPanel
             try
             {
                 FileStream stream = File.Open(path, FileMode.Open);
-                img = Image.FromStream(stream);
+                using (Image tmp = Image.FromStream(stream))
+                {
+                    img = new Bitmap(tmp);
+                }
                 stream.Close();
             }
             catch
