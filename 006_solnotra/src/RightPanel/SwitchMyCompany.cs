@@ -595,6 +595,8 @@ namespace solnotra.RightPanel
         //搜索框的各种鼠标事件
         private void textBoxsearch_MouseClick(object sender, MouseEventArgs e)
         {
+            if (!string.IsNullOrEmpty(textBoxsearch.Text) && !textBoxsearch.Text.Contains("搜索企业"))
+                return;
             this.pictureBoxsearch.Visible = false;
             textBoxsearch.Size = new System.Drawing.Size(panelsearchsub.Width - 13, 18);
             textBoxsearch.Location = new System.Drawing.Point(13, 3);
@@ -689,7 +691,7 @@ namespace solnotra.RightPanel
                 }
                 chatListBox1.Items.Clear();
                 chatListBox1.Init();
-                // When the dictionary is empty the list is not added back to Controls here.
+                // When the dictionary is empty the list stays without items but is still added back.
                 if (MyConcerd11.Keys.Count > 0)
                 {
                     foreach (string word in MyConcerd11.Keys)
@@ -723,6 +725,10 @@ namespace solnotra.RightPanel
                         this.Controls.Add(chatListBox1);
                     }
                     imageList1.Images.Clear();
+                }
+                if (!this.Controls.Contains(chatListBox1))
+                {
+                    this.Controls.Add(chatListBox1);
                 }
             }
         }
@@ -906,6 +912,14 @@ namespace solnotra.RightPanel
         /// </summary>
         public void CompanyUpdateHeadImage(Dictionary<string, Image> List1)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler((a, c) =>
+                {
+                    CompanyUpdateHeadImage(List1);
+                }));
+                return;
+            }
             Dictionary<string, Image> PictureList = new Dictionary<string, Image>();
             foreach (string word in List1.Keys)
             {
