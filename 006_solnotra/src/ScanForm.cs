@@ -371,7 +371,17 @@ namespace solnotra
 
                     // If encoding fails, GetDimensionalCode returns null and the panel is left
                     // blank while the state still moves to WaitingForTheScan.
-                    panel1.BackgroundImage = mapObj;
+                    if (this.InvokeRequired)
+                    {
+                        this.Invoke(new EventHandler(delegate
+                        {
+                            panel1.BackgroundImage = mapObj;
+                        }));
+                    }
+                    else
+                    {
+                        panel1.BackgroundImage = mapObj;
+                    }
 
                     lasttime = DateTime.Now;
                     // The poll reply is routed back into this same method, which is why it
