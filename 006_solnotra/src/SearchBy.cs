@@ -139,6 +139,7 @@ namespace solnotra
         {
             this.LastFlag = false;
             SearchBy.currentpage = 1;
+            SearchBy.Querying = false;
             SearchBy.Searchtype = searchtype1;
             SearchBy.Firstitem.Clear();
             SearchBy.SecondItem.Clear();
@@ -236,6 +237,7 @@ namespace solnotra
                 }
                 this.searchComBox2.FirstSelectItem = e.CountryName;
                 SearchBy.selectfirstname = e.CountryName;
+                this.LastFlag = false;
                 // The spinner is shown and the list emptied before the request is started. The
                 // callback appends to an empty list.
                 this.ShaowLoading();
@@ -275,6 +277,7 @@ namespace solnotra
             else if (e.ClickType == PhoneCombox.ClickType.Item)
             {
                 SearchBy.selectsecondname = e.CountryName;
+                this.LastFlag = false;
                 SearchBy.TaskData task = new SearchBy.TaskData(SearchBy.selectfirstname, SearchBy.selectsecondname, SearchBy.TaskType.NewSearch, true);
                 SearchBy.QueryHandler queryHandler = new SearchBy.QueryHandler(solnotra.SearchBy.Query.QueryResult);
                 AsyncCallback callback = new AsyncCallback(CallBackUpdateUI);
@@ -342,15 +345,19 @@ namespace solnotra
                     }
                     else if (asyncState.TaskName != SearchBy.TaskType.FlipSearch)
                     {
+                        SearchBy.Querying = false;
                         this.ShowGetListFaile();
                     }
                     else
                     {
+                        SearchBy.Querying = false;
                         this.HideLoadingQuerying();
                     }
                 }
                 else if (str.Contains("需要登录"))
                 {
+                    if (asyncState.TaskName != SearchBy.TaskType.GetFirstList && asyncState.TaskName != SearchBy.TaskType.GetSecondryList)
+                        SearchBy.Querying = false;
                     if (this.ShowTiShiKuang != null)
                         ShowTiShiKuang(ConstructPara.TishiKuangShowType.TokenInvalid,false);
                 }
@@ -507,13 +514,16 @@ namespace solnotra
                     }
                     else if (asyncState.TaskName != SearchBy.TaskType.FlipSearch)
                     {
+                        SearchBy.Querying = false;
                         this.ShowNoResult();
                     }
                     else
                     {
+                        SearchBy.Querying = false;
                         this.HideLoadingQuerying();
                         // An empty page while scrolling marks the end of the list. ClickVScroll
-                        // then stops paging until Init or the constructor resets LastFlag.
+                        // then stops paging until a new choice, Init or the constructor resets
+                        // LastFlag.
                         this.LastFlag = true;
                     }
                 }
@@ -1058,7 +1068,7 @@ namespace solnotra
                     string str1 = "";
                     // This is set on the worker thread before the request. ClickVScroll refuses to
                     // start another page while it is true. In the shown callback it is cleared
-                    // only when a page with at least one entry arrives.
+                    // once a reply for the current selection has been handled.
                     SearchBy.Querying = true;
                     str1 = Func.Search + "/webPP/api/cloud/pubAct/FindPubact";
                     Dictionary<object, object> Dic = new Dictionary<object, object>();
@@ -1179,7 +1189,7 @@ namespace solnotra
                             if (first.Contains("全部"))
                             {
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("type", "industry");
+                                Dic.Add("type", "product");
                                 Dic.Add("pageSize", 20);
                             }
                             if (!first.Contains("全部") && second.Contains("二级"))
@@ -1187,9 +1197,9 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
                                 string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
-                                // The product search by first level only asks for page 1, whatever
+                                // The product search by first level asks for the page that
                                 // currentpage holds.
-                                Dic.Add("page", 1);
+                                Dic.Add("page", SearchBy.currentpage);
                                 Dic.Add("flag", code1.ToString());
                                 Dic.Add("prod_type1", code1);
                                 Dic.Add("type",code1.ToString() );
@@ -1269,7 +1279,7 @@ namespace solnotra
                             // The shared page counter advances only after a parseable reply that
                             // does not ask for login. A failed or rejected page is then requested
                             // again with the same page number on the next scroll.
-                            if (!string.IsNullOrEmpty(AA) && !AA.Contains("需要登录"))
+                            if (!string.IsNullOrEmpty(AA) && !AA.Contains("需要登录") && task.queryfirstname == SearchBy.selectfirstname && task.querysecondname == SearchBy.selectsecondname)
                                 ++SearchBy.currentpage;
                             return AA;
                         }
@@ -1421,7 +1431,7 @@ namespace solnotra
                 // shown.
                 if (!Func.CurrentNetworkStatus)
                     return;
-                // Paging stops for good once LastFlag is set, and it waits while a page request is
+                // Paging stops once LastFlag is set, and it waits while a page request is
                 // still running.
                 if (!this.LastFlag)
                 {
