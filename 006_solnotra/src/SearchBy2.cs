@@ -249,14 +249,14 @@ namespace solnotra
             LastShowLoadingTime = DateTime.Now;
             Loading.Location = new Point((this.Width - Loading.Width) / 2, (this.Height - Loading.Height-37) / 2);
             Loading.Active = true;
-            TaskQueue.Clear();
+            lock (obj) TaskQueue.Clear();
             this.Enabled = true;
             // Raising TaskCout here discards the reply to any search started before the reset.
             TaskCout++;
             SearchBy2.TaskData t1 = new SearchBy2.TaskData(TaskCout, TaskType.FirstLoad, true);
-            TaskQueue.Enqueue(t1);
+            lock (obj) TaskQueue.Enqueue(t1);
             t1 = new SearchBy2.TaskData(0, TaskType.GetFirstList, true);
-            TaskQueue.Enqueue(t1);
+            lock (obj) TaskQueue.Enqueue(t1);
             searchComBox1.IsSecondMenu = false;
             searchComBox2.IsSecondMenu = true;
         }
@@ -278,7 +278,7 @@ namespace solnotra
                     // List loads reuse the current TaskCout, because the worker never checks the
                     // id of list tasks.
                     SearchBy2.TaskData t = new SearchBy2.TaskData(TaskCout, TaskType.GetFirstList, true);
-                    TaskQueue.Enqueue(t);
+                    lock (obj) TaskQueue.Enqueue(t);
 
                 }
                 if (e.ClickType == _ChatPanel.PhoneCombox.PhoneCombox.ClickType.ItemClick)
@@ -289,9 +289,10 @@ namespace solnotra
                     searchComBox2.Init();
                     searchComBox2.FirstSelectItem = e.CountryName;
                     selectfirstname = e.CountryName;
+                    LastFlag = false;
                     TaskCout++;
                     SearchBy2.TaskData t1 = new SearchBy2.TaskData(TaskCout, TaskType.NewSearch, true);
-                    TaskQueue.Enqueue(t1);
+                    lock (obj) TaskQueue.Enqueue(t1);
                     ShaowLoading();
                     chatListBox.Items.Clear();
                     selectsecondname = InitSecondname;
@@ -300,7 +301,7 @@ namespace solnotra
                 {
                     searchComBox1.ReloadLoading();
                     SearchBy2.TaskData t = new SearchBy2.TaskData(TaskCout, TaskType.GetFirstList, true);
-                    TaskQueue.Enqueue(t);
+                    lock (obj) TaskQueue.Enqueue(t);
                 }
             }
             if (e.panelname == searchComBox2.Name)
@@ -308,15 +309,16 @@ namespace solnotra
                 if (e.ClickType == _ChatPanel.PhoneCombox.PhoneCombox.ClickType.Mouse)
                 {
                     SearchBy2.TaskData t = new SearchBy2.TaskData(TaskCout, TaskType.GetSecondryList, true);
-                    TaskQueue.Enqueue(t);
+                    lock (obj) TaskQueue.Enqueue(t);
 
                 }
                 if (e.ClickType == _ChatPanel.PhoneCombox.PhoneCombox.ClickType.ItemClick)
                 {
                     selectsecondname = e.CountryName;
+                    LastFlag = false;
                     TaskCout++;
                     SearchBy2.TaskData t1 = new SearchBy2.TaskData(TaskCout, TaskType.NewSearch, true);
-                    TaskQueue.Enqueue(t1);
+                    lock (obj) TaskQueue.Enqueue(t1);
                     ShaowLoading();
                     chatListBox.Items.Clear();
 
@@ -342,7 +344,7 @@ namespace solnotra
                 {
                     searchComBox2.ReloadLoading();
                     SearchBy2.TaskData t = new SearchBy2.TaskData(TaskCout, TaskType.GetSecondryList, true);
-                    TaskQueue.Enqueue(t);
+                    lock (obj) TaskQueue.Enqueue(t);
                 }
 
             }
@@ -436,7 +438,7 @@ namespace solnotra
                         Thread.Sleep(500);
                         continue;
                     }
-                    this.TaskQueueUpdate();
+                    lock (obj) this.TaskQueueUpdate();
                     if (TaskQueue.Count > 0)
                     {
 
@@ -464,7 +466,7 @@ namespace solnotra
                                 continue;
                             }
                             GetFirstList(t.FirstLoad);
-                            if (TaskQueue.Count > 0)
+                            lock (obj) if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
                             {
                                 TaskQueue.Dequeue();
                             }
@@ -482,7 +484,7 @@ namespace solnotra
                                 continue;
                             }
                             GetSecondryList(t.FirstLoad);
-                            if (TaskQueue.Count > 0)
+                            lock (obj) if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
                             {
                                 TaskQueue.Dequeue();
                             }
@@ -502,7 +504,7 @@ namespace solnotra
                                 {
                                     Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateChatList:构造查询语句为空");
                                 }
-                                if (TaskQueue.Count > 0)
+                                lock (obj) if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
                                 {
                                     TaskQueue.Dequeue();
                                 }
@@ -526,7 +528,7 @@ namespace solnotra
                             if (string.IsNullOrEmpty(strRet))
                             {
                                 ShowGetListFaile();
-                                if (TaskQueue.Count > 0)
+                                lock (obj) if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
                                 {
                                     TaskQueue.Dequeue();
                                 }
@@ -542,7 +544,7 @@ namespace solnotra
                                 {
                                     ShowTiShiKuang(ConstructPara.TishiKuangShowType.TokenInvalid, new Point(0, 0));
                                 }
-                                if (TaskQueue.Count > 0)
+                                lock (obj) if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
                                 {
                                     TaskQueue.Dequeue();
                                 }
@@ -634,7 +636,7 @@ namespace solnotra
                                             // An empty page only ends paging. LastFlag stops
                                             // ClickVScroll from asking for more, and the rows
                                             // already shown stay. LastFlag is cleared in the
-                                            // constructor and in Init.
+                                            // constructor, in Init and on a new choice.
                                             LastFlag = true;
                                         }
                                     }
@@ -642,9 +644,12 @@ namespace solnotra
                                 }
                             }
                         }
-                        if (TaskQueue.Count > 0)
+                        lock (obj)
                         {
-                            TaskQueue.Dequeue();
+                            if (TaskQueue.Count > 0 && TaskQueue.Peek() == t)
+                            {
+                                TaskQueue.Dequeue();
+                            }
                         }
                     }
                     // After each task, a disabled panel drops whatever is still queued.
@@ -1278,7 +1283,7 @@ namespace solnotra
                     {
                         if (Main.Contains("全部"))
                         {
-                            para = "page=" + currentpage + "&memId=" + Func.PersonInfo.memId + "&type=industry&token=" + Func.PersonInfo.token + "&pageSize=20";
+                            para = "page=" + currentpage + "&memId=" + Func.PersonInfo.memId + "&type=product&token=" + Func.PersonInfo.token + "&pageSize=20";
                         }
                         if (!Main.Contains("全部") && Sub.Contains("二级"))
                         {
@@ -1287,7 +1292,7 @@ namespace solnotra
                                 para = null;
                             }
                             string Firstcode1 = Firstitem.Where(item => item.name == first).FirstOrDefault().code;
-                            para = "pageSize=20" + "&memId=" + Func.PersonInfo.memId + "&flag=" + Firstcode1 + "&prodType1=" + Firstcode1 + "&type=" + Firstcode1 + "&page=1" + "&token=" + Func.PersonInfo.token;
+                            para = "pageSize=20" + "&memId=" + Func.PersonInfo.memId + "&flag=" + Firstcode1 + "&prodType1=" + Firstcode1 + "&type=" + Firstcode1 + "&page=" + currentpage + "&token=" + Func.PersonInfo.token;
                         }
                         if (!Main.Contains("全部") && !Sub.Contains("二级"))
                         {
@@ -1597,7 +1602,7 @@ namespace solnotra
             {
                 TaskCout++;
                 TaskData t = new TaskData(TaskCout, TaskType.FlipSearch, true);
-                TaskQueue.Enqueue(t);
+                lock (obj) TaskQueue.Enqueue(t);
                 // The page number is not stored in the task; GetPara reads currentpage when the
                 // worker builds the query. Pages hold 20 results and a selection starts at page 1,
                 // so the third scroll to the end asks for page 4, results 61 to 80.
