@@ -94,16 +94,6 @@ namespace solnotra
                         System.IO.File.Delete(path);
                     }
                 }
-                // 是否有电子人的快捷方式，有的话删除
-                var files1 = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "*.lnk", SearchOption.AllDirectories);
-                foreach (string path in files1)
-                {
-                    if (path.Contains("电子人"))
-                    {
-                        System.IO.File.Delete(path);
-                    }
-                }
-
                 // 创建快捷方式
                 var shell = new IWshRuntimeLibrary.WshShell();
                 IWshRuntimeLibrary.IWshShortcut shortCut = shell.CreateShortcut(desktopPath + "//电子人.lnk");
@@ -113,6 +103,16 @@ namespace solnotra
                 shortCut.Description = "电子人";         //设置备注
                 shortCut.IconLocation = Application.StartupPath + "\\dzrnew.ico";
                 shortCut.Save(); //创建 保存快捷方式
+
+                // 是否有电子人的快捷方式，有的话删除
+                var files1 = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "*.lnk", SearchOption.AllDirectories);
+                foreach (string path in files1)
+                {
+                    if (path.Contains("电子人"))
+                    {
+                        System.IO.File.Delete(path);
+                    }
+                }
                 return true;
             }
             catch (Exception ex)
@@ -1316,6 +1316,8 @@ namespace solnotra
                         SetShow(false, ShowState.Init);
                         buttonlogin.Content = "登    录";
                         buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                        CurrentState = ShowState.AccountLoginFailed;
+                        check = false;
                         return;
                     }
                     EnableFlag = false ;
@@ -2215,7 +2217,7 @@ namespace solnotra
                                 }
                             }
 
-                            else
+                            else if (CursorIndex < password.Length)
                             {
                                 textBox7.Text = textBox7.Text.Remove(CursorIndex, 1);
                                 password = password.Remove(CursorIndex, 1);
@@ -2785,18 +2787,33 @@ namespace solnotra
                 string tempvalue = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + ".5";
                 XmlHelper.SetAutoLoginFlag(Func.SettingTablename,Func.databasecfg,Func.AutoLoginPara1, tempvalue);
                 XmlHelper.SetHaveLogin(Func.SettingTablename,Func.databasecfg,Func.PersonInfo.memId, Func.PersonInfo.phone);
-                timer1.Enabled = false;
-                this.DialogResult = DialogResult.OK;
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new EventHandler(
+                        delegate
+                        {
+                            timer1.Enabled = false;
+                            this.DialogResult = DialogResult.OK;
+                        }));
+                }
+                else
+                {
+                    timer1.Enabled = false;
+                    this.DialogResult = DialogResult.OK;
+                }
                 CurrentState = ShowState.LoginSuccess;
             }
             else
             {
-                timer1.Enabled = false;
-                SetShow(false, ShowState.Init);
-                autologinflagstate = AutoLoginFlagState.NoAutoLogin;
-                ShowTiShiKuang(data.info);
-                buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-                EnableFlag = true;
+                this.Invoke(new EventHandler(delegate
+                {
+                    timer1.Enabled = false;
+                    SetShow(false, ShowState.Init);
+                    autologinflagstate = AutoLoginFlagState.NoAutoLogin;
+                    ShowTiShiKuang(data.info);
+                    buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                    EnableFlag = true;
+                }));
             }
             
         }
@@ -2811,7 +2828,6 @@ namespace solnotra
                     currentuuid = o2["uuid"].ToString();
                     string url = "http://a.app.qq.com/o/simple.jsp?pkgname=com.intelligent.robot" + "&uuid=" + currentuuid + "&type=QRLogin";
                     Bitmap bp = GetDimensionalCode(url);
-                    panelscansub.BackgroundImage = bp;
                     LastLoginTime = DateTime.Now;
                     Service.RegisterAckCallBackFun("PollingByUUID", GetUUID);
                     CurrentState = ShowState.WaitingForTheScan;
@@ -2821,6 +2837,7 @@ namespace solnotra
                         this.Invoke(new EventHandler(
                                     delegate
                                     {
+                                        panelscansub.BackgroundImage = bp;
                                         loadingCircle1.Visible = false;
                                         loadingCircle1.Active = false;
                                         labelscancodetishi1.Visible = false;
@@ -2828,6 +2845,7 @@ namespace solnotra
                     }
                     else
                     {
+                        panelscansub.BackgroundImage = bp;
                         loadingCircle1.Visible = false;
                         loadingCircle1.Active = false;
                         labelscancodetishi1.Visible = false;
@@ -2987,7 +3005,7 @@ namespace solnotra
                                                 {
                                                     DeviceResponseInfo jo = JsonConvert.DeserializeObject<DeviceResponseInfo>(resultString1);
                                                     string shortname = "";
-                                                    if (jo != null && jo.@params != null && jo.@params.pageInfo.list!=null&& jo.@params.pageInfo.list.Length>0)
+                                                    if (jo != null && jo.@params != null && jo.@params.pageInfo != null && jo.@params.pageInfo.list!=null&& jo.@params.pageInfo.list.Length>0)
                                                     {
                                                         Func.Mylistitem.EnableYuanChengTioshi = true;
                                                         shortname = jo.@params.pageInfo.list[0].shortCode;
