@@ -121,6 +121,7 @@ namespace solnotra
                             string title = "登录超时，请检查您的网络或者本机防火墙设置";
                             ShowTiShiKuang(title);
                             EnableFlag = true;
+                            autologinflagstate = AutoLoginFlagState.NoAutoLogin;
                             // The button is reset by hand here, and CurrentState is left as it
                             // was.
                             SetShow(false, ShowState.Init);
@@ -157,9 +158,9 @@ namespace solnotra
                         // A second SOLNOTRA process may already be signed in with the saved
                         // auto-login user. In that case the account flow is reset to its idle form
                         // and the login button re-enabled. When the user is not signed in
-                        // elsewhere, EnableFlag stays false and the pass skips all other work
-                        // while more than one instance runs.
-                        if (null != myProcessesByName && myProcessesByName.Length > 1)
+                        // elsewhere, EnableFlag stays false and the pass goes on. The check runs
+                        // only while a request waits to be sent.
+                        if (CurrentState == ShowState.WaitForSendRequest && null != myProcessesByName && myProcessesByName.Length > 1)
                         {
                             string username = Func.AutoLoginPara1.username;
                             // The first argument 0 is the phone login type. The auto-login user
@@ -167,6 +168,7 @@ namespace solnotra
                             if (true == Func.GetIfLogin(0, username))
                             {
                                 AutoLogin = false;
+                                CurrentState = ShowState.AccountLoginFailed;
                                 string title = "您已经登录" + Func.AutoLoginPara1.username + "，不能重复登录";
                                 ShowTiShiKuang(title);
                                 EnableFlag = true;
@@ -178,7 +180,6 @@ namespace solnotra
                             else
                             {
                                 EnableFlag = false;
-                                continue;
                             }
                         }
                         //显示提示框
@@ -693,10 +694,10 @@ namespace solnotra
             return path.ToString();
         }
         /// <summary>
-        /// Deletes every .lnk whose path contains the product name. That covers the common desktop
-        /// and the user's desktop, including subfolders. It then writes one shortcut on the common
-        /// desktop. Returns false when the folder is unknown or anything throws, for example when
-        /// writing to the common desktop is not permitted.
+        /// Writes one shortcut on the common desktop, then deletes every other .lnk whose path
+        /// contains the product name. That covers the common desktop and the user's desktop,
+        /// including subfolders. Returns false when the folder is unknown or anything throws, for
+        /// example when writing to the common desktop is not permitted.
         /// </summary>
         public bool CreateDesktopShortcut()
         {
@@ -707,25 +708,10 @@ namespace solnotra
                 if (string.IsNullOrEmpty(path))
                     return false;
 
-                // The match is on the whole path, so a shortcut in a subfolder with that name is
-                // removed even if its own file name differs.
-                foreach (string s in Directory.GetFiles(path, "*.lnk", SearchOption.AllDirectories))
-                {
-                    if (s.Contains("电子人"))
-                    {
-                        File.Delete(s);
-                    }
-                }
-                foreach (string s in Directory.GetFiles(System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "*.lnk", SearchOption.AllDirectories))
-                {
-                    if (s.Contains("电子人"))
-                    {
-                        File.Delete(s);
-                    }
-                }
                 IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell();
                 //创建快捷方式到指定路径, 快捷方式的文件名
-                IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(path + @"//电子人.lnk");
+                string lnkPath = Path.Combine(path, "电子人.lnk");
+                IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(lnkPath);
                 shortcut.TargetPath = Assembly.GetExecutingAssembly().Location; //应用程序的路径
                 shortcut.WorkingDirectory = Application.StartupPath; //应用程序所在目录
                 shortcut.WindowStyle = 1;
@@ -733,6 +719,22 @@ namespace solnotra
                 // The icon file is expected next to the executable.
                 shortcut.IconLocation = Application.StartupPath + @"\dzrnew.ico";
                 shortcut.Save();
+                // The match is on the whole path, so a shortcut in a subfolder with that name is
+                // removed even if its own file name differs.
+                foreach (string s in Directory.GetFiles(path, "*.lnk", SearchOption.AllDirectories))
+                {
+                    if (s.Contains("电子人") && !string.Equals(s, lnkPath, StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Delete(s);
+                    }
+                }
+                foreach (string s in Directory.GetFiles(System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "*.lnk", SearchOption.AllDirectories))
+                {
+                    if (s.Contains("电子人") && !string.Equals(s, lnkPath, StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Delete(s);
+                    }
+                }
                 return true;
             }
             catch (Exception ex)
@@ -2531,8 +2533,7 @@ namespace solnotra
                         }
 
                         // With no selection, Back removes the character before the caret and
-                        // Delete the one at it. Delete at the end of the text throws, and the
-                        // catch clears the whole stored password.
+                        // Delete the one at it. Delete at the end of the text removes nothing.
                         if (length == 0)
                         {
                             if (e.KeyData == Keys.Back)
@@ -2543,7 +2544,7 @@ namespace solnotra
                                     password = password.Remove(CursorIndex - 1, 1);
                                 }
                             }
-                            else
+                            else if (CursorIndex < password.Length)
                             {
                                 textBox7.Text = textBox7.Text.Remove(CursorIndex, 1);
                                 password = password.Remove(CursorIndex, 1);
@@ -2962,7 +2963,7 @@ namespace solnotra
         /// Func, saves the auto-login credentials, prepares local data tables, and loads cloud
         /// modules for the followed company. It then saves settings and closes the dialog with OK.
         /// Any other state shows the server's info text and re-enables the button. It runs on
-        /// whatever thread delivers the reply, and sets DialogResult without Invoke.
+        /// whatever thread delivers the reply, and sets DialogResult through Invoke when needed.
         /// </summary>
         public void PhoneLoginUIUpdate(string content, string message)
         {
@@ -3169,8 +3170,19 @@ namespace solnotra
                 XmlHelper.SetAutoLoginFlag(Func.SettingTablename, Func.databasecfg, Func.AutoLoginPara1, verStrHave);
                 XmlHelper.SetHaveLogin(Func.SettingTablename, Func.databasecfg, Func.PersonInfo.memId, Func.PersonInfo.phone);
                 // Disabling timer1 stops the poller's work before the dialog closes.
-                timer1.Enabled = false;
-                this.DialogResult = DialogResult.OK;
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        timer1.Enabled = false;
+                        this.DialogResult = DialogResult.OK;
+                    }));
+                }
+                else
+                {
+                    timer1.Enabled = false;
+                    this.DialogResult = DialogResult.OK;
+                }
                 CurrentState = ShowState.LoginSuccess;
             }
             else
@@ -3201,7 +3213,17 @@ namespace solnotra
                     currentuuid = ((JValue)json["uuid"]).ToString();
                     string strEncode = "http://a.app.qq.com/o/simple.jsp?pkgname=com.intelligent.robot&uuid=" + currentuuid + "&type=QRLogin";
                     Bitmap bt = GetDimensionalCode(strEncode);
-                    panelscansub.BackgroundImage = bt;
+                    if (this.InvokeRequired)
+                    {
+                        this.Invoke(new EventHandler(delegate
+                        {
+                            panelscansub.BackgroundImage = bt;
+                        }));
+                    }
+                    else
+                    {
+                        panelscansub.BackgroundImage = bt;
+                    }
                     // The 250 s lifetime of the QR code counts from here.
                     LastLoginTime = System.DateTime.Now;
                     Service.RegisterAckCallBackFun("PollingByUUID", new Service.CenterCallbackHandle(this.GetUUID));
