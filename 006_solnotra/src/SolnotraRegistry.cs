@@ -60,7 +60,7 @@ namespace solnotra
             {
                 // A missing key or a failure while opening yields defaultValue. A missing name
                 // yields it through GetValue.
-                rg = cu.OpenSubKey(SoftwareName, true);
+                rg = cu.OpenSubKey(SoftwareName, false);
                 if (rg == null)
                 {
                     return defaultValue;
