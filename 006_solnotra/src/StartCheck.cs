@@ -42,6 +42,8 @@ namespace solnotra
             // On a 64-bit system the Wow6432Node key is read first, and the native Run key only
             // when that holds no value. Keys are opened writable so the same handle can be used
             // for the repair below.
+            try
+            {
             if (Environment.Is64BitOperatingSystem)
             {
                 localMachine = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(validRegistryPath1, true);
@@ -115,6 +117,13 @@ namespace solnotra
                         }
                     }
                 }
+            }
+            }
+            catch (System.Security.SecurityException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
             }
             #endregion
 
@@ -205,9 +214,12 @@ namespace solnotra
                 Func.AutoLoginPara1.latestversion = latestversion;
                 string currentver = Func.AutoLoginPara1.CurrentVersion;
 
-                // Versions are compared as strings, character by character. Only a result of
-                // exactly 1 offers an update.
-                int result = (latestversion.CompareTo(currentver));
+                // Versions are compared component by component when both parse, else as strings.
+                // Only a result of exactly 1 offers an update.
+                Version latestVer, currentVer;
+                int result = (Version.TryParse(latestversion, out latestVer) && Version.TryParse(currentver, out currentVer))
+                    ? latestVer.CompareTo(currentVer)
+                    : (latestversion.CompareTo(currentver));
 
 
                 if (result == 0)
