@@ -320,6 +320,7 @@ namespace solnotra.Tool
             if (response == null)
                 return "Failed";
             totalSize = response.ContentLength;
+            response.Close();
             return "";
         }
         #endregion
