@@ -29,7 +29,7 @@ namespace solnotra.Tool
             }
 
             //以追加的方式打开目标文件,以写文件.替换句柄为创建一个新的FileStream对象写文件.
-            System.IO.FileStream fs = new System.IO.FileStream(@"c:\CopyFile.bin", System.IO.FileMode.Append, System.IO.FileAccess.Write);
+            System.IO.FileStream fs = new System.IO.FileStream(@"c:\CopyFile.bin", position == 0 ? System.IO.FileMode.Create : System.IO.FileMode.Append, System.IO.FileAccess.Write);
             fs.Write(buffer, 0, len);
             fs.Close();
 
