@@ -122,6 +122,8 @@ namespace solnotra.Tool
 
                     string MemberID = "";
                     string MemberNickName = "";
+                    string phone = "";
+                    string MemberRealName = "";
                     foreach (XmlNode child in list)
                     {
                         XmlElement e = (XmlElement)child;
@@ -130,10 +132,14 @@ namespace solnotra.Tool
                         {
                             MemberID = e.GetAttribute("MemberID");
                             MemberNickName = e.GetAttribute("MemberNickName");
+                            phone = e.GetAttribute("phone");
+                            MemberRealName = e.GetAttribute("MemberRealName");
                             if (string.IsNullOrEmpty(MemberID))
                             {
                                 MemberID = MemberID1;
                                 MemberNickName = MemberNickName1;
+                                phone = "";
+                                MemberRealName = "";
                             }
                             else
                             {
@@ -141,6 +147,8 @@ namespace solnotra.Tool
                                 {
                                     MemberID = MemberID1;
                                     MemberNickName = MemberNickName1;
+                                    phone = "";
+                                    MemberRealName = "";
                                 }
                                 else
                                 {
@@ -159,9 +167,11 @@ namespace solnotra.Tool
 
                             }
 
-                            // Only MemberID and MemberNickName are touched here; phone and
-                            // MemberRealName keep their old lists, so the positions of these lists
-                            // can drift apart.
+                            // No phone or real name is given here, so those lists are padded with
+                            // empty entries to keep them as long as the MemberID list.
+                            int count = MemberID.Split(',').Length;
+                            e.SetAttribute("phone", PadList(phone, count));
+                            e.SetAttribute("MemberRealName", PadList(MemberRealName, count));
                             e.SetAttribute("MemberID", MemberID);
                             e.SetAttribute("MemberNickName", MemberNickName);
                             e.SetAttribute("GetMemberFinished", GetMemberFinished);
@@ -177,6 +187,17 @@ namespace solnotra.Tool
             {
                 if (Func.LogErrorWrite) Log.ErrorWrite(System.DateTime.Now.ToString("HH:mm:ss") + "   AddNewMemberToCompanyAdress:" + e.Message);
             }
+        }
+
+        private static string PadList(string value, int count)
+        {
+            int have = value.Split(',').Length;
+            while (have < count)
+            {
+                value += ",";
+                have++;
+            }
+            return value;
         }
 
         /// <summary>
@@ -334,8 +355,7 @@ namespace solnotra.Tool
 
         /// <summary>
         /// Like the overload above, but reads members from one department only. Manager ids are
-        /// gathered only from Nodes visited before the matching department, because the method
-        /// returns as soon as it is found.
+        /// gathered from every Node of the company.
         /// </summary>
         public static bool GetCompanyAdressBookInOneDeaprtment(string path, string companyid, string departmentid, ref Dictionary<string, string> list, ref List<string> ManagerID, ref Dictionary<string, string> phonelist, ref Dictionary<string, string> listrealname)
         {
@@ -355,6 +375,7 @@ namespace solnotra.Tool
                         return false;
                     }
                     XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    bool found = false;
                     foreach (XmlNode node1 in list1)
                     {
                         XmlElement e = (XmlElement)node1;
@@ -367,7 +388,7 @@ namespace solnotra.Tool
                         {
                             ManagerID.Add(ManagerId);
                         }
-                        if (DepartmentID == departmentid)
+                        if (DepartmentID == departmentid && !found)
                         {
                             string MemberNickName = e.GetAttribute("MemberNickName");
                             string MemberID = e.GetAttribute("MemberID");
@@ -394,9 +415,9 @@ namespace solnotra.Tool
                                     }
                                 }
                             }
-                            // Stops at the first Node with this DepartmentID; later Nodes with the
+                            // Only the first Node with this DepartmentID is read; later Nodes with the
                             // same id are ignored.
-                            return true;
+                            found = true;
 
                         }
                     }
