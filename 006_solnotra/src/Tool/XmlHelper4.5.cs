@@ -183,13 +183,12 @@ namespace solnotra.Tool
                             string aa11 = inde1[0];//时长
                             string aa22 = inde1[2];//文件大小
                             temp = "[语音消息" + aa11 + ";1;" + aa22 + "]";
-                            // The update matches on MsgId alone, while the lookup above also
-                            // matched on Type. Every row with this MsgId gets the same rewritten
-                            // Record, whatever its Type.
-                            sql = "UPDATE " + tabelname + " SET Record = @Record WHERE MsgId = @MsgId";
+                            // The update matches on Type and MsgId, the same as the lookup above.
+                            sql = "UPDATE " + tabelname + " SET Record = @Record WHERE Type = @Type AND MsgId = @MsgId";
                             SQLiteParameter[] updatepars =
                             {
                                 new SQLiteParameter("@Record", temp),
+                                new SQLiteParameter("@Type", type ?? ""),
                                 new SQLiteParameter("@MsgId", msgid ?? ""),
                             };
                             table = new DataTable();
