@@ -1023,7 +1023,9 @@ namespace solnotra.Tool
                             bool havenoteimage = true;
                             for (int j = 0; j < NameArr.Length; j++)
                             {
-                                string imagename = CodeArr[j] + ".jpg";
+                                image = new Bitmap(Resources.mo_reng_mo_kuai_1_icon);
+                                havenoteimage = true;
+                                string imagename = (CodeArr.Length > j ? CodeArr[j] : "") + ".jpg";
                                 string img1 = Path.Combine(Func.imagetemppath, imagename);
                                 bool haveimage = false;
                                 string img2 = Path.Combine(Func.imgpath, imagename);
@@ -1047,9 +1049,9 @@ namespace solnotra.Tool
                                         // can be overwritten later.
                                         FileStream temp = File.Open(getimag, FileMode.Open);
                                         im = Image.FromStream(temp);
-                                        temp.Close();
                                         image = new Bitmap(im);
                                         im.Dispose();
+                                        temp.Close();
                                         havenoteimage = false;
                                     }
                                     catch
