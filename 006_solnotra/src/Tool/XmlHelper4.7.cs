@@ -162,9 +162,11 @@ namespace solnotra.Tool
                         bool ShowDefault = true;
                         for (int n = 0; n < ModuleNames.Length; n++)
                         {
+                            img = new Bitmap(global::solnotra.Properties.Resources.mo_reng_mo_kuai_1_icon);
+                            ShowDefault = true;
                             // A module's picture is the file "<ModuleCode>.jpg". The temp image
                             // folder is tried first and Func.imgpath second.
-                            string imgName = ModuleCodes[n] + ".jpg";
+                            string imgName = (ModuleCodes.Length > n ? ModuleCodes[n] : "") + ".jpg";
                             string imgPath = Path.Combine(Func.imagetemppath, imgName);
                             bool exists = false;
 
@@ -191,9 +193,9 @@ namespace solnotra.Tool
                                     // caught and marks the module to show the default.
                                     FileStream fs = File.Open(use, FileMode.Open);
                                     m_img = Image.FromStream(fs);
-                                    fs.Close();
                                     img = new Bitmap(m_img);
                                     m_img.Dispose();
+                                    fs.Close();
                                     ShowDefault = false;
                                 }
                                 catch
