@@ -391,9 +391,9 @@ namespace solnotra.Tool
                         command = $"select *from old{tableName}";
                         DataTable dt1 = new DataTable();
                         errormessage = database.ExecuteQuery(command, null, out dt1);
-                        // Both the insert and the drop of the old table run only inside this
-                        // check. So the drop happens only when the old table had at least one row
-                        // and the read succeeded.
+                        // The insert runs only inside this check, so only when the old table had
+                        // at least one row and the read succeeded. The drop below runs whenever
+                        // the read and any insert succeeded.
                         if (string.IsNullOrEmpty(errormessage) && dt1.Rows.Count > 0 && newcolumnname != null && newcolumnname.Count > 0)
                         {
                             command = $"Insert Into {tableName}(";
@@ -465,7 +465,10 @@ namespace solnotra.Tool
                                 }
                                 return errormessage;
                             }
-                            //删除老表
+                        }
+                        //删除老表
+                        if (string.IsNullOrEmpty(errormessage))
+                        {
                             string delstr = $"DROP TABLE old{tableName}";
                             errormessage = database.ExecuteNonQuery(delstr, null);
                             if (!string.IsNullOrEmpty(errormessage))
