@@ -227,9 +227,9 @@ namespace solnotra.Tool
                 }
                 return "";
             }
-            catch
+            catch (Exception ex)
             {
-                return "";
+                return CreateExceptionMessage(ex);
             }
         }
         /// <summary>  
@@ -275,9 +275,9 @@ namespace solnotra.Tool
                 }
                 return "";
             }
-            catch
+            catch (Exception ex)
             {
-                return "";
+                return CreateExceptionMessage(ex);
             }
         }
 
@@ -352,7 +352,7 @@ namespace solnotra.Tool
         }
         /// <summary>
         /// Finds the current columns by running a zero-row select and reading the result schema. If
-        /// the table is missing or the query fails, the list is left empty rather than null.
+        /// the table is missing or the query fails, the list is set to null.
         /// </summary>
         private void GetColunmnName(string tablename, ref List<string> columnname)
         {
@@ -384,6 +384,7 @@ namespace solnotra.Tool
                         }
                         catch
                         {
+                            columnname = null;
                         }
                         conn.Close();
                     }
@@ -391,6 +392,7 @@ namespace solnotra.Tool
             }
             catch
             {
+                columnname = null;
             }
 
         }
@@ -459,6 +461,8 @@ namespace solnotra.Tool
 
                 List<string> listcolumn = null;
                 GetColunmnName(tableName, ref listcolumn);
+                if (listcolumn == null)
+                    return ms;
 
                 // Counts the expected columns missing from the table. The table is only rebuilt
                 // when the counts differ or a name is missing.
@@ -490,9 +494,8 @@ namespace solnotra.Tool
                         sql2 += columnnameold + ")";
                         sql2 += " select " + columnnameold + " from old" + tableName;
                     }
-                    // The four steps below run without a transaction. If one fails partway, later
-                    // steps are skipped. The table can be left renamed to "old" + name, or with
-                    // both copies present.
+                    // The four steps below run in one transaction. If one fails, later steps are
+                    // skipped and the transaction is rolled back, leaving the table as it was.
                     using (System.Data.SQLite.SQLiteConnection conn = new System.Data.SQLite.SQLiteConnection(this._connectionString))
                     {
 
@@ -500,6 +503,8 @@ namespace solnotra.Tool
                         {
                             conn.Open();
                             cmd.Connection = conn;
+                            System.Data.SQLite.SQLiteTransaction trans = conn.BeginTransaction();
+                            cmd.Transaction = trans;
                             string sql1 = "ALTER TABLE " + tableName + " RENAME TO old" + tableName;
                             cmd.CommandText = sql1;
                             try
@@ -518,9 +523,11 @@ namespace solnotra.Tool
                                 cmd.CommandText = sql;
                                 cmd.ExecuteNonQuery();
 
+                                trans.Commit();
                             }
                             catch
                             {
+                                trans.Rollback();
                             }
                             conn.Close();
                         }
