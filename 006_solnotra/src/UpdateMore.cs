@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CCWin;
 using System.IO;
 using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace solnotra
 {
@@ -144,8 +145,8 @@ namespace solnotra
                 DirectorySecurity security = dir.GetAccessControl(AccessControlSections.All);
                 InheritanceFlags flag = InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit;
 
-                FileSystemAccessRule everyone = new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, flag, PropagationFlags.None, AccessControlType.Allow);
-                FileSystemAccessRule system = new FileSystemAccessRule("Users", FileSystemRights.FullControl, flag, PropagationFlags.None, AccessControlType.Allow);
+                FileSystemAccessRule everyone = new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, flag, PropagationFlags.None, AccessControlType.Allow);
+                FileSystemAccessRule system = new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, flag, PropagationFlags.None, AccessControlType.Allow);
                 bool isModified = false;
                 security.ModifyAccessRule(AccessControlModification.Add, everyone, out isModified);
                 security.ModifyAccessRule(AccessControlModification.Add, system, out isModified);
