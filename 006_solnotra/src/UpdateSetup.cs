@@ -203,9 +203,23 @@ namespace solnotra
 				{
 				}
 			}
-			HttpWebResponse httpWebResponse = (HttpWebResponse)((HttpWebRequest)WebRequest.Create(Func.DowindUrl)).GetResponse();
-			long contentLength = httpWebResponse.ContentLength;
-			httpWebResponse.Close();
+			long contentLength;
+			try
+			{
+				HttpWebResponse httpWebResponse = (HttpWebResponse)((HttpWebRequest)WebRequest.Create(Func.DowindUrl)).GetResponse();
+				contentLength = httpWebResponse.ContentLength;
+				httpWebResponse.Close();
+			}
+			catch (Exception ex)
+			{
+				if (Func.LogErrorWrite)
+				{
+					Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UpdateSetuplabel7_MouseUp:" + ex.Message);
+				}
+				base.Show();
+				ShowTiShiKuang();
+				return;
+			}
 			DownloadProgress2.DownloadFileInfo fileinfo = new DownloadProgress2.DownloadFileInfo(Func.DowindUrl, fileName, contentLength);
 			List<DownloadProgress2.DownloadFileInfo> list = new List<DownloadProgress2.DownloadFileInfo>();
 			list.Add(fileinfo);
