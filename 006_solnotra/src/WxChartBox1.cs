@@ -186,6 +186,7 @@ namespace solnotra
             set
             {
                 _imagewidth = value;
+                startpos = _imagewidth + 5;
             }
         }
         /// <summary>
@@ -385,8 +386,8 @@ namespace solnotra
                 // This gives a first guess of characters per line. With a 300 px maximum and 14 px
                 // characters, 300 / 14 = 21 by integer division, minus 1 gives 20.
                 int InitTextWidth = System.Convert.ToInt32(_maxcontrolwidth / f.Width) - 1;
-                //控件实际是有几行
-                int totalrows = System.Convert.ToInt32(MessageContent.Length / InitTextWidth) + 1;
+                //控件最多有几行
+                int totalrows = MessageContent.Length;
                 MyInfo = new string[totalrows];
                 string tInfo = string.Empty;
                 rows = 0;
@@ -403,7 +404,7 @@ namespace solnotra
                         tInfo = tempMessageContent.Substring(0, totalSubLength);
                         f = TextRenderer.MeasureText(tInfo, this.Font);
                         // The last piece takes all the remaining text as one line.
-                        if (totalSubLength == tempMessageContent.Length)
+                        if (totalSubLength == tempMessageContent.Length && f.Width <= TextWidth)
                         {
                             MyInfo[rows] = tInfo;
                             rows++;
@@ -424,12 +425,13 @@ namespace solnotra
                         else
                         {
                             tempMessageContent = tempMessageContent.Remove(0, totalSubLength - 1);
-                            MyInfo[rows] = tInfo;
+                            MyInfo[rows] = tInfo.Substring(0, totalSubLength - 1);
                             rows++;
                             break;
                         }
                     }
                 }
+                Array.Resize(ref MyInfo, rows);
                 // The height is the height of the last measured piece times the row count, plus
                 // the top and bottom margins.
                 controlHeight = f.Height * rows + topstartmargin * 2;
