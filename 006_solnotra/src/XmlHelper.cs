@@ -531,9 +531,8 @@ namespace solnotra
             // Auto-start counts as on when a value with this name exists there.
             if (Environment.Is64BitOperatingSystem)
             {
-                // The key is opened writable, which needs write access to HKLM. Read-only access
-                // would be enough for the GetValue call made here.
-                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Run", true);
+                // The key is opened read-only, which is enough for the GetValue call made here.
+                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Run", false);
                 if (key != null)
                 {
                     value = key.GetValue("电子人");
@@ -541,7 +540,7 @@ namespace solnotra
             }
             else
             {
-                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", false);
                 if (key != null)
                 {
                     value = key.GetValue("电子人");
