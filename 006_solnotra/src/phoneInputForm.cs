@@ -155,6 +155,7 @@ namespace solnotra
             }
             this.StartPosition = FormStartPosition.CenterScreen;
             UUID = Func.GuidTo16String();
+            Service.RegisterAckCallBackFun("Login", new Service.CenterCallbackHandle(this.PhoneLoginUIUpdate));
             ss.Close();
         }
 
@@ -786,7 +787,7 @@ namespace solnotra
                 {
                     { "phone",phone},
                     { "pwd",password},
-                    { "deviceToken ",Func.deviceToken},
+                    { "deviceToken",Func.deviceToken},
                     { "type",Func.LoginType}
                 });
                 LastLoginTime = DateTime.Now;
@@ -1097,12 +1098,15 @@ namespace solnotra
             {
                 // On failure, auto-login animation state is reset and the button is re-enabled, so
                 // the user can retry by hand.
-                timer1.Enabled = false;
-                SetShow(false);
-                this.autologinflagstate = AutoLoginFlagState.NoAutoLogin;
-                ShowTiShiKuang(tempClass.info);
-                this.buttonlogin.BaseColor = Color.FromArgb((int)Convert.ToInt32("1e", 16), (int)Convert.ToInt32("c9", 16), (int)Convert.ToInt32("d5", 16));
-                this.EnableFlag = true;
+                this.Invoke(new EventHandler(delegate
+                {
+                    timer1.Enabled = false;
+                    SetShow(false);
+                    this.autologinflagstate = AutoLoginFlagState.NoAutoLogin;
+                    ShowTiShiKuang(tempClass.info);
+                    this.buttonlogin.BaseColor = Color.FromArgb((int)Convert.ToInt32("1e", 16), (int)Convert.ToInt32("c9", 16), (int)Convert.ToInt32("d5", 16));
+                    this.EnableFlag = true;
+                }));
             }
         }
 
