@@ -800,7 +800,7 @@ namespace solnotra
                 {
                     {"memId",textaccountinput.Text.Trim()},
                     {"pwd",Func.PersonInfo.password},
-                    {"deviceToken ",Func.deviceToken},
+                    {"deviceToken",Func.deviceToken},
                     {"type",Func.LoginType}
                 });
                 byte[] bytes = Encoding.UTF8.GetBytes(param);
@@ -1483,15 +1483,18 @@ namespace solnotra
                 }
                 else
                 {
-                    timer1.Enabled = false;
-                    SetShow(false);
-                    ShowTiShiKuang(personinfo.info);
-                    // The timeout clock restarts, so a later stray timer tick does not show a
-                    // second failure notice.
-                    LastLoginTime = DateTime.Now;
-                    this.buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-                    buttonlogin.Content = "登    录";
-                    EnableFlag = true;
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        timer1.Enabled = false;
+                        SetShow(false);
+                        ShowTiShiKuang(personinfo.info);
+                        // The timeout clock restarts, so a later stray timer tick does not show a
+                        // second failure notice.
+                        LastLoginTime = DateTime.Now;
+                        this.buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                        buttonlogin.Content = "登    录";
+                        EnableFlag = true;
+                    }));
                 }
             }
             catch (Exception ex)
@@ -1500,12 +1503,15 @@ namespace solnotra
                 {
                     Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   UIUpdateSOLNOTRAForm:" + ex.Message);
                 }
-                ShowTiShiKuang("无法连接服务器");
-                timer1.Enabled = false;
-                buttonlogin.Content = "登    录";
-                EnableFlag = true;
-                SetShow(false);
-                this.buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                this.Invoke(new EventHandler(delegate
+                {
+                    ShowTiShiKuang("无法连接服务器");
+                    timer1.Enabled = false;
+                    buttonlogin.Content = "登    录";
+                    EnableFlag = true;
+                    SetShow(false);
+                    this.buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                }));
             }
         }
 
