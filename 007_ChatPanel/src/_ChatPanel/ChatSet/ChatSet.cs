@@ -957,7 +957,7 @@ namespace _ChatPanel.ChatSet
                     throw new System.ArgumentNullException("array cannot be null");
                 }
 
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             public ChatSetItem this[int index]
