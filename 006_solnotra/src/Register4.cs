@@ -1259,7 +1259,7 @@ namespace solnotra
                                     password1 = password1.Remove(CursorIndex - 1, 1);
                                 }
                             }
-                            else
+                            else if (CursorIndex < password1.Length)
                             {
                                 textBox7.Text = textBox7.Text.Remove(CursorIndex, 1);
                                 password1 = password1.Remove(CursorIndex, 1);
@@ -1488,7 +1488,7 @@ namespace solnotra
                                     password2 = password2.Remove(CursorIndex - 1, 1);
                                 }
                             }
-                            else
+                            else if (CursorIndex < password2.Length)
                             {
                                 textBox8.Text = textBox8.Text.Remove(CursorIndex, 1);
                                 password2 = password2.Remove(CursorIndex, 1);
