@@ -65,6 +65,19 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void LoginWindowBuiltByItsConstructorLogsInByPhoneFromItsBoxesAndButton()
         {
+            LogInByPhone(null);
+        }
+
+        [Fact]
+        public void LoginWindowKeepsThePasswordWhenDeleteIsPressedAtItsEnd()
+        {
+            // The caret stands after the last character: Delete there removes nothing.
+            LogInByPhone(Keys.Delete);
+        }
+
+        // 张伟's phone and abc123 typed into the login window's boxes, then the given key, and 登录 clicked.
+        private void LogInByPhone(Keys? key)
+        {
             using (StandInServer server = new StandInServer())
             {
                 StartScreensTests.NewUser("100001");
@@ -90,6 +103,10 @@ namespace SOLNOTRA.Tests
                     {
                         Raise(password, "KeyDown", new KeyEventArgs(char.IsDigit(c) ? Keys.D0 + (c - '0') : Keys.A + (char.ToUpper(c) - 'A')));
                         Raise(password, "KeyPress", new KeyPressEventArgs(c));
+                    }
+                    if (key != null)
+                    {
+                        Raise(password, "KeyDown", new KeyEventArgs(key.Value));
                     }
                     Control button = Find<Control>(login, "buttonlogin");
                     Raise(button, "MouseEnter", EventArgs.Empty);
