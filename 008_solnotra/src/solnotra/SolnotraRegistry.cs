@@ -38,7 +38,7 @@ namespace solnotra
 
             try
             {
-                software = machine.OpenSubKey(SoftwareName, true);
+                software = machine.OpenSubKey(SoftwareName, false);
 
                 if (software == null) return defaultValue;
             }
