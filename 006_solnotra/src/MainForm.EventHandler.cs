@@ -577,8 +577,8 @@ namespace solnotra
                     // WM_NCHITTEST carries the cursor in screen coordinates, x in the low word and
                     // y in the high word of LParam. The base call runs first, so any point outside
                     // the 5-pixel bands keeps the hit-test result Windows computed.
-                    Point vPoint = new Point((int)m.LParam & 0xFFFF,
-                        (int)m.LParam >> 16 & 0xFFFF);
+                    Point vPoint = new Point((short)((int)m.LParam & 0xFFFF),
+                        (short)((int)m.LParam >> 16 & 0xFFFF));
                     vPoint = this.PointToClient(vPoint);
                     // Within 5 pixels of an edge the hit-test result is replaced with a border
                     // code, so the borderless window can be resized there. The corners are checked
