@@ -291,6 +291,41 @@ namespace SOLNOTRA.Tests
             return string.IsNullOrEmpty(record) ? "" : (string)JObject.Parse(record.Substring(3, record.Length - 4))["State"];
         }
 
+        // Job 30: a picture larger than the viewer opens fitted to it, and the viewer's zoom-in button goes up 20 points
+        // from that fit.
+        [Fact]
+        public void ZoomInOnAPictureLargerThanTheViewerStepsUpFromItsFit()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                Bitmap picture = new Bitmap(4000, 3000);
+                chat.AddNewMessage("100002", FriendChat.NewMessageType.AddImage, "", "big.png", 0, picture, "2026-12-13 11:01:00.000", false, "", 1);
+                ClickOn(chat, Bubble(chat, b => b.ContentImage == picture));
+                try
+                {
+                    RawImageShow2 shown = (RawImageShow2)Field(Field(form, "fomr1"), "form2");
+                    double fit = shown.GetZoomPara();
+                    Assert.True(fit < 100);
+                    Call(shown.TopForm, "pictureBoxbig_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Assert.Equal((fit + 20) + "%", ((Control)Field(shown, "btnTs")).Text);
+                    Assert.Equal(Convert.ToInt32(4000 * (fit + 20) / 100), ((PictureBox)Field(shown, "pictureBox1")).Width);
+                }
+                finally
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is RawImageShow || f is RawImageShow2 || f is FormLucency).ToList())
+                    {
+                        f.Dispose();
+                    }
+                }
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         // Issue 22 item 1: the OSS stand-in keeps its objects in the machine's shared folder: a file 张伟 drags into the
         // chat under one user's application data (XDG_DATA_HOME) is downloaded by a click on its bubble under another's.
         [Fact]
