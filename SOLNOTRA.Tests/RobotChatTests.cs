@@ -296,6 +296,22 @@ namespace SOLNOTRA.Tests
             Assert.Equal("", box.Text);
         }
 
+        // Issue 32: a question in 企业智能机器人's box that holds the same link twice is shown with both links and goes to the robot.
+        [Fact]
+        public void RobotQuestionWithTheSameLinkTwiceIsShownAndSent()
+        {
+            OpenMainForm();
+            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
+            RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+            ((Control)Field(robot, "richTextBox1")).Text = "见 http://a.example/x 和 http://a.example/x";
+
+            Raise((Control)Field(robot, "pictureBoxsend"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+
+            _ChatPanel.Chatpanel11.ChatListItem11 sent = chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Single(i => i.messageType == _ChatPanel.Chatpanel11.ChatListItem11.MessageType.send);
+            Assert.Equal(new[] { "http://a.example/x", "http://a.example/x" }, sent.ReleatedUrl);
+            Sent("MessageApp.notifyComMsg", b => (string)b["content"] == "见 http://a.example/x 和 http://a.example/x");
+        }
+
         // Issue 22 item 8: an alarm module's answer with its like url shows the like image under it in the robot chat; a click records the like
         // (the local record keeps no like url), tells the server (addLikeNum) and opens the like url in the browser, and the area goes.
         [Fact]
