@@ -99,6 +99,37 @@ namespace SOLNOTRA.Tests
             finally { server.Stop(); }
         }
 
+        // Issue 32: 按产品 with a product class picked asks for the next page, not page 1 again, when the list is scrolled to its end.
+        [Fact]
+        public void CloudSearchByProductClassScrollsToItsNextPage()
+        {
+            var requests = new Dictionary<string, JObject>();
+            HttpListener server = Serve(new Dictionary<string, string>
+            {
+                ["/webPP/api/cloud/pubAct/FindPubact"] = TwoCompanies,
+                ["/webPP/api/cloud/pubAct/FindProdType"] = "{\"state\":\"0\",\"params\":{\"resultList\":[{\"id\":\"机床\",\"code\":\"机床\",\"name\":\"机床\",\"type\":\"product\",\"flag\":\"1\"}]}}",
+            }, requests);
+            try
+            {
+                SearchBy panel = new SearchBy("全部产品", "二级产品", "", "", 4);
+                panel.Size = new Size(600, 500);
+                IntPtr h = panel.Handle;
+                panel.Init("全部产品", "二级产品", "", "", 4);
+                ChatListBox list = (ChatListBox)Field(panel, "chatListBox");
+                solnotra.CustomControl.SearchComBox first = (solnotra.CustomControl.SearchComBox)Field(panel, "searchComBox1");
+                WaitFor(() => list.Items.Count == 2 && first.Item.Count == 1);
+                first.GetType().GetMethod("ClickItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(first, new object[] { null, new _ChatPanel.PhoneCombox.PhoneCombox.SelectItemEventArgs("机床", "", _ChatPanel.PhoneCombox.PhoneCombox.ClickType.Select, "") });
+                WaitFor(() => list.Items.Count == 2 && !(bool)typeof(SearchBy).GetField("Querying", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+
+                panel.ClickVScroll(list, new ClickItemEventArgs());
+                WaitFor(() => list.Items.Count == 4);
+
+                lock (requests) Assert.Equal(2, (int)requests["/webPP/api/cloud/pubAct/FindPubact"]["page"]);
+                panel.Dispose();
+            }
+            finally { server.Stop(); }
+        }
+
         [Fact]
         public void SwitchCompanyHandsOnTheChosenCompany()
         {
