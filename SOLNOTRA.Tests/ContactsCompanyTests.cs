@@ -232,6 +232,38 @@ namespace SOLNOTRA.Tests
             Assert.Equal("tok", (string)body["token"]);
         }
 
+        // A member of a group with more members than the user has friends, ticked in the picker's 群聊 view, stays
+        // ticked once a search is cleared.
+        [Fact]
+        public void PickedGroupMemberStaysTickedWhenTheSearchIsCleared()
+        {
+            Reply("/memberProxy/zb/api/friend/getMyContacts", TwoFriends);
+            Reply("/memberProxy/zb/api/friend/allGroups", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"groupId\":\"300001\",\"groupName\":\"项目组\",\"type\":\"0\"}]}}");
+            Reply("/memberProxy/zb/api/friend/myGroupFriends/300001/100001", "{\"state\":\"0\",\"params\":{\"resultList\":[" +
+                "{\"memId\":\"100002\",\"name\":\"张三\"},{\"memId\":\"100003\",\"name\":\"李四\"},{\"memId\":\"100004\",\"name\":\"王五\"}]}}");
+            WaitFor(() => ((List<Func.MyFriendInfo>)Get(form, "MyFriend")).Count == 2);
+            Call(form, "ConstructRightPanelControl", MainForm.PanelName.MyGroup, 1);
+            Call((MyGroup)MainForm.RightPanelForm[MainForm.PanelName.MyGroup], "label2_MouseClick", null, LeftClick);
+            BuildGroup build = (BuildGroup)Get(form, "controlQun");
+            ShowFriends(build);
+            // 群聊, the second row of the picker's combo box
+            Control combo = (Control)Get(build, "companyCombox1");
+            AccountJobsTests.Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", LeftClick);
+            _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
+            names.Refresh();
+            AccountJobsTests.Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, names.GetListHeight() * 3 / 2, 0));
+            AccountJobsTests.Raise(names, "OnClick", EventArgs.Empty);
+            ChatListBox list = (ChatListBox)Get(build, "chatListBox1");
+            ListClickTests.ClickRow(list, ListClickTests.Row(list, "项目组"));
+            ListClickTests.Row(list, "100004");
+            Call(build, "ClickItem", null, Item(ClickType.UserItem, "100004", "王五"));
+
+            ((TextBox)Get(build, "textBoxsearch")).Text = "王";
+            AccountJobsTests.Raise((Control)Get(build, "qingchu"), "OnMouseClick", LeftClick);
+
+            Assert.Equal(4, ListClickTests.Row(list, "100004").Selectedstate);
+        }
+
         [Fact]
         public void IgnoringAFriendRequestDropsItFromTheChatListAndTheStore()
         {
