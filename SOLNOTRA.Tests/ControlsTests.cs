@@ -54,6 +54,24 @@ namespace SOLNOTRA.Tests
             Assert.Equal(1, notice.Items.Count);
         }
 
+        // ControlsExample's track bar (0..100) dragged to its right end shows 100 in the status line.
+        [Fact]
+        public void ExampleTrackBarDraggedToItsEndShowsTheMaxValue()
+        {
+            using (ControlsExample.ExampleForm form = new ControlsExample.ExampleForm())
+            {
+                form.Show();
+                Control track = form.Controls.Cast<Control>().Single(c => c is LorneRex.NORVOZOTrackBarE);
+                foreach (string step in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+                {
+                    typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(track, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step == "OnMouseDown" ? 100 : 400, 15, 0) });
+                }
+
+                Assert.Equal("滑块：100", form.Controls.OfType<Label>().Single().Text);
+            }
+        }
+
         // Issue 23 item 11: ControlsExample's close button, whose picture takes the click and sets the form's DialogResult,
         // closes the example's form (its Main shows it as a dialog).
         [Fact]
