@@ -937,7 +937,7 @@ namespace _CustomChatPanel
                 }
 
                 // The whole backing array is copied, including unused slots past count.
-                this.m_arrItem.CopyTo(array, index);
+                if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
             public MenuItem11 this[int index]
