@@ -761,7 +761,7 @@ namespace _CustomChatPanel.GroupImage
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                this.m_arrItem.CopyTo(array, index);
+                if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
             public GroupImageItem this[int index]
