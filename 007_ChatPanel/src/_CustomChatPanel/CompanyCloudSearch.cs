@@ -541,7 +541,7 @@ namespace _CustomChatPanel
             {
                 if (array == null)
                     throw new System.ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             public CloudSearchItem this[int index]
