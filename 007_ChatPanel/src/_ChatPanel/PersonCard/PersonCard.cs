@@ -1466,7 +1466,7 @@ namespace _ChatPanel.PersonCard
             {
                 if (array == null) { throw new ArgumentNullException("array cannot be null"); }
                 // The whole backing array is copied, including any slots beyond count.
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public PersonCardItem this[int index]
             {
