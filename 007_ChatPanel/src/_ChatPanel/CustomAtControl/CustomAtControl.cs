@@ -672,7 +672,7 @@ namespace _ChatPanel.CustomAtControl
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                this.m_arrItem.CopyTo(array, index);
+                if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
             /// <summary>
