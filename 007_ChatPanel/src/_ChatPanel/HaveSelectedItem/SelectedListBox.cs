@@ -845,7 +845,7 @@ namespace _ChatPanel.HaveSelectedItem
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
 
