@@ -716,7 +716,7 @@ namespace _ChatPanel.PathExpand
                 }
                 // Copies the whole backing array, not just the first count items. It fails when
                 // the list is empty, because the array is then null.
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             public PathExpandItem this[int index]
