@@ -237,7 +237,7 @@ namespace _ChatPanel.ChatSet
                     throw new ArgumentNullException("array cannot be null");
                 // Copies the whole backing array, unused null slots included. It throws if the
                 // collection is empty, because the array is then null.
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             public GroupDetailItem this[int index]
