@@ -263,7 +263,7 @@ namespace _ChatPanel
 				{
 					throw new ArgumentNullException("array cannot be null");
 				}
-				this.m_arrItem.CopyTo(array, index);
+				if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
 			}
 
 			int IList.Add(object value)
