@@ -336,7 +336,7 @@ namespace _ChatPanel.NewMessageNotice
 
                 // Copies the whole backing array, including unused null slots past count. It
                 // throws if nothing has been added yet, because the array is still null.
-                this.m_arrItem.CopyTo(array, index);
+                if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
             #region 实现Ienumerable,Icollection,Ilist
