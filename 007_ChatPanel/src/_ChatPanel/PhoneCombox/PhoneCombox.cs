@@ -937,7 +937,7 @@ namespace _ChatPanel.PhoneCombox
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                this.m_arrItem.CopyTo(array, index);
+                if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
             public ChatListPhoneItem this[int index]
