@@ -703,7 +703,7 @@ namespace _ChatPanel.ExpressionPackage
                 }
                 // This copies the whole backing array, including slots beyond count, not just the
                 // live items.
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public ChatListExpressionItem this[int index]  //索引器
             {
