@@ -171,6 +171,45 @@ namespace SOLNOTRA.Tests
         }
 
         [Fact]
+        public void UpdateNowAtStartWithNoPackageOnTheServerShowsTheOfferAgainAndSaysTheDownloadFailed()
+        {
+            Func.SetUppath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "win7updatefile.zip");
+            Func.DowindUrl = server.Url("nosuchpackage.zip");
+            Exception thrown = null;
+            bool clicked = false;
+            using (var offer = new UpdateSetup("3.3.6.0", new[] { "1.新功能" }))
+            {
+                offer.Shown += (s, e) =>
+                {
+                    if (clicked)
+                    {
+                        return;
+                    }
+                    clicked = true;
+                    Control updatenow = offer.Controls.Find("label7", true).Single();
+                    try
+                    {
+                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(updatenow, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    }
+                    catch (TargetInvocationException ex)
+                    {
+                        thrown = ex.InnerException;
+                    }
+                };
+                Func<bool> told = () => Application.OpenForms.OfType<TiShikuag>().Any(t => t.Controls.Find("labeltitle", true).Single().Text == "下载更新包失败 请重新下载更新");
+                bool shownAgain = false;
+                RunUntil(offer, () => thrown != null || (shownAgain = offer.Visible && told()));
+                foreach (Form tip in Application.OpenForms.OfType<TiShikuag>().ToList())
+                {
+                    tip.Close();
+                }
+                Assert.Null(thrown);
+                Assert.True(shownAgain);
+            }
+        }
+
+        [Fact]
         public void UpdateNowDownloadsAndUnpacksThePackageThenHandsOnUpdateFile()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
