@@ -444,8 +444,15 @@ namespace solnotra.RightPanel
                     {
                         // The image is placed on the clipboard as a CF_HTML fragment pointing at
                         // the local file, with backslashes turned into forward slashes for the
-                        // file URL.
-                        string html = $"Version:0.9StartHTML:00000176EndHTML:00000326StartFragment:00000210EndFragment:00000290SourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html <html> <body> <!--StartFragment--><img src=\"file:///{path.Replace("\\", "/")}\" /><!--EndFragment--> </body> </html>";
+                        // file URL. The header offsets are the UTF-8 byte positions of its parts.
+                        string head = "Version:0.9\r\nStartHTML:{0:D8}\r\nEndHTML:{1:D8}\r\nStartFragment:{2:D8}\r\nEndFragment:{3:D8}\r\nSourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n";
+                        string pre = "<html>\r\n<body>\r\n<!--StartFragment-->";
+                        string frag = $"<img src=\"file:///{path.Replace("\\", "/")}\" />";
+                        string post = "<!--EndFragment-->\r\n</body>\r\n</html>";
+                        int startHtml = Encoding.UTF8.GetByteCount(string.Format(head, 0, 0, 0, 0));
+                        int startFrag = startHtml + Encoding.UTF8.GetByteCount(pre);
+                        int endFrag = startFrag + Encoding.UTF8.GetByteCount(frag);
+                        string html = string.Format(head, startHtml, endFrag + Encoding.UTF8.GetByteCount(post), startFrag, endFrag) + pre + frag + post;
                         Clipboard.Clear();
                         Clipboard.SetText(html, TextDataFormat.Html);
                     }
