@@ -113,8 +113,8 @@ namespace solnotra.RightPanel
                         atIds = atIds + "{#" + atKey;
                     }
                     List<string> urls = new List<string>();
-                    // JudgeUrl fills urls with the links found in sendText.
-                    JudgeUrl(sendText, ref urls);
+                    // JudgeUrl fills urls with the links found in message, the text as shown.
+                    JudgeUrl(message, ref urls);
                     if (urls.Count > 0)
                     {
                         if (urls != null && urls.Count > 0)
@@ -125,10 +125,10 @@ namespace solnotra.RightPanel
                             // appears again is looked up past its earlier occurrence.
                             for (int i = 0; i < urls.Count; i++)
                             {
-                                int index = sendText.IndexOf(urls[i]);
+                                int index = message.IndexOf(urls[i]);
                                 while (urlLocations.ContainsKey(index))
                                 {
-                                    index = sendText.IndexOf(urls[i], index + 1);
+                                    index = message.IndexOf(urls[i], index + 1);
                                 }
                                 int length = urls[i].Length;
                                 urlLocations.Add(index, length + index - 1);
@@ -142,9 +142,8 @@ namespace solnotra.RightPanel
                             urls.Clear();
                             foreach (int startIndex in releatedUrlLocationIndex.Keys)
                             {
-                                // The substrings are cut from message, while the indices were
-                                // computed on sendText. The two line up only when the text has no
-                                // "\n" before a link.
+                                // The substrings are cut from message, where the indices were
+                                // computed.
                                 string url = message.Substring(startIndex, releatedUrlLocationIndex[startIndex] - startIndex + 1);
                                 urls.Add(url);
                             }
