@@ -258,6 +258,27 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // Job 19 with links: local history holding a text with the same link twice opens whole, that bubble keeping both.
+        [Fact]
+        public void HistoryWithTheSameLinkTwiceOpensWhole()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, new XmlHelper4.PersonChatRecord("100002", "见 http://a.example/x 和 http://a.example/x", "2026-12-13 10:00:00.000", 0, "1"));
+                XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, new XmlHelper4.PersonChatRecord("100002", "早上好", "2026-12-13 10:00:10.000", 0, "1"));
+                XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, "100002", "0", "2026-12-13 09:00:00.000", true);
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                WaitFor(() => Bubbles(chat).Any(b => b.MessageContent == "早上好"));
+                Assert.Equal(new[] { "http://a.example/x", "http://a.example/x" }, Bubbles(chat).Single(b => b.MessageContent.StartsWith("见 http")).ReleatedUrl);
+                Assert.Contains(Bubbles(chat), b => b.MessageContent == "早上好");
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         // Job 20 with links: a text holding the same link twice goes out, its bubble keeping both links.
         [Fact]
         public void TextWithTheSameLinkTwiceIsSent()
