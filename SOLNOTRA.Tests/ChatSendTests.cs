@@ -301,6 +301,27 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // Job 20 with a paste: Ctrl+V puts the copied text once at the caret of the typed text.
+        [Fact]
+        public void CtrlVPastesTheCopiedTextOnceAtTheCaret()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                TextBoxBase box = (TextBoxBase)Field(chat, "chatBox1");
+                box.Text = "下午开会";
+                box.Select(2, 0);
+                Clipboard.SetText("15:00");
+                AccountJobsTests.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Assert.Equal("下午15:00开会", box.Text);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         private static void Push(MainForm form, string message)
         {
             string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":" + message + "}}";
