@@ -158,9 +158,9 @@ namespace solnotra.RightPanel
 
                 if (data.GetDataPresent(System.Windows.Forms.DataFormats.Text))
                 {
-                    // Replaces the whole box instead of inserting at the caret. Without text on
-                    // the clipboard the box keeps its content.
-                    this.richTextBox1.Text = (string)data.GetData(System.Windows.Forms.DataFormats.Text);
+                    // Inserts at the caret. Without text on the clipboard the box keeps its
+                    // content.
+                    this.richTextBox1.SelectedText = (string)data.GetData(System.Windows.Forms.DataFormats.Text);
                 }
                 //下面是光标定位到文本框最后
                 this.richTextBox1.Select(this.richTextBox1.TextLength, 0);
