@@ -304,6 +304,10 @@ namespace solnotra.RightPanel
 										for (int i = 0; i < urls.Count; i++)
 										{
 											int urlStart = content.IndexOf(urls[i]);
+											while (urlStart != -1 && urlIndexes.ContainsKey(urlStart))
+											{
+												urlStart = content.IndexOf(urls[i], urlStart + 1);
+											}
 											int urlLength = urls[i].Length;
 											urlIndexes.Add(urlStart, urlLength + urlStart - 1);
 										}
@@ -600,6 +604,10 @@ namespace solnotra.RightPanel
 								for (int i = 0; i < urls.Count; i++)
 								{
 									int urlStart = content.IndexOf(urls[i]);
+									while (urlStart != -1 && urlIndexes.ContainsKey(urlStart))
+									{
+										urlStart = content.IndexOf(urls[i], urlStart + 1);
+									}
 									int urlLength = urls[i].Length;
 									urlIndexes.Add(urlStart, urlLength + urlStart - 1);
 								}
