@@ -518,10 +518,13 @@ namespace solnotra.RightPanel
                                         for (int i = 0; i < ls0.Count; i++)
                                         {
                                             // Each span is stored as start index to inclusive end.
-                                            // A 10-character URL at index 4 gives (4, 13). IndexOf
-                                            // finds the first occurrence, so keys must be unique
-                                            // for Add to succeed.
+                                            // A 10-character URL at index 4 gives (4, 13). A URL
+                                            // found twice takes its next occurrence.
                                             int firstindex = content.IndexOf(ls0[i]);
+                                            while (firstindex != -1 && dict.ContainsKey(firstindex))
+                                            {
+                                                firstindex = content.IndexOf(ls0[i], firstindex + 1);
+                                            }
                                             int length = ls0[i].Length;
                                             dict.Add(firstindex, length + firstindex - 1);
                                         }
@@ -1001,8 +1004,12 @@ namespace solnotra.RightPanel
                                 for (int i = 0; i < ls0.Count; i++)
                                 {
                                     // The span rule is the same as above: start to inclusive end,
-                                    // with one entry per distinct start index.
+                                    // a URL found twice taking its next occurrence.
                                     int firstindex = content.IndexOf(ls0[i]);
+                                    while (firstindex != -1 && dict.ContainsKey(firstindex))
+                                    {
+                                        firstindex = content.IndexOf(ls0[i], firstindex + 1);
+                                    }
                                     int length = ls0[i].Length;
                                     dict.Add(firstindex, length + firstindex - 1);
                                 }
