@@ -232,5 +232,20 @@ namespace SOLNOTRA.Tests
             Assert.True(File.Exists(Path.Combine(folder, "UpdateFile.exe")));
             Assert.True(File.Exists(Path.Combine(folder, "win7updatefile", "NewSOLNOTRAVersion.xml")));
         }
+
+        // The download server cannot be reached: the form reports the failed download instead of waiting on.
+        [Fact]
+        public void UpdateNowReportsADownloadServerThatCannotBeReached()
+        {
+            Func.SOLNOTRAExePath = AppDomain.CurrentDomain.BaseDirectory;
+            var list = new List<DownloadProgress2.DownloadFileInfo> { new DownloadProgress2.DownloadFileInfo("http://127.0.0.1:1/download/nosuchupdate.zip", "nosuchupdate.zip", 0) };
+            About.ClickMoreItemEventArgs failed = null;
+            using (var progress = new DownloadProgress2(list))
+            {
+                progress.ClickSend += (s, e) => { if (e.ClickType == About.ClickMoreType.AbortDownload) failed = e; };
+                RunUntil(progress, () => failed != null, () => typeof(DownloadProgress2).GetMethod("Exit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(progress, new object[] { true }));
+            }
+            Assert.NotNull(failed);
+        }
     }
 }
