@@ -399,6 +399,25 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A group text that only names a file (请查收文件) is a text, and shows in the left notice window too.
+        [Fact]
+        public void PushedGroupTextNamingAFileShowsInTheLeftNoticeWindow()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                _ChatPanel.NewMessageNotice.NewMessageNotice notice = (_ChatPanel.NewMessageNotice.NewMessageNotice)typeof(LeftNoticeForm).GetField("newMessageNotice1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field(form, "leftnotice"));
+                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"请查收文件\",\"ndisturb\":\"0\"}}}";
+                form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+                WaitFor(() => notice.Items.Count > 0, 5);
+                Assert.Equal("请查收文件", ((MessageNoticeItem)Assert.Single(notice.Items)).MessageContent);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         // A first login on a fresh user folder: the unread messages from 李娜 and in 研发项目组 come before the rows of the
         // friend and group lists are stored; the next login on that folder still lists both chats in 消息.
         [Fact]
