@@ -771,7 +771,9 @@ namespace solnotra
 
         private void textBoxsearch_MouseClick(object sender, MouseEventArgs e)
         {
-            // The magnifier is hidden on click, and the box moves to x 13 and takes its width.
+            // The magnifier is hidden on the first click, and the box moves to x 13 and takes its width.
+            if (!pictureBoxsearch.Visible)
+                return;
             pictureBoxsearch.Visible = false;
             textBoxsearch.Size = new Size(panelsearchsub.Width - 13, 18);
             textBoxsearch.Location = new Point(13 , 3);
