@@ -178,9 +178,7 @@ namespace _ChatPanel.RelatedIssues
 				{
 					throw new ArgumentNullException("array cannot be null");
 				}
-				// This copies the whole backing array, including unused slots past count. It
-				// throws if nothing has been added yet, because the array is still null.
-				m_arrItem.CopyTo(array, index);
+				if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
 			}
 
 			public ChatListReleatedIssuesItem this[int index]
