@@ -349,6 +349,14 @@ namespace solnotra
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    this.Invoke(new EventHandler(delegate(object sender, EventArgs e)
+                    {
+                        ShowCompanyInfoUI(departmentid, companyid);
+                    }));
+                    return;
+                }
                 // This snapshot of the selected box decides the state of department rows. Person
                 // rows re-read the box for each person.
                 List<string> FinalSelect = new List<string>();
@@ -358,99 +366,157 @@ namespace solnotra
                 int state = 1;
                 this.imageList1.Images.Clear();
                 #region
-                if (InvokeRequired)
+                Loading.Active = false;
+                if (this.Controls.Contains(this.Loading))
                 {
-                    this.Invoke(new EventHandler(delegate(object sender, EventArgs e)
+                    this.Controls.Remove(Loading);
+                }
+                if (this.Controls.Contains(this.pictureBox1))
+                {
+                    this.Controls.Remove(pictureBox1);
+                }
+                if (this.Controls.Contains(this.label1))
+                {
+                    this.Controls.Remove(label1);
+                }
+                if (this.Controls.Contains(this.chatListBox1))
+                {
+                    this.Controls.Remove(chatListBox1);
+                }
+                chatListBox1.Items.Clear();
+                chatListBox1.Init();
+                int row = 0;//是否有有效数据
+                bool CanBeIng = true;
+
+                #region 添加子部门
+
+
+
+
+                foreach (string s1 in this.infolist[companyid].Keys)
+                {
+                    if (this.infolist[companyid][s1].parentId == departmentid)
                     {
+                        if (FinalSelect.Contains(s1))
+                        {
+                            img = solnotra.Properties.Resources.dan_xuan_kuang_4;
+                            state = 4;
+                        }
+                        else
+                        {
+                            img = solnotra.Properties.Resources.dan_xuan_kuang_1;
+                            state = 1;
+                            CanBeIng = false;
+                        }
+
+                        if (!CurrentItemId.ContainsKey(s1))
+                        {
+                            CurrentItemId.Add(s1, true);
+                        }
+                        if (!CurrentItemName.ContainsKey(s1))
+                        {
+                            CurrentItemName.Add(s1, infolist[companyid][s1].deptName);
+                        }
+                        ChatListItem item = new ChatListItem(this.infolist[companyid][s1].deptName, null, img, ListItemState.CanChange, companyid + "|" + this.infolist[companyid][s1].id, state, true);
+                        item.ParentID = this.infolist[companyid][s1].parentId;
+                        chatListBox1.Items.Add(item);
+                        row++;
+                    }
+                }
+                #endregion
+                #region  添加负责人
 
 
 
 
-                        #region
-                        Loading.Active = false;
-                        if (this.Controls.Contains(this.Loading))
+                // These stay empty when the department has no manager. The member filter below
+                // then compares against an empty id.
+                string ManagerId = "";
+                string ManagerName = "";
+                if (this.infolist[companyid].ContainsKey(departmentid))
+                {
+                    // The manager row is added before the members so that it appears right
+                    // after the sub-departments.
+                    if (!string.IsNullOrEmpty(this.infolist[companyid][departmentid].managerId))
+                    {
+                        ManagerId = this.infolist[companyid][departmentid].managerId;
+                        ManagerName = this.infolist[companyid][departmentid].managerName;
+                        if (HaveSelected.Contains(ManagerId))
                         {
-                            this.Controls.Remove(Loading);
+                            img = solnotra.Properties.Resources.dan_xuan_kuang_7;
+                            state = 7;
                         }
-                        if (this.Controls.Contains(this.pictureBox1))
+                        else if (FinalSelectID.Contains(ManagerId))
                         {
-                            this.Controls.Remove(pictureBox1);
-                        }
-                        if (this.Controls.Contains(this.label1))
-                        {
-                            this.Controls.Remove(label1);
-                        }
-                        if (this.Controls.Contains(this.chatListBox1))
-                        {
-                            this.Controls.Remove(chatListBox1);
-                        }
-                        chatListBox1.Items.Clear();
-                        chatListBox1.Init();
-                        // Counts the rows added. When it stays 0, the no-result view replaces the
-                        // list and no select-all row is added.
-                        int row = 0;//是否有有效数据
-                        bool CanBeIng = true;
-                        // Every department of the company is scanned, and those whose parentId
-                        // matches become children. Passing "-1" lists the top level.
-                        foreach (string s1 in this.infolist[companyid].Keys)
-                        {
-                            if (this.infolist[companyid][s1].parentId == departmentid)
+                            List<string> ss = new List<string>();
+                            selectedListBox1.GetAllItem(ref ss);
+                            if (!ss.Contains(ManagerId))
                             {
-                                // A department is either selected (4) or free (1). It never gets
-                                // state 7.
-                                if (FinalSelect.Contains(s1))
-                                {
-                                    img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                                    state = 4;
-                                }
-                                else
-                                {
-                                    img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                                    state = 1;
-                                    CanBeIng = false;
-                                }
-
-
-                                if (!CurrentItemId.ContainsKey(s1))
-                                {
-                                    // True marks this map entry as a department.
-                                    CurrentItemId.Add(s1, true);
-                                }
-                                if (!CurrentItemName.ContainsKey(s1))
-                                {
-                                    CurrentItemName.Add(s1, infolist[companyid][s1].deptName);
-                                }
-                                // A department row's id is "companyid|departmentId", and its last
-                                // argument is true. Person rows use the bare memId and false.
-                                ChatListItem item = new ChatListItem(this.infolist[companyid][s1].deptName, null, img, ListItemState.CanChange, companyid + "|" + this.infolist[companyid][s1].id, state, true);
-                                item.ParentID = this.infolist[companyid][s1].parentId;
-                                chatListBox1.Items.Add(item);
-                                row++;
+                                img = solnotra.Properties.Resources.dan_xuan_kuang_7;
+                                state = 7;
+                            }
+                            else
+                            {
+                                img = solnotra.Properties.Resources.dan_xuan_kuang_4;
+                                state = 4;
                             }
                         }
-                        //显示可显示的成员信息
-
-
-
-
-                        string ManagerId = "";
-                        string ManagerName = "";
-                        if (this.infolist[companyid].ContainsKey(departmentid))
+                        else
                         {
-                            if (!string.IsNullOrEmpty(this.infolist[companyid][departmentid].managerId))
+                            img = solnotra.Properties.Resources.dan_xuan_kuang_1;
+                            state = 1;
+                            CanBeIng = false;
+                        }
+
+                        if (!CurrentItemId.ContainsKey(ManagerId))
+                        {
+                            CurrentItemId.Add(ManagerId, false);
+                        }
+                        if (!CurrentItemName.ContainsKey(ManagerId))
+                        {
+                            CurrentItemName.Add(ManagerId, ManagerName);
+                        }
+                        bool flag = false;
+                        Image img1 = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
+                        if (flag)
+                        {
+                            if (this.imageList1.Images.ContainsKey(ManagerId))
                             {
-                                ManagerId = this.infolist[companyid][departmentid].managerId;
-                                ManagerName = this.infolist[companyid][departmentid].managerName;
-                                if (HaveSelected.Contains(ManagerId))
+                                imageList1.Images.RemoveByKey(ManagerId);
+                            }
+                            imageList1.Images.Add(ManagerId, img1);
+                            img1 = this.imageList1.Images[ManagerId];
+                        }
+                        ChatListItem item = new ChatListItem(ManagerName, img1, img, ListItemState.CanChange, ManagerId, state, false);
+                        chatListBox1.Items.Add(item);
+                        row++;
+                    }
+                }
+                #endregion
+                //显示可显示的成员信息     
+                if (this.infolist[companyid].ContainsKey(departmentid))
+                {
+                    if (this.infolist[companyid][departmentid].MemberList.Count > 0)
+                    {
+                        #region
+                        for (int workid = 0; workid < this.infolist[companyid][departmentid].MemberList.Count; workid++)
+                        {
+                            //过滤负责人
+                            if (this.infolist[companyid][departmentid].MemberList[workid].memId == ManagerId)
+                            {
+                            }
+                            else
+                            {
+                                if (HaveSelected.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                 {
                                     img = solnotra.Properties.Resources.dan_xuan_kuang_7;
                                     state = 7;
                                 }
-                                else if (FinalSelectID.Contains(ManagerId))
+                                else if (FinalSelectID.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                 {
                                     List<string> ss = new List<string>();
                                     selectedListBox1.GetAllItem(ref ss);
-                                    if (!ss.Contains(ManagerId))
+                                    if (!ss.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                     {
                                         img = solnotra.Properties.Resources.dan_xuan_kuang_7;
                                         state = 7;
@@ -468,370 +534,67 @@ namespace solnotra
                                     CanBeIng = false;
                                 }
 
-                                if (!CurrentItemId.ContainsKey(ManagerId))
+                                if (!CurrentItemId.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                 {
-                                    CurrentItemId.Add(ManagerId, false);
+                                    CurrentItemId.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, false);
                                 }
-                                if (!CurrentItemName.ContainsKey(ManagerId))
+                                if (!CurrentItemName.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                 {
-                                    CurrentItemName.Add(ManagerId, ManagerName);
+                                    CurrentItemName.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, infolist[companyid][departmentid].MemberList[workid].name);
                                 }
+
                                 bool flag = false;
-                                Image img1 = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
+                                Image img1 = Func.GetUserImage(this.infolist[companyid][departmentid].MemberList[workid].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
                                 if (flag)
                                 {
-                                    if (this.imageList1.Images.ContainsKey(ManagerId))
+                                    if (this.imageList1.Images.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                     {
-                                        imageList1.Images.RemoveByKey(ManagerId);
+                                        imageList1.Images.RemoveByKey(this.infolist[companyid][departmentid].MemberList[workid].memId);
                                     }
-                                    imageList1.Images.Add(ManagerId, img1);
-                                    img1 = this.imageList1.Images[ManagerId];
+                                    imageList1.Images.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, img1);
+                                    img1 = this.imageList1.Images[this.infolist[companyid][departmentid].MemberList[workid].memId];
                                 }
-                                ChatListItem item = new ChatListItem(ManagerName, img1, img, ListItemState.CanChange, ManagerId, state, false);
+                                ChatListItem item = new ChatListItem(this.infolist[companyid][departmentid].MemberList[workid].name, img1, img, ListItemState.CanChange, this.infolist[companyid][departmentid].MemberList[workid].memId, state, false);
                                 chatListBox1.Items.Add(item);
                                 row++;
                             }
                         }
-                        if (this.infolist[companyid].ContainsKey(departmentid))
-                        {
-                            // A department id missing from the company's data simply adds no
-                            // people.
-                            if (this.infolist[companyid][departmentid].MemberList.Count > 0)
-                            {
-                                #region
-                                for (int workid = 0; workid < this.infolist[companyid][departmentid].MemberList.Count; workid++)
-                                {
-                                    //过滤负责人
-                                    if (this.infolist[companyid][departmentid].MemberList[workid].memId == ManagerId)
-                                    {
-                                        continue;
-                                    }
-                                    if (HaveSelected.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                        state = 7;
-                                    }
-                                    else if (FinalSelectID.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        List<string> ss = new List<string>();
-                                        selectedListBox1.GetAllItem(ref ss);
-                                        if (!ss.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                        {
-                                            img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                            state = 7;
-                                        }
-                                        else
-                                        {
-                                            img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                                            state = 4;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                                        state = 1;
-                                        CanBeIng = false;
-                                    }
-
-                                    if (!CurrentItemId.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        CurrentItemId.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, false);
-                                    }
-                                    if (!CurrentItemName.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        CurrentItemName.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, infolist[companyid][departmentid].MemberList[workid].name);
-                                    }
-
-                                    bool flag = false;
-                                    Image img1 = Func.GetUserImage(this.infolist[companyid][departmentid].MemberList[workid].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                                    if (flag)
-                                    {
-                                        if (this.imageList1.Images.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                        {
-                                            imageList1.Images.RemoveByKey(this.infolist[companyid][departmentid].MemberList[workid].memId);
-                                        }
-                                        imageList1.Images.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, img1);
-                                        img1 = this.imageList1.Images[this.infolist[companyid][departmentid].MemberList[workid].memId];
-                                    }
-                                    ChatListItem item = new ChatListItem(this.infolist[companyid][departmentid].MemberList[workid].name, img1, img, ListItemState.CanChange, this.infolist[companyid][departmentid].MemberList[workid].memId, state, false);
-                                    chatListBox1.Items.Add(item);
-                                    row++;
-                                }
-                                #endregion
-
-                            }
-                        }
-                        if (row == 0)
-                        {
-                            this.UpdateUI(ShowUIState.ShowNoResult, null, null, "", "", "", "暂无子部门或人员信息");
-                            // This only leaves the delegate. Nothing after the Invoke call runs in
-                            // this branch.
-                            return;
-                        }
-                        //全选键
-
-
-
-
-                        if (CanBeIng)
-                        {
-                            img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                            state = 4;
-                        }
-                        else
-                        {
-                            img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                            state = 1;
-                        }
-                        ChatListItem itemall = new ChatListItem("全选", null, img, ListItemState.CanChange, "", state, false);
-                        chatListBox1.Items.Insert(0, itemall);
-
-                        if (!this.Controls.Contains(chatListBox1))
-                        {
-                            this.Controls.Add(chatListBox1);
-                        }
-                        int pheight = pathExpandControl1.GetHeight();
-                        // The path bar height is subtracted twice here. For example, Height 560
-                        // and a bar of 30 give 560 - 30 - 108 - 52 - 30 = 340.
-                        chatListBox1.Size = new System.Drawing.Size(334, this.Height - pheight - 108 - 52 - pheight);
-
-                        chatListBox1.Location = new Point(13, 108 + pheight);
-                        imageList1.Images.Clear();
                         #endregion
-                    }));
+                    }
+                }
+                // No sub-departments, no manager and no members together make an empty
+                // listing.
+                if (row == 0)
+                {
+                    this.UpdateUI(ShowUIState.ShowNoResult, null, null, "", "", "", "暂无子部门或人员信息");
                 }
                 else
                 {
-                    Loading.Active = false;
-                    if (this.Controls.Contains(this.Loading))
+                    //全选键                 
+                    if (CanBeIng)
                     {
-                        this.Controls.Remove(Loading);
-                    }
-                    if (this.Controls.Contains(this.pictureBox1))
-                    {
-                        this.Controls.Remove(pictureBox1);
-                    }
-                    if (this.Controls.Contains(this.label1))
-                    {
-                        this.Controls.Remove(label1);
-                    }
-                    if (this.Controls.Contains(this.chatListBox1))
-                    {
-                        this.Controls.Remove(chatListBox1);
-                    }
-                    chatListBox1.Items.Clear();
-                    chatListBox1.Init();
-                    int row = 0;//是否有有效数据
-                    bool CanBeIng = true;
-
-                    #region 添加子部门
-
-
-
-
-                    foreach (string s1 in this.infolist[companyid].Keys)
-                    {
-                        if (this.infolist[companyid][s1].parentId == departmentid)
-                        {
-                            if (FinalSelect.Contains(s1))
-                            {
-                                img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                                state = 4;
-                            }
-                            else
-                            {
-                                img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                                state = 1;
-                                CanBeIng = false;
-                            }
-
-                            if (!CurrentItemId.ContainsKey(s1))
-                            {
-                                CurrentItemId.Add(s1, true);
-                            }
-                            if (!CurrentItemName.ContainsKey(s1))
-                            {
-                                CurrentItemName.Add(s1, infolist[companyid][s1].deptName);
-                            }
-                            ChatListItem item = new ChatListItem(this.infolist[companyid][s1].deptName, null, img, ListItemState.CanChange, companyid + "|" + this.infolist[companyid][s1].id, state, true);
-                            item.ParentID = this.infolist[companyid][s1].parentId;
-                            chatListBox1.Items.Add(item);
-                            row++;
-                        }
-                    }
-                    #endregion
-                    #region  添加负责人
-
-
-
-
-                    // These stay empty when the department has no manager. The member filter below
-                    // then compares against an empty id.
-                    string ManagerId = "";
-                    string ManagerName = "";
-                    if (this.infolist[companyid].ContainsKey(departmentid))
-                    {
-                        // The manager row is added before the members so that it appears right
-                        // after the sub-departments.
-                        if (!string.IsNullOrEmpty(this.infolist[companyid][departmentid].managerId))
-                        {
-                            ManagerId = this.infolist[companyid][departmentid].managerId;
-                            ManagerName = this.infolist[companyid][departmentid].managerName;
-                            if (HaveSelected.Contains(ManagerId))
-                            {
-                                img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                state = 7;
-                            }
-                            else if (FinalSelectID.Contains(ManagerId))
-                            {
-                                List<string> ss = new List<string>();
-                                selectedListBox1.GetAllItem(ref ss);
-                                if (!ss.Contains(ManagerId))
-                                {
-                                    img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                    state = 7;
-                                }
-                                else
-                                {
-                                    img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                                    state = 4;
-                                }
-                            }
-                            else
-                            {
-                                img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                                state = 1;
-                                CanBeIng = false;
-                            }
-
-                            if (!CurrentItemId.ContainsKey(ManagerId))
-                            {
-                                CurrentItemId.Add(ManagerId, false);
-                            }
-                            if (!CurrentItemName.ContainsKey(ManagerId))
-                            {
-                                CurrentItemName.Add(ManagerId, ManagerName);
-                            }
-                            bool flag = false;
-                            Image img1 = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                            if (flag)
-                            {
-                                if (this.imageList1.Images.ContainsKey(ManagerId))
-                                {
-                                    imageList1.Images.RemoveByKey(ManagerId);
-                                }
-                                imageList1.Images.Add(ManagerId, img1);
-                                img1 = this.imageList1.Images[ManagerId];
-                            }
-                            ChatListItem item = new ChatListItem(ManagerName, img1, img, ListItemState.CanChange, ManagerId, state, false);
-                            chatListBox1.Items.Add(item);
-                            row++;
-                        }
-                    }
-                    #endregion
-                    //显示可显示的成员信息     
-                    if (this.infolist[companyid].ContainsKey(departmentid))
-                    {
-                        if (this.infolist[companyid][departmentid].MemberList.Count > 0)
-                        {
-                            #region
-                            for (int workid = 0; workid < this.infolist[companyid][departmentid].MemberList.Count; workid++)
-                            {
-                                //过滤负责人
-                                if (this.infolist[companyid][departmentid].MemberList[workid].memId == ManagerId)
-                                {
-                                }
-                                else
-                                {
-                                    if (HaveSelected.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                        state = 7;
-                                    }
-                                    else if (FinalSelectID.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        List<string> ss = new List<string>();
-                                        selectedListBox1.GetAllItem(ref ss);
-                                        if (!ss.Contains(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                        {
-                                            img = solnotra.Properties.Resources.dan_xuan_kuang_7;
-                                            state = 7;
-                                        }
-                                        else
-                                        {
-                                            img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                                            state = 4;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                                        state = 1;
-                                        CanBeIng = false;
-                                    }
-
-                                    if (!CurrentItemId.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        CurrentItemId.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, false);
-                                    }
-                                    if (!CurrentItemName.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                    {
-                                        CurrentItemName.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, infolist[companyid][departmentid].MemberList[workid].name);
-                                    }
-
-                                    bool flag = false;
-                                    Image img1 = Func.GetUserImage(this.infolist[companyid][departmentid].MemberList[workid].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                                    if (flag)
-                                    {
-                                        if (this.imageList1.Images.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
-                                        {
-                                            imageList1.Images.RemoveByKey(this.infolist[companyid][departmentid].MemberList[workid].memId);
-                                        }
-                                        imageList1.Images.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, img1);
-                                        img1 = this.imageList1.Images[this.infolist[companyid][departmentid].MemberList[workid].memId];
-                                    }
-                                    ChatListItem item = new ChatListItem(this.infolist[companyid][departmentid].MemberList[workid].name, img1, img, ListItemState.CanChange, this.infolist[companyid][departmentid].MemberList[workid].memId, state, false);
-                                    chatListBox1.Items.Add(item);
-                                    row++;
-                                }
-                            }
-                            #endregion
-                        }
-                    }
-                    // No sub-departments, no manager and no members together make an empty
-                    // listing.
-                    if (row == 0)
-                    {
-                        this.UpdateUI(ShowUIState.ShowNoResult, null, null, "", "", "", "暂无子部门或人员信息");
+                        img = solnotra.Properties.Resources.dan_xuan_kuang_4;
+                        state = 4;
                     }
                     else
                     {
-                        //全选键                 
-                        if (CanBeIng)
-                        {
-                            img = solnotra.Properties.Resources.dan_xuan_kuang_4;
-                            state = 4;
-                        }
-                        else
-                        {
-                            img = solnotra.Properties.Resources.dan_xuan_kuang_1;
-                            state = 1;
-                        }
-                        ChatListItem itemall = new ChatListItem("全选", null, img, ListItemState.CanChange, "", state, false);
-                        chatListBox1.Items.Insert(0, itemall);
-
-                        if (!this.Controls.Contains(chatListBox1))
-                        {
-                            this.Controls.Add(chatListBox1);
-                        }
-                        int pheight = pathExpandControl1.GetHeight();
-                        // The bar height is subtracted twice here, the same as in the Invoke
-                        // branch.
-                        chatListBox1.Size = new System.Drawing.Size(334, this.Height - pheight - 108 - 52 - pheight);
-
-                        chatListBox1.Location = new Point(13, 108 + pheight);
-                        imageList1.Images.Clear();
+                        img = solnotra.Properties.Resources.dan_xuan_kuang_1;
+                        state = 1;
                     }
+                    ChatListItem itemall = new ChatListItem("全选", null, img, ListItemState.CanChange, "", state, false);
+                    chatListBox1.Items.Insert(0, itemall);
+
+                    if (!this.Controls.Contains(chatListBox1))
+                    {
+                        this.Controls.Add(chatListBox1);
+                    }
+                    int pheight = pathExpandControl1.GetHeight();
+                    // The path bar height is subtracted twice here. For example, Height 560
+                    // and a bar of 30 give 560 - 30 - 108 - 52 - 30 = 340.
+                    chatListBox1.Size = new System.Drawing.Size(334, this.Height - pheight - 108 - 52 - pheight);
+
+                    chatListBox1.Location = new Point(13, 108 + pheight);
+                    imageList1.Images.Clear();
                 }
 
                 #endregion
