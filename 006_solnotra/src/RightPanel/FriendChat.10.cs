@@ -48,12 +48,6 @@ namespace solnotra.RightPanel
         private void chatBox1_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Copy;
-            Control box = sender as Control;
-            if (box != null)
-            {
-                box.DragDrop -= chatBox1_DropFiles;
-                box.DragDrop += chatBox1_DropFiles;
-            }
         }
 
         private void chatBox1_DropFiles(object sender, DragEventArgs e)

@@ -769,6 +769,7 @@ namespace solnotra.RightPanel
             this.Name = "FriendChat";
             this.Size = new System.Drawing.Size(647, 542);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.chatBox1_DragEnter);
+            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.chatBox1_DropFiles);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.FriendChat2_Paint);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.Chat4_MouseClick);
             this.panelhistory.ResumeLayout(false);
