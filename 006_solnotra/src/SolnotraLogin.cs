@@ -2787,20 +2787,11 @@ namespace solnotra
                 string tempvalue = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + ".5";
                 XmlHelper.SetAutoLoginFlag(Func.SettingTablename,Func.databasecfg,Func.AutoLoginPara1, tempvalue);
                 XmlHelper.SetHaveLogin(Func.SettingTablename,Func.databasecfg,Func.PersonInfo.memId, Func.PersonInfo.phone);
-                if (this.InvokeRequired)
-                {
-                    this.Invoke(new EventHandler(
-                        delegate
-                        {
-                            timer1.Enabled = false;
-                            this.DialogResult = DialogResult.OK;
-                        }));
-                }
-                else
+                this.Invoke(new EventHandler(delegate
                 {
                     timer1.Enabled = false;
                     this.DialogResult = DialogResult.OK;
-                }
+                }));
                 CurrentState = ShowState.LoginSuccess;
             }
             else
