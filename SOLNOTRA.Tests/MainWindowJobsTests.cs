@@ -379,38 +379,31 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void PushedGroupMessageShowsInTheLeftNoticeWindow()
         {
-            MainForm form = OpenMainForm();
-            try
-            {
-                _ChatPanel.NewMessageNotice.NewMessageNotice notice = (_ChatPanel.NewMessageNotice.NewMessageNotice)typeof(LeftNoticeForm).GetField("newMessageNotice1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field(form, "leftnotice"));
-                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"明天开会\",\"ndisturb\":\"0\"}}}";
-                form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
-                WaitFor(() => notice.Items.Count > 0, 5);
-                Assert.Equal(1, notice.Items.Count);
-                MessageNoticeItem item = (MessageNoticeItem)notice.Items[0];
-                Assert.Equal("100020", item.Mseeage.FirstSenderID);
-                Assert.Equal("李四", item.Mseeage.FirstSenderName);
-                Assert.Equal("300001", item.Mseeage.SecondSenderID);
-                Assert.Equal("明天开会", item.MessageContent);
-            }
-            finally
-            {
-                form.Dispose();
-            }
+            MessageNoticeItem item = PushedGroupText("明天开会");
+            Assert.Equal("100020", item.Mseeage.FirstSenderID);
+            Assert.Equal("李四", item.Mseeage.FirstSenderName);
+            Assert.Equal("300001", item.Mseeage.SecondSenderID);
+            Assert.Equal("明天开会", item.MessageContent);
         }
 
         // A group text that only names a file (请查收文件) is a text, and shows in the left notice window too.
         [Fact]
         public void PushedGroupTextNamingAFileShowsInTheLeftNoticeWindow()
         {
+            Assert.Equal("请查收文件", PushedGroupText("请查收文件").MessageContent);
+        }
+
+        // The one item of the left notice window once the server pushes 李四's text in 项目群 (300001).
+        private MessageNoticeItem PushedGroupText(string content)
+        {
             MainForm form = OpenMainForm();
             try
             {
                 _ChatPanel.NewMessageNotice.NewMessageNotice notice = (_ChatPanel.NewMessageNotice.NewMessageNotice)typeof(LeftNoticeForm).GetField("newMessageNotice1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field(form, "leftnotice"));
-                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"请查收文件\",\"ndisturb\":\"0\"}}}";
+                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"" + content + "\",\"ndisturb\":\"0\"}}}";
                 form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
                 WaitFor(() => notice.Items.Count > 0, 5);
-                Assert.Equal("请查收文件", ((MessageNoticeItem)Assert.Single(notice.Items)).MessageContent);
+                return (MessageNoticeItem)Assert.Single(notice.Items);
             }
             finally
             {
