@@ -802,6 +802,14 @@ namespace _ChatPanel.ChatSet
             return ReturnValue;
         }
 
+        private static Image RoundCorner(Image img, ImageOperation.RoundRectanglePosition pos, Color backColor)
+        {
+            Image rounded = ImageOperation.CreateRoundedCorner(img, pos, 1, backColor);
+            if (img != null && !ReferenceEquals(rounded, img))
+                img.Dispose();
+            return rounded;
+        }
+
         /// <summary>
         /// 绘制头像
         /// </summary>
@@ -824,16 +832,20 @@ namespace _ChatPanel.ChatSet
                 ClickImage = (Image)Item.HeadImage.Clone();
                 
                 Color backColor123 = Color.White;
-                ClickImage = ImageOperation.CreateRoundedCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopLeft, 1, backColor123);
-                ClickImage = ImageOperation.CreateRoundedCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopRight, 1, backColor123);
-                ClickImage = ImageOperation.CreateRoundedCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomLeft, 1, backColor123);
-                ClickImage = ImageOperation.CreateRoundedCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomRight, 1, backColor123);
+                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopLeft, backColor123);
+                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopRight, backColor123);
+                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomLeft, backColor123);
+                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomRight, backColor123);
             }
 
 
             if (ClickImage != null)
             {
                 g.DrawImage(ClickImage, Item.HeadRect);
+            }
+            if (Item.ImageExit && ClickImage != null)
+            {
+                ClickImage.Dispose();
             }
             // Admins get a 12x12 remove hit area over the top-right of the head image for every
             // member but the manager. Others get an empty rectangle, so the hit-tests in the mouse
@@ -1614,7 +1626,7 @@ namespace _ChatPanel.ChatSet
             // instead of the event location.
             m_ptMousePos.Y = m_ptMousePos.Y + chatVScroll.Value; //判断条目所在的区域与鼠标区域
             //判断条目是否相等
-            for (int i = 0, j = items.Count; i < j; i++)
+            for (int i = 0, j = Items.Count; i < j; i++)
             {
                 if (items[i].Bounds.Contains(m_ptMousePos)) //鼠标的作用范围
                 {
