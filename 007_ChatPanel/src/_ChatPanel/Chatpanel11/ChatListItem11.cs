@@ -1738,7 +1738,7 @@ namespace _ChatPanel.Chatpanel11
                             {
                                 int fuhaosindex = strC.IndexOf("[表情符号");
                                 bool circle = false;
-                                if (fuhaosindex == 0)
+                                if (fuhaosindex == 0 && strC.IndexOf("]") > 0)
                                 {
                                     if (!string.IsNullOrEmpty(stt))
                                     {
