@@ -702,10 +702,10 @@ namespace _ChatPanel.CustomAtControl
             }
 
             /// <summary>
-            /// Searches the whole backing array, including unused slots beyond count.
+            /// Searches only the used slots of the backing array, up to count.
             /// </summary>
             public int IndexOf(ChatListAtItem item) => 
-                Array.IndexOf<ChatListAtItem>(this.m_arrItem, item);
+                (this.m_arrItem == null ? -1 : Array.IndexOf<ChatListAtItem>(this.m_arrItem, item, 0, this.count));
 
             public void Insert(int index, ChatListAtItem item)
             {
