@@ -239,6 +239,21 @@ namespace SOLNOTRA.Tests
             Assert.Equal("报告正文", File.ReadAllText(saved));
             Assert.Equal(_ChatPanel.ResourceTool.TransferState.DownloadSuccess, file.FileTransferState);
         }
+
+        [Fact]
+        public void HistoryPanelWrapsALongTextWithoutRepeatingACharacter()
+        {
+            string text = string.Concat(Enumerable.Range(0, 60).Select(i => "第" + i + "句话"));
+            replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" + Message("2026-12-13 10:00:00.000", "100001", "100020", "第一条") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", text) + "],\"total\":2}}";
+            replies["GetPersonHistoryFromChat"] = null;
+            OpenMainForm();
+            Call(OpenChat("100020", "李四", false), "pictureBoxHistorylInfor_MouseUp", null, Left);
+            _ChatPanel.HistortMessage list = (_ChatPanel.HistortMessage)Field(Field(form, "history"), "histortMessage1");
+            WaitFor(() => { list.Refresh(); return list.Items.Cast<_ChatPanel.HistoryMessage.ChatHistoryMessageItem>().Any(i => i.Message == text && i.Substring != null); });
+            string[] rows = list.Items.Cast<_ChatPanel.HistoryMessage.ChatHistoryMessageItem>().Single(i => i.Message == text).Substring;
+            Assert.True(rows.Length > 1);
+            Assert.Equal(text, string.Concat(rows));
+        }
     
         [Fact]
         public void OpeningAChatFetchesItsLatestMessagesThenOlderOnesBeforeTheFirstShown()

@@ -547,7 +547,7 @@ namespace _ChatPanel.HistoryMessage
                         else//如果大于的话则还要减去一个字符，故字符长度还要减少一个
                         {
                             srccontent = srccontent.Remove(0, cutlen - 1);//删除已经定购的字符
-                            str[RowNum] = tmp;
+                            str[RowNum] = tmp.Substring(0, tmp.Length - 1);
                             RowNum++;
                         }
                     }
@@ -650,7 +650,7 @@ namespace _ChatPanel.HistoryMessage
                     else//如果大于的话则还要减去一个字符，故字符长度还要减少一个
                     {
                         srccontent = srccontent.Remove(0, cutlen - 1);//删除已经定购的字符
-                        str[numstringrow] = tmp;
+                        str[numstringrow] = tmp.Substring(0, tmp.Length - 1);
                         numstringrow++;
                     }
                 }
@@ -748,7 +748,7 @@ namespace _ChatPanel.HistoryMessage
                         // The text is consumed from the front. A token at position 0 is taken
                         // whole, and otherwise a single character is taken.
                         int fuhaoindex = tmpcontent1.IndexOf("[表情符号");
-                        if (fuhaoindex == 0)
+                        if (fuhaoindex == 0 && tmpcontent1.Contains("]"))
                         {
                             // Pending plain text is measured once, just before a token, so its
                             // width is added in a single step.
