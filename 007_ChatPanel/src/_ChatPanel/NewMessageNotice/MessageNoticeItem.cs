@@ -1896,6 +1896,7 @@ namespace _ChatPanel.NewMessageNotice
                         string[] recvdata = new string[2];
                         recvdata[0] = SubContent[0];
                         string messagecontentname1 = "...";
+                        recvdata[1] = SubContent[1] + messagecontentname1;
                         for (int i = 0; i < SubContent[1].Length; i++)
                         {
                             string s3 = SubContent[1].Substring(0, i + 1) + messagecontentname1;
@@ -1903,6 +1904,7 @@ namespace _ChatPanel.NewMessageNotice
                             if (size.Width > maxtextrectwidth)
                             {
                                 recvdata[1] = SubContent[1].Substring(0, i) + messagecontentname1;
+                                break;
                             }
                         }
                         m_SubContent = new string[2];
@@ -1921,6 +1923,7 @@ namespace _ChatPanel.NewMessageNotice
                         string[] recvdata = new string[2];
                         recvdata[0] = SubContent[0];
                         string messagecontentname1 = "...";
+                        recvdata[1] = SubContent[1] + messagecontentname1;
                         for (int i = 0; i < SubContent[1].Length; i++)
                         {
                             string s3 = SubContent[1].Substring(0, i + 1) + messagecontentname1;
@@ -1928,6 +1931,7 @@ namespace _ChatPanel.NewMessageNotice
                             if (size.Width > maxtextrectwidth)
                             {
                                 recvdata[1] = SubContent[1].Substring(0, i) + messagecontentname1;
+                                break;
                             }
                         }
                         m_SubContent = new string[2];
