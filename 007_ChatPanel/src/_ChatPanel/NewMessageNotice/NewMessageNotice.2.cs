@@ -116,6 +116,11 @@ namespace _ChatPanel.NewMessageNotice
                         // index2 is the closing bracket of the current token. The remaining text
                         // is then cut just after it, so the next search starts past this token.
                         int index2 = origincontent.IndexOf("]", index);
+                        if (index2 == -1)
+                        {
+                            break;
+                        }
+
                         index = origincontent.IndexOf("[表情符号");
                         if (index == 0)
                         {
@@ -435,6 +440,16 @@ namespace _ChatPanel.NewMessageNotice
                 while (index != -1)
                 {
                     int index2 = origincontent.IndexOf("]", index);
+                    if (index2 == -1)
+                    {
+                        // A marker with no "]" after it is text. The text up to its "[" is one
+                        // piece, so that no piece reads as an emoji.
+                        tt.Add(origincontent.Substring(0, index + 1));
+                        totalyuansu += index + 1;
+                        origincontent = origincontent.Substring(index + 1);
+                        index = origincontent.IndexOf("[表情符号");
+                        continue;
+                    }
                     index = origincontent.IndexOf("[表情符号");
                     if (index == 0)
                     {
