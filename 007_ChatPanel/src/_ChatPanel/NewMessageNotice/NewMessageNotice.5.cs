@@ -696,10 +696,11 @@ namespace _ChatPanel.NewMessageNotice
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.Card)
 				{
 					Color color5 = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
-					// The clone runs before the null check, so a null ContentImage throws here.
-					Image image6 = (Image)item.ContentImage.Clone();
+					// The clone is taken only when ContentImage is set.
+					Image image6 = null;
 					if (item.ContentImage != null)
 					{
+						image6 = (Image)item.ContentImage.Clone();
 						Color receivedmessageBoxcol3 = this._receivedmessageBoxcol;
 						image6 = ImageOperation.CreateRoundedCorner(image6, ImageOperation.RoundRectanglePosition.TopLeft, 2, receivedmessageBoxcol3);
 						image6 = ImageOperation.CreateRoundedCorner(image6, ImageOperation.RoundRectanglePosition.TopRight, 2, receivedmessageBoxcol3);
@@ -1283,9 +1284,10 @@ namespace _ChatPanel.NewMessageNotice
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.Card)
 				{
 					Color color10 = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
-					Image image12 = (Image)item.ContentImage.Clone();
+					Image image12 = null;
 					if (item.ContentImage != null)
 					{
+						image12 = (Image)item.ContentImage.Clone();
 						Color receivedmessageBoxcol5 = this._receivedmessageBoxcol;
 						image12 = ImageOperation.CreateRoundedCorner(image12, ImageOperation.RoundRectanglePosition.TopLeft, 2, receivedmessageBoxcol5);
 						image12 = ImageOperation.CreateRoundedCorner(image12, ImageOperation.RoundRectanglePosition.TopRight, 2, receivedmessageBoxcol5);
@@ -1321,29 +1323,33 @@ namespace _ChatPanel.NewMessageNotice
 				}
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.ContentShare)
 				{
-					// The clone runs before the null check, so a null ContentImage throws here.
-					Image image13 = (Image)item.ContentImage.Clone();
+					// The clone is taken only when ContentImage is set.
+					Image image13 = null;
 					if (item.ContentImage != null)
 					{
+						image13 = (Image)item.ContentImage.Clone();
 						Color receivedmessageBoxcol6 = this._receivedmessageBoxcol;
 						image13 = ImageOperation.CreateRoundedCorner(image13, ImageOperation.RoundRectanglePosition.TopLeft, 2, receivedmessageBoxcol6);
 						image13 = ImageOperation.CreateRoundedCorner(image13, ImageOperation.RoundRectanglePosition.TopRight, 2, receivedmessageBoxcol6);
 						image13 = ImageOperation.CreateRoundedCorner(image13, ImageOperation.RoundRectanglePosition.BottomLeft, 2, receivedmessageBoxcol6);
 						image13 = ImageOperation.CreateRoundedCorner(image13, ImageOperation.RoundRectanglePosition.BottomRight, 2, receivedmessageBoxcol6);
 					}
-					if (image13 == null)
+					if (image13 == null && item.ContentImage != null)
 					{
 						image13 = new Bitmap(item.ContentImage);
 					}
-					if (item.ContentShareTitle.Length == 1)
+					if (image13 != null)
 					{
-						Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32, item.ImageSize.Width, item.ImageSize.Width);
-						g.DrawImage(image13, destRect7);
-					}
-					else
-					{
-						Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
-						g.DrawImage(image13, destRect7);
+						if (item.ContentShareTitle.Length == 1)
+						{
+							Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32, item.ImageSize.Width, item.ImageSize.Width);
+							g.DrawImage(image13, destRect7);
+						}
+						else
+						{
+							Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
+							g.DrawImage(image13, destRect7);
+						}
 					}
 					SolidBrush solidBrush17 = new SolidBrush(Color.Black);
 					SizeF sizeF21 = g.MeasureString(item.ContentShareTitle[0], this.FontContent);
@@ -1477,20 +1483,23 @@ namespace _ChatPanel.NewMessageNotice
 					image14 = ImageOperation.CreateRoundedCorner(image14, ImageOperation.RoundRectanglePosition.BottomLeft, 2, receivedmessageBoxcol7);
 					image14 = ImageOperation.CreateRoundedCorner(image14, ImageOperation.RoundRectanglePosition.BottomRight, 2, receivedmessageBoxcol7);
 				}
-				// If ContentImage is null, image14 stays null and new Bitmap(null) throws.
-				if (image14 == null)
+				// If ContentImage is null, image14 stays null and no image is drawn.
+				if (image14 == null && item.ContentImage != null)
 				{
 					image14 = new Bitmap(item.ContentImage);
 				}
-				if (item.ContentShareTitle.Length == 1)
+				if (image14 != null)
 				{
-					Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32, item.ImageSize.Width, item.ImageSize.Width);
-					g.DrawImage(image14, destRect7);
-				}
-				else
-				{
-					Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
-					g.DrawImage(image14, destRect7);
+					if (item.ContentShareTitle.Length == 1)
+					{
+						Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32, item.ImageSize.Width, item.ImageSize.Width);
+						g.DrawImage(image14, destRect7);
+					}
+					else
+					{
+						Rectangle destRect7 = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
+						g.DrawImage(image14, destRect7);
+					}
 				}
 				SolidBrush solidBrush18 = new SolidBrush(Color.Black);
 				SizeF sizeF22 = g.MeasureString(item.ContentShareTitle[0], this.FontContent);
