@@ -424,6 +424,9 @@ namespace _ChatPanel.NewMessageNotice
                     chatVScroll.IsMouseDown = true;
                     chatVScroll.MouseDownY = e.Y;
                     this.Invalidate();
+                    this.Focus();
+                    base.OnMouseDown(e);
+                    return;
                 }
             }
             bool IsItemSelect = false;
