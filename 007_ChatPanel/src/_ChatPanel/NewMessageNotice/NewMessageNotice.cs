@@ -140,23 +140,17 @@ namespace _ChatPanel.NewMessageNotice {
         /// that work.
         /// </summary>
         public void AddNewMessage(MessageNoticeItem item) {
+            if (this.InvokeRequired) {
+                this.Invoke(new Action(() => AddNewMessage(item)));
+                return;
+            }
             items.Insert(0, item);
             // Newest goes first, and the oldest tail entry is dropped, so the count stays at
             // MaxMessageCout when it was full before the call.
             if (items.Count > MaxMessageCout) {
                 items.RemoveAt(items.Count - 1);
             }
-            // Painting must happen on the UI thread, so a call from another thread marshals the
-            // repaint through Invoke.
-            if (this.InvokeRequired) {
-
-                this.Invoke(new EventHandler((b, c) => {
-                    this.Invalidate();
-                }));
-            } else {
-                this.Invalidate();
-            }
-
+            this.Invalidate();
         }
 
         public void ClearAllMessage() {
@@ -546,15 +540,12 @@ namespace _ChatPanel.NewMessageNotice {
                         DateTime d2 = Convert.ToDateTime(items[i].Mseeage.msgId);
 
                         if (d1.Subtract(d2).TotalMilliseconds > 0) {
-                            index = i - 1;
+                            index = i;
                             search = true;
                             break;
                         }
                     }
                     if (search) {
-                        if (index < 0) {
-                            index = 0;
-                        }
                         items.Insert(index, item);
                     } else {
                         items.Add(item);
