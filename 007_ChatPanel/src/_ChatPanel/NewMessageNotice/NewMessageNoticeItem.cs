@@ -549,6 +549,7 @@ namespace _ChatPanel.NewMessageNotice
             // Mention ranges must be ready before the per-character checks below read them.
             GetTextAtItemLocation(item);
             SolidBrush sbfont = new SolidBrush(Color.FromArgb(Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16)));
+            Color textcolor = Color.Black;
             Font FontContent = this.FontContent;
             PointF pf = new PointF(item.TextRect.Location.X, item.TextRect.Location.Y);
             if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.ViewOutUrl)
@@ -566,6 +567,7 @@ namespace _ChatPanel.NewMessageNotice
                 pf.Y = pf.Y + 10;
                 pf.X = pf.X + ContentMargin;
                 sbfont.Color = ColorFontNoticeAndAlarm;
+                textcolor = ColorFontNoticeAndAlarm;
                 if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.MessageNotice)
                 {
                     FontContent = TimeFont;
@@ -675,7 +677,7 @@ namespace _ChatPanel.NewMessageNotice
                     for (int k = 0; k < item.SubContent[line].Length; k++)
                     {
                         string str = item.SubContent[line].Substring(k, 1);
-                        Color fontcolor = Color.Black;
+                        Color fontcolor = textcolor;
                         bool atitem = false;
                         IsTextAtItem(item, line, k, ref atitem);
                         if (atitem)
