@@ -116,7 +116,7 @@ namespace _ChatPanel.PathExpand
                 // Grows the prefix one character at a time until it is wider than leftsize. The
                 // character count just before that is kept. If nothing fits, index stays 0 and no
                 // first piece is added.
-                for (int i = 1; i < m_DepartmentName.Length; i++)
+                for (int i = 1; i <= m_DepartmentName.Length; i++)
                 {
                     temp = m_DepartmentName.Substring(0, i);
                     _lastsize = g.MeasureString(temp, font);
@@ -160,7 +160,7 @@ namespace _ChatPanel.PathExpand
                         // loop once it runs out.
                         _dis = _last.Substring(0, j);
                         _lastsize = g.MeasureString(_dis, font);
-                        if (j >= _last.Length)
+                        if (j >= _last.Length && _lastsize.Width <= _maxcontrolwidth)
                         {
                             try
                             {
@@ -183,7 +183,7 @@ namespace _ChatPanel.PathExpand
                     {
                         continue;
                     }
-                    if (_lastsize.Width == _maxcontrolwidth)
+                    if (_lastsize.Width == _maxcontrolwidth || j == 1)
                     {
                         result.Add(_dis);
                         _last = _last.Remove(0, j);
