@@ -874,8 +874,12 @@ namespace _ChatPanel.PersonCard
                             int j = i + 1;
                             if (j < items.Count)
                             {
-                                for (; items[j].ShouldDraw == false; j++)
+                                for (; j < items.Count && items[j].ShouldDraw == false; j++)
                                 {
+                                }
+                                if (j >= items.Count)
+                                {
+                                    break;
                                 }
                                 // The next visible item is placed below rectTem.Top, which at this
                                 // point is the bottom of the last drawn sub-item, plus that item's
@@ -1391,7 +1395,8 @@ namespace _ChatPanel.PersonCard
             }
             public int IndexOf(PersonCardItem item)
             {
-                return System.Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null) { return -1; }
+                return System.Array.IndexOf(m_arrItem, item, 0, count);
             }
             public void Add(PersonCardItem item)
             {
@@ -1465,7 +1470,6 @@ namespace _ChatPanel.PersonCard
             public void CopyTo(System.Array array, int index)
             {
                 if (array == null) { throw new ArgumentNullException("array cannot be null"); }
-                // The whole backing array is copied, including any slots beyond count.
                 if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public PersonCardItem this[int index]
