@@ -298,14 +298,15 @@ namespace _ChatPanel.PersonCard {
                         s = s.Remove(0, lineCount);
                     } else //如果一个字符超出了就回退一个字符并换行
                     {
-                        s = s.Remove(0, lineCount - 1);
+                        int keepCount = lineCount > 1 ? lineCount - 1 : lineCount;
+                        s = s.Remove(0, keepCount);
                         if (returnCount >= lines.Length)
                         {
                             this.m_SubContent = lines;
                         }
-                        lines[returnCount] = tempLine.Substring(0, tempLine.Length - 1);
+                        lines[returnCount] = tempLine.Substring(0, keepCount);
                         returnCount++;
-                        CompleteWidthCount = CompleteWidthCount + lineCount - 1;
+                        CompleteWidthCount = CompleteWidthCount + keepCount;
                     }
                 }
 
