@@ -673,5 +673,31 @@ namespace SOLNOTRA.Tests
                 pick.Dispose();
             }
         }
+
+        // The picker's combo box of ten companies, rolled down one notch with the wheel and clicked without a
+        // move: the row now under the pointer (群聊, the second) is picked, not the one that was there before the roll.
+        [Fact]
+        public void PickerComboRolledByTheWheelPicksTheRowNowUnderThePointer()
+        {
+            BuildGroup pick = new BuildGroup("创建群聊", Enumerable.Range(1, 10).Select(i => new Func.PersonInAllCompany("20000" + i, "公司" + i)).ToList(),
+                new List<Func.MyFriendInfo>(), new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup, new List<string>(), "", new List<Func.SpecialConcerd>());
+            pick.Show();
+            try
+            {
+                Control combo = (Control)Get(pick, "companyCombox1");
+                Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
+                names.Refresh();
+                Raise(names, "OnMouseEnter", EventArgs.Empty);
+                Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 18, 0));
+                Raise(names, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 18, -120));
+                Raise(names, "OnClick", EventArgs.Empty);
+                Assert.Equal("群聊", ((solnotra.CustomControl.CompanyCombox)combo).Content);
+            }
+            finally
+            {
+                pick.Dispose();
+            }
+        }
     }
 }

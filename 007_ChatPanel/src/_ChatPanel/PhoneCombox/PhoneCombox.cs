@@ -108,6 +108,7 @@ namespace _ChatPanel.PhoneCombox
         }
 
         public PhoneCombox(string maxCountryName1, string maxAreaCode1)
+            : this()
         {
             this.maxCountryName = maxCountryName1;
             this.maxAreaCode = maxAreaCode1;
@@ -178,6 +179,9 @@ namespace _ChatPanel.PhoneCombox
                 // of Delta.
                 if (e.Delta > 0) { this.chatVScroll.Value -= 50; }
                 if (e.Delta < 0) { this.chatVScroll.Value += 50; }
+                // A click with no move after the wheel hit-tests at the new offset, as OnMouseMove does.
+                this.m_ptMousePos = e.Location;
+                if (!this.chatVScroll.Bounds.Contains(e.Location)) { this.m_ptMousePos.Y = this.m_ptMousePos.Y + this.chatVScroll.Value; }
                 base.OnMouseWheel(e);
             }
         }
@@ -397,7 +401,7 @@ namespace _ChatPanel.PhoneCombox
             }
             if (this.chatVScroll.ShouldBeDraw)
             {
-                // OnClick has no location of its own. It uses the point from the last OnMouseMove,
+                // OnClick has no location of its own. It uses the point from the last OnMouseMove or wheel,
                 // which stays in client coordinates over the scrollbar and is shifted to content
                 // coordinates elsewhere.
                 if (this.chatVScroll.Bounds.Contains(this.m_ptMousePos))
