@@ -290,20 +290,30 @@ namespace _ChatPanel
         /// <summary>
         /// Rounds the four corners one after another, with 1 as the size argument and col11 as the
         /// colour. The chain starts from a clone, so img itself is passed to none of the rounding
-        /// calls. A null img gives null.
+        /// calls, and each step's input is disposed once its rounded copy is made. A null img gives null.
         /// </summary>
         private System.Drawing.Image HandleImage(System.Drawing.Image img, Color col11)
         {
             if (img != null)
             {
-                return ChatPanelImageOperation1.CreateRoundedCorner(ChatPanelImageOperation1.CreateRoundedCorner(
-                    ChatPanelImageOperation1.CreateRoundedCorner(
-                    ChatPanelImageOperation1.CreateRoundedCorner((Image)img.Clone(),
-                     ChatPanelImageOperation1.RoundRectanglePosition.TopLeft, 1, col11), ChatPanelImageOperation1.RoundRectanglePosition.TopRight, 1, col11),
-                      ChatPanelImageOperation1.RoundRectanglePosition.BottomLeft, 1, col11),
-                       ChatPanelImageOperation1.RoundRectanglePosition.BottomRight, 1, col11);
+                System.Drawing.Image round = (Image)img.Clone();
+                foreach (ChatPanelImageOperation1.RoundRectanglePosition pos in new[] { ChatPanelImageOperation1.RoundRectanglePosition.TopLeft,
+                    ChatPanelImageOperation1.RoundRectanglePosition.TopRight, ChatPanelImageOperation1.RoundRectanglePosition.BottomLeft, ChatPanelImageOperation1.RoundRectanglePosition.BottomRight })
+                {
+                    System.Drawing.Image next = ChatPanelImageOperation1.CreateRoundedCorner(round, pos, 1, col11);
+                    round.Dispose();
+                    round = next;
+                }
+                return round;
             }
             return null;
+        }
+        private Bitmap HeadBitmap(System.Drawing.Image head)
+        {
+            using (System.Drawing.Image img = HandleImage(head, Color.White))
+            {
+                return new Bitmap(img);
+            }
         }
         protected virtual void DrawListItem(Graphics g, QuickEntryItem item, Rectangle rectItem)
         {
@@ -326,7 +336,7 @@ namespace _ChatPanel
                     // Non-default items must have a HeadImage, because HandleImage returns null
                     // for a missing one and new Bitmap(null) throws. The Bitmap is a fresh copy,
                     // so BrightnessP never alters the item's own image.
-                    btp = new Bitmap(HandleImage(item.HeadImage, Color.White));
+                    btp = HeadBitmap(item.HeadImage);
                     int v = -20;
                     // The pressed state darkens every channel by 20 and the hover state lightens
                     // it by 20. The caption colour also changes, to 0x77 grey when pressed and
@@ -344,7 +354,7 @@ namespace _ChatPanel
                 }
                 else
                 {
-                    btp = new Bitmap(HandleImage(item.HeadImage, Color.White));
+                    btp = HeadBitmap(item.HeadImage);
                     int lightLevel = 20;
                     BrightnessP(btp, lightLevel);
                 }
@@ -359,13 +369,14 @@ namespace _ChatPanel
                 }
                 else
                 {
-                    btp = new Bitmap(HandleImage(item.HeadImage, Color.White));
+                    btp = HeadBitmap(item.HeadImage);
                 }
                 #endregion
             }
             if (btp != null)
             {
                 g.DrawImage(btp, item.ImageRect);
+                btp.Dispose();
             }
             for (int i = 0; i < 2; i++)
             {
@@ -381,6 +392,7 @@ namespace _ChatPanel
                     // lines this fills exactly the 112-pixel ListHeight.
                     PointF pointF1 = new PointF(rectItem.Location.X + x1, rectItem.Location.Y + y1 + i * TextHeight + this.topmargin + m_ImageSize.Height + TextTopMargin);
                     g.DrawString(item.ShowContent[i], contentfont, solidBrush, pointF1);
+                    solidBrush.Dispose();
                 }
             }
             // Hit testing reads Bounds and ImageRect as written by the latest paint, so a click
@@ -418,8 +430,8 @@ namespace _ChatPanel
                     chatVScroll.ClearAllMouseOn();
                 }
                 #endregion
-                // m_ptMousePos is kept in unscrolled coordinates, and OnMouseUp hit-tests with it
-                // rather than with e.Location.
+                // m_ptMousePos is kept in unscrolled coordinates, the same space OnMouseUp
+                // hit-tests in.
                 this.m_ptMousePos.Y += this.chatVScroll.Value;
                 for (int i = 0, count = this.m_Items.Count; i < count; i++)
                 {
@@ -517,7 +529,7 @@ namespace _ChatPanel
                 {
                     if (item != null)
                     {
-                        if (item.ImageRect.Contains(m_ptMousePos))
+                        if (item.ImageRect.Contains(new System.Drawing.Point(e.X, e.Y + chatVScroll.Value)))
                         {
                             // The click is raised only when the press and the release are on the
                             // same icon and a handler is attached.
@@ -797,7 +809,7 @@ namespace _ChatPanel
                 if (m_width > maxwidth)
                 {
                     //进行切割，显示成两行,并且添加后续符号
-                    for (int i = 1; i < m_Title.Length; i++)
+                    for (int i = 1; i <= m_Title.Length; i++)
                     {
                         string str1 = this.m_Title.Substring(0, i);
                         if (g.MeasureString(str1, font).Width > maxwidth)
