@@ -77,9 +77,9 @@ namespace _ChatPanel.RelatedIssues
                     // Example: limit 300 and "好" 19 px wide gives 16 - 10 = 6 characters as the
                     // starting guess.
                     int maxWordnum = Convert.ToInt32(_maxcontrolwidth / textsize.Width) - 10;
-                    if (maxWordnum == 0) maxWordnum = 1;
-                    // Example: 40 characters at 6 per line gives 6 + 2 = 8 slots.
-                    _substring = new string[Convert.ToInt32(content.Length / maxWordnum) + 2];
+                    if (maxWordnum <= 0) maxWordnum = 1;
+                    // Example: 40 characters gives 40 + 2 = 42 slots, since each line holds at least one character.
+                    _substring = new string[content.Length + 2];
                     //加载列表子字符串,并计算真实高度
                     int pos = 0;
                     string substr = string.Empty;
