@@ -207,7 +207,7 @@ namespace _CustomChatPanel
 		}
 		public void AddSubitem(string menufirstname, List<string> MenuSecondName)
 		{
-			for (int i = 0; i < items.Count; i++)
+			for (int i = 0; i < Items.Count; i++)
 			{
 				MenuItem11 menuitem = items[i];
 				if (menuitem.MenuTitle == menufirstname)
@@ -470,7 +470,7 @@ namespace _CustomChatPanel
         /// <param name="e"></param>
         protected override void OnClick(EventArgs e)
         {
-            foreach (MenuItem11 item in items)
+            foreach (MenuItem11 item in Items)
             {
                 if (item.Bounds.Contains(m_ptMousePos))
                 {
@@ -513,7 +513,7 @@ namespace _CustomChatPanel
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            foreach (MenuItem11 item in items)
+            foreach (MenuItem11 item in Items)
             {
                 // A press on a tab returns at once, and any sub-item selection stays as it was.
                 if (item.Bounds.Contains(m_ptMousePos))
@@ -548,7 +548,7 @@ namespace _CustomChatPanel
         protected override void OnMouseUp(MouseEventArgs e)
         {
 
-            foreach (MenuItem11 item in items)
+            foreach (MenuItem11 item in Items)
             {
                 if (item.Bounds.Contains(m_ptMousePos))
                 {
@@ -799,9 +799,13 @@ namespace _CustomChatPanel
 
             public int IndexOf(MenuItem11 item)
             {
-                // The search covers the whole backing array, including slots past count. Matching
+                // The search covers only the slots below count. Matching
                 // follows MenuItem11.Equals.
-                return System.Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null)
+                {
+                    return -1;
+                }
+                return System.Array.IndexOf(m_arrItem, item, 0, count);
             }
 
             public void Add(MenuItem11 item)
