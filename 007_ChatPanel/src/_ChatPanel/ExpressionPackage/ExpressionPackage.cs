@@ -468,10 +468,9 @@ namespace _ChatPanel.ExpressionPackage
                 {
                     if (citem != null)
                     {
-                        // This tests m_ptMousePos, the last point stored and shifted by
-                        // OnMouseMove, not e.Location; a click counts only when press and release
-                        // land on the same item.
-                        if (citem.Bounds.Contains(this.m_ptMousePos))
+                        // This tests e.Location shifted by the scroll value; a click counts only
+                        // when press and release land on the same item.
+                        if (citem.Bounds.Contains(new Point(e.X, e.Y + chatVScroll.Value)))
                         {
                             if (citem.Equals(this.m_mouseDowmItem))
                             {
@@ -701,8 +700,6 @@ namespace _ChatPanel.ExpressionPackage
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                // This copies the whole backing array, including slots beyond count, not just the
-                // live items.
                 if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public ChatListExpressionItem this[int index]  //索引器
