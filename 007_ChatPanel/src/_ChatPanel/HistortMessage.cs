@@ -576,7 +576,7 @@ namespace _ChatPanel
 				}
 				if (item.FileTransferState == ResourceTool.TransferState.StopUploading || item.FileTransferState == ResourceTool.TransferState.StopDownloading || item.FileTransferState == ResourceTool.TransferState.StopZip)
 				{
-					return;
+					continue;
 				}
 				ResourceTool.TransferState previousState = item.FileTransferState;
 				if (!(item.MsgId == msgid))
@@ -818,7 +818,10 @@ namespace _ChatPanel
 						// item's content type after it was added.
 						if (animateImage.FrameCount > 1)
 						{
-							item.ImgAnimate.Stop();
+							if (item.ImgAnimate != null)
+							{
+								item.ImgAnimate.Stop();
+							}
 							item.ImgAnimate = new AnimateImage(img);
 							item.ImgAnimate.OnFrameChanged += item.image_OnFrameChanged;
 							item.MessageContentType = HistoryMessage.ChatHistoryMessageItem.ContentType.Gif;
@@ -2992,6 +2995,10 @@ namespace _ChatPanel
 			stringFormat.Alignment = StringAlignment.Near;
 			for (int i = 0; i < item.Substring.Length; i++)
 			{
+				if (string.IsNullOrEmpty(item.Substring[i]))
+				{
+					continue;
+				}
 				float x = this.ContentLeftMargin + 15 + 5;
 				float[] positions = new float[item.Substring[i].Length];
 				positions[0] = x;
