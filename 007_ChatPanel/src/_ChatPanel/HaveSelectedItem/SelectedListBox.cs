@@ -503,11 +503,12 @@ namespace _ChatPanel.HaveSelectedItem
             if (e.Button == MouseButtons.Left)
             {
                 chatVScroll.IsMouseDown = false;
+                Point pt = new Point(e.X, e.Y + chatVScroll.Value);
                 for (int i = 0, j = items.Count; i < j; i++)
                 {
-                    if (items[i].Bounds.Contains(m_ptMousePos))
+                    if (items[i].Bounds.Contains(pt))
                     {
-                        if (items[i].ImageClickRect.Contains(m_ptMousePos))
+                        if (items[i].ImageClickRect.Contains(pt))
                         {
                             List<string> tempm = items[i].MmemberList;
                             bool tempb = false;
