@@ -108,7 +108,7 @@ namespace solnotra.CustomControl
                 else
                 {
                     s = s.Remove(0, _len - 1);
-                    array[rows++] = lastLine;
+                    array[rows++] = lastLine.Substring(0, _len - 1);
                     startPos += _len - 1;
 
                 }
