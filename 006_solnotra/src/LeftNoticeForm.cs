@@ -724,7 +724,7 @@ namespace solnotra
         private void ContentAnalyze(string content, ref string imagepath, ref Image img)
         {
             imagepath = "";
-            if (content.Contains("[图片") || content.Contains("[表情"))
+            if ((content.Contains("[图片") || content.Contains("[表情")) && content.Contains("]"))
             {
                 string imgname = content.Substring(3, content.IndexOf("]") - 3);
                 img = solnotra.Properties.Resources.tu_pian_yi_shi_xiao;
@@ -1525,6 +1525,10 @@ namespace solnotra
                     while (index != -1)
                     {
                         int index1 = temp.IndexOf("]", index);
+                        if (index1 == -1)
+                        {
+                            break;
+                        }
                         index = temp.IndexOf("[表情符号");
                         if (index == 0)
                         {
