@@ -334,8 +334,7 @@ namespace _ChatPanel.NewMessageNotice
                     throw new ArgumentNullException("array cannot be null");
                 }
 
-                // Copies the whole backing array, including unused null slots past count. It
-                // throws if nothing has been added yet, because the array is still null.
+                // Copies only the live slots. An empty or cleared collection copies nothing.
                 if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 
