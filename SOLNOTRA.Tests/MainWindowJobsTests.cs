@@ -393,6 +393,27 @@ namespace SOLNOTRA.Tests
             Assert.Equal("请查收文件", PushedGroupText("请查收文件").MessageContent);
         }
 
+        // A group text holding "[表情符号" with no "]" after it is a text too: the left notice window lists it and paints it.
+        [Fact]
+        public void PushedTextWithAnUnclosedEmojiMarkerShowsInTheLeftNoticeWindow()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                NewMessageNotice notice = (NewMessageNotice)typeof(LeftNoticeForm).GetField("newMessageNotice1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field(form, "leftnotice"));
+                string push = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"msgs\":{\"msgId\":\"2026-12-13 12:00:00.000\",\"msgType\":\"1\",\"sender\":\"100020\",\"recver\":\"300001\",\"groupId\":\"300001\",\"groupName\":\"项目群\",\"name\":\"李四\",\"content\":\"好的[表情符号\",\"ndisturb\":\"0\"}}}";
+                form.UpdateNewMessage("NewMessage", string.Join(",", Encoding.UTF8.GetBytes(push)));
+                WaitFor(() => notice.Items.Count > 0, 5);
+                MessageNoticeItem item = (MessageNoticeItem)Assert.Single(notice.Items);
+                notice.Refresh();
+                Assert.False(item.Bounds.IsEmpty);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         // The one item of the left notice window once the server pushes 李四's text in 项目群 (300001).
         private MessageNoticeItem PushedGroupText(string content)
         {
