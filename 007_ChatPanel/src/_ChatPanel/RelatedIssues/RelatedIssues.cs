@@ -344,11 +344,11 @@ namespace _ChatPanel.RelatedIssues
 
 		private Font QuestionFont = new Font("微软雅黑", 14f, FontStyle.Regular, GraphicsUnit.Pixel, 134);
 
-		private Image mQuestionImage1;
+		private Image mQuestionImage1 = Resources.yuan_dian_1;
 
-		private Image mQuestionImage2;
+		private Image mQuestionImage2 = Resources.yuan_dian_1;
 
-		private Image mQuestionImage3;
+		private Image mQuestionImage3 = Resources.yuan_dian_1;
 
 		private string m_title = "";
 
@@ -413,7 +413,7 @@ namespace _ChatPanel.RelatedIssues
 				if (value == null)
 				{
 					// A null marker falls back to the built-in dot resource, so drawing never gets
-					// a null image once a setter has run. Until then, the fields start null.
+					// a null image. The fields also start with that resource.
 					mQuestionImage1 = Resources.yuan_dian_1;
 				}
 				else
@@ -627,13 +627,12 @@ namespace _ChatPanel.RelatedIssues
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			// The test uses the position stored by the last OnMouseMove, already scroll adjusted,
-			// not e.Location. A press with no earlier move is tested against the old position.
+			// The press is tested where it is, shifted by the current scroll value like Bounds.
 			if (items != null && items.Count > 0)
 			{
 				for (int i = 0; i < items.Count; i++)
 				{
-					if (items[i].Bounds.Contains(m_ptMousePos) && items[i].Content != MainTitle)
+					if (items[i].Bounds.Contains(new Point(e.X, e.Y + chatVScroll.Value)) && items[i].Content != MainTitle)
 					{
 						m_mouseOnItem = null;
 						m_mouseDownItem = items[i];
@@ -651,7 +650,7 @@ namespace _ChatPanel.RelatedIssues
 		{
 			for (int i = 0; i < items.Count; i++)
 			{
-				if (items[i].Bounds.Contains(m_ptMousePos) && items[i].Content != MainTitle)
+				if (items[i].Bounds.Contains(new Point(e.X, e.Y + chatVScroll.Value)) && items[i].Content != MainTitle)
 				{
 					m_mouseOnItem = null;
 					m_mouseDownItem = null;
