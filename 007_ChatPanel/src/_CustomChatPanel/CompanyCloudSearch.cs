@@ -283,12 +283,12 @@ namespace _CustomChatPanel
                         this.chatVScroll.ClearAllMouseOn();
                     }
                 }
-                // From here the stored point is in content coordinates to match RectImage, while
-                // over the scroll bar it stays in client coordinates. OnClick relies on both.
-                m_ptMousePos.Y += this.chatVScroll.Value;
+                // The stored point stays in client coordinates; the hit test shifts it into
+                // content coordinates to match RectImage.
+                Point ptContent = new Point(m_ptMousePos.X, m_ptMousePos.Y + this.chatVScroll.Value);
                 foreach (CloudSearchItem item in this.items)
                 {
-                    if (item.RectImage.Contains(m_ptMousePos))
+                    if (item.RectImage.Contains(ptContent))
                     {
                         Cursor = Cursors.Hand;
                         return;
@@ -318,7 +318,7 @@ namespace _CustomChatPanel
             // Every item whose image contains the point raises the event, not only the first.
             foreach (CloudSearchItem item in this.items)
             {
-                if (item.RectImage.Contains(m_ptMousePos) && this.ClickVScroll != null)
+                if (item.RectImage.Contains(new Point(m_ptMousePos.X, m_ptMousePos.Y + this.chatVScroll.Value)) && this.ClickVScroll != null)
                 {
                     CloudSearchClickArgs cloudsearch = new CloudSearchClickArgs(item.ID,item.TitleName);
                     ClickVScroll(this, cloudsearch);
