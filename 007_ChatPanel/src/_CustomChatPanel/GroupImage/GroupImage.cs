@@ -139,6 +139,8 @@ namespace _CustomChatPanel.GroupImage
             Item.HeadRect = new Rectangle(LeftMargin + rectItem.X, rectItem.Top, HeadImageHeight, HeadImageHeight);
             //绘制头像
             g.DrawImage(img, Item.HeadRect);
+            img.Dispose();
+            bmp.Dispose();
             if (m_IsGuanLiYuan && m_ManagerMemid != Item.Memid)
             {
                 // A 12 by 12 button at the cell's right edge, with its top 6 px above the avatar
@@ -307,8 +309,8 @@ namespace _CustomChatPanel.GroupImage
         private Point m_ptMousePos;
 
         /// <summary>
-        /// Uses the point stored by the last OnMouseMove. Over items that point is already in
-        /// unscrolled coordinates, so it is compared with Bounds directly.
+        /// Uses the point stored by the last OnMouseMove, shifted by the current scroll value to
+        /// compare with Bounds.
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
@@ -322,22 +324,23 @@ namespace _CustomChatPanel.GroupImage
                 this.chatVScroll.MoveSliderToLocation(this.m_ptMousePos.Y);
             }
             //处理选中或者取消选中的操作
+            Point pt = new Point(m_ptMousePos.X, m_ptMousePos.Y + chatVScroll.Value);
             for (int i = 0; i < items.Count; i++)
             {
                 if (items[i] != null)
                 {
-                    if (items[i].Bounds.Contains(this.m_ptMousePos))
+                    if (items[i].Bounds.Contains(pt))
                     {
                         // Only the top ListHeight (38) px of the 62-pixel cell count, so clicks on
                         // the nickname strip are ignored.
-                        if (new Rectangle(items[i].Bounds.Left, items[i].Bounds.Top, items[i].Bounds.Width, ListHeight).Contains(this.m_ptMousePos))
+                        if (new Rectangle(items[i].Bounds.Left, items[i].Bounds.Top, items[i].Bounds.Width, ListHeight).Contains(pt))
                         {
                             // The member id and name are copied before any removal, so the event
                             // still carries them after the item is gone.
                             GroupImageClickEventArgs msgE = new GroupImageClickEventArgs(GroupImageClickType.ClickCard, items[i].Memid, items[i].NickName);
                             if (m_IsGuanLiYuan)//判断是否是管理员
                             {
-                                if (items[i].ImageClickRect.Contains(this.m_ptMousePos))//是点击删除按钮操作--》》》只有管理员可以进行删除操作
+                                if (items[i].ImageClickRect.Contains(pt))//是点击删除按钮操作--》》》只有管理员可以进行删除操作
                                 {
                                     // The item is removed before the event is raised, so handlers
                                     // already see the list without it. The break right after means
@@ -408,11 +411,11 @@ namespace _CustomChatPanel.GroupImage
                 {
                     chatVScroll.ClearAllMouseOn();//隐藏显示出来的滚动条
                     // Shifts the point into unscrolled coordinates to match Bounds and
-                    // ImageClickRect. The shifted point is kept for OnClick.
-                    m_ptMousePos.Y += chatVScroll.Value;//相对于控件而讲是未滚动状态下的值
+                    // ImageClickRect. The stored point stays in client coordinates.
+                    Point pt = new Point(m_ptMousePos.X, m_ptMousePos.Y + chatVScroll.Value);//相对于控件而讲是未滚动状态下的值
                     for (int i = 0, j = this.items.Count; i < j; i++)
                     {
-                        if (this.items[i].Bounds.Contains(this.m_ptMousePos))
+                        if (this.items[i].Bounds.Contains(pt))
                         {
                             if (new Rectangle(items[i].Bounds.Left, items[i].Bounds.Top - chatVScroll.Value, items[i].Bounds.Width, items[i].Bounds.Height).Contains(e.Location))
                             {
@@ -422,7 +425,7 @@ namespace _CustomChatPanel.GroupImage
                                     // cursor. Anywhere else on the item it gets QingChuStatus1.
                                     // The Clear calls run first so only one item stays
                                     // highlighted.
-                                    if (items[i].ImageClickRect.Contains(this.m_ptMousePos))
+                                    if (items[i].ImageClickRect.Contains(pt))
                                     {
                                         //绘制选中状态
                                         items[i].ImageClick = QingChuStatus2;
@@ -493,7 +496,7 @@ namespace _CustomChatPanel.GroupImage
                         items[i].Bounds = new Rectangle(rectItem.Location, rectItem.Size);
 
                         //判断定位下一个的X和Y的坐标
-                        if ((rectItem.Location.X) + SizeItem.Width + MiddleHorizontalMargin < Width - 9)
+                        if ((rectItem.Location.X) + SizeItem.Width * 2 + MiddleHorizontalMargin < Width - 9)
                         {
                             rectItem.X = rectItem.X + SizeItem.Width + MiddleHorizontalMargin;
                         }
