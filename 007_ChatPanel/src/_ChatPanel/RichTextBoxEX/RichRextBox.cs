@@ -219,9 +219,8 @@ Description("滚动条滑块进入时候的颜色"),
                     int maxWordnum = Convert.ToInt32(_maxcontrolwidth / textsize.Width) - 2;
                     // A zero estimate is raised to 1 so each row takes at least one character.
                     if (maxWordnum == 0) maxWordnum = 1;
-                    // Slots are sized as length / estimate + 2. Example: 40 characters at 14 per
-                    // row gives 2 + 2 = 4 slots.
-                    _substring = new string[Convert.ToInt32(MessageContent.Length / maxWordnum) + 2];
+                    // Slots are sized as length + 2, since each row holds at least one character.
+                    _substring = new string[MessageContent.Length + 2];
                     //加载列表子字符串,并计算真实高度
                     int pos = 0;
                     string substr = string.Empty;
