@@ -188,6 +188,43 @@ namespace SOLNOTRA.Tests
             finally { server.Stop(); }
         }
 
+        // A wheel turn over the product classes, then a click without moving the mouse: the class now under the pointer opens.
+        [Fact]
+        public void ClickAfterAWheelTurnOpensTheClassNowUnderThePointer()
+        {
+            var requests = new Dictionary<string, JObject>();
+            var classes = new List<string>();
+            for (int i = 0; i < 80; i++) classes.Add("{\"id\":\"c" + i + "\",\"name\":\"c" + i + "\",\"image\":\"\"}");
+            HttpListener server = Serve(new Dictionary<string, string>
+            {
+                ["/webPP/api/cloud/provider/QueryChildTypeInterface"] = "{\"state\":\"0\",\"params\":{\"resultList\":[" + string.Join(",", classes) + "]}}",
+            }, requests);
+            try
+            {
+                ProductClassifySearch panel = new ProductClassifySearch("", "", "", Size.Empty);
+                panel.Size = new Size(600, 500);
+                IntPtr h = panel.Handle;
+                panel.Init("工业设备", "工业设备", "-1", new Size(600, 500));
+                _CustomChatPanel.CompanyCloudSearch tiles = (_CustomChatPanel.CompanyCloudSearch)Field(panel, "companyCloudSearch1");
+                WaitFor(() => tiles.Items.Count == 80);
+                using (Bitmap b = new Bitmap(tiles.Width, tiles.Height))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    AccountJobsTests.Raise(tiles, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, tiles.Width, tiles.Height)));
+                }
+                // 20 rows of 112 px: a wheel turn scrolls 117 px, from the first row's first class to the second row's.
+                Rectangle r = tiles.Items[0].RectImage;
+                Point p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+                AccountJobsTests.Raise(tiles, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                AccountJobsTests.Raise(tiles, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, -120));
+                AccountJobsTests.Raise(tiles, "OnClick", EventArgs.Empty);
+
+                WaitFor(() => requests.ContainsKey("/webPP/api/cloud/provider/OperatorDataInterface"));
+                Assert.Equal("c4", (string)requests["/webPP/api/cloud/provider/OperatorDataInterface"]["group_id"]);
+            }
+            finally { server.Stop(); }
+        }
+
         private static ChatListItem Row(ChatListBox list, string id)
         {
             for (int i = 0; i < list.Items.Count; i++)
