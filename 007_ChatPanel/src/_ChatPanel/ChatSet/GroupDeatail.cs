@@ -1782,6 +1782,11 @@ namespace _ChatPanel.ChatSet
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // A press after a wheel turn with no move since is tested at the new scroll offset.
+            if (!chatVScroll.Bounds.Contains(e.Location))
+            {
+                m_ptMousePos = new Point(e.X, e.Y + chatVScroll.Value);
+            }
             if (e.Button == MouseButtons.Left)
             {
                 // A press on the slider starts a drag. The drag ends in OnMouseUp, and OnClick
@@ -1797,8 +1802,8 @@ namespace _ChatPanel.ChatSet
                 }
 					else
 					{
-					// Hit-testing uses m_ptMousePos from the last move, which is already in
-					// content coordinates, not e.Location.
+					// Hit-testing uses m_ptMousePos, set by the last move or by this press, which is
+					// already in content coordinates, not e.Location.
 					foreach (GroupDetailItem item in this.items)
 					{
 						if (item != null)
