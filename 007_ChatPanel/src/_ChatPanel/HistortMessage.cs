@@ -1379,11 +1379,18 @@ namespace _ChatPanel
 			int start;
 			// This splits a row into plain-text runs and emoji tokens. Each "[表情符号code]" becomes
 			// "表情@@##$$code", and totalyuansu counts one per text character plus one per emoji.
-			// For example, "ab[表情符号3]c" gives ["ab", "表情@@##$$3", "c"] and a total of 4. Every
-			// opening marker must have a closing "]", or Substring throws.
+			// For example, "ab[表情符号3]c" gives ["ab", "表情@@##$$3", "c"] and a total of 4. A
+			// marker with no closing "]" is text: the text up to its "[" is one piece.
 			for (start = rest.IndexOf("[表情符号"); start != -1; start = rest.IndexOf("[表情符号"))
 			{
 				int close = rest.IndexOf("]", start);
+				if (close == -1)
+				{
+					tt.Add(rest.Substring(0, start + 1));
+					totalyuansu += start + 1;
+					rest = rest.Substring(start + 1);
+					continue;
+				}
 				start = rest.IndexOf("[表情符号");
 				if (start == 0)
 				{
