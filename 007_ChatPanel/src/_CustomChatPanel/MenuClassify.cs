@@ -940,7 +940,7 @@ namespace _CustomChatPanel
                     throw new System.ArgumentNullException("array cannot be null");
                 }
 
-                // The whole backing array is copied, including unused slots past count.
+                // Only the live slots are copied; an empty collection copies nothing.
                 if (this.m_arrItem != null) Array.Copy(this.m_arrItem, 0, array, index, this.count);
             }
 

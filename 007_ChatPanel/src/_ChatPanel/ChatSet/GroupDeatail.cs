@@ -235,8 +235,7 @@ namespace _ChatPanel.ChatSet
             {
                 if (array == null)
                     throw new ArgumentNullException("array cannot be null");
-                // Copies the whole backing array, unused null slots included. It throws if the
-                // collection is empty, because the array is then null.
+                // Copies only the live slots. An empty collection copies nothing.
                 if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
