@@ -600,9 +600,13 @@ namespace _ChatPanel.PathExpand
 
             public int IndexOf(PathExpandItem item)
             {
-                // This searches the whole backing array, including slots past count. Those can
-                // still hold removed items, because RemoveAt does not clear the freed slot.
-                return Array.IndexOf(m_arrItem, item);
+                // This searches only the first count slots. Slots past count can still hold
+                // removed items, because RemoveAt does not clear the freed slot.
+                if (m_arrItem == null)
+                {
+                    return -1;
+                }
+                return Array.IndexOf(m_arrItem, item, 0, count);
             }
 
             public void Add(PathExpandItem item)
@@ -714,8 +718,6 @@ namespace _ChatPanel.PathExpand
                 {
                     throw new ArgumentNullException("array cannot be null");
                 }
-                // Copies the whole backing array, not just the first count items. It fails when
-                // the list is empty, because the array is then null.
                 if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
