@@ -284,6 +284,19 @@ namespace SOLNOTRA.Tests
             Assert.True(ItemCount(Field(chat, "_ChatPanel1")) >= shown + 5);
         }
     
+        // A text holding "[表情" with no "]" after it is a text: the opened chat shows it and the messages after it (the
+        // oldest of the page is the probe for older ones, so not shown).
+        [Fact]
+        public void OpenedChatShowsATextWithAnUnclosedEmojiTagAndTheMessagesAfterIt()
+        {
+            replies["MessageApp.getHistory"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"list\":[" + Message("2026-12-13 09:59:59.000", "100020", "100001", "第零条") + "," +
+                Message("2026-12-13 10:00:00.000", "100020", "100001", "好的[表情") + "," + Message("2026-12-13 10:00:01.000", "100020", "100001", "第二条") + "],\"total\":3}}";
+            OpenMainForm();
+            _CustomChatPanel._ChatPanel11 panel = (_CustomChatPanel._ChatPanel11)Field(OpenChat("100020", "李四", false), "_ChatPanel1");
+            WaitFor(() => panel.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Any(i => i.MessageContent == "第二条"));
+            Assert.Contains(panel.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>(), i => i.MessageContent == "好的[表情");
+        }
+
         [Fact]
         public void ChatSettingsShowTheFriendsSettingsAndEachSwitchSetsItOnTheServer()
         {

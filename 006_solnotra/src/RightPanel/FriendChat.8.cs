@@ -325,8 +325,8 @@ namespace solnotra.RightPanel
 						var sourceItem = Chatitem[i];
 						var messageContent = Chatitem[i].MessageContent;
 						var imagePath = "";
-						if (messageContent.Contains("[图片") ||
-						    (messageContent.Contains("[表情") && !messageContent.Contains("[表情包")))
+						if ((messageContent.Contains("[图片") ||
+						    (messageContent.Contains("[表情") && !messageContent.Contains("[表情包"))) && messageContent.Contains("]"))
 						{
 							// The 3 skips the three-character tag. For example, "[图片abc.jpg]"
 							// gives "abc.jpg".
