@@ -208,7 +208,7 @@ namespace solnotra.RightPanel
                     {
                         ChatListItem11 tempItem2 = Chatitem[i];
                         string strText = Chatitem[i].MessageContent;
-                        if (strText.Contains("[图片") || strText.Contains("[表情"))
+                        if ((strText.Contains("[图片") || strText.Contains("[表情")) && strText.Contains("]"))
                         {
                             string pickname = strText.Substring(3, strText.IndexOf("]") - 3);
                             Image tmpheadimage = Properties.Resources.tu_pian_yi_shi_xiao;
