@@ -2083,7 +2083,7 @@ namespace solnotra
 						item = new ChatHistoryMessageItem(imgaddress, type, timestr, Image2, ss[i].MsgID);
 						histortMessage1.Items.Add(item);
 					}
-					else if (message.Contains("[图片") || message.Contains("[表情"))
+					else if ((message.Contains("[图片") || message.Contains("[表情")) && message.Contains("]"))
 					{
 						string NewImage = message.Substring(3, message.IndexOf("]") - 3);
 						Image img = Resources.tu_pian_yi_shi_xiao;
