@@ -253,9 +253,8 @@ public partial class RobotChat : UserControl
 						ChatListItem11 chatListItem = Chatitem[k];
 						string text3 = Chatitem[k].MessageContent;
 						// Image and sticker tokens are parsed as "[图片name]" or "[表情name]": the
-						// name runs from index 3 up to the first "]". A message without "]" makes
-						// Substring throw.
-						if (text3.Contains("[图片") || text3.Contains("[表情"))
+						// name runs from index 3 up to the first "]". A message without "]" is a text.
+						if ((text3.Contains("[图片") || text3.Contains("[表情")) && text3.Contains("]"))
 						{
 							string text5 = text3.Substring(3, text3.IndexOf("]") - 3);
 							Image image2 = Resources.tu_pian_yi_shi_xiao;
