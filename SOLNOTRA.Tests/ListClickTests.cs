@@ -644,15 +644,9 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void PickerPathToACompanysOrgChartIsDrawn()
         {
-            BuildGroup pick = new BuildGroup("创建群聊", new List<Func.PersonInAllCompany> { new Func.PersonInAllCompany("200001", "示例科技") }, new List<Func.MyFriendInfo>(),
-                new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup, new List<string>(), "", new List<Func.SpecialConcerd>());
-            pick.Show();
+            BuildGroup pick = Picker(new List<Func.PersonInAllCompany> { new Func.PersonInAllCompany("200001", "示例科技") }, out _ChatPanel.PhoneCombox.PhoneCombox names);
             try
             {
-                Control combo = (Control)Get(pick, "companyCombox1");
-                Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
-                names.Refresh();
                 // the rows: 我的好友, 群聊, 特别关注, 示例科技
                 int row = names.GetListHeight();
                 Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, row * 3 + row / 2, 0));
@@ -679,25 +673,32 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void PickerComboRolledByTheWheelPicksTheRowNowUnderThePointer()
         {
-            BuildGroup pick = new BuildGroup("创建群聊", Enumerable.Range(1, 10).Select(i => new Func.PersonInAllCompany("20000" + i, "公司" + i)).ToList(),
-                new List<Func.MyFriendInfo>(), new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup, new List<string>(), "", new List<Func.SpecialConcerd>());
-            pick.Show();
+            BuildGroup pick = Picker(Enumerable.Range(1, 10).Select(i => new Func.PersonInAllCompany("20000" + i, "公司" + i)).ToList(), out _ChatPanel.PhoneCombox.PhoneCombox names);
             try
             {
-                Control combo = (Control)Get(pick, "companyCombox1");
-                Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                _ChatPanel.PhoneCombox.PhoneCombox names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
-                names.Refresh();
                 Raise(names, "OnMouseEnter", EventArgs.Empty);
                 Raise(names, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 18, 0));
                 Raise(names, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 18, -120));
                 Raise(names, "OnClick", EventArgs.Empty);
-                Assert.Equal("群聊", ((solnotra.CustomControl.CompanyCombox)combo).Content);
+                Assert.Equal("群聊", ((solnotra.CustomControl.CompanyCombox)Get(pick, "companyCombox1")).Content);
             }
             finally
             {
                 pick.Dispose();
             }
+        }
+
+        // The new-group picker over these companies, shown, with its source combo box's list dropped down as a click on it does.
+        private static BuildGroup Picker(List<Func.PersonInAllCompany> companies, out _ChatPanel.PhoneCombox.PhoneCombox names)
+        {
+            BuildGroup pick = new BuildGroup("创建群聊", companies, new List<Func.MyFriendInfo>(), new List<Func.GroupInfo>(), MainForm.CreateComponentType.OpenCreateGroup,
+                new List<string>(), "", new List<Func.SpecialConcerd>());
+            pick.Show();
+            Control combo = (Control)Get(pick, "companyCombox1");
+            Raise((Control)Get(combo, "labelAreaCode"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            names = (_ChatPanel.PhoneCombox.PhoneCombox)Get(Get(combo, "ss"), "phoneCombox1");
+            names.Refresh();
+            return pick;
         }
     }
 }
