@@ -73,5 +73,20 @@ namespace _CUSTOM_CONTROLS
             }
             return bmp;
         }
+
+        /// <summary>
+        /// 返回新图：四个角依次（左上、右上、左下、右下）按 CreateRoundedCorner 变圆。每一步的输入图用后即释放，
+        /// 故 image 须是调用方自有的图（如一份 Clone）；image 为空时返回 null。
+        /// </summary>
+        public static Image CreateRoundedCorners(Image image, int radius, Color color)
+        {
+            foreach (RoundRectanglePosition position in new[] { RoundRectanglePosition.TopLeft, RoundRectanglePosition.TopRight, RoundRectanglePosition.BottomLeft, RoundRectanglePosition.BottomRight })
+            {
+                Image rounded = CreateRoundedCorner(image, position, radius, color);
+                image?.Dispose();
+                image = rounded;
+            }
+            return image;
+        }
     }
 }

@@ -296,15 +296,7 @@ namespace _ChatPanel
         {
             if (img != null)
             {
-                System.Drawing.Image round = (Image)img.Clone();
-                foreach (ChatPanelImageOperation1.RoundRectanglePosition pos in new[] { ChatPanelImageOperation1.RoundRectanglePosition.TopLeft,
-                    ChatPanelImageOperation1.RoundRectanglePosition.TopRight, ChatPanelImageOperation1.RoundRectanglePosition.BottomLeft, ChatPanelImageOperation1.RoundRectanglePosition.BottomRight })
-                {
-                    System.Drawing.Image next = ChatPanelImageOperation1.CreateRoundedCorner(round, pos, 1, col11);
-                    round.Dispose();
-                    round = next;
-                }
-                return round;
+                return ChatPanelImageOperation1.CreateRoundedCorners((Image)img.Clone(), 1, col11);
             }
             return null;
         }

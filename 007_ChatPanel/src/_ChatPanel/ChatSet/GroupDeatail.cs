@@ -801,14 +801,6 @@ namespace _ChatPanel.ChatSet
             return ReturnValue;
         }
 
-        private static Image RoundCorner(Image img, ImageOperation.RoundRectanglePosition pos, Color backColor)
-        {
-            Image rounded = ImageOperation.CreateRoundedCorner(img, pos, 1, backColor);
-            if (img != null && !ReferenceEquals(rounded, img))
-                img.Dispose();
-            return rounded;
-        }
-
         /// <summary>
         /// 绘制头像
         /// </summary>
@@ -828,13 +820,7 @@ namespace _ChatPanel.ChatSet
             // on every paint.
             if (Item.ImageExit)
             {
-                ClickImage = (Image)Item.HeadImage.Clone();
-                
-                Color backColor123 = Color.White;
-                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopLeft, backColor123);
-                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.TopRight, backColor123);
-                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomLeft, backColor123);
-                ClickImage = RoundCorner(ClickImage, ImageOperation.RoundRectanglePosition.BottomRight, backColor123);
+                ClickImage = ImageOperation.CreateRoundedCorners((Image)Item.HeadImage.Clone(), 1, Color.White);
             }
 
 
