@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 namespace _CUSTOM_CONTROLS
 {
     /// <summary>
-    /// 图片圆角：把一个角上圆弧以外的部分涂成底色。007 的 ImageOperation 与 ChatPanelImageOperation1
+    /// 图片圆角：把一个角上圆弧以外的部分涂成底色。ChatPanel 的 ImageOperation 与 ChatPanelImageOperation1
     /// 都以别名指向本类。
     /// </summary>
     public class ImageOperation1

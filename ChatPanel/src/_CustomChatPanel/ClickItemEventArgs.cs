@@ -5,7 +5,7 @@ using _ChatPanel.Chatpanel11;
 namespace _CustomChatPanel
 {
     /// <summary>
-    /// 007 列表控件（已选列表、表情包、号码下拉）的点击参数，Type 用本命名空间的 ClickType。
+    /// ChatPanel 列表控件（已选列表、表情包、号码下拉）的点击参数，Type 用本命名空间的 ClickType。
     /// </summary>
     public class ClickItemEventArgs
     {

@@ -1,7 +1,7 @@
 namespace CustomControl.Properties
 {
     /// <summary>
-    /// Images of 001_CustomControl (ComboxPanel, HistoryInfo), read from the embedded resource set
+    /// Images of CustomControl (ComboxPanel, HistoryInfo), read from the embedded resource set
     /// "CustomControl.Properties.Resources".
     /// </summary>
     internal class Resources
