@@ -12,7 +12,7 @@ namespace SOLNOTRA.Tests
 {
     /// <summary>
     /// Register's phone step, log out from the account page, the QR login of a member with no company and the first
-    /// company after a first login (issue 17), through the controls' own events; the server stand-in and the fresh
+    /// company after a first login, through the controls' own events; the server stand-in and the fresh
     /// user folder are StartScreensTests'.
     /// </summary>
     [Collection("Forms")]

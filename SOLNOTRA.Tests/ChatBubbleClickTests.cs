@@ -143,7 +143,7 @@ namespace SOLNOTRA.Tests
             return path;
         }
 
-        // Jobs 23, 30 and 32 from the chat: a click on a received file's bubble downloads it from the OSS stand-in into
+        // From the chat: a click on a received file's bubble downloads it from the OSS stand-in into
         // the receive folder; a click on a picture opens the viewer on it; a click on a shared link opens the browser
         // on its url.
         [Fact]
@@ -224,7 +224,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 26: while a clicked file comes down, its notice record stays "1" (under way), not "-2" (expired, what
+        // While a clicked file comes down, its notice record stays "1" (under way), not "-2" (expired, what
         // a reload would show if the client ends mid-download); done, the notice's record is "3" and the chat's "4".
         [Fact]
         public void FileComingDownIsNotRecordedAsExpired()
@@ -248,7 +248,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 26: a downloaded file's left notice whose saved file is gone: 复制 in its right-click menu asks to download
+        // A downloaded file's left notice whose saved file is gone: 复制 in its right-click menu asks to download
         // it again; the dialog's 重新下载 brings the file back into the receive folder.
         [Fact]
         public void CopyOnANoticeWhoseFileIsGoneDownloadsItAgain()
@@ -291,7 +291,7 @@ namespace SOLNOTRA.Tests
             return string.IsNullOrEmpty(record) ? "" : (string)JObject.Parse(record.Substring(3, record.Length - 4))["State"];
         }
 
-        // Job 30: a picture larger than the viewer opens fitted to it, and the viewer's zoom-in button goes up 20 points
+        // A picture larger than the viewer opens fitted to it, and the viewer's zoom-in button goes up 20 points
         // from that fit.
         [Fact]
         public void ZoomInOnAPictureLargerThanTheViewerStepsUpFromItsFit()
@@ -326,7 +326,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 1: the OSS stand-in keeps its objects in the machine's shared folder: a file 张伟 drags into the
+        // The OSS stand-in keeps its objects in the machine's shared folder: a file 张伟 drags into the
         // chat under one user's application data (XDG_DATA_HOME) is downloaded by a click on its bubble under another's.
         [Fact]
         public void FileSentUnderOneUsersDataIsDownloadedUnderAnothers()

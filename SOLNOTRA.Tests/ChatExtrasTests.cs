@@ -20,7 +20,7 @@ using ChatListItem11 = _ChatPanel.Chatpanel11.ChatListItem11;
 
 namespace SOLNOTRA.Tests
 {
-    // Issue 19, items 6-10, through MainForm on a fresh user folder with the socket server of ChatPanelsTests
+    // Chat extras through MainForm on a fresh user folder with the socket server of ChatPanelsTests
     // (requests kept, replies set by tag or method): the chat's "查看更多消息" row, the group card's rename and
     // my-nickname rows, the tray message window's per-conversation ignore, remote-desktop presence, and an office
     // approval notice opened from the company robot chat. Each click goes through the control's own mouse events.
@@ -50,7 +50,7 @@ namespace SOLNOTRA.Tests
             return (int)scroll.GetType().GetProperty("Value").GetValue(scroll);
         }
 
-        // Item 6: the "查看更多消息" row above a chat's first page asks the server for the page before the first
+        // The "查看更多消息" row above a chat's first page asks the server for the page before the first
         // shown message, and that page is added.
         [Fact]
         public void MoreMessagesRowAsksForThePageBeforeTheFirstShownMessage()
@@ -78,7 +78,7 @@ namespace SOLNOTRA.Tests
             Assert.Contains(list.Items.Cast<ChatListItem11>(), i => i.MessageContent == "早55");
         }
 
-        // Item 7: the edit icons of the group card's name row and my-nickname row open their boxes; their confirm
+        // The edit icons of the group card's name row and my-nickname row open their boxes; their confirm
         // buttons send the new group name (GroupApp.groupSetting) and my nickname in it (FriendsEditApp.editNoteName).
         [Fact]
         public void GroupCardNameAndNicknameRowsSendTheNewValues()
@@ -112,7 +112,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("老王", (string)body["name"]);
         }
 
-        // Item 8: a row's "忽略" in the tray message window clears that conversation's unread count only.
+        // A row's "忽略" in the tray message window clears that conversation's unread count only.
         [Fact]
         public void TrayWindowIgnoreOnARowClearsOnlyThatConversation()
         {
@@ -143,7 +143,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 9: asking for the friend's desktop asks the remote-desktop server (the configured one) whether the
+        // Asking for the friend's desktop asks the remote-desktop server (the configured one) whether the
         // friend has a live client; only then does the request go to the friend.
         [Fact]
         public void RemoteDesktopRequestGoesOutOnlyWhenTheServerHasTheFriendOnline()
@@ -184,7 +184,7 @@ namespace SOLNOTRA.Tests
             return (string)JObject.Parse(((string)ChatPanelsTests.Body(panels.Sent("MessageApp.ChatSendMsg", count))["content"]).Substring("remote=".Length))["type"];
         }
 
-        // Item 9: the friend's request to be controlled ("1") shows 接受/拒绝 in his chat; 接受 opens the remote-desktop
+        // The friend's request to be controlled ("1") shows 接受/拒绝 in his chat; 接受 opens the remote-desktop
         // window on this, the controlling, side and answers "3".
         [Fact]
         public void FriendsRemoteRequestShowsAcceptAndAcceptOpensTheRemoteDesk()
@@ -209,7 +209,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 9: the friend's answer to our request: a refusal ("4") ends it, so we can ask again; an acceptance ("3")
+        // The friend's answer to our request: a refusal ("4") ends it, so we can ask again; an acceptance ("3")
         // opens the remote-desktop window, and the chat opened again shows the session with 断开.
         [Fact]
         public void FriendsAnswerEndsOrStartsOurRemoteRequest()
@@ -243,7 +243,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 10: an approval notice pushed by the office web app shows in the company robot chat as an approval card;
+        // An approval notice pushed by the office web app shows in the company robot chat as an approval card;
         // a click marks it read ("[审批3") and opens its details in the browser with the auth code.
         [Fact]
         public void ApprovalNoticeOpensItsDetailsAndIsMarkedRead()
@@ -287,7 +287,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 5: in the screenshot window a double-click inside the dragged selection finishes with it: the
+        // In the screenshot window a double-click inside the dragged selection finishes with it: the
         // selection's picture goes out as JieTuFinish.
         [Fact]
         public void DoubleClickInsideTheSelectionFinishesTheScreenshot()

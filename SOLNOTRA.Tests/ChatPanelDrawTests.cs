@@ -37,7 +37,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 2: the kinds the chats give as their callers mean them: a received message's time line (LatestRecord)
+        // The kinds the chats give as their callers mean them: a received message's time line (LatestRecord)
         // and the robot chat's (system) are centred lines, my just-sent screenshot (Left) is my picture on the right, and a
         // received generic file (Track) is a file bubble with its name whose click asks for the download.
         [Fact]
@@ -71,7 +71,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 4: a video (its cover) and a location (its map) are drawn as pictures, at the picture's size.
+        // A video (its cover) and a location (its map) are drawn as pictures, at the picture's size.
         [Fact]
         public void VideoCoverAndLocationMapAreDrawnAsPictures()
         {

@@ -225,7 +225,7 @@ namespace SOLNOTRA.Tests
             return ((_ChatPanel11)Field(chat, "_ChatPanel1")).Items.Cast<ChatListItem11>().ToList();
         }
 
-        // Jobs 19 and 20: a friend's chat opens from the list with its local history; the typed text goes out with the
+        // A friend's chat opens from the list with its local history; the typed text goes out with the
         // send button as MessageApp.ChatSendMsg, and the server's ack gives the bubble the server's message id.
         [Fact]
         public void ChatOpensWithLocalHistoryAndSentTextGetsTheServersId()
@@ -258,7 +258,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 19 with links: local history holding a text with the same link twice opens whole, that bubble keeping both.
+        // Local history holding a text with the same link twice opens whole, that bubble keeping both.
         [Fact]
         public void HistoryWithTheSameLinkTwiceOpensWhole()
         {
@@ -279,7 +279,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 20 with links: a text holding the same link twice goes out, its bubble keeping both links.
+        // A text holding the same link twice goes out, its bubble keeping both links.
         [Fact]
         public void TextWithTheSameLinkTwiceIsSent()
         {
@@ -301,7 +301,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 20 with a paste: Ctrl+V puts the copied text once at the caret of the typed text.
+        // Ctrl+V puts the copied text once at the caret of the typed text.
         [Fact]
         public void CtrlVPastesTheCopiedTextOnceAtTheCaret()
         {
@@ -333,7 +333,7 @@ namespace SOLNOTRA.Tests
             Call(chat, "richTextBox1_KeyDown", null, new KeyEventArgs(Keys.Return));
         }
 
-        // Job 21: in a group chat a typed '@' asks the server for the group's members (myGroupFriends) and opens the
+        // In a group chat a typed '@' asks the server for the group's members (myGroupFriends) and opens the
         // member list; Enter picks one into the text, and the next Enter sends the message with the mention in standby1.
         [Fact]
         public void AtInAGroupListsItsMembersAndSendsThePickedOne()
@@ -380,7 +380,7 @@ namespace SOLNOTRA.Tests
             return content.Split(',').Select(p => p.Split(new[] { '=' }, 2)).Single(p => p[0] == key)[1];
         }
 
-        // Job 22: a file goes up to the OSS stand-in in parts, then out as a file message (File=,NFile=...); a folder is
+        // A file goes up to the OSS stand-in in parts, then out as a file message (File=,NFile=...); a folder is
         // packed into a zip first and goes the same way as Type=Folder.
         [Fact]
         public void SentFileAndFolderAreStoredInOssAndAnnouncedToTheFriend()
@@ -413,7 +413,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 23: a file message's download (as the chat raises it for a received file) fetches the object from the
+        // A file message's download (as the chat raises it for a received file) fetches the object from the
         // OSS stand-in in ranges and saves it under its own name in the receive folder.
         [Fact]
         public void DownloadedFileIsSavedInTheReceiveFolder()
@@ -474,7 +474,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 31: a location in the chat opens the build's BMap\OpenMap.exe beside the client with "lat,lng,name"; the
+        // A location in the chat opens the build's BMap\OpenMap.exe beside the client with "lat,lng,name"; the
         // map stays up (it finds what it loads beside it).
         [Fact]
         public void SharedLocationOpensTheMapProgramOnThatPoint()
@@ -503,7 +503,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 32: a module link asks the server for an auth code (getAuthCode) and opens the browser on the link with
+        // A module link asks the server for an auth code (getAuthCode) and opens the browser on the link with
         // "&authcode=<code>" appended.
         [Fact]
         public void ModuleLinkOpensWithTheServersAuthCode()
@@ -530,7 +530,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 29: "send card" from a person card opens BuildGroup("发送名片"); its send goes out as one ChatSendMsg
+        // "send card" from a person card opens BuildGroup("发送名片"); its send goes out as one ChatSendMsg
         // card={id,name,avatar} per picked friend.
         [Fact]
         public void BusinessCardGoesToEachPickedFriend()
@@ -565,7 +565,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 30: a picture in the chat opens the viewer (FormLucency backdrop with RawImageShow2) on that picture.
+        // A picture in the chat opens the viewer (FormLucency backdrop with RawImageShow2) on that picture.
         [Fact]
         public void ClickedPictureOpensTheViewerOnIt()
         {
@@ -597,7 +597,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 25: the camera button opens the photo dialog (PaiShe, modal); with the AForge stand-in no camera is
+        // The camera button opens the photo dialog (PaiShe, modal); with the AForge stand-in no camera is
         // listed, so it shows the no-camera hints and the reconnect link (no frame, so no photo to send).
         [Fact]
         public void PhotoDialogWithoutACameraShowsTheReconnectHint()
@@ -630,7 +630,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 26: the voice button opens the record panel; its record button asks winmm for input devices
+        // The voice button opens the record panel; its record button asks winmm for input devices
         // (waveInGetNumDevs), which Mono does not have, so the code's own catch leaves it in NoDevice.
         [Fact]
         public void VoiceRecordWithoutWinmmEndsInNoDevice()
@@ -652,7 +652,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Job 27: a video is sent as a file whose cover is cut by ffmpeg (the voice folder's ffmpeg.exe, the build's):
+        // A video is sent as a file whose cover is cut by ffmpeg (the voice folder's ffmpeg.exe, the build's):
         // one frame at 1 s, 180*290, into the chat image folder, named as the message's Image.
         [Fact]
         public void SentVideoHasItsCoverCutByFfmpegAndNamedInTheMessage()
@@ -680,10 +680,10 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 23 item 1: 通讯录 → 群聊's header image opens the picker; two friends picked in its list make the group on
-        // the server, which takes the ids as the client joins them ("|"), and the chat list shows it. Issue 26 item 1: both
+        // 通讯录 → 群聊's header image opens the picker; two friends picked in its list make the group on
+        // the server, which takes the ids as the client joins them ("|"), and the chat list shows it. Both
         // picks are drawn in the picked list, and a click on a tile's clear button drops that pick, its row left to pick again.
-        // Issue 29: a click on a pick row ticks it, so the next click on it (or on 全选) un-picks.
+        // A click on a pick row ticks it, so the next click on it (or on 全选) un-picks.
         [Fact]
         public void GroupOfTwoPickedFriendsIsMadeOnTheServer()
         {
@@ -740,7 +740,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 23 item 5: a phone number typed without +86 in the friends panel's search box finds the member on the server.
+        // A phone number typed without +86 in the friends panel's search box finds the member on the server.
         [Fact]
         public void PhoneTypedInTheSearchBoxFindsThePerson()
         {

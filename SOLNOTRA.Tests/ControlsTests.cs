@@ -72,7 +72,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 23 item 11: ControlsExample's close button, whose picture takes the click and sets the form's DialogResult,
+        // ControlsExample's close button, whose picture takes the click and sets the form's DialogResult,
         // closes the example's form (its Main shows it as a dialog).
         [Fact]
         public void ExampleFormClosesOnItsCloseButton()

@@ -414,7 +414,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 9: on a machine without the VC runtime a module tile asks to install it; 确定 downloads the
+        // On a machine without the VC runtime a module tile asks to install it; 确定 downloads the
         // installer (the server stand-in's), which the finished download starts; the main window takes clicks again, and
         // the next click on the tile opens the module in the built-in browser.
         [Fact]
@@ -624,7 +624,7 @@ namespace SOLNOTRA.Tests
             Assert.DoesNotContain(list.Items.Cast<ChatListItem>(), i => i.ID == "200001");
         }
 
-        // Issue 23 item 3: the image on MyGroup's 普通群 header starts a new group, also when groups are listed.
+        // The image on MyGroup's 普通群 header starts a new group, also when groups are listed.
         [Fact]
         public void NormalGroupsHeaderImageStartsANewGroup()
         {
@@ -639,7 +639,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal(About.ClickMoreType.OpenCreateGroup, got.ClickType);
         }
 
-        // Issue 23 item 2: in the group picker, a company picked in its combo box, then its 组织架构 row: the path shows
+        // In the group picker, a company picked in its combo box, then its 组织架构 row: the path shows
         // company → 组织架构 with its arrow image between them.
         [Fact]
         public void PickerPathToACompanysOrgChartIsDrawn()

@@ -18,7 +18,7 @@ using static SOLNOTRA.Tests.StartScreensTests;
 namespace SOLNOTRA.Tests
 {
     /// <summary>
-    /// The jobs that ended the client under Mono (issue 15): the login window built by its own constructor, the
+    /// The jobs that ended the client under Mono: the login window built by its own constructor, the
     /// buttons whose panel and label share their handlers, and the windows whose Windows-only calls now run only
     /// on Windows. Each is driven through the events of the controls a user works.
     /// </summary>
@@ -207,7 +207,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 26: a move from a notice's 清除 spot onto its text withdraws the hint that spot showed (HideToolTrip) and
+        // A move from a notice's 清除 spot onto its text withdraws the hint that spot showed (HideToolTrip) and
         // does nothing else: no voice playback and no text-to-speech request (these go through the machine's proxy).
         // The hint is Mono's tooltip window (ToolTip.tooltip_window).
         [Fact]

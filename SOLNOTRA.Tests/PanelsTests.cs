@@ -99,7 +99,7 @@ namespace SOLNOTRA.Tests
             finally { server.Stop(); }
         }
 
-        // Issue 32: 按产品 with a product class picked asks for the next page, not page 1 again, when the list is scrolled to its end.
+        // 按产品 with a product class picked asks for the next page, not page 1 again, when the list is scrolled to its end.
         [Fact]
         public void CloudSearchByProductClassScrollsToItsNextPage()
         {

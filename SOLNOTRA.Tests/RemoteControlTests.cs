@@ -15,7 +15,7 @@ using Xunit;
 
 namespace SOLNOTRA.Tests
 {
-    /// <summary>Remote debugging (jobs 66-68) through the forms' own code.</summary>
+    /// <summary>Remote debugging through the forms' own code.</summary>
     [Collection("Forms")]
     public class RemoteControlTests
     {

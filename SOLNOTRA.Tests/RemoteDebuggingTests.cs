@@ -23,7 +23,7 @@ using Xunit;
 namespace SOLNOTRA.Tests
 {
     /// <summary>
-    /// Remote debugging as MainForm joins it (jobs 63-65, 67 serial, 69, 70): the password gate, the VPN server list,
+    /// Remote debugging as MainForm joins it: the password gate, the VPN server list,
     /// the driver prompt, a serial device, the log and leaving; the server's HTTP API and websocket are fakes on free ports.
     /// </summary>
     [Collection("Forms")]

@@ -18,7 +18,7 @@ using NewMessageNotice = _ChatPanel.NewMessageNotice.NewMessageNotice;
 
 namespace SOLNOTRA.Tests
 {
-    // The company robot chat (job 55) and the reply from the new-message notice (job 44) through MainForm
+    // The company robot chat and the reply from the new-message notice through MainForm
     // on a fresh user folder, with Service talking to a socket server on a free port that keeps every
     // request and answers it as the server stand-in does, and Func.Search on an HttpListener on a free port.
     public class RobotChatTests : IDisposable
@@ -154,7 +154,7 @@ namespace SOLNOTRA.Tests
             return got;
         }
 
-        // Job 44: a click on a friend's new-message notice opens the chat with the sender, and the text
+        // A click on a friend's new-message notice opens the chat with the sender, and the text
         // typed there goes to the sender as MessageApp.ChatSendMsg.
         [Fact]
         public void NoticeClickOpensTheSendersChatAndTheReplyGoesToThem()
@@ -176,7 +176,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("0", (string)body["type"]);
         }
 
-        // Job 55: a module robot of a followed company, opened as MainForm builds it, asks Func.Search for
+        // A module robot of a followed company, opened as MainForm builds it, asks Func.Search for
         // its first-level menu and the first entry's questions, shows them under the menu button, and a
         // typed question goes out as MessageApp.notifyComMsg tagged sendRobotMsg.
         [Fact]
@@ -244,7 +244,7 @@ namespace SOLNOTRA.Tests
             Raise(chat, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2 - scroll, 0));
         }
 
-        // Issue 22 item 7: a click on the robot's head image in 企业智能机器人's chat opens its card titled with its name.
+        // A click on the robot's head image in 企业智能机器人's chat opens its card titled with its name.
         [Fact]
         public void RobotHeadOpensTheCardWithTheRobotsName()
         {
@@ -270,7 +270,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("企业智能机器人", shown);
         }
 
-        // Issue 26 item 3: keys pressed in 企业智能机器人's box (through the box's own key messages, as Mono's RichTextBox
+        // Keys pressed in 企业智能机器人's box (through the box's own key messages, as Mono's RichTextBox
         // gets them): Enter in the empty box sends nothing, and each typed question + Enter is shown and recorded as
         // typed, with no newline left from an earlier Enter, and the box is empty again.
         [Fact]
@@ -296,7 +296,7 @@ namespace SOLNOTRA.Tests
             Assert.Equal("", box.Text);
         }
 
-        // Issue 32: a question in 企业智能机器人's box that holds the same link twice is shown with both links and goes to the robot.
+        // A question in 企业智能机器人's box that holds the same link twice is shown with both links and goes to the robot.
         [Fact]
         public void RobotQuestionWithTheSameLinkTwiceIsShownAndSent()
         {
@@ -312,7 +312,7 @@ namespace SOLNOTRA.Tests
             Sent("MessageApp.notifyComMsg", b => (string)b["content"] == "见 http://a.example/x 和 http://a.example/x");
         }
 
-        // Issue 22 item 8: an alarm module's answer with its like url shows the like image under it in the robot chat; a click records the like
+        // An alarm module's answer with its like url shows the like image under it in the robot chat; a click records the like
         // (the local record keeps no like url), tells the server (addLikeNum) and opens the like url in the browser, and the area goes.
         [Fact]
         public void LikeUnderARobotAnswerRecordsAndSendsTheLike()

@@ -11,7 +11,7 @@ using Xunit;
 namespace SOLNOTRA.Tests
 {
     /// <summary>
-    /// The skin and grid stand-ins' layout under Mono (issue 15, items 7-8): the login window's bottom row, the
+    /// The skin and grid stand-ins' layout under Mono: the login window's bottom row, the
     /// device grid's operation buttons at the device-mapping form's own width, and a device's connect and details.
     /// </summary>
     [Collection("Forms")]

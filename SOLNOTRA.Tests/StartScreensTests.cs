@@ -20,7 +20,7 @@ using Xunit;
 namespace SOLNOTRA.Tests
 {
     /// <summary>
-    /// The screens around the login (issue 7): the settings pages of More, the register window and the member-number
+    /// The screens around the login: the settings pages of More, the register window and the member-number
     /// and QR logins, run through their own handlers on a fresh user folder, against the server stand-in
     /// (stubs/SolnotraServer) started on free ports of 127.0.0.1 where they talk to the server.
     /// </summary>

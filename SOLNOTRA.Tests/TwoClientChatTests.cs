@@ -24,7 +24,7 @@ namespace SOLNOTRA.Tests
 {
     /// <summary>
     /// 张伟's main window (ChatSendTests' window on the server stand-in) chatting with 李娜, whose client is a second
-    /// connection to the same server: what she sends reaches him as the server pushes it (issue 19, items 1-5).
+    /// connection to the same server: what she sends reaches him as the server pushes it.
     /// </summary>
     public class TwoClientChatTests : IClassFixture<ChatSendTests.Server>
     {
@@ -100,7 +100,7 @@ namespace SOLNOTRA.Tests
             return new PointF(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
-        // Item 1: a chat opened on a fresh user folder shows the server's history (but its oldest message, the page's
+        // A chat opened on a fresh user folder shows the server's history (but its oldest message, the page's
         // boundary): 李娜's messages on her side (the received kind), her file as a file.
         [Fact]
         public void HistoryFromTheServerKeepsTheSenderAndShowsAFileAsAFile()
@@ -123,7 +123,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 2: a picture 李娜 sends to the open chat shows as a picture bubble, which gets the picture once it is
+        // A picture 李娜 sends to the open chat shows as a picture bubble, which gets the picture once it is
         // downloaded from the OSS stand-in.
         [Fact]
         public void ReceivedPictureShowsAndGetsItsDownloadedImage()
@@ -146,7 +146,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 3: a click on the first emoji of the emoji panel puts its code in the input; Enter sends it, and the
+        // A click on the first emoji of the emoji panel puts its code in the input; Enter sends it, and the
         // sent bubble holds the emoji in place of the code.
         [Fact]
         public void PickedEmojiGoesInAsItsCodeAndIsSentAndShown()
@@ -188,7 +188,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 4: a location 李娜 sends ([地理定位image:lng:lat:name]) is a location bubble; a click on it starts
+        // A location 李娜 sends ([地理定位image:lng:lat:name]) is a location bubble; a click on it starts
         // BMap\OpenMap.exe on "lat,lng,name" (the point in the map's coordinates).
         [Fact]
         public void ClickedLocationOpensTheMapOnItsPointAndName()
@@ -214,8 +214,8 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Item 5: a click on the link inside 李娜's text opens the browser on that link; a click on the text beside it
-        // opens nothing. Issue 22 item 9: on a machine without the VC runtime the link first asks to install it; 确定
+        // A click on the link inside 李娜's text opens the browser on that link; a click on the text beside it
+        // opens nothing. On a machine without the VC runtime the link first asks to install it; 确定
         // starts the installer beside the client (the build's vcredist_x86.exe), and once it has run the link opens.
         [Fact]
         public void ClickedLinkInATextOpensTheBrowserOnIt()
@@ -283,7 +283,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 3: the cards 李娜's client sends (card={…}, a company's with "iscloud":"1") show in the open chat as
+        // The cards 李娜's client sends (card={…}, a company's with "iscloud":"1") show in the open chat as
         // cards, a company's as one, and again when the chat is reopened from its records; a click on the person's card
         // opens his card.
         [Fact]
@@ -316,7 +316,7 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // Issue 22 item 6: 查看更多消息 with nothing older left than the history the chat opened with keeps what the chat shows,
+        // 查看更多消息 with nothing older left than the history the chat opened with keeps what the chat shows,
         // 李娜's message that came while the chat was open among it.
         [Fact]
         public void MoreMessagesWithNothingOlderKeepsTheChat()
