@@ -183,8 +183,8 @@ namespace solnotra
             groupDeatail1.QunZhuName = GroupInfo1.ManagerName;
             groupDeatail1.MyNickName = GroupInfo1.MyNickName;
             string _mynickname = "";
-            // "暂无备注" is only a display fallback. Line 187 still puts the raw, possibly empty,
-            // nickname into the edit box.
+            // "暂无备注" is only a display fallback. The edit box below still gets the raw, possibly
+            // empty, nickname.
             if (string.IsNullOrEmpty(groupDeatail1.MyNickName))
             {
                 _mynickname = "暂无备注";

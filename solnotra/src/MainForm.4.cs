@@ -369,7 +369,7 @@ namespace solnotra
                         if (showText.Contains("公告") && showText.Contains("Emoji"))
                         {
                             // Strips the first three characters and the last one, so "[公告hi]"
-                            // gives "hi". Line 384 wraps the result again. The text must be at
+                            // gives "hi". The result is wrapped in "[公告...]" again below. The text must be at
                             // least four characters long, or this throws.
                             String newstr = showText.Substring(3, showText.Length - 4);
                             if (newstr.Contains("Emoji"))
@@ -465,7 +465,7 @@ namespace solnotra
                             dic.Add("Type", 1);
                             dic.Add("AtMySelf", atmyself);
                             dic.Add("AtItem", atitem);
-                            // lf is always set at line 346 in this branch, so Additional can be
+                            // lf is always set at the top of the text-message branch, so Additional can be
                             // written without a null check.
                             lf.Additional = JsonConvert.SerializeObject(dic);
                         }
