@@ -114,7 +114,7 @@ namespace solnotra.RightPanel
                         // A new time separator appears only when more than 60 seconds have passed
                         // since the previous record. For example, records at 10:00:00 and 10:01:30
                         // get two separators, while 10:00:00 and 10:00:45 share one. The first
-                        // record takes the branch at 76 and so never sets LastChatTime itself.
+                        // record takes the Chatitem.Count == 0 branch above and so never sets LastChatTime itself.
                         if ((tempdatetime.Subtract(LastChatTime).TotalSeconds > 60))
                         {
                             temptype = _ChatPanel.Chatpanel11.ChatListItem11.MessageType.DateTime;
@@ -617,7 +617,7 @@ namespace solnotra.RightPanel
                             else if (System.IO.File.Exists(imagepath))
                             {
                                 // Here the fallback image goes into ReadImageFile, instead of
-                                // being checked for null afterwards as at 205.
+                                // being checked for null afterwards as on the invoked path.
                                 sendimage = ReadImageFile(imagepath, sendimage1);
                             }
                             _ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType sendcontenttype = _ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType.Image;
