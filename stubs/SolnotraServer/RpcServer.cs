@@ -1,4 +1,4 @@
-// Stands in for the SOLNOTRA server's socket RPC (TCP 1976, the frames of WIRE.md): one JSON object per
+// Stands in for the SOLNOTRA server's socket RPC (TCP 1976, the frames of README.md, "Socket wire format"): one JSON object per
 // line; "connected" and "authed" on connect, an "ack" under the request's tag for each request, and
 // "message" frames for pushes (tag "NewMessage"). The uuid of a request is the caller's token once logged in.
 using System;
