@@ -58,7 +58,7 @@ namespace SOLNOTRA.Tests
         /// <summary>A main window of member 100001 on a fresh user folder, as ChatSendTests.OpenMainForm builds it.</summary>
         private MainForm OpenMainForm()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h20click_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "click_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";
@@ -150,7 +150,7 @@ namespace SOLNOTRA.Tests
         public void ClickedFilePictureAndLinkBubblesStartTheirJobs()
         {
             MainForm form = OpenMainForm();
-            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{h20-bubble-test}";
+            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{bubble-test}";
             try
             {
                 Oss("k20.txt", "合同正文");
@@ -179,7 +179,7 @@ namespace SOLNOTRA.Tests
 
                 // the browser the client finds once the VC runtime is installed
                 Registry.LocalMachine.CreateSubKey(VcKey).Dispose();
-                Func.VCRestributeVersion["h20"] = "{h20-bubble-test}";
+                Func.VCRestributeVersion["bubble"] = "{bubble-test}";
                 Func.ChromeExePath = Recorder(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
                 chat.AddNewMessage("100002", FriendChat.NewMessageType.AddText, "link={\"title\":\"季度报告\",\"content\":\"摘要\",\"url\":\"http://127.0.0.1/report?q=1\",\"imageUrl\":\"\"}", "", 0, null, "2026-12-13 11:02:00.000", false, "", 1);
                 ClickOn(chat, Bubble(chat, b => b.CardName == "季度报告"));
@@ -188,7 +188,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h20");
+                Func.VCRestributeVersion.Remove("bubble");
                 Registry.LocalMachine.DeleteSubKey(VcKey, false);
                 Close(form);
             }

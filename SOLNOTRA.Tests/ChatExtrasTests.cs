@@ -248,7 +248,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void ApprovalNoticeOpensItsDetailsAndIsMarkedRead()
         {
-            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{h30-approval-test}";
+            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{approval-test}";
             panels.httpReplies["/webPP/api/getAuthCode"] = "{\"state\":\"0\",\"info\":\"\",\"params\":{\"authCode\":\"ac1\"}}";
             MainForm form = panels.OpenMainForm(panels.ServeHttp());
             Field<List<Func.MyConcerdEnterPriseInfo>>(form, "MyConcerd").Add(new Func.MyConcerdEnterPriseInfo { pubActId = "200001", pubActName = "渝智科技", ModuleStatus = 2 });
@@ -270,7 +270,7 @@ namespace SOLNOTRA.Tests
             try
             {
                 Registry.LocalMachine.CreateSubKey(VcKey).Dispose();
-                Func.VCRestributeVersion["h30"] = "{h30-approval-test}";
+                Func.VCRestributeVersion["approval"] = "{approval-test}";
                 Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
                 Rectangle bubble = card().TextRect;
 
@@ -282,7 +282,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h30");
+                Func.VCRestributeVersion.Remove("approval");
                 Registry.LocalMachine.DeleteSubKey(VcKey, false);
             }
         }

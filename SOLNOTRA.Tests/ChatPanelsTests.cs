@@ -129,7 +129,7 @@ namespace SOLNOTRA.Tests
 
         internal MainForm OpenMainForm(string search = "http://127.0.0.1:1")
         {
-            string folder = MainFormTests.NewUserFolder("h17chat", search);
+            string folder = MainFormTests.NewUserFolder("chat", search);
             typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
             form = new MainForm();
             form.Show();

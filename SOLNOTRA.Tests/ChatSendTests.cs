@@ -174,7 +174,7 @@ namespace SOLNOTRA.Tests
         /// <summary>A main window of member 100001 on a fresh user folder (see MainFormTests), its HTTP calls at the stand-in.</summary>
         private MainForm OpenMainForm()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h16chat_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "chat_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";

@@ -18,7 +18,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void ScreenshotSendSavesThePictureAndHandsOnItsPath()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h11chat" + Path.GetRandomFileName());
+            string folder = Path.Combine(Path.GetTempPath(), "chat" + Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             Func.ChatPersonImagePath = folder;
             SendPicture form = new SendPicture(new Bitmap(40, 30), false, "");

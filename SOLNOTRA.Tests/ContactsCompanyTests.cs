@@ -130,7 +130,7 @@ namespace SOLNOTRA.Tests
 
         private static MainForm OpenMainForm(string url, Action stored)
         {
-            string folder = MainFormTests.NewUserFolder("h18cc", url);
+            string folder = MainFormTests.NewUserFolder("cc", url);
             if (stored != null) stored();
             MainForm form = new MainForm();
             form.Show();
@@ -355,7 +355,7 @@ namespace SOLNOTRA.Tests
         public void CompanyModuleOpensInTheBuiltInBrowserWithItsAuthCode()
         {
             // The built-in browser: a script at its path that notes what it was started with.
-            string folder = Path.Combine(Path.GetTempPath(), "h18chrome_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "chrome_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string started = Path.Combine(folder, "started.txt");
             Func.ChromeExePath = Path.Combine(folder, "CustomChrome.exe");
@@ -365,7 +365,7 @@ namespace SOLNOTRA.Tests
             string code = "{" + Guid.NewGuid() + "}";
             string entry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code;
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(entry).Close();
-            Func.VCRestributeVersion["h18"] = code;
+            Func.VCRestributeVersion["orgchart"] = code;
             Reply("/webPP/api/getAuthCode", "{\"state\":\"0\",\"params\":{\"authCode\":\"ac123\"}}");
             try
             {
@@ -380,7 +380,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h18");
+                Func.VCRestributeVersion.Remove("orgchart");
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
             }
         }

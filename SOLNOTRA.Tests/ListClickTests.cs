@@ -96,7 +96,7 @@ namespace SOLNOTRA.Tests
         // The main window of member 100001 on a fresh user folder, the companies of the reply kept for its start.
         private MainForm OpenMainForm()
         {
-            MainFormTests.NewUserFolder("h28list", url);
+            MainFormTests.NewUserFolder("list", url);
             main = new MainForm();
             main.Show();
             WaitFor(() => false, 1);
@@ -372,7 +372,7 @@ namespace SOLNOTRA.Tests
         {
             // The built-in browser: a script at its path that notes what it was started with; the VC runtime it
             // needs stands in the registry as this machine's uninstall entry.
-            string folder = Path.Combine(Path.GetTempPath(), "h28chrome_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "chrome_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string started = Path.Combine(folder, "started.txt");
             Func.ChromeExePath = Path.Combine(folder, "CustomChrome.exe");
@@ -381,7 +381,7 @@ namespace SOLNOTRA.Tests
             string code = "{" + Guid.NewGuid() + "}";
             string entry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + code;
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(entry).Close();
-            Func.VCRestributeVersion["h28"] = code;
+            Func.VCRestributeVersion["chrome"] = code;
             Reply("/webPP/api/getAuthCode", "{\"state\":\"0\",\"params\":{\"authCode\":\"ac123\"}}");
             Func.Search = url;
             Func.PersonInfo.memId = "100001";
@@ -409,7 +409,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h28");
+                Func.VCRestributeVersion.Remove("chrome");
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(entry);
             }
         }
@@ -436,7 +436,7 @@ namespace SOLNOTRA.Tests
                 // client's calls to this machine go straight, not through it)
                 Func.SOLNOTRAExePath = AppDomain.CurrentDomain.BaseDirectory;
                 WebRequest.DefaultWebProxy = new WebProxy(url, true);
-                Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Path.GetTempPath(), "h46chrome_" + Guid.NewGuid().ToString("N"), "CustomChrome.exe"));
+                Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Path.GetTempPath(), "chrome_" + Guid.NewGuid().ToString("N"), "CustomChrome.exe"));
                 WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 1);
                 _ChatPanel.QuickEntryControl tiles = SwitchToCompanysTiles(m, "200001");
                 bool asked = false;

@@ -43,7 +43,7 @@ namespace SOLNOTRA.Tests
 
         private static MainForm OpenMainForm()
         {
-            string folder = NewUserFolder("h13main", "http://127.0.0.1:1");
+            string folder = NewUserFolder("main", "http://127.0.0.1:1");
             MainForm form = new MainForm();
             form.Show();
             WaitFor(() => false, 1);

@@ -25,7 +25,7 @@ namespace SOLNOTRA.Tests
     {
         private static MainForm OpenMainForm()
         {
-            string folder = MainFormTests.NewUserFolder("h15main", "http://127.0.0.1:1");
+            string folder = MainFormTests.NewUserFolder("main", "http://127.0.0.1:1");
             MainForm form = new MainForm();
             form.Show();
             WaitFor(() => false, 1);
@@ -87,7 +87,7 @@ namespace SOLNOTRA.Tests
         // A settings DB with auto-login on for the saved account, as a login with "remember" leaves it.
         private static void SettingsWithAutoLogin()
         {
-            XmlHelper.OperationTotalXml2(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(Path.GetTempPath(), "h15settings_" + Guid.NewGuid().ToString("N")), false);
+            XmlHelper.OperationTotalXml2(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(Path.GetTempPath(), "settings_" + Guid.NewGuid().ToString("N")), false);
             ReadSettings();
             XmlHelper.AutoLoginPara para = new XmlHelper.AutoLoginPara { AutoLoginFlag = "1", username = "+8613800000001", password = "abc123" };
             XmlHelper.SetAutoLoginFlag(Func.SettingTablename, Func.databasecfg, para, "1.0.0.0");
@@ -444,7 +444,7 @@ namespace SOLNOTRA.Tests
                 { "/memberProxy/zb/api/friend/allGroups", "{\"state\":\"0\",\"info\":\"\",\"params\":{\"resultList\":[{\"groupId\":\"300001\",\"groupName\":\"研发项目组\",\"type\":\"0\"}]}}" },
                 { "/memberProxy/zb/api/friend/allSpecialAttent", "" } }))
             {
-                MainFormTests.NewUserFolder("h15main", Func.Search);
+                MainFormTests.NewUserFolder("main", Func.Search);
                 MainForm form = new MainForm();
                 form.Show();
                 try

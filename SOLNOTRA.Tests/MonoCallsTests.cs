@@ -133,7 +133,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void PersonCardButtonsTakeTheEventsOfTheirPanelsAndLabels()
         {
-            MainFormTests.NewUserFolder("h24card", "http://127.0.0.1:1");
+            MainFormTests.NewUserFolder("card", "http://127.0.0.1:1");
             List<About.ClickMoreItemEventArgs> sent = new List<About.ClickMoreItemEventArgs>();
 
             FriendPersonCard card = Card(false, sent);
@@ -157,7 +157,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void AboutsUpdateDriversButtonTakesItsPanelsEventsAndTellsAMissingDriverTool()
         {
-            MainFormTests.NewUserFolder("h24about", "http://127.0.0.1:1");
+            MainFormTests.NewUserFolder("about", "http://127.0.0.1:1");
             Func.AutoLoginPara1 = new XmlHelper.AutoLoginPara();
             using (Form host = new Form { Size = new Size(600, 420) })
             {
@@ -188,7 +188,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void LeftNoticeEntryTakesAClickOnItsTextAndBelowIt()
         {
-            MainForm form = OpenMainForm("h24notice");
+            MainForm form = OpenMainForm("notice");
             try
             {
                 NewMessageNotice notice = (NewMessageNotice)Field(Field(form, "leftnotice"), "newMessageNotice1");
@@ -213,7 +213,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void MoveOverANoticeHidesItsHintAndAsksForNoSpeech()
         {
-            MainForm form = OpenMainForm("h60hover");
+            MainForm form = OpenMainForm("hover");
             List<string> asked = new List<string>();
             TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
             proxy.Start();
@@ -254,7 +254,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void GroupPickersOpenWithoutThrowingAndListThePeople()
         {
-            MainFormTests.NewUserFolder("h24pickers", "http://127.0.0.1:1");
+            MainFormTests.NewUserFolder("pickers", "http://127.0.0.1:1");
             List<Func.MyFriendInfo> people = new List<Func.MyFriendInfo>
             {
                 new Func.MyFriendInfo { memId = "100002", NickName = "李娜" },
@@ -286,7 +286,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void TrayEntryOfAHiddenMainWindowOpensThatChat()
         {
-            MainForm form = OpenMainForm("h24tray");
+            MainForm form = OpenMainForm("tray");
             try
             {
                 form.Hide();

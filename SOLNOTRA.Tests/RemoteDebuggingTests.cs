@@ -124,7 +124,7 @@ namespace SOLNOTRA.Tests
 
         static MainForm OpenMainForm()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h19remote_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "remote_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.PersonInfo.memId = "100001";

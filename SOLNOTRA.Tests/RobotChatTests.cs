@@ -118,7 +118,7 @@ namespace SOLNOTRA.Tests
 
         private MainForm OpenMainForm(string search = "http://127.0.0.1:1")
         {
-            string folder = MainFormTests.NewUserFolder("h23robot", search);
+            string folder = MainFormTests.NewUserFolder("robot", search);
             typeof(MainForm).GetNestedType("LastChoice", BindingFlags.NonPublic).GetField("SelectedMemid").SetValue(null, "");
             form = new MainForm();
             form.Show();
@@ -317,7 +317,7 @@ namespace SOLNOTRA.Tests
         [Fact]
         public void LikeUnderARobotAnswerRecordsAndSendsTheLike()
         {
-            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{h40-like-test}";
+            const string VcKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{like-test}";
             OpenMainForm(ServeHttp());
             _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
             string standby = "{\"ppId\":\"200001\",\"ppName\":\"渝智科技\",\"mId\":\"0\",\"mName\":\"企业智能机器人\",\"robotName\":\"预警机器人\",\"type\":\"30\","
@@ -332,7 +332,7 @@ namespace SOLNOTRA.Tests
             try
             {
                 Registry.LocalMachine.CreateSubKey(VcKey).Dispose();
-                Func.VCRestributeVersion["h40"] = "{h40-like-test}";
+                Func.VCRestributeVersion["like"] = "{like-test}";
                 Func.ChromeExePath = ChatSendTests.Recorder(Path.Combine(Func.SOLNOTRAExePath, "CustomChrome", "CustomChrome.exe"));
 
                 ClickOn(chat, answer().DianZanRect);
@@ -346,7 +346,7 @@ namespace SOLNOTRA.Tests
             }
             finally
             {
-                Func.VCRestributeVersion.Remove("h40");
+                Func.VCRestributeVersion.Remove("like");
                 Registry.LocalMachine.DeleteSubKey(VcKey, false);
             }
         }

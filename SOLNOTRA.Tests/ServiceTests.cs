@@ -68,7 +68,7 @@ namespace SOLNOTRA.Tests
         }
             private static databasetool NewUserDatabase()
         {
-            string path = Path.Combine(Path.GetTempPath(), "h4svc_" + Guid.NewGuid().ToString("N") + ".db");
+            string path = Path.Combine(Path.GetTempPath(), "svc_" + Guid.NewGuid().ToString("N") + ".db");
             databasetool db = new databasetool(path);
             Dictionary<string, string> tables = new Dictionary<string, string> { { "1", Func.persontabelname }, { "14", Func.DeleteOneRecord } };
             Assert.True(XmlHelper4.CreatTabel(tables, db, path));

@@ -98,7 +98,7 @@ namespace SOLNOTRA.Tests
         // A fresh program folder (with the ffmpeg.exe the user folder copies), settings DB and user DB for memId.
         internal static string NewUser(string memId)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h14start_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.Copy("ffmpeg.exe", Path.Combine(folder, "ffmpeg.exe"));
             Func.SOLNOTRAExePath = folder;
