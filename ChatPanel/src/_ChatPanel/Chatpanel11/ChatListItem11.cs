@@ -1449,7 +1449,7 @@ namespace _ChatPanel.Chatpanel11
         {
             // Only '\n' splits lines, so a '\r' before it stays at the end of the line text.
             string[] strValue = this.MessageContent.Split('\n');
-            string str1 = "";
+            string line = "";
             List<string> MessageList = new List<string>();
             int MaxWidth = 0;
             int sendorreceivewidth = _imagewidth + BorderMargin;
@@ -1457,16 +1457,16 @@ namespace _ChatPanel.Chatpanel11
             SizeF sizef;
             for (int i = 0; i < strValue.Length; i++)
             {
-                str1 = strValue[i];
+                line = strValue[i];
                 sizef = new SizeF(0, 0);
-                if (string.IsNullOrEmpty(str1))
+                if (string.IsNullOrEmpty(line))
                 {
                     // A blank line keeps an empty row, so it still takes one row of height.
                     MessageList.Add("");
                 }
                 else
                 {
-                    sizef = g.MeasureString(str1, font);
+                    sizef = g.MeasureString(line, font);
                     if (sizef.Width < _maxcontrolwidth - sendorreceivewidth - 2 * ContentMargin)
                     {
                         int control = Convert.ToInt32(sizef.Height + 2 * topcontentmargin);
@@ -1483,7 +1483,7 @@ namespace _ChatPanel.Chatpanel11
                         {
                             this.TextWidth = this.controlwidth - sendorreceivewidth - 2 * ContentMargin;
                         }
-                        MessageList.Add(str1);
+                        MessageList.Add(line);
                     }
                     else
                     {
@@ -1507,7 +1507,7 @@ namespace _ChatPanel.Chatpanel11
 
                         string strTemp = string.Empty;
                         Rows = 0;
-                        string messagecontent = str1;
+                        string messagecontent = line;
                         while (messagecontent.Length > 0)
                         {
                             //可以取字符
@@ -1696,7 +1696,7 @@ namespace _ChatPanel.Chatpanel11
         {
             #region 内容中带有图片的实现
             string[] strValue = this.MessageContent.Split('\n');
-            string str1 = "";
+            string line = "";
             List<string> MessageList = new List<string>();
             int MaxWidth = 0;
             int sendorreceivewidth = _imagewidth + BorderMargin;
@@ -1705,19 +1705,19 @@ namespace _ChatPanel.Chatpanel11
             SizeF sizef;
             for (int i = 0; i < strValue.Length; i++)
             {
-                str1 = strValue[i];
+                line = strValue[i];
                 sizef = new SizeF(0, 0);
-                if (string.IsNullOrEmpty(str1))
+                if (string.IsNullOrEmpty(line))
                 {
                     MessageList.Add("");
                 }
                 else
                 {
                     {
-                        string strC = str1;
+                        string strC = line;
                         // Only a line that contains both "[表情符号" and "]" uses the token-aware
                         // splitter. Other lines are wrapped as plain text.
-                        if (str1.Contains("[表情符号") && strC.Contains("]"))
+                        if (line.Contains("[表情符号") && strC.Contains("]"))
                         {
                             // ofts is the usable row width: the maximum width minus 51 for the
                             // avatar column and 24 for the margins.
@@ -1858,7 +1858,7 @@ namespace _ChatPanel.Chatpanel11
 
                         else
                         {
-                            sizef = g.MeasureString(str1, font);
+                            sizef = g.MeasureString(line, font);
                             if (sizef.Width < _maxcontrolwidth - sendorreceivewidth - 2 * ContentMargin)
                             {
                                 int control = Convert.ToInt32(sizef.Height + 2 * topcontentmargin);
@@ -1873,7 +1873,7 @@ namespace _ChatPanel.Chatpanel11
                                 {
                                     this.TextWidth = this.controlwidth - sendorreceivewidth - 2 * ContentMargin;
                                 }
-                                MessageList.Add(str1);
+                                MessageList.Add(line);
                             }
                             else
                             {
@@ -1895,7 +1895,7 @@ namespace _ChatPanel.Chatpanel11
 
                                 string strTemp = string.Empty;
                                 Rows = 0;
-                                string messagecontent = str1;
+                                string messagecontent = line;
                                 while (messagecontent.Length > 0)
                                 {
                                     //可以取字符
@@ -2069,7 +2069,7 @@ namespace _ChatPanel.Chatpanel11
             // The text width is the maximum minus 13 minus 2 × 60. A maximum of 400 gives 267.
             int maxwidth = maxControlwidth - 13 - 2 * _imagewidth;
             string[] strValue = this.MessageContent.Split('\n');
-            string str1 = "";
+            string line = "";
             List<string> MessageList = new List<string>();
             int MaxWidth = 0;
             int sendorreceivewidth = _imagewidth;
@@ -2077,20 +2077,20 @@ namespace _ChatPanel.Chatpanel11
             SizeF sizef;
             for (int i = 0; i < strValue.Length; i++)
             {
-                str1 = strValue[i];
+                line = strValue[i];
                 sizef = new SizeF(0, 0);
-                if (string.IsNullOrEmpty(str1))
+                if (string.IsNullOrEmpty(line))
                 {
                     MessageList.Add("");
                 }
                 else
                 {
-                    sizef = g.MeasureString(str1, NoticeFont);
+                    sizef = g.MeasureString(line, NoticeFont);
                     if (sizef.Width < maxwidth)
                     {
                         int control = Convert.ToInt32(sizef.Height + 2 *topcontentmargin);
                         int a = Convert.ToInt32(sizef.Width + sendorreceivewidth + 2 * ContentMargin);
-                        MessageList.Add(str1);
+                        MessageList.Add(line);
                     }
                     else
                     {
@@ -2107,7 +2107,7 @@ namespace _ChatPanel.Chatpanel11
 
                         string strTemp = string.Empty;
                         Rows = 0;
-                        string messagecontent = str1;
+                        string messagecontent = line;
                         while (messagecontent.Length > 0)
                         {
                             //可以取字符
@@ -2510,28 +2510,28 @@ namespace _ChatPanel.Chatpanel11
             int maxtitlewidth = 218;
             // The starting guess for the title uses the width of "1", not a CJK character.
             SizeF sizef = g.MeasureString("1", ContentFont);
-            SizeF size1 = g.MeasureString("好", ContentFont);//一个中文字符
+            SizeF textSize = g.MeasureString("好", ContentFont);//一个中文字符
            
 
             #region 标题数组
 
             List<string> strlist = new List<string>();
-            string str1 = "";
+            string oneLineText = "";
             if (!string.IsNullOrEmpty(m_CardName))
             {
-                str1 = m_CardName;
+                oneLineText = m_CardName;
                 if (m_CardName.Contains("\\n"))
                 {
-                    str1 = str1.Replace("\\n", "\n");
+                    oneLineText = oneLineText.Replace("\\n", "\n");
 
                 }
                 // Escaped and real newlines are removed, so the title wraps as one run of text.
                 // The same happens to the content below.
-                str1 = str1.Replace("\n","");
-                size1 = g.MeasureString(m_CardName, ContentFont);
+                oneLineText = oneLineText.Replace("\n","");
+                textSize = g.MeasureString(m_CardName, ContentFont);
                 // The width test uses m_CardName as given, but the wrapping uses the newline-free
                 // copy.
-                if (size1.Width > maxtitlewidth)
+                if (textSize.Width > maxtitlewidth)
                 {
                     // For example, with "1" 8 px wide, 218 / 8 = 27.25, which rounds to 27, minus
                     // 10 gives a guess of 17 characters.
@@ -2545,7 +2545,7 @@ namespace _ChatPanel.Chatpanel11
 
                     string strTemp = string.Empty;
                     Rows = 0;
-                    string messagecontent = str1;
+                    string messagecontent = oneLineText;
                     while (messagecontent.Length > 0)
                     {
                         //可以取字符
@@ -2555,7 +2555,7 @@ namespace _ChatPanel.Chatpanel11
                         for (; ; )
                         {
                             strTemp = messagecontent.Substring(0, strlength);
-                            size1 = g.MeasureString(strTemp, ContentFont);
+                            textSize = g.MeasureString(strTemp, ContentFont);
                             if (strlength == messagecontent.Length)
                             {
                                 strContent[Rows] = strTemp;
@@ -2564,11 +2564,11 @@ namespace _ChatPanel.Chatpanel11
                                 lastpart = true;
                                 break;
                             }
-                            else if (size1.Width < maxtitlewidth)
+                            else if (textSize.Width < maxtitlewidth)
                             {
                                 strlength++;
                             }
-                            else if (size1.Width >= maxtitlewidth)
+                            else if (textSize.Width >= maxtitlewidth)
                             {
                                 break;
                             }
@@ -2577,7 +2577,7 @@ namespace _ChatPanel.Chatpanel11
                         {
                             continue;
                         }
-                        if (size1.Width == maxtitlewidth)
+                        if (textSize.Width == maxtitlewidth)
                         {
                             strContent[Rows] = strTemp;
                             Rows++;
@@ -2658,34 +2658,34 @@ namespace _ChatPanel.Chatpanel11
 
             #region 内容数组
             strlist = new List<string>();
-            str1 = this.MessageContent;
-            if (str1.Contains("\\n"))
+            oneLineText = this.MessageContent;
+            if (oneLineText.Contains("\\n"))
             {
-                str1 = str1.Replace("\\n", "\n");
+                oneLineText = oneLineText.Replace("\\n", "\n");
             }
-            str1 = str1.Replace("\n", "");
+            oneLineText = oneLineText.Replace("\n", "");
             int sendorreceivewidth = _imagewidth + BorderMargin;
-             size1 = new SizeF(0, 0);
+             textSize = new SizeF(0, 0);
             // Content is wrapped at 152 px in a 9 pt font, which is narrower and smaller than the
             // title.
             int maxcontentwidth = 152;
             Font ft = new Font("微软雅黑", 9);
-            if (string.IsNullOrEmpty(str1))
+            if (string.IsNullOrEmpty(oneLineText))
             {
                 strlist.Add("");
             }
             else
             {
-                size1 = g.MeasureString(str1, ft);
+                textSize = g.MeasureString(oneLineText, ft);
 
-                if (size1.Width < maxcontentwidth)
+                if (textSize.Width < maxcontentwidth)
                 {
-                    strlist.Add(str1);
+                    strlist.Add(oneLineText);
                 }
                 else
                 {
-                    size1 = g.MeasureString("好", ft);
-                    int onelinestrmaxlenth = Convert.ToInt32(maxcontentwidth / size1.Width) - 10;
+                    textSize = g.MeasureString("好", ft);
+                    int onelinestrmaxlenth = Convert.ToInt32(maxcontentwidth / textSize.Width) - 10;
                     //先对字符串进行分解
                     if (onelinestrmaxlenth <= 0)
                     {
@@ -2696,7 +2696,7 @@ namespace _ChatPanel.Chatpanel11
 
                     string strTemp = string.Empty;
                     Rows = 0;
-                    string messagecontent = str1;
+                    string messagecontent = oneLineText;
                     while (messagecontent.Length > 0)
                     {
                         //可以取字符
@@ -2706,7 +2706,7 @@ namespace _ChatPanel.Chatpanel11
                         for (; ; )
                         {
                             strTemp = messagecontent.Substring(0, strlength);
-                            size1 = g.MeasureString(strTemp, ft);
+                            textSize = g.MeasureString(strTemp, ft);
                             if (strlength == messagecontent.Length)
                             {
                                 strContent[Rows] = strTemp;
@@ -2715,11 +2715,11 @@ namespace _ChatPanel.Chatpanel11
                                 lastpart = true;
                                 break;
                             }
-                            else if (size1.Width < maxcontentwidth)
+                            else if (textSize.Width < maxcontentwidth)
                             {
                                 strlength++;
                             }
-                            else if (size1.Width >= maxcontentwidth)
+                            else if (textSize.Width >= maxcontentwidth)
                             {
                                 break;
                             }
@@ -2728,7 +2728,7 @@ namespace _ChatPanel.Chatpanel11
                         {
                             continue;
                         }
-                        if (size1.Width == maxcontentwidth)
+                        if (textSize.Width == maxcontentwidth)
                         {
                             strContent[Rows] = strTemp;
                             Rows++;
