@@ -945,8 +945,8 @@ namespace _ChatPanel.NewMessageNotice
                 }
             }
             string strsecond = "...";// 第二行的数据，
-            SizeF size1 = g.MeasureString(secondstr, TitleFont);
-            if (size1.Width < maxwidth)
+            SizeF textSize = g.MeasureString(secondstr, TitleFont);
+            if (textSize.Width < maxwidth)
             {
                 strsecond = secondstr;
             }
@@ -957,8 +957,8 @@ namespace _ChatPanel.NewMessageNotice
                 for (int i = 0; i < secondstr.Length; i++)
                 {
                     strsecond = secondstr.Substring(0, i) + "...";
-                    size1 = g.MeasureString(strsecond, TitleFont);
-                    if (size1.Width > maxwidth)
+                    textSize = g.MeasureString(strsecond, TitleFont);
+                    if (textSize.Width > maxwidth)
                     {
                         strsecond = secondstr.Substring(0, i - 1) + "...";
                         break;
@@ -1118,7 +1118,7 @@ namespace _ChatPanel.NewMessageNotice
         {
             string[] mesgcontent1 = MessageContent.Split('\n');
             string v_subcontent = "";
-            List<string> str1111 = new List<string>();
+            List<string> wrappedRows = new List<string>();
             if (mesgcontent1 == null)
             {
                 return;
@@ -1129,14 +1129,14 @@ namespace _ChatPanel.NewMessageNotice
                 SizeF size = new SizeF(0f, 0f);
                 if (string.IsNullOrEmpty(v_subcontent))
                 {
-                    str1111.Add("");
+                    wrappedRows.Add("");
                 }
                 else
                 {
                     size = g.MeasureString(v_subcontent, font);
                     if (size.Width < _maxtextrectwidth)
                     {
-                        str1111.Add(v_subcontent);
+                        wrappedRows.Add(v_subcontent);
                     }
                     else
                     {
@@ -1197,19 +1197,19 @@ namespace _ChatPanel.NewMessageNotice
                         {
                             if (!string.IsNullOrEmpty(str[k]))
                             {
-                                str1111.Add(str[k]);
+                                wrappedRows.Add(str[k]);
                             }
                         }
                     }
                 }
             }
 
-            if (str1111.Count <= 5)
+            if (wrappedRows.Count <= 5)
             {
-                m_SubContent = new string[str1111.Count];
-                for (int k1 = 0; k1 < str1111.Count; k1++)
+                m_SubContent = new string[wrappedRows.Count];
+                for (int k1 = 0; k1 < wrappedRows.Count; k1++)
                 {
-                    m_SubContent[k1] = str1111[k1];
+                    m_SubContent[k1] = wrappedRows[k1];
                 }
 
             }
@@ -1219,16 +1219,16 @@ namespace _ChatPanel.NewMessageNotice
                 //处理多余五行的字符串，要显示省略号
                 for (int k2 = 0; k2 < 4; k2++)
                 {
-                    m_SubContent[k2] = str1111[k2];
+                    m_SubContent[k2] = wrappedRows[k2];
                 }
                 string secondstr = "...";//第二行多余的字符串
                 string second1 = "";
-                for (int i = 1; i < str1111[4].Length; i++)
+                for (int i = 1; i < wrappedRows[4].Length; i++)
                 {
-                    second1 = str1111[4].Substring(0, i + 1) + secondstr;
+                    second1 = wrappedRows[4].Substring(0, i + 1) + secondstr;
                     if (g.MeasureString(second1, font).Width > _maxtextrectwidth)
                     {
-                        second1 = str1111[4].Substring(0, i) + secondstr;
+                        second1 = wrappedRows[4].Substring(0, i) + secondstr;
                         break;
                     }
                 }
@@ -1273,7 +1273,7 @@ namespace _ChatPanel.NewMessageNotice
         {
             string[] mesgcontent1 = MessageContent.Split('\n');
             string v_subcontent = "";
-            List<string> str1111 = new List<string>();
+            List<string> wrappedRows = new List<string>();
             if (mesgcontent1 == null)
             {
                 return;
@@ -1285,7 +1285,7 @@ namespace _ChatPanel.NewMessageNotice
                 SizeF size = new SizeF(0f, 0f);
                 if (string.IsNullOrEmpty(v_subcontent))
                 {
-                    str1111.Add("");
+                    wrappedRows.Add("");
                 }
                 else
                 {
@@ -1405,7 +1405,7 @@ namespace _ChatPanel.NewMessageNotice
                         {
                             if (!string.IsNullOrEmpty(str[k]))
                             {
-                                str1111.Add(str[k]);
+                                wrappedRows.Add(str[k]);
                             }
                         }
                         continue;
@@ -1418,7 +1418,7 @@ namespace _ChatPanel.NewMessageNotice
                             // These two values are computed here but never used.
                             int docheight = Convert.ToInt32(size.Height + 20);
                             int docwidth = Convert.ToInt32(size.Width + 10 + 2 * ContentMargin);
-                            str1111.Add(v_subcontent);
+                            wrappedRows.Add(v_subcontent);
                         }
                         else
                         {
@@ -1481,7 +1481,7 @@ namespace _ChatPanel.NewMessageNotice
                             {
                                 if (!string.IsNullOrEmpty(str[k]))
                                 {
-                                    str1111.Add(str[k]);
+                                    wrappedRows.Add(str[k]);
                                 }
                             }
                         }
@@ -1489,12 +1489,12 @@ namespace _ChatPanel.NewMessageNotice
                 }
             }
 
-            if (str1111.Count <= 5)
+            if (wrappedRows.Count <= 5)
             {
-                m_SubContent = new string[str1111.Count];
-                for (int k1 = 0; k1 < str1111.Count; k1++)
+                m_SubContent = new string[wrappedRows.Count];
+                for (int k1 = 0; k1 < wrappedRows.Count; k1++)
                 {
-                    m_SubContent[k1] = str1111[k1];
+                    m_SubContent[k1] = wrappedRows[k1];
                 }
             }
             else
@@ -1503,16 +1503,16 @@ namespace _ChatPanel.NewMessageNotice
                 //处理多余五行的字符串，要显示省略号
                 for (int k2 = 0; k2 < 4; k2++)
                 {
-                    m_SubContent[k2] = str1111[k2];
+                    m_SubContent[k2] = wrappedRows[k2];
                 }
                 string secondstr = "...";//第二行多余的字符串
                 string second1 = "";
-                for (int i = 1; i < str1111[4].Length; i++)
+                for (int i = 1; i < wrappedRows[4].Length; i++)
                 {
-                    second1 = str1111[4].Substring(0, i + 1) + secondstr;
+                    second1 = wrappedRows[4].Substring(0, i + 1) + secondstr;
                     if (g.MeasureString(second1, font).Width > _maxtextrectwidth)
                     {
-                        second1 = str1111[4].Substring(0, i) + secondstr;
+                        second1 = wrappedRows[4].Substring(0, i) + secondstr;
                         break;
                     }
                 }
@@ -1552,7 +1552,7 @@ namespace _ChatPanel.NewMessageNotice
             {
                 //发表评论或者内容显示
                 int titlerowgs = 3;//题头的行数
-                SizeF size11 = g.MeasureString("审批", TitleFont);
+                SizeF titleCharSize = g.MeasureString("审批", TitleFont);
                 string[] level1 = MessageContent.Split(';');
                 OfficeSubTitle = new string[1];
                 if (level1.Length > 3)
@@ -1560,8 +1560,8 @@ namespace _ChatPanel.NewMessageNotice
                     //发文单位
                     string title = level1[2];
                     OfficeSubTitle[0] = title;
-                    SizeF title1size1 = g.MeasureString(title, TitleFont);
-                    if (title1size1.Width > maxwidth)
+                    SizeF titleSize = g.MeasureString(title, TitleFont);
+                    if (titleSize.Width > maxwidth)
                     {
                         titlerowgs = 4;
                         GetOfficeTitle(title, maxwidth, TitleFont, g);
@@ -1573,13 +1573,13 @@ namespace _ChatPanel.NewMessageNotice
                         TitleMiddleMargin = 0;
                     }
                 }
-                m_ThirdSize = Convert.ToInt32(size11.Height) * titlerowgs + ExamTopMargin * 2 + Examthememargin + ExamMiddleMargin + TitleMiddleMargin;
+                m_ThirdSize = Convert.ToInt32(titleCharSize.Height) * titlerowgs + ExamTopMargin * 2 + Examthememargin + ExamMiddleMargin + TitleMiddleMargin;
             }
             else
             {
                 //审批消息处理
                 int titlerowgs = 4;//题头的行数
-                SizeF size11 = g.MeasureString("审批", TitleFont);
+                SizeF titleCharSize = g.MeasureString("审批", TitleFont);
                 OfficeSubTitle = new string[1];
                 string[] level1 = MessageContent.Split(';');
                 if (level1.Length > 3)
@@ -1587,8 +1587,8 @@ namespace _ChatPanel.NewMessageNotice
                     //发文单位
                     string title = level1[2];
                     OfficeSubTitle[0] = title;
-                    SizeF title1size1 = g.MeasureString(title, TitleFont);
-                    if (title1size1.Width > maxwidth)
+                    SizeF titleSize = g.MeasureString(title, TitleFont);
+                    if (titleSize.Width > maxwidth)
                     {
                         titlerowgs = 5;
                         //计算发文单位赋值给消息的内容
@@ -1601,7 +1601,7 @@ namespace _ChatPanel.NewMessageNotice
                 }
                 // Each ';'-separated field after the first two adds one ExamMiddleMargin gap. Five
                 // fields add 3 * 7 = 21 px.
-                m_ThirdSize = Convert.ToInt32(size11.Height) * titlerowgs + ExamTopMargin * 2 + (level1.Length - 2) * ExamMiddleMargin + Examthememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
+                m_ThirdSize = Convert.ToInt32(titleCharSize.Height) * titlerowgs + ExamTopMargin * 2 + (level1.Length - 2) * ExamMiddleMargin + Examthememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
             }
             this.ControlHeight = m_ThirdSize + 10 + 20 + 10 + ButtomMargin;
         }
@@ -1795,9 +1795,9 @@ namespace _ChatPanel.NewMessageNotice
                         m_ContentType = SendOrReceiveContentType.ViewOutUrl;
                         string mtstr2 = message.contmsg;
                         int k = mtstr2.IndexOf("#$#");
-                        string str1 = mtstr2.Substring(0, k);
+                        string messageText = mtstr2.Substring(0, k);
                         OutUrl = mtstr2.Substring(k + 3, mtstr2.Length - k - 6);
-                        GetSubString(g, maxtextrectwidth, TitleFont, str1);
+                        GetSubString(g, maxtextrectwidth, TitleFont, messageText);
                         if (SubContent != null && SubContent.Length > 0)
                         {
                             if (string.IsNullOrEmpty(SubContent[0]))
@@ -2104,14 +2104,14 @@ namespace _ChatPanel.NewMessageNotice
             {
                 // Drops the "[公告" prefix and the closing character. Announcements add 16 px of
                 // padding and the "公告" tag.
-                string str10 = content.Substring(3, content.Length - 3 - 1);
+                string announcementText = content.Substring(3, content.Length - 3 - 1);
                 if (m_ContentType == SendOrReceiveContentType.GroupAnnouncementText)
                 {
-                    GetSubString(g, maxtextwidth, fontcontent, str10);
+                    GetSubString(g, maxtextwidth, fontcontent, announcementText);
                 }
                 else
                 {
-                    GetFuHaoSubString(g, maxtextwidth, fontcontent, str10);
+                    GetFuHaoSubString(g, maxtextwidth, fontcontent, announcementText);
                 }
                 if (SubContent.Length > 0)
                 {
