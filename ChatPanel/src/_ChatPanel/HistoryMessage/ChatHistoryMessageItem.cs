@@ -871,7 +871,7 @@ namespace _ChatPanel.HistoryMessage
                     int result1 = Convert.ToInt32(_maxtextrectwidth / sss.Width) - 10;
                     if (result1 <= 0)
                         result1 = 1; 
-                    string[] str1 = new string[Convert.ToInt32(MessageContent.Length / result1) + 2];
+                    string[] rows = new string[Convert.ToInt32(MessageContent.Length / result1) + 2];
                     string tmp1 = string.Empty;
                     i = 0;
                     String srccontent1 = tmpcontent;
@@ -888,7 +888,7 @@ namespace _ChatPanel.HistoryMessage
                             sss = g.MeasureString(tmp1, font);
                             if (cutlen1 == srccontent1.Length)
                             {
-                                str1[i] = tmp1;
+                                rows[i] = tmp1;
                                 i++;
                                 srccontent1 = srccontent1.Remove(0, cutlen1);//删除已订购的字符
                                 lastpart = true;
@@ -908,26 +908,26 @@ namespace _ChatPanel.HistoryMessage
                         }
                         if (sss.Width == _maxtextrectwidth)
                         {
-                            str1[i] = tmp1;
+                            rows[i] = tmp1;
                             i++;
                             srccontent1 = srccontent1.Remove(0, cutlen1);//删除已订购的字符
                         }
                         else//如果大于的话则还要减去一个字符，故字符长度还要减少一个
                         {
                             srccontent1 = srccontent1.Remove(0, cutlen1 - 1);//删除已经定购的字符
-                            if (i >= str1.Length)
-                                Substring = str1;
+                            if (i >= rows.Length)
+                                Substring = rows;
                             // In this path the row drops the character that overflowed, so each
                             // stored row is within the limit.
-                            str1[i] = tmp1.Substring(0, tmp1.Length - 1);
+                            rows[i] = tmp1.Substring(0, tmp1.Length - 1);
                             i++;
                         }
                     }
-                    for (int j = 0; j < str1.Length; j++)
+                    for (int j = 0; j < rows.Length; j++)
                     {
-                        if (!string.IsNullOrEmpty(str1[j]))
+                        if (!string.IsNullOrEmpty(rows[j]))
                         {
-                            substringstring.Add(str1[j]);
+                            substringstring.Add(rows[j]);
                         }
                     }
                 }
@@ -1321,7 +1321,7 @@ namespace _ChatPanel.HistoryMessage
             {
                 // Comment/concern entries use three rows, or four when the title needs a second
                 // row.
-                int num = 3;
+                int commentTitleRows = 3;
                 SizeF Officestrsize = g.MeasureString("审批", TitleFont);
                 string[] tmpstr = Message.Split(new char[] { ';' });
                 OfficeSubTitle = new string[1];
@@ -1332,7 +1332,7 @@ namespace _ChatPanel.HistoryMessage
                     SizeF strsize = g.MeasureString(tmpstr1, TitleFont);
                     if (strsize.Width > maxwidth)
                     {
-                        num = 4;
+                        commentTitleRows = 4;
                         GetOfficeTitle(tmpstr1, maxwidth, TitleFont, g);
                     }
                     else
@@ -1345,12 +1345,12 @@ namespace _ChatPanel.HistoryMessage
 
                 // Example with the defaults: a row height of h gives 3h + 15*2 + 31 + 7 + 3 = 3h +
                 // 71.
-                ItemHeght = Convert.ToInt32(Officestrsize.Height) * num + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
+                ItemHeght = Convert.ToInt32(Officestrsize.Height) * commentTitleRows + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
                 return;
             }
             // Other approval entries use four rows, or five when the title wraps, plus the state
             // block.
-            int num1 = 4;
+            int approvalTitleRows = 4;
             SizeF Officestrsize1 = g.MeasureString("审批", TitleFont);
             OfficeSubTitle = new string[1];
             string[] tmpstr2 = Message.Split(new char[] { ';' });
@@ -1361,7 +1361,7 @@ namespace _ChatPanel.HistoryMessage
                 SizeF strsize = g.MeasureString(tmpstr3, TitleFont);
                 if (strsize.Width > maxwidth)
                 {
-                    num1 = 5;
+                    approvalTitleRows = 5;
                     GetOfficeTitle(tmpstr3, maxwidth, TitleFont, g);
                 }
                 else
@@ -1371,7 +1371,7 @@ namespace _ChatPanel.HistoryMessage
             }
             // One middle margin is added per field beyond two. Example: six fields with the
             // defaults give 4h + 30 + 4*7 + 31 + 40 + 3.
-            ItemHeght = Convert.ToInt32(Officestrsize1.Height) * num1 + topmargin1 * 2 + (tmpstr2.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
+            ItemHeght = Convert.ToInt32(Officestrsize1.Height) * approvalTitleRows + topmargin1 * 2 + (tmpstr2.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
         }
 
         /// <summary>
