@@ -152,11 +152,11 @@ namespace _ChatPanel.CustomAtControl
                         }
                     case Keys.Down:
                         {
-                            int num2 = this.items.IndexOf(this.selectItem);
-                            if (num2 < (this.items.Count - 1))
+                            int index = this.items.IndexOf(this.selectItem);
+                            if (index < (this.items.Count - 1))
                             {
                                 this.ClearItemSelected();
-                                this.selectItem = this.items[num2 + 1];
+                                this.selectItem = this.items[index + 1];
                                 base.Invalidate(new Rectangle(this.selectItem.Bounds.X, this.selectItem.Bounds.Y - this.chatVScroll.Value, this.selectItem.Bounds.Width, this.selectItem.Bounds.Height));
                             }
                             // Same visibility rule as Up. When the row reaches the bottom edge,
@@ -234,35 +234,35 @@ namespace _ChatPanel.CustomAtControl
             // Text area starts after the left margin, the image and a second margin: 8 + 24 + 8 =
             // 40 px. For a 200 px wide row its width is 200 - 13 - 16 - 24 = 147 px.
             Rectangle rectdisplayname = new Rectangle(new Point(rectItem.X + this.HeadImageHeight + (this.LeftMargin * 2), rectItem.Y), new Size((rectItem.Width - this.RightMargin) - (this.LeftMargin * 2) - this.HeadImageHeight, this.HeadImageHeight));
-            SizeF ef = g.MeasureString(Item.FianalName, this.FontNickName);
+            SizeF nameSize = g.MeasureString(Item.FianalName, this.FontNickName);
             float y = 0f;
-            if (ef.Width < rectdisplayname.Width)
+            if (nameSize.Width < rectdisplayname.Width)
             {
                 Item.ShowNickContent = Item.FianalName;
-                y = rectdisplayname.Location.Y + ((rectdisplayname.Height - ef.Height) / 2f);
+                y = rectdisplayname.Location.Y + ((rectdisplayname.Height - nameSize.Height) / 2f);
             }
             else
             {
-                // Keeps the longest prefix whose width still leaves room for "...". str2 is only
-                // replaced by a prefix that fits.
-                string str2 = "...";
-                SizeF ef2 = g.MeasureString(str2, this.FontNickName);
-                string str3 = "";
+                // Keeps the longest prefix whose width still leaves room for "...". fittingPrefix is
+                // only replaced by a prefix that fits.
+                string fittingPrefix = "...";
+                SizeF ellipsisSize = g.MeasureString(fittingPrefix, this.FontNickName);
+                string prefix = "";
                 for (int i = 0; i < Item.FianalName.Length; i++)
                 {
-                    str3 = str3 + Item.FianalName[i].ToString();
-                    ef = g.MeasureString(str3, this.FontNickName);
-                    if (ef.Width > (rectdisplayname.Width - ef2.Width))
+                    prefix = prefix + Item.FianalName[i].ToString();
+                    nameSize = g.MeasureString(prefix, this.FontNickName);
+                    if (nameSize.Width > (rectdisplayname.Width - ellipsisSize.Width))
                     {
                         break;
                     }
-                    str2 = str3;
+                    fittingPrefix = prefix;
                 }
-                Item.ShowNickContent = str2 + "...";
+                Item.ShowNickContent = fittingPrefix + "...";
                 // Re-measured after truncation so the vertical centring uses the height of the
                 // text actually drawn.
-                ef = g.MeasureString(Item.ShowNickContent, this.FontNickName);
-                y = rectdisplayname.Location.Y + ((rectdisplayname.Height - ef.Height) / 2f);
+                nameSize = g.MeasureString(Item.ShowNickContent, this.FontNickName);
+                y = rectdisplayname.Location.Y + ((rectdisplayname.Height - nameSize.Height) / 2f);
             }
             sb.Color = Color.Black;
             g.DrawString(Item.ShowNickContent, this.FontNickName, sb, new PointF((float) rectdisplayname.X, y));
