@@ -803,8 +803,8 @@ namespace _ChatPanel
                     //进行切割，显示成两行,并且添加后续符号
                     for (int i = 1; i <= m_Title.Length; i++)
                     {
-                        string str1 = this.m_Title.Substring(0, i);
-                        if (g.MeasureString(str1, font).Width > maxwidth)
+                        string prefix = this.m_Title.Substring(0, i);
+                        if (g.MeasureString(prefix, font).Width > maxwidth)
                         {
                             // The prefix of length i is the first one too wide, so the line keeps
                             // one character fewer.
@@ -813,23 +813,23 @@ namespace _ChatPanel
                         }
                     }
                     //剩余的文本
-                    string str2 = this.m_Title.Substring(this.m_ShowContent[0].Length, this.m_Title.Length - this.m_ShowContent[0].Length);
-                    if (g.MeasureString(str2, font).Width > maxwidth)
+                    string restText = this.m_Title.Substring(this.m_ShowContent[0].Length, this.m_Title.Length - this.m_ShowContent[0].Length);
+                    if (g.MeasureString(restText, font).Width > maxwidth)
                     {
-                        string str3 = "...";
-                        for (int j = 1; j < str2.Length; j++)
+                        string ellipsis = "...";
+                        for (int j = 1; j < restText.Length; j++)
                         {
-                            string str4 = str2.Substring(0, j) + str3;
-                            if (g.MeasureString(str4, font).Width > maxwidth)
+                            string candidate = restText.Substring(0, j) + ellipsis;
+                            if (g.MeasureString(candidate, font).Width > maxwidth)
                             {
-                                m_ShowContent[1] = str2.Substring(0, j - 1) + str3;
+                                m_ShowContent[1] = restText.Substring(0, j - 1) + ellipsis;
                                 break;
                             }
                         }
                     }
                     else
                     {
-                        m_ShowContent[1] = str2;
+                        m_ShowContent[1] = restText;
                     }
                 }
                 else
