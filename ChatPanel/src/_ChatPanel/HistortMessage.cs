@@ -854,11 +854,11 @@ namespace _ChatPanel
 			}
 		}
 
-		private void ModifyPoint(float[] pos, ref PointF point, float lastwidth, float rowheight, ref bool flag, ref int endindex)
+		private void ModifyPoint(float[] pos, ref PointF point, float lastwidth, float rowheight, ref bool snappedToEnd, ref int endindex)
 		{
 			// This clamps the point to the row's first glyph. A point past the last glyph is
-			// snapped after it with endindex set to the length, and flag is set so the caller uses
-			// that end instead of scanning the positions.
+			// snapped after it with endindex set to the length, and snappedToEnd is set so the caller
+			// uses that end instead of scanning the positions.
 			if (point.X < pos[0])
 			{
 				point.X = pos[0];
@@ -867,7 +867,7 @@ namespace _ChatPanel
 			{
 				point.X = pos[pos.Length - 1] + lastwidth - rowheight * 1f / 4f + 2f;
 				endindex = pos.Length;
-				flag = true;
+				snappedToEnd = true;
 			}
 			else
 			{
@@ -877,7 +877,7 @@ namespace _ChatPanel
 				}
 				point.X = pos[pos.Length - 1];
 				endindex = pos.Length - 1;
-				flag = true;
+				snappedToEnd = true;
 			}
 		}
 
@@ -891,8 +891,8 @@ namespace _ChatPanel
 				float lastWidth = g.MeasureString(content.Substring(content.Length - 1, 1), ContentFont).Width;
 				float textHeight = g.MeasureString(content, ContentFont).Height;
 				int endindex = 0;
-				bool flag = false;
-				ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref flag, ref endindex);
+				bool snappedToEnd = false;
+				ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref snappedToEnd, ref endindex);
 				float fromX = pos[0];
 				float toX = pos[pos.Length - 1];
 				int fromIndex = 0;
@@ -900,7 +900,7 @@ namespace _ChatPanel
 				containflag = false;
 				float endX = pos[pos.Length - 1];
 				int endColumn = pos.Length;
-				if (flag)
+				if (snappedToEnd)
 				{
 					endX = end.X;
 					endColumn = endindex;
@@ -916,7 +916,7 @@ namespace _ChatPanel
 						}
 					}
 				}
-				ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref flag, ref endindex);
+				ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref snappedToEnd, ref endindex);
 				// Both ends are in this row, so only the span between the anchored caret
 				// (CursorPos) and the end point is selected, in either drag direction.
 				if (rect.Contains(start) && rect.Contains(end))
@@ -1063,8 +1063,8 @@ namespace _ChatPanel
 				}
 				float rowHeight = 22f;
 				int endindex = 0;
-				bool flag = false;
-				ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref flag, ref endindex);
+				bool snappedToEnd = false;
+				ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref snappedToEnd, ref endindex);
 				float fromX = pos[0];
 				float toX = pos[pos.Length - 1];
 				int fromIndex = 0;
@@ -1072,7 +1072,7 @@ namespace _ChatPanel
 				containflag = false;
 				float endX = pos[pos.Length - 1];
 				int endColumn = pos.Length;
-				if (flag)
+				if (snappedToEnd)
 				{
 					endX = end.X;
 					endColumn = endindex;
@@ -1088,7 +1088,7 @@ namespace _ChatPanel
 						}
 					}
 				}
-				ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref flag, ref endindex);
+				ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref snappedToEnd, ref endindex);
 				if (rect.Contains(start) && rect.Contains(end))
 				{
 					containflag = true;
@@ -2444,8 +2444,8 @@ namespace _ChatPanel
 					}
 					else
 					{
-						int height2 = this.items[0].GetHeight(this.ContentFont, e.Graphics, 0, this.items[0].sendername, this.OneRowHeight, this.LinkHeight);
-						boundRect = new Rectangle(0, 0, base.Width, height2);
+						int height = this.items[0].GetHeight(this.ContentFont, e.Graphics, 0, this.items[0].sendername, this.OneRowHeight, this.LinkHeight);
+						boundRect = new Rectangle(0, 0, base.Width, height);
 					}
 				}
 				// Layout happens while painting. Each item is drawn into boundRect and then stores
@@ -2469,7 +2469,7 @@ namespace _ChatPanel
 						boundRect.Width = base.Width;
 						continue;
 					}
-					int width2 = base.Width - this.ContentLeftMargin * 2;
+					int width = base.Width - this.ContentLeftMargin * 2;
 					string myName = this.myname;
 					if (this.items[i + 1].MessageType == HistoryMessage.ChatHistoryMessageItem.HistoryMessageType.You)
 					{
@@ -2479,8 +2479,8 @@ namespace _ChatPanel
 					{
 						this.items[i + 1].GetTitle(e.Graphics);
 					}
-					int height3 = this.items[i + 1].GetHeight(this.ContentFont, e.Graphics, width2, myName, this.OneRowHeight, this.LinkHeight);
-					boundRect.Height = height3 + this.lasttopmargin;
+					int height = this.items[i + 1].GetHeight(this.ContentFont, e.Graphics, width, myName, this.OneRowHeight, this.LinkHeight);
+					boundRect.Height = height + this.lasttopmargin;
 					boundRect.Width = base.Width;
 				}
 				// The transform is reset before the scrollbar is drawn, so the scrollbar stays
@@ -2554,42 +2554,42 @@ namespace _ChatPanel
 			}
 			else if (item.MessageContentType == HistoryMessage.ChatHistoryMessageItem.ContentType.Card)
 			{
-				GraphicsPath graphicsPath2 = new GraphicsPath();
-				graphicsPath2.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180f, 90f);
-				graphicsPath2.AddLine(rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius * 2, rect.Y);
-				graphicsPath2.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y, cornerRadius * 2, cornerRadius * 2, 270f, 90f);
-				graphicsPath2.AddLine(rect.Right, rect.Y + cornerRadius * 2, rect.Right, rect.Y + rect.Height - cornerRadius * 2);
-				graphicsPath2.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y + rect.Height - cornerRadius * 2, cornerRadius * 2, cornerRadius * 2, 0f, 90f);
-				graphicsPath2.AddLine(rect.Right - cornerRadius * 2, rect.Bottom, rect.X + cornerRadius * 2, rect.Bottom);
-				graphicsPath2.AddArc(rect.X, rect.Bottom - cornerRadius * 2, cornerRadius * 2, cornerRadius * 2, 90f, 90f);
-				graphicsPath2.AddLine(rect.X, rect.Bottom - cornerRadius * 2, rect.X, rect.Y + cornerRadius * 2);
+				GraphicsPath graphicsPath = new GraphicsPath();
+				graphicsPath.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180f, 90f);
+				graphicsPath.AddLine(rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius * 2, rect.Y);
+				graphicsPath.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y, cornerRadius * 2, cornerRadius * 2, 270f, 90f);
+				graphicsPath.AddLine(rect.Right, rect.Y + cornerRadius * 2, rect.Right, rect.Y + rect.Height - cornerRadius * 2);
+				graphicsPath.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y + rect.Height - cornerRadius * 2, cornerRadius * 2, cornerRadius * 2, 0f, 90f);
+				graphicsPath.AddLine(rect.Right - cornerRadius * 2, rect.Bottom, rect.X + cornerRadius * 2, rect.Bottom);
+				graphicsPath.AddArc(rect.X, rect.Bottom - cornerRadius * 2, cornerRadius * 2, cornerRadius * 2, 90f, 90f);
+				graphicsPath.AddLine(rect.X, rect.Bottom - cornerRadius * 2, rect.X, rect.Y + cornerRadius * 2);
 				g.SmoothingMode = SmoothingMode.HighQuality;
 				g.PixelOffsetMode = PixelOffsetMode.HighQuality;
-				g.FillPath(brush, graphicsPath2);
-				graphicsPath2.CloseFigure();
+				g.FillPath(brush, graphicsPath);
+				graphicsPath.CloseFigure();
 			}
 			else if (item.MessageContentType != HistoryMessage.ChatHistoryMessageItem.ContentType.Video && item.MessageContentType != HistoryMessage.ChatHistoryMessageItem.ContentType.FilePic && !string.IsNullOrEmpty(item.LinkUrl))
 			{
-				Color color2 = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
-				GraphicsPath graphicsPath3 = new GraphicsPath();
-				graphicsPath3.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180f, 90f);
-				graphicsPath3.AddLine(rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius * 2, rect.Y);
-				graphicsPath3.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y, cornerRadius * 2, cornerRadius * 2, 270f, 90f);
+				Color color = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
+				GraphicsPath graphicsPath = new GraphicsPath();
+				graphicsPath.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180f, 90f);
+				graphicsPath.AddLine(rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius * 2, rect.Y);
+				graphicsPath.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y, cornerRadius * 2, cornerRadius * 2, 270f, 90f);
 				// The bubble ends LinkHeight above the bottom, leaving room for the link strip
 				// drawn by DrawLinkBackColor.
-				graphicsPath3.AddLine(rect.Right, rect.Y + cornerRadius * 2, rect.Right, rect.Y + rect.Height - this.LinkHeight);
-				graphicsPath3.AddLine(rect.Right - cornerRadius * 2, rect.Bottom - this.LinkHeight, rect.X + cornerRadius * 2, rect.Bottom - this.LinkHeight);
-				graphicsPath3.AddLine(rect.X, rect.Bottom - this.LinkHeight, rect.X, rect.Y + cornerRadius * 2);
+				graphicsPath.AddLine(rect.Right, rect.Y + cornerRadius * 2, rect.Right, rect.Y + rect.Height - this.LinkHeight);
+				graphicsPath.AddLine(rect.Right - cornerRadius * 2, rect.Bottom - this.LinkHeight, rect.X + cornerRadius * 2, rect.Bottom - this.LinkHeight);
+				graphicsPath.AddLine(rect.X, rect.Bottom - this.LinkHeight, rect.X, rect.Y + cornerRadius * 2);
 				g.SmoothingMode = SmoothingMode.HighQuality;
 				g.PixelOffsetMode = PixelOffsetMode.HighQuality;
-				g.FillPath(brush, graphicsPath3);
-				Pen pen2 = new Pen(color2, 1f);
+				g.FillPath(brush, graphicsPath);
+				Pen pen = new Pen(color, 1f);
 				g.SmoothingMode = SmoothingMode.None;
 				g.PixelOffsetMode = PixelOffsetMode.Default;
-				g.DrawLine(pen2, rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius, rect.Y);
-				g.DrawLine(pen2, rect.Right - 1, rect.Y + cornerRadius, rect.Right - 1, rect.Y + rect.Height - this.LinkHeight);
-				g.DrawLine(pen2, rect.X, rect.Bottom - this.LinkHeight, rect.X, rect.Y + cornerRadius);
-				graphicsPath3.CloseFigure();
+				g.DrawLine(pen, rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius, rect.Y);
+				g.DrawLine(pen, rect.Right - 1, rect.Y + cornerRadius, rect.Right - 1, rect.Y + rect.Height - this.LinkHeight);
+				g.DrawLine(pen, rect.X, rect.Bottom - this.LinkHeight, rect.X, rect.Y + cornerRadius);
+				graphicsPath.CloseFigure();
 			}
 		}
 
@@ -3638,10 +3638,10 @@ namespace _ChatPanel
 			else if (item.MessageContentType == HistoryMessage.ChatHistoryMessageItem.ContentType.Gif)
 			{
 				item.ContentRect = new Rectangle(this.ContentLeftMargin, rectItem.Top + lasttopmargin + this.OneRowHeight, item.ImageSize.Width + 2 * this.Imagemargin, item.ImageSize.Height + 2 * this.Imagemargin);
-				PointF pt2 = new PointF(this.ContentLeftMargin + this.Imagemargin, rectItem.Top + lasttopmargin + this.OneRowHeight + this.Imagemargin);
+				PointF imageLocation = new PointF(this.ContentLeftMargin + this.Imagemargin, rectItem.Top + lasttopmargin + this.OneRowHeight + this.Imagemargin);
 				lock (item.ImgAnimate.Image)
 				{
-					g.DrawImage(item.ImgAnimate.Image, new RectangleF(pt2, item.ImageSize));
+					g.DrawImage(item.ImgAnimate.Image, new RectangleF(imageLocation, item.ImageSize));
 				}
 				item.TextRect = new Rectangle(rectItem.X, rectItem.Y + this.OneRowHeight + lasttopmargin, rectItem.Width, rectItem.Height - this.OneRowHeight - lasttopmargin);
 			}
@@ -3708,8 +3708,8 @@ namespace _ChatPanel
 			{
 				item.ContentRect = new Rectangle(this.ContentLeftMargin, rectItem.Top + lasttopmargin + this.OneRowHeight, item.ImageSize.Width + 2 * this.Imagemargin, item.ImageSize.Height + 2 * this.Imagemargin);
 				this.DrawBackColor(g, item.ContentRect, item, this.CornerRadius);
-				PointF pt3 = new PointF(this.ContentLeftMargin + this.Imagemargin, rectItem.Top + lasttopmargin + this.OneRowHeight + this.Imagemargin);
-				g.DrawImage(item.Img, new RectangleF(pt3, item.ImageSize));
+				PointF imageLocation = new PointF(this.ContentLeftMargin + this.Imagemargin, rectItem.Top + lasttopmargin + this.OneRowHeight + this.Imagemargin);
+				g.DrawImage(item.Img, new RectangleF(imageLocation, item.ImageSize));
 				item.TextRect = new Rectangle(rectItem.X, rectItem.Y + this.OneRowHeight + lasttopmargin, rectItem.Width, rectItem.Height - this.OneRowHeight - lasttopmargin);
 			}
 			else if (item.MessageContentType == HistoryMessage.ChatHistoryMessageItem.ContentType.ContentShare)
