@@ -38,13 +38,13 @@ namespace _ChatPanel.CompanyCloudSearch
             {
                 if (g.MeasureString(this.m_TitleName, font).Width > maxwidth)
                 {
-                    string str = "...";
+                    string ellipsis = "...";
                     for (int i = 1; i < this.m_TitleName.Length; i++)
                     {
-                        string str2 = str + this.m_TitleName.Substring(0, i + 1);
-                        if (g.MeasureString(str2, font).Width > maxwidth)
+                        string candidate = ellipsis + this.m_TitleName.Substring(0, i + 1);
+                        if (g.MeasureString(candidate, font).Width > maxwidth)
                         {
-                            this.m_ShowContent = this.m_TitleName.Substring(0, i) + str;
+                            this.m_ShowContent = this.m_TitleName.Substring(0, i) + ellipsis;
                             break;
                         }
                     }

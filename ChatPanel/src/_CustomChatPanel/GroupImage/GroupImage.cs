@@ -176,7 +176,7 @@ namespace _CustomChatPanel.GroupImage
             else
             {
                 string showTxt = "...";
-                SizeF sizeF3 = g.MeasureString(showTxt, FontNick);
+                SizeF ellipsisSize = g.MeasureString(showTxt, FontNick);
                 string tempNickName = "";
                 // Adds one character at a time and keeps the longest prefix that still leaves room
                 // for "...".
@@ -184,7 +184,7 @@ namespace _CustomChatPanel.GroupImage
                 {
                     tempNickName += Item.NickName[i];
                     sizeF = g.MeasureString(tempNickName, FontNick);
-                    if (sizeF.Width > rectNick.Width - sizeF3.Width)
+                    if (sizeF.Width > rectNick.Width - ellipsisSize.Width)
                     {
                         break;
                     }
