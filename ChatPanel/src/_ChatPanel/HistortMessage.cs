@@ -802,11 +802,11 @@ namespace _ChatPanel
 					}
 					if (!portrait)
 					{
-						item.ImageSize = new Size(side, Convert.ToInt32((double)height * (double)side * 1.0 / (double)width));
+						item.ImageSize = new Size(side, Convert.ToInt32((double)height * side * 1.0 / width));
 					}
 					else
 					{
-						item.ImageSize = new Size(Convert.ToInt32((double)width * (double)side * 1.0 / (double)height), side);
+						item.ImageSize = new Size(Convert.ToInt32((double)width * side * 1.0 / height), side);
 					}
 					item.Img = img;
 					if (item.MessageContentType != HistoryMessage.ChatHistoryMessageItem.ContentType.PictureMap)
@@ -991,7 +991,7 @@ namespace _ChatPanel
 				// strictly between the start and end in Y.
 				if (!rect.Contains(start) && !rect.Contains(end))
 				{
-					if (start.Y < end.Y && (float)startPosY > start.Y && (float)startPosY < end.Y)
+					if (start.Y < end.Y && startPosY > start.Y && startPosY < end.Y)
 					{
 						containflag = true;
 						fromX = pos[0];
@@ -1001,7 +1001,7 @@ namespace _ChatPanel
 						select = new RectangleF(fromX, startPosY, toX - fromX + 1f, OneRowHeight);
 						text = content.Substring(fromIndex, toIndex - fromIndex);
 					}
-					if (start.Y > end.Y && (float)startPosY > end.Y && (float)startPosY < start.Y)
+					if (start.Y > end.Y && startPosY > end.Y && startPosY < start.Y)
 					{
 						containflag = true;
 						fromX = pos[0];
@@ -1163,7 +1163,7 @@ namespace _ChatPanel
 				}
 				if (!rect.Contains(start) && !rect.Contains(end))
 				{
-					if (start.Y < end.Y && (float)startPosY > start.Y && (float)startPosY < end.Y)
+					if (start.Y < end.Y && startPosY > start.Y && startPosY < end.Y)
 					{
 						containflag = true;
 						fromX = pos[0];
@@ -1175,7 +1175,7 @@ namespace _ChatPanel
 						GetFuHaoSelected(content, fromIndex, toIndex - fromIndex, ref part);
 						text += part;
 					}
-					if (start.Y > end.Y && (float)startPosY > end.Y && (float)startPosY < start.Y)
+					if (start.Y > end.Y && startPosY > end.Y && startPosY < start.Y)
 					{
 						containflag = true;
 						fromX = pos[0];
@@ -1252,7 +1252,7 @@ namespace _ChatPanel
 							cursorX = positions[positions.Length - 1] + lastWidth - height * 1f / 4f + 2f;
 							CursorPos.columindex = positions.Length;
 						}
-						else if ((float)mousepos.X > positions[positions.Length - 1] && (float)mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
+						else if (mousepos.X > positions[positions.Length - 1] && mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
 						{
 							cursorX = positions[positions.Length - 1];
 							CursorPos.columindex = positions.Length;
@@ -1264,7 +1264,7 @@ namespace _ChatPanel
 							// the loop.
 							for (int k = 1; k < positions.Length; k++)
 							{
-								if (positions[k] < (float)mousepos.X || (positions[k] > (float)mousepos.X && positions[k] - (float)mousepos.X < 2f))
+								if (positions[k] < mousepos.X || (positions[k] > mousepos.X && positions[k] - mousepos.X < 2f))
 								{
 									cursorX = positions[k];
 									CursorPos.columindex = k;
@@ -1333,7 +1333,7 @@ namespace _ChatPanel
 							cursorX = positions[positions.Length - 1] + lastWidth - height * 1f / 4f + 2f;
 							CursorPos.columindex = positions.Length;
 						}
-						else if ((float)mousepos.X > positions[positions.Length - 1] && (float)mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
+						else if (mousepos.X > positions[positions.Length - 1] && mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
 						{
 							cursorX = positions[positions.Length - 1];
 							CursorPos.columindex = positions.Length;
@@ -1342,7 +1342,7 @@ namespace _ChatPanel
 						{
 							for (int k = 1; k < positions.Length; k++)
 							{
-								if (positions[k] < (float)mousepos.X || (positions[k] > (float)mousepos.X && positions[k] - (float)mousepos.X < 2f))
+								if (positions[k] < mousepos.X || (positions[k] > mousepos.X && positions[k] - mousepos.X < 2f))
 								{
 									cursorX = positions[k];
 									CursorPos.columindex = k;
@@ -1502,7 +1502,7 @@ namespace _ChatPanel
 							cursorX = positions[positions.Length - 1] + lastWidth - rowHeight * 1f / 4f + 2f;
 							CursorPos.columindex = positions.Length;
 						}
-						else if ((float)mousepos.X > positions[positions.Length - 1] && (float)mousepos.X < positions[positions.Length - 1] - rowHeight * 1f / 4f)
+						else if (mousepos.X > positions[positions.Length - 1] && mousepos.X < positions[positions.Length - 1] - rowHeight * 1f / 4f)
 						{
 							cursorX = positions[positions.Length - 1];
 							CursorPos.columindex = positions.Length;
@@ -1511,7 +1511,7 @@ namespace _ChatPanel
 						{
 							for (int l = 1; l < positions.Length; l++)
 							{
-								if (positions[l] < (float)mousepos.X || (positions[l] > (float)mousepos.X && positions[l] - (float)mousepos.X < 2f))
+								if (positions[l] < mousepos.X || (positions[l] > mousepos.X && positions[l] - mousepos.X < 2f))
 								{
 									cursorX = positions[l];
 									CursorPos.columindex = l;
@@ -1562,7 +1562,7 @@ namespace _ChatPanel
 							cursorX = positions[positions.Length - 1] + lastWidth - height * 1f / 4f + 2f;
 							CursorPos.columindex = positions.Length;
 						}
-						else if ((float)mousepos.X > positions[positions.Length - 1] && (float)mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
+						else if (mousepos.X > positions[positions.Length - 1] && mousepos.X < positions[positions.Length - 1] - height * 1f / 4f)
 						{
 							cursorX = positions[positions.Length - 1];
 							CursorPos.columindex = positions.Length;
@@ -1571,7 +1571,7 @@ namespace _ChatPanel
 						{
 							for (int n = 1; n < positions.Length; n++)
 							{
-								if (positions[n] < (float)mousepos.X || (positions[n] > (float)mousepos.X && positions[n] - (float)mousepos.X < 2f))
+								if (positions[n] < mousepos.X || (positions[n] > mousepos.X && positions[n] - mousepos.X < 2f))
 								{
 									cursorX = positions[n];
 									CursorPos.columindex = n;
@@ -1694,7 +1694,7 @@ namespace _ChatPanel
 			double totalSeconds = (DateTime.Now - this.LastPlayingTime).TotalSeconds;
 			// Playback ends once the wall-clock time since the click reaches the clip length. A 10
 			// s clip at 400 ms per tick stops after about 25 ticks and rests on frame 3.
-			if (totalSeconds >= (double)this.CurrentPlayingitem.voicetime)
+			if (totalSeconds >= this.CurrentPlayingitem.voicetime)
 			{
 				this.YuYinTimer.Enabled = false;
 				if (this.CurrentPlayingitem.MessageType == HistoryMessage.ChatHistoryMessageItem.HistoryMessageType.You)
@@ -1709,7 +1709,7 @@ namespace _ChatPanel
 			// The repaint comes before CurrentPlayingitem is cleared because it reads that item's
 			// bounds.
 			base.Invalidate(new Rectangle(this.CurrentPlayingitem.Bounds.X, this.CurrentPlayingitem.Bounds.Y - this.chatVScroll.Value, this.CurrentPlayingitem.Bounds.Width, this.CurrentPlayingitem.Bounds.Height));
-			if (totalSeconds >= (double)this.CurrentPlayingitem.voicetime)
+			if (totalSeconds >= this.CurrentPlayingitem.voicetime)
 			{
 				this.CurrentPlayingitem = null;
 			}
@@ -1757,7 +1757,7 @@ namespace _ChatPanel
 						// with a floor of 70 px. A 10 s clip gives 29, raised to 70. 30 s gives 85
 						// and 60 s gives 170. OnClick and DrawListItem use the same formula, so
 						// the hit area matches the drawn bubble.
-						int voiceWidth = Convert.ToInt32(Math.Ceiling((double)item.voicetime * (double)this.MaxYuYinLength * 1.0 / (double)this.MaxTime));
+						int voiceWidth = Convert.ToInt32(Math.Ceiling((double)item.voicetime * this.MaxYuYinLength * 1.0 / this.MaxTime));
 						if (voiceWidth < 70)
 						{
 							voiceWidth = 70;
@@ -1947,7 +1947,7 @@ namespace _ChatPanel
 						}
 						// A repaint happens only after moving more than 5 px horizontally or more
 						// than one row vertically, which avoids repainting on small jitters.
-						if (!(Math.Abs(item.SelectEndPos.X - item.SelectStartPos.X) > 5f) && !(Math.Abs(item.SelectEndPos.Y - item.SelectStartPos.Y) > (float)this.OneRowHeight))
+						if (!(Math.Abs(item.SelectEndPos.X - item.SelectStartPos.X) > 5f) && !(Math.Abs(item.SelectEndPos.Y - item.SelectStartPos.Y) > this.OneRowHeight))
 						{
 							break;
 						}
@@ -1993,7 +1993,7 @@ namespace _ChatPanel
 				{
 					// This must stay identical to the width formula in OnMouseMove and
 					// DrawListItem. Otherwise a click on the drawn bubble would miss.
-					int voiceWidth = Convert.ToInt32(Math.Ceiling((double)item.voicetime * (double)this.MaxYuYinLength * 1.0 / (double)this.MaxTime));
+					int voiceWidth = Convert.ToInt32(Math.Ceiling((double)item.voicetime * this.MaxYuYinLength * 1.0 / this.MaxTime));
 					if (voiceWidth < 70)
 					{
 						voiceWidth = 70;
@@ -2254,7 +2254,7 @@ namespace _ChatPanel
 							double bd_lon = 0.0;
 							// LocatuionPos holds longitude in X and latitude in Y. The converted
 							// pair is sent as "lat,lon" in Args, with the place name in memid.
-							bd_encrypt((double)item.LocatuionPos.Y, (double)item.LocatuionPos.X, ref bd_lat, ref bd_lon);
+							bd_encrypt(item.LocatuionPos.Y, item.LocatuionPos.X, ref bd_lat, ref bd_lon);
 							string args = bd_lat.ToString() + "," + bd_lon.ToString();
 							_CustomChatPanel._ChatPanel11.ChatPanelClickEventArgs clickArgs = new _CustomChatPanel._ChatPanel11.ChatPanelClickEventArgs(_CustomChatPanel._ChatPanel11.ChatPanelClickType.ViewMap, args, false);
 							clickArgs.memid = item.LocationName;
@@ -2390,7 +2390,7 @@ namespace _ChatPanel
 			{
 				// The scroll step scales with the control height: |Delta × Height / 360|. One
 				// notch (Delta 120) on a 600 px control moves 200 px, a third of the view.
-				int step = Math.Abs((int)((double)e.Delta * 1.0 * (double)base.Height / 360.0));
+				int step = Math.Abs((int)(e.Delta * 1.0 * base.Height / 360.0));
 				if (e.Delta > 0)
 				{
 					this.chatVScroll.Value -= step;
@@ -2801,7 +2801,7 @@ namespace _ChatPanel
 						// A row narrower than the text area is taken to end in a line break, so a
 						// newline follows its selected text. A full-width row is joined to the
 						// next without one. The last row never gets a trailing newline.
-						if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < (float)(item.TextRect.Width - this.ContentLeftMargin) && i != item.Substring.Length - 1)
+						if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < item.TextRect.Width - this.ContentLeftMargin && i != item.Substring.Length - 1)
 						{
 							selectedtext1 += "\n";
 						}
@@ -2953,7 +2953,7 @@ namespace _ChatPanel
 								SolidBrush selectBrush = new SolidBrush(this.TextSelect);
 								g.FillRectangle(selectBrush, select);
 								selectedtext1 += selected;
-								if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < (float)(item.TextRect.Width - this.ContentLeftMargin) && i != item.Substring.Length - 1)
+								if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < item.TextRect.Width - this.ContentLeftMargin && i != item.Substring.Length - 1)
 								{
 									selectedtext1 += "\n";
 								}
@@ -2976,7 +2976,7 @@ namespace _ChatPanel
 					rowTop += this.OneRowHeight;
 					float startY = item.SelectStartPos.Y;
 					float endY = item.SelectEndPos.Y;
-					if ((rowTop < endY && (float)rowTop > startY) || ((float)rowTop < startY && (float)rowTop > endY))
+					if ((rowTop < endY && rowTop > startY) || (rowTop < startY && rowTop > endY))
 					{
 						selectedtext1 = ((i != this.textsleectitem.Substring.Length - 1) ? (selectedtext1 + "\n\n") : (selectedtext1 + "\n"));
 						SolidBrush selectBrush = new SolidBrush(this.TextSelect);
@@ -3038,7 +3038,7 @@ namespace _ChatPanel
 						SolidBrush selectBrush = new SolidBrush(this.TextSelect);
 						g.FillRectangle(selectBrush, select);
 						selectedtext1 += selected;
-						if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < (float)(item.TextRect.Width - this.ContentLeftMargin) && i != item.Substring.Length - 1)
+						if (!string.IsNullOrEmpty(item.Substring[i]) && g.MeasureString(item.Substring[i], this.ContentFont).Width < item.TextRect.Width - this.ContentLeftMargin && i != item.Substring.Length - 1)
 						{
 							selectedtext1 += "\n";
 						}
@@ -3056,7 +3056,7 @@ namespace _ChatPanel
 		{
 			string result = "";
 			string filename = item.Filename;
-			if ((float)maxlength > g.MeasureString(filename, font).Width)
+			if (maxlength > g.MeasureString(filename, font).Width)
 			{
 				result = filename;
 			}
@@ -3082,7 +3082,7 @@ namespace _ChatPanel
 				for (int i = 1; i < filename.Length - 2; i++)
 				{
 					string head = filename.Substring(0, i);
-					if (g.MeasureString(head + suffix, font).Width > (float)maxlength)
+					if (g.MeasureString(head + suffix, font).Width > maxlength)
 					{
 						result = filename.Substring(0, i - 1) + suffix;
 						break;
@@ -3104,8 +3104,8 @@ namespace _ChatPanel
 			if (item.MessageType == HistoryMessage.ChatHistoryMessageItem.HistoryMessageType.DateTime)
 			{
 				SizeF dateSize = g.MeasureString(item.Message, this.ContentFont);
-				float dateY = (float)rectItem.Location.Y + (rectItem.Height - dateSize.Height) / 2f;
-				float dateX = (float)rectItem.Location.X + (rectItem.Width - dateSize.Width) / 2f;
+				float dateY = rectItem.Location.Y + (rectItem.Height - dateSize.Height) / 2f;
+				float dateX = rectItem.Location.X + (rectItem.Width - dateSize.Width) / 2f;
 				SolidBrush dateBrush = new SolidBrush(this.DateTimeColor);
 				g.DrawString(item.Message, this.ContentFont, dateBrush, new PointF(dateX, dateY));
 				return;
@@ -3147,13 +3147,13 @@ namespace _ChatPanel
 			string shownName = senderName;
 			// A long sender name is shortened with "..." until it fits left of the right-aligned
 			// time.
-			if (nameSize.Width > (float)(rectItem.Width - this.ContentLeftMargin - timeWidth))
+			if (nameSize.Width > rectItem.Width - this.ContentLeftMargin - timeWidth)
 			{
 				for (int i = 0; i < senderName.Length; i++)
 				{
 					string candidate = senderName.Substring(0, i) + "...";
 					nameSize = g.MeasureString(candidate, this.ContentFont);
-					if (nameSize.Width > (float)(rectItem.Width - this.ContentLeftMargin - timeWidth))
+					if (nameSize.Width > rectItem.Width - this.ContentLeftMargin - timeWidth)
 					{
 						shownName = senderName.Substring(0, Math.Max(0, i - 1)) + "...";
 						break;
@@ -3319,7 +3319,7 @@ namespace _ChatPanel
 					else if (item.FileTransferState == ResourceTool.TransferState.Downloading || item.FileTransferState == ResourceTool.TransferState.Uploading)
 					{
 						Color progressColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-						double progressWidth = (double)item.ContentRect.Width * item.LoadingPercent;
+						double progressWidth = item.ContentRect.Width * item.LoadingPercent;
 						Pen pen = new Pen(progressColor, 1.5f);
 						if (progressWidth < 1.0)
 						{
@@ -3425,7 +3425,7 @@ namespace _ChatPanel
 					else if (item.FileTransferState == ResourceTool.TransferState.Downloading || item.FileTransferState == ResourceTool.TransferState.Uploading)
 					{
 						Color progressColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-						double progressWidth = (double)item.ContentRect.Width * item.LoadingPercent;
+						double progressWidth = item.ContentRect.Width * item.LoadingPercent;
 						Pen pen = new Pen(progressColor, 1.5f);
 						if (progressWidth < 1.0)
 						{
@@ -3485,7 +3485,7 @@ namespace _ChatPanel
 						string savedText = "成功保存至" + item.FullFilePath;
 						// The space left for the saved-to text is 295 − 13 − 40 − 6 − 6 = 230 px.
 						// A longer path is cut with "...".
-						if (g.MeasureString(savedText, font).Width < (float)(item.ContentRect.Width - 13 - 40 - 6 - 6))
+						if (g.MeasureString(savedText, font).Width < item.ContentRect.Width - 13 - 40 - 6 - 6)
 						{
 							label = savedText;
 						}
@@ -3494,7 +3494,7 @@ namespace _ChatPanel
 							for (int i = 1; i < item.FullFilePath.Length; i++)
 							{
 								string candidate = "成功保存至" + item.FullFilePath.Substring(0, i) + "...";
-								if (g.MeasureString(candidate, font).Width > (float)(item.ContentRect.Width - 13 - 40 - 6 - 6))
+								if (g.MeasureString(candidate, font).Width > item.ContentRect.Width - 13 - 40 - 6 - 6)
 								{
 									label = "成功保存至" + item.FullFilePath.Substring(0, i - 1) + "...";
 									break;
@@ -3586,7 +3586,7 @@ namespace _ChatPanel
 					if (!string.IsNullOrEmpty(label))
 					{
 						labelSize = g.MeasureString(label, font);
-						point = new PointF(point.X - (float)spacing - labelSize.Width, item.ContentRect.Y + 66 + (34f - labelSize.Height) / 2f);
+						point = new PointF(point.X - spacing - labelSize.Width, item.ContentRect.Y + 66 + (34f - labelSize.Height) / 2f);
 						g.DrawString(label, font, brush, point);
 						item.FirstClickRect = new RectangleF(point.X, point.Y, labelSize.Width, labelSize.Height);
 					}
@@ -3618,7 +3618,7 @@ namespace _ChatPanel
 					{
 						progress = item.LoadingPercent * 0.1 + 0.9;
 					}
-					double progressWidth = (double)item.ContentRect.Width * progress;
+					double progressWidth = item.ContentRect.Width * progress;
 					Pen pen = new Pen(progressColor, 1.5f);
 					// A bar under 1 px would not show, so it is forced to 1.5 px. This is why
 					// OnClick seeds LoadingPercent with 0.001: 295 × 0.001 = 0.295 px, which is
@@ -3656,8 +3656,8 @@ namespace _ChatPanel
 				SolidBrush brush = new SolidBrush(cardTextColor);
 				SizeF cardNameSize = g.MeasureString(item.CardName, this.ContentFont);
 				float textX = cardRect.Location.X + 13 + item.ImageSize.Width + 13;
-				PointF point = new PointF(textX, cardRect.Location.Y + 13 + ((float)item.ImageSize.Height - cardNameSize.Height) / 2f);
-				if (g.MeasureString(item.CardName, this.ContentFont).Width < (float)(cardRect.Width - item.ImageSize.Width - 26))
+				PointF point = new PointF(textX, cardRect.Location.Y + 13 + (item.ImageSize.Height - cardNameSize.Height) / 2f);
+				if (g.MeasureString(item.CardName, this.ContentFont).Width < cardRect.Width - item.ImageSize.Width - 26)
 				{
 					g.DrawString(item.CardName, this.ContentFont, brush, point);
 				}
@@ -3668,26 +3668,26 @@ namespace _ChatPanel
 					for (int j = 1; j <= item.CardName.Length; j++)
 					{
 						line = item.CardName.Substring(0, j);
-						if (g.MeasureString(line, this.ContentFont).Width > (float)(cardRect.Width - 26 - item.ImageSize.Width))
+						if (g.MeasureString(line, this.ContentFont).Width > cardRect.Width - 26 - item.ImageSize.Width)
 						{
 							line = item.CardName.Substring(0, j - 1);
 							rest = item.CardName.Substring(j - 1);
 							break;
 						}
 					}
-					point = new PointF(textX, cardRect.Location.Y + 13 + ((float)item.ImageSize.Height - cardNameSize.Height * 2f) / 2f);
+					point = new PointF(textX, cardRect.Location.Y + 13 + (item.ImageSize.Height - cardNameSize.Height * 2f) / 2f);
 					g.DrawString(line, this.ContentFont, brush, point);
 					if (!string.IsNullOrEmpty(rest))
 					{
 						line = rest;
 						float restWidth = g.MeasureString(line, this.ContentFont).Width;
-						point = new PointF(textX, cardRect.Location.Y + 13 + ((float)item.ImageSize.Height - cardNameSize.Height * 2f) / 2f + cardNameSize.Height);
-						if (restWidth > (float)(cardRect.Width - 26 - item.ImageSize.Width))
+						point = new PointF(textX, cardRect.Location.Y + 13 + (item.ImageSize.Height - cardNameSize.Height * 2f) / 2f + cardNameSize.Height);
+						if (restWidth > cardRect.Width - 26 - item.ImageSize.Width)
 						{
 							for (int k = 1; k <= rest.Length; k++)
 							{
 								line = "..." + rest.Substring(0, k);
-								if (g.MeasureString(line, this.ContentFont).Width > (float)(cardRect.Width - 26 - item.ImageSize.Width))
+								if (g.MeasureString(line, this.ContentFont).Width > cardRect.Width - 26 - item.ImageSize.Width)
 								{
 									line = item.CardName.Substring(0, k - 1) + "...";
 									break;
@@ -3732,16 +3732,16 @@ namespace _ChatPanel
 				SolidBrush brush = new SolidBrush(Color.Black);
 				Font titleFont = new Font("微软雅黑", 14f, FontStyle.Regular, GraphicsUnit.Pixel, 134);
 				SizeF lineSize = g.MeasureString(item.Title[0], titleFont);
-				PointF point = new PointF((float)shareRect.Location.X + 12f, (20f - lineSize.Height) / 2f + (float)shareRect.Location.Y + 8f);
+				PointF point = new PointF(shareRect.Location.X + 12f, (20f - lineSize.Height) / 2f + shareRect.Location.Y + 8f);
 				if (!string.IsNullOrEmpty(item.Title[0]))
 				{
-					point = new PointF((float)shareRect.Location.X + 12f, (20f - lineSize.Height) / 2f + (float)shareRect.Location.Y + 8f);
+					point = new PointF(shareRect.Location.X + 12f, (20f - lineSize.Height) / 2f + shareRect.Location.Y + 8f);
 					g.DrawString(item.Title[0], titleFont, brush, point);
-					point = new PointF((float)shareRect.Location.X + 12f, (float)shareRect.Location.Y + 20f + 8f + (18f - lineSize.Height) / 2f + 5f);
+					point = new PointF(shareRect.Location.X + 12f, shareRect.Location.Y + 20f + 8f + (18f - lineSize.Height) / 2f + 5f);
 					if (item.Title.Length == 2)
 					{
 						g.DrawString(item.Title[1], titleFont, brush, point);
-						point = new PointF((float)shareRect.Location.X + 12f, (float)shareRect.Location.Y + 20f + 18f + 8f + 5f + (18f - lineSize.Height) / 2f);
+						point = new PointF(shareRect.Location.X + 12f, shareRect.Location.Y + 20f + 18f + 8f + 5f + (18f - lineSize.Height) / 2f);
 					}
 				}
 				if (item.Substring.Length != 0)
@@ -3767,7 +3767,7 @@ namespace _ChatPanel
 				}
 				// The drawn width here sets what OnMouseMove and OnClick treat as the clickable
 				// voice area. Change all three together.
-				int voiceWidth = Convert.ToInt32(Math.Ceiling((double)Convert.ToInt32(item.voicetime) * (double)this.MaxYuYinLength * 1.0 / (double)this.MaxTime));
+				int voiceWidth = Convert.ToInt32(Math.Ceiling((double)Convert.ToInt32(item.voicetime) * this.MaxYuYinLength * 1.0 / this.MaxTime));
 				if (voiceWidth < 70)
 				{
 					voiceWidth = 70;
@@ -3775,7 +3775,7 @@ namespace _ChatPanel
 				Rectangle voiceRect = new Rectangle(this.ContentLeftMargin, rectItem.Top + lasttopmargin + this.OneRowHeight, voiceWidth, 38);
 				this.DrawBackColor(g, voiceRect, item, this.CornerRadius);
 				float offset = (38 - item.ImageSize.Height) / 2;
-				PointF point = new PointF(this.ContentLeftMargin + 12, (float)(rectItem.Top + lasttopmargin + this.OneRowHeight) + offset);
+				PointF point = new PointF(this.ContentLeftMargin + 12, rectItem.Top + lasttopmargin + this.OneRowHeight + offset);
 				g.DrawImage(item.Img, new RectangleF(point, item.ImageSize));
 				// The unread dot appears only on received clips that have not been played.
 				if (item.MessageType == HistoryMessage.ChatHistoryMessageItem.HistoryMessageType.You && !item.HaveRead)
@@ -3785,7 +3785,7 @@ namespace _ChatPanel
 				}
 				string durationText = item.voicetime + "\"";
 				offset = (38f - g.MeasureString(durationText, this.ContentFont).Height) / 2f;
-				point = new PointF(this.ContentLeftMargin + voiceRect.Width + 12, (float)(rectItem.Top + lasttopmargin + this.OneRowHeight) + offset + 6f);
+				point = new PointF(this.ContentLeftMargin + voiceRect.Width + 12, rectItem.Top + lasttopmargin + this.OneRowHeight + offset + 6f);
 				g.DrawString(durationText, this.ContentFont, textBrush, point);
 				item.TextRect = new Rectangle(rectItem.X, rectItem.Y + this.OneRowHeight + lasttopmargin, rectItem.Width, rectItem.Height - this.OneRowHeight - lasttopmargin);
 			}
