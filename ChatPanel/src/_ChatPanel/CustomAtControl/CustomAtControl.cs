@@ -265,7 +265,7 @@ namespace _ChatPanel.CustomAtControl
                 y = rectdisplayname.Location.Y + ((rectdisplayname.Height - nameSize.Height) / 2f);
             }
             sb.Color = Color.Black;
-            g.DrawString(Item.ShowNickContent, this.FontNickName, sb, new PointF((float) rectdisplayname.X, y));
+            g.DrawString(Item.ShowNickContent, this.FontNickName, sb, new PointF(rectdisplayname.X, y));
         }
 
         /// <summary>

@@ -582,7 +582,7 @@ namespace _ChatPanel.PhoneCombox
         {
             string restring = "";
             SizeF sizeone = g.MeasureString(content, font);
-            int count = Convert.ToInt32((double)sizeone.Height * 1.0 / 2.0);
+            int count = Convert.ToInt32(sizeone.Height * 1.0 / 2.0);
             float w = rect.Width - this.LeftMargin - this.RightMargin;
             if (sizeone.Width < w)
                 return content;
