@@ -520,22 +520,22 @@ namespace _ChatPanel.ChatSet
                                     // rows never hovered are not repainted.
                                     if (items[i].Equals(this.m_mouseOnItem))
                                     {
-                                        bool flag = false;
+                                        bool imageChanged = false;
                                         if (items[i].ItemState == ChatSetItem.ChatSetListItemState.Check)
                                         {
                                             if (items[i].Selectedstate == 2)
                                             {
                                                 items[i].ImageClick = m_SlectedStatus1;
                                                 items[i].Selectedstate = 1;
-                                                flag = true;
+                                                imageChanged = true;
                                             }
                                             if (items[i].Selectedstate == 5)
                                             {
                                                 items[i].Selectedstate = 4;
                                                 items[i].ImageClick = m_SlectedStatus4;
-                                                flag = true;
+                                                imageChanged = true;
                                             }
-                                            if (flag == true)
+                                            if (imageChanged == true)
                                             {
                                                 Invalidate(new System.Drawing.Rectangle(items[i].ImageClickRect.X, items[i].ImageClickRect.Y - chatVScroll.Value, items[i].ImageClickRect.Width, items[i].ImageClickRect.Height));
                                             }
