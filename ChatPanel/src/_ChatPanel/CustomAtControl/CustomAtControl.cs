@@ -96,8 +96,7 @@ namespace _ChatPanel.CustomAtControl
         {
             try
             {
-                Keys keyCode = e.KeyCode;
-                switch (keyCode)
+                switch (e.KeyCode)
                 {
                     case Keys.Return:
                         {
