@@ -61,16 +61,16 @@ public partial class RobotChat : UserControl
 		ChatListItem11 chatListItem11_ = new ChatListItem11(messageType, "", null, "", "", "", 1);
 		// The current items are kept so they can be re-appended after the new page; Chatitem is
 		// then replaced with a fresh list.
-		ChatListItem11[] array = Chatitem.ToArray();
+		ChatListItem11[] previousItems = Chatitem.ToArray();
 		Chatitem = new List<ChatListItem11>();
 		DateTime t = DateTime.Now;
-		int num = 0;
-		string empty = string.Empty;
+		int itemCount = 0;
+		string nickname = string.Empty;
 		for (int i = 0; i < ss.Count; i++)
 		{
 			Image image = null;
 			ChatListItem11.MessageType messageType2 = ChatListItem11.MessageType.SendMessage;
-			string text = Func.PersonInfo.memId;
+			string senderId = Func.PersonInfo.memId;
 			string answerUrl = "";
 			// RecordType1 of 0 is a reply from the knowledge robot, 1 is the local user, and 2 is
 			// a bot that carries its own name in Robotname. Any other value keeps the SendMessage
@@ -79,31 +79,31 @@ public partial class RobotChat : UserControl
 			{
 				messageType2 = ChatListItem11.MessageType.ReceiveMessage;
 				image = robotimage;
-				empty = robotname;
+				nickname = robotname;
 				answerUrl = ss[i].Answerurl;
-				text = robotid;
+				senderId = robotid;
 			}
 			else if (ss[i].RecordType1 == 1)
 			{
 				messageType2 = ChatListItem11.MessageType.SendMessage;
-				text = Func.PersonInfo.memId;
+				senderId = Func.PersonInfo.memId;
 				image = personimage;
-				empty = "";
+				nickname = "";
 			}
 			else if (ss[i].RecordType1 == 2)
 			{
 				messageType2 = ChatListItem11.MessageType.ReceiveMessage;
-				text = robotid;
-				empty = ss[i].Robotname;
+				senderId = robotid;
+				nickname = ss[i].Robotname;
 				answerUrl = ss[i].Answerurl;
 				image = Resources.mo_kuai_ji_qi_ren_yujing;
 				// The bot name picks the avatar: a name containing "预警" keeps the default icon,
 				// and "告警" switches to the other one.
-				if (empty.Contains("预警"))
+				if (nickname.Contains("预警"))
 				{
 					image = Resources.mo_kuai_ji_qi_ren_yujing;
 				}
-				else if (empty.Contains("告警"))
+				else if (nickname.Contains("告警"))
 				{
 					image = Resources.mo_kuai_ji_qi_ren_gaojing;
 				}
@@ -111,40 +111,40 @@ public partial class RobotChat : UserControl
 				// chosen above.
 				if (string.IsNullOrEmpty(ss[i].Robotname))
 				{
-					empty = "知识机器人";
+					nickname = "知识机器人";
 					image = robotimage;
 				}
 			}
-			string text2 = ss[i].chattime;
+			string chatTime = ss[i].chattime;
 			// Convert.ToDateTime throws on an unparsable chattime, which aborts the whole rebuild
 			// before the panel is touched.
-			DateTime dateTime = Convert.ToDateTime(text2);
+			DateTime dateTime = Convert.ToDateTime(chatTime);
 			// The first record of a page always gets a time separator. Inside this loop Chatitem
 			// is empty only at i == 0, so the "else if (i == 0)" branch below is never reached;
 			// the first separator therefore shows chattime exactly as stored rather than
 			// reformatted.
 			if (Chatitem.Count == 0)
 			{
-				string messageContent = text2;
+				string messageContent = chatTime;
 				messageType = ChatListItem11.MessageType.TimeMessage;
 				chatListItem11_ = new ChatListItem11(messageType, messageContent, null, "", "", "", 1);
 				t = dateTime;
 				Chatitem.Add(chatListItem11_);
-				num++;
+				itemCount++;
 			}
 			else if (i == 0)
 			{
-				string messageContent = Convert.ToDateTime(text2).ToString("yyyy-MM-dd HH:mm:ss");
+				string messageContent = Convert.ToDateTime(chatTime).ToString("yyyy-MM-dd HH:mm:ss");
 				messageType = ChatListItem11.MessageType.TimeMessage;
 				chatListItem11_ = new ChatListItem11(messageType, messageContent, null, "", "", "", 1);
 				Chatitem.Add(chatListItem11_);
 				LastChatTime = dateTime;
 				t = dateTime;
-				num++;
+				itemCount++;
 			}
 			else
 			{
-				string messageContent = Convert.ToDateTime(text2).ToString("yyyy-MM-dd HH:mm:ss");
+				string messageContent = Convert.ToDateTime(chatTime).ToString("yyyy-MM-dd HH:mm:ss");
 				// Later records get a new separator only when more than 60 seconds have passed
 				// since the previous record, for example 10:00:00 then 10:00:59 share one
 				// separator, while 10:02:00 gets its own.
@@ -154,42 +154,42 @@ public partial class RobotChat : UserControl
 					chatListItem11_ = new ChatListItem11(messageType, messageContent, null, "", "", "", 1);
 					Chatitem.Add(chatListItem11_);
 					t = dateTime;
-					num++;
+					itemCount++;
 				}
 			}
-			ChatListItem11 chatListItem = new ChatListItem11(messageType2, ss[i].chatrecord, image, text, robotname, ss[i].MsgID, 1);
-			chatListItem.Nickname = empty;
+			ChatListItem11 chatListItem = new ChatListItem11(messageType2, ss[i].chatrecord, image, senderId, robotname, ss[i].MsgID, 1);
+			chatListItem.Nickname = nickname;
 			chatListItem.AnswerUrl = answerUrl;
 			chatListItem.LinkUrl = ss[i].OutUrl;
 			Chatitem.Add(chatListItem);
-			num++;
+			itemCount++;
 			// LastChatTime is updated after every message, so the 60-second gap is measured
 			// between neighbours, not from the last separator. A long run of closely spaced
 			// messages can therefore stay under a single separator.
 			LastChatTime = dateTime;
 		}
-		int num2 = 0;
+		int firstKeptIndex = 0;
 		// If the first old item is a time separator less than 60 seconds after the last separator
 		// of the new page, it is dropped so two nearly equal times do not appear back to back. A
 		// first item that does not parse as a date throws, and it is kept.
-		if (array.Length != 0)
+		if (previousItems.Length != 0)
 		{
 			try
 			{
 				// The subtraction is signed, so any old separator earlier than t also counts as
 				// within 60 seconds and is dropped.
-				if (Convert.ToDateTime(array[0].MessageContent) - t < TimeSpan.FromSeconds(60.0))
+				if (Convert.ToDateTime(previousItems[0].MessageContent) - t < TimeSpan.FromSeconds(60.0))
 				{
-					num2 = 1;
+					firstKeptIndex = 1;
 				}
 			}
 			catch (Exception)
 			{
 			}
 		}
-		for (int j = num2; j < array.Length; j++)
+		for (int j = firstKeptIndex; j < previousItems.Length; j++)
 		{
-			Chatitem.Add(array[j]);
+			Chatitem.Add(previousItems[j]);
 		}
 		// Rebuilding the panel must run on the UI thread, so a caller on a worker thread marshals
 		// the rest through Invoke. The two branches below repeat the same work; a change to one
@@ -247,29 +247,29 @@ public partial class RobotChat : UserControl
 				_ChatPanel1.Items.Add(chatListItem11_);
 				for (int k = 0; k < Chatitem.Count; k++)
 				{
-					string text6 = "";
+					string imagePath = "";
 					if (Chatitem[k].messageType == ChatListItem11.MessageType.SendMessage || Chatitem[k].messageType == ChatListItem11.MessageType.ReceiveMessage)
 					{
 						ChatListItem11 chatListItem = Chatitem[k];
-						string text3 = Chatitem[k].MessageContent;
+						string recordText = Chatitem[k].MessageContent;
 						// Image and sticker tokens are parsed as "[图片name]" or "[表情name]": the
 						// name runs from index 3 up to the first "]". A message without "]" is a text.
-						if ((text3.Contains("[图片") || text3.Contains("[表情")) && text3.Contains("]"))
+						if ((recordText.Contains("[图片") || recordText.Contains("[表情")) && recordText.Contains("]"))
 						{
-							string text5 = text3.Substring(3, text3.IndexOf("]") - 3);
-							Image image2 = Resources.tu_pian_yi_shi_xiao;
-							if (text3.Contains("[图片"))
+							string imageName = recordText.Substring(3, recordText.IndexOf("]") - 3);
+							Image contentImage = Resources.tu_pian_yi_shi_xiao;
+							if (recordText.Contains("[图片"))
 							{
 								// A missing or unreadable picture falls back to the broken-image
 								// placeholder, and the item still keeps its resolved path in
-								// text6.
-								text6 = CombineWithinFolder(Func.ChatRobotImagePath, text5);
-								if (File.Exists(text6))
+								// imagePath.
+								imagePath = CombineWithinFolder(Func.ChatRobotImagePath, imageName);
+								if (File.Exists(imagePath))
 								{
-									image2 = ReadImageFile(text6);
-									if (image2 == null)
+									contentImage = ReadImageFile(imagePath);
+									if (contentImage == null)
 									{
-										image2 = Resources.tu_pian_yi_shi_xiao;
+										contentImage = Resources.tu_pian_yi_shi_xiao;
 									}
 								}
 							}
@@ -277,100 +277,100 @@ public partial class RobotChat : UserControl
 							{
 								// Stickers are looked up by file name without extension in the
 								// ExpressionPackage resources.
-								string name = Path.GetFileNameWithoutExtension(text5);
-								image2 = (solnotra.Properties.Emoji.ResourceManager.GetObject(name) as Image);
-								if (image2 == null)
+								string name = Path.GetFileNameWithoutExtension(imageName);
+								contentImage = (solnotra.Properties.Emoji.ResourceManager.GetObject(name) as Image);
+								if (contentImage == null)
 								{
-									image2 = Resources.tu_pian_yi_shi_xiao;
+									contentImage = Resources.tu_pian_yi_shi_xiao;
 								}
 							}
 							ChatListItem11.SendOrReceiveContentType contentType = ChatListItem11.SendOrReceiveContentType.Img;
-							chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, image2, text6, Chatitem[k].Memid, contentType, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
+							chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, contentImage, imagePath, Chatitem[k].Memid, contentType, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
 							chatListItem.Nickname = Chatitem[k].Nickname;
 							_ChatPanel1.Items.Add(chatListItem);
 						}
-						else if (text3.Contains("[审批"))
+						else if (recordText.Contains("[审批"))
 						{
 							// An approval card needs at least seven ';' fields after the
 							// 3-character prefix: status, four content parts joined back with ';',
 							// the flow record id, and the form status. Shorter cards are skipped
 							// without adding an item.
-							string[] array2 = text3.Substring(3, text3.Length - 3).Split(';');
-							if (array2.Length > 6)
+							string[] cardFields = recordText.Substring(3, recordText.Length - 3).Split(';');
+							if (cardFields.Length > 6)
 							{
-								string flowStatus = array2[0];
-								string content = array2[1] + ";" + array2[2] + ";" + array2[3] + ";" + array2[4];
-								string flowRecordID = array2[5];
-								string text7 = array2[6];
-								ChatListItem11.SendOrReceiveContentType contentType2 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem;
+								string flowStatus = cardFields[0];
+								string content = cardFields[1] + ";" + cardFields[2] + ";" + cardFields[3] + ";" + cardFields[4];
+								string flowRecordID = cardFields[5];
+								string formStatus = cardFields[6];
+								ChatListItem11.SendOrReceiveContentType cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem;
 								// Status "1" and "2" both map to the confirmed card type, "3" to
 								// unconfirmed, and anything else to the plain card.
 								if (flowStatus == "1")
 								{
-									contentType2 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
+									cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
 								}
 								else if (flowStatus == "2")
 								{
-									contentType2 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
+									cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
 								}
 								else if (flowStatus == "3")
 								{
-									contentType2 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm;
+									cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm;
 								}
 								// When the form status is "1", the card text is refreshed from the
 								// stored robot record for the same flow id. flowStatus and
-								// content are replaced here, and contentType2 is chosen again
+								// content are replaced here, and cardContentType is chosen again
 								// from the refreshed status.
-								if (text7 == "1")
+								if (formStatus == "1")
 								{
-									string text8 = "";
-									XmlHelper4.GetRobotRecord(Func.robottabelname, companyid, robotid, Func.database, flowRecordID, ref text8);
-									if (!string.IsNullOrEmpty(text8))
+									string storedRecord = "";
+									XmlHelper4.GetRobotRecord(Func.robottabelname, companyid, robotid, Func.database, flowRecordID, ref storedRecord);
+									if (!string.IsNullOrEmpty(storedRecord))
 									{
-										array2 = text8.Substring(3, text8.Length - 3).Split(';');
-										if (array2.Length > 6)
+										cardFields = storedRecord.Substring(3, storedRecord.Length - 3).Split(';');
+										if (cardFields.Length > 6)
 										{
-											flowStatus = array2[0];
-											content = array2[1] + ";" + array2[2] + ";" + array2[3] + ";" + array2[4];
-											contentType2 = (flowStatus == "1" || flowStatus == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
+											flowStatus = cardFields[0];
+											content = cardFields[1] + ";" + cardFields[2] + ";" + cardFields[3] + ";" + cardFields[4];
+											cardContentType = (flowStatus == "1" || flowStatus == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
 										}
 									}
 								}
-								ChatListItem11 chatListItem2 = new ChatListItem11(ChatListItem11.MessageType.ReceiveMessage, contentType2, content, "", Chatitem[k].HeadImage, robotid, robotname, 0, Chatitem[k].MsgID, flowRecordID);
-								chatListItem2.CardMemid = "http://ec.workflow-portal.example//lg/workflow/application/approvalDetail?id=" + flowRecordID + "&flowApplicationFormStatus=" + text7;
-								chatListItem2.OfficetTitle = text3;
+								ChatListItem11 cardItem = new ChatListItem11(ChatListItem11.MessageType.ReceiveMessage, cardContentType, content, "", Chatitem[k].HeadImage, robotid, robotname, 0, Chatitem[k].MsgID, flowRecordID);
+								cardItem.CardMemid = "http://ec.workflow-portal.example//lg/workflow/application/approvalDetail?id=" + flowRecordID + "&flowApplicationFormStatus=" + formStatus;
+								cardItem.OfficetTitle = recordText;
 								// The nickname is set on the original item, not on the new card
 								// that gets added.
 								chatListItem.Nickname = Chatitem[k].Nickname;
-								_ChatPanel1.Items.Add(chatListItem2);
+								_ChatPanel1.Items.Add(cardItem);
 							}
 						}
-						else if (text3.Contains("[语音消息"))
+						else if (recordText.Contains("[语音消息"))
 						{
 							// Voice tokens have the form "[语音消息file;r...;seconds]". The text after
 							// the first ';' decides the read state, where only "0" means unread,
 							// and the part after the last ';' is the duration in seconds. A
 							// duration that fails to parse leaves 0.
-							if (text3.Length <= 5)
+							if (recordText.Length <= 5)
 							{
 								continue;
 							}
-							string text14 = text3.Substring(5, text3.IndexOf("]") - 5);
-							string text15 = text14.Substring(0, text14.IndexOf(";"));
-							text15 = CombineWithinFolder(Func.VoicePath, text15);
-							int num3 = text14.IndexOf(";");
-							int num4 = text14.LastIndexOf(";");
-							string text16 = text14.Substring(num3 + 1, 1);
-							string s = text14.Substring(num4 + 1, text14.Length - num4 - 1);
-							int num5 = 0;
+							string voiceToken = recordText.Substring(5, recordText.IndexOf("]") - 5);
+							string voicePath = voiceToken.Substring(0, voiceToken.IndexOf(";"));
+							voicePath = CombineWithinFolder(Func.VoicePath, voicePath);
+							int firstSemicolon = voiceToken.IndexOf(";");
+							int lastSemicolon = voiceToken.LastIndexOf(";");
+							string readFlag = voiceToken.Substring(firstSemicolon + 1, 1);
+							string durationText = voiceToken.Substring(lastSemicolon + 1, voiceToken.Length - lastSemicolon - 1);
+							int voiceSeconds = 0;
 							bool hasRaed = true;
-							if (text16 == "0")
+							if (readFlag == "0")
 							{
 								hasRaed = false;
 							}
 							try
 							{
-								num5 = Convert.ToInt32(s);
+								voiceSeconds = Convert.ToInt32(durationText);
 							}
 							catch
 							{
@@ -378,64 +378,64 @@ public partial class RobotChat : UserControl
 							if (Chatitem[k].messageType == ChatListItem11.MessageType.SendMessage)
 							{
 								// Voice notes sent by the local user are always shown as read.
-								chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, Resources.wo_fang_yu_yin_3, num5, Resources.wei_du_yu_yin, hasRaed: true, text15, Func.PersonInfo.memId, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
+								chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, Resources.wo_fang_yu_yin_3, voiceSeconds, Resources.wei_du_yu_yin, hasRaed: true, voicePath, Func.PersonInfo.memId, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
 							}
 							else
 							{
-								chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, Resources.dui_fang_yu_yin_3, num5, Resources.wei_du_yu_yin, hasRaed, text15, robotid, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
+								chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, Resources.dui_fang_yu_yin_3, voiceSeconds, Resources.wei_du_yu_yin, hasRaed, voicePath, robotid, Chatitem[k].Nickname, Chatitem[k].MsgID, 1);
 							}
 							chatListItem.Nickname = Chatitem[k].Nickname;
 							_ChatPanel1.Items.Add(chatListItem);
 						}
-						else if (text3.Contains("[地理定位"))
+						else if (recordText.Contains("[地理定位"))
 						{
 							// Location tokens read "[地理定位file:x:y:label]". The map picture is
 							// shown only when its file exists, otherwise a placeholder image is
 							// used. Fewer than four ':' fields, or non-numeric coordinates, throw.
-							string[] array3 = text3.Substring(5, text3.IndexOf("]") - 5).Split(':');
-							text6 = CombineWithinFolder(Func.ChatRobotImagePath, array3[0]);
-							Image image3 = Resources.tu_pian_yi_shi_xiao;
-							Bitmap bitmap = Resources.tu_pian_yi_shi_xiao;
-							ChatListItem11.SendOrReceiveContentType contentType3 = ChatListItem11.SendOrReceiveContentType.Img;
-							if (File.Exists(text6))
+							string[] locationFields = recordText.Substring(5, recordText.IndexOf("]") - 5).Split(':');
+							imagePath = CombineWithinFolder(Func.ChatRobotImagePath, locationFields[0]);
+							Image mapImage = Resources.tu_pian_yi_shi_xiao;
+							Bitmap placeholder = Resources.tu_pian_yi_shi_xiao;
+							ChatListItem11.SendOrReceiveContentType locationContentType = ChatListItem11.SendOrReceiveContentType.Img;
+							if (File.Exists(imagePath))
 							{
-								image3 = ReadImageFile(text6, bitmap);
-								contentType3 = ChatListItem11.SendOrReceiveContentType.Map;
+								mapImage = ReadImageFile(imagePath, placeholder);
+								locationContentType = ChatListItem11.SendOrReceiveContentType.Map;
 							}
 							else
 							{
-								contentType3 = ChatListItem11.SendOrReceiveContentType.Img;
-								image3 = Resources.tu_pian_yi_shi_xiao;
+								locationContentType = ChatListItem11.SendOrReceiveContentType.Img;
+								mapImage = Resources.tu_pian_yi_shi_xiao;
 							}
-							PointF p = new PointF((float)Convert.ToDouble(array3[1]), (float)Convert.ToDouble(array3[2]));
-							ChatListItem11 chatListItem3 = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, image3, Chatitem[k].Memid, contentType3, p, array3[3], Chatitem[k].Nickname, Chatitem[k].MsgID);
+							PointF mapPoint = new PointF((float)Convert.ToDouble(locationFields[1]), (float)Convert.ToDouble(locationFields[2]));
+							ChatListItem11 locationItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, mapImage, Chatitem[k].Memid, locationContentType, mapPoint, locationFields[3], Chatitem[k].Nickname, Chatitem[k].MsgID);
 							chatListItem.Nickname = Chatitem[k].Nickname;
-							_ChatPanel1.Items.Add(chatListItem3);
+							_ChatPanel1.Items.Add(locationItem);
 						}
-						else if (text3.Contains("link={") && text3.Contains("title"))
+						else if (recordText.Contains("link={") && recordText.Contains("title"))
 						{
 							// "link={".Length - 1 is 5, so the substring starts at index 5. This
 							// works for the message only when "link={" sits at the very start,
 							// leaving "{...}" as JSON. Escaped quotes are unescaped before
 							// deserialising.
-							text3 = text3.Substring("link={".Length - 1);
-							text3 = text3.Replace("\\\"", "\"");
-							ConstructPara.ContentShare contentShare = JsonConvert.DeserializeObject<ConstructPara.ContentShare>(text3);
+							recordText = recordText.Substring("link={".Length - 1);
+							recordText = recordText.Replace("\\\"", "\"");
+							ConstructPara.ContentShare contentShare = JsonConvert.DeserializeObject<ConstructPara.ContentShare>(recordText);
 							string title = contentShare.title;
-							string content2 = contentShare.content;
+							string shareContent = contentShare.content;
 							string imageUrl = contentShare.imageUrl;
 							string url = contentShare.url;
-							Image image4 = Resources.fen_xiang_lian_jie_tu_pian;
-							Bitmap image4_ = Resources.fen_xiang_lian_jie_tu_pian;
+							Image shareImage = Resources.fen_xiang_lian_jie_tu_pian;
+							Bitmap defaultShareImage = Resources.fen_xiang_lian_jie_tu_pian;
 							if (!string.IsNullOrEmpty(imageUrl))
 							{
 								string path = CombineWithinFolder(Func.ChatRobotImagePath, imageUrl);
 								if (File.Exists(path))
 								{
-									image4 = ReadImageFile(path, image4_);
+									shareImage = ReadImageFile(path, defaultShareImage);
 								}
 							}
-							chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, image4, Chatitem[k].Memid, title, content2, url, imageUrl, Chatitem[k].Nickname, Chatitem[k].MsgID);
+							chatListItem = new ChatListItem11(Chatitem[k].messageType, Chatitem[k].HeadImage, shareImage, Chatitem[k].Memid, title, shareContent, url, imageUrl, Chatitem[k].Nickname, Chatitem[k].MsgID);
 							chatListItem.Nickname = Chatitem[k].Nickname;
 							_ChatPanel1.Items.Add(chatListItem);
 						}
@@ -445,32 +445,32 @@ public partial class RobotChat : UserControl
 							// in ListEmoji. Names missing from the Emoji resources get a default
 							// icon. A "[Emoji" with no closing "]" stops the loop and is left in
 							// the text.
-							if (text3.Contains("[Emoji"))
+							if (recordText.Contains("[Emoji"))
 							{
-								List<Image> list = new List<Image>();
-								int num6 = 0;
+								List<Image> emojiImages = new List<Image>();
+								int emojiIndex = 0;
 								Assembly entryAssembly = Assembly.GetEntryAssembly();
 								ResourceManager resourceManager = new ResourceManager("solnotra.Properties.Emoji", entryAssembly);
-								while (text3.Contains("[Emoji"))
+								while (recordText.Contains("[Emoji"))
 								{
-									int num7 = text3.IndexOf("[Emoji");
-									int num8 = text3.IndexOf("]", num7);
-									if (num8 != -1 && num8 > num7)
+									int tokenStart = recordText.IndexOf("[Emoji");
+									int tokenEnd = recordText.IndexOf("]", tokenStart);
+									if (tokenEnd != -1 && tokenEnd > tokenStart)
 									{
-										string text9 = text3.Substring(num7, num8 - num7 + 1);
-										string name2 = text9.Substring(7, text9.Length - 1 - 7);
-										name2 = Path.GetFileNameWithoutExtension(name2);
-										Image image5 = (Image)resourceManager.GetObject(name2);
-										if (image5 == null)
+										string emojiToken = recordText.Substring(tokenStart, tokenEnd - tokenStart + 1);
+										string emojiName = emojiToken.Substring(7, emojiToken.Length - 1 - 7);
+										emojiName = Path.GetFileNameWithoutExtension(emojiName);
+										Image emojiImage = (Image)resourceManager.GetObject(emojiName);
+										if (emojiImage == null)
 										{
-											image5 = Emoji.bells_01_01;
+											emojiImage = Emoji.bells_01_01;
 										}
-										list.Add(image5);
+										emojiImages.Add(emojiImage);
 										// Replace changes every identical occurrence at once, so
 										// repeated tokens share one index and the loop goes on to
 										// the next different token.
-										text3 = text3.Replace(text9, "[表情符号" + num6 + "]");
-										num6++;
+										recordText = recordText.Replace(emojiToken, "[表情符号" + emojiIndex + "]");
+										emojiIndex++;
 									}
 									else
 									{
@@ -480,59 +480,59 @@ public partial class RobotChat : UserControl
 								// This forces a garbage collection after the emoji images are
 								// loaded from resources.
 								GC.Collect();
-								Dictionary<int, int> dictionary = new Dictionary<int, int>();
-								List<string> list2 = new List<string>();
+								Dictionary<int, int> urlLocations = new Dictionary<int, int>();
+								List<string> urls = new List<string>();
 								// URL positions are found on the text that already has the
 								// replacements, so the indexes match the content the item
 								// displays.
-								GetUrlForFuHao(text3, ref dictionary, ref list2);
+								GetUrlForFuHao(recordText, ref urlLocations, ref urls);
 								chatListItem.ContentType = ChatListItem11.SendOrReceiveContentType.TextEmoji;
-								chatListItem.ListEmoji = list;
-								chatListItem.ReleatedUrl = list2;
-								chatListItem.MessageContent = text3;
-								chatListItem.ReleatedUrlLocationIndex = dictionary;
+								chatListItem.ListEmoji = emojiImages;
+								chatListItem.ReleatedUrl = urls;
+								chatListItem.MessageContent = recordText;
+								chatListItem.ReleatedUrlLocationIndex = urlLocations;
 							}
 							else
 							{
-								List<string> list3 = new List<string>();
-								JudgeUrl(text3, ref list3);
-								if (list3.Count > 0)
+								List<string> foundUrls = new List<string>();
+								JudgeUrl(recordText, ref foundUrls);
+								if (foundUrls.Count > 0)
 								{
-									if (list3 != null && list3.Count > 0)
+									if (foundUrls != null && foundUrls.Count > 0)
 									{
-										Dictionary<int, int> dictionary2 = new Dictionary<int, int>();
-										string text10 = text3;
-										if (!string.IsNullOrEmpty(text3))
+										Dictionary<int, int> urlSpans = new Dictionary<int, int>();
+										string flatText = recordText;
+										if (!string.IsNullOrEmpty(recordText))
 										{
 											// Positions come from a copy with '\n' removed, and
 											// the substrings are later cut from that same copy.
 											// A URL that is not found gives -1, and a URL found
 											// again takes its next occurrence.
-											text10 = text3.Replace("\n", "");
+											flatText = recordText.Replace("\n", "");
 										}
-										for (int l = 0; l < list3.Count; l++)
+										for (int l = 0; l < foundUrls.Count; l++)
 										{
-											int num9 = text10.IndexOf(list3[l]);
-											while (num9 >= 0 && dictionary2.ContainsKey(num9))
+											int urlStart = flatText.IndexOf(foundUrls[l]);
+											while (urlStart >= 0 && urlSpans.ContainsKey(urlStart))
 											{
-												num9 = text10.IndexOf(list3[l], num9 + 1);
+												urlStart = flatText.IndexOf(foundUrls[l], urlStart + 1);
 											}
-											int length = list3[l].Length;
-											dictionary2.Add(num9, length + num9 - 1);
+											int length = foundUrls[l].Length;
+											urlSpans.Add(urlStart, length + urlStart - 1);
 										}
 										// The URL spans are ordered by start index, and
 										// ReleatedUrl is rebuilt in that same order so both
 										// collections line up.
-										Dictionary<int, int> dictionary3 = dictionary2.OrderBy((KeyValuePair<int, int> o) => o.Key).ToDictionary((KeyValuePair<int, int> o) => o.Key, (KeyValuePair<int, int> p) => p.Value);
-										chatListItem.ReleatedUrlLocationIndex = dictionary3;
-										list3.Clear();
-										foreach (int key in dictionary3.Keys)
+										Dictionary<int, int> sortedUrlSpans = urlSpans.OrderBy((KeyValuePair<int, int> o) => o.Key).ToDictionary((KeyValuePair<int, int> o) => o.Key, (KeyValuePair<int, int> p) => p.Value);
+										chatListItem.ReleatedUrlLocationIndex = sortedUrlSpans;
+										foundUrls.Clear();
+										foreach (int key in sortedUrlSpans.Keys)
 										{
-											string item = text10.Substring(key, dictionary3[key] - key + 1);
-											list3.Add(item);
+											string item = flatText.Substring(key, sortedUrlSpans[key] - key + 1);
+											foundUrls.Add(item);
 										}
 									}
-									chatListItem.ReleatedUrl = list3;
+									chatListItem.ReleatedUrl = foundUrls;
 								}
 								chatListItem.LinkUrl = Chatitem[k].LinkUrl;
 								chatListItem.AnswerUrl = Chatitem[k].AnswerUrl;
@@ -588,197 +588,197 @@ public partial class RobotChat : UserControl
 			_ChatPanel1.Items.Add(chatListItem11_);
 			for (int m = 0; m < Chatitem.Count; m++)
 			{
-				string text11 = "";
+				string imagePath = "";
 				if (Chatitem[m].messageType == ChatListItem11.MessageType.SendMessage || Chatitem[m].messageType == ChatListItem11.MessageType.ReceiveMessage)
 				{
 					ChatListItem11 chatListItem = Chatitem[m];
-					string text4 = Chatitem[m].MessageContent;
+					string recordText = Chatitem[m].MessageContent;
 					// On the direct path only "[图片" is handled here; "[表情" stickers fall through
 					// to plain text. Images are read using the placeholder as a fallback argument.
-					if (text4.Contains("[图片"))
+					if (recordText.Contains("[图片"))
 					{
-						string text12 = text4.Substring(3, text4.IndexOf("]") - 3);
-						text11 = CombineWithinFolder(Func.ChatRobotImagePath, text12);
-						Image image6 = Resources.tu_pian_yi_shi_xiao;
-						Bitmap bitmap2 = Resources.tu_pian_yi_shi_xiao;
-						if (File.Exists(text11))
+						string imageName = recordText.Substring(3, recordText.IndexOf("]") - 3);
+						imagePath = CombineWithinFolder(Func.ChatRobotImagePath, imageName);
+						Image contentImage = Resources.tu_pian_yi_shi_xiao;
+						Bitmap placeholder = Resources.tu_pian_yi_shi_xiao;
+						if (File.Exists(imagePath))
 						{
-							image6 = ReadImageFile(text11, bitmap2);
+							contentImage = ReadImageFile(imagePath, placeholder);
 						}
 						ChatListItem11.SendOrReceiveContentType contentType = ChatListItem11.SendOrReceiveContentType.Img;
-						chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, image6, text11, Chatitem[m].Memid, contentType, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
+						chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, contentImage, imagePath, Chatitem[m].Memid, contentType, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
 						chatListItem.Nickname = Chatitem[m].Nickname;
 						_ChatPanel1.Items.Add(chatListItem);
 					}
-					else if (text4.Contains("[审批"))
+					else if (recordText.Contains("[审批"))
 					{
-						string[] array4 = text4.Substring(3, text4.Length - 3).Split(';');
-						if (array4.Length > 6)
+						string[] cardFields = recordText.Substring(3, recordText.Length - 3).Split(';');
+						if (cardFields.Length > 6)
 						{
-							string flowStatus2 = array4[0];
-							string content3 = array4[1] + ";" + array4[2] + ";" + array4[3] + ";" + array4[4];
-							string flowRecordID2 = array4[5];
-							string text17 = array4[6];
-							ChatListItem11.SendOrReceiveContentType contentType4 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem;
-							if (flowStatus2 == "1")
+							string flowStatus = cardFields[0];
+							string content = cardFields[1] + ";" + cardFields[2] + ";" + cardFields[3] + ";" + cardFields[4];
+							string flowRecordID = cardFields[5];
+							string formStatus = cardFields[6];
+							ChatListItem11.SendOrReceiveContentType cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem;
+							if (flowStatus == "1")
 							{
-								contentType4 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
+								cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
 							}
-							else if (flowStatus2 == "2")
+							else if (flowStatus == "2")
 							{
-								contentType4 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
+								cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm;
 							}
-							else if (flowStatus2 == "3")
+							else if (flowStatus == "3")
 							{
-								contentType4 = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm;
+								cardContentType = ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm;
 							}
-							if (text17 == "1")
+							if (formStatus == "1")
 							{
-								string text18 = "";
-								XmlHelper4.GetRobotRecord(Func.robottabelname, companyid, robotid, Func.database, flowRecordID2, ref text18);
-								if (!string.IsNullOrEmpty(text18))
+								string storedRecord = "";
+								XmlHelper4.GetRobotRecord(Func.robottabelname, companyid, robotid, Func.database, flowRecordID, ref storedRecord);
+								if (!string.IsNullOrEmpty(storedRecord))
 								{
-									array4 = text18.Substring(3, text18.Length - 3).Split(';');
-									if (array4.Length > 6)
+									cardFields = storedRecord.Substring(3, storedRecord.Length - 3).Split(';');
+									if (cardFields.Length > 6)
 									{
-										flowStatus2 = array4[0];
-										content3 = array4[1] + ";" + array4[2] + ";" + array4[3] + ";" + array4[4];
-										contentType4 = (flowStatus2 == "1" || flowStatus2 == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus2 == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
+										flowStatus = cardFields[0];
+										content = cardFields[1] + ";" + cardFields[2] + ";" + cardFields[3] + ";" + cardFields[4];
+										cardContentType = (flowStatus == "1" || flowStatus == "2") ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemConfirm : (flowStatus == "3" ? ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItemUnconfirm : ChatListItem11.SendOrReceiveContentType.OfficeOrCarddataItem);
 									}
 								}
 							}
-							ChatListItem11 chatListItem4 = new ChatListItem11(ChatListItem11.MessageType.ReceiveMessage, contentType4, content3, "", Chatitem[m].HeadImage, robotid, robotname, 0, Chatitem[m].MsgID, flowRecordID2);
-							chatListItem4.CardMemid = "http://ec.workflow-portal.example//lg/workflow/application/approvalDetail?id=" + flowRecordID2 + "&flowApplicationFormStatus=" + text17;
-							chatListItem4.OfficetTitle = text4;
+							ChatListItem11 cardItem = new ChatListItem11(ChatListItem11.MessageType.ReceiveMessage, cardContentType, content, "", Chatitem[m].HeadImage, robotid, robotname, 0, Chatitem[m].MsgID, flowRecordID);
+							cardItem.CardMemid = "http://ec.workflow-portal.example//lg/workflow/application/approvalDetail?id=" + flowRecordID + "&flowApplicationFormStatus=" + formStatus;
+							cardItem.OfficetTitle = recordText;
 							chatListItem.Nickname = Chatitem[m].Nickname;
-							_ChatPanel1.Items.Add(chatListItem4);
+							_ChatPanel1.Items.Add(cardItem);
 						}
 					}
-					else if (text4.Contains("[语音消息"))
+					else if (recordText.Contains("[语音消息"))
 					{
-						if (text4.Length <= 5)
+						if (recordText.Length <= 5)
 						{
 							continue;
 						}
-						string text19 = text4.Substring(5, text4.IndexOf("]") - 5);
-						string text20 = text19.Substring(0, text19.IndexOf(";"));
-						text20 = CombineWithinFolder(Func.VoicePath, text20);
-						int num10 = text19.IndexOf(";");
-						int num11 = text19.LastIndexOf(";");
-						string text21 = text19.Substring(num10 + 1, 1);
-						string s2 = text19.Substring(num11 + 1, text19.Length - num11 - 1);
-						int num12 = 0;
-						bool hasRaed2 = true;
-						if (text21 == "0")
+						string voiceToken = recordText.Substring(5, recordText.IndexOf("]") - 5);
+						string voicePath = voiceToken.Substring(0, voiceToken.IndexOf(";"));
+						voicePath = CombineWithinFolder(Func.VoicePath, voicePath);
+						int firstSemicolon = voiceToken.IndexOf(";");
+						int lastSemicolon = voiceToken.LastIndexOf(";");
+						string readFlag = voiceToken.Substring(firstSemicolon + 1, 1);
+						string durationText = voiceToken.Substring(lastSemicolon + 1, voiceToken.Length - lastSemicolon - 1);
+						int voiceSeconds = 0;
+						bool hasRaed = true;
+						if (readFlag == "0")
 						{
-							hasRaed2 = false;
+							hasRaed = false;
 						}
 						try
 						{
-							num12 = Convert.ToInt32(s2);
+							voiceSeconds = Convert.ToInt32(durationText);
 						}
 						catch
 						{
 						}
 						if (Chatitem[m].messageType == ChatListItem11.MessageType.SendMessage)
 						{
-							chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, Resources.wo_fang_yu_yin_3, num12, Resources.wei_du_yu_yin, hasRaed: true, text20, Func.PersonInfo.memId, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
+							chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, Resources.wo_fang_yu_yin_3, voiceSeconds, Resources.wei_du_yu_yin, hasRaed: true, voicePath, Func.PersonInfo.memId, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
 						}
 						else
 						{
-							chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, Resources.dui_fang_yu_yin_3, num12, Resources.wei_du_yu_yin, hasRaed2, text20, robotid, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
+							chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, Resources.dui_fang_yu_yin_3, voiceSeconds, Resources.wei_du_yu_yin, hasRaed, voicePath, robotid, Chatitem[m].Nickname, Chatitem[m].MsgID, 1);
 						}
 						chatListItem.Nickname = Chatitem[m].Nickname;
 						_ChatPanel1.Items.Add(chatListItem);
 					}
-					else if (text4.Contains("[地理定位"))
+					else if (recordText.Contains("[地理定位"))
 					{
-						string[] array5 = text4.Substring(5, text4.IndexOf("]") - 5).Split(':');
-						text11 = CombineWithinFolder(Func.ChatRobotImagePath, array5[0]);
-						Image image7 = Resources.tu_pian_yi_shi_xiao;
-						Bitmap bitmap3 = Resources.tu_pian_yi_shi_xiao;
-						ChatListItem11.SendOrReceiveContentType contentType5 = ChatListItem11.SendOrReceiveContentType.Img;
-						if (File.Exists(text11))
+						string[] locationFields = recordText.Substring(5, recordText.IndexOf("]") - 5).Split(':');
+						imagePath = CombineWithinFolder(Func.ChatRobotImagePath, locationFields[0]);
+						Image mapImage = Resources.tu_pian_yi_shi_xiao;
+						Bitmap placeholder = Resources.tu_pian_yi_shi_xiao;
+						ChatListItem11.SendOrReceiveContentType locationContentType = ChatListItem11.SendOrReceiveContentType.Img;
+						if (File.Exists(imagePath))
 						{
 							// On this path, a location or shared-link image that fails to load
 							// falls back to an error image instead of letting the exception
 							// escape.
 							try
 							{
-								image7 = ReadImageFile(text11, bitmap3);
-								contentType5 = ChatListItem11.SendOrReceiveContentType.Map;
+								mapImage = ReadImageFile(imagePath, placeholder);
+								locationContentType = ChatListItem11.SendOrReceiveContentType.Map;
 							}
 							catch
 							{
-								image7 = Resources.jia_zai_shi_bai;
-								contentType5 = ChatListItem11.SendOrReceiveContentType.Img;
+								mapImage = Resources.jia_zai_shi_bai;
+								locationContentType = ChatListItem11.SendOrReceiveContentType.Img;
 							}
 						}
 						else
 						{
-							contentType5 = ChatListItem11.SendOrReceiveContentType.Img;
-							image7 = Resources.tu_pian_yi_shi_xiao;
+							locationContentType = ChatListItem11.SendOrReceiveContentType.Img;
+							mapImage = Resources.tu_pian_yi_shi_xiao;
 						}
-						PointF p2 = new PointF((float)Convert.ToDouble(array5[1]), (float)Convert.ToDouble(array5[2]));
-						ChatListItem11 chatListItem5 = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, image7, Chatitem[m].Memid, contentType5, p2, array5[3], Chatitem[m].Nickname, Chatitem[m].MsgID);
+						PointF mapPoint = new PointF((float)Convert.ToDouble(locationFields[1]), (float)Convert.ToDouble(locationFields[2]));
+						ChatListItem11 locationItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, mapImage, Chatitem[m].Memid, locationContentType, mapPoint, locationFields[3], Chatitem[m].Nickname, Chatitem[m].MsgID);
 						chatListItem.Nickname = Chatitem[m].Nickname;
-						_ChatPanel1.Items.Add(chatListItem5);
+						_ChatPanel1.Items.Add(locationItem);
 					}
-					else if (text4.Contains("link={") && text4.Contains("title"))
+					else if (recordText.Contains("link={") && recordText.Contains("title"))
 					{
-						text4 = text4.Substring("link={".Length - 1);
-						text4 = text4.Replace("\\\"", "\"");
-						ConstructPara.ContentShare contentShare2 = JsonConvert.DeserializeObject<ConstructPara.ContentShare>(text4);
-						string title2 = contentShare2.title;
-						string content4 = contentShare2.content;
-						string imageUrl2 = contentShare2.imageUrl;
-						string url2 = contentShare2.url;
-						Image image8 = Resources.fen_xiang_lian_jie_tu_pian;
-						Bitmap image4_2 = Resources.fen_xiang_lian_jie_tu_pian;
-						if (!string.IsNullOrEmpty(imageUrl2))
+						recordText = recordText.Substring("link={".Length - 1);
+						recordText = recordText.Replace("\\\"", "\"");
+						ConstructPara.ContentShare contentShare = JsonConvert.DeserializeObject<ConstructPara.ContentShare>(recordText);
+						string title = contentShare.title;
+						string shareContent = contentShare.content;
+						string imageUrl = contentShare.imageUrl;
+						string url = contentShare.url;
+						Image shareImage = Resources.fen_xiang_lian_jie_tu_pian;
+						Bitmap defaultShareImage = Resources.fen_xiang_lian_jie_tu_pian;
+						if (!string.IsNullOrEmpty(imageUrl))
 						{
-							string path2 = CombineWithinFolder(Func.ChatRobotImagePath, imageUrl2);
-							if (File.Exists(path2))
+							string path = CombineWithinFolder(Func.ChatRobotImagePath, imageUrl);
+							if (File.Exists(path))
 							{
 								try
 								{
-									image8 = ReadImageFile(path2, image4_2);
+									shareImage = ReadImageFile(path, defaultShareImage);
 								}
 								catch
 								{
-									image8 = Resources.fen_xiang_lian_jie_tu_pian;
+									shareImage = Resources.fen_xiang_lian_jie_tu_pian;
 								}
 							}
 						}
-						chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, image8, Chatitem[m].Memid, title2, content4, url2, imageUrl2, Chatitem[m].Nickname, Chatitem[m].MsgID);
+						chatListItem = new ChatListItem11(Chatitem[m].messageType, Chatitem[m].HeadImage, shareImage, Chatitem[m].Memid, title, shareContent, url, imageUrl, Chatitem[m].Nickname, Chatitem[m].MsgID);
 						chatListItem.Nickname = Chatitem[m].Nickname;
 						_ChatPanel1.Items.Add(chatListItem);
 					}
 					else
 					{
-						if (text4.Contains("[Emoji"))
+						if (recordText.Contains("[Emoji"))
 						{
-							List<Image> list4 = new List<Image>();
-							int num13 = 0;
-							Assembly entryAssembly2 = Assembly.GetEntryAssembly();
-							ResourceManager resourceManager2 = new ResourceManager("solnotra.Properties.Emoji", entryAssembly2);
-							while (text4.Contains("[Emoji"))
+							List<Image> emojiImages = new List<Image>();
+							int emojiIndex = 0;
+							Assembly entryAssembly = Assembly.GetEntryAssembly();
+							ResourceManager resourceManager = new ResourceManager("solnotra.Properties.Emoji", entryAssembly);
+							while (recordText.Contains("[Emoji"))
 							{
-								int num14 = text4.IndexOf("[Emoji");
-								int num15 = text4.IndexOf("]", num14);
-								if (num15 != -1 && num15 > num14)
+								int tokenStart = recordText.IndexOf("[Emoji");
+								int tokenEnd = recordText.IndexOf("]", tokenStart);
+								if (tokenEnd != -1 && tokenEnd > tokenStart)
 								{
-									string text13 = text4.Substring(num14, num15 - num14 + 1);
-									string name3 = text13.Substring(7, text13.Length - 1 - 7);
-									name3 = Path.GetFileNameWithoutExtension(name3);
-									Image image9 = (Image)resourceManager2.GetObject(name3);
-									if (image9 == null)
+									string emojiToken = recordText.Substring(tokenStart, tokenEnd - tokenStart + 1);
+									string emojiName = emojiToken.Substring(7, emojiToken.Length - 1 - 7);
+									emojiName = Path.GetFileNameWithoutExtension(emojiName);
+									Image emojiImage = (Image)resourceManager.GetObject(emojiName);
+									if (emojiImage == null)
 									{
-										image9 = Emoji.bells_01_01;
+										emojiImage = Emoji.bells_01_01;
 									}
-									list4.Add(image9);
-									text4 = text4.Replace(text13, "[表情符号" + num13 + "]");
-									num13++;
+									emojiImages.Add(emojiImage);
+									recordText = recordText.Replace(emojiToken, "[表情符号" + emojiIndex + "]");
+									emojiIndex++;
 								}
 								else
 								{
@@ -786,50 +786,50 @@ public partial class RobotChat : UserControl
 								}
 							}
 							GC.Collect();
-							Dictionary<int, int> dictionary4 = new Dictionary<int, int>();
-							List<string> list5 = new List<string>();
-							GetUrlForFuHao(text4, ref dictionary4, ref list5);
+							Dictionary<int, int> urlLocations = new Dictionary<int, int>();
+							List<string> urls = new List<string>();
+							GetUrlForFuHao(recordText, ref urlLocations, ref urls);
 							chatListItem.ContentType = ChatListItem11.SendOrReceiveContentType.TextEmoji;
-							chatListItem.ListEmoji = list4;
-							chatListItem.ReleatedUrl = list5;
-							chatListItem.MessageContent = text4;
-							chatListItem.ReleatedUrlLocationIndex = dictionary4;
+							chatListItem.ListEmoji = emojiImages;
+							chatListItem.ReleatedUrl = urls;
+							chatListItem.MessageContent = recordText;
+							chatListItem.ReleatedUrlLocationIndex = urlLocations;
 						}
 						// Unlike on the Invoke path, URL detection also runs after emoji
 						// replacement here, so it can overwrite the URL spans that GetUrlForFuHao
 						// already set.
-						List<string> list6 = new List<string>();
-						JudgeUrl(text4, ref list6);
-						if (list6.Count > 0)
+						List<string> foundUrls = new List<string>();
+						JudgeUrl(recordText, ref foundUrls);
+						if (foundUrls.Count > 0)
 						{
-							if (list6 != null && list6.Count > 0)
+							if (foundUrls != null && foundUrls.Count > 0)
 							{
-								Dictionary<int, int> dictionary5 = new Dictionary<int, int>();
-								string text22 = text4;
-								if (!string.IsNullOrEmpty(text4))
+								Dictionary<int, int> urlSpans = new Dictionary<int, int>();
+								string flatText = recordText;
+								if (!string.IsNullOrEmpty(recordText))
 								{
-									text22 = text4.Replace("\n", "");
+									flatText = recordText.Replace("\n", "");
 								}
-								for (int n = 0; n < list6.Count; n++)
+								for (int n = 0; n < foundUrls.Count; n++)
 								{
-									int num16 = text22.IndexOf(list6[n]);
-									while (num16 >= 0 && dictionary5.ContainsKey(num16))
+									int urlStart = flatText.IndexOf(foundUrls[n]);
+									while (urlStart >= 0 && urlSpans.ContainsKey(urlStart))
 									{
-										num16 = text22.IndexOf(list6[n], num16 + 1);
+										urlStart = flatText.IndexOf(foundUrls[n], urlStart + 1);
 									}
-									int length2 = list6[n].Length;
-									dictionary5.Add(num16, length2 + num16 - 1);
+									int length = foundUrls[n].Length;
+									urlSpans.Add(urlStart, length + urlStart - 1);
 								}
-								Dictionary<int, int> dictionary6 = dictionary5.OrderBy((KeyValuePair<int, int> o) => o.Key).ToDictionary((KeyValuePair<int, int> o) => o.Key, (KeyValuePair<int, int> p) => p.Value);
-								chatListItem.ReleatedUrlLocationIndex = dictionary6;
-								list6.Clear();
-								foreach (int key2 in dictionary6.Keys)
+								Dictionary<int, int> sortedUrlSpans = urlSpans.OrderBy((KeyValuePair<int, int> o) => o.Key).ToDictionary((KeyValuePair<int, int> o) => o.Key, (KeyValuePair<int, int> p) => p.Value);
+								chatListItem.ReleatedUrlLocationIndex = sortedUrlSpans;
+								foundUrls.Clear();
+								foreach (int key2 in sortedUrlSpans.Keys)
 								{
-									string item2 = text22.Substring(key2, dictionary6[key2] - key2 + 1);
-									list6.Add(item2);
+									string item = flatText.Substring(key2, sortedUrlSpans[key2] - key2 + 1);
+									foundUrls.Add(item);
 								}
 							}
-							chatListItem.ReleatedUrl = list6;
+							chatListItem.ReleatedUrl = foundUrls;
 						}
 						chatListItem.LinkUrl = Chatitem[m].LinkUrl;
 						chatListItem.AnswerUrl = Chatitem[m].AnswerUrl;
