@@ -119,81 +119,81 @@ namespace solnotra.RightPanel
                 // 10 and followed by "...". States outside 0-5 show an empty prompt.
                 if (Func.RemoteID == memid1 && !string.IsNullOrEmpty(Func.RemoteID))
                 {
-                    string text = "";
-                    string text2 = "";
-                    string text3 = "";
-                    string text4 = "";
-                    string text5 = "";
-                    string text6 = "";
-                    string text7 = "";
+                    string label1Text = "";
+                    string label2Text = "";
+                    string label3Text = "";
+                    string accept = "";
+                    string deny = "";
+                    string disconnect = "";
+                    string cancel = "";
                     this.timer1.Enabled = true;
                     switch (Func.RemoteState)
                     {
                         case 0:
-                            text = "您正在请求远程控制";
-                            text2 = NickName1 + "的电脑";
+                            label1Text = "您正在请求远程控制";
+                            label2Text = NickName1 + "的电脑";
                             if (NickName1.Length > 10)
                             {
-                                text2 = NickName1.Substring(0, 10) + "...的电脑";
+                                label2Text = NickName1.Substring(0, 10) + "...的电脑";
                             }
-                            text3 = "请等待对方回应";
-                            text7 = "取  消";
+                            label3Text = "请等待对方回应";
+                            cancel = "取  消";
                             break;
                         case 1:
-                            text = "您正在请求";
-                            text2 = NickName1;
+                            label1Text = "您正在请求";
+                            label2Text = NickName1;
                             if (NickName1.Length > 10)
                             {
-                                text2 = NickName1.Substring(0, 10) + "...";
+                                label2Text = NickName1.Substring(0, 10) + "...";
                             }
-                            text3 = "控制您的电脑";
-                            text7 = "取  消";
+                            label3Text = "控制您的电脑";
+                            cancel = "取  消";
                             break;
                         case 2:
-                            text = NickName1;
+                            label1Text = NickName1;
                             if (NickName1.Length > 10)
                             {
-                                text = NickName1.Substring(0, 10) + "...";
+                                label1Text = NickName1.Substring(0, 10) + "...";
                             }
-                            text2 = "请求控制您的电脑";
-                            text3 = "请选择接受或者拒绝该请求";
-                            text4 = "接 受";
-                            text5 = "拒  绝";
+                            label2Text = "请求控制您的电脑";
+                            label3Text = "请选择接受或者拒绝该请求";
+                            accept = "接 受";
+                            deny = "拒  绝";
                             break;
                         case 3:
-                            text = NickName1;
+                            label1Text = NickName1;
                             if (NickName1.Length > 10)
                             {
-                                text = NickName1.Substring(0, 10) + "...";
+                                label1Text = NickName1.Substring(0, 10) + "...";
                             }
-                            text2 = "请求您远程控制他的电脑";
-                            text3 = "请选择接受或者拒绝该请求";
-                            text4 = "接 受";
-                            text5 = "拒  绝";
+                            label2Text = "请求您远程控制他的电脑";
+                            label3Text = "请选择接受或者拒绝该请求";
+                            accept = "接 受";
+                            deny = "拒  绝";
                             break;
                         case 4:
-                            text = "您正在控制";
-                            text2 = NickName1 + "的电脑";
+                            label1Text = "您正在控制";
+                            label2Text = NickName1 + "的电脑";
                             if (NickName1.Length > 10)
                             {
-                                text2 = NickName1.Substring(0, 10) + "...的电脑";
+                                label2Text = NickName1.Substring(0, 10) + "...的电脑";
                             }
-                            text3 = "";
-                            text6 = "断  开";
+                            label3Text = "";
+                            disconnect = "断  开";
                             break;
                         case 5:
-                            text = NickName1;
+                            label1Text = NickName1;
                             if (NickName1.Length > 10)
                             {
-                                text = NickName1.Substring(0, 10) + "...";
+                                label1Text = NickName1.Substring(0, 10) + "...";
                             }
-                            text2 = "正在控制您的电脑";
-                            text3 = "";
-                            text6 = "断  开";
+                            label2Text = "正在控制您的电脑";
+                            label3Text = "";
+                            disconnect = "断  开";
                             break;
                     }
                     this.ShowYuanCheng = true;
-                    this.UpdateRemoteDesk(text, text2, text3, text4, text5, text6, text7);
+                    this.UpdateRemoteDesk(label1Text, label2Text, label3Text, accept, deny, disconnect, cancel);
                 }
                 else
                 {
@@ -215,13 +215,13 @@ namespace solnotra.RightPanel
                 this.nickname = NickName1;
                 this.msgid = msgid1;
                 this.m_GroupName = groupname1;
-                bool flag = false;
+                bool found = false;
                 if (!IsQun1)
                 {
                     // The avatar is stored in imageList1 under the member id, replacing any
                     // earlier entry, so the panel draws from the list's copy.
-                    this.friendimage = Func.GetUserImage(memid1, global::solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref flag);
-                    if (flag)
+                    this.friendimage = Func.GetUserImage(memid1, global::solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref found);
+                    if (found)
                     {
                         if (this.imageList1.Images.Keys.Contains(memid1))
                         {
@@ -231,8 +231,8 @@ namespace solnotra.RightPanel
                         this.friendimage = this.imageList1.Images[memid1];
                     }
                 }
-                this.personimage = Func.GetUserImage(Func.PersonInfo.memId, global::solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref flag);
-                if (flag)
+                this.personimage = Func.GetUserImage(Func.PersonInfo.memId, global::solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref found);
+                if (found)
                 {
                     if (this.imageList1.Images.Keys.Contains(Func.PersonInfo.memId))
                     {
@@ -376,14 +376,14 @@ namespace solnotra.RightPanel
                 else if (length >= 1024L && length < 1048576L)
                 {
                     // Worked example: 1536 bytes gives 1536 / 1024 = 1.50, so "1.50KB".
-                    double num = (double)length / 1024.0;
-                    FileSize = num.ToString("0.00") + "KB";
+                    double sizeInKB = (double)length / 1024.0;
+                    FileSize = sizeInKB.ToString("0.00") + "KB";
                 }
                 else
                 {
                     // Worked example: 3145728 bytes gives 3145728 / 1048576 = 3.00, so "3.00MB".
-                    double num2 = (double)length / 1048576.0;
-                    FileSize = num2.ToString("0.00") + "MB";
+                    double sizeInMB = (double)length / 1048576.0;
+                    FileSize = sizeInMB.ToString("0.00") + "MB";
                 }
                 return true;
             }
@@ -475,10 +475,10 @@ namespace solnotra.RightPanel
                         memid2 = array[1];
                     }
                 }
-                string text = "";
+                string storedState = "";
                 if (state == ResourceTool.TransferState.Finish)
                 {
-                    text = "4";
+                    storedState = "4";
                 }
                 else if (state == ResourceTool.TransferState.CompactFinishUnZipIng)
                 {
@@ -486,7 +486,7 @@ namespace solnotra.RightPanel
                     // unchanged here because they still have to be unzipped.
                     if (fileinfo.FileType != _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
-                        text = "4";
+                        storedState = "4";
                     }
                 }
                 else if (state == ResourceTool.TransferState.RealTransAndPause)
@@ -496,39 +496,39 @@ namespace solnotra.RightPanel
                     // stored.
                     if (percent >= 1.0)
                     {
-                        int num = Func.ListOssFileTask.FindIndex((Func.OssFileTask item) => item.msgid == msgid);
-                        if (num != -1)
+                        int taskIndex = Func.ListOssFileTask.FindIndex((Func.OssFileTask item) => item.msgid == msgid);
+                        if (taskIndex != -1)
                         {
-                            if (Func.ListOssFileTask[num].stop)
+                            if (Func.ListOssFileTask[taskIndex].stop)
                             {
-                                text = "3";
+                                storedState = "3";
                             }
                             else
                             {
-                                text = "4";
+                                storedState = "4";
                             }
                         }
                     }
                 }
                 else if (state == ResourceTool.TransferState.PicNotDown)
                 {
-                    text = "-2";
+                    storedState = "-2";
                 }
                 else if (state == ResourceTool.TransferState.ErrorNormal || state == ResourceTool.TransferState.FinishErrorSize)
                 {
-                    text = "-1";
+                    storedState = "-1";
                 }
-                // States not listed above leave text empty, so the stored record is not touched
+                // States not listed above leave storedState empty, so the stored record is not touched
                 // for ordinary progress ticks.
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(storedState))
                 {
                     if (this.IsQun)
                     {
-                        XmlHelper4.UpdateTransferFileState(Func.grouptabelname, true, memid2, msgid, fileinfo.SavePath, Func.database, text);
+                        XmlHelper4.UpdateTransferFileState(Func.grouptabelname, true, memid2, msgid, fileinfo.SavePath, Func.database, storedState);
                     }
                     else
                     {
-                        XmlHelper4.UpdateTransferFileState(Func.persontabelname, false, memid2, msgid, fileinfo.SavePath, Func.database,text);
+                        XmlHelper4.UpdateTransferFileState(Func.persontabelname, false, memid2, msgid, fileinfo.SavePath, Func.database,storedState);
                     }
                 }
                 if (memid2 == this.memid)
@@ -555,27 +555,27 @@ namespace solnotra.RightPanel
                 // or RealTransAndPause, even when those were stored as done.
                 if (state == ResourceTool.TransferState.Finish)
                 {
-                    string text2 = "File";
+                    string fileType = "File";
                     if (fileinfo.FileType == _ChatPanel.ResourceTool.FileType.wjj.ToString())
                     {
-                        text2 = "Folder";
+                        fileType = "Folder";
                     }
                     // The body is a comma-separated key=value list, so a file name containing ","
                     // or "=" makes it ambiguous for the receiver.
-                    string text3 = "File=" + Path.GetFileName(fileinfo.FileName) + ",NFile=" + fileinfo.FilePath + ",Size=" + fileinfo.FileSize + ",Type=" + text2 + ",Image=" + fileinfo.ImageName;
-                    string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara(messagetype1, memid2, text3, Func.PersonInfo.token));
+                    string fileContent = "File=" + Path.GetFileName(fileinfo.FileName) + ",NFile=" + fileinfo.FilePath + ",Size=" + fileinfo.FileSize + ",Type=" + fileType + ",Image=" + fileinfo.ImageName;
+                    string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara(messagetype1, memid2, fileContent, Func.PersonInfo.token));
                     byte[] bytes = System.Text.Encoding.UTF8.GetBytes(s);
                     // This key ties the send to its acknowledgement. It is recorded in
                     // SendMessageInfo under Func.Locksendinfo, and the ack callback is registered
                     // before the request goes out, so a fast reply cannot arrive before its
                     // handler exists.
-                    string text4 = "sendMsg;" + messagetype1 + ";" + memid2 + ";" + msgid;
+                    string ackKey = "sendMsg;" + messagetype1 + ";" + memid2 + ";" + msgid;
                     lock (Func.Locksendinfo)
                     {
-                        Func.SendMessageInfo.Add(text4);
+                        Func.SendMessageInfo.Add(ackKey);
                     }
-                    Service.RegisterAckCallBackFun(text4, new Service.CenterCallbackHandle(Service.UpdateOnAckMessage));
-                    byte[] bytes2 = System.Text.Encoding.UTF8.GetBytes(text4);
+                    Service.RegisterAckCallBackFun(ackKey, new Service.CenterCallbackHandle(Service.UpdateOnAckMessage));
+                    byte[] bytes2 = System.Text.Encoding.UTF8.GetBytes(ackKey);
                     Service.Request(11, "MessageApp.ChatSendMsg", bytes2, Func.PersonInfo.token, bytes);
                 }
             }
@@ -622,7 +622,7 @@ namespace solnotra.RightPanel
         private void UpdateFriendHistoryRecordreverse(string memid1, List<XmlHelper4.ChatRecord> constructss)
         {
             List<XmlHelper4.ChatRecord> list = new List<XmlHelper4.ChatRecord>();
-            string text = "";
+            string queryStart = "";
             this.timer2.Stop();
             this.QueryDateTime = DateTime.Now;
             string ChatType = "0";
@@ -641,13 +641,13 @@ namespace solnotra.RightPanel
                     // The extra minute keeps records stamped at this very moment inside the range,
                     // since the ids compare as "yyyy-MM-dd HH:mm:ss" strings.
                     now = now.AddMinutes(1.0);
-                    string text2 = now.ToString("yyyy-MM-dd HH:mm:ss");
+                    string breakMsgid = now.ToString("yyyy-MM-dd HH:mm:ss");
                     if (constructss.Count > 0)
                     {
-                        text2 = constructss[0].MsgID;
+                        breakMsgid = constructss[0].MsgID;
                         constructss.RemoveAt(0);
                     }
-                    XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, this.memid, ChatType, text2, false);
+                    XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, this.memid, ChatType, breakMsgid, false);
                 }
                 else
                 {
@@ -658,12 +658,12 @@ namespace solnotra.RightPanel
             {
                 if (constructss.Count <= this.OnceNum)
                 {
-                    string text3 = this.CurrentFirstShowMsgid;
+                    string breakMsgid = this.CurrentFirstShowMsgid;
                     if (constructss.Count != 0)
                     {
-                        text3 = constructss[0].MsgID;
+                        breakMsgid = constructss[0].MsgID;
                     }
-                    XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, this.memid, ChatType, text3, false);
+                    XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, this.memid, ChatType, breakMsgid, false);
                 }
                 else
                 {
@@ -684,22 +684,22 @@ namespace solnotra.RightPanel
             {
                 XmlHelper4.UpdateNewRecrdToPerson(Func.persontabelname, Func.database, this.memid, constructss);
             }
-            text = this.CurrentFirstShowMsgid;
+            queryStart = this.CurrentFirstShowMsgid;
             // CurrentFirstShowMsgid is empty only on the first page. The local query then starts
             // one minute in the future so it returns the newest records.
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(queryStart))
             {
                 DateTime now2 = DateTime.Now;
                 now2 = now2.AddMinutes(1.0);
-                text = now2.ToString("yyyy-MM-dd HH:mm:ss");
+                queryStart = now2.ToString("yyyy-MM-dd HH:mm:ss");
             }
             if (this.IsQun)
             {
-                list = XmlHelper4.GetGroupRecord(Func.grouptabelname, this.memid, Func.database, text, this.OnceNum, true, false);
+                list = XmlHelper4.GetGroupRecord(Func.grouptabelname, this.memid, Func.database, queryStart, this.OnceNum, true, false);
             }
             else
             {
-                list = XmlHelper4.GetPersonRecord(Func.persontabelname, this.memid, Func.database, text, this.OnceNum, true);
+                list = XmlHelper4.GetPersonRecord(Func.persontabelname, this.memid, Func.database, queryStart, this.OnceNum, true);
             }
             // In groups, fills in sender names for server records, taking the most recently shown
             // item for that sender first and the local page second. A name is left as it is when
@@ -708,18 +708,18 @@ namespace solnotra.RightPanel
             {
                 for (int i = 0; i < constructss.Count; i++)
                 {
-                    ChatListItem11 chatListItem = (from item11 in this.Chatitem
-                        where item11.Memid == constructss[i].sender
-                        select item11).LastOrDefault<ChatListItem11>();
+                    ChatListItem11 chatListItem = (from item in this.Chatitem
+                        where item.Memid == constructss[i].sender
+                        select item).LastOrDefault<ChatListItem11>();
                     if (chatListItem != null)
                     {
                         constructss[i].SenderName = chatListItem.Nickname;
                     }
                     else
                     {
-                        XmlHelper4.ChatRecord chatRecord = (from item11 in list
-                            where item11.sender == constructss[i].sender
-                            select item11).LastOrDefault<XmlHelper4.ChatRecord>();
+                        XmlHelper4.ChatRecord chatRecord = (from item in list
+                            where item.sender == constructss[i].sender
+                            select item).LastOrDefault<XmlHelper4.ChatRecord>();
                         if (chatRecord != null)
                         {
                             constructss[i].SenderName = chatRecord.SenderName;
@@ -732,9 +732,9 @@ namespace solnotra.RightPanel
             // Records without a match are appended.
             for (int i = 0; i < list.Count;i++ )
             {
-                XmlHelper4.ChatRecord chatRecord2 = (from item11 in constructss
-                    where item11.MsgID == list[i].NewMsgId
-                    select item11).FirstOrDefault<XmlHelper4.ChatRecord>();
+                XmlHelper4.ChatRecord chatRecord2 = (from item in constructss
+                    where item.MsgID == list[i].NewMsgId
+                    select item).FirstOrDefault<XmlHelper4.ChatRecord>();
                 if (chatRecord2 != null)
                 {
                     int index = constructss.IndexOf(chatRecord2);
@@ -757,15 +757,15 @@ namespace solnotra.RightPanel
                 select item).ToList<XmlHelper4.ChatRecord>();
             for (int j = 0; j < constructss.Count; j++)
             {
-                bool flag = true;
+                bool keep = true;
                 // deleteRecordTime is the cut-off from a local clear. Records at or before it are
                 // dropped, and records with no NewMsgId are always kept. j-- keeps the index on
                 // the element that moved into the removed slot.
                 if (!string.IsNullOrEmpty(constructss[j].NewMsgId) && !string.IsNullOrEmpty(this.deleteRecordTime) && this.deleteRecordTime.CompareTo(constructss[j].NewMsgId) >= 0)
                 {
-                    flag = false;
+                    keep = false;
                 }
-                if (!flag)
+                if (!keep)
                 {
                     constructss.RemoveAt(j);
                     j--;
@@ -799,28 +799,28 @@ namespace solnotra.RightPanel
             this.timer2.Stop();
             this.QueryDateTime = DateTime.Now;
             string start_Time = this.CurrentLastShowMsgid;
-            bool flag = false;
+            bool inclusive = false;
             // The inclusive read is used only at the first step, when paging starts exactly at the
             // mentioned message.
             if (start_Time == this.AtMsgid)
             {
-                flag = true;
+                inclusive = true;
             }
-            list = XmlHelper4.GetGroupRecord(Func.grouptabelname, this.memid, Func.database, start_Time, this.OnceNum, false, flag);
+            list = XmlHelper4.GetGroupRecord(Func.grouptabelname, this.memid, Func.database, start_Time, this.OnceNum, false, inclusive);
             for (int i = 0; i < constructss.Count; i++)
             {
-                ChatListItem11 chatListItem = (from item11 in this.Chatitem
-                    where item11.Memid == constructss[i].sender
-                    select item11).FirstOrDefault<ChatListItem11>();
+                ChatListItem11 chatListItem = (from item in this.Chatitem
+                    where item.Memid == constructss[i].sender
+                    select item).FirstOrDefault<ChatListItem11>();
                 if (chatListItem != null)
                 {
                     constructss[i].SenderName = chatListItem.Nickname;
                 }
                 else
                 {
-                    XmlHelper4.ChatRecord chatRecord = (from item11 in list
-                        where item11.sender == constructss[i].sender
-                        select item11).FirstOrDefault<XmlHelper4.ChatRecord>();
+                    XmlHelper4.ChatRecord chatRecord = (from item in list
+                        where item.sender == constructss[i].sender
+                        select item).FirstOrDefault<XmlHelper4.ChatRecord>();
                     if (chatRecord != null)
                     {
                         constructss[i].SenderName = chatRecord.SenderName;
@@ -829,9 +829,9 @@ namespace solnotra.RightPanel
             }
             for (int i = 0; i < list.Count; i++)
             {
-                XmlHelper4.ChatRecord chatRecord2 = (from item11 in constructss
-                    where item11.MsgID == list[i].NewMsgId
-                    select item11).FirstOrDefault<XmlHelper4.ChatRecord>();
+                XmlHelper4.ChatRecord chatRecord2 = (from item in constructss
+                    where item.MsgID == list[i].NewMsgId
+                    select item).FirstOrDefault<XmlHelper4.ChatRecord>();
                 if (chatRecord2 != null)
                 {
                     int index = constructss.IndexOf(chatRecord2);
@@ -858,12 +858,12 @@ namespace solnotra.RightPanel
             }
             for (int j = 0; j < constructss.Count; j++)
             {
-                bool flag2 = true;
+                bool keep = true;
                 if (!string.IsNullOrEmpty(constructss[j].NewMsgId) && !string.IsNullOrEmpty(this.deleteRecordTime) && this.deleteRecordTime.CompareTo(constructss[j].NewMsgId) >= 0)
                 {
-                    flag2 = false;
+                    keep = false;
                 }
-                if (!flag2)
+                if (!keep)
                 {
                     constructss.RemoveAt(j);
                     j--;
