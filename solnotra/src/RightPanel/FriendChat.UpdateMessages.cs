@@ -393,9 +393,9 @@ namespace solnotra.RightPanel
                     ShowCommonTiShi("好友不在线");
                     return;
                 }
-                string text1 = "";
-                string text2 = "";
-                string text3 = "";
+                string label1Text = "";
+                string label2Text = "";
+                string label3Text = "";
                 // RemoteID is set before the message is sent, so a later failure still leaves it
                 // set until EndRemoteDesk runs.
                 RemoteID = memid;
@@ -403,18 +403,18 @@ namespace solnotra.RightPanel
                 if (control == true)
                 {
                     Func.Control = true;
-                    text1 = "您正在请求远程控制";
+                    label1Text = "您正在请求远程控制";
                     // Long nicknames are cut to 10 characters with "..." added so the text fits
                     // the 225 pixel remote panel.
                     if (nickname.Length > 10)
                     {
-                        text2 = nickname.Substring(0, 10) + @"...的电脑";
+                        label2Text = nickname.Substring(0, 10) + @"...的电脑";
                     }
                     else
                     {
-                        text2 = nickname + @"的电脑";
+                        label2Text = nickname + @"的电脑";
                     }
-                    text3 = @"请等待对方回应";
+                    label3Text = @"请等待对方回应";
 
 
                     // Type "0" is sent with RemoteState 0 when asking for control, and type "1"
@@ -425,16 +425,16 @@ namespace solnotra.RightPanel
                 else
                 {
                     Func.Control = false;
-                    text1 = "您正在请求";
+                    label1Text = "您正在请求";
                     if (nickname.Length > 10)
                     {
-                        text2 = nickname.Substring(0, 10) + @"...";
+                        label2Text = nickname.Substring(0, 10) + @"...";
                     }
                     else
                     {
-                        text2 = nickname;
+                        label2Text = nickname;
                     }
-                    text3 = @"控制您的电脑";
+                    label3Text = @"控制您的电脑";
                     remote.type = "1";
                     Func.RemoteState = 1;
                 }
@@ -445,7 +445,7 @@ namespace solnotra.RightPanel
                 string disconnect = "";
                 string cancel = "取  消";
 
-                UpdateRemoteDesk(text1, text2, text3, accept, deny, disconnect, cancel);
+                UpdateRemoteDesk(label1Text, label2Text, label3Text, accept, deny, disconnect, cancel);
 
                 string content = "remote=" + JsonConvert.SerializeObject(remote);
                 string messagedata = JsonConvert.SerializeObject(new SendMessagePara("0", memid, content, PersonInfo.token));
@@ -462,7 +462,7 @@ namespace solnotra.RightPanel
         /// Rearranges the pane for the remote panel: the chat, history bar and input area shrink by
         /// 226 pixels and the 225 pixel remote panel fills the right side below the title line.
         /// </summary>
-        void UpdateRemoteDesk(string text1, string text2, string text3, string accept, string deny, string disconnect, string cancel)
+        void UpdateRemoteDesk(string label1Text, string label2Text, string label3Text, string accept, string deny, string disconnect, string cancel)
         {
             // Set before any thread switch, so this flag is already true while the layout below is
             // still being applied.
@@ -513,9 +513,9 @@ namespace solnotra.RightPanel
                     panelhistory.Location = new Point(0, this.Height - hinput - 36 - panelhistory.Height);
 
 
-                    label1.Text = text1;
-                    label2.Text = text2;
-                    label3.Text = text3;
+                    label1.Text = label1Text;
+                    label2.Text = label2Text;
+                    label3.Text = label3Text;
 
                     // The label widths are read only after Refresh, so MaxLabelLength below
                     // depends on the new text having been laid out first.
@@ -524,9 +524,9 @@ namespace solnotra.RightPanel
                     label2.Refresh();
                     label3.Refresh();
                     ww = label1.Width;
-                    label1.Visible = string.IsNullOrEmpty(text1) ? false : true;
-                    label2.Visible = string.IsNullOrEmpty(text2) ? false : true;
-                    label3.Visible = string.IsNullOrEmpty(text3) ? false : true;
+                    label1.Visible = string.IsNullOrEmpty(label1Text) ? false : true;
+                    label2.Visible = string.IsNullOrEmpty(label2Text) ? false : true;
+                    label3.Visible = string.IsNullOrEmpty(label3Text) ? false : true;
 
                     // The widest of the three labels decides one shared left edge, so the lines
                     // stay left-aligned as a block centred in the panel. A hidden label still
@@ -683,16 +683,16 @@ namespace solnotra.RightPanel
                 panelhistory.Location = new Point(0, this.Height - hinput - 36 - panelhistory.Height);
 
 
-                label1.Text = text1;
-                label2.Text = text2;
-                label3.Text = text3;
+                label1.Text = label1Text;
+                label2.Text = label2Text;
+                label3.Text = label3Text;
 
                 label1.Refresh();
                 label2.Refresh();
                 label3.Refresh();
-                label1.Visible = string.IsNullOrEmpty(text1) ? false : true;
-                label2.Visible = string.IsNullOrEmpty(text2) ? false : true;
-                label3.Visible = string.IsNullOrEmpty(text3) ? false : true;
+                label1.Visible = string.IsNullOrEmpty(label1Text) ? false : true;
+                label2.Visible = string.IsNullOrEmpty(label2Text) ? false : true;
+                label3.Visible = string.IsNullOrEmpty(label3Text) ? false : true;
 
                 MaxLabelLength = label1.Width;
                 if (label2.Width > MaxLabelLength)
@@ -770,7 +770,7 @@ namespace solnotra.RightPanel
                 pictureBoxHistorylInfor.Location = new Point(panelhistory.Width - 13 - pictureBoxHistorylInfor.Width, 5);
 
 
-                if (string.IsNullOrEmpty(text1))
+                if (string.IsNullOrEmpty(label1Text))
                 {
                     label1.Visible = false;
                 }
@@ -778,7 +778,7 @@ namespace solnotra.RightPanel
                 {
                     label1.Visible = true;
                 }
-                if (string.IsNullOrEmpty(text2))
+                if (string.IsNullOrEmpty(label2Text))
                 {
                     label2.Visible = false;
                 }
@@ -786,7 +786,7 @@ namespace solnotra.RightPanel
                 {
                     label2.Visible = true;
                 }
-                if (string.IsNullOrEmpty(text3))
+                if (string.IsNullOrEmpty(label3Text))
                 {
                     label3.Visible = false;
                 }

@@ -476,9 +476,9 @@ namespace solnotra.RightPanel
 
                     // timer1 runs only while a remote session concerns this member.
                     timer1.Enabled = true;
-                    string text1 = "";
-                    string text2 = "";
-                    string text3 = "";
+                    string label1Text = "";
+                    string label2Text = "";
+                    string label3Text = "";
                     string ResBtn1 = "";
                     string ResBtn2 = "";
                     string ResBtn3 = "";
@@ -489,67 +489,67 @@ namespace solnotra.RightPanel
                     {
                         case 0:
                             {
-                                text1 = "您正在请求远程控制";
-                                text2 = nickname + "的电脑";
+                                label1Text = "您正在请求远程控制";
+                                label2Text = nickname + "的电脑";
                                 // Names over 10 characters are cut. For example, a 12-character
                                 // name shows its first 10 followed by "...的电脑".
                                 if (nickname.Length>10)
                                 {
-                                    text2 = nickname.Substring(0, 10) +"...的电脑";
+                                    label2Text = nickname.Substring(0, 10) +"...的电脑";
                                 }
 
-                                text3 = "请等待对方回应";
+                                label3Text = "请等待对方回应";
                                 ResBtn4 = "取  消";
                             }; break;
                         case 1:
                             {
-                                text1 = "您正在请求";
-                                text2 = nickname;
+                                label1Text = "您正在请求";
+                                label2Text = nickname;
                                 if (nickname.Length > 10)
                                 {
-                                    text2 = nickname.Substring(0, 10) + "...";
+                                    label2Text = nickname.Substring(0, 10) + "...";
                                 }
-                                text3 = "控制您的电脑";
+                                label3Text = "控制您的电脑";
                                 ResBtn4 = "取  消";
                             }; break;
                         case 2:
                             {
-                                text1 = nickname;
+                                label1Text = nickname;
                                 if (nickname.Length > 10)
                                 {
-                                    text1 = nickname.Substring(0, 10) + "...";
+                                    label1Text = nickname.Substring(0, 10) + "...";
                                 }
 
-                                text2 = "请求控制您的电脑";
-                                text3 = "请选择接受或者拒绝该请求";
+                                label2Text = "请求控制您的电脑";
+                                label3Text = "请选择接受或者拒绝该请求";
                                 ResBtn1 = "接 受";
                                 ResBtn3 = "拒  绝";
                             }; break;
                         case 3:
                             {
-                                text1 = nickname;
+                                label1Text = nickname;
                                 if (nickname.Length > 10)
                                 {
-                                    text1 = nickname.Substring(0, 10) + "...";
+                                    label1Text = nickname.Substring(0, 10) + "...";
                                 }
-                                text2 = "请求您远程控制他的电脑";
-                                text3 = "请选择接受或者拒绝该请求";
+                                label2Text = "请求您远程控制他的电脑";
+                                label3Text = "请选择接受或者拒绝该请求";
                                 ResBtn1 = "接 受";
                                 ResBtn3 = "拒  绝";
                             }; break;
                         case 4:
                             {
-                                text1 = "您正在控制";
-                                text2 = nickname;
+                                label1Text = "您正在控制";
+                                label2Text = nickname;
 
                                 
-                                text3 = nickname +"的电脑";
+                                label3Text = nickname +"的电脑";
 
 
                                 if (nickname.Length > 10)
                                 {
-                                    text2 = nickname.Substring(0, 10) + "...";
-                                    text3 = nickname.Substring(0, 10) + "...的电脑";
+                                    label2Text = nickname.Substring(0, 10) + "...";
+                                    label3Text = nickname.Substring(0, 10) + "...的电脑";
 
                                 }
                                
@@ -558,14 +558,14 @@ namespace solnotra.RightPanel
                             }; break;
                         case 5:
                             {
-                                text1 = nickname;
+                                label1Text = nickname;
                                 if (nickname.Length > 10)
                                 {
-                                    text1 = nickname.Substring(0, 10) + "...";
+                                    label1Text = nickname.Substring(0, 10) + "...";
                                 }
 
-                                text2 = "正在控制您的电脑";
-                                text3 = "";
+                                label2Text = "正在控制您的电脑";
+                                label3Text = "";
                                 ResBtn2 = "断  开";
                             }; break;
                     }
@@ -574,7 +574,7 @@ namespace solnotra.RightPanel
                     ShowYuanCheng = true;
                     // The buttons are passed in the order ResBtn1, ResBtn3, ResBtn2, ResBtn4, not
                     // in numeric order. Keep this order if the parameters change.
-                    UpdateRemoteDesk(text1, text2, text3, ResBtn1, ResBtn3, ResBtn2, ResBtn4);
+                    UpdateRemoteDesk(label1Text, label2Text, label3Text, ResBtn1, ResBtn3, ResBtn2, ResBtn4);
                     
                 }
                 else
