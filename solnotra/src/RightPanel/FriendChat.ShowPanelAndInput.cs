@@ -181,16 +181,16 @@ namespace solnotra.RightPanel
                     args.GroupMemberName = this.ListAtem;
                     this.ClickSend(this, args);
                 }
-                bool flag = false;
+                bool closePicker = false;
                 if (IsQun)
                 {
                     if (!string.IsNullOrEmpty(txt))
                     {
-                        int num = this.chatBox1.SelectionStart;
+                        int caretIndex = this.chatBox1.SelectionStart;
                         // From here on txt holds only the text up to the caret. The checks and the
                         // picker position below are based on the caret, not on the end of the
                         // text.
-                        txt = txt.Substring(0, num);
+                        txt = txt.Substring(0, caretIndex);
                         // With the caret at 0 the cut text is empty and Substring(-1, 1) throws.
                         // The outer catch swallows it, so no picker is opened or closed on that
                         // edit.
@@ -225,8 +225,8 @@ namespace solnotra.RightPanel
                                 // focus away while the picker is open. HandleClickItem turns it
                                 // back on after a pick.
                                 this._ChatPanel1.m_EnterFocus = false;
-                                Point point2 = this.chatBox1.PointToScreen(new Point(positionFromCharIndex.X, positionFromCharIndex.Y));
-                                this.form1.Location = new Point(point2.X + 10, point2.Y - this.form1.Height);
+                                Point atScreenPoint = this.chatBox1.PointToScreen(new Point(positionFromCharIndex.X, positionFromCharIndex.Y));
+                                this.form1.Location = new Point(atScreenPoint.X + 10, atScreenPoint.Y - this.form1.Height);
                                 // Assumes this control sits three parents deep inside a Form. Any
                                 // other nesting makes the cast fail, and the swallowed exception
                                 // leaves the picker unshown.
@@ -244,59 +244,59 @@ namespace solnotra.RightPanel
                                 // picker closes.
                                 if (form1.RefreshItem("", ref isSizeChanged) == 0)
                                 {
-                                    flag = true;
+                                    closePicker = true;
                                 }
                                 // A change in the list's height moves its bottom edge, so it is
                                 // placed again above the '@'.
                                 if (isSizeChanged)
                                 {
-                                    Point point3 = this.chatBox1.GetPositionFromCharIndex(txt.Length - 1);
-                                    Point point4 = this.chatBox1.PointToScreen(new Point(point3.X, point3.Y));
-                                    this.form1.Location = new Point(point4.X + 10, point4.Y - this.form1.Height);
+                                    Point atPoint = this.chatBox1.GetPositionFromCharIndex(txt.Length - 1);
+                                    Point atScreenPoint = this.chatBox1.PointToScreen(new Point(atPoint.X, atPoint.Y));
+                                    this.form1.Location = new Point(atScreenPoint.X + 10, atScreenPoint.Y - this.form1.Height);
                                 }
                             }
                         }
                         else if (((this.form1 != null) && !this.form1.IsDisposed))
                         {
-                            string text = this.chatBox1.Text.Substring(0, this.chatBox1.SelectionStart);
-                            if (text.Contains("@"))
+                            string beforeCaret = this.chatBox1.Text.Substring(0, this.chatBox1.SelectionStart);
+                            if (beforeCaret.Contains("@"))
                             {
-                                int num3 = text.LastIndexOf("@");
-                                if (num3 != -1 && text.Length > 0)
+                                int atIndex = beforeCaret.LastIndexOf("@");
+                                if (atIndex != -1 && beforeCaret.Length > 0)
                                 {
                                     // The filter is whatever follows the last '@' before the
                                     // caret, such as "ab" in "hi @ab".
-                                    string item = text.Substring(num3 + 1);
-                                    bool flag3 = false;
-                                    if (form1.RefreshItem(item, ref flag3) == 0)
+                                    string filter = beforeCaret.Substring(atIndex + 1);
+                                    bool isSizeChanged = false;
+                                    if (form1.RefreshItem(filter, ref isSizeChanged) == 0)
                                     {
-                                        flag = true;
+                                        closePicker = true;
                                     }
-                                    if (flag3)
+                                    if (isSizeChanged)
                                     {
-                                        Point point5 = this.chatBox1.GetPositionFromCharIndex(txt.Length - 1);
-                                        Point point6 = this.chatBox1.PointToScreen(new Point(point5.X, point5.Y));
-                                        this.form1.Location = new Point(point6.X + 10, point6.Y - this.form1.Height);
+                                        Point atPoint = this.chatBox1.GetPositionFromCharIndex(txt.Length - 1);
+                                        Point atScreenPoint = this.chatBox1.PointToScreen(new Point(atPoint.X, atPoint.Y));
+                                        this.form1.Location = new Point(atScreenPoint.X + 10, atScreenPoint.Y - this.form1.Height);
                                     }
                                 }
                                 else
                                 {
-                                    flag = true;
+                                    closePicker = true;
                                 }
                             }
                             else
                             {
-                                flag = true;
+                                closePicker = true;
                             }
                         }
                     }
                     else
                     {
-                        flag = true;
+                        closePicker = true;
                     }
-                    // Every path that sets flag ends here, so the picker is closed once, after all
+                    // Every path that sets closePicker ends here, so the picker is closed once, after all
                     // the checks.
-                    if ((flag && ((this.form1 != null) && !this.form1.IsDisposed)))
+                    if ((closePicker && ((this.form1 != null) && !this.form1.IsDisposed)))
                     {
                         this.form1.Close();
                         this.form1 = null;
@@ -318,20 +318,20 @@ namespace solnotra.RightPanel
             {
                 if (e.Control && (e.KeyCode == Keys.V))
                 {
-                    IDataObject obj2 = Clipboard.GetDataObject();
-                    if (obj2.GetDataPresent(DataFormats.Text))
+                    IDataObject clipboardData = Clipboard.GetDataObject();
+                    if (clipboardData.GetDataPresent(DataFormats.Text))
                     {
                         // The clipboard text is inserted once, as plain text, at the caret.
-                        this.chatBox1.SelectedText = (string)obj2.GetData(DataFormats.Text);
+                        this.chatBox1.SelectedText = (string)clipboardData.GetData(DataFormats.Text);
                         this.chatBox1.Select(this.chatBox1.TextLength, 0);
                         this.chatBox1.ScrollToCaret();
                         e.Handled = true;
                     }
-                    else if (obj2.GetDataPresent(DataFormats.Bitmap))
+                    else if (clipboardData.GetDataPresent(DataFormats.Bitmap))
                     {
                         // A pasted bitmap goes out through the same event as a finished
                         // screenshot. Nothing is inserted in the box.
-                        Image img = (Bitmap)obj2.GetData(DataFormats.Bitmap);
+                        Image img = (Bitmap)clipboardData.GetData(DataFormats.Bitmap);
                         if ((this.ClickSend != null))
                         {
                             ClickMoreItemEventArgs args = new ClickMoreItemEventArgs(ClickMoreType.JieTuFinish);
@@ -340,7 +340,7 @@ namespace solnotra.RightPanel
                         }
                         e.Handled = true;
                     }
-                    else if (obj2.GetDataPresent(DataFormats.FileDrop))
+                    else if (clipboardData.GetDataPresent(DataFormats.FileDrop))
                     {
                         StringCollection fileDropList = Clipboard.GetFileDropList();
                         // Folders and files from the clipboard are sent one by one. Paths that no
@@ -358,11 +358,11 @@ namespace solnotra.RightPanel
                             }
                         }
                     }
-                    else if (obj2.GetDataPresent(DataFormats.Html))
+                    else if (clipboardData.GetDataPresent(DataFormats.Html))
                     {
-                        string input = (string)obj2.GetData(DataFormats.Html);
+                        string input = (string)clipboardData.GetData(DataFormats.Html);
                         // The result of stripping the tags is not used further in this method.
-                        string str2 = Regex.Replace(input, @"<[^>]*>", "");
+                        string plainText = Regex.Replace(input, @"<[^>]*>", "");
                         Regex regex = new Regex(@"<img\s+[^>]*\s*src\s*=\s*([']?)(?<url>\S+)'?[^>]*>", RegexOptions.IgnoreCase);
                         Match match = regex.Match(input);
                         if (match.Success)
@@ -480,8 +480,8 @@ namespace solnotra.RightPanel
             // through the normal chat-message request, with channel 11 and the extra info
             // "sendMsg".
             Func.RemoteRequestPara paraData = new Func.RemoteRequestPara(Func.PersonInfo.memId, "2");
-            string str = "remote=" + JsonConvert.SerializeObject(paraData);
-            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, str, Func.PersonInfo.token));
+            string remoteContent = "remote=" + JsonConvert.SerializeObject(paraData);
+            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, remoteContent, Func.PersonInfo.token));
             byte[] bytes = Encoding.UTF8.GetBytes(s);
             byte[] m_ExtrsInfo = Encoding.UTF8.GetBytes("sendMsg");
             Service.Request(11, "MessageApp.ChatSendMsg", m_ExtrsInfo, Func.PersonInfo.token, bytes);
@@ -528,8 +528,8 @@ namespace solnotra.RightPanel
             // disconnect button when the peer answers.
             this.UpdateRemoteDesk(a, b, "", "", "", "断  开", "");
             Func.RemoteRequestPara paraData = new Func.RemoteRequestPara(Func.PersonInfo.memId, "3");
-            string str = "remote=" + JsonConvert.SerializeObject(paraData);
-            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, str, Func.PersonInfo.token));
+            string remoteContent = "remote=" + JsonConvert.SerializeObject(paraData);
+            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, remoteContent, Func.PersonInfo.token));
             byte[] bytes = Encoding.UTF8.GetBytes(s);
             byte[] m_ExtrsInfo = Encoding.UTF8.GetBytes("sendMsg");
             Service.Request(11, "MessageApp.ChatSendMsg", m_ExtrsInfo, Func.PersonInfo.token, bytes);
@@ -577,8 +577,8 @@ namespace solnotra.RightPanel
             Func.Control = false;
             this.CloseRemoteDesk();
             Func.RemoteRequestPara paraData = new Func.RemoteRequestPara(Func.PersonInfo.memId, "4");
-            string str = "remote=" + JsonConvert.SerializeObject(paraData);
-            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, str, Func.PersonInfo.token));
+            string remoteContent = "remote=" + JsonConvert.SerializeObject(paraData);
+            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, remoteContent, Func.PersonInfo.token));
             byte[] bytes = Encoding.UTF8.GetBytes(s);
             byte[] m_ExtrsInfo = Encoding.UTF8.GetBytes("sendMsg");
             Service.Request(11, "MessageApp.ChatSendMsg", m_ExtrsInfo, Func.PersonInfo.token, bytes);
@@ -617,8 +617,8 @@ namespace solnotra.RightPanel
             Func.Control = false;
             this.CloseRemoteDesk();
             Func.RemoteRequestPara paraData = new Func.RemoteRequestPara(Func.PersonInfo.memId, "5");
-            string str = "remote=" + JsonConvert.SerializeObject(paraData);
-            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, str, Func.PersonInfo.token));
+            string remoteContent = "remote=" + JsonConvert.SerializeObject(paraData);
+            string s = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", this.memid, remoteContent, Func.PersonInfo.token));
             byte[] bytes = Encoding.UTF8.GetBytes(s);
             byte[] m_ExtrsInfo = Encoding.UTF8.GetBytes("sendMsg");
             Service.Request(11, "MessageApp.ChatSendMsg", m_ExtrsInfo, Func.PersonInfo.token, bytes);
@@ -710,7 +710,7 @@ namespace solnotra.RightPanel
                 {
                     // A single timestamp is used for the time marker, the chat item, the records
                     // and the upload, so they all match.
-                    string str2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
+                    string sendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
                     this.fName = dialog.FileName;
                     try
                     {
@@ -721,7 +721,7 @@ namespace solnotra.RightPanel
                         // last one.
                         if (DateTime.Now.Subtract(this.LatestRecord).TotalSeconds >= 60.0)
                         {
-                            ChatListItem11 item = new ChatListItem11(ChatListItem11.MessageType.Time, Convert.ToDateTime(str2).ToString("yyyy-MM-dd HH:mm:ss"));
+                            ChatListItem11 item = new ChatListItem11(ChatListItem11.MessageType.Time, Convert.ToDateTime(sendTime).ToString("yyyy-MM-dd HH:mm:ss"));
                             this._ChatPanel1.Items.Add(item);
                             this.LatestRecord = DateTime.Now;
                         }
@@ -730,10 +730,10 @@ namespace solnotra.RightPanel
                         FileInfo info = new FileInfo(this.fName);
                         // Size in KB by whole-number division. Example: 1,049,600 bytes / 1024 =
                         // 1025, which is over 1000, so the image is compressed.
-                        double num = info.Length / 0x400L;
+                        double sizeInKB = info.Length / 0x400L;
                         imgid = Func.newGUID();
                         filepath = Path.Combine(Func.ChatPersonImagePath, imgid);
-                        if (num > 1000.0)
+                        if (sizeInKB > 1000.0)
                         {
                             string newfilename = "";
                             ImageCompressTool tool = new ImageCompressTool();
@@ -778,33 +778,33 @@ namespace solnotra.RightPanel
                             m_Image = Resources.jia_zai_shi_bai;
                         }
                         ChatListItem11.SendOrReceiveContentType type = ChatListItem11.SendOrReceiveContentType.SendTp;
-                        ChatListItem11 item2 = new ChatListItem11(ChatListItem11.MessageType.Broad, this.personimage, m_Image, filepath, Func.PersonInfo.memId, type, Func.PersonInfo.name, str2, -1);
-                        item2.Nickname = "";
+                        ChatListItem11 imageItem = new ChatListItem11(ChatListItem11.MessageType.Broad, this.personimage, m_Image, filepath, Func.PersonInfo.memId, type, Func.PersonInfo.name, sendTime, -1);
+                        imageItem.Nickname = "";
                         this._ChatPanel1.RealVScrollPos = "1";
-                        this._ChatPanel1.Items.Add(item2);
+                        this._ChatPanel1.Items.Add(imageItem);
                         if (this.IsTemp)
                         {
-                            XmlHelper4.UpdateTempCommonlyFriend(Func.GroupAndPersonInfoTabelName, Func.database, this.memid, "[图片]", str2);
+                            XmlHelper4.UpdateTempCommonlyFriend(Func.GroupAndPersonInfoTabelName, Func.database, this.memid, "[图片]", sendTime);
                         }
                         else
                         {
-                            XmlHelper4.UpdateCommonyFriend(Func.GroupAndPersonInfoTabelName, Func.database, this.memid, "[图片]", str2);
+                            XmlHelper4.UpdateCommonyFriend(Func.GroupAndPersonInfoTabelName, Func.database, this.memid, "[图片]", sendTime);
                         }
                         if (this.IsQun)
                         {
                             // The stored text holds the image id inside "[图片…]". The list preview
                             // stores only "[图片]".
-                            XmlHelper4.GroupChatRecord record = new XmlHelper4.GroupChatRecord(this.memid, Func.PersonInfo.memId, Func.PersonInfo.name, "[图片" + imgid + "]", str2, "-1", "", "", "");
+                            XmlHelper4.GroupChatRecord record = new XmlHelper4.GroupChatRecord(this.memid, Func.PersonInfo.memId, Func.PersonInfo.name, "[图片" + imgid + "]", sendTime, "-1", "", "", "");
                             XmlHelper4.AddNewRecrdToGroup(Func.grouptabelname, Func.database, record);
                         }
                         else
                         {
-                            XmlHelper4.PersonChatRecord record2 = new XmlHelper4.PersonChatRecord(this.memid, "[图片" + imgid + "]", str2, 1, "-1");
+                            XmlHelper4.PersonChatRecord record2 = new XmlHelper4.PersonChatRecord(this.memid, "[图片" + imgid + "]", sendTime, 1, "-1");
                             XmlHelper4.AddNewRecordToPerson(Func.persontabelname, Func.database, record2);
                         }
                         if (this.ClickSend != null)
                         {
-                            ClickMoreItemEventArgs args = new ClickMoreItemEventArgs(ClickMoreType.FriendChat, "[图片]", this.memid, str2, this.nickname);
+                            ClickMoreItemEventArgs args = new ClickMoreItemEventArgs(ClickMoreType.FriendChat, "[图片]", this.memid, sendTime, this.nickname);
                             args.IsQun = this.IsQun;
                             args.IsTemp = this.IsTemp;
                             this.ClickSend(this, args);
@@ -813,7 +813,7 @@ namespace solnotra.RightPanel
                         // UI thread is not blocked. Its result is never collected.
                         if (!string.IsNullOrEmpty(imgid))
                         {
-                            FriendChat.Task task = new FriendChat.Task(FriendChat.TaskType.UpLoadImage, filepath, "", imgid, str2, "");
+                            FriendChat.Task task = new FriendChat.Task(FriendChat.TaskType.UpLoadImage, filepath, "", imgid, sendTime, "");
                             task.IsQun = this.IsQun;
                             task.recever = this.memid;
                             task.width = m_Image.Width;
