@@ -826,14 +826,14 @@ namespace solnotra.RightPanel
                         int rule_num = "http://".Length;
                         // The character straight after the prefix is read unchecked. A prefix at
                         // the very end of the text throws, which the catch absorbs.
-                        char[] c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                        char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                         bool isOk = IsValidChar(c[0]);
                         shouldlast = false;
                         while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                         {
-                            if (rule_num + i + (int)index < str.Length)
+                            if (rule_num + i + index < str.Length)
                             {
-                                c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                                c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                                 isOk = IsValidChar(c[0]);
                             }
                             else
@@ -865,14 +865,14 @@ namespace solnotra.RightPanel
                         {
                             int i = 0;
                             int rule_num = "https://".Length;
-                            char[] c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                            char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                             bool isOk = IsValidChar(c[0]);
                             shouldlast = false;
                             while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                             {
-                                if (rule_num + i + (int)index < str.Length)
+                                if (rule_num + i + index < str.Length)
                                 {
-                                    c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                                    c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                                     isOk = IsValidChar(c[0]);
                                 }
                                 else
@@ -899,14 +899,14 @@ namespace solnotra.RightPanel
                             {
                                 int i = 0;
                                 int rule_num = "www.".Length;
-                                char[] c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                                char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                                 bool isOk = IsValidChar(c[0]);
                                 shouldlast = false;
                                 while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                                 {
-                                    if (rule_num + i + (int)index < str.Length)
+                                    if (rule_num + i + index < str.Length)
                                     {
-                                        c = (str.Substring(rule_num + i + (int)index, 1)).ToCharArray();
+                                        c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
                                         isOk = IsValidChar(c[0]);
                                     }
                                     else
