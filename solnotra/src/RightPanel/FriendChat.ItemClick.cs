@@ -791,11 +791,11 @@ namespace solnotra.RightPanel
         /// </summary>
         private bool IsValidChar(char s)
         {
-            string str = "!*'();:@&=+$,#[]._-/?%";
+            string urlSymbols = "!*'();:@&=+$,#[]._-/?%";
             System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^[A-Za-z0-9]+$");
             if (reg1.IsMatch(s.ToString()))
                 return true;
-            if (str.Contains(s))
+            if (urlSymbols.Contains(s))
             {
                 return true;
             }
@@ -811,29 +811,29 @@ namespace solnotra.RightPanel
                 {
                     Url.Clear();
                 }
-                string str = content;
-                bool isContinue = (str.Contains("http://") || str.Contains("https://") || str.Contains("www."));
+                string remaining = content;
+                bool isContinue = (remaining.Contains("http://") || remaining.Contains("https://") || remaining.Contains("www."));
                 int index = -1;
                 while (isContinue)
                 {
 
                     bool shouldlast = false;
                     string url = "";
-                    index = str.IndexOf("http://");
+                    index = remaining.IndexOf("http://");
                     if (index != -1)
                     {
                         int i = 0;
                         int rule_num = "http://".Length;
                         // The character straight after the prefix is read unchecked. A prefix at
                         // the very end of the text throws, which the catch absorbs.
-                        char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                        char[] c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                         bool isOk = IsValidChar(c[0]);
                         shouldlast = false;
                         while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                         {
-                            if (rule_num + i + index < str.Length)
+                            if (rule_num + i + index < remaining.Length)
                             {
-                                c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                                c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                                 isOk = IsValidChar(c[0]);
                             }
                             else
@@ -848,31 +848,31 @@ namespace solnotra.RightPanel
                             // When the scan reaches the end of the text, i counts every character,
                             // so the URL runs to the end. Otherwise the last checked character is
                             // invalid and is left out (the - 1).
-                            url = str.Substring(index, rule_num + i);
+                            url = remaining.Substring(index, rule_num + i);
                         }
                         else
-                            url = str.Substring(index, rule_num + i - 1);
+                            url = remaining.Substring(index, rule_num + i - 1);
                         Url.Add(url);
                         // The removal is rule_num + i long, which also drops the terminating
                         // character, so that separator is consumed along with the URL.
-                        str = str.Remove(index, rule_num + i);
-                        isContinue = (str.Contains("http://") || str.Contains("https://") || str.Contains("www."));
+                        remaining = remaining.Remove(index, rule_num + i);
+                        isContinue = (remaining.Contains("http://") || remaining.Contains("https://") || remaining.Contains("www."));
                     }
                     else
                     {
-                        index = str.IndexOf("https://");
+                        index = remaining.IndexOf("https://");
                         if (index != -1)
                         {
                             int i = 0;
                             int rule_num = "https://".Length;
-                            char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                            char[] c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                             bool isOk = IsValidChar(c[0]);
                             shouldlast = false;
                             while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                             {
-                                if (rule_num + i + index < str.Length)
+                                if (rule_num + i + index < remaining.Length)
                                 {
-                                    c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                                    c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                                     isOk = IsValidChar(c[0]);
                                 }
                                 else
@@ -884,29 +884,29 @@ namespace solnotra.RightPanel
                             }
                             if (shouldlast)
                             {
-                                url = str.Substring(index, rule_num + i);
+                                url = remaining.Substring(index, rule_num + i);
                             }
                             else
-                                url = str.Substring(index, rule_num + i - 1);
+                                url = remaining.Substring(index, rule_num + i - 1);
                             Url.Add(url);
-                            str = str.Remove(index, rule_num + i);
-                            isContinue = (str.Contains("http://") || str.Contains("https://") || str.Contains("www."));
+                            remaining = remaining.Remove(index, rule_num + i);
+                            isContinue = (remaining.Contains("http://") || remaining.Contains("https://") || remaining.Contains("www."));
                         }
                         else
                         {
-                            index = str.IndexOf("www.");
+                            index = remaining.IndexOf("www.");
                             if (index != -1)
                             {
                                 int i = 0;
                                 int rule_num = "www.".Length;
-                                char[] c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                                char[] c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                                 bool isOk = IsValidChar(c[0]);
                                 shouldlast = false;
                                 while (isOk == true)//判断id是否可以成为其中的一个字符，若可用，则id长度改为截取的字符串的长度
                                 {
-                                    if (rule_num + i + index < str.Length)
+                                    if (rule_num + i + index < remaining.Length)
                                     {
-                                        c = (str.Substring(rule_num + i + index, 1)).ToCharArray();
+                                        c = (remaining.Substring(rule_num + i + index, 1)).ToCharArray();
                                         isOk = IsValidChar(c[0]);
                                     }
                                     else
@@ -918,13 +918,13 @@ namespace solnotra.RightPanel
                                 }
                                 if (shouldlast)
                                 {
-                                    url = str.Substring(index, rule_num + i);
+                                    url = remaining.Substring(index, rule_num + i);
                                 }
                                 else
-                                    url = str.Substring(index, rule_num + i - 1);
+                                    url = remaining.Substring(index, rule_num + i - 1);
                                 Url.Add(url);
-                                str = str.Remove(index, rule_num + i);
-                                isContinue = (str.Contains("http://") || str.Contains("https://") || str.Contains("www."));
+                                remaining = remaining.Remove(index, rule_num + i);
+                                isContinue = (remaining.Contains("http://") || remaining.Contains("https://") || remaining.Contains("www."));
                             }
                         }
                     }
