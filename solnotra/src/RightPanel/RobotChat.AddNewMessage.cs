@@ -223,17 +223,17 @@ namespace solnotra.RightPanel
                             // throw.
                             if (sendtype == 1 && content.Length > 5)
                             {
-                                var strtemp = content.Substring(5, content.IndexOf("]") - 5);
-                                var voicepath = strtemp.Substring(0, strtemp.IndexOf(";"));
+                                var voiceToken = content.Substring(5, content.IndexOf("]") - 5);
+                                var voicepath = voiceToken.Substring(0, voiceToken.IndexOf(";"));
                                 voicepath = Path.Combine(Func.VoicePath, voicepath);
 
-                                var index1 = strtemp.IndexOf(";");
-                                var index2 = strtemp.LastIndexOf(";");
+                                var index1 = voiceToken.IndexOf(";");
+                                var index2 = voiceToken.LastIndexOf(";");
                                 // Only the single character after the first ';' is read as the
                                 // type. "0" marks the note as not yet played, and any other value
                                 // marks it as played.
-                                var speaketype = strtemp.Substring(index1 + 1, 1);
-                                var speaketimelong = strtemp.Substring(index2 + 1, strtemp.Length - index2 - 1);
+                                var speaketype = voiceToken.Substring(index1 + 1, 1);
+                                var speaketimelong = voiceToken.Substring(index2 + 1, voiceToken.Length - index2 - 1);
                                 var timelong = 0;
                                 var speaketype2 = true;
                                 var myId = Func.PersonInfo.memId;
@@ -281,10 +281,10 @@ namespace solnotra.RightPanel
                                 // picture, longitude, latitude and place. Fewer than 4 parts
                                 // throws IndexOutOfRangeException. A ':' inside the place name
                                 // splits it further, and only its first piece is shown.
-                                var strtemptemp = content.Substring(5, content.IndexOf("]") - 5);
-                                var str1 = strtemptemp.Split(':');
+                                var locationToken = content.Substring(5, content.IndexOf("]") - 5);
+                                var locationFields = locationToken.Split(':');
                                 //[地理定位jpg路径:经度:纬度:地理位置]
-                                var newimage = Path.Combine(Func.ChatRobotImagePath, str1[0]);
+                                var newimage = Path.Combine(Func.ChatRobotImagePath, locationFields[0]);
                                 Image temp1 = Properties.Resources.tu_pian_yi_shi_xiao;
                                 Image newimage1 = Properties.Resources.tu_pian_yi_shi_xiao;
                                 var type = ChatListItem11.SendOrReceiveContentType.Image;
@@ -312,11 +312,11 @@ namespace solnotra.RightPanel
                                 // X holds longitude and Y holds latitude, parsed with the current
                                 // culture and narrowed to float, which keeps about 7 significant
                                 // digits.
-                                var pp = new PointF((float) Convert.ToDouble(str1[1]),
-                                    (float) Convert.ToDouble(str1[2]));
+                                var pp = new PointF((float) Convert.ToDouble(locationFields[1]),
+                                    (float) Convert.ToDouble(locationFields[2]));
                                 //[地理定位jpg路径:经度:纬度:地理位置]
                                 var chatlist = new ChatListItem11(messagetype, userImage1, temp1, msgid, type, pp,
-                                    str1[3], "", msgid);
+                                    locationFields[3], "", msgid);
                                 chatlist.Nickname = "";
                                 _ChatPanel1.Items.Add(chatlist);
                             }
@@ -529,17 +529,17 @@ namespace solnotra.RightPanel
                                             if (list != null && list.Count > 0)
                                             {
                                                 var urllocation = new Dictionary<int, int>();
-                                                var str1 = contentnew;
+                                                var flatText = contentnew;
                                                 if (!string.IsNullOrEmpty(contentnew))
                                                 {
-                                                    str1 = contentnew.Replace("\n", "");
+                                                    flatText = contentnew.Replace("\n", "");
                                                 }
                                                 for (var i = 0; i < list.Count; i++)
                                                 {
-                                                    var startIndex = str1.IndexOf(list[i]);
+                                                    var startIndex = flatText.IndexOf(list[i]);
                                                     while (startIndex >= 0 && urllocation.ContainsKey(startIndex))
                                                     {
-                                                        startIndex = str1.IndexOf(list[i], startIndex + 1);
+                                                        startIndex = flatText.IndexOf(list[i], startIndex + 1);
                                                     }
                                                     var length = list[i].Length;
                                                     urllocation.Add(startIndex, length + startIndex - 1);
@@ -556,7 +556,7 @@ namespace solnotra.RightPanel
                                                     // The URLs are re-cut from the text using the sorted
                                                     // positions, so ReleatedUrl and the position map
                                                     // list the same spans in the same order.
-                                                    var url = str1.Substring(vv, urllocation1[vv] - vv + 1);
+                                                    var url = flatText.Substring(vv, urllocation1[vv] - vv + 1);
                                                     list.Add(url);
                                                 }
                                             }
@@ -835,17 +835,17 @@ namespace solnotra.RightPanel
                                         // Positions are measured in newline-stripped text; a
                                         // URL found again takes its next occurrence.
                                         var urllocation = new Dictionary<int, int>();
-                                        var str1 = contentnew;
+                                        var flatText = contentnew;
                                         if (!string.IsNullOrEmpty(contentnew))
                                         {
-                                            str1 = contentnew.Replace("\n", "");
+                                            flatText = contentnew.Replace("\n", "");
                                         }
                                         for (var i = 0; i < list.Count; i++)
                                         {
-                                            var startIndex = str1.IndexOf(list[i]);
+                                            var startIndex = flatText.IndexOf(list[i]);
                                             while (startIndex >= 0 && urllocation.ContainsKey(startIndex))
                                             {
-                                                startIndex = str1.IndexOf(list[i], startIndex + 1);
+                                                startIndex = flatText.IndexOf(list[i], startIndex + 1);
                                             }
                                             var length = list[i].Length;
                                             urllocation.Add(startIndex, length + startIndex - 1);
@@ -857,7 +857,7 @@ namespace solnotra.RightPanel
                                         list.Clear();
                                         foreach (var vv in urllocation1.Keys)
                                         {
-                                            var url = str1.Substring(vv, urllocation1[vv] - vv + 1);
+                                            var url = flatText.Substring(vv, urllocation1[vv] - vv + 1);
                                             list.Add(url);
                                         }
                                     }
