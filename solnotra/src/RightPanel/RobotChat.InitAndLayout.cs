@@ -677,15 +677,15 @@ namespace solnotra.RightPanel
                     _ChatPanel1.Location = new Point(0, 36);
                     relatedIssues1.Size = new Size(223, height);
                     relatedIssues1.Location = new Point(_ChatPanel1.Width + 1, 36);
-                    Task task0 = new Task(TaskType.GetMenuFirst, "");
-                    QueryHandler queryhandle0 = Query.QueryResult;
+                    Task menuTask = new Task(TaskType.GetMenuFirst, "");
+                    QueryHandler queryHandle = Query.QueryResult;
                     // Both queries run on thread-pool threads through BeginInvoke.
                     // CallBackUpdateUI receives the Task as async state and may run before or
                     // after the other query finishes.
-                    queryhandle0.BeginInvoke(task0, new AsyncCallback(CallBackUpdateUI), task0);
+                    queryHandle.BeginInvoke(menuTask, new AsyncCallback(CallBackUpdateUI), menuTask);
 
-                    Task task1 = new Task(TaskType.GetCommonlyQuestion, "");
-                    queryhandle0.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                    Task questionsTask = new Task(TaskType.GetCommonlyQuestion, "");
+                    queryHandle.BeginInvoke(questionsTask, new AsyncCallback(CallBackUpdateUI), questionsTask);
                    
                 }));
             }
@@ -746,12 +746,12 @@ namespace solnotra.RightPanel
                 _ChatPanel1.Location = new Point(0, 36);
                 relatedIssues1.Size = new Size(223, height);
                 relatedIssues1.Location = new Point(_ChatPanel1.Width + 1, 36);
-                Task task0 = new Task(TaskType.GetMenuFirst, "");
-                QueryHandler queryhandle0 = Query.QueryResult;
-                queryhandle0.BeginInvoke(task0, new AsyncCallback(CallBackUpdateUI), task0);
+                Task menuTask = new Task(TaskType.GetMenuFirst, "");
+                QueryHandler queryHandle = Query.QueryResult;
+                queryHandle.BeginInvoke(menuTask, new AsyncCallback(CallBackUpdateUI), menuTask);
               
-                Task task1 = new Task(TaskType.GetCommonlyQuestion, "");
-                queryhandle0.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                Task questionsTask = new Task(TaskType.GetCommonlyQuestion, "");
+                queryHandle.BeginInvoke(questionsTask, new AsyncCallback(CallBackUpdateUI), questionsTask);
                
             }
 

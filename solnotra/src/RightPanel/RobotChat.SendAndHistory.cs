@@ -94,9 +94,9 @@ namespace solnotra.RightPanel
                 panelNoMenu.Visible = true;
                 ShowMenuStatus(MenuStatus.Init, MenuStatus.Init);
 
-                Task task1 = new Task(TaskType.GetMenuFirst, "");
+                Task menuTask = new Task(TaskType.GetMenuFirst, "");
                 QueryHandler GetMenuFirstDelegate = Query.QueryResult;
-                GetMenuFirstDelegate.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                GetMenuFirstDelegate.BeginInvoke(menuTask, new AsyncCallback(CallBackUpdateUI), menuTask);
 
             }
             else
@@ -213,12 +213,12 @@ namespace solnotra.RightPanel
                     // failed to load carries the size of the placeholder image.
                     if (!string.IsNullOrEmpty(GuidStr))
                     {
-                        Task task1 = new Task(TaskType.UpLoadImage, _localTargetFileFullName, GuidStr, time, "");
-                        task1.width = img.Width;
-                        task1.height = img.Height;
+                        Task uploadTask = new Task(TaskType.UpLoadImage, _localTargetFileFullName, GuidStr, time, "");
+                        uploadTask.width = img.Width;
+                        uploadTask.height = img.Height;
                         QueryHandler GetGuanzhuCompanyDelegate = Query.QueryResult;
 
-                        GetGuanzhuCompanyDelegate.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                        GetGuanzhuCompanyDelegate.BeginInvoke(uploadTask, new AsyncCallback(CallBackUpdateUI), uploadTask);
 
                     }
                 }
@@ -261,11 +261,11 @@ namespace solnotra.RightPanel
                 // An empty path still shows the bubble but skips the upload.
                 if (!string.IsNullOrEmpty(ImagePath))
                 {
-                    Task task1 = new Task(TaskType.UpLoadImage, ImagePath, GuidStr, time, "");
-                    task1.width = img.Width;
-                    task1.height = img.Height;
+                    Task uploadTask = new Task(TaskType.UpLoadImage, ImagePath, GuidStr, time, "");
+                    uploadTask.width = img.Width;
+                    uploadTask.height = img.Height;
                     QueryHandler GetGuanzhuCompanyDelegate = Query.QueryResult;
-                    GetGuanzhuCompanyDelegate.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                    GetGuanzhuCompanyDelegate.BeginInvoke(uploadTask, new AsyncCallback(CallBackUpdateUI), uploadTask);
                 }
 
             }
@@ -371,9 +371,9 @@ namespace solnotra.RightPanel
                         }
                         // The answer query runs on a thread-pool thread; CallBackUpdateUI receives
                         // the result there.
-                        Task task1 = new Task(TaskType.GetAnswer, urlStr);
+                        Task answerTask = new Task(TaskType.GetAnswer, urlStr);
                         QueryHandler GetGuanzhuCompanyDelegate = Query.QueryResult;
-                        GetGuanzhuCompanyDelegate.BeginInvoke(task1, new AsyncCallback(CallBackUpdateUI), task1);
+                        GetGuanzhuCompanyDelegate.BeginInvoke(answerTask, new AsyncCallback(CallBackUpdateUI), answerTask);
                         // The box is cleared only after the server request has been built from its
                         // text, since richTextBox1.Text is read again at that point.
                         richTextBox1.Text = "";
