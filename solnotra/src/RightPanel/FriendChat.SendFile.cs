@@ -432,16 +432,16 @@ namespace solnotra.RightPanel
                 // For videos, the thumbnail must be made before GetFileImg reads ImageFileName1.
                 GetPicFromVideo(fName, "180*290", "1", ImageFileName1);
             }
-            System.Drawing.Image image1 = Func.GetFileImg(ftype.ToString(), ImageFileName1);
-            ChatListItem11 item1 = new ChatListItem11(ChatListItem11.MessageType.Send, ChatTime, ChatListItem11.SendOrReceiveContentType.File, showname, fName, image1, "", personimage, FileSize, fName, "1");
-            item1.LoadingPercent = 0.001;
-            item1.FileTransferState = TransferState.UploadLoading;
+            System.Drawing.Image fileIcon = Func.GetFileImg(ftype.ToString(), ImageFileName1);
+            ChatListItem11 fileItem = new ChatListItem11(ChatListItem11.MessageType.Send, ChatTime, ChatListItem11.SendOrReceiveContentType.File, showname, fName, fileIcon, "", personimage, FileSize, fName, "1");
+            fileItem.LoadingPercent = 0.001;
+            fileItem.FileTransferState = TransferState.UploadLoading;
             if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
-                item1.ContentType = ChatListItem11.SendOrReceiveContentType.Video;
+                fileItem.ContentType = ChatListItem11.SendOrReceiveContentType.Video;
             }
             _ChatPanel1.RealVScrollPos = "1";
-            _ChatPanel1.Items.Add(item1);
+            _ChatPanel1.Items.Add(fileItem);
             string yulan = "[文件]";
             if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
@@ -467,7 +467,7 @@ namespace solnotra.RightPanel
             }
             if (ftype == _ChatPanel.ResourceTool.FileType.video)
             {
-                Task task2 = new Task(TaskType.UploadVideoImage, "", "", "", "", "");
+                Task videoTask = new Task(TaskType.UploadVideoImage, "", "", "", "", "");
 
                 //因为这里有个转码功能，所以，如果不是MP4格式，就要先转码
                 if (!Path.GetExtension(showname).ToLower().Contains("mp4"))
@@ -477,46 +477,46 @@ namespace solnotra.RightPanel
                         Directory.CreateDirectory(Func.filetemppath);
                     }
                     string filename2 = TempFile + ".mp4";
-                    task2.mTaskType = TaskType.ConvertVideo;
-                    task2.OldMsgId = Path.Combine(Func.filetemppath, filename2);
+                    videoTask.mTaskType = TaskType.ConvertVideo;
+                    videoTask.OldMsgId = Path.Combine(Func.filetemppath, filename2);
                     RecordInfo.SavePath = Path.Combine(Func.filetemppath, filename2);
                     FileJson = Newtonsoft.Json.JsonConvert.SerializeObject(RecordInfo);
                 }
 
-                task2.IsQun = IsQun;
-                task2.sender = memid;
-                task2.url = FileJson;
-                task2.datetime = ChatTime;
-                task2.FileType = FileType;
-                task2.imagename = fName;
-                task2.recever = ImageFileName1;
+                videoTask.IsQun = IsQun;
+                videoTask.sender = memid;
+                videoTask.url = FileJson;
+                videoTask.datetime = ChatTime;
+                videoTask.FileType = FileType;
+                videoTask.imagename = fName;
+                videoTask.recever = ImageFileName1;
 
-                task2.voicetime = fName;
+                videoTask.voicetime = fName;
                 QueryHandler qh = new QueryHandler(Query.QueryResult);
-                // This runs asynchronously. CallBackUpLoadVideoImage gets task2 back as its state
+                // This runs asynchronously. CallBackUpLoadVideoImage gets videoTask back as its state
                 // when the query finishes.
-                qh.BeginInvoke(task2, new AsyncCallback(CallBackUpLoadVideoImage), task2);
+                qh.BeginInvoke(videoTask, new AsyncCallback(CallBackUpLoadVideoImage), videoTask);
             }
             else
             {
                 if (ClickSend != null)
                 {
-                    About.ClickMoreItemEventArgs e2 = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false);
-                    e2.submitcontent = Newtonsoft.Json.JsonConvert.SerializeObject(RecordInfo);
+                    About.ClickMoreItemEventArgs uploadArgs = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false);
+                    uploadArgs.submitcontent = Newtonsoft.Json.JsonConvert.SerializeObject(RecordInfo);
                     if (IsQun)
                     {
                         // For a group, the target is the group id followed by the sender's own id.
                         // For a person, it is a leading comma and then the contact id.
-                        e2.memid = memid + "," + Func.PersonInfo.memId;
+                        uploadArgs.memid = memid + "," + Func.PersonInfo.memId;
                     }
                     else
                     {
-                        e2.memid = "," + memid;
+                        uploadArgs.memid = "," + memid;
                     }
-                    e2.IsQun = IsQun;
-                    e2.time = ChatTime;
-                    e2.companyname = FileType;
-                    ClickSend(this, e2);
+                    uploadArgs.IsQun = IsQun;
+                    uploadArgs.time = ChatTime;
+                    uploadArgs.companyname = FileType;
+                    ClickSend(this, uploadArgs);
                 }
             }
         }
@@ -606,11 +606,11 @@ namespace solnotra.RightPanel
                 }
 
                 //显示在界面上的内容
-                ChatListItem11 item1 = new ChatListItem11(ChatListItem11.MessageType.Send, ChatTime, ChatListItem11.SendOrReceiveContentType.OSSFolder, Path.GetFileName(filepath), filepath, solnotra.Properties.Resources.wjj, filepath, personimage, FileSize, filepath, "1");
-                item1.LoadingPercent = 0.1;
-                item1.FileTransferState = TransferState.Pause;
+                ChatListItem11 folderItem = new ChatListItem11(ChatListItem11.MessageType.Send, ChatTime, ChatListItem11.SendOrReceiveContentType.OSSFolder, Path.GetFileName(filepath), filepath, solnotra.Properties.Resources.wjj, filepath, personimage, FileSize, filepath, "1");
+                folderItem.LoadingPercent = 0.1;
+                folderItem.FileTransferState = TransferState.Pause;
                 _ChatPanel1.RealVScrollPos = "1";
-                _ChatPanel1.Items.Add(item1);
+                _ChatPanel1.Items.Add(folderItem);
                 string FileJson2 = "[文件" + fileInfoJson + "]";
                 //保存到历史记录中，群聊和私聊的都可以在这里保存
                 if (IsTemp)
@@ -661,13 +661,13 @@ namespace solnotra.RightPanel
                     Directory.Delete(compresssfilepath);
                 }
                 //发送文件夹的消息
-                Task task2 = new Task(TaskType.CompressedFile, "", "", "", "", "");
-                task2.IsQun = IsQun;
-                task2.recever = memid;
-                task2.imagename = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
-                task2.datetime = ChatTime;
-                task2.voicetime = newfolderpath;
-                task2.url = filepath;
+                Task compressTask = new Task(TaskType.CompressedFile, "", "", "", "", "");
+                compressTask.IsQun = IsQun;
+                compressTask.recever = memid;
+                compressTask.imagename = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
+                compressTask.datetime = ChatTime;
+                compressTask.voicetime = newfolderpath;
+                compressTask.url = filepath;
                 string FileType = "0";
                 if (IsQun)
                 {
@@ -677,7 +677,7 @@ namespace solnotra.RightPanel
                 {
                     FileType = "3";
                 }
-                task2.sender = FileType;
+                compressTask.sender = FileType;
                 QueryHandler qh = new QueryHandler(Query.QueryResult);
 
                 if (Func.ListOssFileTask == null)
@@ -700,7 +700,7 @@ namespace solnotra.RightPanel
                 // the entry exists when the background work looks for it.
                 Func.OssFileTask oft2 = new Func.OssFileTask(memstrid2, ChatTime, TransferState.Pause, FileType, savefileinfo2);
                 Func.ListOssFileTask.Add(oft2);
-                qh.BeginInvoke(task2, null, null);
+                qh.BeginInvoke(compressTask, null, null);
             }
             catch (Exception ex)
             {
