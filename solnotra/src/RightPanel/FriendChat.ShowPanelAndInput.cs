@@ -134,19 +134,19 @@ namespace solnotra.RightPanel
                     }
                     else
                     {
-                        string str = this.chatBox1.Text.Substring(0, selectionStart);
-                        int length = str.LastIndexOf("@");
+                        string beforeCaret = this.chatBox1.Text.Substring(0, selectionStart);
+                        int atIndex = beforeCaret.LastIndexOf("@");
                         // Rebuilds the text as everything up to and including the last '@' before
                         // the caret, then everything from the caret on, so the partly typed filter
                         // after '@' is dropped. The nickname and a space go right after that '@'.
                         // Example: text "hi @ab cd" with the caret after "ab" (5) gives "hi @" + "
                         // cd", then "hi @Tom  cd".
-                        string text = (str.Substring(0, length + 1) + this.chatBox1.Text.Substring(selectionStart, this.chatBox1.Text.Length - selectionStart)).Insert(length + 1, nickname + " ");
-                        this.chatBox1.Text = text;
+                        string newText = (beforeCaret.Substring(0, atIndex + 1) + this.chatBox1.Text.Substring(selectionStart, this.chatBox1.Text.Length - selectionStart)).Insert(atIndex + 1, nickname + " ");
+                        this.chatBox1.Text = newText;
                         // The caret goes past the nickname and its trailing space: index of '@' +
                         // 1 + nickname length + 1. In the example that is 3 + 3 + 2 = 8, just
                         // after "Tom ".
-                        this.chatBox1.Select(length + nickname.Length + 2, 0);
+                        this.chatBox1.Select(atIndex + nickname.Length + 2, 0);
                         this.chatBox1.ScrollToCaret();
                     }
                     this._ChatPanel1.m_EnterFocus = true;
@@ -412,12 +412,12 @@ namespace solnotra.RightPanel
                         }
                         else if (!string.IsNullOrEmpty(this.chatBox1.Text))
                         {
-                            string text = this.chatBox1.Text;
+                            string inputText = this.chatBox1.Text;
                             // Drops one trailing newline before sending, so the message does not
                             // end with a blank line.
-                            if (text.Substring(text.Length - 1, 1) == "\n")
+                            if (inputText.Substring(inputText.Length - 1, 1) == "\n")
                             {
-                                this.chatBox1.Text = text.Substring(0, text.Length - 1);
+                                this.chatBox1.Text = inputText.Substring(0, inputText.Length - 1);
                             }
                             // The send button's handler is reused with null sender and args, so it
                             // must not use them.

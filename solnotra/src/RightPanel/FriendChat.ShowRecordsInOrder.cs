@@ -529,13 +529,13 @@ namespace solnotra.RightPanel
                             //语音消息
                             if (strText.Length > 5)
                             {
-                                string s1 = strText.Substring(5, strText.IndexOf("]") - 5);
-                                string filePath = s1.Substring(0, s1.IndexOf(";"));
+                                string voiceToken = strText.Substring(5, strText.IndexOf("]") - 5);
+                                string filePath = voiceToken.Substring(0, voiceToken.IndexOf(";"));
                                 filePath = System.IO.Path.Combine(Func.VoicePath, filePath);
-                                int index1 = s1.IndexOf(";");
-                                int index2 = s1.LastIndexOf(";");
-                                string sender = s1.Substring(index1 + 1, 1);
-                                string vtime = s1.Substring(index2 + 1, s1.Length - index2 - 1);
+                                int index1 = voiceToken.IndexOf(";");
+                                int index2 = voiceToken.LastIndexOf(";");
+                                string sender = voiceToken.Substring(index1 + 1, 1);
+                                string vtime = voiceToken.Substring(index2 + 1, voiceToken.Length - index2 - 1);
                                 int vtime2 = 0;
                                 bool isrec=true;
                                 if (sender == "0")

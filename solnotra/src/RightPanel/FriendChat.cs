@@ -331,7 +331,7 @@ namespace solnotra.RightPanel
                 string[] strs = fontname1.Split(',');
                 if (strs.Length > 2)
                 {
-                    int s = Convert.ToInt32(strs[1]);
+                    int fontSize = Convert.ToInt32(strs[1]);
 
                     FontStyle fs = FontStyle.Regular;
                     if (strs[2] == "1")
@@ -341,7 +341,7 @@ namespace solnotra.RightPanel
 
                     // Sizes are in pixels, not points. This matches SetUIFont, which also turns
                     // off AutoScaleMode, so fonts do not grow with system DPI.
-                    Font ff = new Font(strs[0], s,fs, GraphicsUnit.Pixel,Convert.ToByte(134));
+                    Font ff = new Font(strs[0], fontSize,fs, GraphicsUnit.Pixel,Convert.ToByte(134));
                   
 
                     chatBox1.Font = ff;
