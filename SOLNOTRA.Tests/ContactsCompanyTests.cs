@@ -64,7 +64,7 @@ namespace SOLNOTRA.Tests
                 main.Dispose();
             }
             // The HTTP listener stays: the window's address-book chain asks again at once on an empty
-            // reply (MainForm.11.cs:44), so a refused connection would keep it asking for the rest of the run.
+            // reply (MainForm.AddressBookCallback.cs:44), so a refused connection would keep it asking for the rest of the run.
             rpc.Stop();
         }
 
