@@ -72,20 +72,20 @@ namespace solnotra
                             if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxxiaoxi))//如果上次选择的是消息,上次点击的那一条表头还有效
                             {
                                 ShowCommonJiaZaiKuang();
-                                QueryPara para1 = new QueryPara();
-                                para1.pubActId = e.EnterInfo.pubActId;
-                                para1.SearchType11 = SearchQueryType.QueryPersonInfoAndShowCard;
-                                Task.Enqueue(para1);
+                                QueryPara cardQuery = new QueryPara();
+                                cardQuery.pubActId = e.EnterInfo.pubActId;
+                                cardQuery.SearchType11 = SearchQueryType.QueryPersonInfoAndShowCard;
+                                Task.Enqueue(cardQuery);
 
                             }
                             else if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxchangyong))
                             {//如果上次选择的是云企业,上次点击的那一条表头还有效
                                 ShowCommonJiaZaiKuang();
-                                QueryPara para1 = new QueryPara();
-                                para1.pubActId = e.EnterInfo.pubActId;
-                                para1.SearchType11 = SearchQueryType.QueryCompanyInfoAndShowCard;
+                                QueryPara cardQuery = new QueryPara();
+                                cardQuery.pubActId = e.EnterInfo.pubActId;
+                                cardQuery.SearchType11 = SearchQueryType.QueryCompanyInfoAndShowCard;
 
-                               Task.Enqueue(para1);
+                               Task.Enqueue(cardQuery);
                             
                             }
                         }
@@ -120,8 +120,8 @@ namespace solnotra
                                             {
                                                 ((RightPanel.CompanyStructure)RightPanelForm[PanelName.CompanyStructure]).Init(Func.Mylistitem.pubActId, Func.Mylistitem.pubActName);
                                             }
-                                            Control row3 = RightPanelForm[PanelName.CompanyStructure];
-                                            splitContainer1.Panel2.Controls.Add(row3);
+                                            Control shownPanel = RightPanelForm[PanelName.CompanyStructure];
+                                            splitContainer1.Panel2.Controls.Add(shownPanel);
                                         }));
                                     }
                                     else
@@ -131,8 +131,8 @@ namespace solnotra
                                         {
                                             ((RightPanel.CompanyStructure)RightPanelForm[PanelName.CompanyStructure]).Init(Func.Mylistitem.pubActId, Func.Mylistitem.pubActName);
                                         }
-                                        Control row3 = RightPanelForm[PanelName.CompanyStructure];
-                                        splitContainer1.Panel2.Controls.Add(row3);
+                                        Control shownPanel = RightPanelForm[PanelName.CompanyStructure];
+                                        splitContainer1.Panel2.Controls.Add(shownPanel);
                                     }
 
                                     // This remembers which followed entry is selected. Elsewhere
@@ -144,8 +144,8 @@ namespace solnotra
                                 else //本人或者机器人
                                 {
                                     splitContainer1.Panel2.Controls.Clear();
-                                    Control row3 = RightPanelForm[PanelName.CompanyLogo];
-                                    splitContainer1.Panel2.Controls.Add(row3);
+                                    Control shownPanel = RightPanelForm[PanelName.CompanyLogo];
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                     TiShikuag a = new TiShikuag();
                                     a.Size = new Size(186, 34);
                                     a.SetTitle("请切换我的企业");
@@ -485,16 +485,16 @@ namespace solnotra
                                             {
                                                 ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                                 splitContainer1.Panel2.Controls.Clear();
-                                                Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                                splitContainer1.Panel2.Controls.Add(row3);
+                                                Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                                splitContainer1.Panel2.Controls.Add(shownPanel);
                                             }));
                                         }
                                         else
                                         {
                                             ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                             splitContainer1.Panel2.Controls.Clear();
-                                            Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                            splitContainer1.Panel2.Controls.Add(row3);
+                                            Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                            splitContainer1.Panel2.Controls.Add(shownPanel);
                                         }
                                     }
 
@@ -648,16 +648,16 @@ namespace solnotra
                                                 {
                                                     ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                                     splitContainer1.Panel2.Controls.Clear();
-                                                    Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                                    splitContainer1.Panel2.Controls.Add(row3);
+                                                    Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                                 }));
                                             }
                                             else
                                             {
                                                 ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                                 splitContainer1.Panel2.Controls.Clear();
-                                                Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                                splitContainer1.Panel2.Controls.Add(row3);
+                                                Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                                splitContainer1.Panel2.Controls.Add(shownPanel);
                                             }
                                         }
 
@@ -844,31 +844,31 @@ namespace solnotra
                                 string show2 = "表头收缩，点击整行公司名称:" + e.EnterInfo.pubActName + "  ID:" + e.EnterInfo.pubActId + "  子选项名称:" + e.RobotID;
 
                                 ConstructPara.AttentionPara attpara1 = new ConstructPara.AttentionPara(Convert.ToInt32(e.EnterInfo.pubActId), Func.PersonInfo.token);
-                                MyConcerdEnterPriseInfo item2 = new MyConcerdEnterPriseInfo();
-                                item2.addr = e.EnterInfo.addr;
-                                item2.intro = e.EnterInfo.intro;
-                                item2.verified = e.EnterInfo.verified;
-                                item2.pubActName = e.EnterInfo.pubActName;
-                                item2.pubActId = e.EnterInfo.pubActId;
+                                MyConcerdEnterPriseInfo concerdCompany = new MyConcerdEnterPriseInfo();
+                                concerdCompany.addr = e.EnterInfo.addr;
+                                concerdCompany.intro = e.EnterInfo.intro;
+                                concerdCompany.verified = e.EnterInfo.verified;
+                                concerdCompany.pubActName = e.EnterInfo.pubActName;
+                                concerdCompany.pubActId = e.EnterInfo.pubActId;
                                 var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
                                 // The followed company is added locally only once. A repeat follow
                                 // keeps the existing entry and its modules.
                                 if (tempQ == null)
                                 {
-                                    MyConcerd.Add(item2);
+                                    MyConcerd.Add(concerdCompany);
                                 }
 
 
 
 
-                                string xinjiaruhuau = "欢迎关注" + item2.pubActName;
+                                string xinjiaruhuau = "欢迎关注" + concerdCompany.pubActName;
                                 string Time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
 
                                 // The tab index is captured before the list update, so the check
                                 // below compares against the tab that was active when the follow
                                 // happened.
                                 int index = this.SelectedIndex;
-                                UpDateUIEnterCommonlyCompany(item2.pubActName, e.EnterInfo.pubActId, xinjiaruhuau, Time, item2.pubActId, "0", "1");
+                                UpDateUIEnterCommonlyCompany(concerdCompany.pubActName, e.EnterInfo.pubActId, xinjiaruhuau, Time, concerdCompany.pubActId, "0", "1");
 
 
                                 // Robot "0" is the company's main robot. After following, the new
@@ -878,7 +878,7 @@ namespace solnotra
                                 // The welcome line is saved both as the follow record and as the
                                 // first robot chat message, with the same timestamp, so the list
                                 // and the chat history agree.
-                                XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, e.EnterInfo.pubActId, item2.pubActName, xinjiaruhuau, Time);
+                                XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, e.EnterInfo.pubActId, concerdCompany.pubActName, xinjiaruhuau, Time);
 
                                 XmlHelper4.RobotChatRecord temrec = new XmlHelper4.RobotChatRecord(e.EnterInfo.pubActId, "0", xinjiaruhuau, Time, 0, "", "");
                                 XmlHelper4.AddNewRecordToRobot(Func.robottabelname, temrec, Func.database);
@@ -896,10 +896,10 @@ namespace solnotra
                                             int e22 = this.panelleft.Controls.IndexOf(this.pictureBoxchangyong);
                                             UpdateLeftButton(e22);
                                         }
-                                        ((RightPanel.RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, item2.pubActName, item2.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);//查询过程中的,相当于出现正在加载
+                                        ((RightPanel.RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, concerdCompany.pubActName, concerdCompany.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);//查询过程中的,相当于出现正在加载
                                         splitContainer1.Panel2.Controls.Clear();
-                                        Control row3 = RightPanelForm[PanelName.RobotChat];
-                                        splitContainer1.Panel2.Controls.Add(row3);
+                                        Control shownPanel = RightPanelForm[PanelName.RobotChat];
+                                        splitContainer1.Panel2.Controls.Add(shownPanel);
                                     }));
                                 }
                                 else
@@ -910,15 +910,15 @@ namespace solnotra
                                         int e22 = this.panelleft.Controls.IndexOf(this.pictureBoxchangyong);
                                         UpdateLeftButton(e22);
                                     }
-                                    ((RightPanel.RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, item2.pubActName, item2.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);//查询过程中的,相当于出现正在加载
+                                    ((RightPanel.RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, concerdCompany.pubActName, concerdCompany.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);//查询过程中的,相当于出现正在加载
                                     splitContainer1.Panel2.Controls.Clear();
-                                    Control row3 = RightPanelForm[PanelName.RobotChat];
-                                    splitContainer1.Panel2.Controls.Add(row3);
+                                    Control shownPanel = RightPanelForm[PanelName.RobotChat];
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                 }
 
                                 // Modules for the new company are fetched after the chat is shown,
                                 // so the panel appears before the module data arrives.
-                                QueryPara para = new QueryPara("", 1, e.EnterInfo.pubActId, item2.pubActName, SearchQueryType.GetCommonlyModule);
+                                QueryPara para = new QueryPara("", 1, e.EnterInfo.pubActId, concerdCompany.pubActName, SearchQueryType.GetCommonlyModule);
                                 Task.Enqueue(para);
 
                             }
@@ -968,8 +968,8 @@ namespace solnotra
 
 
                             splitContainer1.Panel2.Controls.Clear();
-                            Control row3 = RightPanelForm[PanelName.SwitchMyCompany];
-                            splitContainer1.Panel2.Controls.Add(row3);
+                            Control shownPanel = RightPanelForm[PanelName.SwitchMyCompany];
+                            splitContainer1.Panel2.Controls.Add(shownPanel);
 
                             //调用后台线程，查询结果
                             QueryPara para = new QueryPara("", 1, "", "", SearchQueryType.GetMyConcerd);
@@ -1158,8 +1158,8 @@ namespace solnotra
                             }
                             ((RightPanel.RobotChat)RightPanelForm[PanelName.RobotChat]).Init(head, e.EnterInfo.pubActName, e.EnterInfo.pubActId, e.RobotID, false, e.RobotName, datatail, showflag, url, headtext, showmenu, chatcachecontent, className);
                             splitContainer1.Panel2.Controls.Clear();
-                            Control row32 = RightPanelForm[PanelName.RobotChat];
-                            splitContainer1.Panel2.Controls.Add(row32);
+                            Control shownPanel = RightPanelForm[PanelName.RobotChat];
+                            splitContainer1.Panel2.Controls.Add(shownPanel);
 
                         }
                         break;
@@ -1180,17 +1180,17 @@ namespace solnotra
                                 if (show == "猜你喜欢")
                                 {
                                     ((NearCloudOrGuessInterset)RightPanelForm[PanelName.Interest]).Init("猜你喜欢");
-                                    Control row321 = RightPanelForm[PanelName.Interest];
+                                    Control shownPanel = RightPanelForm[PanelName.Interest];
                                     splitContainer1.Panel2.Controls.Clear();
-                                    splitContainer1.Panel2.Controls.Add(row321);
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                     return;
                                 }
                                 if (show == "附近云企业")
                                 {
                                     ((NearCloudOrGuessInterset)RightPanelForm[PanelName.NearBy]).Init("附近云企业");
-                                    Control row321 = RightPanelForm[PanelName.NearBy];
+                                    Control shownPanel = RightPanelForm[PanelName.NearBy];
                                     splitContainer1.Panel2.Controls.Clear();
-                                    splitContainer1.Panel2.Controls.Add(row321);
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                     return;
                                 }
                                 else
@@ -1201,8 +1201,8 @@ namespace solnotra
                                         Size temsize = new Size(splitContainer1.Panel2.Width, splitContainer1.Panel2.Height);
                                         ((RightPanel.ProductClassifySearch)RightPanelForm[PanelName.ProductClassifySearch]).Init(e.EnterInfo.pubActName, classid, "0", temsize);
                                         splitContainer1.Panel2.Controls.Clear();
-                                        Control row321 = RightPanelForm[PanelName.ProductClassifySearch];
-                                        splitContainer1.Panel2.Controls.Add(row321);
+                                        Control shownPanel = RightPanelForm[PanelName.ProductClassifySearch];
+                                        splitContainer1.Panel2.Controls.Add(shownPanel);
                                         return;
                                     }
                                 }
@@ -1218,8 +1218,8 @@ namespace solnotra
                                 Size temsize = new Size(splitContainer1.Panel2.Width, splitContainer1.Panel2.Height);
                                 ((RightPanel.ProductClassifySearch)RightPanelForm[PanelName.ProductClassifySearch]).Init(e.EnterInfo.pubActName, e.EnterInfo.pubActId, "-1", temsize);
                                 splitContainer1.Panel2.Controls.Clear();
-                                Control row321 = RightPanelForm[PanelName.ProductClassifySearch];
-                                splitContainer1.Panel2.Controls.Add(row321);
+                                Control shownPanel = RightPanelForm[PanelName.ProductClassifySearch];
+                                splitContainer1.Panel2.Controls.Add(shownPanel);
                                 return;
 
                             }
@@ -1261,8 +1261,8 @@ namespace solnotra
                                 }
                                 splitContainer1.Panel2.Controls.Clear();
                                 ((SearchBy)RightPanelForm[panelname]).Init(show1, show2, show1, show2, type1);
-                                Control row321 = RightPanelForm[panelname];
-                                splitContainer1.Panel2.Controls.Add(row321);
+                                Control shownPanel = RightPanelForm[panelname];
+                                splitContainer1.Panel2.Controls.Add(shownPanel);
                                 return;
                             }
 
@@ -1271,10 +1271,10 @@ namespace solnotra
                     case _CUSTOM_CONTROLS._ChatListBox.ClickType.个人信息表头:
                         {
                             ShowCommonJiaZaiKuang();
-                            QueryPara para1 = new QueryPara();
-                            para1.pubActId = e.EnterInfo.pubActId;
-                            para1.SearchType11 = SearchQueryType.QueryCompanyInfoAndShowCardByPPID;
-                            Task.Enqueue(para1);
+                            QueryPara cardQuery = new QueryPara();
+                            cardQuery.pubActId = e.EnterInfo.pubActId;
+                            cardQuery.SearchType11 = SearchQueryType.QueryCompanyInfoAndShowCardByPPID;
+                            Task.Enqueue(cardQuery);
                         }
                         break;
                     case _CUSTOM_CONTROLS._ChatListBox.ClickType.点击切换企业:
@@ -1327,9 +1327,9 @@ namespace solnotra
                                         dataicon = this.imageList1.Images[temComm1.pubActId];
                                     }
                                     showtiyangm = true;
-                                    _ChatListBox.ChatListItem item3 = new _ChatListBox.ChatListItem(temComm1.pubActName, dataicon, solnotra.Properties.Resources.qie_huan_qi_ye_1, (_ChatListBox.ListItemState)0, temComm1.pubActId, tupianget1);
-                                    this.chatListBox1.Items.Add(item3);
-                                    item3.IsOpen = true;
+                                    _ChatListBox.ChatListItem companyItem = new _ChatListBox.ChatListItem(temComm1.pubActName, dataicon, solnotra.Properties.Resources.qie_huan_qi_ye_1, (_ChatListBox.ListItemState)0, temComm1.pubActId, tupianget1);
+                                    this.chatListBox1.Items.Add(companyItem);
+                                    companyItem.IsOpen = true;
 
 
                                     quickpara1 = new MyCommpany(temComm1.pubActId, temComm1.pubActName, null, true, false, "");
@@ -1406,16 +1406,16 @@ namespace solnotra
                                     {
                                         ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                         splitContainer1.Panel2.Controls.Clear();
-                                        Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                        splitContainer1.Panel2.Controls.Add(row3);
+                                        Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                        splitContainer1.Panel2.Controls.Add(shownPanel);
                                     }));
                                 }
                                 else
                                 {
                                     ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
                                     splitContainer1.Panel2.Controls.Clear();
-                                    Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                    splitContainer1.Panel2.Controls.Add(row3);
+                                    Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                 }
                             }
 
@@ -1490,8 +1490,8 @@ namespace solnotra
                                 }
 
                                 splitContainer1.Panel2.Controls.Clear();
-                                Control row3 = RightPanelForm[PanelName.EnterpriseProfile];
-                                splitContainer1.Panel2.Controls.Add(row3);
+                                Control shownPanel = RightPanelForm[PanelName.EnterpriseProfile];
+                                splitContainer1.Panel2.Controls.Add(shownPanel);
                             }
                         }
                         break;
@@ -1508,7 +1508,7 @@ namespace solnotra
                             {
                                 OpenCommpany.Add(e.EnterInfo.pubActId);
                             }
-                            Func.MyConcerdEnterPriseInfo item2 = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            Func.MyConcerdEnterPriseInfo concerdCompany = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
 
                             XmlHelper.MyCommpany quickpara1 = null;
                             bool sleftboldflag = false;
@@ -1516,19 +1516,19 @@ namespace solnotra
                             {
                                 sleftboldflag = true;
                             }
-                            if (item2 != null)
+                            if (concerdCompany != null)
                             {
-                                if (item2.ModuleStatus == -1)
+                                if (concerdCompany.ModuleStatus == -1)
                                 {//没有缓存，需要在线获取
 
                                     QueryPara para = new QueryPara(null, 1, e.EnterInfo.pubActId, e.EnterInfo.pubActName, SearchQueryType.GetCommonlyModule);
                                     Task.Enqueue(para);
-                                    quickpara1 = new MyCommpany(e.EnterInfo.pubActId, e.EnterInfo.pubActName, null, sleftboldflag, item2.EnableYuanCheng, item2.FirstShortCode);
+                                    quickpara1 = new MyCommpany(e.EnterInfo.pubActId, e.EnterInfo.pubActName, null, sleftboldflag, concerdCompany.EnableYuanCheng, concerdCompany.FirstShortCode);
                                     quickpara1.state = -1;
                                 }
                                 else
                                 {
-                                    quickpara1 = new MyCommpany(item2.pubActId, item2.pubActName, item2.Module, sleftboldflag, item2.EnableYuanCheng, item2.FirstShortCode);
+                                    quickpara1 = new MyCommpany(concerdCompany.pubActId, concerdCompany.pubActName, concerdCompany.Module, sleftboldflag, concerdCompany.EnableYuanCheng, concerdCompany.FirstShortCode);
                                     ConstructModule(ref quickpara1);
                                 }
                             }
@@ -1543,16 +1543,16 @@ namespace solnotra
                                     {
                                         splitContainer1.Panel2.Controls.Clear();
                                         ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
-                                        Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                        splitContainer1.Panel2.Controls.Add(row3);
+                                        Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                        splitContainer1.Panel2.Controls.Add(shownPanel);
                                     }));
                                 }
                                 else
                                 {
                                     splitContainer1.Panel2.Controls.Clear();
                                     ((RightPanel.QuickEntry)RightPanelForm[PanelName.QuickEntry]).Init(quickpara1);
-                                    Control row3 = RightPanelForm[PanelName.QuickEntry];
-                                    splitContainer1.Panel2.Controls.Add(row3);
+                                    Control shownPanel = RightPanelForm[PanelName.QuickEntry];
+                                    splitContainer1.Panel2.Controls.Add(shownPanel);
                                 }
                             }
 
