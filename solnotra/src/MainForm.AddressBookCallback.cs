@@ -112,7 +112,7 @@ namespace solnotra
                     {
                         // The reply is assumed to be a non-null list; a null would be caught by
                         // the outer catch and stop the chain.
-                        List<CompanyStructureInfo> result1 = Func.InitCompanyStructure(resultdata);
+                        List<CompanyStructureInfo> departments = Func.InitCompanyStructure(resultdata);
                         //保存公司前面的内容
                         if (!CompanyInfolist.ContainsKey(para.companyid))
                         {
@@ -122,20 +122,20 @@ namespace solnotra
                             CompanyInfolist.Add(para.companyid, new Dictionary<string, SubCompanyStructure>());
                         }
 
-                        for (int i = 0; i < result1.Count; i++)
+                        for (int i = 0; i < departments.Count; i++)
                         {
-                            SubCompanyStructure obj = new SubCompanyStructure(result1[i]);
+                            SubCompanyStructure obj = new SubCompanyStructure(departments[i]);
                             // A department already known keeps its existing object, so flags set
                             // earlier are not reset by a repeat listing.
-                            if (!CompanyInfolist[para.companyid].ContainsKey(result1[i].id))
+                            if (!CompanyInfolist[para.companyid].ContainsKey(departments[i].id))
                             {
-                                CompanyInfolist[para.companyid].Add(result1[i].id, obj);
+                                CompanyInfolist[para.companyid].Add(departments[i].id, obj);
                             }
                             // A department with isParentId "0" is marked as done, so its
                             // sub-departments are never queried.
-                            if (result1[i].isParentId == "0")
+                            if (departments[i].isParentId == "0")
                             {
-                                CompanyInfolist[para.companyid][result1[i].id].GetSubdepartment = true;
+                                CompanyInfolist[para.companyid][departments[i].id].GetSubdepartment = true;
                             }
                         }
                         // The department just queried is marked done, so the scan below will not
@@ -265,27 +265,27 @@ namespace solnotra
 
                         // Each member is appended to the department being paged; a department that
                         // is missing from the tree is skipped.
-                        List<PersonInDepartment> result1 = Func.InitDepartmentPersonInfo(resultdata);
-                        if (result1 != null && result1.Count > 0)
+                        List<PersonInDepartment> people = Func.InitDepartmentPersonInfo(resultdata);
+                        if (people != null && people.Count > 0)
                         {
-                            for (int i = 0; i < result1.Count; i++)
+                            for (int i = 0; i < people.Count; i++)
                             {
-                                PersonInDepartment item1 = new PersonInDepartment(result1[i]);
+                                PersonInDepartment person = new PersonInDepartment(people[i]);
                                 if (CompanyInfolist.ContainsKey(para.companyid) && CompanyInfolist[para.companyid].ContainsKey(addressDepartid))
                                 {
-                                    CompanyInfolist[para.companyid][addressDepartid].MemberList.Add(item1);
+                                    CompanyInfolist[para.companyid][addressDepartid].MemberList.Add(person);
                                 }
 
-                                if (!string.IsNullOrEmpty(result1[i].image) && result1[i].image.Contains("http://"))
+                                if (!string.IsNullOrEmpty(people[i].image) && people[i].image.Contains("http://"))
                                 {
-                                    string filepath = result1[i].memId + ".jpg";
+                                    string filepath = people[i].memId + ".jpg";
                                     string filepath1 = Path.Combine(Func.imagetemppath, filepath);
 
                                     // An existing cached photo is never downloaded again, which
                                     // means a changed photo is not refreshed here.
                                     if (!File.Exists(filepath1))
                                     {
-                                        Image bitmap = Func.UriConverToImage(result1[i].image);
+                                        Image bitmap = Func.UriConverToImage(people[i].image);
                                         if (bitmap != null)
                                         {
                                             // If saving a photo fails, the error is swallowed and
@@ -309,7 +309,7 @@ namespace solnotra
                         // A page shorter than pageSize means it is the last one. For example, with
                         // pageSize 20, a page of 20 asks for more and a page of 7 finishes the
                         // department. This indexing throws if the department is not in the tree.
-                        if (result1.Count < pageSize)
+                        if (people.Count < pageSize)
                         {
                             nextflag = "1";
                             CompanyInfolist[para.companyid][para.departmentid].GetMemberFinished = 2;
@@ -396,19 +396,19 @@ namespace solnotra
                     }
                     else
                     {
-                        List<PersonInDepartment> result1 = Func.InitDepartmentPersonInfo(resultdata);
-                        for (int i = 0; i < result1.Count; i++)
+                        List<PersonInDepartment> people = Func.InitDepartmentPersonInfo(resultdata);
+                        for (int i = 0; i < people.Count; i++)
                         {
-                            PersonInDepartment item1 = new PersonInDepartment(result1[i]);
+                            PersonInDepartment person = new PersonInDepartment(people[i]);
                             // concerdlist collects the pages for one organization and is saved and
                             // cleared when the last page arrives.
-                            concerdlist.Add(item1);
+                            concerdlist.Add(person);
                         }
 
                         QueryCompanyAdressBookPara concerdPara = null;
 
                         // A page shorter than pageSize ends this organization's followed contacts.
-                        if (result1.Count < pageSize)
+                        if (people.Count < pageSize)
                         {
                             //更新数据库相应数据
                             solnotra.Tool.XmlHelper4.UpdateCompanyConcerdPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database,
@@ -469,16 +469,16 @@ namespace solnotra
                     }
                     else
                     {
-                        List<PersonInDepartment> result1 = Func.InitDepartmentPersonInfo(resultdata);
-                        for (int i = 0; i < result1.Count; i++)
+                        List<PersonInDepartment> people = Func.InitDepartmentPersonInfo(resultdata);
+                        for (int i = 0; i < people.Count; i++)
                         {
-                            PersonInDepartment item1 = new PersonInDepartment(result1[i]);
+                            PersonInDepartment person = new PersonInDepartment(people[i]);
                             // ExternalContactlist holds pages for one organization until its last
                             // page arrives.
-                            ExternalContactlist.Add(item1);
+                            ExternalContactlist.Add(person);
                         }
 
-                        if (result1.Count < pageSize)
+                        if (people.Count < pageSize)
                         {
                             //更新数据库相应数据
                             solnotra.Tool.XmlHelper4.UpdateCompanyExternalContactPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database,

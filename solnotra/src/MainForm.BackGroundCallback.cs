@@ -154,7 +154,7 @@ namespace solnotra
                                     }
                                     else
                                     {
-                                        Func.EnterpriseCard para1 = new Func.EnterpriseCard(cmp);
+                                        Func.EnterpriseCard enterpriseCard = new Func.EnterpriseCard(cmp);
                                         // imageList2 is used only as scratch space for this one
                                         // image and is cleared again after use.
                                         imageList2.Images.Clear();
@@ -163,15 +163,15 @@ namespace solnotra
                                         // down tells whether a stored avatar was found; if not,
                                         // the default enterprise icon is used as is, without
                                         // rounding.
-                                        Image imgexist = Func.GetUserImage(para1.pubActId, tempimg, ref down);
+                                        Image imgexist = Func.GetUserImage(enterpriseCard.pubActId, tempimg, ref down);
                                         Image targetimg11 = imgexist;
                                         if (down)
                                         {
-                                            imageList2.Images.Add(para1.pubActId, imgexist);
+                                            imageList2.Images.Add(enterpriseCard.pubActId, imgexist);
                                             // A clone is used so the rounding below works on a
                                             // copy, not the image held by imageList2, which is
                                             // cleared right after.
-                                            targetimg11 = (Image)imageList2.Images[para1.pubActId].Clone();
+                                            targetimg11 = (Image)imageList2.Images[enterpriseCard.pubActId].Clone();
                                             Color shadowColor = Color.White;
                                             // All four corners are rounded one after another, each
                                             // call taking the previous result, with a white edge
@@ -185,21 +185,21 @@ namespace solnotra
                                             targetimg11 = ImageOperation1.CreateRoundedCorner(
                                                 targetimg11, ImageOperation1.RoundRectanglePosition.BottomRight, 1, shadowColor);
                                         }
-                                        para1.img = targetimg11;
+                                        enterpriseCard.img = targetimg11;
                                         // state 1 is the loaded mode passed to the profile panel,
                                         // as mode 1 is for the other panels here.
-                                        para1.state = 1;
+                                        enterpriseCard.state = 1;
                                         imageList2.Images.Clear();
                                         if (this.InvokeRequired)
                                         {
                                             this.Invoke(new EventHandler(delegate (object objj, EventArgs ee)
                                             {
-                                                (RightPanelForm[PanelName.EnterpriseProfile] as EnterpriseProfile).Init(para1);
+                                                (RightPanelForm[PanelName.EnterpriseProfile] as EnterpriseProfile).Init(enterpriseCard);
                                             }));
                                         }
                                         else
                                         {
-                                            (RightPanelForm[PanelName.EnterpriseProfile] as EnterpriseProfile).Init(para1);
+                                            (RightPanelForm[PanelName.EnterpriseProfile] as EnterpriseProfile).Init(enterpriseCard);
                                         }
                                     }
                                 }
@@ -376,9 +376,9 @@ namespace solnotra
                     }
                     if (task.FirsLoad)
                     {
-                        QueryPara para1 = new QueryPara(null, 1, null, null, SearchQueryType.GetGroup);
-                        para1.FirsLoad = true;
-                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(para1, new AsyncCallback(CallBackGroundUpdateUI), para1);
+                        QueryPara groupQuery = new QueryPara(null, 1, null, null, SearchQueryType.GetGroup);
+                        groupQuery.FirsLoad = true;
+                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(groupQuery, new AsyncCallback(CallBackGroundUpdateUI), groupQuery);
                     }
                 }
                 else if (task.SearchType11 == SearchQueryType.GetGroup)
@@ -550,20 +550,20 @@ namespace solnotra
                     // Picks the next company still not refreshed; the chain goes on one company at
                     // a time until none is left, then moves to special follows. A company whose
                     // reply has empty isUse is never marked done, so it is asked for again.
-                    var t1 = Commonly.Where(item11 => item11.RefreshFinished == false).FirstOrDefault();
-                    QueryPara para3 = null;
-                    QueryBackGroundHandler t3 = new QueryBackGroundHandler(BackGroundQuery.QueryResult);
-                    if (t1 != null)
+                    var nextCompany = Commonly.Where(item11 => item11.RefreshFinished == false).FirstOrDefault();
+                    QueryPara nextQuery = null;
+                    QueryBackGroundHandler queryHandler = new QueryBackGroundHandler(BackGroundQuery.QueryResult);
+                    if (nextCompany != null)
                     {
-                        para3 = new QueryPara(null, 1, t1.pubActId, t1.pubActName, SearchQueryType.GetCommonlyModule);
+                        nextQuery = new QueryPara(null, 1, nextCompany.pubActId, nextCompany.pubActName, SearchQueryType.GetCommonlyModule);
                     }
                     else
                     {
                         // Empty strings rather than null are passed for this query, unlike the
                         // other steps.
-                        para3 = new QueryPara("", 1, "", "", SearchQueryType.GetSpecialConcerd);
+                        nextQuery = new QueryPara("", 1, "", "", SearchQueryType.GetSpecialConcerd);
                     }
-                    t3.BeginInvoke(para3, new AsyncCallback(CallBackGroundUpdateUI), para3);
+                    queryHandler.BeginInvoke(nextQuery, new AsyncCallback(CallBackGroundUpdateUI), nextQuery);
                 }
                 else if (task.SearchType11 == SearchQueryType.GetSpecialConcerd)
                 {
