@@ -515,28 +515,28 @@ namespace solnotra
             chatListBox1.Init();
 
 
-            ChatListItem chatListItem2 = new ChatListItem("常用服务", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            ChatListItem listItem = new ChatListItem("常用服务", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
-            string[] str3 = { "猜你喜欢", "附近云企业" };
+            string[] serviceNames = { "猜你喜欢", "附近云企业" };
             for (int i = 0; i < 2; i++)
             {
 
-                Image imH1 = null;
+                Image icon = null;
                 switch (i)
                 {
                     case 0:
-                        imH1 = Properties.Resources.cai_ni_xi_huan;
+                        icon = Properties.Resources.cai_ni_xi_huan;
                         break;
                     case 1:
-                        imH1 = Properties.Resources.fu_jin_yun_qi_ye;
+                        icon = Properties.Resources.fu_jin_yun_qi_ye;
                         break;
                 }
 
-                chatListItem2 = new ChatListItem(str3[i], "", imH1, ListItemState.ChatList, i.ToString(), false);
+                listItem = new ChatListItem(serviceNames[i], "", icon, ListItemState.ChatList, i.ToString(), false);
 
-                chatListItem2.ParentID = "0";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "0";
+                chatListBox1.Items.Add(listItem);
             }
             if (CommonMenuMenu != null && CommonMenuMenu.Count != 0)
             {
@@ -559,15 +559,15 @@ namespace solnotra
                         }
 
                     }
-                    chatListItem2 = new ChatListItem(CommonMenuMenu[i].name, "", imAvatar, ListItemState.ChatList, CommonMenuMenu[i].id, bIsDownLoadCompleted);
+                    listItem = new ChatListItem(CommonMenuMenu[i].name, "", imAvatar, ListItemState.ChatList, CommonMenuMenu[i].id, bIsDownLoadCompleted);
 
-                    chatListItem2.ParentID = "0";
-                    chatListBox1.Items.Add(chatListItem2);
+                    listItem.ParentID = "0";
+                    chatListBox1.Items.Add(listItem);
 
                 }
             }
-            chatListItem2 = new ChatListItem("为您推荐", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            listItem = new ChatListItem("为您推荐", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
             lock(LockImageList)
             {
@@ -596,10 +596,10 @@ namespace solnotra
                     }
                     
                 }
-                chatListItem2 = new ChatListItem(FirstMenuInCloud[i].name, "", imAvatar, ListItemState.ChatList, FirstMenuInCloud[i].id, bIsDownLoadCompleted);
+                listItem = new ChatListItem(FirstMenuInCloud[i].name, "", imAvatar, ListItemState.ChatList, FirstMenuInCloud[i].id, bIsDownLoadCompleted);
 
-                chatListItem2.ParentID = "1";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "1";
+                chatListBox1.Items.Add(listItem);
 
             }
 
@@ -609,34 +609,34 @@ namespace solnotra
             }
 
 
-            chatListItem2 = new ChatListItem("综合搜索", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            listItem = new ChatListItem("综合搜索", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
-            string[] str1 = { "按产品", "按行业", "按地区", "高级搜索" };
+            string[] searchNames = { "按产品", "按行业", "按地区", "高级搜索" };
             for (int i = 0; i < 4; i++)
             {
 
-                Image imH1 = null;
+                Image icon = null;
                 switch (i)
                 {
                     case 0:
-                        imH1 = Properties.Resources.an_chan_ping_sou_suo;
+                        icon = Properties.Resources.an_chan_ping_sou_suo;
                         break;
                     case 1:
-                        imH1 = Properties.Resources.an_hang_ye_sou_suo;
+                        icon = Properties.Resources.an_hang_ye_sou_suo;
                         break;
                     case 2:
-                        imH1 = Properties.Resources.an_di_qu_sou_suo;
+                        icon = Properties.Resources.an_di_qu_sou_suo;
                         break;
                     case 3:
-                        imH1 = Properties.Resources.gao_ji_sou_suo;
+                        icon = Properties.Resources.gao_ji_sou_suo;
                         break;
                 }
 
-                chatListItem2 = new ChatListItem(str1[i], "", imH1, ListItemState.ChatList, i.ToString(), false);
+                listItem = new ChatListItem(searchNames[i], "", icon, ListItemState.ChatList, i.ToString(), false);
 
-                chatListItem2.ParentID = "2";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "2";
+                chatListBox1.Items.Add(listItem);
             }
             if (!string.IsNullOrEmpty(acstrItemid))
             {
@@ -656,27 +656,27 @@ namespace solnotra
                 this.Invoke(new EventHandler(delegate
                 {
                     chatListBox1.Items.Clear();
-                    ChatListItem chatListItem2 = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
-                    chatListBox1.Items.Add(chatListItem2);
-                    Image img1 = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
-                    chatListItem2 = new ChatListItem("电子人好友", img1, (ListItemState)HTTOP, "0", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.qun_liao;
-                    chatListItem2 = new ChatListItem("群聊", img1, (ListItemState)HTTOP, "1", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.te_bie_guan_zhu;
-                    chatListItem2 = new ChatListItem("特别关注", img1, (ListItemState)HTTOP, "2", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.xin_de_hao_you;
+                    ChatListItem listItem = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
+                    chatListBox1.Items.Add(listItem);
+                    Image icon = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
+                    listItem = new ChatListItem("电子人好友", icon, (ListItemState)HTTOP, "0", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.qun_liao;
+                    listItem = new ChatListItem("群聊", icon, (ListItemState)HTTOP, "1", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.te_bie_guan_zhu;
+                    listItem = new ChatListItem("特别关注", icon, (ListItemState)HTTOP, "2", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.xin_de_hao_you;
 
-                    chatListItem2 = new ChatListItem("新的好友", img1, (ListItemState)HTTOP, "3", "", false);//状态
+                    listItem = new ChatListItem("新的好友", icon, (ListItemState)HTTOP, "3", "", false);//状态
                     bool bHaveRead1 = true;
                     if (NewFriendWeiDu != null && NewFriendWeiDu.Count > 0)//状态
                     {
                         bHaveRead1 = false;//状态
                     }
-                    chatListItem2.HaveRead = bHaveRead1;//状态
-                    chatListBox1.Items.Add(chatListItem2);
+                    listItem.HaveRead = bHaveRead1;//状态
+                    chatListBox1.Items.Add(listItem);
 
                     if (!string.IsNullOrEmpty(selectedid))
                     {
@@ -688,27 +688,27 @@ namespace solnotra
             else
             {
                 chatListBox1.Items.Clear();
-                ChatListItem chatListItem2 = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
-                chatListBox1.Items.Add(chatListItem2);
-                Image img1 = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
-                chatListItem2 = new ChatListItem("电子人好友", img1, (ListItemState)HTTOP, "0", "", false);
-                chatListBox1.Items.Add(chatListItem2);
-                img1 = Properties.Resources.qun_liao;
-                chatListItem2 = new ChatListItem("群聊", img1, (ListItemState)HTTOP, "1", "", false);
-                chatListBox1.Items.Add(chatListItem2);
-                img1 = Properties.Resources.te_bie_guan_zhu;
-                chatListItem2 = new ChatListItem("特别关注", img1, (ListItemState)HTTOP, "2", "", false);
-                chatListBox1.Items.Add(chatListItem2);
+                ChatListItem listItem = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
+                chatListBox1.Items.Add(listItem);
+                Image icon = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
+                listItem = new ChatListItem("电子人好友", icon, (ListItemState)HTTOP, "0", "", false);
+                chatListBox1.Items.Add(listItem);
+                icon = Properties.Resources.qun_liao;
+                listItem = new ChatListItem("群聊", icon, (ListItemState)HTTOP, "1", "", false);
+                chatListBox1.Items.Add(listItem);
+                icon = Properties.Resources.te_bie_guan_zhu;
+                listItem = new ChatListItem("特别关注", icon, (ListItemState)HTTOP, "2", "", false);
+                chatListBox1.Items.Add(listItem);
 
-                img1 = Properties.Resources.xin_de_hao_you;
-                chatListItem2 = new ChatListItem("新的好友", img1, (ListItemState)HTTOP, "3", "", false);//状态
+                icon = Properties.Resources.xin_de_hao_you;
+                listItem = new ChatListItem("新的好友", icon, (ListItemState)HTTOP, "3", "", false);//状态
                 bool bHaveRead1 = true;
                 if (NewFriendWeiDu != null && NewFriendWeiDu.Count > 0)//状态
                 {
                     bHaveRead1 = false;//状态
                 }
-                chatListItem2.HaveRead = bHaveRead1;//状态
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.HaveRead = bHaveRead1;//状态
+                chatListBox1.Items.Add(listItem);
 
                 if (!string.IsNullOrEmpty(selectedid))
                 {
