@@ -932,10 +932,10 @@ namespace solnotra
                                     else
                                     {
                                         //与软件端面显示不一致的时候需要页面
-                                        QueryPara para1 = new QueryPara(headid, 1, task.pubActId, "", SearchQueryType.UpdateHeadImage);
+                                        QueryPara headQuery = new QueryPara(headid, 1, task.pubActId, "", SearchQueryType.UpdateHeadImage);
                                         // This enqueue follows the 100 ms pacing, so the refresh
                                         // runs at the earliest on the next round.
-                                        Task.Enqueue(para1);
+                                        Task.Enqueue(headQuery);
                                     }
                                 }
 
@@ -1158,8 +1158,8 @@ namespace solnotra
                                     continue;
                                 }
                                 //更新群头像
-                                QueryPara para1 = new QueryPara("", 1, task.pubActId, "", SearchQueryType.UpdateHeadImageToken);
-                                Task.Enqueue(para1);
+                                QueryPara headQuery = new QueryPara("", 1, task.pubActId, "", SearchQueryType.UpdateHeadImageToken);
+                                Task.Enqueue(headQuery);
                             }
                             
                         }
