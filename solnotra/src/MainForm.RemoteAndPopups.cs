@@ -66,9 +66,9 @@ namespace solnotra
         /// <summary>
         /// 获取未读角标的 标志
         /// </summary>
-        private void GetWeiDuFlag(ref bool flag11, string pubid, string robotid)
+        private void GetWeiDuFlag(ref bool hasUnread, string pubid, string robotid)
         {
-            flag11 = false;
+            hasUnread = false;
             //得到账号关注 和工作台
             if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxwode))
             {
@@ -83,7 +83,7 @@ namespace solnotra
                             chatListBox1.GetSelectedItem(ref tmppubid, ref tmprobotid);
                             if (tmprobotid == robotid)
                             {
-                                flag11 = true;
+                                hasUnread = true;
                             }
                         }
                     }
@@ -101,7 +101,7 @@ namespace solnotra
                     chatListBox1.GetSelectedItem(ref tmppubid, ref tmprobotid);
                     if (tmppubid == Func.Mylistitem.pubActId && tmprobotid == robotid)
                     {
-                        flag11 = true;
+                        hasUnread = true;
                         return;
                     }
                 }
@@ -487,31 +487,31 @@ namespace solnotra
             {
                 this.Invoke(new EventHandler((a, c) =>
                 {
-                    TiShikuag result = new TiShikuag
+                    TiShikuag tip = new TiShikuag
                     {
                         StartPosition = FormStartPosition.Manual,
                         Size = new Size(186, 34)
                     };
-                    result.SetTitle(showcontent);
-                    Point p = new Point(30, this.splitContainer1.Panel2.Height - 60);
-                    Point p1 = new Point(this.splitContainer1.Panel1.Width + this.splitContainer1.Location.X + 1 + p.X, this.paneltop.Height + this.paneltop.Location.Y + p.Y);
-                    result.Location = PointToScreen(p1);
-                    result.Show();
+                    tip.SetTitle(showcontent);
+                    Point offset = new Point(30, this.splitContainer1.Panel2.Height - 60);
+                    Point position = new Point(this.splitContainer1.Panel1.Width + this.splitContainer1.Location.X + 1 + offset.X, this.paneltop.Height + this.paneltop.Location.Y + offset.Y);
+                    tip.Location = PointToScreen(position);
+                    tip.Show();
 
                 }));
 
                 return;
             }
-            TiShikuag result1 = new TiShikuag
+            TiShikuag tip = new TiShikuag
             {
                 StartPosition = FormStartPosition.Manual,
                 Size = new Size(186, 34)
             };
-            result1.SetTitle(showcontent);
-            Point p11 = new Point(30, this.splitContainer1.Panel2.Height - 60);
-            Point p12 = new Point(this.splitContainer1.Panel1.Width + this.splitContainer1.Location.X + 1 + p11.X, this.paneltop.Height + this.paneltop.Location.Y + p11.Y);
-            result1.Location = PointToScreen(p12);
-            result1.Show();
+            tip.SetTitle(showcontent);
+            Point offset = new Point(30, this.splitContainer1.Panel2.Height - 60);
+            Point position = new Point(this.splitContainer1.Panel1.Width + this.splitContainer1.Location.X + 1 + offset.X, this.paneltop.Height + this.paneltop.Location.Y + offset.Y);
+            tip.Location = PointToScreen(position);
+            tip.Show();
         }
     }
 }
