@@ -193,19 +193,19 @@ namespace solnotra
                                                     mem = ms[1];
                                                 }
                                             }
-                                            System.Drawing.Image image1 = (System.Drawing.Image)image.Clone();
+                                            System.Drawing.Image chatImage = (System.Drawing.Image)image.Clone();
 
 
-                                            ((solnotra.RightPanel.FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, mem, task.msgid, image1, 0, im);
+                                            ((solnotra.RightPanel.FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, mem, task.msgid, chatImage, 0, im);
                                             if (leftnotice != null)
                                             {
-                                                var image2 = (System.Drawing.Image)image.Clone();
-                                                leftnotice.UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, task.msgid, image2, 0, im);
+                                                var noticeImage = (System.Drawing.Image)image.Clone();
+                                                leftnotice.UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, task.msgid, noticeImage, 0, im);
                                             }
                                             if (history != null)
                                             {
-                                                var image3 = (System.Drawing.Image)image.Clone();
-                                                history.UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, task.msgid, image3, 0, im);
+                                                var historyImage = (System.Drawing.Image)image.Clone();
+                                                history.UpdateConetntImageOrVoice(solnotra.RightPanel.FriendChat.NewMessageType.AddVideo, task.msgid, historyImage, 0, im);
                                             }
                                         }
                                     }
