@@ -167,22 +167,22 @@ namespace solnotra
                     case NewMessageNotice.MessageNoticeClickType.AddFriendInviteClickAgree:
                         {
                             DateTime now = DateTime.Now;
-                            string id2 = now.ToString("yyyy-MM-dd HH:mm:ss.fff");
-                            string s1 = Newtonsoft.Json.JsonConvert.SerializeObject(new
+                            string requestTime = now.ToString("yyyy-MM-dd HH:mm:ss.fff");
+                            string agreeJson = Newtonsoft.Json.JsonConvert.SerializeObject(new
                             {
                                 device = Func.LoginType,
                                 msgId = e.msgid,
                                 token = Func.PersonInfo.token,
                                 friId = e.firstsenderid
                             });
-                            byte[] bt2 = Encoding.UTF8.GetBytes(s1);
-                            string key22 = "AgreeAddFriend" + "|" + id2 + "|" + e.firstsenderid + "|" + e.msgid;
-                            Service.RegisterAckCallBackFun(key22, new Service.CenterCallbackHandle(HandleResultManage));
-                            byte[] bt3 = Encoding.UTF8.GetBytes(key22);
+                            byte[] agreeBytes = Encoding.UTF8.GetBytes(agreeJson);
+                            string ackKey = "AgreeAddFriend" + "|" + requestTime + "|" + e.firstsenderid + "|" + e.msgid;
+                            Service.RegisterAckCallBackFun(ackKey, new Service.CenterCallbackHandle(HandleResultManage));
+                            byte[] keyBytes = Encoding.UTF8.GetBytes(ackKey);
                             {
-                                SendTcpPara sendtcp = new SendTcpPara(id2, "操作超时");
+                                SendTcpPara sendtcp = new SendTcpPara(requestTime, "操作超时");
                                 ListSendTcpRequest.Add(sendtcp);
-                                Service.Request(8, "AddFriendsApp.addfri", bt3, Func.PersonInfo.token, bt2);
+                                Service.Request(8, "AddFriendsApp.addfri", keyBytes, Func.PersonInfo.token, agreeBytes);
                             }
                         }
                         break;
