@@ -67,10 +67,10 @@ namespace solnotra
                     if (content.Contains("QunZhuZhuanRang"))
                     {
                         // In a transfer key, the request time is field 2.
-                        var str0 = content.Split('|');
-                        if (str0.Length > 2)
+                        var keyFields = content.Split('|');
+                        if (keyFields.Length > 2)
                         {
-                            string datitime = str0[2];
+                            string datitime = keyFields[2];
                             // Pending requests are matched by their RequestTime string, and only
                             // the first match is changed.
                             var item = ListSendTcpRequest.Where(item => item.RequestTime == datitime).FirstOrDefault();
