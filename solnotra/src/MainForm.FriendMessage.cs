@@ -136,8 +136,8 @@ namespace solnotra
                         NewFriendInfo.Remove(info);
                         info = (from a in NewFriendInfo where a.friendid == message.sender select a).FirstOrDefault();
                     }
-                    Func.NewFriendInfo info2 = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.UnApproved, name, message.sender, content, message.msgId, stime);
-                    NewFriendInfo.Add(info2);
+                    Func.NewFriendInfo newFriend = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.UnApproved, name, message.sender, content, message.msgId, stime);
+                    NewFriendInfo.Add(newFriend);
                     if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxtongxunlu))
                     {
                         string selectedIndex = chatListBox1.GetSelectedItem();
@@ -247,8 +247,8 @@ namespace solnotra
                     // The friend is added to MyFriend before the Approved entry and the stored
                     // status are written.
                     AddFriendToMyFriend(message.name, message.sender);
-                    Func.NewFriendInfo info2 = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.Approved, message.name, message.sender, chatrecord, message.msgId, addtime);
-                    NewFriendInfo.Add(info2);//把该条数据加入联系人列表的新的朋友列表中
+                    Func.NewFriendInfo newFriend = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.Approved, message.name, message.sender, chatrecord, message.msgId, addtime);
+                    NewFriendInfo.Add(newFriend);//把该条数据加入联系人列表的新的朋友列表中
                     XmlHelper4.AgreeAddFriend(Func.GroupAndPersonInfoTabelName, Func.database, message.sender, message.name, message.msgId, message.content);//更新表中该好友的状态为已添加
                     //插入聊天记录信息
                     XmlHelper4.PersonChatRecord pc = new XmlHelper4.PersonChatRecord(message.sender, message.content, message.msgId, -2, "1");
@@ -524,8 +524,8 @@ namespace solnotra
                         info = (from a in NewFriendInfo where a.friendid == message.recver select a).FirstOrDefault();
                     }
                     AddFriendToMyFriend(friendname, message.recver);
-                    Func.NewFriendInfo info2 = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.Approved, friendname, message.recver, chatrecord, message.msgId, addtime);
-                    NewFriendInfo.Add(info2);//把该条数据加入联系人列表的新的朋友列表中
+                    Func.NewFriendInfo newFriend = new Func.NewFriendInfo(_CUSTOM_CONTROLS._ChatListBox.ChatListItem.NewFriendStatus.Approved, friendname, message.recver, chatrecord, message.msgId, addtime);
+                    NewFriendInfo.Add(newFriend);//把该条数据加入联系人列表的新的朋友列表中
                     // The kept request text (chatrecord), not the message content, is stored as
                     // the friend's record text.
                     XmlHelper4.AgreeAddFriend(Func.GroupAndPersonInfoTabelName, Func.database, message.recver, friendname, message.msgId, chatrecord);//更新表中该好友的状态为已添加

@@ -50,8 +50,8 @@ namespace solnotra
 					if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))
 					{
 						InitCommonlyFriend(CommonlyFriend);
-						Control info = RightPanelForm[PanelName.CompanyLogo];
-						UpdateRightPanel(false, info);
+						Control logoPanel = RightPanelForm[PanelName.CompanyLogo];
+						UpdateRightPanel(false, logoPanel);
 					}
 					if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxtongxunlu))
 					{
@@ -95,8 +95,8 @@ namespace solnotra
 					if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxxiaoxi))
 					{
 						InitCommonlyFriend(CommonlyFriend);
-						Control info2 = RightPanelForm[PanelName.CompanyLogo];
-						UpdateRightPanel(false, info2);
+						Control logoPanel = RightPanelForm[PanelName.CompanyLogo];
+						UpdateRightPanel(false, logoPanel);
 					}
 					if (SelectedIndex == panelleft.Controls.IndexOf(pictureBoxtongxunlu))
 					{
