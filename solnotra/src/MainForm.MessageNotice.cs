@@ -398,12 +398,12 @@ namespace solnotra
 
                                         // Unknown names fall back to a fixed bell image, so
                                         // ListEmoji always has one image per placeholder index.
-                                        Image img1 = (Image)rscmgr.GetObject(fn);
-                                        if (img1 == null)
+                                        Image emoji = (Image)rscmgr.GetObject(fn);
+                                        if (emoji == null)
                                         {
-                                            img1 = Properties.Emoji.bells_01_01;
+                                            emoji = Properties.Emoji.bells_01_01;
                                         }
-                                        emotionImg.Add(img1);
+                                        emotionImg.Add(emoji);
                                         // Replace changes every identical occurrence at once.
                                         // Repeated emoji therefore share one placeholder and one
                                         // image, and char_i counts distinct tags.
@@ -498,12 +498,12 @@ namespace solnotra
                             string fn = emojistr.Substring(7, emojistr.Length - 1 - 7);
                             fn = Path.GetFileNameWithoutExtension(fn);
 
-                            Image img1 = (Image)rscmgr.GetObject(fn);
-                            if (img1 == null)
+                            Image emoji = (Image)rscmgr.GetObject(fn);
+                            if (emoji == null)
                             {
-                                img1 = Properties.Emoji.bells_01_01;
+                                emoji = Properties.Emoji.bells_01_01;
                             }
-                            emotionImg.Add(img1);
+                            emotionImg.Add(emoji);
                             mc = mc.Replace(emojistr, "[表情符号" + char_i + "]");
                             char_i += 1;
                         }
