@@ -35,17 +35,17 @@ namespace solnotra
                 switch (e.ClickType)
                 {
                     case ClickMoreType.DownloadFile:
-                        string[] list2 = e.memid.Split(',');
-                        if (list2.Length <= 1)
+                        string[] downloadIds = e.memid.Split(',');
+                        if (downloadIds.Length <= 1)
                         {
                             return;
                         }
-                        string fileid = list2[1];
+                        string fileid = downloadIds[1];
                         string tabelname = Func.persontabelname;
                         bool isqun = e.IsQun;
                         if (isqun)
                         {
-                            fileid = list2[0];
+                            fileid = downloadIds[0];
                             tabelname = Func.grouptabelname;
                         }
                         RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(e.submitcontent);
@@ -56,7 +56,7 @@ namespace solnotra
                             {
                                 transerstate = TransferState.Win3;
                                 XmlHelper4.UpdateTransferFileState(tabelname, isqun, fileid, e.time, fileinfo.SavePath, Func.database, "4");
-                                XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, list2[0], list2[1], e.time, "4", fileinfo.SavePath, Func.database);
+                                XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, downloadIds[0], downloadIds[1], e.time, "4", fileinfo.SavePath, Func.database);
                             }
                             else
                             {
@@ -81,7 +81,7 @@ namespace solnotra
                             return;
                         }
                         XmlHelper4.UpdateTransferFileState(tabelname, e.IsQun, fileid, e.time, fileinfo.SavePath, Func.database, "1");
-                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, list2[0], list2[1], e.time, "1", fileinfo.SavePath, Func.database);
+                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, downloadIds[0], downloadIds[1], e.time, "1", fileinfo.SavePath, Func.database);
                         ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateFileTransferState(fileid, e.time,false);
                         if (history != null)
                         {
@@ -96,8 +96,8 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index0 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
-                        if (index0 == -1)
+                        int downloadTaskIndex = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
+                        if (downloadTaskIndex == -1)
                         {
                             ParameterizedThreadStart ts1 = new ParameterizedThreadStart(DownloadFile);
                             long lastsize = 0;
@@ -117,26 +117,26 @@ namespace solnotra
                         }
                         else
                         {
-                            Func.ListOssFileTask[index0].stop = false;
+                            Func.ListOssFileTask[downloadTaskIndex].stop = false;
                         }
                         break;
                     case ClickMoreType.UploadFile:
-                        string[] list = e.memid.Split(',');
-                        if (list.Length <= 1)
+                        string[] uploadIds = e.memid.Split(',');
+                        if (uploadIds.Length <= 1)
                         {
                             return;
                         }
-                        string fileid1 = list[1];
+                        string fileid1 = uploadIds[1];
                         string tabelname1 = Func.persontabelname;
                         bool isqun1 = e.IsQun;
                         if (isqun1)
                         {
-                            fileid1 = list[0];
+                            fileid1 = uploadIds[0];
                             tabelname1 = Func.grouptabelname;
                         }
                         RecordFileInfo fileinfo1 = JsonConvert.DeserializeObject<RecordFileInfo>(e.submitcontent);
                         XmlHelper4.UpdateTransferFileState(tabelname1, isqun1, fileid1, e.time, fileinfo1.SavePath, Func.database,"1");
-                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, list[0], list[1], e.time, "1", fileinfo1.SavePath, Func.database);
+                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, uploadIds[0], uploadIds[1], e.time, "1", fileinfo1.SavePath, Func.database);
                         ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateFileTransferState(fileid1, e.time,false);
                         if (history != null)
                         {
@@ -154,8 +154,8 @@ namespace solnotra
                         }
                         lock(Func.LockOssTask)
                         {
-                            int index1 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
-                            if (index1 == -1)
+                            int uploadTaskIndex = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
+                            if (uploadTaskIndex == -1)
                             {
                                 Func.OssFileTask task = new Func.OssFileTask(e.memid, e.time, TransferState.WaitSend, e.companyname, fileinfo1);
                                 Func.ListOssFileTask.Add(task);
@@ -163,34 +163,34 @@ namespace solnotra
                                 Thread thread2 = new Thread(UploadFile);
                                 thread2.Start(task);
                             }
-                            else if (Func.ListOssFileTask[index1].FileTransferState == TransferState.waitReSend || Func.ListOssFileTask[index1].FileTransferState == TransferState.Finished)
+                            else if (Func.ListOssFileTask[uploadTaskIndex].FileTransferState == TransferState.waitReSend || Func.ListOssFileTask[uploadTaskIndex].FileTransferState == TransferState.Finished)
                             {
-                                Func.ListOssFileTask[index1].FileTransferState = TransferState.WaitSend;
+                                Func.ListOssFileTask[uploadTaskIndex].FileTransferState = TransferState.WaitSend;
                                 Thread thread2 = new Thread(UploadFile);
-                                thread2.Start(Func.ListOssFileTask[index1]);
+                                thread2.Start(Func.ListOssFileTask[uploadTaskIndex]);
                             }
                             else
                             {
-                                Func.ListOssFileTask[index1].stop = false;
+                                Func.ListOssFileTask[uploadTaskIndex].stop = false;
                             }
                         }
                         break;
                     case ClickMoreType.CancelFileTransfer:
-                        string[] list1 = e.memid.Split(',');
-                        if (list1.Length <= 1)
+                        string[] cancelIds = e.memid.Split(',');
+                        if (cancelIds.Length <= 1)
                         {
                             return;
                         }
-                        string fileid2 = list1[1];
+                        string fileid2 = cancelIds[1];
                         string tabelname2 = Func.persontabelname;
                         bool isqun2 = e.IsQun;
                         if (isqun2)
                         {
-                            fileid2 = list1[0];
+                            fileid2 = cancelIds[0];
                             tabelname2 = Func.grouptabelname;
                         }
                         XmlHelper4.UpdateTransferFileState(tabelname2, isqun2, fileid2, e.time, "", Func.database, "2");
-                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, list1[0], list1[1], e.time, "2", "", Func.database);
+                        XmlHelper4.UpdateLatestTransferFileState(Func.LatestNews, cancelIds[0], cancelIds[1], e.time, "2", "", Func.database);
                         ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateFileTransferState(fileid2, e.time,true);
                         if (history != null)
                         {
@@ -206,10 +206,10 @@ namespace solnotra
                         {
                             Func.ListOssFileTask = new List<Func.OssFileTask>();
                         }
-                        int index2 = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
-                        if (index2 != -1)
+                        int cancelTaskIndex = Func.ListOssFileTask.FindIndex(a => { return a.msgid == e.time && a.memid == e.memid; });
+                        if (cancelTaskIndex != -1)
                         {
-                            Func.ListOssFileTask[index2].stop = true;
+                            Func.ListOssFileTask[cancelTaskIndex].stop = true;
                         }
 
                         break;
@@ -636,8 +636,8 @@ namespace solnotra
 
                         break;
                     case ClickMoreType.ClickConcerd:
-                        string url11 = Func.Search + "/contacts/general/tPubActColleague/addPhone";
-                        string json11 = JsonConvert.SerializeObject(new Dictionary<object, object>
+                        string concerdUrl = Func.Search + "/contacts/general/tPubActColleague/addPhone";
+                        string concerdArgs = JsonConvert.SerializeObject(new Dictionary<object, object>
                         {
                             {"memId", Convert.ToInt32(Func.PersonInfo.memId)},
                             {"ppId", Convert.ToInt32(e.companyid)},
@@ -645,17 +645,17 @@ namespace solnotra
                             {"solnotraId", Convert.ToInt32(Func.PersonInfo.memId)},
                             {"type", 2}
                         });
-                        string result11 = http.HttpPost(url11, json11);
+                        string concerdReply = http.HttpPost(concerdUrl, concerdArgs);
                         var issucccess = false;
-                        if (!string.IsNullOrEmpty(result11))
+                        if (!string.IsNullOrEmpty(concerdReply))
                         {
-                            if (result11.Contains(ErrorInfo))
+                            if (concerdReply.Contains(ErrorInfo))
                             {
                                 FormBackToLogin();
                             }
                             else
                             {
-                                JObject jo3 = JObject.Parse(result11);
+                                JObject jo3 = JObject.Parse(concerdReply);
                                 if (jo3["state"].ToString() == "0")
                                 {
                                     issucccess = true;
@@ -669,22 +669,22 @@ namespace solnotra
                             {
                                 this.OpenCommpany.Add(e.companyid);
                             }
-                            Func.MyConcerdEnterPriseInfo item1 = new Func.MyConcerdEnterPriseInfo();
-                            item1.pubActName = e.companyname;
-                            item1.pubActId = e.companyid;
+                            Func.MyConcerdEnterPriseInfo concerdCompany = new Func.MyConcerdEnterPriseInfo();
+                            concerdCompany.pubActName = e.companyname;
+                            concerdCompany.pubActId = e.companyid;
                             if (this.MyConcerd.Where(item => item.pubActId == e.companyid).FirstOrDefault() == null)
                             {
-                                this.MyConcerd.Add(item1);
+                                this.MyConcerd.Add(concerdCompany);
                             }
-                            string result5 = "欢迎关注" + item1.pubActName;
+                            string welcomeText = "欢迎关注" + concerdCompany.pubActName;
                             currentTime = System.DateTime.Now;
                             string time5 = currentTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
                             int index = this.SelectedIndex;
 
-                            UpDateUIEnterCommonlyCompany(item1.pubActName, e.companyid, result5, time5, item1.pubActId, "0", "1");
+                            UpDateUIEnterCommonlyCompany(concerdCompany.pubActName, e.companyid, welcomeText, time5, concerdCompany.pubActId, "0", "1");
                             this.chatListBox1.SetSelectedItem(e.companyid, "0");
-                            XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, e.companyid, item1.pubActName, result5, time5);
-                            XmlHelper4.RobotChatRecord record2 = new XmlHelper4.RobotChatRecord(e.companyid, "0", result5, time5, (int)HistoryMessage.HistoryMessageType.NoticeText, "","");
+                            XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, e.companyid, concerdCompany.pubActName, welcomeText, time5);
+                            XmlHelper4.RobotChatRecord record2 = new XmlHelper4.RobotChatRecord(e.companyid, "0", welcomeText, time5, (int)HistoryMessage.HistoryMessageType.NoticeText, "","");
                             XmlHelper4.AddNewRecordToRobot(Func.robottabelname, record2, Func.database);
 
                             string moduleurl = "lg/member/loginindex";
@@ -697,7 +697,7 @@ namespace solnotra
                                         int chagnyong2 = panelleft.Controls.IndexOf(this.pictureBoxchangyong);
                                         UpdateLeftButton(chagnyong2);
                                     }
-                                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, item1.pubActName, item1.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);
+                                    ((RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, concerdCompany.pubActName, concerdCompany.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);
                                     splitContainer1.Panel2.Controls.Clear();
                                     Control ctl = RightPanelForm[PanelName.RobotChat];
                                     splitContainer1.Panel2.Controls.Add(ctl);
@@ -710,14 +710,14 @@ namespace solnotra
                                     int chagnyong2 = panelleft.Controls.IndexOf(this.pictureBoxchangyong);
                                     UpdateLeftButton(chagnyong2);
                                 }
-                                ((RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, item1.pubActName, item1.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);
+                                ((RobotChat)RightPanelForm[PanelName.RobotChat]).Init(solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren, concerdCompany.pubActName, concerdCompany.pubActId, "0", true, "企业智能机器人", solnotra.Properties.Resources.quan_bu_ying_yong, false, moduleurl, "全部应用", false, "", 1);
                                 splitContainer1.Panel2.Controls.Clear();
                                 Control ctl = RightPanelForm[PanelName.RobotChat];
                                 splitContainer1.Panel2.Controls.Add(ctl);
 
                             }
                          
-                            QueryPara qp = new QueryPara("", 1, e.companyid, item1.pubActName, SearchQueryType.GetCommonlyModule);
+                            QueryPara qp = new QueryPara("", 1, e.companyid, concerdCompany.pubActName, SearchQueryType.GetCommonlyModule);
                             Task.Enqueue(qp);
                         }
                         else
@@ -874,7 +874,7 @@ namespace solnotra
                         {
                             formvail.Hide();
                         }
-                        string[] list4 = e.robotid.Split('|');
+                        string[] cardReceiverIds = e.robotid.Split('|');
                         string clickContent = "";
                         string avatr2 = "";
                         if (!string.IsNullOrEmpty(e.time))
@@ -894,14 +894,14 @@ namespace solnotra
                          List<string> CompanyTimeList = new List<string>();
                         SendBusssinessCard(e.memid, e.url, e.robotid, e.robotname, e.companyid, e.companyname, e.notename, avatr2,ref FriendTimeList,ref CompanyTimeList);
 
-                        #region list3
-                        for (int i = 0; i < list4.Length; i++)
+                        #region friends
+                        for (int i = 0; i < cardReceiverIds.Length; i++)
                         {
-                            if (!string.IsNullOrEmpty(list4[i]))
+                            if (!string.IsNullOrEmpty(cardReceiverIds[i]))
                             {
-                                string json41 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", list4[i], clickContent, Func.PersonInfo.token));
+                                string json41 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", cardReceiverIds[i], clickContent, Func.PersonInfo.token));
                                 byte[] sendbuf41 = Encoding.UTF8.GetBytes(json41);
-                                string key41 = "sendMsg" + ";" + "0" + ";"+ list4[i] + ";" + FriendTimeList[i];
+                                string key41 = "sendMsg" + ";" + "0" + ";"+ cardReceiverIds[i] + ";" + FriendTimeList[i];
                                 Service.RegisterAckCallBackFun(key41, Service.UpdateOnAckMessage);
                                 lock (Func.Locksendinfo)
                                 {
@@ -913,15 +913,15 @@ namespace solnotra
                         }
                         #endregion
 
-                        list4 = e.companyid.Split('|');
-                        #region list4
-                        for (int i = 0; i < list4.Length; i++)
+                        cardReceiverIds = e.companyid.Split('|');
+                        #region groups
+                        for (int i = 0; i < cardReceiverIds.Length; i++)
                         {
-                            if (!string.IsNullOrEmpty(list4[i]))
+                            if (!string.IsNullOrEmpty(cardReceiverIds[i]))
                             {
-                                string json42 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("1", list4[i], clickContent, Func.PersonInfo.token));
+                                string json42 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("1", cardReceiverIds[i], clickContent, Func.PersonInfo.token));
                                 byte[] sendbuf42 = Encoding.UTF8.GetBytes(json42);
-                                string key42 = "sendMsg" + ";" + "1" + ";" + list4[i] + ";" + CompanyTimeList[i];
+                                string key42 = "sendMsg" + ";" + "1" + ";" + cardReceiverIds[i] + ";" + CompanyTimeList[i];
                                 lock (Func.Locksendinfo)
                                 {
                                     Func.SendMessageInfo.Add(key42);
@@ -938,7 +938,7 @@ namespace solnotra
                         {
                             formvail.Hide();
                         }
-                        string[] list3 = e.robotid.Split('|');
+                        string[] companyCardReceiverIds = e.robotid.Split('|');
                         string clickContent3 = "";
                         string avatr3 = "";
                         if (!string.IsNullOrEmpty(e.time))
@@ -951,14 +951,14 @@ namespace solnotra
 
                         SendBusssinessCard(e.memid, e.url, e.robotid, e.robotname, e.companyid, e.companyname,e.notename, avatr3,ref FriendTimeList2,ref CompanyTimeList2, 1);
 
-                        #region list3
-                        for (int i = 0; i < list3.Length; i++)
+                        #region friends
+                        for (int i = 0; i < companyCardReceiverIds.Length; i++)
                         {
-                            if (!string.IsNullOrEmpty(list3[i]))
+                            if (!string.IsNullOrEmpty(companyCardReceiverIds[i]))
                             {
-                                string json31 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", list3[i], clickContent3, Func.PersonInfo.token));
+                                string json31 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0", companyCardReceiverIds[i], clickContent3, Func.PersonInfo.token));
                                 byte[] sendbuf31 = Encoding.UTF8.GetBytes(json31);
-                                string key31 = "sendMsg" + ";" + "0" + ";" + list3[i] + ";" + FriendTimeList2[i];
+                                string key31 = "sendMsg" + ";" + "0" + ";" + companyCardReceiverIds[i] + ";" + FriendTimeList2[i];
                                 Service.RegisterAckCallBackFun(key31, Service.UpdateOnAckMessage);
                                 lock (Func.Locksendinfo)
                                 {
@@ -970,15 +970,15 @@ namespace solnotra
                         }
                         #endregion
 
-                        list3 = e.companyid.Split('|');
-                        #region list4
-                        for (int i = 0; i < list3.Length; i++)
+                        companyCardReceiverIds = e.companyid.Split('|');
+                        #region groups
+                        for (int i = 0; i < companyCardReceiverIds.Length; i++)
                         {
-                            if (!string.IsNullOrEmpty(list3[i]))
+                            if (!string.IsNullOrEmpty(companyCardReceiverIds[i]))
                             {
-                                string json32 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("1", list3[i], clickContent3, Func.PersonInfo.token));
+                                string json32 = JsonConvert.SerializeObject(new FriendChat.SendMessagePara("1", companyCardReceiverIds[i], clickContent3, Func.PersonInfo.token));
                                 byte[] sendbuf32 = Encoding.UTF8.GetBytes(json32);
-                                string key32 = "sendMsg" + ";" + "1" + ";" + list3[i] + ";" + CompanyTimeList2[i];
+                                string key32 = "sendMsg" + ";" + "1" + ";" + companyCardReceiverIds[i] + ";" + CompanyTimeList2[i];
                                 lock (Func.Locksendinfo)
                                 {
                                     Func.SendMessageInfo.Add(key32);
@@ -1078,13 +1078,13 @@ namespace solnotra
                     case ClickMoreType.QueryPersonInfoAndShowCard:
                         if (e.memid == "-1")
                         {
-                            Func.MyFriendInfo info1 = new Func.MyFriendInfo();
-                            info1.NickName = e.companyname;
-                            info1.note = "";
-                            info1.phone = e.submitcontent;
-                            info1.Special = true;
-                            info1.memId = "-1";
-                            ShowCard(info1, null, false, "", null, FriendPersonCard.CardState.NotRegister);
+                            Func.MyFriendInfo cardInfo = new Func.MyFriendInfo();
+                            cardInfo.NickName = e.companyname;
+                            cardInfo.note = "";
+                            cardInfo.phone = e.submitcontent;
+                            cardInfo.Special = true;
+                            cardInfo.memId = "-1";
+                            ShowCard(cardInfo, null, false, "", null, FriendPersonCard.CardState.NotRegister);
                         }
                         else
                         {
@@ -1237,16 +1237,16 @@ namespace solnotra
                         break;
                     case ClickMoreType.CreatMorePeopleChat:
 
-                        string[] list5 = e.submitcontent.Split(',');
+                        string[] checkedIds = e.submitcontent.Split(',');
                         List<Func.MyFriendInfo> MyFriendInfo21 = CopyMyFriend();
                         List<string> HaveCheckList = new List<string>();
-                        if (list5 != null)
+                        if (checkedIds != null)
                         {
-                            for (int i = 0; i < list5.Length; i++)
+                            for (int i = 0; i < checkedIds.Length; i++)
                             {
-                                if (!string.IsNullOrEmpty(list5[i]))
+                                if (!string.IsNullOrEmpty(checkedIds[i]))
                                 {
-                                    HaveCheckList.Add(list5[i]);
+                                    HaveCheckList.Add(checkedIds[i]);
                                 }
                             }
                         }
@@ -1610,16 +1610,16 @@ namespace solnotra
 
                     case ClickMoreType.AddFriendRequest:
                         ((Form)sender).Close();
-                        Func.NewFriendInfo info2 = NewFriendInfo.Where(item => item.memid == e.personinfo.memId).FirstOrDefault();
-                        while (info2 != null)
+                        Func.NewFriendInfo newFriend = NewFriendInfo.Where(item => item.memid == e.personinfo.memId).FirstOrDefault();
+                        while (newFriend != null)
                         {
-                            NewFriendInfo.Remove(info2);
-                            info2 = NewFriendInfo.Where(item => item.memid == e.personinfo.memId).FirstOrDefault();
+                            NewFriendInfo.Remove(newFriend);
+                            newFriend = NewFriendInfo.Where(item => item.memid == e.personinfo.memId).FirstOrDefault();
                         }
                         currentTime = System.DateTime.Now;
                         string time8 = currentTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
-                        info2 = new Func.NewFriendInfo(ChatListItem.NewFriendStatus.WaitingAccept, e.personinfo.NickName, e.personinfo.memId, e.personinfo.memId, "", time8);
-                        NewFriendInfo.Add(info2);
+                        newFriend = new Func.NewFriendInfo(ChatListItem.NewFriendStatus.WaitingAccept, e.personinfo.NickName, e.personinfo.memId, e.personinfo.memId, "", time8);
+                        NewFriendInfo.Add(newFriend);
                         string ppidnew ="0";
                         string ppNam = "";
                         string showphone = "0";
@@ -1708,10 +1708,10 @@ namespace solnotra
                         }
                         else
                         {
-                            int index222 = this.CommonlyFriend.IndexOf(friend2);
-                            if (index222 != -1)
+                            int commonlyIndex = this.CommonlyFriend.IndexOf(friend2);
+                            if (commonlyIndex != -1)
                             {
-                                CommonlyFriend[index222].addfriendmsgid = "";
+                                CommonlyFriend[commonlyIndex].addfriendmsgid = "";
                             }
                         }
                         if (this.SelectedIndex == this.panelleft.Controls.IndexOf(this.pictureBoxxiaoxi))
@@ -2300,13 +2300,13 @@ namespace solnotra
                             myIcon.Visible = false;
                             myIcon.Dispose();
                             string url = Func.DowloadVersion;
-                            string str1 = url.Substring(url.LastIndexOf('/') + 1);
-                            string url12 = Func.DowindUrl;
-                            string str11 = url12.Substring(url12.LastIndexOf('/') + 1);
-                            string str2 = Path.GetFileName(Application.ExecutablePath);
+                            string versionFileName = url.Substring(url.LastIndexOf('/') + 1);
+                            string downloadUrl = Func.DowindUrl;
+                            string downloadFileName = downloadUrl.Substring(downloadUrl.LastIndexOf('/') + 1);
+                            string exeName = Path.GetFileName(Application.ExecutablePath);
                             string str3 = e.submitcontent;
                             str3 = str3.Replace(' ', '@');
-                            string pathstr = str1 + "," + str2 + "," + str11 + "," + str3;
+                            string pathstr = versionFileName + "," + exeName + "," + downloadFileName + "," + str3;
                             MessageBox.Show(pathstr);
                             Process.Start(e.submitcontent, pathstr);
                             Environment.Exit(0);
