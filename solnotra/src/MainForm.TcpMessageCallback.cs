@@ -93,7 +93,7 @@ namespace solnotra
             {
                 // EndInvoke must be called on the same delegate that began the call. The cast to
                 // AsyncResult recovers that delegate from the result.
-                string strTcpMessage = ((QueryTcpMessageHandler)((AsyncResult)(object)result).AsyncDelegate).EndInvoke(result);
+                string strTcpMessage = ((QueryTcpMessageHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 // AsyncState carries the QueryTcpPara passed when the call began, so the request
                 // type and sender come from there.
                 QueryTcpPara tempQueryTcpPara= (QueryTcpPara)result.AsyncState;
