@@ -46,15 +46,15 @@ namespace solnotra
                                 string msgid = Commonly1[i].Msgid;
                                 if (!string.IsNullOrEmpty(msgid))
                                 {
-                                    DateTime dt1 = Convert.ToDateTime(msgid);
-                                    DateTime dt2 = DateTime.Now;
-                                    if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                                    DateTime msgTime = Convert.ToDateTime(msgid);
+                                    DateTime now = DateTime.Now;
+                                    if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                                     {
-                                        msgid = dt1.ToString("HH:mm");
+                                        msgid = msgTime.ToString("HH:mm");
                                     }
                                     else
                                     {
-                                        msgid = dt1.ToString("yy/M/d");
+                                        msgid = msgTime.ToString("yy/M/d");
                                     }
 
                                 }
@@ -88,15 +88,15 @@ namespace solnotra
                                     imAvatar1 = imageList1.Images[Commonly1[i].pubActId];
                                 }
 
-                                ChatListItem t1 = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
+                                ChatListItem companyItem = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
 
                                 if (OpenCommpany.Contains(Commonly1[i].pubActId))
                                 {
-                                    t1.IsOpen = true;
+                                    companyItem.IsOpen = true;
                                 }
                                 else
                                 {
-                                    t1.IsOpen = false;
+                                    companyItem.IsOpen = false;
                                 }
                                 Image imHead = null;
                                 if (mcepi != null)
@@ -105,8 +105,8 @@ namespace solnotra
                                     {
                                         imHead = Properties.Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                         ChatListSubItem subitem = new ChatListSubItem("正在获取机器人列表...", imHead, "-1", true, Commonly1[i].pubActId);
-                                        t1.SubItems.Add(subitem);
-                                        chatListBox1.Items.Add(t1);
+                                        companyItem.SubItems.Add(subitem);
+                                        chatListBox1.Items.Add(companyItem);
                                     }
                                     if (mcepi.ModuleStatus == 0 || mcepi.ModuleStatus == 2)
                                     {
@@ -117,7 +117,7 @@ namespace solnotra
                                             bHaveRead1 = false;
                                         }
                                         ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", bHaveRead1, Commonly1[i].pubActId);
-                                        t1.SubItems.Add(subitem);
+                                        companyItem.SubItems.Add(subitem);
                                         if (mcepi.Module != null)
                                         {
                                             for (int j = 0; j < mcepi.Module.Count; j++)
@@ -144,10 +144,10 @@ namespace solnotra
                                                 }
                                                 subitem = new ChatListSubItem(moduleText, imHead, moduleid, bHaveRead1, Commonly1[i].pubActId);
 
-                                                t1.SubItems.Add(subitem);
+                                                companyItem.SubItems.Add(subitem);
                                             }
                                         }
-                                        chatListBox1.Items.Add(t1);
+                                        chatListBox1.Items.Add(companyItem);
                                     }
 
                                 }
@@ -155,8 +155,8 @@ namespace solnotra
                                 {
                                     imHead = Properties.Resources.qi_ye_zhi_neng_ji_qi_ren;
                                     ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", true, Commonly1[i].pubActId);
-                                    t1.SubItems.Add(subitem);
-                                    chatListBox1.Items.Add(t1);
+                                    companyItem.SubItems.Add(subitem);
+                                    chatListBox1.Items.Add(companyItem);
                                 }
 
 
@@ -183,15 +183,15 @@ namespace solnotra
                         string msgid = Commonly1[i].Msgid;
                         if (!string.IsNullOrEmpty(msgid))
                         {
-                            DateTime dt1 = Convert.ToDateTime(msgid);
-                            DateTime dt2 = DateTime.Now;
-                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                            DateTime msgTime = Convert.ToDateTime(msgid);
+                            DateTime now = DateTime.Now;
+                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                             {
-                                msgid = dt1.ToString("HH:mm");
+                                msgid = msgTime.ToString("HH:mm");
                             }
                             else
                             {
-                                msgid = dt1.ToString("yy/M/d");
+                                msgid = msgTime.ToString("yy/M/d");
                             }
                         }
 
@@ -223,14 +223,14 @@ namespace solnotra
                             imageList1.Images.Add(Commonly1[i].pubActId, imAvatar1);
                             imAvatar1 = imageList1.Images[Commonly1[i].pubActId];
                         }
-                        ChatListItem t1 = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
+                        ChatListItem companyItem = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
                         if (OpenCommpany.Contains(Commonly1[i].pubActId))
                         {
-                            t1.IsOpen = true;
+                            companyItem.IsOpen = true;
                         }
                         else
                         {
-                            t1.IsOpen = false;
+                            companyItem.IsOpen = false;
                         }
                         Image imHead = null;
                         if (mcepi != null)
@@ -239,8 +239,8 @@ namespace solnotra
                             {
                                 imHead = Properties.Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                 ChatListSubItem subitem = new ChatListSubItem("正在获取机器人列表...", imHead, "-1", true, cid);
-                                t1.SubItems.Add(subitem);
-                                chatListBox1.Items.Add(t1);
+                                companyItem.SubItems.Add(subitem);
+                                chatListBox1.Items.Add(companyItem);
                             }
                             if (mcepi.ModuleStatus == 0 || mcepi.ModuleStatus == 2)
                             {
@@ -251,7 +251,7 @@ namespace solnotra
                                     bHaveRead1 = false;
                                 }
                                 ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", bHaveRead1, cid);
-                                t1.SubItems.Add(subitem);
+                                companyItem.SubItems.Add(subitem);
                                 if (mcepi.Module != null)
                                 {
                                     for (int j = 0; j < mcepi.Module.Count; j++)
@@ -277,18 +277,18 @@ namespace solnotra
                                         }
                                         subitem = new ChatListSubItem(moduleText, imHead, moduleid, bHaveRead1, cid);
 
-                                        t1.SubItems.Add(subitem);
+                                        companyItem.SubItems.Add(subitem);
                                     }
                                 }
-                                chatListBox1.Items.Add(t1);
+                                chatListBox1.Items.Add(companyItem);
                             }
                         }
                         else
                         {
                             imHead = Properties.Resources.qi_ye_zhi_neng_ji_qi_ren;
                             ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", true, cid);
-                            t1.SubItems.Add(subitem);
-                            chatListBox1.Items.Add(t1);
+                            companyItem.SubItems.Add(subitem);
+                            chatListBox1.Items.Add(companyItem);
                         }
 
                     }
@@ -363,15 +363,15 @@ namespace solnotra
                             }
                             else
                             {
-                                DateTime dt1 = Convert.ToDateTime(msgid);
-                                DateTime dt2 = DateTime.Now;
-                                if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                                DateTime msgTime = Convert.ToDateTime(msgid);
+                                DateTime now = DateTime.Now;
+                                if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                                 {
-                                    msgid = dt1.ToString("HH:mm");
+                                    msgid = msgTime.ToString("HH:mm");
                                 }
                                 else
                                 {
-                                    msgid = dt1.ToString("yy/M/d");
+                                    msgid = msgTime.ToString("yy/M/d");
                                 }
 
                             }
@@ -409,14 +409,14 @@ namespace solnotra
                                 imageList1.Images.Add(CommonlyFriend1[i].id, imAvatar1);
                                 imAvatar1 = imageList1.Images[CommonlyFriend1[i].id];
                             }
-                            ChatListItem t1 = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
+                            ChatListItem friendItem = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
 
-                            t1.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
+                            friendItem.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
                             if (!string.IsNullOrEmpty(CommonlyFriend1[i].AtItem))
                             {
-                                t1.IsAtItem = true;
+                                friendItem.IsAtItem = true;
                             }
-                            chatListBox1.Items.Add(t1);
+                            chatListBox1.Items.Add(friendItem);
 
                         }
                         chatListBox1.SetChatVScrollValueToValue("", "");
@@ -440,15 +440,15 @@ namespace solnotra
                         }
                         else
                         {
-                            DateTime dt1 = Convert.ToDateTime(msgid);
-                            DateTime dt2 = DateTime.Now;
-                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                            DateTime msgTime = Convert.ToDateTime(msgid);
+                            DateTime now = DateTime.Now;
+                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                             {
-                                msgid = dt1.ToString("HH:mm");
+                                msgid = msgTime.ToString("HH:mm");
                             }
                             else
                             {
-                                msgid = dt1.ToString("yy/M/d");
+                                msgid = msgTime.ToString("yy/M/d");
                             }
 
                         }
@@ -483,14 +483,14 @@ namespace solnotra
                             imageList1.Images.Add(CommonlyFriend1[i].id, imAvatar1);
                             imAvatar1 = imageList1.Images[CommonlyFriend1[i].id];
                         }
-                        ChatListItem t2 = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
+                        ChatListItem friendItem = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
 
-                        t2.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
+                        friendItem.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
                         if (!string.IsNullOrEmpty(CommonlyFriend1[i].AtItem))
                         {
-                            t2.IsAtItem = true;
+                            friendItem.IsAtItem = true;
                         }
-                        chatListBox1.Items.Add(t2);
+                        chatListBox1.Items.Add(friendItem);
                     }
                     chatListBox1.SetChatVScrollValueToValue("", "");
                 }
