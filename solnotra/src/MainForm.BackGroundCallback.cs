@@ -250,9 +250,9 @@ namespace solnotra
                     // whatever this reply was.
                     if (task.FirsLoad)
                     {
-                        QueryPara par1 = new QueryPara(null, 1, null, null, SearchQueryType.UpdateMyConcerdHeadImage);
-                        par1.FirsLoad = true;
-                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(par1, new AsyncCallback(CallBackGroundUpdateUI), par1);
+                        QueryPara headImageQuery = new QueryPara(null, 1, null, null, SearchQueryType.UpdateMyConcerdHeadImage);
+                        headImageQuery.FirsLoad = true;
+                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(headImageQuery, new AsyncCallback(CallBackGroundUpdateUI), headImageQuery);
                     }
                 }
                 else if (task.SearchType11 == SearchQueryType.GetMyInfo)
@@ -447,8 +447,8 @@ namespace solnotra
                     {
                         // Starts the per-company module queries with the current company taken
                         // from Func.Mylistitem; FirsLoad is not set, as this step chains itself.
-                        QueryPara par11 = new QueryPara(null, 1, Func.Mylistitem.pubActId, Func.Mylistitem.pubActName, SearchQueryType.GetCommonlyModule);
-                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(par11, new AsyncCallback(CallBackGroundUpdateUI), par11);
+                        QueryPara moduleQuery = new QueryPara(null, 1, Func.Mylistitem.pubActId, Func.Mylistitem.pubActName, SearchQueryType.GetCommonlyModule);
+                        new QueryBackGroundHandler(BackGroundQuery.QueryResult).BeginInvoke(moduleQuery, new AsyncCallback(CallBackGroundUpdateUI), moduleQuery);
                     }
                 }
                 else if (task.SearchType11 == SearchQueryType.GetCommonlyModule)

@@ -755,8 +755,8 @@ namespace solnotra
                         MainForm.QueryPara querypara = new QueryPara(null, 1, "", "", SearchQueryType.GetFirstMenuInCloud);
                         Task.Enqueue(querypara);
                     }
-                    MainForm.QueryPara querypara1 = new QueryPara(null, 1, "", "", SearchQueryType.GetCommonlyMenu);
-                    Task.Enqueue(querypara1);
+                    MainForm.QueryPara menuQuery = new QueryPara(null, 1, "", "", SearchQueryType.GetCommonlyMenu);
+                    Task.Enqueue(menuQuery);
                     #endregion
                 }
                 catch (Exception Error)

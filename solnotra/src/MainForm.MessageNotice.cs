@@ -671,9 +671,9 @@ namespace solnotra
                 if (!isdefault)
                 {
                     String picname = message.sender + ".jpg";
-                    QueryTcpPara qt1 = new QueryTcpPara(message.sender, message.avatar, "", QueryTcpParaType.UpdateFriendImage);
-                    qt1.finanlsendername = "";
-                    this.TcpTask.Enqueue(qt1);
+                    QueryTcpPara avatarQuery = new QueryTcpPara(message.sender, message.avatar, "", QueryTcpParaType.UpdateFriendImage);
+                    avatarQuery.finanlsendername = "";
+                    this.TcpTask.Enqueue(avatarQuery);
                 }
                 //界面更新部分
                 QueryTcpPara qpara = new QueryTcpPara();
