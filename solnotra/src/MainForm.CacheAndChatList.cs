@@ -295,11 +295,11 @@ namespace solnotra
             {
                 return (bool)this.Invoke(new System.Func<bool>(delegate { return AskInstall(text); }));
             }
-            CommonTiShiKuang frm2 = new CommonTiShiKuang(text, 6, "", "");
-            frm2.StartPosition = FormStartPosition.Manual;
-            frm2.Location = new Point(this.Left + (this.Width - frm2.Width) / 2, this.Top + (this.Height - frm2.Height) / 2);
-            frm2.Owner = this;
-            return frm2.ShowDialog() == DialogResult.OK;
+            CommonTiShiKuang dialog = new CommonTiShiKuang(text, 6, "", "");
+            dialog.StartPosition = FormStartPosition.Manual;
+            dialog.Location = new Point(this.Left + (this.Width - dialog.Width) / 2, this.Top + (this.Height - dialog.Height) / 2);
+            dialog.Owner = this;
+            return dialog.ShowDialog() == DialogResult.OK;
         }
 
         /// <summary>
