@@ -92,7 +92,7 @@ namespace solnotra
                             int index = Func.ListOssFileTask.FindIndex(p => p.memid == memid1 && p.msgid == e.msgid);
                             if (index == -1)
                             {
-                                ParameterizedThreadStart ts1 = new ParameterizedThreadStart(DownloadFile);
+                                ParameterizedThreadStart downloadStart = new ParameterizedThreadStart(DownloadFile);
                                 long currentsize = 0;
                                 if (System.IO.File.Exists(recordfileinfo.Operationfilepath))
                                 {
@@ -107,8 +107,8 @@ namespace solnotra
                                 }
                                 Func.ListOssFileTask.Add(oi);
 
-                                Thread t2 = new Thread(ts1);
-                                t2.Start(oi);
+                                Thread downloadThread = new Thread(downloadStart);
+                                downloadThread.Start(oi);
                             }
                             else
                             {
@@ -266,12 +266,12 @@ namespace solnotra
 
                             Func.RemoteRequestPara re = new Func.RemoteRequestPara(Func.PersonInfo.memId, "3");
                             string remotestring = "remote=" + Newtonsoft.Json.JsonConvert.SerializeObject(re);
-                            var msg1 = Newtonsoft.Json.JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0",
+                            var messageJson = Newtonsoft.Json.JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0",
                             e.firstsenderid, remotestring, Func.PersonInfo.token));
 
-                            byte[] bt4 = Encoding.UTF8.GetBytes(msg1);
-                            byte[] bt5 = Encoding.UTF8.GetBytes("sendMsg");
-                            Service.Request(11, "MessageApp.ChatSendMsg", bt5, Func.PersonInfo.token, bt4);
+                            byte[] messageBytes = Encoding.UTF8.GetBytes(messageJson);
+                            byte[] keyBytes = Encoding.UTF8.GetBytes("sendMsg");
+                            Service.Request(11, "MessageApp.ChatSendMsg", keyBytes, Func.PersonInfo.token, messageBytes);
 
                             if (Func.Control)
                             {
@@ -318,12 +318,12 @@ namespace solnotra
 
                             Func.RemoteRequestPara re = new Func.RemoteRequestPara(Func.PersonInfo.memId, "4");
                             string remotestring = "remote=" + Newtonsoft.Json.JsonConvert.SerializeObject(re);
-                            var msg1 = Newtonsoft.Json.JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0",
+                            var messageJson = Newtonsoft.Json.JsonConvert.SerializeObject(new FriendChat.SendMessagePara("0",
                             e.firstsenderid, remotestring, Func.PersonInfo.token));
 
-                            byte[] bt4 = Encoding.UTF8.GetBytes(msg1);
-                            byte[] bt5 = Encoding.UTF8.GetBytes("sendMsg");
-                            Service.Request(11, "MessageApp.ChatSendMsg", bt5, Func.PersonInfo.token, bt4);
+                            byte[] messageBytes = Encoding.UTF8.GetBytes(messageJson);
+                            byte[] keyBytes = Encoding.UTF8.GetBytes("sendMsg");
+                            Service.Request(11, "MessageApp.ChatSendMsg", keyBytes, Func.PersonInfo.token, messageBytes);
 
                             ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateRemoteDesk(e.firstsenderid);
 
@@ -467,30 +467,30 @@ namespace solnotra
 
                             }
                             ShowCommonJiaZaiKuang();
-                            MainForm.QueryPara t10 = new MainForm.QueryPara();
-                            t10.pubActId = memid;
-                            t10.SearchType11 = MainForm.SearchQueryType.QueryCompanyInfoAndShowCardByPPID;
-                            Task.Enqueue(t10);
+                            MainForm.QueryPara cardQuery = new MainForm.QueryPara();
+                            cardQuery.pubActId = memid;
+                            cardQuery.SearchType11 = MainForm.SearchQueryType.QueryCompanyInfoAndShowCardByPPID;
+                            Task.Enqueue(cardQuery);
 
                         }
                         break;
                     case NewMessageNotice.MessageNoticeClickType.PersonCard:
                         {
-                            string[] cardargs1 = e.Args.Split(new char[] { ',' });
-                            string memid1 = "";
-                            string nick1 = "";
-                            if (cardargs1.Length > 3)
+                            string[] cardArgs = e.Args.Split(new char[] { ',' });
+                            string cardMemid = "";
+                            string cardNick = "";
+                            if (cardArgs.Length > 3)
                             {
-                                memid1 = cardargs1[1];
-                                nick1 = cardargs1[2];
+                                cardMemid = cardArgs[1];
+                                cardNick = cardArgs[2];
 
                             }
-                            if (cardargs1[1] == "-1")
+                            if (cardArgs[1] == "-1")
                             {
                                 Func.MyFriendInfo m = new Func.MyFriendInfo();
-                                m.NickName = nick1;
+                                m.NickName = cardNick;
                                 m.note = "";
-                                m.phone = cardargs1[3];
+                                m.phone = cardArgs[3];
                                 m.Special = true;
                                 m.memId = "-1";
 
@@ -500,11 +500,11 @@ namespace solnotra
                             else
                             {
                                 ShowCommonJiaZaiKuang();
-                                MainForm.QueryPara t1 = new MainForm.QueryPara();
+                                MainForm.QueryPara cardQuery = new MainForm.QueryPara();
 
-                                t1.pubActId = memid1;
-                                t1.SearchType11 = MainForm.SearchQueryType.QueryPersonInfoAndShowCard;
-                                Task.Enqueue(t1);
+                                cardQuery.pubActId = cardMemid;
+                                cardQuery.SearchType11 = MainForm.SearchQueryType.QueryPersonInfoAndShowCard;
+                                Task.Enqueue(cardQuery);
                             }
                         }
                         break;
@@ -640,19 +640,19 @@ namespace solnotra
                         }
                         if (SelectedIndex == (panelleft.Controls.IndexOf(pictureBoxtongxunlu)))
                         {
-                            string tag1 = chatListBox1.GetSelectedItem();
-                            if (!string.IsNullOrEmpty(tag1) && tag1 == "3")
+                            string selectedItem = chatListBox1.GetSelectedItem();
+                            if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "3")
                             {
                                 this.UpdateUIRightTongXunLu(PanelName.NewFriend);
                             }
-                            if (!string.IsNullOrEmpty(tag1) && tag1 == "0")
+                            if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "0")
                             {
                                 ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(MyFriend, 1);
                                 this.splitContainer1.Panel2.Controls.Clear();
                                 this.splitContainer1.Panel2.Controls.Add(RightPanelForm[PanelName.MyFriend]);
 
                             }
-                            if (!string.IsNullOrEmpty(tag1) && tag1 == "1")
+                            if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "1")
                             {
                                 ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(MyGroupInfo, 1);
                                 this.splitContainer1.Panel2.Controls.Clear();
@@ -670,20 +670,20 @@ namespace solnotra
                     }
                     if (SelectedIndex == (panelleft.Controls.IndexOf(pictureBoxtongxunlu)))
                     {
-                        string tag1 = chatListBox1.GetSelectedItem();
-                        if (!string.IsNullOrEmpty(tag1) && tag1 == "3")
+                        string selectedItem = chatListBox1.GetSelectedItem();
+                        if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "3")
                         {
                             this.UpdateUIRightTongXunLu(PanelName.NewFriend);
 
                         }
-                        if (!string.IsNullOrEmpty(tag1) && tag1 == "0")
+                        if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "0")
                         {
                             ((MyFriend)RightPanelForm[PanelName.MyFriend]).Init(MyFriend, 1);
                             this.splitContainer1.Panel2.Controls.Clear();
                             this.splitContainer1.Panel2.Controls.Add(RightPanelForm[PanelName.MyFriend]);
 
                         }
-                        if (!string.IsNullOrEmpty(tag1) && tag1 == "1")
+                        if (!string.IsNullOrEmpty(selectedItem) && selectedItem == "1")
                         {
                             ((MyGroup)RightPanelForm[PanelName.MyGroup]).Init(MyGroupInfo, 1);
                             this.splitContainer1.Panel2.Controls.Clear();
