@@ -195,8 +195,8 @@ namespace solnotra
             {
                 Rectangle rr = new Rectangle(0, 0, 0, 0);
                 Rectangle lai = ((FriendChat)RightPanelForm[PanelName.FriendChat]).GetRegion(ref rr);
-                Point p1 = this.PointToClient(new Point(lai.X, lai.Y));
-                lai = new Rectangle(p1.X, p1.Y, lai.Width, lai.Height);
+                Point clientPoint = this.PointToClient(new Point(lai.X, lai.Y));
+                lai = new Rectangle(clientPoint.X, clientPoint.Y, lai.Width, lai.Height);
                 if (lai.Contains(p) == false)
                 {
                     ((FriendChat)RightPanelForm[PanelName.FriendChat]).HideRightListGroupMember();
@@ -218,8 +218,8 @@ namespace solnotra
                 {
                     Rectangle r = new Rectangle(0, 0, 0, 0);
                     Rectangle lai = ((RobotChat)RightPanelForm[PanelName.RobotChat]).GetRegion(ref r);
-                    Point p1 = this.PointToClient(new Point(lai.X, lai.Y));
-                    lai = new Rectangle(p1.X, p1.Y, lai.Width, lai.Height);
+                    Point clientPoint = this.PointToClient(new Point(lai.X, lai.Y));
+                    lai = new Rectangle(clientPoint.X, clientPoint.Y, lai.Width, lai.Height);
                     if (lai.Contains(p) == false)
                     {
                         ((RobotChat)RightPanelForm[PanelName.RobotChat]).HideRightListGroupMember();
@@ -865,10 +865,10 @@ namespace solnotra
                                 {
                                     Image img = solnotra.Properties.Resources.qi_ye_zhi_neng_ji_qi_ren;
                                     string name = info.Module[j].text;
-                                    string id1 = info.Module[j].id;
+                                    string moduleId = info.Module[j].id;
                                     // A module id of "-1" gets the "fetching robot list" image
                                     // instead of the robot image.
-                                    if (id1 == "-1")
+                                    if (moduleId == "-1")
                                     {
                                         img = solnotra.Properties.Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                     }
@@ -879,12 +879,12 @@ namespace solnotra
                                     tag = true;
                                     if (YeWuQuanWeiDuList.ContainsKey(Commonly[i].pubActId))
                                     {
-                                        if (YeWuQuanWeiDuList[Commonly[i].pubActId].ContainsKey(id1))
+                                        if (YeWuQuanWeiDuList[Commonly[i].pubActId].ContainsKey(moduleId))
                                         {
                                             tag = false;
                                         }
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem frinedModuleItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem(name, img, id1, tag, Commonly[i].pubActId);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem frinedModuleItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem(name, img, moduleId, tag, Commonly[i].pubActId);
                                     Item.SubItems.Add(frinedModuleItem);
                                 }
                             }

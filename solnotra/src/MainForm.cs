@@ -100,10 +100,10 @@ namespace solnotra
                             {
                                 Image roboticon = Resources.qi_ye_zhi_neng_ji_qi_ren;
                                 string text = itemfind.Module[index].text;
-                                string id2 = itemfind.Module[index].id;
+                                string moduleId = itemfind.Module[index].id;
                                 // Module id "-1" marks a robot list that is still being loaded, so
                                 // it gets the loading icon instead of the robot icon.
-                                if (id2 == "-1")
+                                if (moduleId == "-1")
                                 {
                                     roboticon = Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                 }
@@ -114,11 +114,11 @@ namespace solnotra
                                 // isread is reset for each module, so one unread module does not
                                 // mark the modules after it.
                                 isread = true;
-                                if (YeWuQuanWeiDuList.ContainsKey(Commonly[i].pubActId) && YeWuQuanWeiDuList[Commonly[i].pubActId].ContainsKey(id2))
+                                if (YeWuQuanWeiDuList.ContainsKey(Commonly[i].pubActId) && YeWuQuanWeiDuList[Commonly[i].pubActId].ContainsKey(moduleId))
                                 {
                                     isread = false;
                                 }
-                                _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem subitem = new _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem(text, roboticon, id2, isread, Commonly[i].pubActId);
+                                _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem subitem = new _CUSTOM_CONTROLS._ChatListBox.ChatListSubItem(text, roboticon, moduleId, isread, Commonly[i].pubActId);
                                 item.SubItems.Add(subitem);
                             }
                         }
@@ -803,7 +803,7 @@ namespace solnotra
             }
             CommonMenu = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("综合搜索", _CUSTOM_CONTROLS._ChatListBox.ListItemState.CommonService);
             chatListBox1.Items.Add(CommonMenu);
-            string[] names1 = { "按产品", "按行业", "按地区", "高级搜索" };
+            string[] searchNames = { "按产品", "按行业", "按地区", "高级搜索" };
             for (int i = 0; i < 4; i++)
             {
                 Image image = null;
@@ -822,7 +822,7 @@ namespace solnotra
                         image = Resources.gao_ji_sou_suo;
                         break;
                 }
-                CommonMenu = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(names1[i], "", image, _CUSTOM_CONTROLS._ChatListBox.ListItemState.Normal, i.ToString(), false);
+                CommonMenu = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(searchNames[i], "", image, _CUSTOM_CONTROLS._ChatListBox.ListItemState.Normal, i.ToString(), false);
                 CommonMenu.ParentID = "2";
                 chatListBox1.Items.Add(CommonMenu);
             }
