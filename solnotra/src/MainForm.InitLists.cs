@@ -46,15 +46,15 @@ namespace solnotra
                                 string msgid = Commonly1[i].Msgid;
                                 if (!string.IsNullOrEmpty(msgid))
                                 {
-                                    DateTime dt1 = Convert.ToDateTime(msgid);
-                                    DateTime dt2 = DateTime.Now;
-                                    if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                                    DateTime msgTime = Convert.ToDateTime(msgid);
+                                    DateTime now = DateTime.Now;
+                                    if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                                     {
-                                        msgid = dt1.ToString("HH:mm");
+                                        msgid = msgTime.ToString("HH:mm");
                                     }
                                     else
                                     {
-                                        msgid = dt1.ToString("yy/M/d");
+                                        msgid = msgTime.ToString("yy/M/d");
                                     }
 
                                 }
@@ -88,15 +88,15 @@ namespace solnotra
                                     imAvatar1 = imageList1.Images[Commonly1[i].pubActId];
                                 }
 
-                                ChatListItem t1 = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
+                                ChatListItem companyItem = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
 
                                 if (OpenCommpany.Contains(Commonly1[i].pubActId))
                                 {
-                                    t1.IsOpen = true;
+                                    companyItem.IsOpen = true;
                                 }
                                 else
                                 {
-                                    t1.IsOpen = false;
+                                    companyItem.IsOpen = false;
                                 }
                                 Image imHead = null;
                                 if (mcepi != null)
@@ -105,8 +105,8 @@ namespace solnotra
                                     {
                                         imHead = Properties.Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                         ChatListSubItem subitem = new ChatListSubItem("正在获取机器人列表...", imHead, "-1", true, Commonly1[i].pubActId);
-                                        t1.SubItems.Add(subitem);
-                                        chatListBox1.Items.Add(t1);
+                                        companyItem.SubItems.Add(subitem);
+                                        chatListBox1.Items.Add(companyItem);
                                     }
                                     if (mcepi.ModuleStatus == 0 || mcepi.ModuleStatus == 2)
                                     {
@@ -117,7 +117,7 @@ namespace solnotra
                                             bHaveRead1 = false;
                                         }
                                         ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", bHaveRead1, Commonly1[i].pubActId);
-                                        t1.SubItems.Add(subitem);
+                                        companyItem.SubItems.Add(subitem);
                                         if (mcepi.Module != null)
                                         {
                                             for (int j = 0; j < mcepi.Module.Count; j++)
@@ -144,10 +144,10 @@ namespace solnotra
                                                 }
                                                 subitem = new ChatListSubItem(moduleText, imHead, moduleid, bHaveRead1, Commonly1[i].pubActId);
 
-                                                t1.SubItems.Add(subitem);
+                                                companyItem.SubItems.Add(subitem);
                                             }
                                         }
-                                        chatListBox1.Items.Add(t1);
+                                        chatListBox1.Items.Add(companyItem);
                                     }
 
                                 }
@@ -155,8 +155,8 @@ namespace solnotra
                                 {
                                     imHead = Properties.Resources.qi_ye_zhi_neng_ji_qi_ren;
                                     ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", true, Commonly1[i].pubActId);
-                                    t1.SubItems.Add(subitem);
-                                    chatListBox1.Items.Add(t1);
+                                    companyItem.SubItems.Add(subitem);
+                                    chatListBox1.Items.Add(companyItem);
                                 }
 
 
@@ -183,15 +183,15 @@ namespace solnotra
                         string msgid = Commonly1[i].Msgid;
                         if (!string.IsNullOrEmpty(msgid))
                         {
-                            DateTime dt1 = Convert.ToDateTime(msgid);
-                            DateTime dt2 = DateTime.Now;
-                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                            DateTime msgTime = Convert.ToDateTime(msgid);
+                            DateTime now = DateTime.Now;
+                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                             {
-                                msgid = dt1.ToString("HH:mm");
+                                msgid = msgTime.ToString("HH:mm");
                             }
                             else
                             {
-                                msgid = dt1.ToString("yy/M/d");
+                                msgid = msgTime.ToString("yy/M/d");
                             }
                         }
 
@@ -223,14 +223,14 @@ namespace solnotra
                             imageList1.Images.Add(Commonly1[i].pubActId, imAvatar1);
                             imAvatar1 = imageList1.Images[Commonly1[i].pubActId];
                         }
-                        ChatListItem t1 = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
+                        ChatListItem companyItem = new ChatListItem(Commonly1[i].pubActName, Commonly1[i].chatcontent, msgid, imAvatar1, ListItemState.Company, Commonly1[i].pubActId, bHaveRead1, bIsDownLoadCompleted);
                         if (OpenCommpany.Contains(Commonly1[i].pubActId))
                         {
-                            t1.IsOpen = true;
+                            companyItem.IsOpen = true;
                         }
                         else
                         {
-                            t1.IsOpen = false;
+                            companyItem.IsOpen = false;
                         }
                         Image imHead = null;
                         if (mcepi != null)
@@ -239,8 +239,8 @@ namespace solnotra
                             {
                                 imHead = Properties.Resources.zheng_zai_huo_qu_ji_qi_ren_lie_biao;
                                 ChatListSubItem subitem = new ChatListSubItem("正在获取机器人列表...", imHead, "-1", true, cid);
-                                t1.SubItems.Add(subitem);
-                                chatListBox1.Items.Add(t1);
+                                companyItem.SubItems.Add(subitem);
+                                chatListBox1.Items.Add(companyItem);
                             }
                             if (mcepi.ModuleStatus == 0 || mcepi.ModuleStatus == 2)
                             {
@@ -251,7 +251,7 @@ namespace solnotra
                                     bHaveRead1 = false;
                                 }
                                 ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", bHaveRead1, cid);
-                                t1.SubItems.Add(subitem);
+                                companyItem.SubItems.Add(subitem);
                                 if (mcepi.Module != null)
                                 {
                                     for (int j = 0; j < mcepi.Module.Count; j++)
@@ -277,18 +277,18 @@ namespace solnotra
                                         }
                                         subitem = new ChatListSubItem(moduleText, imHead, moduleid, bHaveRead1, cid);
 
-                                        t1.SubItems.Add(subitem);
+                                        companyItem.SubItems.Add(subitem);
                                     }
                                 }
-                                chatListBox1.Items.Add(t1);
+                                chatListBox1.Items.Add(companyItem);
                             }
                         }
                         else
                         {
                             imHead = Properties.Resources.qi_ye_zhi_neng_ji_qi_ren;
                             ChatListSubItem subitem = new ChatListSubItem("企业智能机器人", imHead, "0", true, cid);
-                            t1.SubItems.Add(subitem);
-                            chatListBox1.Items.Add(t1);
+                            companyItem.SubItems.Add(subitem);
+                            chatListBox1.Items.Add(companyItem);
                         }
 
                     }
@@ -363,15 +363,15 @@ namespace solnotra
                             }
                             else
                             {
-                                DateTime dt1 = Convert.ToDateTime(msgid);
-                                DateTime dt2 = DateTime.Now;
-                                if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                                DateTime msgTime = Convert.ToDateTime(msgid);
+                                DateTime now = DateTime.Now;
+                                if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                                 {
-                                    msgid = dt1.ToString("HH:mm");
+                                    msgid = msgTime.ToString("HH:mm");
                                 }
                                 else
                                 {
-                                    msgid = dt1.ToString("yy/M/d");
+                                    msgid = msgTime.ToString("yy/M/d");
                                 }
 
                             }
@@ -409,14 +409,14 @@ namespace solnotra
                                 imageList1.Images.Add(CommonlyFriend1[i].id, imAvatar1);
                                 imAvatar1 = imageList1.Images[CommonlyFriend1[i].id];
                             }
-                            ChatListItem t1 = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
+                            ChatListItem friendItem = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
 
-                            t1.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
+                            friendItem.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
                             if (!string.IsNullOrEmpty(CommonlyFriend1[i].AtItem))
                             {
-                                t1.IsAtItem = true;
+                                friendItem.IsAtItem = true;
                             }
-                            chatListBox1.Items.Add(t1);
+                            chatListBox1.Items.Add(friendItem);
 
                         }
                         chatListBox1.SetChatVScrollValueToValue("", "");
@@ -440,15 +440,15 @@ namespace solnotra
                         }
                         else
                         {
-                            DateTime dt1 = Convert.ToDateTime(msgid);
-                            DateTime dt2 = DateTime.Now;
-                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && dt2.Day == Convert.ToDateTime(msgid).Day)
+                            DateTime msgTime = Convert.ToDateTime(msgid);
+                            DateTime now = DateTime.Now;
+                            if ((DateTime.Now.Subtract(Convert.ToDateTime(msgid)).Days) < 1 && now.Day == Convert.ToDateTime(msgid).Day)
                             {
-                                msgid = dt1.ToString("HH:mm");
+                                msgid = msgTime.ToString("HH:mm");
                             }
                             else
                             {
-                                msgid = dt1.ToString("yy/M/d");
+                                msgid = msgTime.ToString("yy/M/d");
                             }
 
                         }
@@ -483,14 +483,14 @@ namespace solnotra
                             imageList1.Images.Add(CommonlyFriend1[i].id, imAvatar1);
                             imAvatar1 = imageList1.Images[CommonlyFriend1[i].id];
                         }
-                        ChatListItem t2 = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
+                        ChatListItem friendItem = new ChatListItem(CommonlyFriend1[i].name, CommonlyFriend1[i].chatcontent, msgid, imAvatar1, (ListItemState)HTRIGHT, CommonlyFriend1[i].id, bHaveRead1, CommonlyFriend1[i].IsSpecial, CommonlyFriend1[i].NotDisturb, CommonlyFriend1[i].IsDepartment, bIsDownLoadCompleted);
 
-                        t2.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
+                        friendItem.ChatTopTime = CommonlyFriend1[i].ChatTopTime;
                         if (!string.IsNullOrEmpty(CommonlyFriend1[i].AtItem))
                         {
-                            t2.IsAtItem = true;
+                            friendItem.IsAtItem = true;
                         }
-                        chatListBox1.Items.Add(t2);
+                        chatListBox1.Items.Add(friendItem);
                     }
                     chatListBox1.SetChatVScrollValueToValue("", "");
                 }
@@ -515,28 +515,28 @@ namespace solnotra
             chatListBox1.Init();
 
 
-            ChatListItem chatListItem2 = new ChatListItem("常用服务", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            ChatListItem listItem = new ChatListItem("常用服务", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
-            string[] str3 = { "猜你喜欢", "附近云企业" };
+            string[] serviceNames = { "猜你喜欢", "附近云企业" };
             for (int i = 0; i < 2; i++)
             {
 
-                Image imH1 = null;
+                Image icon = null;
                 switch (i)
                 {
                     case 0:
-                        imH1 = Properties.Resources.cai_ni_xi_huan;
+                        icon = Properties.Resources.cai_ni_xi_huan;
                         break;
                     case 1:
-                        imH1 = Properties.Resources.fu_jin_yun_qi_ye;
+                        icon = Properties.Resources.fu_jin_yun_qi_ye;
                         break;
                 }
 
-                chatListItem2 = new ChatListItem(str3[i], "", imH1, ListItemState.ChatList, i.ToString(), false);
+                listItem = new ChatListItem(serviceNames[i], "", icon, ListItemState.ChatList, i.ToString(), false);
 
-                chatListItem2.ParentID = "0";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "0";
+                chatListBox1.Items.Add(listItem);
             }
             if (CommonMenuMenu != null && CommonMenuMenu.Count != 0)
             {
@@ -559,15 +559,15 @@ namespace solnotra
                         }
 
                     }
-                    chatListItem2 = new ChatListItem(CommonMenuMenu[i].name, "", imAvatar, ListItemState.ChatList, CommonMenuMenu[i].id, bIsDownLoadCompleted);
+                    listItem = new ChatListItem(CommonMenuMenu[i].name, "", imAvatar, ListItemState.ChatList, CommonMenuMenu[i].id, bIsDownLoadCompleted);
 
-                    chatListItem2.ParentID = "0";
-                    chatListBox1.Items.Add(chatListItem2);
+                    listItem.ParentID = "0";
+                    chatListBox1.Items.Add(listItem);
 
                 }
             }
-            chatListItem2 = new ChatListItem("为您推荐", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            listItem = new ChatListItem("为您推荐", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
             lock(LockImageList)
             {
@@ -596,10 +596,10 @@ namespace solnotra
                     }
                     
                 }
-                chatListItem2 = new ChatListItem(FirstMenuInCloud[i].name, "", imAvatar, ListItemState.ChatList, FirstMenuInCloud[i].id, bIsDownLoadCompleted);
+                listItem = new ChatListItem(FirstMenuInCloud[i].name, "", imAvatar, ListItemState.ChatList, FirstMenuInCloud[i].id, bIsDownLoadCompleted);
 
-                chatListItem2.ParentID = "1";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "1";
+                chatListBox1.Items.Add(listItem);
 
             }
 
@@ -609,34 +609,34 @@ namespace solnotra
             }
 
 
-            chatListItem2 = new ChatListItem("综合搜索", ListItemState.Title);//标题
-            chatListBox1.Items.Add(chatListItem2);
+            listItem = new ChatListItem("综合搜索", ListItemState.Title);//标题
+            chatListBox1.Items.Add(listItem);
 
-            string[] str1 = { "按产品", "按行业", "按地区", "高级搜索" };
+            string[] searchNames = { "按产品", "按行业", "按地区", "高级搜索" };
             for (int i = 0; i < 4; i++)
             {
 
-                Image imH1 = null;
+                Image icon = null;
                 switch (i)
                 {
                     case 0:
-                        imH1 = Properties.Resources.an_chan_ping_sou_suo;
+                        icon = Properties.Resources.an_chan_ping_sou_suo;
                         break;
                     case 1:
-                        imH1 = Properties.Resources.an_hang_ye_sou_suo;
+                        icon = Properties.Resources.an_hang_ye_sou_suo;
                         break;
                     case 2:
-                        imH1 = Properties.Resources.an_di_qu_sou_suo;
+                        icon = Properties.Resources.an_di_qu_sou_suo;
                         break;
                     case 3:
-                        imH1 = Properties.Resources.gao_ji_sou_suo;
+                        icon = Properties.Resources.gao_ji_sou_suo;
                         break;
                 }
 
-                chatListItem2 = new ChatListItem(str1[i], "", imH1, ListItemState.ChatList, i.ToString(), false);
+                listItem = new ChatListItem(searchNames[i], "", icon, ListItemState.ChatList, i.ToString(), false);
 
-                chatListItem2.ParentID = "2";
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.ParentID = "2";
+                chatListBox1.Items.Add(listItem);
             }
             if (!string.IsNullOrEmpty(acstrItemid))
             {
@@ -656,27 +656,27 @@ namespace solnotra
                 this.Invoke(new EventHandler(delegate
                 {
                     chatListBox1.Items.Clear();
-                    ChatListItem chatListItem2 = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
-                    chatListBox1.Items.Add(chatListItem2);
-                    Image img1 = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
-                    chatListItem2 = new ChatListItem("电子人好友", img1, (ListItemState)HTTOP, "0", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.qun_liao;
-                    chatListItem2 = new ChatListItem("群聊", img1, (ListItemState)HTTOP, "1", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.te_bie_guan_zhu;
-                    chatListItem2 = new ChatListItem("特别关注", img1, (ListItemState)HTTOP, "2", "", false);
-                    chatListBox1.Items.Add(chatListItem2);
-                    img1 = Properties.Resources.xin_de_hao_you;
+                    ChatListItem listItem = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
+                    chatListBox1.Items.Add(listItem);
+                    Image icon = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
+                    listItem = new ChatListItem("电子人好友", icon, (ListItemState)HTTOP, "0", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.qun_liao;
+                    listItem = new ChatListItem("群聊", icon, (ListItemState)HTTOP, "1", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.te_bie_guan_zhu;
+                    listItem = new ChatListItem("特别关注", icon, (ListItemState)HTTOP, "2", "", false);
+                    chatListBox1.Items.Add(listItem);
+                    icon = Properties.Resources.xin_de_hao_you;
 
-                    chatListItem2 = new ChatListItem("新的好友", img1, (ListItemState)HTTOP, "3", "", false);//状态
+                    listItem = new ChatListItem("新的好友", icon, (ListItemState)HTTOP, "3", "", false);//状态
                     bool bHaveRead1 = true;
                     if (NewFriendWeiDu != null && NewFriendWeiDu.Count > 0)//状态
                     {
                         bHaveRead1 = false;//状态
                     }
-                    chatListItem2.HaveRead = bHaveRead1;//状态
-                    chatListBox1.Items.Add(chatListItem2);
+                    listItem.HaveRead = bHaveRead1;//状态
+                    chatListBox1.Items.Add(listItem);
 
                     if (!string.IsNullOrEmpty(selectedid))
                     {
@@ -688,27 +688,27 @@ namespace solnotra
             else
             {
                 chatListBox1.Items.Clear();
-                ChatListItem chatListItem2 = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
-                chatListBox1.Items.Add(chatListItem2);
-                Image img1 = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
-                chatListItem2 = new ChatListItem("电子人好友", img1, (ListItemState)HTTOP, "0", "", false);
-                chatListBox1.Items.Add(chatListItem2);
-                img1 = Properties.Resources.qun_liao;
-                chatListItem2 = new ChatListItem("群聊", img1, (ListItemState)HTTOP, "1", "", false);
-                chatListBox1.Items.Add(chatListItem2);
-                img1 = Properties.Resources.te_bie_guan_zhu;
-                chatListItem2 = new ChatListItem("特别关注", img1, (ListItemState)HTTOP, "2", "", false);
-                chatListBox1.Items.Add(chatListItem2);
+                ChatListItem listItem = new ChatListItem(Func.Mylistitem.pubActName, Properties.Resources.qi_ye_tong_xun_lu, (ListItemState)HTTOP, Func.Mylistitem.pubActId, "", false);//客户端
+                chatListBox1.Items.Add(listItem);
+                Image icon = Properties.Resources.dian_zi_ren_hao_you;//电子人ICON
+                listItem = new ChatListItem("电子人好友", icon, (ListItemState)HTTOP, "0", "", false);
+                chatListBox1.Items.Add(listItem);
+                icon = Properties.Resources.qun_liao;
+                listItem = new ChatListItem("群聊", icon, (ListItemState)HTTOP, "1", "", false);
+                chatListBox1.Items.Add(listItem);
+                icon = Properties.Resources.te_bie_guan_zhu;
+                listItem = new ChatListItem("特别关注", icon, (ListItemState)HTTOP, "2", "", false);
+                chatListBox1.Items.Add(listItem);
 
-                img1 = Properties.Resources.xin_de_hao_you;
-                chatListItem2 = new ChatListItem("新的好友", img1, (ListItemState)HTTOP, "3", "", false);//状态
+                icon = Properties.Resources.xin_de_hao_you;
+                listItem = new ChatListItem("新的好友", icon, (ListItemState)HTTOP, "3", "", false);//状态
                 bool bHaveRead1 = true;
                 if (NewFriendWeiDu != null && NewFriendWeiDu.Count > 0)//状态
                 {
                     bHaveRead1 = false;//状态
                 }
-                chatListItem2.HaveRead = bHaveRead1;//状态
-                chatListBox1.Items.Add(chatListItem2);
+                listItem.HaveRead = bHaveRead1;//状态
+                chatListBox1.Items.Add(listItem);
 
                 if (!string.IsNullOrEmpty(selectedid))
                 {
