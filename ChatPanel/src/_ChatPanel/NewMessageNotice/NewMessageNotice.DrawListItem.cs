@@ -64,7 +64,7 @@ namespace _ChatPanel.NewMessageNotice
 				// gaps. A 300 px row with a 40 px avatar and a 60 px button leaves 170 px.
 				int maxWidth = item.TextRect.Width - item.ImageSize.Width - 10 - this.m_ImageAgree1.Width - 10 - 10;
 				string name = "";
-				this.GetTitleName(g, (string)item.MessageContent, maxWidth, this.FontContent, ref name);
+				this.GetTitleName(g, item.MessageContent, maxWidth, this.FontContent, ref name);
 				g.DrawString(name, this.FontContent, textBrush, textPos);
 				// An empty HandleEventstate means the request is still open, so accept and deny
 				// buttons are shown. Otherwise the state text replaces them. AcceptRect and
@@ -318,7 +318,7 @@ namespace _ChatPanel.NewMessageNotice
 							barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
 							// LoadingPercent is a fraction from 0 to 1. The bar length is the row
 							// width times that fraction, so 200 px at 0.35 gives 70 px.
-							double progress = (double)item.TextRect.Width * item.LoadingPercent;
+							double progress = item.TextRect.Width * item.LoadingPercent;
 							barPen = new Pen(barColor, 1.5f);
 							// A floor of 1.5 keeps a visible stub at 0%. Convert.ToInt32 rounds
 							// 1.5 half to even, so the stub ends up 2 px long.
@@ -410,7 +410,7 @@ namespace _ChatPanel.NewMessageNotice
 							Color barColor = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
 							Pen barPen = new Pen(barColor, 0.5f);
 							barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-							double progress = (double)item.TextRect.Width * item.LoadingPercent;
+							double progress = item.TextRect.Width * item.LoadingPercent;
 							barPen = new Pen(barColor, 1.5f);
 							if (progress < 1.0)
 							{
@@ -576,7 +576,7 @@ namespace _ChatPanel.NewMessageNotice
 						Color barColor = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
 						Pen barPen = new Pen(barColor, 0.5f);
 						barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-						double percent = (double)item.LoadingPercent;
+						double percent = item.LoadingPercent;
 						// For folders the percent text is scaled so separate phases can share one
 						// scale: Zip maps LoadingPercent to 0–10%, Downloading to 0–90%, Unzip to
 						// 90–100%, and Uploading to 10–100%. The enclosing check admits only
@@ -586,36 +586,36 @@ namespace _ChatPanel.NewMessageNotice
 						{
 							if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.Folder)
 							{
-								percent = (double)item.LoadingPercent * 0.9 + 0.1;
+								percent = item.LoadingPercent * 0.9 + 0.1;
 							}
 							else
 							{
-								percent = (double)item.LoadingPercent;
+								percent = item.LoadingPercent;
 							}
 						}
 						if (item.FileTransferState == TransferState.Downloading)
 						{
 							if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.Folder)
 							{
-								percent = (double)item.LoadingPercent * 0.9;
+								percent = item.LoadingPercent * 0.9;
 							}
 							else
 							{
-								percent = (double)item.LoadingPercent;
+								percent = item.LoadingPercent;
 							}
 						}
 						else if (item.FileTransferState == TransferState.Zip)
 						{
-							percent = (double)item.LoadingPercent * 0.1;
+							percent = item.LoadingPercent * 0.1;
 						}
 						else if (item.FileTransferState == TransferState.Unzip)
 						{
-							percent = (double)item.LoadingPercent * 0.1 + 0.9;
+							percent = item.LoadingPercent * 0.1 + 0.9;
 						}
 						// The bar length uses the unscaled LoadingPercent, while the percent text
 						// below uses percent. For a folder at 0.5 on a 200 px row, the bar is 100 px
 						// long and the text reads 45.00%.
-						double barLength = (double)item.TextRect.Width * item.LoadingPercent;
+						double barLength = item.TextRect.Width * item.LoadingPercent;
 						barPen = new Pen(barColor, 1.5f);
 						if (barLength < 1.0)
 						{
@@ -979,7 +979,7 @@ namespace _ChatPanel.NewMessageNotice
 							Color barColor = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
 							Pen barPen = new Pen(barColor, 0.5f);
 							barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-							double progress = (double)item.TextRect.Width * item.LoadingPercent;
+							double progress = item.TextRect.Width * item.LoadingPercent;
 							barPen = new Pen(barColor, 1.5f);
 							if (progress < 1.0)
 							{
@@ -1061,7 +1061,7 @@ namespace _ChatPanel.NewMessageNotice
 							Color barColor = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
 							Pen barPen = new Pen(barColor, 0.5f);
 							barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-							double progress = (double)item.TextRect.Width * item.LoadingPercent;
+							double progress = item.TextRect.Width * item.LoadingPercent;
 							barPen = new Pen(barColor, 1.5f);
 							if (progress < 1.0)
 							{
@@ -1194,7 +1194,7 @@ namespace _ChatPanel.NewMessageNotice
 						Color barColor = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
 						Pen barPen = new Pen(barColor, 0.5f);
 						barColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-						double progress = (double)item.TextRect.Width * item.LoadingPercent;
+						double progress = item.TextRect.Width * item.LoadingPercent;
 						barPen = new Pen(barColor, 1.5f);
 						if (progress < 1.0)
 						{
