@@ -807,24 +807,24 @@ namespace _ChatPanel.NewMessageNotice
             {
                 RectangleF conentRectangle = new RectangleF(item.ContentRect.X, startPosY, item.ContentRect.Width, OneRowHeight);
                 float lastWidth = g.MeasureString(content.Substring(content.Length - 1, 1), FontContent).Width;
-                float dd1 = g.MeasureString(content, FontContent).Height;
-                int index1 = 0;
-                bool flag1 = false;
-                // The end point is clamped first, and its column (original3/original4) is taken
-                // before the start point is clamped. The later call reuses flag1 and index1, and
+                float textHeight = g.MeasureString(content, FontContent).Height;
+                int clampedIndex = 0;
+                bool endClamped = false;
+                // The end point is clamped first, and its column (endPointX/endPointColumn) is taken
+                // before the start point is clamped. The later call reuses endClamped and clampedIndex, and
                 // their values are no longer read after it.
-                ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref flag1, ref index1);
-                float start1 = pos[0];
-                float end1 = pos[pos.Length - 1];
-                int starttext1 = 0;
-                int starttext2 = pos.Length;
+                ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref endClamped, ref clampedIndex);
+                float fromX = pos[0];
+                float toX = pos[pos.Length - 1];
+                int fromColumn = 0;
+                int toColumn = pos.Length;
                 containflag = false;
-                float original3 = pos[pos.Length - 1];
-                int original4 = pos.Length;
-                if (flag1)
+                float endPointX = pos[pos.Length - 1];
+                int endPointColumn = pos.Length;
+                if (endClamped)
                 {
-                    original3 = end.X;
-                    original4 = index1;
+                    endPointX = end.X;
+                    endPointColumn = clampedIndex;
                 }
                 else
                 {
@@ -835,41 +835,41 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (pos[i] <= end.X)
                         {
-                            original3 = pos[i];
-                            original4 = i;
+                            endPointX = pos[i];
+                            endPointColumn = i;
                         }
                     }
                 }
 
-                ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref flag1, ref index1);
+                ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref endClamped, ref clampedIndex);
                 //起止点在一行
                 if (conentRectangle.Contains(start) && conentRectangle.Contains(end))
                 {
                     if (conentRectangle.Contains(start) && conentRectangle.Contains(end))
                     {
                         containflag = true;
-                        start1 = CursorPos.X;
-                        starttext1 = CursorPos.columindex;
-                        end1 = original3;
-                        starttext2 = original4;
+                        fromX = CursorPos.X;
+                        fromColumn = CursorPos.columindex;
+                        toX = endPointX;
+                        toColumn = endPointColumn;
                         // Dragging right or left on the same row. The rectangle always starts at
                         // the smaller X, and the substring runs from the smaller column to the
                         // larger one. The width gets +1 so a zero-length span still draws one
                         // pixel.
-                        if (start1 < end1)
+                        if (fromX < toX)
                         {
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                            if (starttext2 - starttext1 > 0 && starttext1 >= 0)
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                            if (toColumn - fromColumn > 0 && fromColumn >= 0)
                             {
-                                text = content.Substring(starttext1, starttext2 - starttext1);
+                                text = content.Substring(fromColumn, toColumn - fromColumn);
                             }
                         }
                         else
                         {
-                            select = new RectangleF(end1, startPosY, start1 - end1 + 1, OneRowHeight);
-                            if (starttext1 - starttext2 > 0 && starttext2 >= 0)
+                            select = new RectangleF(toX, startPosY, fromX - toX + 1, OneRowHeight);
+                            if (fromColumn - toColumn > 0 && toColumn >= 0)
                             {
-                                text = content.Substring(starttext2, starttext1 - starttext2);
+                                text = content.Substring(toColumn, fromColumn - toColumn);
                             }
                         }
                     }
@@ -885,22 +885,22 @@ namespace _ChatPanel.NewMessageNotice
                     containflag = true;
                     if (start.Y < end.Y)
                     {
-                        start1 = CursorPos.X;
-                        starttext1 = CursorPos.columindex;
-                        end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                        starttext2 = pos.Length;
+                        fromX = CursorPos.X;
+                        fromColumn = CursorPos.columindex;
+                        toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                        toColumn = pos.Length;
                     }
 
                     if (start.Y > end.Y)
                     {
-                        start1 = pos[0];
-                        starttext1 = 0;
-                        end1 = CursorPos.X;
-                        starttext2 = CursorPos.columindex;
+                        fromX = pos[0];
+                        fromColumn = 0;
+                        toX = CursorPos.X;
+                        toColumn = CursorPos.columindex;
                     }
 
-                    select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                    text = content.Substring(starttext1, starttext2 - starttext1);
+                    select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                    text = content.Substring(fromColumn, toColumn - fromColumn);
                 }
 
                 //起点不在本行，结束点在
@@ -909,22 +909,22 @@ namespace _ChatPanel.NewMessageNotice
                     containflag = true;
                     if (start.Y < end.Y)
                     {
-                        start1 = pos[0];
-                        starttext1 = 0;
-                        end1 = original3;
-                        starttext2 = original4;
+                        fromX = pos[0];
+                        fromColumn = 0;
+                        toX = endPointX;
+                        toColumn = endPointColumn;
                     }
 
                     if (start.Y > end.Y)
                     {
-                        start1 = original3;
-                        starttext1 = original4;
-                        end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                        starttext2 = pos.Length;
+                        fromX = endPointX;
+                        fromColumn = endPointColumn;
+                        toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                        toColumn = pos.Length;
                     }
 
-                    select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                    text = content.Substring(starttext1, starttext2 - starttext1);
+                    select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                    text = content.Substring(fromColumn, toColumn - fromColumn);
                 }
 
                 //起点和结束点不在本行
@@ -936,13 +936,13 @@ namespace _ChatPanel.NewMessageNotice
                         if (startPosY > start.Y && startPosY < end.Y)
                         {
                             containflag = true;
-                            start1 = pos[0];
-                            starttext1 = 0;
-                            end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                            starttext2 = pos.Length;
+                            fromX = pos[0];
+                            fromColumn = 0;
+                            toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                            toColumn = pos.Length;
 
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                            text = content.Substring(starttext1, starttext2 - starttext1);
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                            text = content.Substring(fromColumn, toColumn - fromColumn);
                         }
                     }
 
@@ -952,13 +952,13 @@ namespace _ChatPanel.NewMessageNotice
                         if (startPosY > end.Y && startPosY < start.Y)
                         {
                             containflag = true;
-                            start1 = pos[0];
-                            starttext1 = 0;
-                            end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                            starttext2 = pos.Length;
+                            fromX = pos[0];
+                            fromColumn = 0;
+                            toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                            toColumn = pos.Length;
 
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                            text = content.Substring(starttext1, starttext2 - starttext1);
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                            text = content.Substring(fromColumn, toColumn - fromColumn);
                         }
                     }
                 }
@@ -1023,21 +1023,21 @@ namespace _ChatPanel.NewMessageNotice
 
                 // Emoji rows use a fixed 22 px row height, in place of the measured text height
                 // that GetSelectRegin uses.
-                float dd1 = 22;
-                int index1 = 0;
-                bool flag1 = false;
-                ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref flag1, ref index1);
-                float start1 = pos[0];
-                float end1 = pos[pos.Length - 1];
-                int starttext1 = 0;
-                int starttext2 = pos.Length;
+                float textHeight = 22;
+                int clampedIndex = 0;
+                bool endClamped = false;
+                ModifyPoint(pos, ref end, lastWidth, OneRowHeight, ref endClamped, ref clampedIndex);
+                float fromX = pos[0];
+                float toX = pos[pos.Length - 1];
+                int fromColumn = 0;
+                int toColumn = pos.Length;
                 containflag = false;
-                float original3 = pos[pos.Length - 1];
-                int original4 = pos.Length;
-                if (flag1)
+                float endPointX = pos[pos.Length - 1];
+                int endPointColumn = pos.Length;
+                if (endClamped)
                 {
-                    original3 = end.X;
-                    original4 = index1;
+                    endPointX = end.X;
+                    endPointColumn = clampedIndex;
                 }
                 else
                 {
@@ -1045,40 +1045,40 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (pos[i] <= end.X)
                         {
-                            original3 = pos[i];
-                            original4 = i;
+                            endPointX = pos[i];
+                            endPointColumn = i;
                         }
                     }
                 }
 
-                ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref flag1, ref index1);
+                ModifyPoint(pos, ref start, lastWidth, OneRowHeight, ref endClamped, ref clampedIndex);
                 //起止点在一行
                 if (conentRectangle.Contains(start) && conentRectangle.Contains(end))
                 {
                     if (conentRectangle.Contains(start) && conentRectangle.Contains(end))
                     {
                         containflag = true;
-                        start1 = CursorPos.X;
-                        starttext1 = CursorPos.columindex;
-                        end1 = original3;
-                        starttext2 = original4;
-                        if (start1 < end1)
+                        fromX = CursorPos.X;
+                        fromColumn = CursorPos.columindex;
+                        toX = endPointX;
+                        toColumn = endPointColumn;
+                        if (fromX < toX)
                         {
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
-                            if (starttext2 - starttext1 > 0 && starttext1 >= 0)
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
+                            if (toColumn - fromColumn > 0 && fromColumn >= 0)
                             {
                                 string selectFuhao = "";
-                                GetFuHaoSelected(content, starttext1, starttext2 - starttext1, ref selectFuhao);
+                                GetFuHaoSelected(content, fromColumn, toColumn - fromColumn, ref selectFuhao);
                                 text += selectFuhao;
                             }
                         }
                         else
                         {
-                            select = new RectangleF(end1, startPosY, start1 - end1 + 1, OneRowHeight);
-                            if (starttext1 - starttext2 > 0 && starttext2 >= 0)
+                            select = new RectangleF(toX, startPosY, fromX - toX + 1, OneRowHeight);
+                            if (fromColumn - toColumn > 0 && toColumn >= 0)
                             {
                                 string selectFuhao = "";
-                                GetFuHaoSelected(content, starttext2, starttext1 - starttext2, ref selectFuhao);
+                                GetFuHaoSelected(content, toColumn, fromColumn - toColumn, ref selectFuhao);
                                 text += selectFuhao;
                             }
                         }
@@ -1095,23 +1095,23 @@ namespace _ChatPanel.NewMessageNotice
                     containflag = true;
                     if (start.Y < end.Y)
                     {
-                        start1 = CursorPos.X;
-                        starttext1 = CursorPos.columindex;
-                        end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                        starttext2 = pos.Length;
+                        fromX = CursorPos.X;
+                        fromColumn = CursorPos.columindex;
+                        toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                        toColumn = pos.Length;
                     }
 
                     if (start.Y > end.Y)
                     {
-                        start1 = pos[0];
-                        starttext1 = 0;
-                        end1 = CursorPos.X;
-                        starttext2 = CursorPos.columindex;
+                        fromX = pos[0];
+                        fromColumn = 0;
+                        toX = CursorPos.X;
+                        toColumn = CursorPos.columindex;
                     }
 
-                    select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
+                    select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
                     string selectFuhao = "";
-                    GetFuHaoSelected(content, starttext1, starttext2 - starttext1, ref selectFuhao);
+                    GetFuHaoSelected(content, fromColumn, toColumn - fromColumn, ref selectFuhao);
                     text += selectFuhao;
                 }
 
@@ -1121,23 +1121,23 @@ namespace _ChatPanel.NewMessageNotice
                     containflag = true;
                     if (start.Y < end.Y)
                     {
-                        start1 = pos[0];
-                        starttext1 = 0;
-                        end1 = original3;
-                        starttext2 = original4;
+                        fromX = pos[0];
+                        fromColumn = 0;
+                        toX = endPointX;
+                        toColumn = endPointColumn;
                     }
 
                     if (start.Y > end.Y)
                     {
-                        start1 = original3;
-                        starttext1 = original4;
-                        end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                        starttext2 = pos.Length;
+                        fromX = endPointX;
+                        fromColumn = endPointColumn;
+                        toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                        toColumn = pos.Length;
                     }
 
-                    select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
+                    select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
                     string selectFuhao = "";
-                    GetFuHaoSelected(content, starttext1, starttext2 - starttext1, ref selectFuhao);
+                    GetFuHaoSelected(content, fromColumn, toColumn - fromColumn, ref selectFuhao);
                     text += selectFuhao;
                 }
 
@@ -1150,14 +1150,14 @@ namespace _ChatPanel.NewMessageNotice
                         if (startPosY > start.Y && startPosY < end.Y)
                         {
                             containflag = true;
-                            start1 = pos[0];
-                            starttext1 = 0;
-                            end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                            starttext2 = pos.Length;
+                            fromX = pos[0];
+                            fromColumn = 0;
+                            toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                            toColumn = pos.Length;
 
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
                             string selectFuhao = "";
-                            GetFuHaoSelected(content, starttext1, starttext2 - starttext1, ref selectFuhao);
+                            GetFuHaoSelected(content, fromColumn, toColumn - fromColumn, ref selectFuhao);
                             text += selectFuhao;
                         }
                     }
@@ -1168,14 +1168,14 @@ namespace _ChatPanel.NewMessageNotice
                         if (startPosY > end.Y && startPosY < start.Y)
                         {
                             containflag = true;
-                            start1 = pos[0];
-                            starttext1 = 0;
-                            end1 = pos[pos.Length - 1] + lastWidth - dd1 * 1.0f / 4;
-                            starttext2 = pos.Length;
+                            fromX = pos[0];
+                            fromColumn = 0;
+                            toX = pos[pos.Length - 1] + lastWidth - textHeight * 1.0f / 4;
+                            toColumn = pos.Length;
 
-                            select = new RectangleF(start1, startPosY, end1 - start1 + 1, OneRowHeight);
+                            select = new RectangleF(fromX, startPosY, toX - fromX + 1, OneRowHeight);
                             string selectFuhao = "";
-                            GetFuHaoSelected(content, starttext1, starttext2 - starttext1, ref selectFuhao);
+                            GetFuHaoSelected(content, fromColumn, toColumn - fromColumn, ref selectFuhao);
                             text += selectFuhao;
                         }
                     }
