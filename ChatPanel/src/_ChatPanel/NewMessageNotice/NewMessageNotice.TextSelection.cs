@@ -9,27 +9,27 @@ namespace _ChatPanel.NewMessageNotice
     public partial class NewMessageNotice : Control
     {
         /// <summary>
-        /// Builds the spoken description of one message body into msg11. The checks run in order
+        /// Builds the spoken description of one message body into description. The checks run in order
         /// and the first marker found wins, so a body holding both "[图片" and another marker is read
         /// as a picture.
         /// </summary>
-        private void TextAnalyze(string content, ref string msg11)
+        private void TextAnalyze(string content, ref string description)
         {
             if (content.Contains("[图片"))
             {
-                msg11 = "图片";
+                description = "图片";
                 return;
             }
 
             if (content.Contains("[地理定位") && content.Contains("]"))
             {
-                msg11 = "地理定位";
+                description = "地理定位";
                 return;
             }
 
             if (content.Contains("[公告") && content.Contains("]"))
             {
-                msg11 = "公告,内容为:" + content;
+                description = "公告,内容为:" + content;
                 return;
             }
 
@@ -37,11 +37,11 @@ namespace _ChatPanel.NewMessageNotice
             if (content.Contains("[名片") && content.Contains(","))
             {
                 string normalContent = "名片";
-                msg11 = normalContent;
+                description = normalContent;
                 string[] strSpe = content.Split(',');
                 if (strSpe.Length > 2)
                 {
-                    msg11 = strSpe[2] + "的名片";
+                    description = strSpe[2] + "的名片";
                 }
 
                 return;
@@ -51,7 +51,7 @@ namespace _ChatPanel.NewMessageNotice
             if (content.Contains("[语音消息"))
             {
                 string normalContent = "语音";
-                msg11 = normalContent;
+                description = normalContent;
                 return;
             }
 
@@ -61,7 +61,7 @@ namespace _ChatPanel.NewMessageNotice
                 string headStr = "[远程控制协助";
                 // Drops the leading marker and the final character. For example, "[远程控制协助:1:abc]"
                 // becomes ":1:abc", which splits into "", "1" and "abc": field 1 is the status and
-                // field 2 is the user. With two or fewer fields, msg11 is left as passed in.
+                // field 2 is the user. With two or fewer fields, description is left as passed in.
                 string normalContent = content.Substring(headStr.Length, content.Length - 1 - headStr.Length);
                 string[] strSpe = normalContent.Split(':');
                 if (strSpe.Length > 2)
@@ -72,22 +72,22 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (status == "1")
                         {
-                            msg11 = user + "控制您的电脑";
+                            description = user + "控制您的电脑";
                         }
                         else
                         {
-                            msg11 = user + "与您的远程协助";
+                            description = user + "与您的远程协助";
                         }
                     }
                     else
                     {
                         if (status == "1")
                         {
-                            msg11 = "发来远程协助的请求";
+                            description = "发来远程协助的请求";
                         }
                         else
                         {
-                            msg11 = "发来控制您的电脑请求";
+                            description = "发来控制您的电脑请求";
                         }
                     }
                 }
@@ -97,26 +97,26 @@ namespace _ChatPanel.NewMessageNotice
 
             if (content.Contains("link={") && content.Contains("title"))
             {
-                msg11 = "文章分享";
+                description = "文章分享";
                 return;
             }
 
 
             // Emoji tokens are removed and the text between them is kept in order. A body made
-            // only of emoji yields an empty msg11.
+            // only of emoji yields an empty description.
             if (content.Contains("[表情符号"))
             {
-                msg11 = string.Empty;
+                description = string.Empty;
                 if (content.Contains("[表情符号"))
                 {
                     string origincontent = content;
                     int index = origincontent.IndexOf("[表情符号");
                     while (index != -1)
                     {
-                        // index2 is the closing bracket of the current token. The remaining text
+                        // closeIndex is the closing bracket of the current token. The remaining text
                         // is then cut just after it, so the next search starts past this token.
-                        int index2 = origincontent.IndexOf("]", index);
-                        if (index2 == -1)
+                        int closeIndex = origincontent.IndexOf("]", index);
+                        if (closeIndex == -1)
                         {
                             break;
                         }
@@ -124,24 +124,24 @@ namespace _ChatPanel.NewMessageNotice
                         index = origincontent.IndexOf("[表情符号");
                         if (index == 0)
                         {
-                            string subcontent = origincontent.Substring(index, index2 - index);
+                            string subcontent = origincontent.Substring(index, closeIndex - index);
                             subcontent = subcontent.Substring(5, subcontent.Length - 5);
                         }
                         else
                         {
                             string leftcontent = origincontent.Substring(0, index);
-                            msg11 += leftcontent;
-                            string subcontent = origincontent.Substring(index, index2 - index);
+                            description += leftcontent;
+                            string subcontent = origincontent.Substring(index, closeIndex - index);
                             subcontent = subcontent.Substring(5, subcontent.Length - 5);
                         }
 
-                        origincontent = origincontent.Substring(index2 + 1, origincontent.Length - index2 - 1);
+                        origincontent = origincontent.Substring(closeIndex + 1, origincontent.Length - closeIndex - 1);
                         index = origincontent.IndexOf("[表情符号");
                     }
 
                     if (!string.IsNullOrEmpty(origincontent))
                     {
-                        msg11 += origincontent;
+                        description += origincontent;
                         return;
                     }
                 }
@@ -151,7 +151,7 @@ namespace _ChatPanel.NewMessageNotice
                 // Line breaks and spaces are removed before the text is spoken.
                 content = content.Replace("\n", "");
                 content = content.Replace(" ", "");
-                msg11 = "文本信息,内容为:" + content;
+                description = "文本信息,内容为:" + content;
             }
         }
 
@@ -171,9 +171,9 @@ namespace _ChatPanel.NewMessageNotice
                     item.Mseeage.Standby1Type != "dismiss" &&
                     item.Mseeage.Standby1Type != "groupDelete")
                 {
-                    string msg11 = "";
-                    TextAnalyze(item.Mseeage.contmsg, ref msg11);
-                    msg = "群" + item.Mseeage.SecondSenderName + "中的成员" + item.Mseeage.FirstSenderName + "发来" + msg11;
+                    string description = "";
+                    TextAnalyze(item.Mseeage.contmsg, ref description);
+                    msg = "群" + item.Mseeage.SecondSenderName + "中的成员" + item.Mseeage.FirstSenderName + "发来" + description;
                 }
             }
             else if (item.Mseeage.msgType == 0)
@@ -196,9 +196,9 @@ namespace _ChatPanel.NewMessageNotice
                          item.Mseeage.Standby1Type != "rcved" &&
                          string.IsNullOrEmpty(item.Mseeage.Standby1Type))
                 {
-                    string msg11 = "";
-                    TextAnalyze(item.Mseeage.contmsg, ref msg11);
-                    msg = item.Mseeage.FirstSenderName + "发来" + msg11;
+                    string description = "";
+                    TextAnalyze(item.Mseeage.contmsg, ref description);
+                    msg = item.Mseeage.FirstSenderName + "发来" + description;
                 }
             }
             else if (item.Mseeage.msgType == 2)
@@ -298,16 +298,16 @@ namespace _ChatPanel.NewMessageNotice
                     }
 
                     //没有分词结果
-                    string contsmg1 = item.Mseeage.contmsg;
-                    contsmg1 = contsmg1.Replace("\n", "");
-                    contsmg1 = contsmg1.Replace(" ", "");
+                    string flatContent = item.Mseeage.contmsg;
+                    flatContent = flatContent.Replace("\n", "");
+                    flatContent = flatContent.Replace(" ", "");
                     if (item.Mseeage.FirstSenderName.Contains("机器人"))
                     {
-                        msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "回复消息,内容为:" + contsmg1;
+                        msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "回复消息,内容为:" + flatContent;
                     }
                     else
                     {
-                        msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "知识机器人回复消息,内容为:" + contsmg1;
+                        msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "知识机器人回复消息,内容为:" + flatContent;
                     }
                 }
                 else if (item.Mseeage.Standby1Type == "30")
@@ -333,12 +333,12 @@ namespace _ChatPanel.NewMessageNotice
             for (int i = 0; i < item.SubContent.Length; i++)
             {
                 string content = item.SubContent[i];
-                using (Graphics g1 = CreateGraphics())
+                using (Graphics graphics = CreateGraphics())
                 {
-                    g1.MeasureString(item.SubContent[i], font1);
+                    graphics.MeasureString(item.SubContent[i], font1);
                     if (string.IsNullOrEmpty(item.SubContent[i]))
                     {
-                        g1.MeasureString("嘿嘿2343", font1);
+                        graphics.MeasureString("嘿嘿2343", font1);
                     }
 
                     // Rows are OneRowHeight tall, stacked down from ContentRect.Y, and their hit
@@ -349,14 +349,14 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (!string.IsNullOrEmpty(item.SubContent[i]))
                         {
-                            float width = g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
+                            float width = graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
                             float originX = item.TextRect.Location.X + ContentMargin;
                             pos = new float[item.SubContent[i].Length];
                             pos[0] = originX;
                             posY = item.ContentRect.Y + i * OneRowHeight;
-                            float emHeight = g1.MeasureString(item.SubContent[i], font1).Height;
+                            float emHeight = graphics.MeasureString(item.SubContent[i], font1).Height;
                             float lastwith =
-                                g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
+                                graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
                             // pos[j] is the left edge of character j. Glyphs narrower than 5 px
                             // advance by their measured width. Wider glyphs advance by width minus
                             // a quarter of the measured height. For example, width 16 and height
@@ -364,7 +364,7 @@ namespace _ChatPanel.NewMessageNotice
                             for (int j = 1; j < item.SubContent[i].Length; j++)
                             {
                                 string subFuhao = item.SubContent[i].Substring(j - 1, 1);
-                                SizeF fuhaoSize = g1.MeasureString(subFuhao, font1);
+                                SizeF fuhaoSize = graphics.MeasureString(subFuhao, font1);
                                 if (fuhaoSize.Width < 5)
                                 {
                                     originX = originX + fuhaoSize.Width;
@@ -439,8 +439,8 @@ namespace _ChatPanel.NewMessageNotice
                 int index = origincontent.IndexOf("[表情符号");
                 while (index != -1)
                 {
-                    int index2 = origincontent.IndexOf("]", index);
-                    if (index2 == -1)
+                    int closeIndex = origincontent.IndexOf("]", index);
+                    if (closeIndex == -1)
                     {
                         // A marker with no "]" after it is text. The text up to its "[" is one
                         // piece, so that no piece reads as an emoji.
@@ -453,7 +453,7 @@ namespace _ChatPanel.NewMessageNotice
                     index = origincontent.IndexOf("[表情符号");
                     if (index == 0)
                     {
-                        string subcontent = origincontent.Substring(index, index2 - index);
+                        string subcontent = origincontent.Substring(index, closeIndex - index);
                         subcontent = subcontent.Substring(5, subcontent.Length - 5);
                         tt.Add("[表情符号" + subcontent + "]");
                         totalyuansu += 1;
@@ -463,13 +463,13 @@ namespace _ChatPanel.NewMessageNotice
                         string leftcontent = origincontent.Substring(0, index);
                         tt.Add(leftcontent);
                         totalyuansu += leftcontent.Length;
-                        string subcontent = origincontent.Substring(index, index2 - index);
+                        string subcontent = origincontent.Substring(index, closeIndex - index);
                         subcontent = subcontent.Substring(5, subcontent.Length - 5);
                         tt.Add("[表情符号" + subcontent + "]");
                         totalyuansu += 1;
                     }
 
-                    origincontent = origincontent.Substring(index2 + 1, origincontent.Length - index2 - 1);
+                    origincontent = origincontent.Substring(closeIndex + 1, origincontent.Length - closeIndex - 1);
                     index = origincontent.IndexOf("[表情符号");
                 }
 
@@ -497,20 +497,20 @@ namespace _ChatPanel.NewMessageNotice
                 if (item.SubContent[i].Contains("[表情符号"))
                 {
                     //计算宽度
-                    using (Graphics g1 = CreateGraphics())
+                    using (Graphics graphics = CreateGraphics())
                     {
-                        SizeF size = g1.MeasureString(item.SubContent[i], FontContent);
+                        SizeF size = graphics.MeasureString(item.SubContent[i], FontContent);
                         List<string> tt = new List<string>();
                         int totalyuansu = 0;
                         FuHaoJudge(item.SubContent[i], ref tt, ref totalyuansu);
-                        float rowheight1 = size.Height;
+                        float rowHeight = size.Height;
                         if (totalyuansu > 0)
                         {
-                            rowheight1 = 22;
+                            rowHeight = 22;
                         }
 
                         RectangleF conentRectangle =
-                            new RectangleF(item.TextRect.X, posY, item.TextRect.Width, rowheight1);
+                            new RectangleF(item.TextRect.X, posY, item.TextRect.Width, rowHeight);
                         if (conentRectangle.Contains(mousepos))
                         {
                             //共几个元素
@@ -539,7 +539,7 @@ namespace _ChatPanel.NewMessageNotice
                                     {
                                         pos[kk] = originX;
                                         string subFuhao = tt[j].Substring(k, 1);
-                                        SizeF fuhaoSize = g1.MeasureString(subFuhao, FontContent);
+                                        SizeF fuhaoSize = graphics.MeasureString(subFuhao, FontContent);
                                         if (fuhaoSize.Width < 5)
                                         {
                                             originX = originX + fuhaoSize.Width;
@@ -559,19 +559,19 @@ namespace _ChatPanel.NewMessageNotice
 
                                     if (j == tt.Count - 1)
                                     {
-                                        lastwidth = g1.MeasureString(tt[j].Substring(tt[j].Length - 1, 1), FontContent).Width;
+                                        lastwidth = graphics.MeasureString(tt[j].Substring(tt[j].Length - 1, 1), FontContent).Width;
                                     }
                                 }
                             }
 
                             posX = pos[0];
                             CursorPos.columindex = 0;
-                            if (mousepos.X >= pos[pos.Length - 1] + lastwidth - rowheight1 * 1 / 4f)
+                            if (mousepos.X >= pos[pos.Length - 1] + lastwidth - rowHeight * 1 / 4f)
                             {
-                                posX = pos[pos.Length - 1] + lastwidth - rowheight1 * 1 / 4f + 2;
+                                posX = pos[pos.Length - 1] + lastwidth - rowHeight * 1 / 4f + 2;
                                 CursorPos.columindex = pos.Length;
                             }
-                            else if (mousepos.X > pos[pos.Length - 1] && mousepos.X < pos[pos.Length - 1] - rowheight1 * 1 / 4)
+                            else if (mousepos.X > pos[pos.Length - 1] && mousepos.X < pos[pos.Length - 1] - rowHeight * 1 / 4)
                             {
                                 posX = pos[pos.Length - 1];
                                 CursorPos.columindex = pos.Length;
@@ -602,9 +602,9 @@ namespace _ChatPanel.NewMessageNotice
                 {
                     if (!string.IsNullOrEmpty(item.SubContent[i]))
                     {
-                        using (Graphics g1 = CreateGraphics())
+                        using (Graphics graphics = CreateGraphics())
                         {
-                            float width = g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), FontContent).Width;
+                            float width = graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), FontContent).Width;
                             RectangleF contentRectangle =
                                 new RectangleF(item.TextRect.X, posY, item.TextRect.Width, OneRowHeight);
                             if (contentRectangle.Contains(mousepos))
@@ -612,13 +612,13 @@ namespace _ChatPanel.NewMessageNotice
                                 pos = new float[item.SubContent[i].Length];
                                 pos[0] = item.TextRect.Location.X + ContentMargin;
                                 float originX = item.TextRect.Location.X + ContentMargin;
-                                float emHeight = g1.MeasureString(item.SubContent[i], FontContent).Height;
+                                float emHeight = graphics.MeasureString(item.SubContent[i], FontContent).Height;
                                 float lastwith =
-                                    g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), FontContent).Width;
+                                    graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), FontContent).Width;
                                 for (int j = 1; j < item.SubContent[i].Length; j++)
                                 {
                                     string subFuhao = item.SubContent[i].Substring(j - 1, 1);
-                                    SizeF fuhaoSize = g1.MeasureString(subFuhao, FontContent);
+                                    SizeF fuhaoSize = graphics.MeasureString(subFuhao, FontContent);
                                     if (fuhaoSize.Width < 5)
                                     {
                                         originX = originX + fuhaoSize.Width;
@@ -682,12 +682,12 @@ namespace _ChatPanel.NewMessageNotice
             for (int i = 0; i < item.SubContent.Length; i++)
             {
                 string content = item.SubContent[i];
-                using (Graphics g1 = CreateGraphics())
+                using (Graphics graphics = CreateGraphics())
                 {
-                    g1.MeasureString(item.SubContent[i], TimeFont);
+                    graphics.MeasureString(item.SubContent[i], TimeFont);
                     if (string.IsNullOrEmpty(item.SubContent[i]))
                     {
-                        g1.MeasureString("嘿嘿2343", TimeFont);
+                        graphics.MeasureString("嘿嘿2343", TimeFont);
                     }
 
                     RectangleF conentRectangle =
@@ -696,18 +696,18 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (!string.IsNullOrEmpty(item.SubContent[i]))
                         {
-                            float width = g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), TimeFont).Width;
+                            float width = graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), TimeFont).Width;
                             float originX = item.TextRect.X + ContentMargin;
                             pos = new float[item.SubContent[i].Length];
                             pos[0] = originX;
                             posY = item.TextRect.Y + 10 + i * OneRowHeight;
-                            float emHeight = g1.MeasureString(item.SubContent[i], TimeFont).Height;
+                            float emHeight = graphics.MeasureString(item.SubContent[i], TimeFont).Height;
                             float lastwith =
-                                g1.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), TimeFont).Width;
+                                graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), TimeFont).Width;
                             for (int j = 1; j < item.SubContent[i].Length; j++)
                             {
                                 string subFuhao = item.SubContent[i].Substring(j - 1, 1);
-                                SizeF fuhaoSize = g1.MeasureString(subFuhao, TimeFont);
+                                SizeF fuhaoSize = graphics.MeasureString(subFuhao, TimeFont);
                                 if (fuhaoSize.Width < 5)
                                 {
                                     originX = originX + fuhaoSize.Width;
