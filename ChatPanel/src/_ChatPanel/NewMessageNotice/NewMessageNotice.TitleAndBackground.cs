@@ -75,8 +75,6 @@ namespace _ChatPanel.NewMessageNotice
        /// <param name="rectItem"></param>
        private void DrawSplitLine(Graphics g, Rectangle rectItem)
        {
-           Point p1 = new Point(rectItem.Location.X, rectItem.Location.Y);
-           Point p2 = new Point(rectItem.Location.X + rectItem.Width, rectItem.Location.Y);
            // The line is always 400 px wide, whatever the item's width.
            RectangleF rect = new RectangleF(rectItem.Location.X, rectItem.Location.Y, 400, 1);
            g.DrawImage(ImageSplit, rect);
@@ -143,12 +141,12 @@ namespace _ChatPanel.NewMessageNotice
                g.DrawString(item.FirstTitle, FontContent, b, rectItem.Location.X + 65,
                    rectBiaoJi.Location.Y + (TitleHeight - sizeBiaoJiText.Height)/2);
                b.Color = ColorSecondTitle;
-               SizeF size1 = g.MeasureString(item.FirstTitle, FontContent);
-               SizeF size2 = g.MeasureString(item.SecondTitle, FontContent);
+               SizeF firstTitleSize = g.MeasureString(item.FirstTitle, FontContent);
+               SizeF secondTitleSize = g.MeasureString(item.SecondTitle, FontContent);
                // The second title follows the measured first title with a 10 px gap: 75 vs 65
                // here, and 20 vs 10 in the branch without a badge.
-               g.DrawString(item.SecondTitle, FontContent, b, rectItem.Location.X + 75 + size1.Width,
-                   rectItem.Location.Y + 10 + (TitleHeight - size2.Height)/2);
+               g.DrawString(item.SecondTitle, FontContent, b, rectItem.Location.X + 75 + firstTitleSize.Width,
+                   rectItem.Location.Y + 10 + (TitleHeight - secondTitleSize.Height)/2);
             }
            else
            {
@@ -157,36 +155,36 @@ namespace _ChatPanel.NewMessageNotice
                g.DrawString(item.FirstTitle, FontContent, b, rectItem.Location.X + 10,
                    rectItem.Location.Y + 10 + (TitleHeight - sizeBiaoJiText.Height)/2);
                b.Color = ColorSecondTitle;
-               SizeF size1 = g.MeasureString(item.FirstTitle, FontContent);
-               SizeF size2 = g.MeasureString(item.SecondTitle, FontContent);
-               g.DrawString(item.SecondTitle, FontContent, b, rectItem.Location.X + 20 + size1.Width,
-                   rectItem.Location.Y + 10 + (TitleHeight - size2.Height)/2);
+               SizeF firstTitleSize = g.MeasureString(item.FirstTitle, FontContent);
+               SizeF secondTitleSize = g.MeasureString(item.SecondTitle, FontContent);
+               g.DrawString(item.SecondTitle, FontContent, b, rectItem.Location.X + 20 + firstTitleSize.Width,
+                   rectItem.Location.Y + 10 + (TitleHeight - secondTitleSize.Height)/2);
            }
            // msgId is parsed as a date and time; Convert.ToDateTime throws on text that is not a
            // date. An empty msgId draws no time at all.
            if (!String.IsNullOrEmpty(item.Mseeage.msgId))
            {
                String strDatetime = "";
-               DateTime time1 = DateTime.Now;
-               DateTime time2 = Convert.ToDateTime(item.Mseeage.msgId);
+               DateTime now = DateTime.Now;
+               DateTime sentTime = Convert.ToDateTime(item.Mseeage.msgId);
                // Shows HH:mm only when the message is less than a full day old and falls on the
                // same day of the month as now. For example, at 09:00 a message from 23:30 the
                // night before is 9.5 hours old, so Days is 0, but the day differs, so it shows
                // yy/M/d.
                if (DateTime.Now.Subtract(Convert.ToDateTime(item.Mseeage.msgId)).Days < 1)
                {
-                   if (time1.Day == Convert.ToDateTime(item.Mseeage.msgId).Day)
+                   if (now.Day == Convert.ToDateTime(item.Mseeage.msgId).Day)
                    {
-                       strDatetime = time2.ToString("HH:mm");
+                       strDatetime = sentTime.ToString("HH:mm");
                    }
                    else
                    {
-                       strDatetime = time2.ToString("yy/M/d");
+                       strDatetime = sentTime.ToString("yy/M/d");
                    }
                }
                else
                {
-                   strDatetime = time2.ToString("yy/M/d");
+                   strDatetime = sentTime.ToString("yy/M/d");
                }
                SizeF size = g.MeasureString(strDatetime, FontContent);
                SolidBrush b = new SolidBrush(ColorSecondTitle);
