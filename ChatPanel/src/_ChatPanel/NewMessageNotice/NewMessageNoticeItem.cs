@@ -364,28 +364,28 @@ namespace _ChatPanel.NewMessageNotice
                 }
                 else
                 {
-                    // The name starts on a later row. str holds the text joined so far, so
-                    // indexatname - str.Length is the start column within the row where the name
+                    // The name starts on a later row. textBeforeRow holds the text joined so far, so
+                    // indexatname - textBeforeRow.Length is the start column within the row where the name
                     // begins.
-                    string str = firstjprowtext;
+                    string textBeforeRow = firstjprowtext;
                     bool contain = false;
-                    string str1 = firstjprowtext;
+                    string textThroughRow = firstjprowtext;
                     for (int line = startrowindex + 1; line < item.SubContent.Length; line++)
                     {
-                        str1 = str + item.SubContent[line];
+                        textThroughRow = textBeforeRow + item.SubContent[line];
                         Dictionary<int, int> poslist;
                         if (!contain)
                         {
                             int startcharindex = 0;
                             int endcharindex = 0;
-                            if (str1.Length > indexatname)
+                            if (textThroughRow.Length > indexatname)
                             {
                                 contain = true;
-                                startcharindex = indexatname - str.Length;
+                                startcharindex = indexatname - textBeforeRow.Length;
                                 poslist = new Dictionary<int, int>();
-                                if (str1.Contains(atname))
+                                if (textThroughRow.Contains(atname))
                                 {
-                                    endcharindex = str1.IndexOf(atname) + atname.Length - str.Length - 1;
+                                    endcharindex = textThroughRow.IndexOf(atname) + atname.Length - textBeforeRow.Length - 1;
                                     poslist.Add(startcharindex, endcharindex);
                                     if (!pos.ContainsKey(line))
                                     {
@@ -406,18 +406,18 @@ namespace _ChatPanel.NewMessageNotice
 
                                 }
                             }
-                            // str must grow only after the current row has been checked, because
+                            // textBeforeRow must grow only after the current row has been checked, because
                             // the column arithmetic above subtracts the text that comes before
                             // that row.
-                            str = str + item.SubContent[line];
+                            textBeforeRow = textBeforeRow + item.SubContent[line];
                         }
                         else
                         {
                             int startcharindex = 0;
-                            if (str1.Contains(atname))
+                            if (textThroughRow.Contains(atname))
                             {
                                 poslist = new Dictionary<int, int>();
-                                int endcharindex = str1.IndexOf(atname) + atname.Length - str.Length - 1;
+                                int endcharindex = textThroughRow.IndexOf(atname) + atname.Length - textBeforeRow.Length - 1;
                                 poslist.Add(startcharindex, endcharindex);
                                 if (!pos.ContainsKey(line))
                                 {
@@ -436,7 +436,7 @@ namespace _ChatPanel.NewMessageNotice
                                     pos.Add(line, new List<Dictionary<int, int>>());
                                 }
                                 pos[line].Add(poslist);
-                                str = str + item.SubContent[line];
+                                textBeforeRow = textBeforeRow + item.SubContent[line];
                             }
                         }
                     }
