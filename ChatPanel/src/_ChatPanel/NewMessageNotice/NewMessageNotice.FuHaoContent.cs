@@ -23,51 +23,51 @@ namespace _ChatPanel.NewMessageNotice
                 Alignment = System.Drawing.StringAlignment.Near
             };
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-            float westtop = item.ContentRect.Y;
-            for (int westrow = 0; westrow < item.SubContent.Length; westrow++)
+            float rowTop = item.ContentRect.Y;
+            for (int rowIndex = 0; rowIndex < item.SubContent.Length; rowIndex++)
             {
-                int westwidth = 0;
-                if (!string.IsNullOrEmpty(item.SubContent[westrow]))
+                int columnIndex = 0;
+                if (!string.IsNullOrEmpty(item.SubContent[rowIndex]))
                 {
                     // A row holding an emoji tag is split into tag and text pieces and laid out
                     // piece by piece, because a tag stands for one 22-wide image, not for its
                     // characters.
-                    if (item.SubContent[westrow].Contains("[表情符号"))
+                    if (item.SubContent[rowIndex].Contains("[表情符号"))
                     {
-                        float southeastTotal = item.TextRect.X + ContentMargin;
-                        System.Collections.Generic.List<string> southeastList =
+                        float slotX = item.TextRect.X + ContentMargin;
+                        System.Collections.Generic.List<string> pieceList =
                             new System.Collections.Generic.List<string>();
-                        int southeastcout = 0;
-                        FuHaoJudge(item.SubContent[westrow],
-                            ref southeastList, ref southeastcout);
+                        int slotCount = 0;
+                        FuHaoJudge(item.SubContent[rowIndex],
+                            ref pieceList, ref slotCount);
                         // The array needs one slot per image plus one per text character. It is
                         // sized by the count from FuHaoJudge, so that count has to agree with the
                         // loop below, or indexing by cout goes out of range.
-                        float[] southeastLeft = new float[southeastcout];
+                        float[] slotLeft = new float[slotCount];
                         // Writing slot 0 throws on a zero-length array, so the row must yield at
                         // least one piece.
-                        southeastLeft[0] = southeastTotal;
+                        slotLeft[0] = slotX;
                         cout = 0;
-                        for (int southeast = 0; southeast < southeastList.Count;
-                            southeast++)
+                        for (int pieceIndex = 0; pieceIndex < pieceList.Count;
+                            pieceIndex++)
                         {
-                            if (southeastList[southeast].Contains("[表情符号"))
+                            if (pieceList[pieceIndex].Contains("[表情符号"))
                             {
-                                southeastLeft[cout] = southeastTotal;
+                                slotLeft[cout] = slotX;
                                 // Each emoji takes a fixed 22 pixels, the same width it is drawn
                                 // at further down.
-                                southeastTotal += 22;
+                                slotX += 22;
                                 ++cout;
                             }
                             else
                             {
-                                for (int southeastIndex = 0;
-                                    southeastIndex < southeastList[southeast].Length;
-                                    ++southeastIndex)
+                                for (int charIndex = 0;
+                                    charIndex < pieceList[pieceIndex].Length;
+                                    ++charIndex)
                                 {
-                                    southeastLeft[cout] = southeastTotal;
-                                    string str = southeastList[southeast]
-                                        .Substring(southeastIndex, 1);
+                                    slotLeft[cout] = slotX;
+                                    string str = pieceList[pieceIndex]
+                                        .Substring(charIndex, 1);
                                     System.Drawing.SizeF oneSize = g.MeasureString(
                                         str, FontContent);
                                     // Glyphs under 5 wide are advanced by their measured width.
@@ -77,19 +77,19 @@ namespace _ChatPanel.NewMessageNotice
                                     // 11.
                                     if (oneSize.Width < 5)
                                     {
-                                        southeastTotal += oneSize.Width;
+                                        slotX += oneSize.Width;
                                     }
                                     else
                                     {
-                                        southeastTotal += oneSize.Width;
-                                        southeastTotal -= oneSize.Height * 1f / 4;
-                                        if (southeastIndex ==
-                                            southeastList[southeast].Length - 1)
+                                        slotX += oneSize.Width;
+                                        slotX -= oneSize.Height * 1f / 4;
+                                        if (charIndex ==
+                                            pieceList[pieceIndex].Length - 1)
                                         {
                                             // The last character of a text piece gets 4 pixels
                                             // back, so the padding trim does not make it touch the
                                             // following emoji.
-                                            southeastTotal += 4;
+                                            slotX += 4;
                                         }
                                     }
                                     ++cout;
@@ -98,11 +98,11 @@ namespace _ChatPanel.NewMessageNotice
                         }
                         if (!string.IsNullOrEmpty(item.AtMySelf) &&
                             item.AtItemLocation.ContainsKey(item.AtMySelf) &&
-                            item.AtItemLocation[item.AtMySelf].ContainsKey(westrow))
+                            item.AtItemLocation[item.AtMySelf].ContainsKey(rowIndex))
                         {
                             System.Collections.Generic.List<System.Collections.Generic.
                                 Dictionary<int, int>> at_list =
-                                item.AtItemLocation[item.AtMySelf][westrow];
+                                item.AtItemLocation[item.AtMySelf][rowIndex];
                             for (int atIndex = 0; atIndex < at_list.Count; atIndex++)
                             {
                                 // Each mention range is stored as the last pair in its dictionary:
@@ -117,11 +117,11 @@ namespace _ChatPanel.NewMessageNotice
                                 // because it is a single image. For example, with pieces "ab",
                                 // "[表情符号3]", "cd" and at_start = 13, the result is 13 - 11 + 3 =
                                 // 5, which is the slot of 'd'.
-                                for (int fuhaoIndex = 0; fuhaoIndex < southeastList.Count;
+                                for (int fuhaoIndex = 0; fuhaoIndex < pieceList.Count;
                                     fuhaoIndex++)
                                 {
-                                    int temp = start + southeastList[fuhaoIndex].Length;
-                                    if (!southeastList[fuhaoIndex].Contains("[表情符号"))
+                                    int temp = start + pieceList[fuhaoIndex].Length;
+                                    if (!pieceList[fuhaoIndex].Contains("[表情符号"))
                                     {
                                         if (temp > at_start)
                                         {
@@ -131,7 +131,7 @@ namespace _ChatPanel.NewMessageNotice
                                         }
                                         else
                                         {
-                                            lable_count += southeastList[
+                                            lable_count += pieceList[
                                                 fuhaoIndex].Length;
                                         }
                                     }
@@ -139,16 +139,16 @@ namespace _ChatPanel.NewMessageNotice
                                     {
                                         lable_count++;
                                     }
-                                    start = start + southeastList[fuhaoIndex].Length;
+                                    start = start + pieceList[fuhaoIndex].Length;
                                 }
                                 start = 0;
                                 lable_count = 0;
                                 // Same mapping again, this time for the end index of the mention.
-                                for (int fuhaoIndex = 0; fuhaoIndex < southeastList.Count;
+                                for (int fuhaoIndex = 0; fuhaoIndex < pieceList.Count;
                                     fuhaoIndex++)
                                 {
-                                    int temp = start + southeastList[fuhaoIndex].Length;
-                                    if (!southeastList[fuhaoIndex].Contains("[表情符号"))
+                                    int temp = start + pieceList[fuhaoIndex].Length;
+                                    if (!pieceList[fuhaoIndex].Contains("[表情符号"))
                                     {
                                         if (temp > at_end)
                                         {
@@ -158,7 +158,7 @@ namespace _ChatPanel.NewMessageNotice
                                         }
                                         else
                                         {
-                                            lable_count += southeastList[
+                                            lable_count += pieceList[
                                                 fuhaoIndex].Length;
                                         }
                                     }
@@ -166,31 +166,31 @@ namespace _ChatPanel.NewMessageNotice
                                     {
                                         lable_count++;
                                     }
-                                    start = start + southeastList[fuhaoIndex].Length;
+                                    start = start + pieceList[fuhaoIndex].Length;
                                 }
-                                float southeast = southeastLeft[end_row_index];
+                                float pieceIndex = slotLeft[end_row_index];
                                 // The right edge is the left of the end slot plus a glyph width.
                                 // The row is indexed by a slot number here, so the measured glyph
                                 // is only an approximation when emoji come before it. When the
                                 // slot is past the row, the last character's width is used
                                 // instead.
-                                if (end_row_index < item.SubContent[westrow].Length)
+                                if (end_row_index < item.SubContent[rowIndex].Length)
                                 {
-                                    southeast += (
-                                        g.MeasureString(item.SubContent[westrow][
+                                    pieceIndex += (
+                                        g.MeasureString(item.SubContent[rowIndex][
                                         end_row_index].ToString(), FontContent)).Width;
                                 }
                                 else
                                 {
-                                    string endstring = item.SubContent[westrow][
-                                        item.SubContent[westrow].Length - 1].ToString();
+                                    string endstring = item.SubContent[rowIndex][
+                                        item.SubContent[rowIndex].Length - 1].ToString();
                                     float lastwidth = (g.MeasureString(endstring,
                                         FontContent)).Width;
-                                    southeast += lastwidth;
+                                    pieceIndex += lastwidth;
                                 }
                                 System.Drawing.RectangleF rect = new System.Drawing.RectangleF(
-                                    southeastLeft[start_row_index], westtop,
-                                    southeast - southeastLeft[start_row_index],
+                                    slotLeft[start_row_index], rowTop,
+                                    pieceIndex - slotLeft[start_row_index],
                                     OneRowHeight);
                                 System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(ColorFillAt);
                                 g.FillRectangle(brush, rect);
@@ -206,39 +206,39 @@ namespace _ChatPanel.NewMessageNotice
                             if (System.Math.Abs(ptLeftTop.X - ptRightBotoom.X) >= 5)
                             {
                                 bool selectItem = false;
-                                System.Drawing.RectangleF southestend =
+                                System.Drawing.RectangleF selectRect =
                                     new System.Drawing.RectangleF(
                                         0, 0, 0, 0);
-                                string southselecttext = "";
-                                GetFuHaoSelectRegin(item, g, southeastList, southeastLeft,
-                                    ptLeftTop, ptRightBotoom, ref selectItem, ref southestend,
-                                    (int)westtop, ref southselecttext);
+                                string rowSelectedText = "";
+                                GetFuHaoSelectRegin(item, g, pieceList, slotLeft,
+                                    ptLeftTop, ptRightBotoom, ref selectItem, ref selectRect,
+                                    (int)rowTop, ref rowSelectedText);
                                 // Highlights under 5 wide are neither drawn nor added to the
                                 // selected text.
-                                if (selectItem && southestend.Width > 5)
+                                if (selectItem && selectRect.Width > 5)
                                 {
-                                    System.Drawing.SolidBrush ysolidBrush = new
+                                    System.Drawing.SolidBrush selectBrush = new
                                         System.Drawing.SolidBrush(TextSelect);
-                                    g.FillRectangle(ysolidBrush, southestend);
-                                    selectedtext1 += southselecttext;
+                                    g.FillRectangle(selectBrush, selectRect);
+                                    selectedtext1 += rowSelectedText;
                                 }
                             }
                         }
                         // cout restarts because slots are walked again for drawing, in the same
                         // order as the measuring pass.
                         cout = 0;
-                        for (int southeast = 0; southeast < southeastList.Count;
-                            southeast++)
+                        for (int pieceIndex = 0; pieceIndex < pieceList.Count;
+                            pieceIndex++)
                         {
-                            if (southeastList[southeast].Contains("[表情符号"))
+                            if (pieceList[pieceIndex].Contains("[表情符号"))
                             {
                                 // The number between the 5-character tag prefix and the closing
                                 // bracket is the index into item.ListEmoji1. A tag that is not
                                 // numeric makes Convert.ToInt32 throw.
-                                int index = System.Convert.ToInt32(southeastList[southeast]
-                                    .Substring(5, southeastList[southeast].Length - 5 - 1));
-                                System.Drawing.RectangleF rect = new System.Drawing.RectangleF(southeastLeft[cout],
-                                    westtop, 22, 22);
+                                int index = System.Convert.ToInt32(pieceList[pieceIndex]
+                                    .Substring(5, pieceList[pieceIndex].Length - 5 - 1));
+                                System.Drawing.RectangleF rect = new System.Drawing.RectangleF(slotLeft[cout],
+                                    rowTop, 22, 22);
                                 // The emoji image is locked while it is drawn, so other code that
                                 // locks the same Image cannot use it at the same time.
                                 lock (item.ListEmoji1[index].Image)
@@ -246,17 +246,17 @@ namespace _ChatPanel.NewMessageNotice
                                     g.DrawImage(item.ListEmoji1[index].Image, rect);
                                 }
                                 ++cout;
-                                // westwidth counts raw-text characters, so that IsTextAtItem gets
+                                // columnIndex counts raw-text characters, so that IsTextAtItem gets
                                 // a position in the original row and not a slot number. A tag adds
                                 // its full length.
-                                westwidth += southeastList[southeast].Length;
+                                columnIndex += pieceList[pieceIndex].Length;
                             }
                             else
                             {
-                                for (int southeastIndex = 0;
-                                    southeastIndex <
-                                    southeastList[southeast].Length;
-                                    ++southeastIndex)
+                                for (int charIndex = 0;
+                                    charIndex <
+                                    pieceList[pieceIndex].Length;
+                                    ++charIndex)
                                 {
                                     color = System.Drawing.Color.FromArgb(
                                         System.Convert.ToInt32("0c", 16),
@@ -265,13 +265,13 @@ namespace _ChatPanel.NewMessageNotice
                                     // The height of the whole piece is used to centre the text
                                     // vertically in the 22-pixel emoji row.
                                     System.Drawing.SizeF chinessWidth = g.MeasureString(
-                                        southeastList[southeast], FontContent);
-                                    string str = southeastList[southeast].Substring(
-                                        southeastIndex, 1);
+                                        pieceList[pieceIndex], FontContent);
+                                    string str = pieceList[pieceIndex].Substring(
+                                        charIndex, 1);
                                     if (item.AtItem != null && item.AtItem.Count > 0)
                                     {
                                         bool atitem = false;
-                                        IsTextAtItem(item, westrow, westwidth, ref atitem);
+                                        IsTextAtItem(item, rowIndex, columnIndex, ref atitem);
                                         if (atitem)
                                         {
                                             color = ColorFirstTitle;
@@ -279,29 +279,29 @@ namespace _ChatPanel.NewMessageNotice
                                     }
                                     g.DrawString(str, FontContent,
                                         new System.Drawing.SolidBrush(color),
-                                        southeastLeft[cout], westtop +
+                                        slotLeft[cout], rowTop +
                                         (22 - chinessWidth.Height) / 2, format);
-                                    ++westwidth;
+                                    ++columnIndex;
                                     ++cout;
                                 }
                             }
                         }
-                        westtop += 22;
+                        rowTop += 22;
                     }
                     else
                     {
-                        // Plain row: westleftarray[i] is the left x of character i, built from the
+                        // Plain row: charLeft[i] is the left x of character i, built from the
                         // widths of the characters before it using the same padding trim as above.
                         // Indexing slot 0 means the row must not be empty, which the IsNullOrEmpty
                         // check guarantees.
                         float total = item.TextRect.X + ContentMargin;
-                        float[] westleftarray = new float[item.SubContent[
-                            westrow].Length];
-                        westleftarray[0] = total;
-                        for (int index = 1; index < item.SubContent[westrow].Length;
+                        float[] charLeft = new float[item.SubContent[
+                            rowIndex].Length];
+                        charLeft[0] = total;
+                        for (int index = 1; index < item.SubContent[rowIndex].Length;
                             index++)
                         {
-                            string str = item.SubContent[westrow].Substring(
+                            string str = item.SubContent[rowIndex].Substring(
                                 index - 1, 1);
                             System.Drawing.SizeF onesize = g.MeasureString(str,
                                 FontContent);
@@ -314,41 +314,41 @@ namespace _ChatPanel.NewMessageNotice
                                 total += onesize.Width;
                                 total -= onesize.Height * 1f / 4;
                             }
-                            westleftarray[index] = total;
+                            charLeft[index] = total;
                         }
                         if (!string.IsNullOrEmpty(item.AtMySelf) &&
                                 item.AtItemLocation.ContainsKey(item.AtMySelf))
                         {
-                            if (item.AtItemLocation[item.AtMySelf].ContainsKey(westrow))
+                            if (item.AtItemLocation[item.AtMySelf].ContainsKey(rowIndex))
                             {
                                 System.Collections.Generic.List<System.Collections.
                                     Generic.Dictionary<int, int>> striplist =
-                                    item.AtItemLocation[item.AtMySelf][westrow];
-                                for (int metrostrip = 0; metrostrip < striplist.Count;
-                                    metrostrip++)
+                                    item.AtItemLocation[item.AtMySelf][rowIndex];
+                                for (int atIndex = 0; atIndex < striplist.Count;
+                                    atIndex++)
                                 {
-                                    int start = striplist[metrostrip].Last().Key;
-                                    int end = striplist[metrostrip].Last().Value;
+                                    int start = striplist[atIndex].Last().Key;
+                                    int end = striplist[atIndex].Last().Value;
                                     // Here the mention indices map straight to characters, because
                                     // the row has no emoji.
-                                    float east = westleftarray[end];
-                                    if (end < item.SubContent[westrow].Length)
+                                    float highlightRight = charLeft[end];
+                                    if (end < item.SubContent[rowIndex].Length)
                                     {
-                                        east += (g.MeasureString(item.SubContent[westrow][end].ToString(),
+                                        highlightRight += (g.MeasureString(item.SubContent[rowIndex][end].ToString(),
                                             FontContent)).Width;
                                     }
                                     else
                                     {
-                                        string endstring = item.SubContent[westrow][
-                                            item.SubContent[westrow].Length - 1].ToString();
+                                        string endstring = item.SubContent[rowIndex][
+                                            item.SubContent[rowIndex].Length - 1].ToString();
                                         float lastwidth = (g.MeasureString(
                                             endstring, FontContent)).Width;
-                                        east += lastwidth;
+                                        highlightRight += lastwidth;
                                     }
                                     System.Drawing.RectangleF striprect =
                                         new System.Drawing.RectangleF(
-                                        westleftarray[start], westtop,
-                                        east - westleftarray[start], OneRowHeight);
+                                        charLeft[start], rowTop,
+                                        highlightRight - charLeft[start], OneRowHeight);
                                     System.Drawing.SolidBrush secondbrush = new
                                         System.Drawing.SolidBrush(ColorFillAt);
                                     g.FillRectangle(secondbrush, striprect);
@@ -361,43 +361,43 @@ namespace _ChatPanel.NewMessageNotice
                             item.Equals(textsleectitem))
                         {
                             bool selectItem = false;
-                            System.Drawing.RectangleF metrowestend =
+                            System.Drawing.RectangleF selectRect =
                                 new System.Drawing.RectangleF(
                                 0, 0, 0, 0);
-                            string metroselecttext = "";
-                            GetSelectRegin(item, g, item.SubContent[westrow], westleftarray,
-                                ptLeftTop, ptRightBotoom, ref selectItem, ref metrowestend,
-                                (int)westtop, ref metroselecttext);
-                            if (selectItem && metrowestend.Width > 5)
+                            string rowSelectedText = "";
+                            GetSelectRegin(item, g, item.SubContent[rowIndex], charLeft,
+                                ptLeftTop, ptRightBotoom, ref selectItem, ref selectRect,
+                                (int)rowTop, ref rowSelectedText);
+                            if (selectItem && selectRect.Width > 5)
                             {
-                                System.Drawing.SolidBrush metrosolidBrush = new
+                                System.Drawing.SolidBrush selectBrush = new
                                     System.Drawing.SolidBrush(TextSelect);
-                                g.FillRectangle(metrosolidBrush, metrowestend);
-                                selectedtext1 += metroselecttext;
+                                g.FillRectangle(selectBrush, selectRect);
+                                selectedtext1 += rowSelectedText;
                                 // A line break is added only after a selected row that is narrower
                                 // than the text area and is not the last row. A row that fills the
                                 // full width is taken to continue on the next row, which is how a
                                 // wrapped line is told apart from a real line break.
-                                if (g.MeasureString(item.SubContent[westrow],
+                                if (g.MeasureString(item.SubContent[rowIndex],
                                     FontContent).Width < item.TextRect.Width - ContentMargin &&
-                                    westrow != item.SubContent.Length - 1)
+                                    rowIndex != item.SubContent.Length - 1)
                                 {
                                     selectedtext1 += "\n";
                                 }
                             }
                         }
-                        for (int index = 0; index < item.SubContent[westrow].Length;
+                        for (int index = 0; index < item.SubContent[rowIndex].Length;
                             ++index)
                         {
                             // Plain rows are drawn in Color.Black, while emoji rows use the 0x0C
                             // grey set above. Mentioned text overrides both with ColorFirstTitle.
                             color = System.Drawing.Color.Black;
-                            string str = item.SubContent[westrow].Substring(
+                            string str = item.SubContent[rowIndex].Substring(
                                   index, 1);
                             if (item.AtItem != null && item.AtItem.Count > 0)
                             {
                                 bool atitem = false;
-                                IsTextAtItem(item, westrow, index, ref atitem);
+                                IsTextAtItem(item, rowIndex, index, ref atitem);
                                 if (atitem)
                                 {
                                     color = ColorFirstTitle;
@@ -405,29 +405,29 @@ namespace _ChatPanel.NewMessageNotice
                             }
                             g.DrawString(str, FontContent,
                                 new System.Drawing.SolidBrush(color),
-                                westleftarray[index], westtop, format);
-                            ++westwidth;
+                                charLeft[index], rowTop, format);
+                            ++columnIndex;
                         }
-                        westtop += OneRowHeight;
+                        rowTop += OneRowHeight;
                     }
                 }
                 else
                 {
                     // An empty row still takes one row of height, but only the selected item
-                    // advances westtop here. When the empty row lies strictly between the
+                    // advances rowTop here. When the empty row lies strictly between the
                     // selection's start Y and end Y, in either drag direction, it adds line breaks
                     // to the selected text and is filled across the width.
                     if (item.Equals(textsleectitem))
                     {
-                        westtop += OneRowHeight;
+                        rowTop += OneRowHeight;
                         if (item.Equals(textsleectitem))
                         {
                             float startpos = item.SelectStartPos.Y;
                             float endpos = item.SelectEndPos.Y;
-                            if (westtop < endpos && westtop > startpos || (westtop < startpos &&
-                                westtop > endpos))
+                            if (rowTop < endpos && rowTop > startpos || (rowTop < startpos &&
+                                rowTop > endpos))
                             {
-                                if (westrow != textsleectitem.SubContent.Length - 1)
+                                if (rowIndex != textsleectitem.SubContent.Length - 1)
                                 {
                                     selectedtext1 += "\n\n";
                                 }
@@ -437,11 +437,11 @@ namespace _ChatPanel.NewMessageNotice
                                 }
                                 System.Drawing.SolidBrush solidBrush = new
                                     System.Drawing.SolidBrush(TextSelect);
-                                // The y is computed from westrow * OneRowHeight, not from westtop.
+                                // The y is computed from rowIndex * OneRowHeight, not from rowTop.
                                 // It only lines up when no 22-high emoji row comes before it.
                                 System.Drawing.RectangleF rect = new System.Drawing.RectangleF(
                                     item.TextRect.X + ContentMargin,
-                                    item.ContentRect.Y + westrow * OneRowHeight,
+                                    item.ContentRect.Y + rowIndex * OneRowHeight,
                                     item.TextRect.Width - 5,
                                     OneRowHeight);
                                 g.FillRectangle(solidBrush, rect);
