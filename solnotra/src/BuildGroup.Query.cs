@@ -32,7 +32,7 @@ namespace solnotra
                 { 
                 if(task.QueryType11==QueryType.GetCompanyConcerdPerson)
                     {
-                    string url11 = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
+                    string url = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
                      // Paging starts at 1 for a company not yet cached. After that it is the
                      // stored Page plus one. For example, a stored Page of 3 makes this request
                      // ask for page 4.
@@ -48,21 +48,21 @@ namespace solnotra
                     // The current user's memId and the company id are sent as integers. If either
                     // is not numeric, Convert throws and the catch returns an empty string. Type 2
                     // requests followed colleagues.
-                    string str1 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
+                    string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     { "token",Func.PersonInfo.token}, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",prevpage },{"size",pageSize },{"type",2 }
                 });
-                    string str2 = http.HttpPost(url11, str1);
+                    string response = http.HttpPost(url, requestJson);
                     // This return happens before the cache entry and Page are written. A failed or
                     // logged-out request therefore leaves the page number alone, and the next call
                     // asks for the same page again.
-                    if (string.IsNullOrEmpty(str2) || str2.Contains("需要登录")) { strResult = str2;goto outresult; }
+                    if (string.IsNullOrEmpty(response) || response.Contains("需要登录")) { strResult = response;goto outresult; }
 
                     if (!CompanyConcerdInfo1.ContainsKey(task.companyid))
                     {
                         CompanyConcerdInfo1.Add(task.companyid, new ConcerdPersonInfo());
                     }
                     List<Func.PersonInDepartment> listperson;
-                    listperson = Func.InitDepartmentPersonInfo(str2);
+                    listperson = Func.InitDepartmentPersonInfo(response);
                     // Page is recorded only after a usable response, so it always names the last
                     // page actually received.
                     CompanyConcerdInfo1[task.companyid].Page = prevpage;
@@ -93,12 +93,12 @@ namespace solnotra
                                 Func.GetUserImage(listperson[j].memId, listperson[j].image, false);
                             }
                     }
-                            strResult = str2;
+                            strResult = response;
                             goto outresult; 
                  }
                     if(task.QueryType11==QueryType.GetCompanyExternalContact)
                     {
-                        string url12 = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
+                        string url = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
                prevpage = 1;
                         //如果ConattsInfo指定的公司里已经包含当前某页的联系人，则更新需要请求的页数  以实现上滑加载功能
 
@@ -109,60 +109,60 @@ namespace solnotra
                         }
                     // Same request as for followed colleagues, except type 3 requests external
                     // contacts.
-                    string str = JsonConvert.SerializeObject(new Dictionary<object, object>() {
+                    string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     { "token",Func.PersonInfo.token}, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",prevpage },{"size",pageSize },{"type",3 }
                 });
-                        var str1 = http.HttpPost(url12, str);
-                        if (string.IsNullOrEmpty(str1) || str1.Contains("需要登录")) { strResult = str1;goto outresult; }
+                        var response = http.HttpPost(url, requestJson);
+                        if (string.IsNullOrEmpty(response) || response.Contains("需要登录")) { strResult = response;goto outresult; }
 
                         //没有ExternalContactInfo  info里包含tasktop指定的公司了，新建一个字典对应公司
                         if(!ExternalContactInfo1.ContainsKey(task.companyid))
                         {ExternalContactInfo1.Add(task.companyid,new ConcerdPersonInfo());}
-                        List<Func.PersonInDepartment> listperson2;
-                listperson2 = Func.InitDepartmentPersonInfo(str1);
+                        List<Func.PersonInDepartment> listperson;
+                listperson = Func.InitDepartmentPersonInfo(response);
                 //查询完成
-                if (listperson2.Count < pageSize)
+                if (listperson.Count < pageSize)
                 {
                         ExternalContactInfo1[task.companyid].QueryFinished = 2;}
                     else { ExternalContactInfo1[task.companyid].QueryFinished = 1; }
 
                 //存数据
-                if(listperson2.Count>0)
+                if(listperson.Count>0)
                     {                   
-                    for (int i = 0; i < listperson2.Count; i++)
+                    for (int i = 0; i < listperson.Count; i++)
                     {
-                            Func.PersonInDepartment temp = new Func.PersonInDepartment(listperson2[i]);
+                            Func.PersonInDepartment person = new Func.PersonInDepartment(listperson[i]);
                             //外部联系人有冲突数据，如果已经存储该ID则跳过不存储。
-                            if (ExternalContactInfo1[task.companyid].PersonInfo.Where(item => item.memId == temp.memId).FirstOrDefault() == null)
+                            if (ExternalContactInfo1[task.companyid].PersonInfo.Where(item => item.memId == person.memId).FirstOrDefault() == null)
                             {
-                                ExternalContactInfo1[task.companyid].PersonInfo.Add(temp);
+                                ExternalContactInfo1[task.companyid].PersonInfo.Add(person);
                             }
 
                     //显示头像
-                    if (!string.IsNullOrEmpty(listperson2[i].image))
+                    if (!string.IsNullOrEmpty(listperson[i].image))
                     {
-                            Func.GetUserImage(listperson2[i].memId, listperson2[i].image, false);
+                            Func.GetUserImage(listperson[i].memId, listperson[i].image, false);
                         }
                     }
                     
                 }
                         ExternalContactInfo1[task.companyid].Page = prevpage;
                             //显示头像
-                    if (listperson2.Count>0)
+                    if (listperson.Count>0)
                     {
-                        for (int j = 0; j < listperson2.Count; j++)
+                        for (int j = 0; j < listperson.Count; j++)
                         {
-                            Func.GetUserImage(listperson2[j].memId, listperson2[j].image, false);
+                            Func.GetUserImage(listperson[j].memId, listperson[j].image, false);
                         }
                     }
-                    strResult = str1;
+                    strResult = response;
                     goto outresult;
 
 
 
 
                 }
-                string str4;
+                string requestBody;
                 if (task.QueryType11 == QueryType.GetDepartmentDetail)
                 {
                     if(string.IsNullOrEmpty(task.queryid))  { goto outresult; }
@@ -171,24 +171,24 @@ namespace solnotra
                     // parentId "-1" instead, and "-1" is used as the key from here on.
                     if (queryid == task.companyid) { queryid = "-1"; }
 
-                    string url9 = Func.Search + "/contacts/general/tDept/queryDeptByApp";
-str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
+                    string url = Func.Search + "/contacts/general/tDept/queryDeptByApp";
+requestBody = JsonConvert.SerializeObject(new Dictionary<object, object>() {
 
                     {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{ "token",Func.PersonInfo.token},{ "parentId" ,queryid},{"deptType",1 }
                 });
-                    string str2 = http.HttpPost(url9, str4);
-                    if (string.IsNullOrEmpty(str2) || str2.Contains("需要登录")) { strResult = str2;goto outresult; }
+                    string response = http.HttpPost(url, requestBody);
+                    if (string.IsNullOrEmpty(response) || response.Contains("需要登录")) { strResult = response;goto outresult; }
                     List<Func.CompanyStructureInfo> listcompany;
-                    listcompany = Func.InitCompanyStructure(str2);
+                    listcompany = Func.InitCompanyStructure(response);
                     for (int i = 0; i < listcompany.Count; i++)
                     {
-                        Func.SubCompanyStructure temp = new Func.SubCompanyStructure(listcompany[i]);
+                        Func.SubCompanyStructure department = new Func.SubCompanyStructure(listcompany[i]);
                         // Departments already cached are kept as they are. This lets the same
                         // level be loaded again without a duplicate-key exception and keeps their
                         // paging state.
                         if (!infolist1[task.companyid].ContainsKey(listcompany[i].id))
                         {
-                            infolist1[task.companyid].Add(listcompany[i].id, temp);
+                            infolist1[task.companyid].Add(listcompany[i].id, department);
                         }
                     }
                     // Marks that this department's children have been loaded, so the caller can
@@ -215,33 +215,33 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                         // The department must already be in infolist1 from an earlier structure
                         // load. If it is not, the indexer throws, and the catch returns an empty
                         // string.
-                        int ii = infolist1[task.companyid][queryid].Page + 1;
-                        url9 = Func.Search + "/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight";
+                        int nextPage = infolist1[task.companyid][queryid].Page + 1;
+                        url = Func.Search + "/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight";
 
 
 
                         // Asks for the next page of members in this department only, not its
                         // sub-departments. Type 1 is used with isJob "1".
-                        str4 = JsonConvert.SerializeObject
+                        requestBody = JsonConvert.SerializeObject
                             (new Dictionary<object, object>() {
-                    {"token",Func.PersonInfo.token }, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",ii },{"size",pageSize },{"deptId",Convert.ToInt32(queryid )},{"isJob","1" },{"type",1 }
+                    {"token",Func.PersonInfo.token }, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",nextPage },{"size",pageSize },{"deptId",Convert.ToInt32(queryid )},{"isJob","1" },{"type",1 }
                              });
-                        str2 = http.HttpPost(url9, str4);
+                        response = http.HttpPost(url, requestBody);
 
-                        if (string.IsNullOrEmpty(str2) || str2.Contains("需要登录")) { strResult = str2;goto outresult; }
+                        if (string.IsNullOrEmpty(response) || response.Contains("需要登录")) { strResult = response;goto outresult; }
                         // The page is advanced only after a usable response, so a failed request
                         // repeats the same page.
-                        infolist1[task.companyid][queryid].Page = ii;
+                        infolist1[task.companyid][queryid].Page = nextPage;
 
 
-                        listperson = Func.InitDepartmentPersonInfo(str2);
+                        listperson = Func.InitDepartmentPersonInfo(response);
                         for (int j = 0; j < listperson.Count; j++)
                         {
-                            Func.PersonInDepartment temp = new Func.PersonInDepartment(listperson[j]);
+                            Func.PersonInDepartment person = new Func.PersonInDepartment(listperson[j]);
 
                             if (infolist1[task.companyid].ContainsKey(queryid))
                             {
-                                infolist1[task.companyid][queryid].MemberList.Add(temp);
+                                infolist1[task.companyid][queryid].MemberList.Add(person);
 
                             }
                             if (!string.IsNullOrEmpty(listperson[j].image))
@@ -261,20 +261,20 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     // Tells the caller which department the result belongs to. For the top level
                     // this is "-1", not the company id.
                     task.showdepartmentid = queryid;
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                 }
 
                 if(task.QueryType11==QueryType.GetMyGroup)
                 {
                     //我的群组
-                    string url10 = Func.Search + "/memberProxy/zb/api/friend/allGroups";
-                    string str3 = JsonConvert.SerializeObject(new Dictionary<object, object>() { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
-                    string str2 = http.HttpPost(url10, str3);
-                    if (string.IsNullOrEmpty(str2) || str2.Contains("需要登录")) { strResult = str2;goto outresult; }               
+                    string url = Func.Search + "/memberProxy/zb/api/friend/allGroups";
+                    string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object>() { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
+                    string response = http.HttpPost(url, requestJson);
+                    if (string.IsNullOrEmpty(response) || response.Contains("需要登录")) { strResult = response;goto outresult; }               
 
                     List<Func.GroupInfo> mygrouplist;
-                    mygrouplist = Func.InitListGroupResult(str2);
+                    mygrouplist = Func.InitListGroupResult(response);
 
                     // The group list is saved locally before the in-memory list is rebuilt.
                     SaveMyGroupToXml(mygrouplist);
@@ -286,44 +286,44 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     for (int i = 0; i < mygrouplist.Count; i++)
                     {
 
-                        GroupInfo1 tmp = new GroupInfo1(mygrouplist[i].groupId, mygrouplist[i].groupName);
+                        GroupInfo1 groupInfo = new GroupInfo1(mygrouplist[i].groupId, mygrouplist[i].groupName);
                         Func.GetUserImage(mygrouplist[i].groupId, mygrouplist[i].avatar, false);
-                        ListGroupInfo1.Add(tmp);
+                        ListGroupInfo1.Add(groupInfo);
                     }
                     // A flag value of 2 marks the groups as loaded. The special-follow and friend
                     // branches below set their flags the same way.
                     GetMyGroupFlag = 2;
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                 }
 
 
                 if (task.QueryType11 == QueryType.GetMySpecialFriend)
                 {
-                    string url10 = Func.Search + "/memberProxy/zb/api/friend/allSpecialAttent";
-                        string str3 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
-                        string str2 =http.HttpPost(url10, str3);
-                        if (string.IsNullOrEmpty(str2 )|| str2.Contains("需要登录")) { strResult = str2;goto outresult; }
+                    string url = Func.Search + "/memberProxy/zb/api/friend/allSpecialAttent";
+                        string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
+                        string response =http.HttpPost(url, requestJson);
+                        if (string.IsNullOrEmpty(response )|| response.Contains("需要登录")) { strResult = response;goto outresult; }
                         
-                        listconcerd11 = Func.InitListSpecialConcerdResult(str2);
+                        listconcerd11 = Func.InitListSpecialConcerdResult(response);
                         // The special follows just received replace what the local store holds for
                         // them.
                         XmlHelper4.UpdateSpecialConcerd(Func.GroupAndPersonInfoTabelName, Func.database, listconcerd11);
 
                         GetMySpecialConcerdFlag = 2;
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                 }
 
                 if (task.QueryType11 == QueryType.GetMyFriend)
                 {
-                        string url10 = Func.Search + "/memberProxy/zb/api/friend/getMyContacts";
-                        string str3 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
-                        string str2 =http.HttpPost(url10, str3);
-                        if (string.IsNullOrEmpty(str2 )|| str2.Contains("需要登录"))
-                    {strResult = str2;goto outresult; }
+                        string url = Func.Search + "/memberProxy/zb/api/friend/getMyContacts";
+                        string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
+                        string response =http.HttpPost(url, requestJson);
+                        if (string.IsNullOrEmpty(response )|| response.Contains("需要登录"))
+                    {strResult = response;goto outresult; }
                         
-                        MyFriendInfoList1 = Func.InitListMyFriend(str2);
+                        MyFriendInfoList1 = Func.InitListMyFriend(response);
                     SaveMyFriendToMyXml(MyFriendInfoList1);
                         for (int i = 0; i < MyFriendInfoList1.Count; i++)
                         {
@@ -331,7 +331,7 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     }
 
                         GetMyFriendFlag = 2; 
-                    strResult = str2;
+                    strResult = response;
                     }
 
                     if (task.QueryType11 == QueryType.GetDepartmentPersonDropDown)
@@ -340,27 +340,27 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     string id = task.queryid;
                     // Loads the next page of members for a department already in infolist1. A
                     // missing key ends in the catch with an empty result.
-                    int ii = infolist1[task.companyid][id].Page + 1;
-                    string url9 = Func.Search + "/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight";
+                    int nextPage = infolist1[task.companyid][id].Page + 1;
+                    string url = Func.Search + "/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight";
 
                     // This request fixes the page size at 10.
-                    string str1 = JsonConvert.SerializeObject
+                    string requestJson = JsonConvert.SerializeObject
                         (new Dictionary<object, object>() {
-                    {"token",Func.PersonInfo.token }, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",ii },{"size",10 },{"deptId",Convert.ToInt32(id )},{"isJob","1" },{"type",1 }
+                    {"token",Func.PersonInfo.token }, {"memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,Convert.ToInt32(task.companyid)},{"current",nextPage },{"size",10 },{"deptId",Convert.ToInt32(id )},{"isJob","1" },{"type",1 }
                          });
-                    string str2 =http.HttpPost(url9, str1);
-                    if (string.IsNullOrEmpty(str2 )|| str2.Contains("需要登录")) { strResult = str2;goto outresult; }
-                        infolist1[task.companyid][id].Page = ii;
+                    string response =http.HttpPost(url, requestJson);
+                    if (string.IsNullOrEmpty(response )|| response.Contains("需要登录")) { strResult = response;goto outresult; }
+                        infolist1[task.companyid][id].Page = nextPage;
 
 
-                        List<Func.PersonInDepartment> listperson = Func.InitDepartmentPersonInfo(str2);
+                        List<Func.PersonInDepartment> listperson = Func.InitDepartmentPersonInfo(response);
                     for (int j = 0; j < listperson.Count; j++)
                     {
-                        Func.PersonInDepartment temp = new Func.PersonInDepartment(listperson[j]);
+                        Func.PersonInDepartment person = new Func.PersonInDepartment(listperson[j]);
                             Func.GetUserImage(listperson[j].memId, listperson[j].image, false);
                             if (infolist1[task.companyid].ContainsKey(id))
                         {
-                                infolist1[task.companyid][id].MemberList.Add(temp);
+                                infolist1[task.companyid][id].MemberList.Add(person);
                             }
 
                     }
@@ -377,16 +377,16 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
 
                             if (infolist1[task.companyid][key].parentId == id)
                             {
-                                Func.CompanyStructureInfo tt = new Func.CompanyStructureInfo(infolist1[task.companyid][key]);
+                                Func.CompanyStructureInfo subDepartment = new Func.CompanyStructureInfo(infolist1[task.companyid][key]);
 
-                                subcompany.Add(tt);
+                                subcompany.Add(subDepartment);
                             }
                         }
                             task.showdepartmentid = id;
                     }
 
 
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                     }
 
@@ -395,17 +395,17 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                 // because no single company is meant.
                 if ((int)task.QueryType11 == 0)
                 {
-                    string url2 = Func.Search + "/contacts/general/tCompany/queryListBySqlForAll";
+                    string url = Func.Search + "/contacts/general/tCompany/queryListBySqlForAll";
 
-                    string str1 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
+                    string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     { "memId",Convert.ToInt32(Func.PersonInfo.memId )}  , { "ppId" ,0},{ "token",Func.PersonInfo.token },{"solnotraId" ,Convert.ToInt32(Func.PersonInfo.memId )}
                 });
-                    string str2 =http.HttpPost(url2, str1);
-                    if (string.IsNullOrEmpty(str2 )|| str2.Contains("需要登录")) { strResult = str2;goto outresult; }
-                    AllCompanyInfo = Func.InitPersonInAllCompany(str2);
+                    string response =http.HttpPost(url, requestJson);
+                    if (string.IsNullOrEmpty(response )|| response.Contains("需要登录")) { strResult = response;goto outresult; }
+                    AllCompanyInfo = Func.InitPersonInAllCompany(response);
                   
                 
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                     
                 }
@@ -417,18 +417,18 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     task.showdepartmentid = task.queryid;
                     if(string.IsNullOrEmpty(task.queryid ))  { goto outresult; }
                     {
-                        string url5 = Func.Search + "/memberProxy/zb/api/friend/myGroupFriends";
+                        string url = Func.Search + "/memberProxy/zb/api/friend/myGroupFriends";
                         string id = task.queryid;
                             // The group id and the current user's memId travel in the URL path as
                             // well as in the body.
-                            url5 = url5 +"/"+ id + "/" + Func.PersonInfo.memId;
-                            string str6 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
-                        string str5 =http.HttpPost(url5, str6);
-                        if (string.IsNullOrEmpty(str5 )|| str5.Contains("需要登录")) { strResult = str5;goto outresult; }
+                            url = url +"/"+ id + "/" + Func.PersonInfo.memId;
+                            string requestJson = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "token", Func.PersonInfo.token } });
+                        string response =http.HttpPost(url, requestJson);
+                        if (string.IsNullOrEmpty(response )|| response.Contains("需要登录")) { strResult = response;goto outresult; }
                      
 
 
-                        List<Func.MemberList> gmemberlist = Func.InitGroupMember(str5);
+                        List<Func.MemberList> gmemberlist = Func.InitGroupMember(response);
                         string memberid = "";
                         string membername = "";
                         string membernote = "";
@@ -477,12 +477,12 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                                     }
                                     else
                                     {
-                                        string temp = gmemberlist[member].name;
+                                        string shownName = gmemberlist[member].name;
                                         if (!string.IsNullOrEmpty(gmemberlist[member].note))
                                         {
-                                            temp = gmemberlist[member].note;
+                                            shownName = gmemberlist[member].note;
                                         }
-                                        ListGroupInfo1[index].MemberName.Add(temp );
+                                        ListGroupInfo1[index].MemberName.Add(shownName );
                                     }
                                     ListGroupInfo1[index].MembermMemid.Add(gmemberlist[member].memId);
                                     Func.GetUserImage(gmemberlist[member].memId, gmemberlist[member].avatar, false);
@@ -492,7 +492,7 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                                 ListGroupInfo1[index].QueryFinished = true;
                             }
                         }
-                        strResult = str5;
+                        strResult = response;
                     }
                     goto outresult;
                 }
@@ -503,7 +503,7 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     string departmentid = task.queryid;
                     string id = task.rightid;
 
-                    string url8 = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
+                    string url = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
 
                     var dic = new Dictionary<object, object>();
                     dic.Add("token", Func.PersonInfo.token);
@@ -525,11 +525,11 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     {
                         dic.Add("deptId", departmentid);
                     }
-                    string str1 = JsonConvert.SerializeObject(dic);
+                    string requestJson = JsonConvert.SerializeObject(dic);
 
-                    string str2 =http.HttpPost(url8, str1);
-                    if (string.IsNullOrEmpty(str2 )|| str2.Contains("需要登录")) { strResult = str2;goto outresult; }
-                    List<Func.PersonInDepartment> listmem = Func.InitDepartmentPersonInfo(str2);
+                    string response =http.HttpPost(url, requestJson);
+                    if (string.IsNullOrEmpty(response )|| response.Contains("需要登录")) { strResult = response;goto outresult; }
+                    List<Func.PersonInDepartment> listmem = Func.InitDepartmentPersonInfo(response);
                         // The page is advanced only after a usable response, so a failed request
                         // repeats it.
                         AllMemidInDepartment1[id].page++;
@@ -551,26 +551,26 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                         }
 
                     task.showdepartmentid = id;
-                    strResult = str2;
+                    strResult = response;
                     goto outresult;
                 }
                 if (task.QueryType11==QueryType.QueryPersonInfo && !string.IsNullOrEmpty(task.queryid ))
                 {
 
                     string memid = task.queryid;
-                    string url6 = Func.Search + "/memberProxy/zb/api/friend/getMemberByKey";
+                    string url = Func.Search + "/memberProxy/zb/api/friend/getMemberByKey";
 
                     Dictionary<object, object> dic = new Dictionary<object, object>();
                     dic.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
                     dic.Add("key", memid);
                     dic.Add("token", Func.PersonInfo.token);
-                    str4 = JsonConvert.SerializeObject(dic);
+                    requestBody = JsonConvert.SerializeObject(dic);
 
-                    string str3 =http.HttpPost(url6, str4);
-                    if (string.IsNullOrEmpty(str3 )|| str3.Contains("需要登录"))
-                    { strResult = str3;goto outresult; }
+                    string response =http.HttpPost(url, requestBody);
+                    if (string.IsNullOrEmpty(response )|| response.Contains("需要登录"))
+                    { strResult = response;goto outresult; }
 
-                    DataType.MemberInfo searchresult = new DataType.MemberInfo(str3);
+                    DataType.MemberInfo searchresult = new DataType.MemberInfo(response);
                     Func.GetUserImage(searchresult.memId, searchresult.avatar, false);
                         
                     bool isfriend = false;
@@ -579,28 +579,28 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     if (searchresult.isFriend != "0") { isfriend = true; }
 
                     string querypaid = "";
-                    ClickMoreItemEventArgs tempt = new About.ClickMoreItemEventArgs(ClickMoreType.ViewPersonalInfo, searchresult.addr, searchresult.email,
+                    ClickMoreItemEventArgs profileArgs = new About.ClickMoreItemEventArgs(ClickMoreType.ViewPersonalInfo, searchresult.addr, searchresult.email,
                             searchresult.memId, searchresult.name, searchresult.phone, searchresult.sex,isfriend , false, false,"", searchresult.note, searchresult.sp);
 
                     // The company name is shown only when the p flag is "1".
                     if (searchresult.p == "1")
                     {
-                        tempt.personinfo.ShowPPID = true;
-                        tempt.personinfo.showppid = searchresult.pname;
+                        profileArgs.personinfo.ShowPPID = true;
+                        profileArgs.personinfo.showppid = searchresult.pname;
 
                      }
                      else { querypaid = ""; }
-                    tempt.personinfo.ShowPhone = false;
+                    profileArgs.personinfo.ShowPhone = false;
                     // The phone is hidden unless the s flag is "1".
                     if (searchresult.s == "1")
                     {
-                        tempt.personinfo.ShowPhone = true;
+                        profileArgs.personinfo.ShowPhone = true;
                     }
                     //从公司组织结构里查询出来的，填1个默认参数标志
-                    if (task.fromstructure) { tempt.IsTemp = true; }
+                    if (task.fromstructure) { profileArgs.IsTemp = true; }
                     if (!string.IsNullOrEmpty(querypaid))
                     {
-                        string url7 = Func.Search + "/webPP/api/cloud/colleagePhone/FindByMemId";
+                        string colleagueUrl = Func.Search + "/webPP/api/cloud/colleagePhone/FindByMemId";
 
 
 
@@ -609,24 +609,24 @@ str4 = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                         dic.Add("ppId", querypaid);
                         dic.Add("solnotraId", memid);
                         dic.Add("token", Func.PersonInfo.token);
-                        str4 = JsonConvert.SerializeObject(dic);
+                        requestBody = JsonConvert.SerializeObject(dic);
 
-                        str3 =http.HttpPost(url7, str4);
+                        response =http.HttpPost(colleagueUrl, requestBody);
 
-                        if (string.IsNullOrEmpty(str3)|| str3.Contains("需要登录"))
-                        { strResult = str3;goto outresult; }
-                        List<Func.PersonInOneCompany> listinfo = Func.InitPersonInOneCompany(str3);
+                        if (string.IsNullOrEmpty(response)|| response.Contains("需要登录"))
+                        { strResult = response;goto outresult; }
+                        List<Func.PersonInOneCompany> listinfo = Func.InitPersonInOneCompany(response);
                         if (listinfo.Count > 0)
                         {
-                            tempt.PersonInEnterpriseInfo = listinfo[0];
+                            profileArgs.PersonInEnterpriseInfo = listinfo[0];
                             
-                            tempt.PersonInEnterpriseInfo.companyid = querypaid;
+                            profileArgs.PersonInEnterpriseInfo.companyid = querypaid;
                         }
                     }
                     
                     
                     // This branch returns an empty string even when the request succeeds. The
-                    // profile data lives only in tempt.
+                    // profile data lives only in profileArgs.
                     strResult = "";
                     goto outresult;
                 }
