@@ -107,9 +107,9 @@ namespace solnotra
                                     state = 1;
                                 }
 
-                                bool flag = false;
-                                Image img1 = Func.GetUserImage(listitem[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                                if (flag)
+                                bool changed = false;
+                                Image userImage = Func.GetUserImage(listitem[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                                if (changed)
                                 {
                                     // The old image under this id is removed first, so the key
                                     // maps to one image and the lookup below returns the fresh
@@ -118,12 +118,12 @@ namespace solnotra
                                     {
                                         imageList1.Images.RemoveByKey(listitem[i].memId);
                                     }
-                                    imageList1.Images.Add(listitem[i].memId, img1);
+                                    imageList1.Images.Add(listitem[i].memId, userImage);
                                     // The item takes the image instance held by the image list
                                     // rather than the one returned by GetUserImage.
-                                    img1 = this.imageList1.Images[listitem[i].memId];
+                                    userImage = this.imageList1.Images[listitem[i].memId];
                                 }
-                                ChatListItem item = new ChatListItem(listitem[i].name, img1, img, ListItemState.CanChange, listitem[i].memId, state, false);
+                                ChatListItem item = new ChatListItem(listitem[i].name, userImage, img, ListItemState.CanChange, listitem[i].memId, state, false);
                                 chatListBox1.Items.Add(item);
 
                                 // An id that appears twice in the input still gets two list rows
@@ -234,18 +234,18 @@ namespace solnotra
                             state = 1;
                         }
 
-                        bool flag = false;
-                        Image img1 = Func.GetUserImage(listitem[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                        if (flag)
+                        bool changed = false;
+                        Image userImage = Func.GetUserImage(listitem[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                        if (changed)
                         {
                             if (this.imageList1.Images.ContainsKey(listitem[i].memId))
                             {
                                 imageList1.Images.RemoveByKey(listitem[i].memId);
                             }
-                            imageList1.Images.Add(listitem[i].memId, img1);
-                            img1 = this.imageList1.Images[listitem[i].memId];
+                            imageList1.Images.Add(listitem[i].memId, userImage);
+                            userImage = this.imageList1.Images[listitem[i].memId];
                         }
-                        ChatListItem item = new ChatListItem(listitem[i].name, img1, img, ListItemState.CanChange, listitem[i].memId, state, false);
+                        ChatListItem item = new ChatListItem(listitem[i].name, userImage, img, ListItemState.CanChange, listitem[i].memId, state, false);
                         chatListBox1.Items.Add(item);
 
                         if (!CurrentItemId.ContainsKey(listitem[i].memId))
@@ -393,11 +393,11 @@ namespace solnotra
 
 
 
-                foreach (string s1 in this.infolist[companyid].Keys)
+                foreach (string deptId in this.infolist[companyid].Keys)
                 {
-                    if (this.infolist[companyid][s1].parentId == departmentid)
+                    if (this.infolist[companyid][deptId].parentId == departmentid)
                     {
-                        if (FinalSelect.Contains(s1))
+                        if (FinalSelect.Contains(deptId))
                         {
                             img = solnotra.Properties.Resources.dan_xuan_kuang_4;
                             state = 4;
@@ -409,16 +409,16 @@ namespace solnotra
                             CanBeIng = false;
                         }
 
-                        if (!CurrentItemId.ContainsKey(s1))
+                        if (!CurrentItemId.ContainsKey(deptId))
                         {
-                            CurrentItemId.Add(s1, true);
+                            CurrentItemId.Add(deptId, true);
                         }
-                        if (!CurrentItemName.ContainsKey(s1))
+                        if (!CurrentItemName.ContainsKey(deptId))
                         {
-                            CurrentItemName.Add(s1, infolist[companyid][s1].deptName);
+                            CurrentItemName.Add(deptId, infolist[companyid][deptId].deptName);
                         }
-                        ChatListItem item = new ChatListItem(this.infolist[companyid][s1].deptName, null, img, ListItemState.CanChange, companyid + "|" + this.infolist[companyid][s1].id, state, true);
-                        item.ParentID = this.infolist[companyid][s1].parentId;
+                        ChatListItem item = new ChatListItem(this.infolist[companyid][deptId].deptName, null, img, ListItemState.CanChange, companyid + "|" + this.infolist[companyid][deptId].id, state, true);
+                        item.ParentID = this.infolist[companyid][deptId].parentId;
                         chatListBox1.Items.Add(item);
                         row++;
                     }
@@ -476,18 +476,18 @@ namespace solnotra
                         {
                             CurrentItemName.Add(ManagerId, ManagerName);
                         }
-                        bool flag = false;
-                        Image img1 = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                        if (flag)
+                        bool changed = false;
+                        Image userImage = Func.GetUserImage(ManagerId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                        if (changed)
                         {
                             if (this.imageList1.Images.ContainsKey(ManagerId))
                             {
                                 imageList1.Images.RemoveByKey(ManagerId);
                             }
-                            imageList1.Images.Add(ManagerId, img1);
-                            img1 = this.imageList1.Images[ManagerId];
+                            imageList1.Images.Add(ManagerId, userImage);
+                            userImage = this.imageList1.Images[ManagerId];
                         }
-                        ChatListItem item = new ChatListItem(ManagerName, img1, img, ListItemState.CanChange, ManagerId, state, false);
+                        ChatListItem item = new ChatListItem(ManagerName, userImage, img, ListItemState.CanChange, ManagerId, state, false);
                         chatListBox1.Items.Add(item);
                         row++;
                     }
@@ -543,18 +543,18 @@ namespace solnotra
                                     CurrentItemName.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, infolist[companyid][departmentid].MemberList[workid].name);
                                 }
 
-                                bool flag = false;
-                                Image img1 = Func.GetUserImage(this.infolist[companyid][departmentid].MemberList[workid].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref flag);
-                                if (flag)
+                                bool changed = false;
+                                Image userImage = Func.GetUserImage(this.infolist[companyid][departmentid].MemberList[workid].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                                if (changed)
                                 {
                                     if (this.imageList1.Images.ContainsKey(this.infolist[companyid][departmentid].MemberList[workid].memId))
                                     {
                                         imageList1.Images.RemoveByKey(this.infolist[companyid][departmentid].MemberList[workid].memId);
                                     }
-                                    imageList1.Images.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, img1);
-                                    img1 = this.imageList1.Images[this.infolist[companyid][departmentid].MemberList[workid].memId];
+                                    imageList1.Images.Add(this.infolist[companyid][departmentid].MemberList[workid].memId, userImage);
+                                    userImage = this.imageList1.Images[this.infolist[companyid][departmentid].MemberList[workid].memId];
                                 }
-                                ChatListItem item = new ChatListItem(this.infolist[companyid][departmentid].MemberList[workid].name, img1, img, ListItemState.CanChange, this.infolist[companyid][departmentid].MemberList[workid].memId, state, false);
+                                ChatListItem item = new ChatListItem(this.infolist[companyid][departmentid].MemberList[workid].name, userImage, img, ListItemState.CanChange, this.infolist[companyid][departmentid].MemberList[workid].memId, state, false);
                                 chatListBox1.Items.Add(item);
                                 row++;
                             }

@@ -102,31 +102,31 @@ namespace solnotra
                         // The path bar is reset to the single root entry with id "-1". Later,
                         // GetLastDepartment returning "-1" is how the clear and back handlers know
                         // to redraw the group list.
-                        PathExpandItem item1 = new PathExpandItem("-1", "群聊", "-5");
-                        pathExpandControl1.Items.Add(item1);
+                        PathExpandItem pathItem = new PathExpandItem("-1", "群聊", "-5");
+                        pathExpandControl1.Items.Add(pathItem);
                         pathExpandControl1.FirstFlag = false;
                         this.Controls.Add(pathExpandControl1);
 
                         chatListBox1.Items.Clear();
                         chatListBox1.Init();
-                        Image iii = Properties.Resources.dan_xuan_kuang_1;
-                        int iiii = 1;
-                        // flag stays true only if every group is already selected. It decides
+                        Image checkImage = Properties.Resources.dan_xuan_kuang_1;
+                        int checkState = 1;
+                        // allSelected stays true only if every group is already selected. It decides
                         // whether the "select all" row starts ticked.
-                        bool flag = true;
+                        bool allSelected = true;
                         int HaveShowGroup = 0;
                         for (int i = 0; i < ListGroupInfo1.Count; i++)
                         {
                             if (FinalSelectCombination.Contains(ListGroupInfo1[i].groupid))
                             {
-                                iii = Properties.Resources.dan_xuan_kuang_4;
-                                iiii = 4;
+                                checkImage = Properties.Resources.dan_xuan_kuang_4;
+                                checkState = 4;
                             }
                             else
                             {
-                                flag = false;
-                                iii = Properties.Resources.dan_xuan_kuang_1;
-                                iiii = 1;
+                                allSelected = false;
+                                checkImage = Properties.Resources.dan_xuan_kuang_1;
+                                checkState = 1;
                             }
                             // Dictionary.Add throws on a duplicate key, so a group id that appears
                             // twice is recorded only once.
@@ -136,25 +136,25 @@ namespace solnotra
                             { CurrentItemName.Add(ListGroupInfo1[i].groupid, ListGroupInfo1[i].GroupNmae); }
 
 
-                            bool Download = false;
-                            // Download comes back true only when a real picture was found;
+                            bool changed = false;
+                            // changed comes back true only when a real picture was found;
                             // otherwise the default group icon is used.
-                            Image UserImage1 = Func.GetUserImage(ListGroupInfo1[i].groupid, Properties.Resources.qun_mo_ren_30X30, ref Download);
-                            if (Download)
+                            Image userImage = Func.GetUserImage(ListGroupInfo1[i].groupid, Properties.Resources.qun_mo_ren_30X30, ref changed);
+                            if (changed)
                             {
                                 if (imageList1.Images.Keys.Contains(ListGroupInfo1[i].groupid))
                                 {
                                     imageList1.Images.RemoveByKey(ListGroupInfo1[i].groupid);
                                 }
-                                imageList1.Images.Add(ListGroupInfo1[i].groupid, UserImage1);
+                                imageList1.Images.Add(ListGroupInfo1[i].groupid, userImage);
                                 // new Bitmap gives the list item its own copy of the picture.
                                 // imageList1 is cleared again at the end of this method, and the
                                 // item's image has to outlive that.
-                                UserImage1 = new Bitmap(imageList1.Images[ListGroupInfo1[i].groupid]);
+                                userImage = new Bitmap(imageList1.Images[ListGroupInfo1[i].groupid]);
                             }
 
-                            ChatListItem titem = new ChatListItem(ListGroupInfo1[i].GroupNmae, UserImage1, iii, ListItemState.Normal_Selected, ListGroupInfo1[i].groupid, iiii, true);
-                            chatListBox1.Items.Add(titem);
+                            ChatListItem listItem = new ChatListItem(ListGroupInfo1[i].GroupNmae, userImage, checkImage, ListItemState.Normal_Selected, ListGroupInfo1[i].groupid, checkState, true);
+                            chatListBox1.Items.Add(listItem);
                             HaveShowGroup++;
                         }
 
@@ -162,18 +162,18 @@ namespace solnotra
                         // empty id, and its last argument is false, unlike the group rows.
                         if (State == 4 || State == 5)
                         {
-                            if (flag)
+                            if (allSelected)
                             {
-                                iii = Properties.Resources.dan_xuan_kuang_4;
-                                iiii = 4;
+                                checkImage = Properties.Resources.dan_xuan_kuang_4;
+                                checkState = 4;
                             }
                             else
                             {
-                                iii = Properties.Resources.dan_xuan_kuang_1;
-                                iiii = 1;
+                                checkImage = Properties.Resources.dan_xuan_kuang_1;
+                                checkState = 1;
                             }
-                            ChatListItem titem = new ChatListItem("全选", null, iii, ListItemState.Normal_Selected, "", iiii, false);
-                            chatListBox1.Items.Insert(0, titem);
+                            ChatListItem listItem = new ChatListItem("全选", null, checkImage, ListItemState.Normal_Selected, "", checkState, false);
+                            chatListBox1.Items.Insert(0, listItem);
                         }
                         if (HaveShowGroup == 0)
                         {
@@ -216,29 +216,29 @@ namespace solnotra
                         this.Controls.Remove(pathExpandControl1);
                     }
                     pathExpandControl1.Items.Clear();
-                    PathExpandItem item1 = new PathExpandItem("-1", "群聊", "-5");
-                    pathExpandControl1.Items.Add(item1);
+                    PathExpandItem pathItem = new PathExpandItem("-1", "群聊", "-5");
+                    pathExpandControl1.Items.Add(pathItem);
                     pathExpandControl1.FirstFlag = false;
                     this.Controls.Add(pathExpandControl1);
 
                     chatListBox1.Items.Clear();
                     chatListBox1.Init();
-                    Image iii = Properties.Resources.dan_xuan_kuang_1;
-                    int iiii = 1;
+                    Image checkImage = Properties.Resources.dan_xuan_kuang_1;
+                    int checkState = 1;
                     int HaveShowGroup = 0;
-                    bool flag = true;
+                    bool allSelected = true;
                     for (int i = 0; i < ListGroupInfo1.Count; i++)
                     {
                         if (FinalSelectCombination.Contains(ListGroupInfo1[i].groupid))
                         {
-                            iii = Properties.Resources.dan_xuan_kuang_4;
-                            iiii = 4;
+                            checkImage = Properties.Resources.dan_xuan_kuang_4;
+                            checkState = 4;
                         }
                         else
                         {
-                            flag = false;
-                            iii = Properties.Resources.dan_xuan_kuang_1;
-                            iiii = 1;
+                            allSelected = false;
+                            checkImage = Properties.Resources.dan_xuan_kuang_1;
+                            checkState = 1;
                         }
                         if (!CurrentItemId.ContainsKey(ListGroupInfo1[i].groupid))
                         { CurrentItemId.Add(ListGroupInfo1[i].groupid, true); }
@@ -246,37 +246,37 @@ namespace solnotra
                         { CurrentItemName.Add(ListGroupInfo1[i].groupid, ListGroupInfo1[i].GroupNmae); }
 
 
-                        bool Download = false;
-                        Image UserImage1 = Func.GetUserImage(ListGroupInfo1[i].groupid, Properties.Resources.qun_mo_ren_30X30, ref Download);
-                        if (Download)
+                        bool changed = false;
+                        Image userImage = Func.GetUserImage(ListGroupInfo1[i].groupid, Properties.Resources.qun_mo_ren_30X30, ref changed);
+                        if (changed)
                         {
                             if (imageList1.Images.Keys.Contains(ListGroupInfo1[i].groupid))
                             {
                                 imageList1.Images.RemoveByKey(ListGroupInfo1[i].groupid);
                             }
-                            imageList1.Images.Add(ListGroupInfo1[i].groupid, UserImage1);
-                            UserImage1 = new Bitmap(imageList1.Images[ListGroupInfo1[i].groupid]);
+                            imageList1.Images.Add(ListGroupInfo1[i].groupid, userImage);
+                            userImage = new Bitmap(imageList1.Images[ListGroupInfo1[i].groupid]);
                         }
 
-                        ChatListItem titem = new ChatListItem(ListGroupInfo1[i].GroupNmae, UserImage1, iii, ListItemState.Normal_Selected, ListGroupInfo1[i].groupid, iiii, true);
-                        chatListBox1.Items.Add(titem);
+                        ChatListItem listItem = new ChatListItem(ListGroupInfo1[i].GroupNmae, userImage, checkImage, ListItemState.Normal_Selected, ListGroupInfo1[i].groupid, checkState, true);
+                        chatListBox1.Items.Add(listItem);
                         HaveShowGroup++;
                     }
 
                     if (State == 4 || State == 5)
                     {
-                        if (flag)
+                        if (allSelected)
                         {
-                            iii = Properties.Resources.dan_xuan_kuang_4;
-                            iiii = 4;
+                            checkImage = Properties.Resources.dan_xuan_kuang_4;
+                            checkState = 4;
                         }
                         else
                         {
-                            iii = Properties.Resources.dan_xuan_kuang_1;
-                            iiii = 1;
+                            checkImage = Properties.Resources.dan_xuan_kuang_1;
+                            checkState = 1;
                         }
-                        ChatListItem titem = new ChatListItem("全选", null, iii, ListItemState.Normal_Selected, "", iiii, false);
-                        chatListBox1.Items.Insert(0, titem);
+                        ChatListItem listItem = new ChatListItem("全选", null, checkImage, ListItemState.Normal_Selected, "", checkState, false);
+                        chatListBox1.Items.Insert(0, listItem);
                     }
                     // HaveShowGroup counts every row added from ListGroupInfo1.
                     if (HaveShowGroup == 0)
@@ -597,62 +597,62 @@ namespace solnotra
                     CurrentItemName.Clear();
                     // If the group id is not found, or the group has no members, the maps and list
                     // box stay empty and an empty list is still placed on the form.
-                    GroupInfo1 TTg1 = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
-                    if (TTg1 != null && TTg1.MembermMemid != null && TTg1.MembermMemid.Count > 0)
+                    GroupInfo1 groupInfo = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
+                    if (groupInfo != null && groupInfo.MembermMemid != null && groupInfo.MembermMemid.Count > 0)
                     {
                         List<string> selectedItem = new List<string>();
                         selectedListBox1.GetAllItem(ref selectedItem);
-                        for (int i = 0; i < TTg1.MembermMemid.Count; i++)
+                        for (int i = 0; i < groupInfo.MembermMemid.Count; i++)
                         {
-                            bool HaveHead5 = false;
+                            bool changed = false;
                             // Member heads use the default avatar when no picture exists. They are
                             // cached in imageList1 under the member id so that a repeated id
                             // replaces the earlier picture.
-                            Image UserImage6 = Func.GetUserImage(TTg1.MembermMemid[i], Properties.Resources.tou_xiang_te_xiao, ref HaveHead5);
-                            if (HaveHead5)
+                            Image userImage = Func.GetUserImage(groupInfo.MembermMemid[i], Properties.Resources.tou_xiang_te_xiao, ref changed);
+                            if (changed)
                             {
-                                if (imageList1.Images.ContainsKey(TTg1.MembermMemid[i]))
+                                if (imageList1.Images.ContainsKey(groupInfo.MembermMemid[i]))
                                 {
-                                    imageList1.Images.RemoveByKey(TTg1.MembermMemid[i]);
+                                    imageList1.Images.RemoveByKey(groupInfo.MembermMemid[i]);
                                 }
-                                imageList1.Images.Add(TTg1.MembermMemid[i], UserImage6);
-                                UserImage6 = imageList1.Images[TTg1.MembermMemid[i]];
+                                imageList1.Images.Add(groupInfo.MembermMemid[i], userImage);
+                                userImage = imageList1.Images[groupInfo.MembermMemid[i]];
                             }
                             // MemberName is indexed alongside MembermMemid, so both lists must be
                             // the same length.
-                            ChatListItem titem = new ChatListItem(TTg1.MemberName[i], UserImage6, Properties.Resources.dan_xuan_kuang_1, ListItemState.Normal_Selected, TTg1.MembermMemid[i], 1, false);
+                            ChatListItem listItem = new ChatListItem(groupInfo.MemberName[i], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Normal_Selected, groupInfo.MembermMemid[i], 1, false);
                             // Order matters. Members in HaveSelected always show state 7, whatever
                             // FinalSelectID says. Only the others are checked against
                             // FinalSelectID, and everyone else is unticked (state 1).
-                            if (HaveSelected.Contains(TTg1.MembermMemid[i]))//已选择
+                            if (HaveSelected.Contains(groupInfo.MembermMemid[i]))//已选择
                             {
-                                titem.Selectedstate = 7;
-                                titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                listItem.Selectedstate = 7;
+                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                             }
-                            else if (FinalSelectID.Contains(TTg1.MembermMemid[i]))
+                            else if (FinalSelectID.Contains(groupInfo.MembermMemid[i]))
                             {
-                                if (!selectedItem.Contains(TTg1.MembermMemid[i]))
+                                if (!selectedItem.Contains(groupInfo.MembermMemid[i]))
                                 {
-                                    titem.Selectedstate = 7;
-                                    titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                    listItem.Selectedstate = 7;
+                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                 }
                                 else
                                 {
-                                    titem.Selectedstate = 4;
-                                    titem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                    listItem.Selectedstate = 4;
+                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                 }
                             }
                             else
                             {
-                                titem.Selectedstate = 1;
-                                titem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                listItem.Selectedstate = 1;
+                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                             }
 
                             // Member ids are added with Add, so a group listing the same member
                             // twice throws here.
-                            CurrentItemId.Add(TTg1.MembermMemid[i], false);
-                            CurrentItemName.Add(TTg1.MembermMemid[i], TTg1.MemberName[i]);
-                            chatListBox1.Items.Add(titem);
+                            CurrentItemId.Add(groupInfo.MembermMemid[i], false);
+                            CurrentItemName.Add(groupInfo.MembermMemid[i], groupInfo.MemberName[i]);
+                            chatListBox1.Items.Add(listItem);
                         }
                     }
                     this.Controls.Add(chatListBox1);
@@ -751,55 +751,55 @@ namespace solnotra
                 {
                     CurrentItemId.Clear();
                     CurrentItemName.Clear();
-                    GroupInfo1 TTg1 = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
-                    if (TTg1 != null && TTg1.MembermMemid != null && TTg1.MembermMemid.Count > 0)
+                    GroupInfo1 groupInfo = ListGroupInfo1.Where(item => item.groupid == lastid).FirstOrDefault();
+                    if (groupInfo != null && groupInfo.MembermMemid != null && groupInfo.MembermMemid.Count > 0)
                     {
                         List<string> selectedItem = new List<string>();
                         selectedListBox1.GetAllItem(ref selectedItem);
-                        for (int i = 0; i < TTg1.MembermMemid.Count; i++)
+                        for (int i = 0; i < groupInfo.MembermMemid.Count; i++)
                         {
-                            bool HaveHead5 = false;
-                            Image UserImage6 = Func.GetUserImage(TTg1.MembermMemid[i], Properties.Resources.tou_xiang_te_xiao, ref HaveHead5);
-                            if (HaveHead5)
+                            bool changed = false;
+                            Image userImage = Func.GetUserImage(groupInfo.MembermMemid[i], Properties.Resources.tou_xiang_te_xiao, ref changed);
+                            if (changed)
                             {
-                                if (imageList1.Images.ContainsKey(TTg1.MembermMemid[i]))
+                                if (imageList1.Images.ContainsKey(groupInfo.MembermMemid[i]))
                                 {
-                                    imageList1.Images.RemoveByKey(TTg1.MembermMemid[i]);
+                                    imageList1.Images.RemoveByKey(groupInfo.MembermMemid[i]);
                                 }
-                                imageList1.Images.Add(TTg1.MembermMemid[i], UserImage6);
-                                UserImage6 = imageList1.Images[TTg1.MembermMemid[i]];
+                                imageList1.Images.Add(groupInfo.MembermMemid[i], userImage);
+                                userImage = imageList1.Images[groupInfo.MembermMemid[i]];
                             }
 
-                            ChatListItem titem = new ChatListItem(TTg1.MemberName[i], UserImage6, Properties.Resources.dan_xuan_kuang_1, ListItemState.Normal_Selected, TTg1.MembermMemid[i], 1, false);
+                            ChatListItem listItem = new ChatListItem(groupInfo.MemberName[i], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Normal_Selected, groupInfo.MembermMemid[i], 1, false);
                             // HaveSelected takes priority over FinalSelectID, as in the clear
                             // handler.
-                            if (HaveSelected.Contains(TTg1.MembermMemid[i]))//已选择
+                            if (HaveSelected.Contains(groupInfo.MembermMemid[i]))//已选择
                             {
-                                titem.Selectedstate = 7;
-                                titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                listItem.Selectedstate = 7;
+                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                             }
-                            else if (FinalSelectID.Contains(TTg1.MembermMemid[i]))
+                            else if (FinalSelectID.Contains(groupInfo.MembermMemid[i]))
                             {
-                                if (!selectedItem.Contains(TTg1.MembermMemid[i]))
+                                if (!selectedItem.Contains(groupInfo.MembermMemid[i]))
                                 {
-                                    titem.Selectedstate = 7;
-                                    titem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                    listItem.Selectedstate = 7;
+                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                 }
                                 else
                                 {
-                                    titem.Selectedstate = 4;
-                                    titem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                    listItem.Selectedstate = 4;
+                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                 }
                             }
                             else
                             {
-                                titem.Selectedstate = 1;
-                                titem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                listItem.Selectedstate = 1;
+                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                             }
 
-                            CurrentItemId.Add(TTg1.MembermMemid[i], false);
-                            CurrentItemName.Add(TTg1.MembermMemid[i], TTg1.MemberName[i]);
-                            chatListBox1.Items.Add(titem);
+                            CurrentItemId.Add(groupInfo.MembermMemid[i], false);
+                            CurrentItemName.Add(groupInfo.MembermMemid[i], groupInfo.MemberName[i]);
+                            chatListBox1.Items.Add(listItem);
                         }
                     }
                     this.Controls.Add(chatListBox1);

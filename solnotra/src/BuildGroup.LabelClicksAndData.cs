@@ -54,19 +54,19 @@ namespace solnotra
                 // so that row is always item 0 and carries an empty member id.
                 this.chatListBox1.Items.Clear();
                 this.chatListBox1.Init();
-                int num = 0;
-                ChatListItem item2 = new ChatListItem("全选", null, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, "", 1, false);
-                this.chatListBox1.Items.Add(item2);
+                int itemCount = 0;
+                ChatListItem selectAllItem = new ChatListItem("全选", null, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, "", 1, false);
+                this.chatListBox1.Items.Add(selectAllItem);
                 for (int i = 0; i < this.MyFriendInfoList.Count; i++)
                 {
-                    bool flag = false;
+                    bool changed = false;
                     string caption = this.MyFriendInfoList[i].NickName;
                     if (!string.IsNullOrEmpty(this.MyFriendInfoList[i].note))
                     {
                         caption = this.MyFriendInfoList[i].note;
                     }
-                    Image image = Func.GetUserImage(this.MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref flag);
-                    if (flag)
+                    Image userImage = Func.GetUserImage(this.MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref changed);
+                    if (changed)
                     {
                         // The key is removed first so a newer avatar replaces a stale one under
                         // the same member id; the list image is then taken back from imageList1
@@ -75,10 +75,10 @@ namespace solnotra
                         {
                             this.imageList1.Images.RemoveByKey(this.MyFriendInfoList[i].memId);
                         }
-                        this.imageList1.Images.Add(this.MyFriendInfoList[i].memId, image);
-                        image = this.imageList1.Images[this.MyFriendInfoList[i].memId];
+                        this.imageList1.Images.Add(this.MyFriendInfoList[i].memId, userImage);
+                        userImage = this.imageList1.Images[this.MyFriendInfoList[i].memId];
                     }
-                    item = new ChatListItem(caption, image, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, this.MyFriendInfoList[i].memId, 1, false);
+                    item = new ChatListItem(caption, userImage, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, this.MyFriendInfoList[i].memId, 1, false);
                     // Members in HaveSelected are drawn with state 7 and are never added to
                     // CurrentItemName or CurrentItemId, so they cannot be picked again.
                     if (this.HaveSelected.Contains(this.MyFriendInfoList[i].memId))
@@ -118,11 +118,11 @@ namespace solnotra
                         }
                     }
                     this.chatListBox1.Items.Add(item);
-                    num++;
+                    itemCount++;
                 }
                 // The select-all row is not counted, so an empty source list shows the no-result
                 // message instead of a list holding only select-all.
-                if (num == 0)
+                if (itemCount == 0)
                 {
                     this.UpdateUI(ShowUIState.ShowNoResult, null, null, "", "", "", "暂无好友信息");
                     this.imageList1.Images.Clear();
@@ -160,7 +160,7 @@ namespace solnotra
             // the data is fetched first.
             if (GetMySpecialConcerdFlag == 2)
             {
-                ChatListItem item3;
+                ChatListItem item;
                 if (base.Controls.Contains(this.label1))
                 {
                     base.Controls.Remove(this.label1);
@@ -183,13 +183,13 @@ namespace solnotra
                 }
                 this.chatListBox1.Items.Clear();
                 this.chatListBox1.Init();
-                int num = 0;
-                ChatListItem item2 = new ChatListItem("全选", null, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, "", 1, false);
-                this.chatListBox1.Items.Add(item2);
-                Image other = Resources.tou_xiang_te_xiao;
+                int itemCount = 0;
+                ChatListItem selectAllItem = new ChatListItem("全选", null, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, "", 1, false);
+                this.chatListBox1.Items.Add(selectAllItem);
+                Image defaultAvatar = Resources.tou_xiang_te_xiao;
                 for (int i = 0; i < this.listconcerd11.Count; i++)
                 {
-                    bool flag = false;
+                    bool changed = false;
                     // Entries whose memId is "-1" are skipped and not counted, so a list holding
                     // only such entries still shows the no-result message.
                     if (this.listconcerd11[i].memId != "-1")
@@ -199,34 +199,34 @@ namespace solnotra
                         {
                             caption = this.listconcerd11[i].note;
                         }
-                        Image image2 = Func.GetUserImage(this.listconcerd11[i].memId, other, ref flag);
-                        if (flag)
+                        Image userImage = Func.GetUserImage(this.listconcerd11[i].memId, defaultAvatar, ref changed);
+                        if (changed)
                         {
                             if (this.imageList1.Images.ContainsKey(this.listconcerd11[i].memId))
                             {
                                 this.imageList1.Images.RemoveByKey(this.listconcerd11[i].memId);
                             }
-                            this.imageList1.Images.Add(this.listconcerd11[i].memId, image2);
-                            image2 = this.imageList1.Images[this.listconcerd11[i].memId];
+                            this.imageList1.Images.Add(this.listconcerd11[i].memId, userImage);
+                            userImage = this.imageList1.Images[this.listconcerd11[i].memId];
                         }
-                        item3 = new ChatListItem(caption, image2, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, this.listconcerd11[i].memId, 1, false);
+                        item = new ChatListItem(caption, userImage, Resources.dan_xuan_kuang_1, ListItemState.MouseDown, this.listconcerd11[i].memId, 1, false);
                         if (this.HaveSelected.Contains(this.listconcerd11[i].memId))
                         {
-                            item3.Selectedstate = 7;
-                            item3.ImageClick = Resources.dan_xuan_kuang_7;
+                            item.Selectedstate = 7;
+                            item.ImageClick = Resources.dan_xuan_kuang_7;
                         }
                         else
                         {
                             if (this.FinalSelectID.Contains(this.listconcerd11[i].memId))
                             {
-                                item3.Selectedstate = 4;
-                                item3.ImageClick = Resources.dan_xuan_kuang_4;
+                                item.Selectedstate = 4;
+                                item.ImageClick = Resources.dan_xuan_kuang_4;
                                 List<string> allitem = new List<string>();
                                 this.selectedListBox1.GetAllItem(ref allitem);
                                 if ((allitem != null) && ((allitem.Count > 0) && !allitem.Contains(this.listconcerd11[i].memId)))
                                 {
-                                    item3.Selectedstate = 7;
-                                    item3.ImageClick = Resources.dan_xuan_kuang_7;
+                                    item.Selectedstate = 7;
+                                    item.ImageClick = Resources.dan_xuan_kuang_7;
                                 }
                             }
                             if (!this.CurrentItemName.ContainsKey(this.listconcerd11[i].memId))
@@ -240,11 +240,11 @@ namespace solnotra
                                 this.CurrentItemId.Add(this.listconcerd11[i].memId, false);
                             }
                         }
-                        this.chatListBox1.Items.Add(item3);
-                        num++;
+                        this.chatListBox1.Items.Add(item);
+                        itemCount++;
                     }
                 }
-                if (num == 0)
+                if (itemCount == 0)
                 {
                     this.imageList1.Images.Clear();
                     this.UpdateUI(ShowUIState.ShowNoResult, null, null, "", "", "", "暂无特别关注人员信息");

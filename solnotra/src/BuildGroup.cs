@@ -117,9 +117,9 @@ namespace solnotra
 									// A department item's key is "companyid|deptid", whereas
 									// person keys are the bare member id. Code that reads the item
 									// keys has to tell the two forms apart.
-									ChatListItem chatListItem = new ChatListItem(departmentinfo[i].deptName, null, image, ListItemState.SelectCheckBoxState, companyid + "|" + departmentinfo[i].id, state, isDepartment: true);
-									chatListItem.ParentID = departmentinfo[i].parentId;
-									chatListBox1.Items.Add(chatListItem);
+									ChatListItem listItem = new ChatListItem(departmentinfo[i].deptName, null, image, ListItemState.SelectCheckBoxState, companyid + "|" + departmentinfo[i].id, state, isDepartment: true);
+									listItem.ParentID = departmentinfo[i].parentId;
+									chatListBox1.Items.Add(listItem);
 									itemCount++;
 									// CurrentItemId records true for a department and false for a
 									// person. When an id is already present, the first entry is
@@ -150,9 +150,9 @@ namespace solnotra
 									// This reads the selected list again instead of using
 									// finalSelect11. The result is the same here, because nothing
 									// in between changes selectedListBox1.
-									List<string> list = new List<string>();
-									selectedListBox1.GetAllItem(ref list);
-									if (!list.Contains(managerid))
+									List<string> selectedIds = new List<string>();
+									selectedListBox1.GetAllItem(ref selectedIds);
+									if (!selectedIds.Contains(managerid))
 									{
 										image = Resources.dan_xuan_kuang_7;
 										state = 7;
@@ -169,12 +169,12 @@ namespace solnotra
 									state = 1;
 									allSelected = false;
 								}
-								bool modified = false;
-								Image userImage = Func.GetUserImage(managerid, Resources.tou_xiang_te_xiao, ref modified);
+								bool changed = false;
+								Image userImage = Func.GetUserImage(managerid, Resources.tou_xiang_te_xiao, ref changed);
 								// When GetUserImage reports a change, the avatar replaces any
 								// older entry for this id in imageList1. The item then keeps the
 								// instance returned by the list.
-								if (modified)
+								if (changed)
 								{
 									if (imageList1.Images.ContainsKey(managerid))
 									{
@@ -183,8 +183,8 @@ namespace solnotra
 									imageList1.Images.Add(managerid, userImage);
 									userImage = imageList1.Images[managerid];
 								}
-								ChatListItem value = new ChatListItem(managername, userImage, image, ListItemState.SelectCheckBoxState, managerid, state, isDepartment: false);
-								chatListBox1.Items.Add(value);
+								ChatListItem listItem = new ChatListItem(managername, userImage, image, ListItemState.SelectCheckBoxState, managerid, state, isDepartment: false);
+								chatListBox1.Items.Add(listItem);
 								itemCount++;
 								if (!CurrentItemId.ContainsKey(managerid))
 								{
@@ -212,9 +212,9 @@ namespace solnotra
 									}
 									else if (FinalSelectID.Contains(personinfo[j].memId))
 									{
-										List<string> list2 = new List<string>();
-										selectedListBox1.GetAllItem(ref list2);
-										if (!list2.Contains(personinfo[j].memId))
+										List<string> selectedIds = new List<string>();
+										selectedListBox1.GetAllItem(ref selectedIds);
+										if (!selectedIds.Contains(personinfo[j].memId))
 										{
 											image = Resources.dan_xuan_kuang_7;
 											state = 7;
@@ -231,19 +231,19 @@ namespace solnotra
 										state = 1;
 										allSelected = false;
 									}
-									bool modified2 = false;
-									Image userImage2 = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref modified2);
-									if (modified2)
+									bool changed = false;
+									Image userImage = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref changed);
+									if (changed)
 									{
 										if (imageList1.Images.ContainsKey(personinfo[j].memId))
 										{
 											imageList1.Images.RemoveByKey(personinfo[j].memId);
 										}
-										imageList1.Images.Add(personinfo[j].memId, userImage2);
-										userImage2 = imageList1.Images[personinfo[j].memId];
+										imageList1.Images.Add(personinfo[j].memId, userImage);
+										userImage = imageList1.Images[personinfo[j].memId];
 									}
-									ChatListItem value2 = new ChatListItem(personinfo[j].name, userImage2, image, ListItemState.SelectCheckBoxState, personinfo[j].memId, state, isDepartment: false);
-									chatListBox1.Items.Add(value2);
+									ChatListItem listItem = new ChatListItem(personinfo[j].name, userImage, image, ListItemState.SelectCheckBoxState, personinfo[j].memId, state, isDepartment: false);
+									chatListBox1.Items.Add(listItem);
 									itemCount++;
 									if (!CurrentItemId.ContainsKey(personinfo[j].memId))
 									{
@@ -279,8 +279,8 @@ namespace solnotra
 									image = Resources.dan_xuan_kuang_1;
 									state = 1;
 								}
-								ChatListItem value3 = new ChatListItem("全选", null, image, ListItemState.SelectCheckBoxState, "", state, isDepartment: false);
-								chatListBox1.Items.Insert(0, value3);
+								ChatListItem listItem = new ChatListItem("全选", null, image, ListItemState.SelectCheckBoxState, "", state, isDepartment: false);
+								chatListBox1.Items.Insert(0, listItem);
 								int pathHeight = 0;
 								if (Controls.Contains(pathExpandControl1))
 								{
@@ -441,9 +441,9 @@ namespace solnotra
 									state = 1;
 									allSelected = false;
 								}
-								ChatListItem chatListItem2 = new ChatListItem(departmentinfo[j].deptName, null, image, ListItemState.SelectCheckBoxState, companyid + "|" + departmentinfo[j].id, state, isDepartment: true);
-								chatListItem2.ParentID = departmentinfo[j].parentId;
-								chatListBox1.Items.Add(chatListItem2);
+								ChatListItem listItem = new ChatListItem(departmentinfo[j].deptName, null, image, ListItemState.SelectCheckBoxState, companyid + "|" + departmentinfo[j].id, state, isDepartment: true);
+								listItem.ParentID = departmentinfo[j].parentId;
+								chatListBox1.Items.Add(listItem);
 								itemCount++;
 								if (!CurrentItemId.ContainsKey(departmentinfo[j].id))
 								{
@@ -464,9 +464,9 @@ namespace solnotra
 							}
 							else if (FinalSelectID.Contains(managerid))
 							{
-								List<string> list3 = new List<string>();
-								selectedListBox1.GetAllItem(ref list3);
-								if (!list3.Contains(managerid))
+								List<string> selectedIds = new List<string>();
+								selectedListBox1.GetAllItem(ref selectedIds);
+								if (!selectedIds.Contains(managerid))
 								{
 									image = Resources.dan_xuan_kuang_7;
 									state = 7;
@@ -483,19 +483,19 @@ namespace solnotra
 								state = 1;
 								allSelected = false;
 							}
-							bool modified3 = false;
-							Image userImage3 = Func.GetUserImage(managerid, Resources.tou_xiang_te_xiao, ref modified3);
-							if (modified3)
+							bool changed = false;
+							Image userImage = Func.GetUserImage(managerid, Resources.tou_xiang_te_xiao, ref changed);
+							if (changed)
 							{
 								if (imageList1.Images.ContainsKey(managerid))
 								{
 									imageList1.Images.RemoveByKey(managerid);
 								}
-								imageList1.Images.Add(managerid, userImage3);
-								userImage3 = imageList1.Images[managerid];
+								imageList1.Images.Add(managerid, userImage);
+								userImage = imageList1.Images[managerid];
 							}
-							ChatListItem value4 = new ChatListItem(managername, userImage3, image, ListItemState.SelectCheckBoxState, managerid, state, isDepartment: false);
-							chatListBox1.Items.Add(value4);
+							ChatListItem listItem = new ChatListItem(managername, userImage, image, ListItemState.SelectCheckBoxState, managerid, state, isDepartment: false);
+							chatListBox1.Items.Add(listItem);
 							itemCount++;
 							if (!CurrentItemId.ContainsKey(managerid))
 							{
@@ -521,9 +521,9 @@ namespace solnotra
 								}
 								else if (FinalSelectID.Contains(personinfo[j].memId))
 								{
-									List<string> list4 = new List<string>();
-									selectedListBox1.GetAllItem(ref list4);
-									if (!list4.Contains(personinfo[j].memId))
+									List<string> selectedIds = new List<string>();
+									selectedListBox1.GetAllItem(ref selectedIds);
+									if (!selectedIds.Contains(personinfo[j].memId))
 									{
 										image = Resources.dan_xuan_kuang_7;
 										state = 7;
@@ -540,19 +540,19 @@ namespace solnotra
 									state = 1;
 									allSelected = false;
 								}
-								bool modified4 = false;
-								Image userImage4 = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref modified4);
-								if (modified4)
+								bool changed = false;
+								Image userImage = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref changed);
+								if (changed)
 								{
 									if (imageList1.Images.ContainsKey(personinfo[j].memId))
 									{
 										imageList1.Images.RemoveByKey(personinfo[j].memId);
 									}
-									imageList1.Images.Add(personinfo[j].memId, userImage4);
-									userImage4 = imageList1.Images[personinfo[j].memId];
+									imageList1.Images.Add(personinfo[j].memId, userImage);
+									userImage = imageList1.Images[personinfo[j].memId];
 								}
-								ChatListItem value5 = new ChatListItem(personinfo[j].name, userImage4, image, ListItemState.SelectCheckBoxState, personinfo[j].memId, state, isDepartment: false);
-								chatListBox1.Items.Add(value5);
+								ChatListItem listItem = new ChatListItem(personinfo[j].name, userImage, image, ListItemState.SelectCheckBoxState, personinfo[j].memId, state, isDepartment: false);
+								chatListBox1.Items.Add(listItem);
 								itemCount++;
 								if (!CurrentItemId.ContainsKey(personinfo[j].memId))
 								{
@@ -580,8 +580,8 @@ namespace solnotra
 								image = Resources.dan_xuan_kuang_1;
 								state = 1;
 							}
-							ChatListItem value6 = new ChatListItem("全选", null, image, ListItemState.SelectCheckBoxState, "", state, isDepartment: false);
-							chatListBox1.Items.Insert(0, value6);
+							ChatListItem listItem = new ChatListItem("全选", null, image, ListItemState.SelectCheckBoxState, "", state, isDepartment: false);
+							chatListBox1.Items.Insert(0, listItem);
 							int pathHeight = 0;
 							if (Controls.Contains(pathExpandControl1))
 							{
