@@ -156,7 +156,7 @@ namespace solnotra
                     imageList1.Images.Clear();
                     if (current == "特别关注")
                     {
-                        Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                        Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
                         // Entries whose memId is "-1" are skipped, so they are never offered as
                         // search results.
                         for (int i = 0; i < listconcerd11.Count; i++)
@@ -193,12 +193,12 @@ namespace solnotra
                                     {
                                         nickname = listconcerd11[i].note;
                                     }
-                                    bool isshow = false;
-                                    // GetUserImage falls back to the given default image. isshow
+                                    bool changed = false;
+                                    // GetUserImage falls back to the given default image. changed
                                     // tells whether an image was loaded for this id; only then is
                                     // it cached.
-                                    Image image2 = Func.GetUserImage(listconcerd11[i].memId, image, ref isshow);
-                                    if (isshow)
+                                    Image userImage = Func.GetUserImage(listconcerd11[i].memId, defaultAvatar, ref changed);
+                                    if (changed)
                                     {
                                         // Any earlier image under this key is removed first,
                                         // because ImageList.Images.Add does not replace an
@@ -207,24 +207,24 @@ namespace solnotra
                                         {
                                             imageList1.Images.RemoveByKey(listconcerd11[i].memId);
                                         }
-                                        imageList1.Images.Add(listconcerd11[i].memId, image2);
-                                        image2 = imageList1.Images[listconcerd11[i].memId];
+                                        imageList1.Images.Add(listconcerd11[i].memId, userImage);
+                                        userImage = imageList1.Images[listconcerd11[i].memId];
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode4 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(nickname, image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, listconcerd11[i].memId, 1, false);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(nickname, userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, listconcerd11[i].memId, 1, false);
                                     // Ids in HaveSelected always get state 7. Ids in FinalSelectID
                                     // get 4 while they are still in the selected box, otherwise 7.
                                     // Every other id stays at 1 from the constructor.
                                     if (HaveSelected.Contains(listconcerd11[i].memId))
                                     {
-                                        CNode4.Selectedstate = 7;
-                                        CNode4.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                        listItem.Selectedstate = 7;
+                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                     }
                                     else
                                     {
                                         if (FinalSelectID.Contains(listconcerd11[i].memId))
                                         {
-                                            CNode4.Selectedstate = 4;
-                                            CNode4.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                            listItem.Selectedstate = 4;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                             List<string> selectedid = new List<string>();
                                             // Unlike the other branches, this one re-reads the
                                             // selected box for every match instead of using the
@@ -233,8 +233,8 @@ namespace solnotra
                                             selectedListBox1.GetAllItem(ref selectedid);
                                             if (selectedid != null && selectedid.Count > 0 && !selectedid.Contains(listconcerd11[i].memId))
                                             {
-                                                CNode4.Selectedstate = 7;
-                                                CNode4.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                listItem.Selectedstate = 7;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                             }
                                         }
                                         // Only in this branch are ids in HaveSelected left out of
@@ -250,7 +250,7 @@ namespace solnotra
                                         }
 
                                     }
-                                    chatListBox1.Items.Add(CNode4);
+                                    chatListBox1.Items.Add(listItem);
                                 }
                             }
                         }
@@ -295,41 +295,41 @@ namespace solnotra
                                     {
                                         nickname = MyFriendInfoList[i].note;
                                     }
-                                    bool isshow = false;
-                                    Image image = Func.GetUserImage(MyFriendInfoList[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref isshow);
-                                    if (isshow)
+                                    bool changed = false;
+                                    Image userImage = Func.GetUserImage(MyFriendInfoList[i].memId, solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                                    if (changed)
                                     {
                                         if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
                                         {
                                             imageList1.Images.RemoveByKey(MyFriendInfoList[i].memId);
                                         }
-                                        imageList1.Images.Add(MyFriendInfoList[i].memId, image);
-                                        image = imageList1.Images[MyFriendInfoList[i].memId];
+                                        imageList1.Images.Add(MyFriendInfoList[i].memId, userImage);
+                                        userImage = imageList1.Images[MyFriendInfoList[i].memId];
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode5 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(nickname, image, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, MyFriendInfoList[i].memId, 1, false);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(nickname, userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, MyFriendInfoList[i].memId, 1, false);
                                     if (HaveSelected.Contains(MyFriendInfoList[i].memId))
                                     {
-                                        CNode5.Selectedstate = 7;
-                                        CNode5.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                        listItem.Selectedstate = 7;
+                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                     }
                                     else if (FinalSelectID.Contains(MyFriendInfoList[i].memId))
                                     {
                                         if (!selectedItem.Contains(MyFriendInfoList[i].memId))
                                         {
-                                            CNode5.Selectedstate = 7;
-                                            CNode5.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                            listItem.Selectedstate = 7;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                         }
                                         else
                                         {
-                                            CNode5.Selectedstate = 4;
-                                            CNode5.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                            listItem.Selectedstate = 4;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                         }
 
                                     }
                                     else
                                     {
-                                        CNode5.Selectedstate = 1;
-                                        CNode5.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                        listItem.Selectedstate = 1;
+                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                     }
                                     // These Adds are not guarded. A memId that appears twice among
                                     // the matches throws, the catch swallows it, and the list
@@ -339,7 +339,7 @@ namespace solnotra
                                     // unlike the special-follow branch, which stores the displayed
                                     // text.
                                     CurrentItemName.Add(MyFriendInfoList[i].memId, MyFriendInfoList[i].NickName);
-                                    chatListBox1.Items.Add(CNode5);
+                                    chatListBox1.Items.Add(listItem);
                                 }
                             }
                             this.Controls.Add(chatListBox1);
@@ -354,17 +354,17 @@ namespace solnotra
                     else if (current == "群聊")
                     {
 
-                        string department1 = "";
-                        string department = "";
+                        string lastName = "";
+                        string lastParentId = "";
                         // The last node in the path control chooses what is searched. "-1" means
                         // the whole list of group chats; any other value is taken as a group id.
-                        string department2 = pathExpandControl1.GetLastDepartment(ref department1, ref department);
-                        if (department2 == "-1") // "-1"表示群聊列表       "群聊"这种情况
+                        string lastId = pathExpandControl1.GetLastDepartment(ref lastName, ref lastParentId);
+                        if (lastId == "-1") // "-1"表示群聊列表       "群聊"这种情况
                         {
                             for (int i = 0; i < ListGroupInfo1.Count; i++)
                             {
                                 string groupid = ListGroupInfo1[i].groupid;
-                                Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                                Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
                                 // Each group's members come from the database as a map from id to
                                 // display name. A null or empty map adds nothing for that group.
                                 Dictionary<string, string> dic = solnotra.Tool.XmlHelper4.GetGroupInfo(Func.GroupAndCompanyMemberInfo, Func.database, groupid);
@@ -380,42 +380,42 @@ namespace solnotra
                                             if (!CurrentItemId.ContainsKey(key))
                                             {
                                                 CurrentItemId.Add(key, false);
-                                                bool isshow = false;
-                                                Image image2 = Func.GetUserImage(key, image, ref isshow);
-                                                if (isshow)
+                                                bool changed = false;
+                                                Image userImage = Func.GetUserImage(key, defaultAvatar, ref changed);
+                                                if (changed)
                                                 {
                                                     if (imageList1.Images.ContainsKey(key))
                                                     {
                                                         imageList1.Images.RemoveByKey(key);
                                                     }
-                                                    imageList1.Images.Add(key, image2);
-                                                    image2 = imageList1.Images[key];
+                                                    imageList1.Images.Add(key, userImage);
+                                                    userImage = imageList1.Images[key];
                                                 }
-                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode6 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(dic[key], image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
+                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(dic[key], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
                                                 if (HaveSelected.Contains(key))
                                                 {
-                                                    CNode6.Selectedstate = 7;
-                                                    CNode6.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
                                                 else if (FinalSelectID.Contains(key))
                                                 {
                                                     if (!selectedItem.Contains(key))
                                                     {
-                                                        CNode6.Selectedstate = 7;
-                                                        CNode6.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                        listItem.Selectedstate = 7;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                     }
                                                     else
                                                     {
-                                                        CNode6.Selectedstate = 4;
-                                                        CNode6.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                        listItem.Selectedstate = 4;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    CNode6.Selectedstate = 1;
-                                                    CNode6.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                    listItem.Selectedstate = 1;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                                 }
-                                                chatListBox1.Items.Add(CNode6);
+                                                chatListBox1.Items.Add(listItem);
                                             }
                                             if (!CurrentItemName.ContainsKey(key))
                                             {
@@ -430,7 +430,7 @@ namespace solnotra
                         {
                             // When the group id is not in ListGroupInfo1, or the group has no
                             // members, the list is put back empty.
-                            GroupInfo1 groupinfo = ListGroupInfo1.Where(item => item.groupid == department2).FirstOrDefault();
+                            GroupInfo1 groupinfo = ListGroupInfo1.Where(item => item.groupid == lastId).FirstOrDefault();
                             if (groupinfo != null && groupinfo.MembermMemid != null && groupinfo.MembermMemid.Count > 0)
                             {
                                 for (int i = 0; i < groupinfo.MembermMemid.Count; i++)
@@ -439,41 +439,41 @@ namespace solnotra
                                     // two lists must be in the same order and of the same length.
                                     if (groupinfo.MembermMemid[i].Contains(search) || groupinfo.MemberName[i].ToUpper().Contains(search.ToUpper()))
                                     {
-                                        bool isshow = false;
-                                        Image image2 = Func.GetUserImage(groupinfo.MembermMemid[i], solnotra.Properties.Resources.tou_xiang_te_xiao, ref isshow);
-                                        if (isshow)
+                                        bool changed = false;
+                                        Image userImage = Func.GetUserImage(groupinfo.MembermMemid[i], solnotra.Properties.Resources.tou_xiang_te_xiao, ref changed);
+                                        if (changed)
                                         {
                                             if (imageList1.Images.ContainsKey(groupinfo.MembermMemid[i]))
                                             {
                                                 imageList1.Images.RemoveByKey(groupinfo.MembermMemid[i]);
                                             }
-                                            imageList1.Images.Add(groupinfo.MembermMemid[i], image2);
-                                            image2 = imageList1.Images[groupinfo.MembermMemid[i]];
+                                            imageList1.Images.Add(groupinfo.MembermMemid[i], userImage);
+                                            userImage = imageList1.Images[groupinfo.MembermMemid[i]];
                                         }
-                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode7 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(groupinfo.MemberName[i], image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, groupinfo.MembermMemid[i], 1, false);
+                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(groupinfo.MemberName[i], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, groupinfo.MembermMemid[i], 1, false);
                                         if (HaveSelected.Contains(groupinfo.MembermMemid[i]))
                                         {
-                                            CNode7.Selectedstate = 7;
-                                            CNode7.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                            listItem.Selectedstate = 7;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                         }
                                         else if (FinalSelectID.Contains(groupinfo.MembermMemid[i]))
                                         {
                                             if (!selectedItem.Contains(groupinfo.MembermMemid[i]))
                                             {
-                                                CNode7.Selectedstate = 7;
-                                                CNode7.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                listItem.Selectedstate = 7;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                             }
                                             else
                                             {
-                                                CNode7.Selectedstate = 4;
-                                                CNode7.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                listItem.Selectedstate = 4;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                             }
 
                                         }
                                         else
                                         {
-                                            CNode7.Selectedstate = 1;
-                                            CNode7.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                            listItem.Selectedstate = 1;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                         }
                                         if (!CurrentItemId.ContainsKey(groupinfo.MembermMemid[i]))
                                         {
@@ -483,7 +483,7 @@ namespace solnotra
                                         {
                                             CurrentItemName.Add(groupinfo.MembermMemid[i], groupinfo.MemberName[i]);
                                         }
-                                        chatListBox1.Items.Add(CNode7);
+                                        chatListBox1.Items.Add(listItem);
                                     }
                                 }
                             }
@@ -498,42 +498,42 @@ namespace solnotra
                     }
                     else
                     {
-                        string department1 = "";
-                        string department = "";
+                        string lastName = "";
+                        string lastParentId = "";
                         string customcompanyname = "";
                         // This overload also returns the name of the company currently chosen in
                         // the path. The database lookups below are keyed by it.
-                        string department2 = pathExpandControl1.GetLastDepartment(ref department1, ref department, ref customcompanyname);
+                        string lastId = pathExpandControl1.GetLastDepartment(ref lastName, ref lastParentId, ref customcompanyname);
                         CurrentItemId.Clear();
                         CurrentItemName.Clear();
-                        // When the last node equals department, the whole company address book is
+                        // When the last node equals lastParentId, the whole company address book is
                         // searched instead of a single department.
-                        if (department2 == department)  //自己企业通讯录位于第一层
+                        if (lastId == lastParentId)  //自己企业通讯录位于第一层
                         {
                             Dictionary<string, string> memberinfo = new Dictionary<string, string>();
-                            List<string> memberidlist2 = new List<string>();
-                            List<string> membernamelist1 = new List<string>();
+                            List<string> memberIds = new List<string>();
+                            List<string> memberNames = new List<string>();
                             Dictionary<string, string> nodedic = new Dictionary<string, string>();
-                            Dictionary<string, string> dic22 = new Dictionary<string, string>();
-                            // memberidlist2 and membernamelist1 are parallel lists read by the
-                            // same index. memberinfo maps ids to notes, and dic22 maps ids to
+                            Dictionary<string, string> realNames = new Dictionary<string, string>();
+                            // memberIds and memberNames are parallel lists read by the
+                            // same index. memberinfo maps ids to notes, and realNames maps ids to
                             // names.
-                            XmlHelper4.GetCompanyAdressBook(Func.CompanyAddressMemberInfoTabelName, Func.database, customcompanyname, ref memberinfo, ref memberidlist2, ref membernamelist1, ref nodedic, ref dic22);//原企业公开通讯录中的信息
-                            Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
-                            if (memberidlist2 != null && memberidlist2.Count > 0)
+                            XmlHelper4.GetCompanyAdressBook(Func.CompanyAddressMemberInfoTabelName, Func.database, customcompanyname, ref memberinfo, ref memberIds, ref memberNames, ref nodedic, ref realNames);//原企业公开通讯录中的信息
+                            Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                            if (memberIds != null && memberIds.Count > 0)
                             {
-                                for (int i = 0; i < memberidlist2.Count; i++)
+                                for (int i = 0; i < memberIds.Count; i++)
                                 {
                                     string beizhu = "";
                                     bool isbeizhu = false;
                                     // Members with a note are skipped in this loop, so beizhu is
                                     // always empty when it is tested below. Those members are
                                     // handled only by the memberinfo loop that follows.
-                                    if (memberinfo.ContainsKey(memberidlist2[i]))
+                                    if (memberinfo.ContainsKey(memberIds[i]))
                                     {
-                                        if (memberinfo != null && memberinfo.ContainsKey(memberidlist2[i]))
+                                        if (memberinfo != null && memberinfo.ContainsKey(memberIds[i]))
                                         {
-                                            beizhu = memberinfo[memberidlist2[i]];
+                                            beizhu = memberinfo[memberIds[i]];
                                             isbeizhu = true;
                                         }
                                     }
@@ -541,109 +541,109 @@ namespace solnotra
                                     {
                                         // Matching in this loop is case-sensitive for names as
                                         // well, unlike the other sources.
-                                        if (memberidlist2[i].Contains(search) || membernamelist1[i].Contains(search) || beizhu.Contains(search))
+                                        if (memberIds[i].Contains(search) || memberNames[i].Contains(search) || beizhu.Contains(search))
                                         {
-                                            if (!CurrentItemId.ContainsKey(memberidlist2[i]))
+                                            if (!CurrentItemId.ContainsKey(memberIds[i]))
                                             {
-                                                bool isshow = false;
-                                                Image image2 = Func.GetUserImage(memberidlist2[i], image, ref isshow);
-                                                if (isshow)
+                                                bool changed = false;
+                                                Image userImage = Func.GetUserImage(memberIds[i], defaultAvatar, ref changed);
+                                                if (changed)
                                                 {
                                                     // Here an image already in the cache is kept and
                                                     // reused instead of being replaced by the one just
                                                     // loaded.
-                                                    if (!imageList1.Images.Keys.Contains(memberidlist2[i]))
+                                                    if (!imageList1.Images.Keys.Contains(memberIds[i]))
                                                     {
-                                                        imageList1.Images.Add(memberidlist2[i], image2);
+                                                        imageList1.Images.Add(memberIds[i], userImage);
 
                                                     }
-                                                    image2 = imageList1.Images[memberidlist2[i]];
+                                                    userImage = imageList1.Images[memberIds[i]];
                                                 }
-                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(membernamelist1[i], image2,
-                                                   Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, memberidlist2[i], 1, false);
-                                                if (HaveSelected.Contains(memberidlist2[i]))
+                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(memberNames[i], userImage,
+                                                   Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, memberIds[i], 1, false);
+                                                if (HaveSelected.Contains(memberIds[i]))
                                                 {
-                                                    CNode2.Selectedstate = 7;
-                                                    CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
-                                                else if (FinalSelectID.Contains(memberidlist2[i]))
+                                                else if (FinalSelectID.Contains(memberIds[i]))
                                                 {
-                                                    if (!selectedItem.Contains(memberidlist2[i]))
+                                                    if (!selectedItem.Contains(memberIds[i]))
                                                     {
-                                                        CNode2.Selectedstate = 7;
-                                                        CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                        listItem.Selectedstate = 7;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                     }
                                                     else
                                                     {
-                                                        CNode2.Selectedstate = 4;
-                                                        CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                        listItem.Selectedstate = 4;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                     }
                                                     ///选择图片
                                                 }
                                                 else
                                                 {
-                                                    CNode2.Selectedstate = 1;
-                                                    CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                    listItem.Selectedstate = 1;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                                 }
-                                                chatListBox1.Items.Add(CNode2);
-                                                CurrentItemId.Add(memberidlist2[i], false);
-                                                CurrentItemName.Add(memberidlist2[i], membernamelist1[i]);
+                                                chatListBox1.Items.Add(listItem);
+                                                CurrentItemId.Add(memberIds[i], false);
+                                                CurrentItemName.Add(memberIds[i], memberNames[i]);
                                             }
                                         }
                                     }
                                 }
                             }
                             // The second pass covers ids that have a note but are not in the
-                            // public member list. dic22 must hold every such id, or the indexer
+                            // public member list. realNames must hold every such id, or the indexer
                             // throws.
                             if (memberinfo != null && memberinfo.Count > 0)
                             {
                                 foreach (string key in memberinfo.Keys)
                                 {
-                                    if (!memberidlist2.Contains(key) && !CurrentItemId.ContainsKey(key))
+                                    if (!memberIds.Contains(key) && !CurrentItemId.ContainsKey(key))
                                     {
-                                        // The name from dic22 is shown, but the note from
+                                        // The name from realNames is shown, but the note from
                                         // memberinfo is what goes into CurrentItemName.
-                                        if (key.Contains(search) || dic22[key].ToUpper().Contains(search.ToUpper()))
+                                        if (key.Contains(search) || realNames[key].ToUpper().Contains(search.ToUpper()))
                                         {
-                                            bool isshow = false;
-                                            Image image2 = Func.GetUserImage(key, image, ref isshow);
-                                            if (isshow)
+                                            bool changed = false;
+                                            Image userImage = Func.GetUserImage(key, defaultAvatar, ref changed);
+                                            if (changed)
                                             {
                                                 if (imageList1.Images.ContainsKey(key))
                                                 {
                                                     imageList1.Images.RemoveByKey(key);
                                                 }
-                                                imageList1.Images.Add(key, image2);
-                                                image2 = imageList1.Images[key];
+                                                imageList1.Images.Add(key, userImage);
+                                                userImage = imageList1.Images[key];
                                             }
-                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(dic22[key], image2,
+                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(realNames[key], userImage,
                                            Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
                                             if (HaveSelected.Contains(key))
                                             {
-                                                CNode2.Selectedstate = 7;
-                                                CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                listItem.Selectedstate = 7;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                             }
                                             else if (FinalSelectID.Contains(key))
                                             {
                                                 if (!selectedItem.Contains(key))
                                                 {
-                                                    CNode2.Selectedstate = 7;
-                                                    CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
                                                 else
                                                 {
-                                                    CNode2.Selectedstate = 4;
-                                                    CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                    listItem.Selectedstate = 4;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                 }
                                                 ///选择图片
                                             }
                                             else
                                             {
-                                                CNode2.Selectedstate = 1;
-                                                CNode2.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                listItem.Selectedstate = 1;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                             }
-                                            chatListBox1.Items.Add(CNode2);
+                                            chatListBox1.Items.Add(listItem);
                                             CurrentItemId.Add(key, false);
                                             CurrentItemName.Add(key, memberinfo[key]);
                                         }
@@ -652,123 +652,123 @@ namespace solnotra
                             }
 
                         }
-                        else if (department1 == "关注用户")  //若是外部通讯录的好友，即好友的好友，也同样处理
+                        else if (lastName == "关注用户")  //若是外部通讯录的好友，即好友的好友，也同样处理
                         {
-                            Dictionary<string, string> memberinfo2 = new Dictionary<string, string>();
+                            Dictionary<string, string> followedNames = new Dictionary<string, string>();
                             // The followed users of the chosen company are loaded as a map from id
                             // to name, and every key is matched against the search term.
-                            XmlHelper4.GetCompanyConcerdPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database, customcompanyname, ref memberinfo2);
+                            XmlHelper4.GetCompanyConcerdPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database, customcompanyname, ref followedNames);
                             CurrentItemId.Clear();
                             CurrentItemName.Clear();
-                            Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
-                            if (memberinfo2.Count > 0)
+                            Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                            if (followedNames.Count > 0)
                             {
-                                foreach (string key in memberinfo2.Keys)
+                                foreach (string key in followedNames.Keys)
                                 {
-                                    if (key.Contains(search) || memberinfo2[key].ToUpper().Contains(search.ToUpper()))
+                                    if (key.Contains(search) || followedNames[key].ToUpper().Contains(search.ToUpper()))
                                     {
                                         if (!CurrentItemId.ContainsKey(key))
                                         {
                                             CurrentItemId.Add(key, false);
-                                            CurrentItemName.Add(key, memberinfo2[key]);
-                                            bool isshow = false;
-                                            Image image2 = Func.GetUserImage(key, image, ref isshow);
+                                            CurrentItemName.Add(key, followedNames[key]);
+                                            bool changed = false;
+                                            Image userImage = Func.GetUserImage(key, defaultAvatar, ref changed);
 
-                                            if (isshow)
+                                            if (changed)
                                             {
                                                 if (imageList1.Images.ContainsKey(key))
                                                 {
                                                     imageList1.Images.RemoveByKey(key);
                                                 }
-                                                imageList1.Images.Add(key, image2);
-                                                image2 = imageList1.Images[key];
+                                                imageList1.Images.Add(key, userImage);
+                                                userImage = imageList1.Images[key];
                                             }
-                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode3 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(memberinfo2[key], image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
+                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(followedNames[key], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
                                             if (HaveSelected.Contains(key))
                                             {
-                                                CNode3.Selectedstate = 7;
-                                                CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                listItem.Selectedstate = 7;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                             }
                                             else if (FinalSelectID.Contains(key))
                                             {
                                                 if (!selectedItem.Contains(key))
                                                 {
-                                                    CNode3.Selectedstate = 7;
-                                                    CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
                                                 else
                                                 {
-                                                    CNode3.Selectedstate = 4;
-                                                    CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                    listItem.Selectedstate = 4;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                 }
                                             }
                                             else
                                             {
-                                                CNode3.Selectedstate = 1;
-                                                CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                listItem.Selectedstate = 1;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                             }
-                                            chatListBox1.Items.Add(CNode3);
+                                            chatListBox1.Items.Add(listItem);
                                         }
                                     }
                                 }
                             }
                         }
-                        else if (department1 == "外部联系人")  //若是外部通讯录的好友，即好友的好友，也同样处理
+                        else if (lastName == "外部联系人")  //若是外部通讯录的好友，即好友的好友，也同样处理
                         {
-                            Dictionary<string, string> memberinfo2 = new Dictionary<string, string>();
+                            Dictionary<string, string> followedNames = new Dictionary<string, string>();
                             // External contacts are handled the same way as followed users, but
                             // come from their own lookup.
-                            XmlHelper4.GetCompanyExternalContactPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database, customcompanyname, ref memberinfo2);
+                            XmlHelper4.GetCompanyExternalContactPersonInfo(Func.GroupAndCompanyMemberInfo, Func.database, customcompanyname, ref followedNames);
                             CurrentItemId.Clear();
                             CurrentItemName.Clear();
-                            Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
-                            if (memberinfo2.Count > 0)
+                            Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                            if (followedNames.Count > 0)
                             {
-                                foreach (string key in memberinfo2.Keys)
+                                foreach (string key in followedNames.Keys)
                                 {
-                                    if (key.Contains(search) || memberinfo2[key].ToUpper().Contains(search.ToUpper()))
+                                    if (key.Contains(search) || followedNames[key].ToUpper().Contains(search.ToUpper()))
                                     {
                                         if (!CurrentItemId.ContainsKey(key))
                                         {
                                             CurrentItemId.Add(key, false);
-                                            CurrentItemName.Add(key, memberinfo2[key]);
-                                            bool isshow = false;
+                                            CurrentItemName.Add(key, followedNames[key]);
+                                            bool changed = false;
 
-                                            Image image2 = Func.GetUserImage(key, image, ref isshow);
-                                            if (isshow)
+                                            Image userImage = Func.GetUserImage(key, defaultAvatar, ref changed);
+                                            if (changed)
                                             {
                                                 if (imageList1.Images.ContainsKey(key))
                                                 {
                                                     imageList1.Images.RemoveByKey(key);
                                                 }
-                                                imageList1.Images.Add(key, image2);
-                                                image2 = imageList1.Images[key];
+                                                imageList1.Images.Add(key, userImage);
+                                                userImage = imageList1.Images[key];
                                             }
-                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode3 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(memberinfo2[key], image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
+                                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(followedNames[key], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
                                             if (HaveSelected.Contains(key))
                                             {
-                                                CNode3.Selectedstate = 7;
-                                                CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                listItem.Selectedstate = 7;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                             }
                                             else if (FinalSelectID.Contains(key))
                                             {
                                                 if (!selectedItem.Contains(key))
                                                 {
-                                                    CNode3.Selectedstate = 7;
-                                                    CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
                                                 else
                                                 {
-                                                    CNode3.Selectedstate = 4;
-                                                    CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                    listItem.Selectedstate = 4;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                 }
                                             }
                                             else
                                             {
-                                                CNode3.Selectedstate = 1;
-                                                CNode3.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                listItem.Selectedstate = 1;
+                                                listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                             }
-                                            chatListBox1.Items.Add(CNode3);
+                                            chatListBox1.Items.Add(listItem);
                                         }
                                     }
                                 }
@@ -779,55 +779,55 @@ namespace solnotra
                             Dictionary<string, string> memberinfo = new Dictionary<string, string>();
                             string customcompanyid1 = "";
                             string customcompanyname1 = "";
-                            Dictionary<string, string> dic21 = new Dictionary<string, string>();
-                            Dictionary<string, string> dic22 = new Dictionary<string, string>();
+                            Dictionary<string, string> phones = new Dictionary<string, string>();
+                            Dictionary<string, string> realNames = new Dictionary<string, string>();
                             // This branch covers a single department. customcompanyid1 and
                             // customcompanyname1 describe one extra entry that is listed ahead of
                             // the department members.
-                            XmlHelper4.GetCompanyAdressBookInOneDeaprtment(Func.CompanyAddressMemberInfoTabelName, Func.database, customcompanyname, department2, ref memberinfo, ref customcompanyid1, ref customcompanyname1, ref dic21, ref dic22);//原企业公开通讯录中的信息
-                            Image image = solnotra.Properties.Resources.tou_xiang_te_xiao;
+                            XmlHelper4.GetCompanyAdressBookInOneDeaprtment(Func.CompanyAddressMemberInfoTabelName, Func.database, customcompanyname, lastId, ref memberinfo, ref customcompanyid1, ref customcompanyname1, ref phones, ref realNames);//原企业公开通讯录中的信息
+                            Image defaultAvatar = solnotra.Properties.Resources.tou_xiang_te_xiao;
                             //管理员
                             if (customcompanyid1.Contains(search) || customcompanyname1.Contains(search))
                             {
                                 if (!CurrentItemId.ContainsKey(customcompanyid1))
                                 {
-                                    bool isshow = false;
-                                    Image image2 = Func.GetUserImage(customcompanyid1, image, ref isshow);
-                                    if (isshow)
+                                    bool changed = false;
+                                    Image userImage = Func.GetUserImage(customcompanyid1, defaultAvatar, ref changed);
+                                    if (changed)
                                     {
                                         if (imageList1.Images.ContainsKey(customcompanyid1))
                                         {
                                             imageList1.Images.RemoveByKey(customcompanyid1);
                                         }
-                                        imageList1.Images.Add(customcompanyid1, image2);
-                                        image2 = imageList1.Images[customcompanyid1];
+                                        imageList1.Images.Add(customcompanyid1, userImage);
+                                        userImage = imageList1.Images[customcompanyid1];
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(customcompanyname1, image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, customcompanyid1, 1, false);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(customcompanyname1, userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, customcompanyid1, 1, false);
                                     if (HaveSelected.Contains(customcompanyid1))
                                     {
-                                        CNode.Selectedstate = 7;
-                                        CNode.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                        listItem.Selectedstate = 7;
+                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                     }
                                     else if (FinalSelectID.Contains(customcompanyid1))
                                     {
                                         if (!selectedItem.Contains(customcompanyid1))
                                         {
-                                            CNode.Selectedstate = 7;
-                                            CNode.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                            listItem.Selectedstate = 7;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                         }
                                         else
                                         {
-                                            CNode.Selectedstate = 4;
-                                            CNode.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                            listItem.Selectedstate = 4;
+                                            listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                         }
                                         ///选择图片
                                     }
                                     else
                                     {
-                                        CNode.Selectedstate = 1;
-                                        CNode.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                        listItem.Selectedstate = 1;
+                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                     }
-                                    chatListBox1.Items.Add(CNode);
+                                    chatListBox1.Items.Add(listItem);
                                     CurrentItemId.Add(customcompanyid1, false);
                                     CurrentItemName.Add(customcompanyid1, customcompanyname1);
                                 }
@@ -844,46 +844,46 @@ namespace solnotra
                                         {
                                             if (!CurrentItemId.ContainsKey(key))
                                             {
-                                                bool isshow = false;
-                                                Image image2 = Func.GetUserImage(key, image, ref isshow);
+                                                bool changed = false;
+                                                Image userImage = Func.GetUserImage(key, defaultAvatar, ref changed);
 
-                                                if (isshow)
+                                                if (changed)
                                                 {
                                                     if (imageList1.Images.ContainsKey(key))
                                                     {
                                                         imageList1.Images.RemoveByKey(key);
                                                     }
-                                                    imageList1.Images.Add(key, image2);
-                                                    image2 = imageList1.Images[key];
+                                                    imageList1.Images.Add(key, userImage);
+                                                    userImage = imageList1.Images[key];
                                                 }
-                                                // The display name comes from dic22, and the match
-                                                // and the stored name come from memberinfo. dic22
+                                                // The display name comes from realNames, and the match
+                                                // and the stored name come from memberinfo. realNames
                                                 // must contain every key in memberinfo.
-                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem CNode = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(dic22[key], image2, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
+                                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(realNames[key], userImage, Properties.Resources.dan_xuan_kuang_1, ListItemState.Selected, key, 1, false);
                                                 if (HaveSelected.Contains(key))
                                                 {
-                                                    CNode.Selectedstate = 7;
-                                                    CNode.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                    listItem.Selectedstate = 7;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                 }
                                                 else if (FinalSelectID.Contains(key))
                                                 {
                                                     if (!selectedItem.Contains(key))
                                                     {
-                                                        CNode.Selectedstate = 7;
-                                                        CNode.ImageClick = Properties.Resources.dan_xuan_kuang_7;
+                                                        listItem.Selectedstate = 7;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_7;
                                                     }
                                                     else
                                                     {
-                                                        CNode.Selectedstate = 4;
-                                                        CNode.ImageClick = Properties.Resources.dan_xuan_kuang_4;
+                                                        listItem.Selectedstate = 4;
+                                                        listItem.ImageClick = Properties.Resources.dan_xuan_kuang_4;
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    CNode.Selectedstate = 1;
-                                                    CNode.ImageClick = Properties.Resources.dan_xuan_kuang_1;
+                                                    listItem.Selectedstate = 1;
+                                                    listItem.ImageClick = Properties.Resources.dan_xuan_kuang_1;
                                                 }
-                                                chatListBox1.Items.Add(CNode);
+                                                chatListBox1.Items.Add(listItem);
                                                 CurrentItemId.Add(key, false);
                                                 CurrentItemName.Add(key, memberinfo[key]);
                                             }
