@@ -722,9 +722,9 @@ namespace solnotra
                         }
                         if (!inCurrentSelect)
                         {
-                            _ChatPanel.HaveSelectedItem.SelectedItem item2 = new
+                            _ChatPanel.HaveSelectedItem.SelectedItem selectedEntry = new
                                   _ChatPanel.HaveSelectedItem.SelectedItem(selectKey, selectName, isDepartment, members);
-                            this.selectedListBox1.Items.Add(item2);
+                            this.selectedListBox1.Items.Add(selectedEntry);
                         }
                         else
                         {
@@ -825,17 +825,17 @@ namespace solnotra
                             {
                                 departmentMembers.Add(memberid);
                             }
-                            for (int num = 0; num < departmentMembers.Count; num++)
+                            for (int memberIndex = 0; memberIndex < departmentMembers.Count; memberIndex++)
                             {
                                 // Members in HaveSelected were never added, so they are left
                                 // untouched.
-                                if (this.FinalSelectID.Contains(departmentMembers[num]) && !this.HaveSelected.Contains(departmentMembers[num]))
+                                if (this.FinalSelectID.Contains(departmentMembers[memberIndex]) && !this.HaveSelected.Contains(departmentMembers[memberIndex]))
                                 {
-                                    this.FinalSelectID.Remove(departmentMembers[num]);
+                                    this.FinalSelectID.Remove(departmentMembers[memberIndex]);
                                 }
-                                if (this.FinalSelectName.ContainsKey(departmentMembers[num]) && !this.HaveSelected.Contains(departmentMembers[num]))
+                                if (this.FinalSelectName.ContainsKey(departmentMembers[memberIndex]) && !this.HaveSelected.Contains(departmentMembers[memberIndex]))
                                 {
-                                    this.FinalSelectName.Remove(departmentMembers[num]);
+                                    this.FinalSelectName.Remove(departmentMembers[memberIndex]);
                                 }
                             }
                             // DeleteMember removes these ids from the enclosing entry rather than

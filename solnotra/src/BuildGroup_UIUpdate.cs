@@ -261,15 +261,15 @@ namespace solnotra
 				{
 					Controls.Add(Loading);
 				}
-				int num = 0;
+				int pathHeight = 0;
 				if (Controls.Contains(pathExpandControl1))
 				{
-					num = pathExpandControl1.GetHeight();
+					pathHeight = pathExpandControl1.GetHeight();
 				}
 				Loading.Active = true;
 				// Centres the spinner horizontally in the 334 px column starting at x=13, and
 				// vertically between y=115 plus the path height and the 52 px bottom band.
-				Loading.Location = new Point(13 + (334 - Loading.Width) / 2, 115 + num + (Height - 115 - 52 - Loading.Height) / 2);
+				Loading.Location = new Point(13 + (334 - Loading.Width) / 2, 115 + pathHeight + (Height - 115 - 52 - Loading.Height) / 2);
 			}
 			if (showstate == ShowUIState.ShowResult)
 			{
@@ -500,14 +500,14 @@ namespace solnotra
 				}
 				pictureBox1.Size = new Size(98, 110);
 				pictureBox1.Image = Resources.huo_qu_lie_biao_shi_bai;
-				int num = 0;
+				int pathHeight = 0;
 				if (Controls.Contains(pathExpandControl1))
 				{
-					num = pathExpandControl1.GetHeight();
+					pathHeight = pathExpandControl1.GetHeight();
 				}
 				// Centres the 98×110 failure image in the space below the path control and above
 				// the 52 px band.
-				pictureBox1.Location = new Point(13 + (334 - pictureBox1.Width) / 2, 115 + num + (Height - pictureBox1.Height - 52 - 115 - num) / 2);
+				pictureBox1.Location = new Point(13 + (334 - pictureBox1.Width) / 2, 115 + pathHeight + (Height - pictureBox1.Height - 52 - 115 - pathHeight) / 2);
 			}
 			if (showstate == ShowUIState.ShowNoResult)
 			{
@@ -533,10 +533,10 @@ namespace solnotra
 				label1.Text = noresulttext;
 				pictureBox1.Size = new Size(88, 88);
 				pictureBox1.Image = Resources.zan_wu_jie_guo_wu_zi;
-				int num = 0;
+				int pathHeight = 0;
 				if (Controls.Contains(pathExpandControl1))
 				{
-					num = pathExpandControl1.GetHeight();
+					pathHeight = pathExpandControl1.GetHeight();
 				}
 				if (!Controls.Contains(pictureBox1))
 				{
@@ -548,7 +548,7 @@ namespace solnotra
 				}
 				// Picture and label are centred as one block with margin between them; the label
 				// sits margin px under the picture.
-				pictureBox1.Location = new Point(13 + (334 - pictureBox1.Width) / 2, 115 + num + (Height - pictureBox1.Height - 52 - 115 - num - label1.Height - margin) / 2);
+				pictureBox1.Location = new Point(13 + (334 - pictureBox1.Width) / 2, 115 + pathHeight + (Height - pictureBox1.Height - 52 - 115 - pathHeight - label1.Height - margin) / 2);
 				label1.Location = new Point(13 + (334 - label1.Width) / 2, pictureBox1.Location.Y + pictureBox1.Height + margin);
 			}
 		}
