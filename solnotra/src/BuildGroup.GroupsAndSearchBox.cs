@@ -182,12 +182,12 @@ namespace solnotra
                             return;
                         }
                         this.Controls.Add(chatListBox1);
-                        int itemheight3 = pathExpandControl1.GetHeight();
+                        int pathHeight = pathExpandControl1.GetHeight();
                         // The list fills the space under the search box and path bar, with 52 px
                         // left at the bottom. For example, a window 600 px high with a 30 px path
                         // bar gives a list 600-108-52-30 = 410 px high, placed at y = 138.
-                        chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-                        chatListBox1.Location = new Point(13, 108 + itemheight3);
+                        chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+                        chatListBox1.Location = new Point(13, 108 + pathHeight);
                         imageList1.Images.Clear();
                     }));
                 }
@@ -288,19 +288,19 @@ namespace solnotra
                     {
                         imageList1.Images.Clear();
                         this.Controls.Add(chatListBox1);
-                        int itemheight3 = pathExpandControl1.GetHeight();
-                        chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-                        chatListBox1.Location = new Point(13, 108 + itemheight3);
+                        int pathHeight = pathExpandControl1.GetHeight();
+                        chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+                        chatListBox1.Location = new Point(13, 108 + pathHeight);
                     }
                 }
                 imageList1.Images.Clear();
 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 if (Func.LogErrorWrite)
                 {
-                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ShowMyGroupInfo:" + ex1.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ShowMyGroupInfo:" + ex.Message);
                 }
             }
         }
@@ -319,9 +319,9 @@ namespace solnotra
                 // Row ids carry the company id, so the same "-1/-3/-4" entry under two companies
                 // is ticked separately in the selected list. CurrentItemId, by contrast, uses the
                 // bare codes.
-                string strkey0 = companyid + "|-1";//组织架构
-                string strkey1 = companyid + "|-3";
-                string strkey2 = companyid + "|-4";
+                string orgKey = companyid + "|-1";//组织架构
+                string followedKey = companyid + "|-3";
+                string externalKey = companyid + "|-4";
 
                 // These Adds run right after the Clear, so each key is new and Add does not throw.
                 CurrentItemId.Add("-1", true);
@@ -336,29 +336,29 @@ namespace solnotra
 
                 List<string> FinalSelectCombination = new List<string>();
                 selectedListBox1.GetAllItem(ref FinalSelectCombination);
-                Image iii1 = Properties.Resources.dan_xuan_kuang_1;
-                int iiii1 = 1;
-                Image iii2 = Properties.Resources.dan_xuan_kuang_1;
-                int iiii2 = 1;
-                Image iii3 = Properties.Resources.dan_xuan_kuang_1;
-                int iiii3 = 1;
+                Image orgCheckImage = Properties.Resources.dan_xuan_kuang_1;
+                int orgCheckState = 1;
+                Image followedCheckImage = Properties.Resources.dan_xuan_kuang_1;
+                int followedCheckState = 1;
+                Image externalCheckImage = Properties.Resources.dan_xuan_kuang_1;
+                int externalCheckState = 1;
                 // Each of the three entries is ticked on its own, according to whether its
                 // company-qualified key is already selected.
-                if (FinalSelectCombination.Contains(strkey0))
+                if (FinalSelectCombination.Contains(orgKey))
                 {
-                    iii1 = Properties.Resources.dan_xuan_kuang_4;
-                    iiii1 = 4;
+                    orgCheckImage = Properties.Resources.dan_xuan_kuang_4;
+                    orgCheckState = 4;
                 }
-                if (FinalSelectCombination.Contains(strkey1))
+                if (FinalSelectCombination.Contains(followedKey))
                 {
-                    iii2 = Properties.Resources.dan_xuan_kuang_4;
-                    iiii2 = 4;
+                    followedCheckImage = Properties.Resources.dan_xuan_kuang_4;
+                    followedCheckState = 4;
                 }
 
-                if (FinalSelectCombination.Contains(strkey2))
+                if (FinalSelectCombination.Contains(externalKey))
                 {
-                    iii3 = Properties.Resources.dan_xuan_kuang_4;
-                    iiii3 = 4;
+                    externalCheckImage = Properties.Resources.dan_xuan_kuang_4;
+                    externalCheckState = 4;
                 }
                 // As elsewhere, the same body runs either marshalled or directly, depending on the
                 // calling thread.
@@ -387,19 +387,19 @@ namespace solnotra
                 chatListBox1.Items.Clear();
                 chatListBox1.Init();
 
-                ChatListItem titem = new ChatListItem("组织架构", null, iii1, ListItemState.Normal_Selected, strkey0, iiii1, true);
+                ChatListItem titem = new ChatListItem("组织架构", null, orgCheckImage, ListItemState.Normal_Selected, orgKey, orgCheckState, true);
                 chatListBox1.Items.Add(titem);
 
-                titem = new ChatListItem("关注用户", null, iii2, ListItemState.Normal_Selected, strkey1, iiii2, true);
+                titem = new ChatListItem("关注用户", null, followedCheckImage, ListItemState.Normal_Selected, followedKey, followedCheckState, true);
                 chatListBox1.Items.Add(titem);
 
-                titem = new ChatListItem("外部联系人", null, iii3, ListItemState.Normal_Selected, strkey2, iiii3, true);
+                titem = new ChatListItem("外部联系人", null, externalCheckImage, ListItemState.Normal_Selected, externalKey, externalCheckState, true);
                 chatListBox1.Items.Add(titem);
                 
                 this.Controls.Add(chatListBox1);
-                int itemheight3 = pathExpandControl1.GetHeight();
-                chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-                chatListBox1.Location = new Point(13, 108 + itemheight3);
+                int pathHeight = pathExpandControl1.GetHeight();
+                chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+                chatListBox1.Location = new Point(13, 108 + pathHeight);
 					}));
 				}
 				else
@@ -425,26 +425,26 @@ namespace solnotra
 					chatListBox1.Items.Clear();
 					chatListBox1.Init();
 
-					ChatListItem titem = new ChatListItem("组织架构", null, iii1, ListItemState.Normal_Selected, strkey0, iiii1, true);
+					ChatListItem titem = new ChatListItem("组织架构", null, orgCheckImage, ListItemState.Normal_Selected, orgKey, orgCheckState, true);
 					chatListBox1.Items.Add(titem);
 
-					titem = new ChatListItem("关注用户", null, iii2, ListItemState.Normal_Selected, strkey1, iiii2, true);
+					titem = new ChatListItem("关注用户", null, followedCheckImage, ListItemState.Normal_Selected, followedKey, followedCheckState, true);
 					chatListBox1.Items.Add(titem);
 	
-					titem = new ChatListItem("外部联系人", null, iii3, ListItemState.Normal_Selected, strkey2, iiii3, true);
+					titem = new ChatListItem("外部联系人", null, externalCheckImage, ListItemState.Normal_Selected, externalKey, externalCheckState, true);
 					chatListBox1.Items.Add(titem);
 					
 					this.Controls.Add(chatListBox1);
-					int itemheight3 = pathExpandControl1.GetHeight();
-					chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-					chatListBox1.Location = new Point(13, 108 + itemheight3);
+					int pathHeight = pathExpandControl1.GetHeight();
+					chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+					chatListBox1.Location = new Point(13, 108 + pathHeight);
 				}
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 if (Func.LogErrorWrite)
                 {
-                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ShowFirstGroup:" + ex1.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   ShowFirstGroup:" + ex.Message);
                 }
             }
         }
@@ -656,9 +656,9 @@ namespace solnotra
                         }
                     }
                     this.Controls.Add(chatListBox1);
-                    int itemheight3 = pathExpandControl1.GetHeight();
-                    chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-                    chatListBox1.Location = new Point(13, 108 + itemheight3);
+                    int pathHeight = pathExpandControl1.GetHeight();
+                    chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+                    chatListBox1.Location = new Point(13, 108 + pathHeight);
                 }
             }
             else if (companyname == "特别关注")
@@ -803,9 +803,9 @@ namespace solnotra
                         }
                     }
                     this.Controls.Add(chatListBox1);
-                    int itemheight3 = pathExpandControl1.GetHeight();
-                    chatListBox1.Size = new Size(334, this.Height - 108 - 52 - itemheight3);
-                    chatListBox1.Location = new Point(13, 108 + itemheight3);
+                    int pathHeight = pathExpandControl1.GetHeight();
+                    chatListBox1.Size = new Size(334, this.Height - 108 - 52 - pathHeight);
+                    chatListBox1.Location = new Point(13, 108 + pathHeight);
                 }
             }
             else if (companyname == "特别关注")
