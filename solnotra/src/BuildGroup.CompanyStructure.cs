@@ -685,10 +685,10 @@ namespace solnotra
                     // The bar is redrawn before its height is read, so the list is laid out
                     // against the current crumbs.
                     pathExpandControl1.Refresh();
-                    int pheight1 = pathExpandControl1.GetHeight();//显示地址导航的高度 
+                    int pathHeight = pathExpandControl1.GetHeight();//显示地址导航的高度 
 
-                    chatListBox1.Size = new System.Drawing.Size(334, this.Height - 108 - 52 - pheight1);
-                    chatListBox1.Location = new Point(13, 108 + pheight1);
+                    chatListBox1.Size = new System.Drawing.Size(334, this.Height - 108 - 52 - pathHeight);
+                    chatListBox1.Location = new Point(13, 108 + pathHeight);
                     // Every navigation below rebuilds both maps, so they are emptied first.
                     CurrentItemId.Clear();
                     CurrentItemName.Clear();

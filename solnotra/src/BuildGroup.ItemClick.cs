@@ -591,15 +591,15 @@ namespace solnotra
                                 submit1 = false;
                                 for (int k = 0; k < this.ExternalContactInfo[companyId].PersonInfo.Count; k++)
                                 {
-                                    string memId2 = this.ExternalContactInfo[companyId].PersonInfo[k].memId;
-                                    if (!this.FinalSelectID.Contains(memId2) && !this.HaveSelected.Contains(memId2))
+                                    string memId = this.ExternalContactInfo[companyId].PersonInfo[k].memId;
+                                    if (!this.FinalSelectID.Contains(memId) && !this.HaveSelected.Contains(memId))
                                     {
-                                        this.FinalSelectID.Add(memId2);
-                                        members.Add(memId2);
+                                        this.FinalSelectID.Add(memId);
+                                        members.Add(memId);
                                     }
-                                    if (!this.FinalSelectName.ContainsKey(memId2) && !this.HaveSelected.Contains(memId2))
+                                    if (!this.FinalSelectName.ContainsKey(memId) && !this.HaveSelected.Contains(memId))
                                     {
-                                        this.FinalSelectName.Add(memId2, this.ExternalContactInfo[companyId].PersonInfo[k].called);
+                                        this.FinalSelectName.Add(memId, this.ExternalContactInfo[companyId].PersonInfo[k].called);
                                     }
                                 }
                             }
@@ -857,12 +857,12 @@ namespace solnotra
                         else
                         {
                             this.ShowCommonJiaZaiKuang();
-                            TaskData taskData2 = new TaskData(QueryType.GetNumInDeaprtment, ClickType.NumberOfStatistics,
+                            TaskData taskData = new TaskData(QueryType.GetNumInDeaprtment, ClickType.NumberOfStatistics,
                                 companyId, itemId, selectKey, e.EnterInfo.pubActName);
-                            taskData2.select = false;
-                            new QueryHandler(Query.QueryResult).BeginInvoke(ref taskData2, ref this.CompanyConcerdInfo,
+                            taskData.select = false;
+                            new QueryHandler(Query.QueryResult).BeginInvoke(ref taskData, ref this.CompanyConcerdInfo,
                                 ref this.ExternalContactInfo, ref this.infolist, ref this.AllMemidInDepartment, ref this.MyFriendInfoList,
-                                ref this.listconcerd11, ref this.ListGroupInfo1, new AsyncCallback(this.CallBackQuery), taskData2);
+                                ref this.listconcerd11, ref this.ListGroupInfo1, new AsyncCallback(this.CallBackQuery), taskData);
                         }
                     }
                     else

@@ -36,17 +36,17 @@ namespace solnotra
                     break;
             }
 
-            string leat = "", item = "", last;
-            last = pathExpandControl1.GetLastDepartment(ref leat, ref item); //文件路径中最后的元素
+            string lastName = "", lastParentId = "", lastId;
+            lastId = pathExpandControl1.GetLastDepartment(ref lastName, ref lastParentId); //文件路径中最后的元素
             string Id = pathExpandControl1.Companyid;
 
             // When the last path element equals the item, the click is on a person rather than a
             // department, so there is nothing to load unless the path is the organisation root.
-            if (last == item && leat != "组织架构") //判断是部门还是个人
+            if (lastId == lastParentId && lastName != "组织架构") //判断是部门还是个人
             {
                 return;
             }
-            else if (leat == "组织架构")
+            else if (lastName == "组织架构")
             {
                 // Without a stored department id for this company there is no root department to
                 // query, and the click does nothing.
@@ -59,7 +59,7 @@ namespace solnotra
                     if (infolist[Id][OID].GetMemberFinished != 2)
                     {
                         TaskData data = new TaskData(QueryType.GetDepartmentPersonDropDown, ClickType.ShowDetail, Id, OID);
-                        data.ParentId = item;
+                        data.ParentId = lastParentId;
                         QueryHandler _ManualInvoker = new QueryHandler(Query.QueryResult);
                         // BeginInvoke runs Query.QueryResult on a thread-pool thread so the form
                         // stays responsive; CallBackQuery receives the same TaskData as its state.
@@ -67,7 +67,7 @@ namespace solnotra
                     }
                 }
             }
-            else if (leat == "关注用户")
+            else if (lastName == "关注用户")
             {
                 // A QueryFinished value of 2 means the company's followed users are already held,
                 // so no new query starts.
@@ -79,7 +79,7 @@ namespace solnotra
                     _ManualInvoker.BeginInvoke(ref data, ref CompanyConcerdInfo, ref ExternalContactInfo, ref infolist, ref AllMemidInDepartment, ref MyFriendInfoList, ref  listconcerd11, ref ListGroupInfo1, CallBackQuery, data);
                 }
             }
-            else if (leat == "外部联系人")
+            else if (lastName == "外部联系人")
             {
                 // The same QueryFinished check applies to external contacts.
                 if (ExternalContactInfo[Id].QueryFinished != 2)
@@ -93,11 +93,11 @@ namespace solnotra
             {
                 // Any other path element is a sub-department, so its own item id is queried under
                 // the company id.
-                if (infolist[Id][item].GetMemberFinished != 2)
+                if (infolist[Id][lastParentId].GetMemberFinished != 2)
                 {
                     TaskData data = new TaskData(QueryType.GetDepartmentPersonDropDown, ClickType.ShowDetail, Id,
-                                                 item);
-                    data.ParentId = item;
+                                                 lastParentId);
+                    data.ParentId = lastParentId;
                     QueryHandler _ManualInvoker = new QueryHandler(Query.QueryResult);
                     _ManualInvoker.BeginInvoke(ref data, ref CompanyConcerdInfo, ref ExternalContactInfo, ref infolist, ref AllMemidInDepartment, ref MyFriendInfoList, ref  listconcerd11, ref ListGroupInfo1, CallBackQuery, data);
                 }

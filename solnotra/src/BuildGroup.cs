@@ -32,8 +32,8 @@ namespace solnotra
 				// The current contents of the selected list are read once, before any list is
 				// rebuilt. Departments are marked as checked only when their id is in this
 				// snapshot.
-				List<string> finalSelect11 = new List<string>();
-				selectedListBox1.GetAllItem(ref finalSelect11);
+				List<string> finalSelect = new List<string>();
+				selectedListBox1.GetAllItem(ref finalSelect);
 				Image image = Resources.dan_xuan_kuang_1;
 				int state = 1;
 				imageList1.Images.Clear();
@@ -103,7 +103,7 @@ namespace solnotra
 								if (!(departmentinfo[i].parentId == companyid))
 								{
 									string id = departmentinfo[i].id;
-									if (finalSelect11.Contains(id))
+									if (finalSelect.Contains(id))
 									{
 										image = Resources.dan_xuan_kuang_4;
 										state = 4;
@@ -148,7 +148,7 @@ namespace solnotra
 								else if (FinalSelectID.Contains(managerid))
 								{
 									// This reads the selected list again instead of using
-									// finalSelect11. The result is the same here, because nothing
+									// finalSelect. The result is the same here, because nothing
 									// in between changes selectedListBox1.
 									List<string> selectedIds = new List<string>();
 									selectedListBox1.GetAllItem(ref selectedIds);
@@ -429,8 +429,8 @@ namespace solnotra
 						{
 							if (!(departmentinfo[j].parentId == companyid))
 							{
-								string id2 = departmentinfo[j].id;
-								if (finalSelect11.Contains(id2))
+								string id = departmentinfo[j].id;
+								if (finalSelect.Contains(id))
 								{
 									image = Resources.dan_xuan_kuang_4;
 									state = 4;

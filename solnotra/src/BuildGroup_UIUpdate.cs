@@ -54,9 +54,9 @@ namespace solnotra
 					// as checked (4).
 					if (FinalSelectID.Contains(item))
 					{
-						List<string> lstsel1 = new List<string>();
-						selectedListBox1.GetAllItem(ref lstsel1);
-						if (!lstsel1.Contains(item))
+						List<string> selectedIds = new List<string>();
+						selectedListBox1.GetAllItem(ref selectedIds);
+						if (!selectedIds.Contains(item))
 						{
 							img = Resources.dan_xuan_kuang_7;
 							state = 7;
@@ -113,10 +113,10 @@ namespace solnotra
 				img = Resources.dan_xuan_kuang_1;
 				state = 1;
 			}
-			_CUSTOM_CONTROLS._ChatListBox.ChatListItem value2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
+			_CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
 			// The "select all" row is inserted at index 0 after the loop because its state depends
 			// on every member row.
-			chatListBox1.Items.Insert(0, value2);
+			chatListBox1.Items.Insert(0, listItem);
 			Controls.Add(chatListBox1);
 			int height = pathExpandControl1.GetHeight();
 			// The list fills the area below the path control and 108 px header, leaving 52 px at
@@ -220,8 +220,8 @@ namespace solnotra
 					img = Resources.dan_xuan_kuang_1;
 					state = 1;
 				}
-				_CUSTOM_CONTROLS._ChatListBox.ChatListItem value2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
-				chatListBox1.Items.Insert(0, value2);
+				_CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
+				chatListBox1.Items.Insert(0, listItem);
 				int height = pathExpandControl1.GetHeight();
 				chatListBox1.Size = new Size(334, Height - 108 - 52 - height);
 				chatListBox1.Location = new Point(13, 108 + height);
@@ -371,8 +371,8 @@ namespace solnotra
 						imageList1.Images.Add(managerId, userImage);
 						userImage = imageList1.Images[managerId];
 					}
-					_CUSTOM_CONTROLS._ChatListBox.ChatListItem value2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(managerName, userImage, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, managerId, state);
-					chatListBox1.Items.Add(value2);
+					_CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(managerName, userImage, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, managerId, state);
+					chatListBox1.Items.Add(listItem);
 					loadCount++;
 					if (!CurrentItemId.ContainsKey(managerId))
 					{
@@ -398,9 +398,9 @@ namespace solnotra
 							}
 							else if (FinalSelectID.Contains(personinfo[j].memId))
 							{
-								List<string> allItem2 = new List<string>();
-								selectedListBox1.GetAllItem(ref allItem2);
-								if (!allItem2.Contains(personinfo[j].memId))
+								List<string> selectedIds = new List<string>();
+								selectedListBox1.GetAllItem(ref selectedIds);
+								if (!selectedIds.Contains(personinfo[j].memId))
 								{
 									img = Resources.dan_xuan_kuang_7;
 									state = 7;
@@ -417,19 +417,19 @@ namespace solnotra
 								state = 1;
 								isSelAll = false;
 							}
-							bool changed2 = false;
-							Image userImage2 = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref changed2);
-							if (changed2)
+							bool changed = false;
+							Image userImage = Func.GetUserImage(personinfo[j].memId, Resources.tou_xiang_te_xiao, ref changed);
+							if (changed)
 							{
 								if (imageList1.Images.ContainsKey(personinfo[j].memId))
 								{
 									imageList1.Images.RemoveByKey(personinfo[j].memId);
 								}
-								imageList1.Images.Add(personinfo[j].memId, userImage2);
-								userImage2 = imageList1.Images[personinfo[j].memId];
+								imageList1.Images.Add(personinfo[j].memId, userImage);
+								userImage = imageList1.Images[personinfo[j].memId];
 							}
-							_CUSTOM_CONTROLS._ChatListBox.ChatListItem value3 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(personinfo[j].name, userImage2, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, personinfo[j].memId, state);
-							chatListBox1.Items.Add(value3);
+							_CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(personinfo[j].name, userImage, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, personinfo[j].memId, state);
+							chatListBox1.Items.Add(listItem);
 							loadCount++;
 							if (!CurrentItemId.ContainsKey(personinfo[j].memId))
 							{
@@ -461,8 +461,8 @@ namespace solnotra
 						img = Resources.dan_xuan_kuang_1;
 						state = 1;
 					}
-					_CUSTOM_CONTROLS._ChatListBox.ChatListItem value4 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
-					chatListBox1.Items.Insert(0, value4);
+					_CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem("全选", null, img, (_CUSTOM_CONTROLS._ChatListBox.ListItemState)14, "", state);
+					chatListBox1.Items.Insert(0, listItem);
 					int height = 0;
 					// The path control height counts only while it is on the form; otherwise the
 					// list starts at y=108.
