@@ -399,15 +399,15 @@ namespace solnotra.Tool
                             command = $"Insert Into {tableName}(";
                             // Gives "Insert Into T(A,B,C)", with the closing bracket added after
                             // the last name instead of a comma.
-                            for (int i2 = 0; i2 < newcolumnname.Count; i2++)
+                            for (int col = 0; col < newcolumnname.Count; col++)
                             {
-                                if (i2 == (newcolumnname.Count - 1))
+                                if (col == (newcolumnname.Count - 1))
                                 {
-                                    command = command + newcolumnname[i2] + ")";
+                                    command = command + newcolumnname[col] + ")";
                                 }
                                 else
                                 {
-                                    command = command + newcolumnname[i2] + ",";
+                                    command = command + newcolumnname[col] + ",";
                                 }
                             }
                             command = command + $"VALUES(";
@@ -415,43 +415,43 @@ namespace solnotra.Tool
                             // Each parameter is the column name with "@" in front and "1" after;
                             // for example MsgId becomes @MsgId1. The DataTable columns below use
                             // the same names.
-                            for (int i3 = 0; i3 < newcolumnname.Count; i3++)
+                            for (int col = 0; col < newcolumnname.Count; col++)
                             {
-                                if (i3 == (newcolumnname.Count - 1))
+                                if (col == (newcolumnname.Count - 1))
                                 {
-                                    command = command + "@" + newcolumnname[i3] + "1)";
+                                    command = command + "@" + newcolumnname[col] + "1)";
                                 }
                                 else
                                 {
-                                    command = command + "@" + newcolumnname[i3] + "1,";
+                                    command = command + "@" + newcolumnname[col] + "1,";
                                 }
                             }
                             DataSet ds = new DataSet();
                             ds.Tables.Add(new DataTable());
                             SQLiteParameter[] fileNameParam = new SQLiteParameter[newcolumnname.Count];
-                            for (int i4 = 0; i4 < newcolumnname.Count; i4++)
+                            for (int col = 0; col < newcolumnname.Count; col++)
                             {
                                 // Every parameter starts with an empty string as its value.
-                                fileNameParam[i4] = new SQLiteParameter("@" + newcolumnname[i4] + "1", "");
-                                ds.Tables[0].Columns.Add("@" + newcolumnname[i4] + "1");
+                                fileNameParam[col] = new SQLiteParameter("@" + newcolumnname[col] + "1", "");
+                                ds.Tables[0].Columns.Add("@" + newcolumnname[col] + "1");
                             }
 
                             for (int j = 0; j < dt1.Rows.Count; j++)
                             {
                                 DataRow dr = ds.Tables[0].NewRow();
-                                for (int im = 0; im < newcolumnname.Count; im++)
+                                for (int col = 0; col < newcolumnname.Count; col++)
                                 {
                                     // A column the old table lacked gets an empty string, not
                                     // NULL. This also fills a "not null" column such as Success.
-                                    if (dt1.Columns.Contains(newcolumnname[im]))
+                                    if (dt1.Columns.Contains(newcolumnname[col]))
                                     {
                                         // Every value is copied as its ToString() text, so numbers
                                         // become text and a DB null becomes an empty string.
-                                        dr["@" + newcolumnname[im] + "1"] = dt1.Rows[j][newcolumnname[im]].ToString();
+                                        dr["@" + newcolumnname[col] + "1"] = dt1.Rows[j][newcolumnname[col]].ToString();
                                     }
                                     else
                                     {
-                                        dr["@" + newcolumnname[im] + "1"] = "";
+                                        dr["@" + newcolumnname[col] + "1"] = "";
                                     }
                                 }
                                 ds.Tables[0].Rows.Add(dr);
@@ -525,53 +525,53 @@ namespace solnotra.Tool
                     if (dt1.Rows.Count > 0 && newcolumnname != null && newcolumnname.Count > 0)
                     {
                         commandtext = "Insert Into " + tableName + "(";
-                        for (int i2 = 0; i2 < newcolumnname.Count; i2++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            if (i2 == (newcolumnname.Count - 1))
+                            if (col == (newcolumnname.Count - 1))
                             {
-                                commandtext = commandtext + newcolumnname[i2] + ")";
+                                commandtext = commandtext + newcolumnname[col] + ")";
                             }
                             else
                             {
-                                commandtext = commandtext + newcolumnname[i2] + ",";
+                                commandtext = commandtext + newcolumnname[col] + ",";
                             }
                         }
                         commandtext = commandtext + "VALUES(";
-                        for (int i3 = 0; i3 < newcolumnname.Count; i3++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            if (i3 == (newcolumnname.Count - 1))
+                            if (col == (newcolumnname.Count - 1))
                             {
-                                commandtext = commandtext + "@" + newcolumnname[i3] + "1)";
+                                commandtext = commandtext + "@" + newcolumnname[col] + "1)";
                             }
                             else
                             {
-                                commandtext = commandtext + "@" + newcolumnname[i3] + "1,";
+                                commandtext = commandtext + "@" + newcolumnname[col] + "1,";
                             }
                         }
                         DataSet ds = new DataSet();
                         ds.Tables.Add(new DataTable());
                         SQLiteParameter[] fileNameParam = new SQLiteParameter[newcolumnname.Count];
 
-                        for (int i4 = 0; i4 < newcolumnname.Count; i4++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            fileNameParam[i4] = new SQLiteParameter("@" + newcolumnname[i4] + "1", "");
-                            ds.Tables[0].Columns.Add("@" + newcolumnname[i4] + "1");
+                            fileNameParam[col] = new SQLiteParameter("@" + newcolumnname[col] + "1", "");
+                            ds.Tables[0].Columns.Add("@" + newcolumnname[col] + "1");
                         }
 
                         for (int j = 0; j < dt1.Rows.Count; j++)
                         {
                             DataRow dr = ds.Tables[0].NewRow();
-                            for (int im = 0; im < newcolumnname.Count; im++)
+                            for (int col = 0; col < newcolumnname.Count; col++)
                             {
                                 // Columns the old file lacks are filled with an empty string, the
                                 // same rule AddColumn uses.
-                                if (dt1.Columns.Contains(newcolumnname[im]))
+                                if (dt1.Columns.Contains(newcolumnname[col]))
                                 {
-                                    dr["@" + newcolumnname[im] + "1"] = dt1.Rows[j][newcolumnname[im]].ToString();
+                                    dr["@" + newcolumnname[col] + "1"] = dt1.Rows[j][newcolumnname[col]].ToString();
                                 }
                                 else
                                 {
-                                    dr["@" + newcolumnname[im] + "1"] = "";
+                                    dr["@" + newcolumnname[col] + "1"] = "";
                                 }
                             }
                             ds.Tables[0].Rows.Add(dr);
@@ -618,50 +618,50 @@ namespace solnotra.Tool
                     if (dt1.Rows.Count > 0 && newcolumnname != null && newcolumnname.Count > 0)
                     {
                         commandtext = "Insert Into " + tableName + "(";
-                        for (int i2 = 0; i2 < newcolumnname.Count; i2++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            if (i2 == (newcolumnname.Count - 1))
+                            if (col == (newcolumnname.Count - 1))
                             {
-                                commandtext = commandtext + newcolumnname[i2] + ")";
+                                commandtext = commandtext + newcolumnname[col] + ")";
                             }
                             else
                             {
-                                commandtext = commandtext + newcolumnname[i2] + ",";
+                                commandtext = commandtext + newcolumnname[col] + ",";
                             }
                         }
                         commandtext = commandtext + "VALUES(";
-                        for (int i3 = 0; i3 < newcolumnname.Count; i3++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            if (i3 == (newcolumnname.Count - 1))
+                            if (col == (newcolumnname.Count - 1))
                             {
-                                commandtext = commandtext + "@" + newcolumnname[i3] + "1)";
+                                commandtext = commandtext + "@" + newcolumnname[col] + "1)";
                             }
                             else
                             {
-                                commandtext = commandtext + "@" + newcolumnname[i3] + "1,";
+                                commandtext = commandtext + "@" + newcolumnname[col] + "1,";
                             }
                         }
                         DataSet ds = new DataSet();
                         ds.Tables.Add(new DataTable());
                         SQLiteParameter[] fileNameParam = new SQLiteParameter[newcolumnname.Count];
-                        for (int i4 = 0; i4 < newcolumnname.Count; i4++)
+                        for (int col = 0; col < newcolumnname.Count; col++)
                         {
-                            fileNameParam[i4] = new SQLiteParameter("@" + newcolumnname[i4] + "1", "");
-                            ds.Tables[0].Columns.Add("@" + newcolumnname[i4] + "1");
+                            fileNameParam[col] = new SQLiteParameter("@" + newcolumnname[col] + "1", "");
+                            ds.Tables[0].Columns.Add("@" + newcolumnname[col] + "1");
                         }
 
                         for (int j = 0; j < dt1.Rows.Count; j++)
                         {
                             DataRow dr = ds.Tables[0].NewRow();
-                            for (int im = 0; im < newcolumnname.Count; im++)
+                            for (int col = 0; col < newcolumnname.Count; col++)
                             {
-                                if (dt1.Columns.Contains(newcolumnname[im]))
+                                if (dt1.Columns.Contains(newcolumnname[col]))
                                 {
-                                    dr["@" + newcolumnname[im] + "1"] = dt1.Rows[j][newcolumnname[im]].ToString();
+                                    dr["@" + newcolumnname[col] + "1"] = dt1.Rows[j][newcolumnname[col]].ToString();
                                 }
                                 else
                                 {
-                                    dr["@" + newcolumnname[im] + "1"] = "";
+                                    dr["@" + newcolumnname[col] + "1"] = "";
                                 }
                             }
                             ds.Tables[0].Rows.Add(dr);
