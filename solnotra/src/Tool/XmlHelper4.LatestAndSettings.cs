@@ -163,7 +163,7 @@ namespace solnotra.Tool
                     database.ExecuteQuery(sql, pars, out table);
                     if (table != null && table.Rows.Count > 0)
                     {
-                        string temp = table.Rows[0]["Record"].ToString();
+                        string record = table.Rows[0]["Record"].ToString();
 
 
                         // Record is expected to look like "[" plus a four-character tag, then
@@ -171,23 +171,23 @@ namespace solnotra.Tool
                         // "]" are the fields, so "[XXXX12;0;3456]" gives "12;0;3456". If there is
                         // no "]", IndexOf returns -1, the length becomes negative, Substring
                         // throws, and the outer catch logs it.
-                        string inde = temp.Substring(5, temp.IndexOf("]") - 5);
-                        string[] inde1 = inde.Split(new char[] { ';' });
+                        string fieldText = record.Substring(5, record.IndexOf("]") - 5);
+                        string[] fields = fieldText.Split(new char[] { ';' });
 
                         // Only a record with at least three fields is rewritten. The second field
                         // is replaced by "1" to mark it read, and the first (duration) and third
                         // (file size) are kept, so "12;0;3456" becomes "12;1;3456". Any fields
                         // after the third are dropped.
-                        if (inde1.Length > 2)
+                        if (fields.Length > 2)
                         {
-                            string aa11 = inde1[0];//时长
-                            string aa22 = inde1[2];//文件大小
-                            temp = "[语音消息" + aa11 + ";1;" + aa22 + "]";
+                            string duration = fields[0];//时长
+                            string fileSize = fields[2];//文件大小
+                            record = "[语音消息" + duration + ";1;" + fileSize + "]";
                             // The update matches on Type and MsgId, the same as the lookup above.
                             sql = "UPDATE " + tabelname + " SET Record = @Record WHERE Type = @Type AND MsgId = @MsgId";
                             SQLiteParameter[] updatepars =
                             {
-                                new SQLiteParameter("@Record", temp),
+                                new SQLiteParameter("@Record", record),
                                 new SQLiteParameter("@Type", type ?? ""),
                                 new SQLiteParameter("@MsgId", msgid ?? ""),
                             };
@@ -324,7 +324,7 @@ namespace solnotra.Tool
                             string newmsgid = table.Rows[j]["NewMsgId"].ToString();
 
                             // This is the fallback time, used when MsgId is empty or not a date.
-                            string time1 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); ;
+                            string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); ;
                             string answerurl = table.Rows[j]["AnswerUrl"].ToString();
                             string robotname = table.Rows[j]["RobotName"].ToString();
                             if (!string.IsNullOrEmpty(msgidid))
@@ -335,30 +335,30 @@ namespace solnotra.Tool
                                     // If it does not parse, the time stays at the current moment
                                     // instead of failing the whole load.
                                     DateTime dt = Convert.ToDateTime(msgidid);
-                                    time1 = dt.ToString("yyyy-MM-dd HH:mm:ss");
+                                    time = dt.ToString("yyyy-MM-dd HH:mm:ss");
                                 }
                                 catch
                                 { }
 
                             }
 
-                            int sendtype1 = 0;
+                            int sendTypeNumber = 0;
                             if (!string.IsNullOrEmpty(sendtype))
                             {
                                 // Unlike the MsgId parse above, a non-numeric SendType is not
                                 // caught here. It throws, the outer catch runs, and the whole
                                 // result comes back empty.
-                                sendtype1 = Convert.ToInt32(sendtype);
+                                sendTypeNumber = Convert.ToInt32(sendtype);
                             }
 
-                            ChatRecord chatr2 = new ChatRecord(sendtype1, time1, msgcontent, outurl, msgidid, 1, newmsgid);
+                            ChatRecord chatRecord = new ChatRecord(sendTypeNumber, time, msgcontent, outurl, msgidid, 1, newmsgid);
                             // Only rows with SendType 2 carry the bot's name into the record.
-                            if (sendtype1 == 2)
+                            if (sendTypeNumber == 2)
                             {
-                                chatr2.Robotname = robotname;
+                                chatRecord.Robotname = robotname;
                             }
-                            chatr2.Answerurl = answerurl;
-                            chatlist.Add(chatr2);
+                            chatRecord.Answerurl = answerurl;
+                            chatlist.Add(chatRecord);
 
                         }
 
@@ -413,8 +413,8 @@ namespace solnotra.Tool
 
                         for (int j = 0; j < table.Rows.Count; j++)
                         {
-                            string ni2 = table.Rows[j]["Record"].ToString();
-                            string msgidid1 = table.Rows[j]["MsgId"].ToString();
+                            string msgcontent = table.Rows[j]["Record"].ToString();
+                            string msgidid = table.Rows[j]["MsgId"].ToString();
                             //发生者ID
                             string sendid = table.Rows[j]["Sender"].ToString();
                             string sendname = table.Rows[j]["SenderName"].ToString();
@@ -426,39 +426,39 @@ namespace solnotra.Tool
                             string atitemmemid = table.Rows[j]["AtItemMemid"].ToString();
                             string atmyself = table.Rows[j]["AtMySelf"].ToString();
 
-                            int ni3 = 0;
+                            int sendTypeNumber = 0;
                             // A sender of "-1" becomes type -2, a message from the signed-in
                             // member becomes 1, and anyone else becomes 0.
                             if (sendid == "-1")
                             {
-                                ni3 = -2;
+                                sendTypeNumber = -2;
                             }
                             else if (Func.PersonInfo.memId == sendid)
                             {
-                                ni3 = 1;
+                                sendTypeNumber = 1;
                             }
 
                             string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                            if (!string.IsNullOrEmpty(msgidid1))
+                            if (!string.IsNullOrEmpty(msgidid))
                             {
 
                                 // This parse is not guarded. A MsgId that is not a date aborts the
                                 // load, and an empty list is returned from the catch.
-                                DateTime dt = Convert.ToDateTime(msgidid1);
+                                DateTime dt = Convert.ToDateTime(msgidid);
                                 time = dt.ToString("yyyy-MM-dd HH:mm:ss");
                             }
 
 
-                            int jj = 1;
+                            int successState = 1;
                             // Only our own messages can be marked failed. A value of 0 is passed
                             // when Success is not "1", and others' messages are always passed 1.
-                            if (ni3 == 1 && success != "1")
+                            if (sendTypeNumber == 1 && success != "1")
                             {
-                                jj = 0;
+                                successState = 0;
                             }
 
-                            ChatRecord chatr2 = new ChatRecord(ni3, time, ni2, "", sendid, sendname, msgidid1, jj, newmsgid, atitem, atitemmemid, atmyself);
-                            chatlist.Add(chatr2);
+                            ChatRecord chatRecord = new ChatRecord(sendTypeNumber, time, msgcontent, "", sendid, sendname, msgidid, successState, newmsgid, atitem, atitemmemid, atmyself);
+                            chatlist.Add(chatRecord);
 
 
                         }
@@ -527,7 +527,7 @@ namespace solnotra.Tool
                             string newmsgid = table.Rows[j]["NewMsgId"].ToString();
 
 
-                            int sendtype1 = 0;
+                            int sendTypeNumber = 0;
 
                             string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                             if (!string.IsNullOrEmpty(msgidid))
@@ -541,20 +541,20 @@ namespace solnotra.Tool
                             }
                             if (!string.IsNullOrEmpty(sendtype))
                             {
-                                sendtype1 = Convert.ToInt32(sendtype);
+                                sendTypeNumber = Convert.ToInt32(sendtype);
                             }
 
 
-                            int jj = 1;
+                            int successState = 1;
                             // The test compares the raw SendType text with "1", not the parsed
                             // value. So " 1" or "01" would count as received rather than failed.
                             if (sendtype == "1" && success != "1")
                             {
-                                jj = 0;
+                                successState = 0;
                             }
 
-                            ChatRecord chatr2 = new ChatRecord(sendtype1, time, msgcontent, "", msgidid, jj, newmsgid);
-                            chatlist.Add(chatr2);
+                            ChatRecord chatRecord = new ChatRecord(sendTypeNumber, time, msgcontent, "", msgidid, successState, newmsgid);
+                            chatlist.Add(chatRecord);
 
 
                         }
@@ -794,14 +794,14 @@ namespace solnotra.Tool
                     {
                         return list;
                     }
-                    XmlNodeList list2 = document.SelectSingleNode("Application/CommonlyFriend").ChildNodes;
+                    XmlNodeList childNodes = document.SelectSingleNode("Application/CommonlyFriend").ChildNodes;
 
                     Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                    foreach (XmlNode node2 in list2)
+                    foreach (XmlNode node in childNodes)
                     {
                         // The cast assumes every child is an element. A comment or text node under
                         // CommonlyFriend throws and drops the whole list.
-                        XmlElement element = (XmlElement)node2;
+                        XmlElement element = (XmlElement)node;
                         //公司ID
                         string pubActId = element.GetAttribute("MemID");
 
@@ -925,12 +925,12 @@ namespace solnotra.Tool
                     {
                         return list;
                     }
-                    XmlNodeList list2 = document.SelectSingleNode("Application/Commonly").ChildNodes;
+                    XmlNodeList childNodes = document.SelectSingleNode("Application/Commonly").ChildNodes;
 
                     Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                    foreach (XmlNode node2 in list2)
+                    foreach (XmlNode node in childNodes)
                     {
-                        XmlElement element = (XmlElement)node2;
+                        XmlElement element = (XmlElement)node;
                         //公司ID
                         string pubActId = element.GetAttribute("pubActId");
 
@@ -1034,8 +1034,8 @@ namespace solnotra.Tool
 
                         // For a company not yet in the table, the columns are left blank, and
                         // FullAmount defaults to "1" (no pinyin).
-                        DatsbaseConcerdInfo dd = geshu.Where(item => item.pubActId == key).FirstOrDefault();
-                        if (dd == null)
+                        DatsbaseConcerdInfo concerdInfo = geshu.Where(item => item.pubActId == key).FirstOrDefault();
+                        if (concerdInfo == null)
                         {
 
 
@@ -1066,16 +1066,16 @@ namespace solnotra.Tool
                         {
 
 
-                            team["ModuleCout"] = dd.ModuleCout;
-                            team["ModuleName"] = dd.ModuleName;
-                            team["ModuleCode"] = dd.ModuleCode;
-                            team["ModuleUrl"] = dd.ModuleUrl;
-                            team["Classfiy"] = dd.classfiy;
-                            team["EnableRemote"] = dd.EnableRemote;
-                            team["FirstShortCode"] = dd.FirstShortCode;
-                            team["FullAmount"] = dd.FullAmount;
-                            team["ChatContent"] = dd.ChatContent;
-                            team["ChatTime"] = dd.ChatTime; 
+                            team["ModuleCout"] = concerdInfo.ModuleCout;
+                            team["ModuleName"] = concerdInfo.ModuleName;
+                            team["ModuleCode"] = concerdInfo.ModuleCode;
+                            team["ModuleUrl"] = concerdInfo.ModuleUrl;
+                            team["Classfiy"] = concerdInfo.classfiy;
+                            team["EnableRemote"] = concerdInfo.EnableRemote;
+                            team["FirstShortCode"] = concerdInfo.FirstShortCode;
+                            team["FullAmount"] = concerdInfo.FullAmount;
+                            team["ChatContent"] = concerdInfo.ChatContent;
+                            team["ChatTime"] = concerdInfo.ChatTime; 
 
                             if (key == mycompanyid)
                             {
@@ -1103,20 +1103,20 @@ namespace solnotra.Tool
 
                         team["pubActId"] = mycompanyid;
 
-                        DatsbaseConcerdInfo dd = geshu.Where(item => item.pubActId == mycompanyid).FirstOrDefault();
-                        if (dd != null)
+                        DatsbaseConcerdInfo concerdInfo = geshu.Where(item => item.pubActId == mycompanyid).FirstOrDefault();
+                        if (concerdInfo != null)
                         {
-                            team["pubActName"] = dd.pubActName;
-                            team["ModuleCout"] = dd.ModuleCout;
-                            team["ModuleName"] = dd.ModuleName;
-                            team["ModuleCode"] = dd.ModuleCode;
-                            team["ModuleUrl"] = dd.ModuleUrl;
-                            team["Classfiy"] = dd.classfiy;
-                            team["EnableRemote"] = dd.EnableRemote;
-                            team["FirstShortCode"] = dd.FirstShortCode;
-                            team["FullAmount"] = dd.FullAmount;
-                            team["ChatContent"] = dd.ChatContent;
-                            team["ChatTime"] = dd.ChatTime;
+                            team["pubActName"] = concerdInfo.pubActName;
+                            team["ModuleCout"] = concerdInfo.ModuleCout;
+                            team["ModuleName"] = concerdInfo.ModuleName;
+                            team["ModuleCode"] = concerdInfo.ModuleCode;
+                            team["ModuleUrl"] = concerdInfo.ModuleUrl;
+                            team["Classfiy"] = concerdInfo.classfiy;
+                            team["EnableRemote"] = concerdInfo.EnableRemote;
+                            team["FirstShortCode"] = concerdInfo.FirstShortCode;
+                            team["FullAmount"] = concerdInfo.FullAmount;
+                            team["ChatContent"] = concerdInfo.ChatContent;
+                            team["ChatTime"] = concerdInfo.ChatTime;
                             team["IsConcerd"] = "0";
                             dt.Rows.Add(team);
                         }
