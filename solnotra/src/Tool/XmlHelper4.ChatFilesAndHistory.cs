@@ -374,8 +374,8 @@ namespace solnotra.Tool
                 lock (XmlHelper.m_Object)
                 {
                     string strsql = "";
-                    string strsql1 = "";
-                    string strsql2 = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
+                    string updateSql = "";
+                    string insertSql = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
                     SQLiteParameter[] sQLitePara = new SQLiteParameter[4];
                     // Slot 1 is filled before the branch because the delete time is the same for
                     // every kind. Slots 0, 2 and 3 must all be set by the branch below before the
@@ -387,7 +387,7 @@ namespace solnotra.Tool
                     if (iscompany)
                     {
                         strsql = "select* from " + deletetabelname + " where IsRobot = '4' and PPID = @ID";
-                        strsql1 = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '4' and PPID = @ID";                      
+                        updateSql = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '4' and PPID = @ID";                      
                         sQLitePara[0] = new SQLiteParameter("@IsRobot1", 4);
                         sQLitePara[2] = new SQLiteParameter("@PPID1", id);
                         sQLitePara[3] = new SQLiteParameter("@RobotID1", "");
@@ -399,7 +399,7 @@ namespace solnotra.Tool
                         if (isqun)
                         {
                             strsql = "select* from " + deletetabelname + " where IsRobot = '3' and RobotID = @ID";
-                            strsql1 = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '3' and RobotID = @ID";
+                            updateSql = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '3' and RobotID = @ID";
                             sQLitePara[0] = new SQLiteParameter("@IsRobot1", 3);
                             sQLitePara[2] = new SQLiteParameter("@PPID1", "");
                             sQLitePara[3] = new SQLiteParameter("@RobotID1", id);
@@ -408,7 +408,7 @@ namespace solnotra.Tool
                         else
                         {
                             strsql = "select* from " + deletetabelname + " where IsRobot = '2' and RobotID = @ID";
-                            strsql1 = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '2' and RobotID = @ID";
+                            updateSql = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '2' and RobotID = @ID";
                             sQLitePara[0] = new SQLiteParameter("@IsRobot1", 2);
                             sQLitePara[2] = new SQLiteParameter("@PPID1", "");
                             sQLitePara[3] = new SQLiteParameter("@RobotID1", id);
@@ -433,7 +433,7 @@ namespace solnotra.Tool
                     if (dt.Rows.Count > 0)
                     {
                         dt = new DataTable();
-                        strerr = database.ExecuteQuery(strsql1, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime), new SQLiteParameter("@ID", id) }, out dt);
+                        strerr = database.ExecuteQuery(updateSql, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime), new SQLiteParameter("@ID", id) }, out dt);
                         if (!string.IsNullOrEmpty(strerr))
                         {
                             if (Func.LogErrorWrite)
@@ -444,7 +444,7 @@ namespace solnotra.Tool
                     }
                     else
                     {
-                        strerr = database.ExecuteNonQuery(strsql2, sQLitePara);
+                        strerr = database.ExecuteNonQuery(insertSql, sQLitePara);
                         if (!string.IsNullOrEmpty(strerr))
                         {
                             if (Func.LogErrorWrite)
@@ -486,8 +486,8 @@ namespace solnotra.Tool
                         if (dt.Rows.Count > 0)
                         {
                             dt = new DataTable();
-                            string strsql1 = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '5' and PPID = @PPID and RobotID = @RobotID";
-                            strerr = database.ExecuteQuery(strsql1, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime), new SQLiteParameter("@PPID", ppid), new SQLiteParameter("@RobotID", robotid) }, out dt);
+                            string updateSql = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '5' and PPID = @PPID and RobotID = @RobotID";
+                            strerr = database.ExecuteQuery(updateSql, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime), new SQLiteParameter("@PPID", ppid), new SQLiteParameter("@RobotID", robotid) }, out dt);
                             if (!string.IsNullOrEmpty(strerr))
                             {
                                 if (Func.LogErrorWrite)
@@ -498,12 +498,12 @@ namespace solnotra.Tool
                         }
                         else
                         {
-                            string strsql2 = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
+                            string insertSql = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
                             SQLiteParameter[] sQLitePara = new SQLiteParameter[]{ new SQLiteParameter("@IsRobot1", 5),
                                                         new SQLiteParameter("@DeleteTime1", deletetime),
                                                         new SQLiteParameter("@PPID1", ppid),
                                                         new SQLiteParameter("@RobotID1", robotid) };
-                            strerr = database.ExecuteNonQuery(strsql2, sQLitePara);
+                            strerr = database.ExecuteNonQuery(insertSql, sQLitePara);
                             if (!string.IsNullOrEmpty(strerr))
                             {
                                 if (Func.LogErrorWrite)
@@ -554,8 +554,8 @@ namespace solnotra.Tool
                         if (dt.Rows.Count > 0)
                         {
                             dt = new DataTable();
-                            string strsql1 = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '" + type + "'";
-                            strerr = database.ExecuteQuery(strsql1, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime) }, out dt);
+                            string updateSql = "UPDATE " + deletetabelname + " SET DeleteTime = @DeleteTime where IsRobot = '" + type + "'";
+                            strerr = database.ExecuteQuery(updateSql, new SQLiteParameter[] { new SQLiteParameter("@DeleteTime", deletetime) }, out dt);
                             if (!string.IsNullOrEmpty(strerr))
                             {
                                 if (Func.LogErrorWrite)
@@ -566,12 +566,12 @@ namespace solnotra.Tool
                         }
                         else
                         {
-                            string strsql2 = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
+                            string insertSql = "Insert into " + deletetabelname + "(IsRobot,DeleteTime,PPID,RobotID)" + "VALUES(@IsRobot1, @DeleteTime1,@PPID1,@RobotID1)";
                             SQLiteParameter[] sQLitePara = new SQLiteParameter[]{ new SQLiteParameter("@IsRobot1", type),
                                                         new SQLiteParameter("@DeleteTime1", deletetime),
                                                         new SQLiteParameter("@PPID1", ""),
                                                         new SQLiteParameter("@RobotID1", "") };
-                            strerr = database.ExecuteNonQuery(strsql2, sQLitePara);
+                            strerr = database.ExecuteNonQuery(insertSql, sQLitePara);
                             if (!string.IsNullOrEmpty(strerr))
                             {
                                 if (Func.LogErrorWrite)

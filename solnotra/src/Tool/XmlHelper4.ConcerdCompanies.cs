@@ -669,18 +669,18 @@ namespace solnotra.Tool
             bool haveimage = false;
             // The temp image folder is searched before the main image folder, so a copy in the
             // temp folder takes priority. Both look for "<memid>.jpg".
-            string img1 = Path.Combine(Func.imagetemppath, imagename);
-            string img2 = Path.Combine(Func.imgpath, imagename);
+            string tempImagePath = Path.Combine(Func.imagetemppath, imagename);
+            string mainImagePath = Path.Combine(Func.imgpath, imagename);
             string getimag = "";
-            if (File.Exists(img1))
+            if (File.Exists(tempImagePath))
             {
                 haveimage = true;
-                getimag = img1;
+                getimag = tempImagePath;
             }
-            else if (File.Exists(img2))
+            else if (File.Exists(mainImagePath))
             {
                 haveimage = true;
-                getimag = img2;
+                getimag = mainImagePath;
             }
 
             if (haveimage)
@@ -690,9 +690,9 @@ namespace solnotra.Tool
 
                     // The file is read through a stream that is closed right after loading. Any
                     // failure to open or decode the file returns the default image.
-                    FileStream temp = File.Open(getimag, FileMode.Open);
-                    img = Image.FromStream(temp);
-                    temp.Close();
+                    FileStream stream = File.Open(getimag, FileMode.Open);
+                    img = Image.FromStream(stream);
+                    stream.Close();
 
                 }
                 catch
@@ -1026,18 +1026,18 @@ namespace solnotra.Tool
                                 image = new Bitmap(Resources.mo_reng_mo_kuai_1_icon);
                                 havenoteimage = true;
                                 string imagename = (CodeArr.Length > j ? CodeArr[j] : "") + ".jpg";
-                                string img1 = Path.Combine(Func.imagetemppath, imagename);
+                                string tempImagePath = Path.Combine(Func.imagetemppath, imagename);
                                 bool haveimage = false;
-                                string img2 = Path.Combine(Func.imgpath, imagename);
-                                string getimag = img1;
-                                if (File.Exists(img1))
+                                string mainImagePath = Path.Combine(Func.imgpath, imagename);
+                                string getimag = tempImagePath;
+                                if (File.Exists(tempImagePath))
                                 {
                                     haveimage = true;
                                 }
-                                else if (File.Exists(img2))
+                                else if (File.Exists(mainImagePath))
                                 {
                                     haveimage = true;
-                                    getimag = img2;
+                                    getimag = mainImagePath;
                                 }
 
                                 if (haveimage)
@@ -1047,11 +1047,11 @@ namespace solnotra.Tool
                                         // The stream is closed and the loaded image is disposed
                                         // once it has been copied into a new Bitmap, so the file
                                         // can be overwritten later.
-                                        FileStream temp = File.Open(getimag, FileMode.Open);
-                                        im = Image.FromStream(temp);
+                                        FileStream stream = File.Open(getimag, FileMode.Open);
+                                        im = Image.FromStream(stream);
                                         image = new Bitmap(im);
                                         im.Dispose();
-                                        temp.Close();
+                                        stream.Close();
                                         havenoteimage = false;
                                     }
                                     catch

@@ -167,20 +167,20 @@ namespace solnotra.Tool
                             // A module's picture is the file "<ModuleCode>.jpg". The temp image
                             // folder is tried first and Func.imgpath second.
                             string imgName = (ModuleCodes.Length > n ? ModuleCodes[n] : "") + ".jpg";
-                            string imgPath = Path.Combine(Func.imagetemppath, imgName);
+                            string tempImagePath = Path.Combine(Func.imagetemppath, imgName);
                             bool exists = false;
 
-                            string imgPath2 = Path.Combine(Func.imgpath, imgName);
-                            string use = imgPath;
-                            if (File.Exists(imgPath))
+                            string mainImagePath = Path.Combine(Func.imgpath, imgName);
+                            string use = tempImagePath;
+                            if (File.Exists(tempImagePath))
                             {
                                 exists = true;
                             }
                             else
-                          if (File.Exists(imgPath2))
+                          if (File.Exists(mainImagePath))
                             {
                                 exists = true;
-                                use = imgPath2;
+                                use = mainImagePath;
                             }
                             if (exists)
                             {

@@ -48,13 +48,13 @@ namespace solnotra.Tool
                             // "[语音消息a.wav;0;3]" gives "a.wav;0;3", which splits into {"a.wav",
                             // "0", "3"}. A record with no "]" makes IndexOf return -1 and the
                             // length negative, so Substring throws and the catch below logs it.
-                            string[] t2 = record.Substring(5, record.IndexOf("]") - 5).Split(';');
-                            if (t2.Length > 2)
+                            string[] fields = record.Substring(5, record.IndexOf("]") - 5).Split(';');
+                            if (fields.Length > 2)
                             {
                                 // A flag of "1" means the voice message is already played. The
                                 // method then returns without updating or inserting anything, so
                                 // calling it again for a played message does nothing.
-                                if (t2[1] != "1")
+                                if (fields[1] != "1")
                                 {
                                     //添加到列表
                                     PersonChatRecord pc_Cord = new PersonChatRecord(memid, record, msgid, 0, "1");
@@ -75,15 +75,15 @@ namespace solnotra.Tool
                     {
                         //修改
                         string record = personchatrecord[0].Record; //record
-                        string[] t2 = record.Substring(5, record.IndexOf("]") - 5).Split(';');
-                        if (t2.Length > 2)
+                        string[] fields = record.Substring(5, record.IndexOf("]") - 5).Split(';');
+                        if (fields.Length > 2)
                         {
-                            string name1 = t2[0];
-                            string time1 = t2[2];
+                            string fileName = fields[0];
+                            string duration = fields[2];
                             // The record is rebuilt with the flag forced to "1". The file name and
                             // duration are copied from the stored text, so the caller's
                             // voicepath11 and time11 are ignored on this path.
-                            record = "[语音消息" + name1 + ";1;" + time1 + "]";
+                            record = "[语音消息" + fileName + ";1;" + duration + "]";
 
                             // The update matches on MsgId only, not on Memid. Every row in the
                             // table with this MsgId gets the rewritten record.
@@ -159,12 +159,12 @@ namespace solnotra.Tool
                             // Same parsing as the friend version. For example, "[语音消息a.wav;0;3]"
                             // gives {"a.wav", "0", "3"}, where index 1 is the played flag and
                             // index 2 is the duration.
-                            string[] t2 = record.Substring(5, record.IndexOf("]") - 5).Split(';');
-                            if (t2.Length > 2)
+                            string[] fields = record.Substring(5, record.IndexOf("]") - 5).Split(';');
+                            if (fields.Length > 2)
                             {
                                 // An already played message ends the method here, so no duplicate
                                 // row is inserted for the same MsgId.
-                                if (t2[1] != "1")
+                                if (fields[1] != "1")
                                 {
                                     //添加到列表
                                     GroupChatRecord pc_Cord = new GroupChatRecord(groupid, "", "", record, msgid, "1", "", "", "");
@@ -190,12 +190,12 @@ namespace solnotra.Tool
                     {
                         //修改
                         string record = personchatrecord[0].Record; //record
-                        string[] t2 = record.Substring(5, record.IndexOf("]") - 5).Split(';');
-                        if (t2.Length > 2)
+                        string[] fields = record.Substring(5, record.IndexOf("]") - 5).Split(';');
+                        if (fields.Length > 2)
                         {
-                            string name1 = t2[0];
-                            string time1 = t2[2];
-                            record = "[语音消息" + name1 + ";1;" + time1 + "]";
+                            string fileName = fields[0];
+                            string duration = fields[2];
+                            record = "[语音消息" + fileName + ";1;" + duration + "]";
 
                             // The update matches on MsgId only, not on GroupId. Every row with
                             // this MsgId gets the rewritten record.

@@ -808,14 +808,14 @@ namespace solnotra.Tool
                             // The update matches on MsgId alone, so every row in this table with
                             // that MsgId gets the new text, whatever its pubActId or RobotID.
                             sql = "UPDATE " + tabelname + " SET Record = @Record WHERE MsgId =@MsgId";
-                            SQLiteParameter[] parameters2 = {
+                            SQLiteParameter[] updateParameters = {
                                 new SQLiteParameter("@Record", content),
                                 new SQLiteParameter("@MsgId", msgid),
                             };
 
                             dt = new DataTable();
 
-                            str = database.ExecuteQuery(sql, parameters2, out dt);
+                            str = database.ExecuteQuery(sql, updateParameters, out dt);
                             if (!string.IsNullOrEmpty(str))
                             {
                                 if (Func.LogErrorWrite)
@@ -897,13 +897,13 @@ namespace solnotra.Tool
                     if (ss.Count > 0)
                     {
                         sql = "UPDATE " + tabelname + " SET AnswerUrl = '" + "" + "' WHERE MsgId =@MsgId";
-                        SQLiteParameter[] parameters2 = {
+                        SQLiteParameter[] updateParameters = {
                             new SQLiteParameter("@MsgId", msgid),
                         };
 
                         dt = new DataTable();
 
-                        str = database.ExecuteQuery(sql, parameters2, out dt);
+                        str = database.ExecuteQuery(sql, updateParameters, out dt);
                         if (!string.IsNullOrEmpty(str))
                         {
                             if (Func.LogErrorWrite)
@@ -976,12 +976,12 @@ namespace solnotra.Tool
                     {
                         //修改记录
                         sql = "UPDATE " + tabelname + " SET Record = @Record WHERE MsgId =@MsgId";
-                        SQLiteParameter[] parameters2 = {
+                        SQLiteParameter[] updateParameters = {
                             new SQLiteParameter("@Record", contentnew),
                             new SQLiteParameter("@MsgId", msgid),
                         };
                         dt = new DataTable();
-                        if (!string.IsNullOrEmpty(database.ExecuteQuery(sql, parameters2, out dt)))
+                        if (!string.IsNullOrEmpty(database.ExecuteQuery(sql, updateParameters, out dt)))
                         {
                             if (Func.LogErrorWrite)
                             {
