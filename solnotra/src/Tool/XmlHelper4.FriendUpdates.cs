@@ -141,18 +141,18 @@ namespace solnotra.Tool
                         }
                     }
 
-                    string[] strcol1 = new string[itemlist.Count];
+                    string[] updateCommands = new string[itemlist.Count];
                     for (int i = 0; i < itemlist.Count; i++)
                     {
                         // Received friend requests (ChatType '5') from people who are now friends
                         // are relabelled in place rather than deleted. Single quotes are doubled
                         // because these statements are built as literal SQL text, not parameters.
                         // A null nickname or id becomes an empty string.
-                        strcol1[i] = "UPDATE " + tabelname + " SET NickName='" + (itemlist[i].NickName ?? "").Replace("'", "''") + "',TopTime='已添加' where MemidOrGroupID='" + (itemlist[i].MemId ?? "").Replace("'", "''") + "' and ChatType='5'";
+                        updateCommands[i] = "UPDATE " + tabelname + " SET NickName='" + (itemlist[i].NickName ?? "").Replace("'", "''") + "',TopTime='已添加' where MemidOrGroupID='" + (itemlist[i].MemId ?? "").Replace("'", "''") + "' and ChatType='5'";
 
 
                     }
-                    errorstr = database.UpdateMultipleData(strcol1);
+                    errorstr = database.UpdateMultipleData(updateCommands);
                     if (!string.IsNullOrEmpty(errorstr))
                     {
                         if (Func.LogErrorWrite)
@@ -603,13 +603,13 @@ namespace solnotra.Tool
                         // The values are positional: id, nickname, note name, chat time, content,
                         // ChatType, then three trailing fields. ChatType "4" creates a temporary
                         // chat row.
-                        string[] strcol1 = new string[] {   memid,
+                        string[] columnValues = new string[] {   memid,
                                                             nickanme,
                                                             note,
                                                             chattime,
                                                             chatcontent,
                                                             "4","","","" };
-                        ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                        ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
 
                         database.ExecuteNonQuery(strcol, managePara);
                         if (!string.IsNullOrEmpty(errorstr))
@@ -684,13 +684,13 @@ namespace solnotra.Tool
                     SQLiteParameter[] managePara = null;
                     // Nickname and note name are left empty because this overload receives only
                     // the message.
-                    string[] strcol1 = new string[] {   memid,
+                    string[] columnValues = new string[] {   memid,
                                                          "",
                                                          "",
                                                         chattime,
                                                          chatcontent,
                                                          "4","","","" };
-                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
 
                     errorstr=database.ExecuteNonQuery(strcol, managePara);
                     if (!string.IsNullOrEmpty(errorstr))
@@ -833,13 +833,13 @@ namespace solnotra.Tool
                     SQLiteParameter[] managePara = null;
                     // The message id is stored in the chat time slot (index 3) of the ChatType "5"
                     // row.
-                    string[] strcol1 = new string[] {   memid,
+                    string[] columnValues = new string[] {   memid,
                                                         nickname,
                                                         "",
                                                          msgid,
                                                         chatcontent,
                                                         "5","","","" };
-                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
                     errorstr = database.ExecuteNonQuery(strcol, managePara);
                     if (!string.IsNullOrEmpty(errorstr))
                     {
@@ -881,14 +881,14 @@ namespace solnotra.Tool
                     strcol = "";
                     // ChatType "3" with "已发送" in the eighth slot marks a request sent by this user
                     // and still waiting.
-                    string[] strcol1 = new string[] {   memid,
+                    string[] columnValues = new string[] {   memid,
                                                         nickname,
                                                         "",
                                                         "",
                                                         "",
                                                         "3","","已发送","" };
 
-                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
                     errorstr = database.ExecuteNonQuery(strcol, managePara);
                     if (!string.IsNullOrEmpty(errorstr))
                     {
@@ -923,14 +923,14 @@ namespace solnotra.Tool
                     SQLiteParameter[] managePara = null;
                     // The first row records the accepted request as ChatType "3", with "已添加" in
                     // the eighth slot.
-                    string[] strcol1 = new string[] {   memid,
+                    string[] columnValues = new string[] {   memid,
                                                         nickname,
                                                         "",
                                                         "",
                                                         commonlychatcontent,
                                                         "3","","已添加","" };
 
-                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
                     errorstr = database.ExecuteNonQuery(strcol, managePara);
                     if (!string.IsNullOrEmpty(errorstr))
                     {
@@ -941,14 +941,14 @@ namespace solnotra.Tool
                     // The same array is reused for the second row. Only slots 2 to 7 are changed,
                     // so the id and nickname carry over. ChatType "0" adds the member as a friend
                     // with the given time and content.
-                    strcol1[2] = "";
-                    strcol1[3] = chattime;
-                    strcol1[4] = commonlychatcontent;
-                    strcol1[5] = "0";
-                    strcol1[6] = "";
-                    strcol1[7] = "";
+                    columnValues[2] = "";
+                    columnValues[3] = chattime;
+                    columnValues[4] = commonlychatcontent;
+                    columnValues[5] = "0";
+                    columnValues[6] = "";
+                    columnValues[7] = "";
 
-                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, strcol1);
+                    ConstructGroupAndPerson(tabelname, ref strcol, ref managePara, columnValues);
                     errorstr = database.ExecuteNonQuery(strcol, managePara);
                     if (!string.IsNullOrEmpty(errorstr))
                     {

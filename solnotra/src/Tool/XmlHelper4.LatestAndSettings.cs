@@ -192,8 +192,8 @@ namespace solnotra.Tool
                                 new SQLiteParameter("@MsgId", msgid ?? ""),
                             };
                             table = new DataTable();
-                            var error1 = database.ExecuteQuery(sql, updatepars, out table);
-                            if (!string.IsNullOrEmpty(error1))
+                            var updateError = database.ExecuteQuery(sql, updatepars, out table);
+                            if (!string.IsNullOrEmpty(updateError))
                             {
                                 if (Func.LogErrorWrite)
                                 {
@@ -814,7 +814,7 @@ namespace solnotra.Tool
                             //最近访问时间
                             string time = element.GetAttribute("chattime");
                             //对应的信息
-                            string msg1 = element.GetAttribute("chatcontent");
+                            string chatContent = element.GetAttribute("chatcontent");
 
 
                             //是否明星标签
@@ -870,7 +870,7 @@ namespace solnotra.Tool
 
 
                             // The seventh argument is always false here.
-                            XmlHelper.Commonly comm = new XmlHelper.Commonly(pubActId, pubactname, msg1, time, specicalflag, nodisturb1, false, pergroup1, addmsgid1, msgid1, chattoptime);
+                            XmlHelper.Commonly comm = new XmlHelper.Commonly(pubActId, pubactname, chatContent, time, specicalflag, nodisturb1, false, pergroup1, addmsgid1, msgid1, chattoptime);
 
 
                             comm.istemp = true;
@@ -942,12 +942,12 @@ namespace solnotra.Tool
                             //最近访问时间
                             string time = element.GetAttribute("chattime");
                             //对应的信息
-                            string msg1 = element.GetAttribute("chatcontent");
+                            string chatContent = element.GetAttribute("chatcontent");
                             //公司类型
                             string FullAmount = element.GetAttribute("FullAmount");
 
 
-                            XmlHelper.Commonly comm = new XmlHelper.Commonly(pubActId, pubactname, msg1, time, FullAmount);
+                            XmlHelper.Commonly comm = new XmlHelper.Commonly(pubActId, pubactname, chatContent, time, FullAmount);
 
 
 

@@ -105,8 +105,8 @@ namespace solnotra.Tool
                         //添加
                         string Name11 = System.IO.Path.GetFileNameWithoutExtension(voicepath11);
                         Name11 += ".wav";
-                        string record11 = "[语音消息" + Name11 + ";1;" + time11 + "]";
-                        PersonChatRecord pc_Cord = new PersonChatRecord(memid, record11, msgid, 0, "1");
+                        string playedRecord = "[语音消息" + Name11 + ";1;" + time11 + "]";
+                        PersonChatRecord pc_Cord = new PersonChatRecord(memid, playedRecord, msgid, 0, "1");
                         //添加
                         AddNewRecordToPerson(tabelname, database, pc_Cord);
                     }
@@ -217,8 +217,8 @@ namespace solnotra.Tool
                         //添加
                         string Name11 = System.IO.Path.GetFileNameWithoutExtension(voicepath11);
                         Name11 += ".wav";
-                        string record11 = "[语音消息" + Name11 + ";1;" + time11 + "]";
-                        GroupChatRecord pc_Cord = new GroupChatRecord(groupid, sender11, sendername, record11, msgid, "1", "", "", "");
+                        string playedRecord = "[语音消息" + Name11 + ";1;" + time11 + "]";
+                        GroupChatRecord pc_Cord = new GroupChatRecord(groupid, sender11, sendername, playedRecord, msgid, "1", "", "", "");
                         //添加
                         AddNewRecrdToGroup(tabelname, database, pc_Cord);
                     }

@@ -173,8 +173,8 @@ namespace solnotra.Tool
                         if (!string.IsNullOrEmpty(ss1[i].flowApplicationFormId))
                         {
 
-                            string sql1 = "select * FROM " + tabelname + " WHERE pubActId =@pubActId AND RobotID=@RobotID and flowApplicationFormId=@flowApplicationFormId";
-                            SQLiteParameter[] parameters1 = {
+                            string checkSql = "select * FROM " + tabelname + " WHERE pubActId =@pubActId AND RobotID=@RobotID and flowApplicationFormId=@flowApplicationFormId";
+                            SQLiteParameter[] checkParameters = {
                                 new SQLiteParameter("@pubActId", ss1[i].pubActId),
                                 new SQLiteParameter("@RobotID", ss1[i].RobotID),
                                 new SQLiteParameter("@flowApplicationFormId", ss1[i].flowApplicationFormId),
@@ -182,8 +182,8 @@ namespace solnotra.Tool
                             DataTable dt = new DataTable();
                             // When this lookup reports an error it is only logged. Whether
                             // anything is inserted then depends only on dt, as checked below.
-                            string str1 = database.ExecuteQuery(sql1, parameters1, out dt);
-                            if (!string.IsNullOrEmpty(str1))
+                            string checkError = database.ExecuteQuery(checkSql, checkParameters, out dt);
+                            if (!string.IsNullOrEmpty(checkError))
                             {
                                 if (Func.LogErrorWrite)
                                 {
@@ -323,20 +323,20 @@ namespace solnotra.Tool
                         // The duplicate check looks at NewMsgId together with the chat id, and
                         // only against rows already in the table. Two entries with the same MsgID
                         // in the same list are both queued.
-                        string sql1 = "select NewMsgId FROM " + tabelname + " where NewMsgId=@NewMsgId and Memid=@Memid";
-                        SQLiteParameter[] parameters1 = {
+                        string checkSql = "select NewMsgId FROM " + tabelname + " where NewMsgId=@NewMsgId and Memid=@Memid";
+                        SQLiteParameter[] checkParameters = {
                             new SQLiteParameter("@NewMsgId", ss[i].MsgID),
                             new SQLiteParameter("@Memid", groupid),
                         };
                         DataTable dt = new DataTable();
-                        string str1 = databasetool.ExecuteQuery(sql1, parameters1, out dt);
-                        if (!string.IsNullOrEmpty(str1))
+                        string checkError = databasetool.ExecuteQuery(checkSql, checkParameters, out dt);
+                        if (!string.IsNullOrEmpty(checkError))
                         {
                             if (Func.LogErrorWrite)
                             {
                                 if (Func.LogErrorWrite)
                                 {
-                                    Log.ErrorWrite(System.DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewRecrdToPerson:" + str1);
+                                    Log.ErrorWrite(System.DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewRecrdToPerson:" + checkError);
                                 }
                             }
                             // When a lookup fails, that one message is skipped and the rest of the
@@ -480,20 +480,20 @@ namespace solnotra.Tool
                     {
                         // Duplicates are recognised by NewMsgId plus GroupId, and only against
                         // stored rows, not against other entries in the same list.
-                        string sql1 = "select NewMsgId FROM " + tabelname + " where NewMsgId=@NewMsgId and GroupId=@GroupId";
-                        SQLiteParameter[] parameters1 = {
+                        string checkSql = "select NewMsgId FROM " + tabelname + " where NewMsgId=@NewMsgId and GroupId=@GroupId";
+                        SQLiteParameter[] checkParameters = {
                             new SQLiteParameter("@NewMsgId", ss[i].MsgID),
                             new SQLiteParameter("@GroupId", groupid),
                         };
                         DataTable dt = new DataTable();
-                        string str1 = databasetool.ExecuteQuery(sql1, parameters1, out dt);
-                        if (!string.IsNullOrEmpty(str1))
+                        string checkError = databasetool.ExecuteQuery(checkSql, checkParameters, out dt);
+                        if (!string.IsNullOrEmpty(checkError))
                         {
                             if (Func.LogErrorWrite)
                             {
                                 if (Func.LogErrorWrite)
                                 {
-                                    Log.ErrorWrite(System.DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewRecrdToGroup:" + str1);
+                                    Log.ErrorWrite(System.DateTime.Now.ToString("HH:mm:ss") + "   UpdateNewRecrdToGroup:" + checkError);
                                 }
                             }
                             continue;
