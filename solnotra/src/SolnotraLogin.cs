@@ -1499,9 +1499,9 @@ namespace solnotra
                         {
                             if (LoginType == 0)
                             {
-                                String num = countryCombox1.GetContent()+ textphoneaccountinput.Text.Trim();
+                                String phoneNumber = countryCombox1.GetContent()+ textphoneaccountinput.Text.Trim();
                                 Func.PersonInfo.password = password;
-                                pattern.Add("phone", num);
+                                pattern.Add("phone", phoneNumber);
                                 pattern.Add("pwd", password);
                                 pattern.Add("deviceToken", Func.deviceToken);
                                 pattern.Add("type", Func.LoginType);
@@ -2327,42 +2327,42 @@ namespace solnotra
                 e.Handled = false;
                 if ((((e.KeyChar >= 'a') && (e.KeyChar <= 'z')) || (((e.KeyChar >= '0') && (e.KeyChar <= '9')) || ((e.KeyChar >= 'A') && (e.KeyChar <= 'Z')))))
                 {
-                    int num = 0;
+                    int selectedLength = 0;
                     if (LoginType == 0)
                     {
-                        num = textphonepasswordinput.SelectionLength;
+                        selectedLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num = textmemberpasswordinput.SelectionLength;
+                        selectedLength = textmemberpasswordinput.SelectionLength;
                     }
 
-                    if (num != 0)
+                    if (selectedLength != 0)
                     {
-                        int num2 = 0;
-                        int num3 = 0;
+                        int selectStart = 0;
+                        int selectLength = 0;
                         if (LoginType == 0)
                         {
-                            num2 = textphonepasswordinput.SelectionStart;
-                            num3 = textphonepasswordinput.SelectionLength;
+                            selectStart = textphonepasswordinput.SelectionStart;
+                            selectLength = textphonepasswordinput.SelectionLength;
                         }
                         else
                         {
-                            num2 = textmemberpasswordinput.SelectionStart;
-                            num3 = textmemberpasswordinput.SelectionLength;
+                            selectStart = textmemberpasswordinput.SelectionStart;
+                            selectLength = textmemberpasswordinput.SelectionLength;
                         }
                         if (!string.IsNullOrEmpty(password))
                         {
-                            password = password.Remove(num2, num3);
+                            password = password.Remove(selectStart, selectLength);
                         }
                         textBox7.Text = password;
                         if (LoginType == 0)
                         {
-                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num2, num3);
+                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                         }
                         else
                         {
-                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num2, num3);
+                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                         }
 
                     }
@@ -2395,42 +2395,42 @@ namespace solnotra
 
             if ((((e.KeyChar >= 'a') && (e.KeyChar <= 'z')) || (((e.KeyChar >= '0') && (e.KeyChar <= '9')) || ((e.KeyChar >= 'A') && (e.KeyChar <= 'Z')))))
             {
-                int num4 = 0;
+                int selectedLength = 0;
                 if (LoginType == 0)
                 {
-                    num4 = textphonepasswordinput.SelectionLength;
+                    selectedLength = textphonepasswordinput.SelectionLength;
                 }
                 else
                 {
-                    num4 = textmemberpasswordinput.SelectionLength;
+                    selectedLength = textmemberpasswordinput.SelectionLength;
                 }
 
-                if (num4 != 0)
+                if (selectedLength != 0)
                 {
-                    int num5 = 0;
-                    int num6 = 0;
+                    int selectStart = 0;
+                    int selectLength = 0;
                     if (LoginType == 0)
                     {
-                        num5 = textphonepasswordinput.SelectionStart;
-                        num6 = textphonepasswordinput.SelectionLength;
+                        selectStart = textphonepasswordinput.SelectionStart;
+                        selectLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num5 = textmemberpasswordinput.SelectionStart;
-                        num6 = textmemberpasswordinput.SelectionLength;
+                        selectStart = textmemberpasswordinput.SelectionStart;
+                        selectLength = textmemberpasswordinput.SelectionLength;
                     }
                     if (!string.IsNullOrEmpty(password))
                     {
-                        password = password.Remove(num5, num6);
+                        password = password.Remove(selectStart, selectLength);
                     }
                     textBox7.Text = password;
                     if (LoginType == 0)
                     {
-                        textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num5, num6);
+                        textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                     }
                     else
                     {
-                        textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num5, num6);
+                        textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                     }
                 }
                 password = password + e.KeyChar.ToString();
@@ -2459,42 +2459,42 @@ namespace solnotra
                 if ((System.String.IsNullOrEmpty(str) == false) && regex.IsMatch(str))
                 {
 
-                    int num7 = 0;
+                    int selectedLength = 0;
                     if (LoginType == 0)
                     {
-                        num7 = textphonepasswordinput.SelectionLength;
+                        selectedLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num7 = textmemberpasswordinput.SelectionLength;
+                        selectedLength = textmemberpasswordinput.SelectionLength;
                     }
 
-                    if (num7 != 0)
+                    if (selectedLength != 0)
                     {
-                        int num8 = 0;
-                        int num9 = 0;
+                        int selectStart = 0;
+                        int selectLength = 0;
                         if (LoginType == 0)
                         {
-                            num8 = textphonepasswordinput.SelectionStart;
-                            num9 = textphonepasswordinput.SelectionLength;
+                            selectStart = textphonepasswordinput.SelectionStart;
+                            selectLength = textphonepasswordinput.SelectionLength;
                         }
                         else
                         {
-                            num8 = textmemberpasswordinput.SelectionStart;
-                            num9 = textmemberpasswordinput.SelectionLength;
+                            selectStart = textmemberpasswordinput.SelectionStart;
+                            selectLength = textmemberpasswordinput.SelectionLength;
                         }
                         if (!string.IsNullOrEmpty(password))
                         {
-                            password = password.Remove(num8, num9);
+                            password = password.Remove(selectStart, selectLength);
                         }
                         textBox7.Text = password;
                         if (LoginType == 0)
                         {
-                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num8, num9);
+                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                         }
                         else
                         {
-                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num8, num9);
+                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                         }
                     }
                     password = password + e.KeyChar.ToString();
