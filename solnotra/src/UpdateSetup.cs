@@ -192,12 +192,12 @@ namespace solnotra
 				{
 				}
 			}
-			string text = Func.SetUppath + ".tmp";
-			if (File.Exists(text))
+			string tmpPath = Func.SetUppath + ".tmp";
+			if (File.Exists(tmpPath))
 			{
 				try
 				{
-					File.Delete(text);
+					File.Delete(tmpPath);
 				}
 				catch
 				{
@@ -330,13 +330,13 @@ namespace solnotra
 						}
 					}
 					string dowloadVersion = Func.DowloadVersion;
-					string text = dowloadVersion.Substring(dowloadVersion.LastIndexOf('/') + 1);
+					string versionName = dowloadVersion.Substring(dowloadVersion.LastIndexOf('/') + 1);
 					string dowindUrl = Func.DowindUrl;
-					string text2 = dowindUrl.Substring(dowindUrl.LastIndexOf('/') + 1);
-					string text3 = Path.GetFileName(Application.ExecutablePath);
+					string exePackage = dowindUrl.Substring(dowindUrl.LastIndexOf('/') + 1);
+					string exeName = Path.GetFileName(Application.ExecutablePath);
 					string submitcontent = e.submitcontent;
 					submitcontent = submitcontent.Replace(' ', '@');
-					string arguments = text + "," + text3 + "," + text2 + "," + submitcontent;
+					string arguments = versionName + "," + exeName + "," + exePackage + "," + submitcontent;
 					Process.Start(e.submitcontent, arguments);
 					Environment.Exit(0);
 					break;
@@ -378,27 +378,27 @@ namespace solnotra
 			pictureBoxlogo.Location = new Point((base.Width - pictureBoxlogo.Width)/2, 63);
 			labeltitle.Location = new Point((base.Width - labeltitle.Width)/2, 156);
 			panelnexttime.Location = new Point(257, 337);
-			float num = 0f;
+			float maxTextWidth = 0f;
 			if (updateitem != null && updateitem.Length != 0)
 			{
-				num = e.Graphics.MeasureString(updateitem[0], label1.Font).Width;
+				maxTextWidth = e.Graphics.MeasureString(updateitem[0], label1.Font).Width;
 				for (int i = 1; i < updateitem.Length; i++)
 				{
 					float width = e.Graphics.MeasureString(updateitem[i], label1.Font).Width;
-					if (width > num)
+					if (width > maxTextWidth)
 					{
-						num = width;
+						maxTextWidth = width;
 					}
 				}
 			}
-			int num2 = (int)num + 10;
-			int num3 = (base.Width - num2) / 2;
-			if (num - 0.1 > 0.0)
+			int labelWidth = (int)maxTextWidth + 10;
+			int labelLeft = (base.Width - labelWidth) / 2;
+			if (maxTextWidth - 0.1 > 0.0)
 			{
-				label1.Width = num2;
-				label2.Width = num2;
-				label3.Width = num2;
-				label4.Width = num2;
+				label1.Width = labelWidth;
+				label2.Width = labelWidth;
+				label3.Width = labelWidth;
+				label4.Width = labelWidth;
 			}
 			if (updateitem == null || updateitem.Length == 0)
 			{
@@ -410,7 +410,7 @@ namespace solnotra
 			}
 			if (updateitem.Length == 1)
 			{
-				label1.Location = new Point(num3, 216);
+				label1.Location = new Point(labelLeft, 216);
 				label1.Text = updateitem[0];
 				label2.Visible = false;
 				label3.Visible = false;
@@ -418,8 +418,8 @@ namespace solnotra
 			}
 			if (updateitem.Length == 2)
 			{
-				label1.Location = new Point(num3, 214);
-				label2.Location = new Point(num3, 253);
+				label1.Location = new Point(labelLeft, 214);
+				label2.Location = new Point(labelLeft, 253);
 				label1.Text = updateitem[0];
 				label2.Text = updateitem[1];
 				label3.Visible = false;
@@ -427,9 +427,9 @@ namespace solnotra
 			}
 			if (updateitem.Length == 3)
 			{
-				label1.Location = new Point(num3, 214);
-				label2.Location = new Point(num3, 240);
-				label3.Location = new Point(num3, 266);
+				label1.Location = new Point(labelLeft, 214);
+				label2.Location = new Point(labelLeft, 240);
+				label3.Location = new Point(labelLeft, 266);
 				label1.Text = updateitem[0];
 				label2.Text = updateitem[1];
 				label3.Text = updateitem[2];
@@ -437,10 +437,10 @@ namespace solnotra
 			}
 			if (updateitem.Length >= 4)
 			{
-				label1.Location = new Point(num3, 214);
-				label2.Location = new Point(num3, 234);
-				label3.Location = new Point(num3, 254);
-				label4.Location = new Point(num3, 274);
+				label1.Location = new Point(labelLeft, 214);
+				label2.Location = new Point(labelLeft, 234);
+				label3.Location = new Point(labelLeft, 254);
+				label4.Location = new Point(labelLeft, 274);
 				label1.Text = updateitem[0];
 				label2.Text = updateitem[1];
 				label3.Text = updateitem[2];
