@@ -48,20 +48,20 @@ namespace solnotra.Tool
         /// </summary>
         private static void CreatCompanyAdressBookNode(string path, string companyid1)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = null;
             // Element names cannot start with a digit, so the company id gets an "a" prefix;
             // company 123 becomes element a123. Every reader must use the same prefix.
-            string st = "a" + companyid1;
-            TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+            string companyNodeName = "a" + companyid1;
+            TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
             if (TargetNode == null)
             {
                 TargetNode = document.SelectSingleNode("Application/CompanyAdressBook");
-                XmlElement emember = document.CreateElement(st);
+                XmlElement emember = document.CreateElement(companyNodeName);
                 // Assumes the CompanyAdressBook section exists; if it does not, this throws
                 // NullReferenceException, which reaches the caller's catch.
                 TargetNode.AppendChild(emember);
@@ -78,18 +78,18 @@ namespace solnotra.Tool
         /// </summary>
         private static void CreatCompanyConcerdPersonNode(string path, string companyid1)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             XmlDocument document = new XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = null;
-            string st = "a" + companyid1;
-            TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st);
+            string companyNodeName = "a" + companyid1;
+            TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName);
             if (TargetNode == null)
             {
                 TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo");
-                XmlElement emember = document.CreateElement(st);
+                XmlElement emember = document.CreateElement(companyNodeName);
                 TargetNode.AppendChild(emember);
                 string sttt = document.InnerXml;
                 FileEncryptDecrypt.Encrypt(path, sttt);
@@ -107,17 +107,17 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid1;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
 
                     // Throws if the company element is missing; the exception is caught below, so
                     // the call just logs and leaves the file unchanged.
-                    XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     System.Xml.XmlElement emember = document.CreateElement("Node");
 
                     string MemberID = "";
@@ -211,18 +211,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     foreach (XmlNode node1 in list1)
                     {
                         XmlElement e = (XmlElement)node1;
@@ -294,18 +294,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     foreach (XmlNode node1 in list1)
                     {
                         XmlElement e = (XmlElement)node1;
@@ -363,18 +363,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     bool found = false;
                     foreach (XmlNode node1 in list1)
                     {
@@ -451,21 +451,21 @@ namespace solnotra.Tool
                     CreatCompanyAdressBookNode(path, companyid1);
 
 
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
+                    string companyNodeName = "a" + companyid1;
 
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
 
 
                     XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook").ChildNodes;
                     foreach (XmlNode node in list)
                     {
                         string name = node.Name;
-                        if (node.Name == st)
+                        if (node.Name == companyNodeName)
                         {
                             // RemoveAll also drops the element's attributes, not only its child
                             // Nodes.
@@ -572,10 +572,10 @@ namespace solnotra.Tool
                             phone = phone + "," + PersonInfo[i].phone;
                         }
                     }
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
                     System.Xml.XmlNode emembernode = document.SelectSingleNode("Application/CompanyConcerdInfo");
 
@@ -626,10 +626,10 @@ namespace solnotra.Tool
         /// </summary>
         public static void GetCompanyConcerdPersonInfo(string path, string companyid1, ref Dictionary<string, string> Info, ref Dictionary<string, string> listphone)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo");
             XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo").ChildNodes;
@@ -681,18 +681,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st);
+                    string companyNodeName = "a" + companyid1;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st).ChildNodes;
+                    XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName).ChildNodes;
 
                     foreach (XmlNode child in list)
                     {
