@@ -65,8 +65,7 @@ namespace solnotra.Tool
                 // Assumes the CompanyAdressBook section exists; if it does not, this throws
                 // NullReferenceException, which reaches the caller's catch.
                 TargetNode.AppendChild(emember);
-                string sttt = document.InnerXml;
-                FileEncryptDecrypt.Encrypt(path, sttt);
+                FileEncryptDecrypt.Encrypt(path, document.InnerXml);
 
             }
         }
@@ -91,8 +90,7 @@ namespace solnotra.Tool
                 TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo");
                 XmlElement emember = document.CreateElement(companyNodeName);
                 TargetNode.AppendChild(emember);
-                string sttt = document.InnerXml;
-                FileEncryptDecrypt.Encrypt(path, sttt);
+                FileEncryptDecrypt.Encrypt(path, document.InnerXml);
             }
         }
 
@@ -179,8 +177,7 @@ namespace solnotra.Tool
                         }
                     }
 
-                    string sttt = document.InnerXml;
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
@@ -527,9 +524,7 @@ namespace solnotra.Tool
                     }
                     //增加node
 
-                    string sttt = document.InnerXml;
-
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
@@ -608,8 +603,7 @@ namespace solnotra.Tool
 
                     }
 
-                    string sttt = document.InnerXml;
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
