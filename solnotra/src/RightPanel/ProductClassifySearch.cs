@@ -1489,7 +1489,7 @@ namespace solnotra.RightPanel
             /// </summary>
             public static string QueryResult(ProductClassifySearch.TaskData task)
             {
-                string text;
+                string reply;
                 try
                 {
                     if (task.TaskName == ProductClassifySearch.TaskType.GetFirstMenu)
@@ -1501,7 +1501,7 @@ namespace solnotra.RightPanel
                         // result into "".
                         string postdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "id", currentgroupid } });
 
-                        text = http.HttpPost(url, postdata);
+                        reply = http.HttpPost(url, postdata);
                     }
                     else
                     {
@@ -1520,35 +1520,35 @@ namespace solnotra.RightPanel
                             string url = Func.Search + "/webPP/api/cloud/provider/OperatorDataInterface";
 
                             string postdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "mem_id", Func.PersonInfo.token } });
-                            string text2 = http.HttpPost(url, postdata);
-                            if (text2.Contains("需要登录"))
+                            string operatorReply = http.HttpPost(url, postdata);
+                            if (operatorReply.Contains("需要登录"))
                             {
-                                return text2;
+                                return operatorReply;
                             }
                         }
-                        string text3 = Func.Search + "/webPP/api/cloud/provider/QueryProviderPerTypeInterface";
+                        string providerListUrl = Func.Search + "/webPP/api/cloud/provider/QueryProviderPerTypeInterface";
 
                         // CurrentPage is static and shared by every instance of this panel; the
                         // page sent is the value before this request increments it, so after a
                         // reset to 1 the first request asks for page 1 and leaves CurrentPage at
                         // 2.
-                        string text4 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "page", ProductClassifySearch.CurrentPage }, { "pageSize", 20 } });
+                        string providerListPostdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "page", ProductClassifySearch.CurrentPage }, { "pageSize", 20 } });
 
-                        string text5 = http.HttpPost(text3, text4);
+                        string providerListReply = http.HttpPost(providerListUrl, providerListPostdata);
                         // The page advances only on a non-empty reply without the login prompt, so
                         // a failed or expired request asks for the same page again next time.
-                        if (!string.IsNullOrEmpty(text5) && !text5.Contains("需要登录"))
+                        if (!string.IsNullOrEmpty(providerListReply) && !providerListReply.Contains("需要登录"))
                         {
                             ProductClassifySearch.CurrentPage++;
                         }
-                        text = text5;
+                        reply = providerListReply;
                     }
                 }
                 catch
                 {
-                    text = "";
+                    reply = "";
                 }
-                return text;
+                return reply;
             }
         }
         public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);
