@@ -1844,11 +1844,11 @@ namespace solnotra
 					// label.
 					if (message.Contains("[地理定位") && message.Contains("]"))
 					{
-						string[] str = message.Substring(5, message.IndexOf("]") - 5).Split(new char[]
+						string[] locationFields = message.Substring(5, message.IndexOf("]") - 5).Split(new char[]
 						{
 							':'
 						});
-						string imagepath = Path.Combine(Func.ChatPersonImagePath, str[0]);
+						string imagepath = Path.Combine(Func.ChatPersonImagePath, locationFields[0]);
 						Image tempimg = Resources.tu_pian_yi_shi_xiao;
 						Bitmap bm = new Bitmap(tempimg);
 						ChatHistoryMessageItem.ContentType ItemType = ChatHistoryMessageItem.ContentType.地理位置_本地图片存在;
@@ -1880,8 +1880,8 @@ namespace solnotra
 							tempimg = Resources.tu_pian_yi_shi_xiao;
 							bm = new Bitmap(tempimg);
 						}
-						PointF point = new PointF((float)Convert.ToDouble(str[1]), (float)Convert.ToDouble(str[2]));
-						item = new ChatHistoryMessageItem(bm, type, timestr, point, str[3], ItemType, ss[i].MsgID);
+						PointF point = new PointF((float)Convert.ToDouble(locationFields[1]), (float)Convert.ToDouble(locationFields[2]));
+						item = new ChatHistoryMessageItem(bm, type, timestr, point, locationFields[3], ItemType, ss[i].MsgID);
 						histortMessage1.Items.Add(item);
 					}
 					else if (message.Contains("[文件"))
@@ -2254,12 +2254,12 @@ namespace solnotra
 						// unplayed. A duration that does not parse stays 0.
 						if (message.Length > 5)
 						{
-							string str2 = message.Substring(5, message.IndexOf("]") - 5);
-							string voicefilename = str2.Substring(0, str2.IndexOf(";"));
-							int firstpos = str2.IndexOf(";");
-							int lastpos = str2.LastIndexOf(";");
-							string hasplay = str2.Substring(firstpos + 1, 1);
-							string RawTime = str2.Substring(lastpos + 1, str2.Length - lastpos - 1);
+							string voiceInfo = message.Substring(5, message.IndexOf("]") - 5);
+							string voicefilename = voiceInfo.Substring(0, voiceInfo.IndexOf(";"));
+							int firstpos = voiceInfo.IndexOf(";");
+							int lastpos = voiceInfo.LastIndexOf(";");
+							string hasplay = voiceInfo.Substring(firstpos + 1, 1);
+							string RawTime = voiceInfo.Substring(lastpos + 1, voiceInfo.Length - lastpos - 1);
 							int voicetime = 0;
 							bool hasread = true;
 							if (hasplay == "0")
@@ -2962,11 +2962,11 @@ namespace solnotra
 
 		private void 复制ToolStripMenuItem_Click1(object sender, EventArgs e)
 		{
-			string text = histortMessage1.SelectText;
-			if (text.Contains("[复制图片]"))
+			string selectedText = histortMessage1.SelectText;
+			if (selectedText.Contains("[复制图片]"))
 			{
 				Clipboard.Clear();
-				string path = text.Substring(6);
+				string path = selectedText.Substring(6);
 				Image img = ReadImageFile(path, Resources.tu_pian_yi_shi_xiao);
 				IDataObject data = new DataObject(DataFormats.Bitmap, img);
 				if (InvokeRequired)
@@ -2990,13 +2990,13 @@ namespace solnotra
 					Invoke(new EventHandler(delegate
 					{
 						Clipboard.Clear();
-						Clipboard.SetDataObject(text);
+						Clipboard.SetDataObject(selectedText);
 					}));
 				}
 				else
 				{
 					Clipboard.Clear();
-					Clipboard.SetDataObject(text);
+					Clipboard.SetDataObject(selectedText);
 				}
 			}
 		}
