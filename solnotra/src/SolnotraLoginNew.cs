@@ -1777,14 +1777,14 @@ namespace solnotra
             //如果为手机登录，强制检查输入手机号码是否合规
             if (LoginType == 0)
             {
-                var flag = true;
+                var phoneValid = true;
                 // Only numbers with the +86 prefix are checked for format. Other country codes
                 // pass as entered.
                 if (countryCombox1.GetContent() == "+86")//只验证中国手机号位数
                 {
-                    flag = Func.JudgePhoneNum(this.textphoneaccountinput.Text);
+                    phoneValid = Func.JudgePhoneNum(this.textphoneaccountinput.Text);
                 }
-                if (!flag)
+                if (!phoneValid)
                 {
                     this.ShowTiShiKuang("请输入有效手机号");
                     return;

@@ -767,14 +767,14 @@ namespace solnotra
                     return;
                 }
 
-                bool flag1 = true;
+                bool phoneValid = true;
                 // Only "+86" numbers are checked against the phone pattern. Other codes are sent
                 // as typed.
                 if (this.countryCombox1.GetContent() == "+86")
                 {
-                    flag1 = Func.JudgePhoneNum(this.textaccountinput.Text);
+                    phoneValid = Func.JudgePhoneNum(this.textaccountinput.Text);
                 }
-                if (!flag1)
+                if (!phoneValid)
                 {
                     ShowTiShiKuang("请输入有效手机号");
                     return;
@@ -921,11 +921,11 @@ namespace solnotra
                 Func.AutoLoginPara1.username = Func.PersonInfo.phone;
                 Func.AutoLoginPara1.password = Func.PersonInfo.password;
 
-                string str1 = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                string mydocpath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
 
                 //创建本地数据 不用进行更新不用下载任何东西
-                XmlHelper4.CreatChatFile(Func.SOLNOTRAExePath, str1, ref Func.database, tabel, Func.AutoLoginPara1.LastVersion);
+                XmlHelper4.CreatChatFile(Func.SOLNOTRAExePath, mydocpath, ref Func.database, tabel, Func.AutoLoginPara1.LastVersion);
 
                 Func.filetemppath = Path.Combine(Func.FileRecv, "tempfile");
 
