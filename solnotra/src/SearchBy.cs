@@ -1065,12 +1065,12 @@ namespace solnotra
                         return http.HttpPost(url11, jsonStr11);
 
                     }
-                    string str1 = "";
+                    string url = "";
                     // This is set on the worker thread before the request. ClickVScroll refuses to
                     // start another page while it is true. In the shown callback it is cleared
                     // once a reply for the current selection has been handled.
                     SearchBy.Querying = true;
-                    str1 = Func.Search + "/webPP/api/cloud/pubAct/FindPubact";
+                    url = Func.Search + "/webPP/api/cloud/pubAct/FindPubact";
                     Dictionary<object, object> Dic = new Dictionary<object, object>();
                     Dic.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
                     Dic.Add("ppId", 0);
@@ -1126,10 +1126,10 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
                                 string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
-                                string flag11 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().flag;
+                                string firstFlag = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().flag;
                                 Dic.Add("page", SearchBy.currentpage);
                                 Dic.Add("province", code1);
-                                Dic.Add("flag", flag11.ToString());
+                                Dic.Add("flag", firstFlag.ToString());
                                 Dic.Add("type", "area");
                                 Dic.Add("pageSize", 20);
                             }
@@ -1269,19 +1269,19 @@ namespace solnotra
                     if (Dic != null)
                     {
                         string jsonStr1 = Newtonsoft.Json.JsonConvert.SerializeObject(Dic);
-                        string AA = http.HttpPost(str1, jsonStr1);
+                        string reply = http.HttpPost(url, jsonStr1);
                         try
                         {
                             // The reply must parse as a JSON object. Any non-JSON reply, including
                             // an empty one, throws here and comes back as "", which the callback
                             // handles as a failed request.
-                            JObject.Parse(AA);
+                            JObject.Parse(reply);
                             // The shared page counter advances only after a parseable reply that
                             // does not ask for login. A failed or rejected page is then requested
                             // again with the same page number on the next scroll.
-                            if (!string.IsNullOrEmpty(AA) && !AA.Contains("需要登录") && task.queryfirstname == SearchBy.selectfirstname && task.querysecondname == SearchBy.selectsecondname)
+                            if (!string.IsNullOrEmpty(reply) && !reply.Contains("需要登录") && task.queryfirstname == SearchBy.selectfirstname && task.querysecondname == SearchBy.selectsecondname)
                                 ++SearchBy.currentpage;
-                            return AA;
+                            return reply;
                         }
                         catch
                         {
