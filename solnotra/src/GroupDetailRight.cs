@@ -358,13 +358,13 @@ namespace solnotra
                 // plain member name. An empty string at any level falls through to the next one.
                 foreach (string memid in GroupInfo1.Groupmemeber.Keys)
                 {
-                    bool flag2 = false;
-                    System.Drawing.Image image1 = GetUserImage(memid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref flag2);
+                    bool imageFound = false;
+                    System.Drawing.Image image1 = GetUserImage(memid, solnotra.Properties.Resources.yong_hu_tou_xiang_xiao, ref imageFound);
                     // Only images flagged by GetUserImage go through imageList1. The row then
                     // holds the image read back from the list, which the list renders at its
                     // 38x38, 32-bit size, rather than the source picture. The list is cleared at
                     // the end of Construct, so entries are never kept between rebuilds.
-                    if (flag2)
+                    if (imageFound)
                     {
                         // Removing an existing key first keeps each memid to one entry, so the
                         // lookup on the next line returns this member's image.
@@ -394,7 +394,7 @@ namespace solnotra
                     {
                         personname = gnote;
                     }
-                    _ChatPanel.ChatSet.GroupDetailItem ditem = new _ChatPanel.ChatSet.GroupDetailItem(memid, personname, image1, ChatSet.GroupDeatail.GroupDetailItemState.HeadImage, 60, flag2);
+                    _ChatPanel.ChatSet.GroupDetailItem ditem = new _ChatPanel.ChatSet.GroupDetailItem(memid, personname, image1, ChatSet.GroupDeatail.GroupDetailItemState.HeadImage, 60, imageFound);
                     groupDeatail1.Items.Add(ditem);
                 }
             }

@@ -241,9 +241,9 @@ namespace solnotra
 						{
 							nickName = MyFriendInfoList[i].note;
 						}
-						bool flag2 = false;
-						Image userImage2 = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref flag2);
-						if (flag2)
+						bool imageFound = false;
+						Image userImage2 = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref imageFound);
+						if (imageFound)
 						{
 							if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
 							{
