@@ -353,9 +353,9 @@ namespace solnotra
 		{
 			this.InitializeComponent();
 			this.SetUIFont();
-			string text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-			string text2 = text.Substring(0, text.LastIndexOf("."));
-			this.labelversion.Text = "检查更新(V" + text2 + ")";
+			string assemblyVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+			string shortVersion = assemblyVersion.Substring(0, assemblyVersion.LastIndexOf("."));
+			this.labelversion.Text = "检查更新(V" + shortVersion + ")";
 			base.SetStyle(ControlStyles.ResizeRedraw, true);
 			base.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 			base.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
@@ -481,20 +481,20 @@ namespace solnotra
 			(sender as Panel ?? (Panel)((Control)sender).Parent).BackgroundImage = solnotra.Properties.Resources.geng_duo_an_niu_1;
 			if (this.ClickMore != null)
 			{
-				string text = "";
+				string pageUrl = "";
 				string name = ((Control)sender).Name;
 				if (name == this.labelversion.Name)
 				{
-					bool flag = true;
+					bool checkOnline = true;
 					if (Func.AutoLoginPara1.GetVersion && File.Exists(Func.VersionPath))
 					{
-						flag = false;
-						string[] array = null;
-						string text2 = "";
-						XmlHelper.GetUpdatePara(Func.VersionPath, ref array, ref text2);
+						checkOnline = false;
+						string[] updateitem = null;
+						string latestversion = "";
+						XmlHelper.GetUpdatePara(Func.VersionPath, ref updateitem, ref latestversion);
 						string currentVersion = Func.AutoLoginPara1.CurrentVersion;
-						int num = About.CompareVersionText(text2, currentVersion);
-						if (num == 0)
+						int result = About.CompareVersionText(latestversion, currentVersion);
+						if (result == 0)
 						{
 							this.label2.Focus();
 							if (this.FormTishi != null)
@@ -516,16 +516,16 @@ namespace solnotra
 							this.FormTishi.Location = base.PointToScreen(location);
 							this.FormTishi.Show();
 						}
-						if (num == 1)
+						if (result == 1)
 						{
-							UpdateMore updateMore = new UpdateMore(text2, array);
+							UpdateMore updateMore = new UpdateMore(latestversion, updateitem);
 							updateMore.ClickMore += new UpdateMore.ClickEventHandler(this.HandleClickMore);
 							updateMore.StartPosition = FormStartPosition.Manual;
 							System.Drawing.Point location2 = base.Parent.Parent.Location;
 							updateMore.Location = new System.Drawing.Point(location2.X + (base.Parent.Parent.Width - updateMore.Width) / 2, location2.Y + (base.Parent.Parent.Height - updateMore.Height) / 2);
 							updateMore.Show();
 						}
-						if (num < 0)
+						if (result < 0)
 						{
 							this.label2.Focus();
 							if (this.FormTishi != null)
@@ -548,7 +548,7 @@ namespace solnotra
 							this.FormTishi.Show();
 						}
 					}
-					if (flag)
+					if (checkOnline)
 					{
 						Func.AutoLoginPara1.GetVersion = false;
 						if (this.FormTishi != null)
@@ -575,8 +575,8 @@ namespace solnotra
 				}
 				if (name == this.labelfunction.Name)
 				{
-					text = "http://www.vendor.example/a/app/";
-					this.ClickMore(sender, new About.ClickMoreItemEventArgs(About.ClickMoreType.openurl, text));
+					pageUrl = "http://www.vendor.example/a/app/";
+					this.ClickMore(sender, new About.ClickMoreItemEventArgs(About.ClickMoreType.openurl, pageUrl));
 				}
 				if (name == this.labelmobile.Name)
 				{
@@ -588,17 +588,17 @@ namespace solnotra
 				}
 				if (name == this.labelhelp.Name)
 				{
-					text = "http://www.vendor.example/a/app/fw/";
-					this.ClickMore(sender, new About.ClickMoreItemEventArgs(About.ClickMoreType.openurl, text));
+					pageUrl = "http://www.vendor.example/a/app/fw/";
+					this.ClickMore(sender, new About.ClickMoreItemEventArgs(About.ClickMoreType.openurl, pageUrl));
 				}
 				if (name == this.labelupdate.Name)
 				{
-					string text3 = System.IO.Path.Combine(Func.SOLNOTRAExePath, "IxreNia.exe");
-					if (File.Exists(text3))
+					string ixreNiaPath = System.IO.Path.Combine(Func.SOLNOTRAExePath, "IxreNia.exe");
+					if (File.Exists(ixreNiaPath))
 					{
 						ProcessStartInfo startInfo = new ProcessStartInfo
 						{
-							FileName = text3,
+							FileName = ixreNiaPath,
 							Arguments = "",
 							WindowStyle = ProcessWindowStyle.Minimized
 						};
@@ -690,9 +690,9 @@ namespace solnotra
 		{
 			this.timer1.Enabled = false;
 			string latestversion = "";
-			bool flag = this.DownloadCheckUpdateXml(Func.VersionPath, ref latestversion);
+			bool downloaded = this.DownloadCheckUpdateXml(Func.VersionPath, ref latestversion);
 			Func.AutoLoginPara1.latestversion = latestversion;
-			if (!flag)
+			if (!downloaded)
 			{
 				Func.AutoLoginPara1.GetVersion = false;
 				if (this.FormTishi != null)
@@ -717,8 +717,8 @@ namespace solnotra
 			}
 			Func.AutoLoginPara1.GetVersion = true;
 			string currentVersion = Func.AutoLoginPara1.CurrentVersion;
-			int num = About.CompareVersionText(latestversion, currentVersion);
-			if (num == 0)
+			int result = About.CompareVersionText(latestversion, currentVersion);
+			if (result == 0)
 			{
 				if (this.FormTishi != null)
 				{
@@ -739,7 +739,7 @@ namespace solnotra
 				this.FormTishi.Location = base.PointToScreen(location2);
 				this.FormTishi.Show();
 			}
-			if (num == 1)
+			if (result == 1)
 			{
 				if (this.FormTishi != null)
 				{
@@ -752,16 +752,16 @@ namespace solnotra
 					{
 					}
 				}
-				string[] array = null;
-				XmlHelper.GetUpdatePara(Func.VersionPath, ref array, ref latestversion);
-				UpdateMore updateMore = new UpdateMore(latestversion, array);
+				string[] updateitem = null;
+				XmlHelper.GetUpdatePara(Func.VersionPath, ref updateitem, ref latestversion);
+				UpdateMore updateMore = new UpdateMore(latestversion, updateitem);
 				updateMore.ClickMore += new UpdateMore.ClickEventHandler(this.HandleClickMore);
 				updateMore.StartPosition = FormStartPosition.Manual;
 				System.Drawing.Point location3 = base.Parent.Parent.Location;
 				updateMore.Location = new System.Drawing.Point(location3.X + (base.Parent.Parent.Width - updateMore.Width) / 2, location3.Y + (base.Parent.Parent.Height - updateMore.Height) / 2);
 				updateMore.Show();
 			}
-			if (num < 0)
+			if (result < 0)
 			{
 				if (this.FormTishi != null)
 				{
