@@ -116,29 +116,29 @@ namespace OpenMap
 				// OnMouseActivity; other cases go straight to CallNextHookEx.
 				if ((nCode >= 0) && (OnMouseActivity != null))
 				{
-					int num = 0;
+					int clicks = 0;
 					int i = wParam.ToInt32();
 					switch (i)
 					{
-					case 513:
+					case (int)MouseType.WM_LBUTTONDOWN:
 					{
-						int num2 = 1048576;
-						num = 1;
+						int button = 1048576;
+						clicks = 1;
 						MouseHookStruct mouseHookStruct = (MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(MouseHookStruct));
 						// 1048576 is MouseButtons.Left; the point comes from the hook structure in
 						// screen coordinates, and the form converts it with PointToClient.
-						MouseEventArgs mouseEventArgs = new MouseEventArgs((MouseButtons)num2, num, mouseHookStruct.pt.x, mouseHookStruct.pt.y, 0);
+						MouseEventArgs mouseEventArgs = new MouseEventArgs((MouseButtons)button, clicks, mouseHookStruct.pt.x, mouseHookStruct.pt.y, 0);
 						// OnMouseClick is raised without its own null check; if it throws, the
 						// catch block still forwards the message.
 						OnMouseClick(null, mouseEventArgs);
 						break;
 					}
-					case 515:
+					case (int)MouseType.WM_LBUTTONDBLCLK:
 					{
-						int num4 = 1048576;
-						num = 2;
+						int button = 1048576;
+						clicks = 2;
 						MouseHookStruct mouseHookStruct2 = (MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(MouseHookStruct));
-						MouseEventArgs mouseEventArgs2 = new MouseEventArgs((MouseButtons)num4, num, mouseHookStruct2.pt.x, mouseHookStruct2.pt.y, 0);
+						MouseEventArgs mouseEventArgs2 = new MouseEventArgs((MouseButtons)button, clicks, mouseHookStruct2.pt.x, mouseHookStruct2.pt.y, 0);
 						OnMouseActivity(null, mouseEventArgs2);
 						break;
 					}
