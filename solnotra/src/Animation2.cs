@@ -130,12 +130,12 @@ namespace solnotra
                     break;
                 case AnchorStyles.Right://右进右出：控件全显示，出来一点再消失一点
                     targetLength = control.Width - MoveStep;
-                    bool flag3 = false;
+                    bool movedOut = false;
 
                     if (!(control.Left - moveLength < right))//左边到达原右边位置时停止，否则一步步向右移
                     {
                         tmrAnim.Stop();
-                        flag3 = true;
+                        movedOut = true;
                         moveLength = control.Left - right;
                     }
                     else
@@ -146,7 +146,7 @@ namespace solnotra
                     // Only the part still left of the original right edge stays visible.
                     control.Region = new Region(new Rectangle(0, 0, right - control.Left + moveLength, control.Height));//可见区域也增减
                     control.Left -= moveLength;//目的地
-                    if (flag3)//移出去后就不显示了
+                    if (movedOut)//移出去后就不显示了
                     {
                         // The form is hidden once it has slid fully past its original right edge.
                         control.Visible = false;

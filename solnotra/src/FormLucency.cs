@@ -22,10 +22,10 @@ namespace solnotra
             // Width and height are clamped independently: each side takes the image size capped by
             // tt, but never less than 600 wide or 400 high. Example: a 300×1000 image in a
             // 1920×800 area gives 600×800.
-            Size size1 = new Size(img.Width, img.Height);
-            if (size1.Height < 400)
+            Size imageSize = new Size(img.Width, img.Height);
+            if (imageSize.Height < 400)
             {
-                if (size1.Width < 600)
+                if (imageSize.Width < 600)
                 {
                     FormSize = new Size(600, 400);
                 }
@@ -49,7 +49,7 @@ namespace solnotra
                 else
                     height = tt.Height;
 
-                if (size1.Width < 600)
+                if (imageSize.Width < 600)
                 {
                     FormSize = new Size(600, height);
                 }

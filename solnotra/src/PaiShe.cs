@@ -257,11 +257,11 @@ namespace solnotra
                     this.label3.Location = new Point(((base.Width - this.label3.Width) / 2) + 6, this.label2.Location.Y + this.label2.Height + 6);
                     this.label4.Location = new Point(((base.Width - this.label3.Width) / 2) + 6, this.label3.Location.Y + this.label3.Height + 6);
                     this.pictureBoxchonglian.Location = new Point((base.Width - 70) / 2 - 2, (this.label4.Location.Y + this.label4.Height) + 0x1f);
-                    Point point2 = new Point(this.pictureBoxchonglian.Location.X + this.pictureBoxchonglian.Width, this.pictureBoxchonglian.Location.Y - 1);
-                    this.label1.Location = new Point(point2.X, point2.Y);
+                    Point besideReconnect = new Point(this.pictureBoxchonglian.Location.X + this.pictureBoxchonglian.Width, this.pictureBoxchonglian.Location.Y - 1);
+                    this.label1.Location = new Point(besideReconnect.X, besideReconnect.Y);
                     this.loadingCircle1.Visible = true;
                     this.loadingCircle1.Active = true;
-                    this.loadingCircle1.Location = new Point((base.Width - this.loadingCircle1.Width) / 2, point2.Y + 0x1a);
+                    this.loadingCircle1.Location = new Point((base.Width - this.loadingCircle1.Width) / 2, besideReconnect.Y + 0x1a);
                 }
             }
         }
