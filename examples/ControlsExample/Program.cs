@@ -41,9 +41,9 @@ namespace ControlsExample
             }
             combo.OnSelect += delegate (object sender, string text, SolnotraComboBoxItem item) { status.Text = "选择：" + text; };
 
-            SolnotraTextBox text1 = new SolnotraTextBox();
-            text1.Location = new Point(20, 140);
-            text1.Text = "SolnotraTextBox";
+            SolnotraTextBox textBox = new SolnotraTextBox();
+            textBox.Location = new Point(20, 140);
+            textBox.Text = "SolnotraTextBox";
 
             NORVOZOTrackBarE track = new NORVOZOTrackBarE();
             track.Location = new Point(20, 200);
@@ -57,7 +57,7 @@ namespace ControlsExample
             status.AutoSize = true;
             status.Text = "";
 
-            Controls.AddRange(new Control[] { button, close, combo, text1, track, status });
+            Controls.AddRange(new Control[] { button, close, combo, textBox, track, status });
         }
 
         /// <summary>
