@@ -71,10 +71,10 @@ namespace OpenMap
 			{
 				// Expected format is "lat,lng,name" in one argument. Fewer than three parts throws
 				// IndexOutOfRange, and a name containing a comma is cut at that comma.
-				string[] array = args.Split(',');
-				CurrentPoint.Lat = Convert.ToDouble(array[0]);
-				CurrentPoint.Lng = Convert.ToDouble(array[1]);
-				posname = array[2];
+				string[] locationFields = args.Split(',');
+				CurrentPoint.Lat = Convert.ToDouble(locationFields[0]);
+				CurrentPoint.Lng = Convert.ToDouble(locationFields[1]);
+				posname = locationFields[2];
 			}
 			else
 			{
