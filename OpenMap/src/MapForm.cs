@@ -249,35 +249,35 @@ namespace OpenMap
 				{
 					if (point.Y <= 5)
 					{
-						m.Result = (IntPtr)13;
+						m.Result = (IntPtr)HTTOPLEFT;
 					}
 					else if (point.Y >= base.ClientSize.Height - 5)
 					{
-						m.Result = (IntPtr)16;
+						m.Result = (IntPtr)HTBOTTOMLEFT;
 					}
 					else
 					{
-						m.Result = (IntPtr)10;
+						m.Result = (IntPtr)HTLEFT;
 					}
 				}
 				else if (point.X >= base.ClientSize.Width - 5)
 				{
 					if (point.Y <= 5)
 					{
-						m.Result = (IntPtr)14;
+						m.Result = (IntPtr)HTTOPRIGHT;
 					}
 					else if (point.Y >= base.ClientSize.Height - 5)
 					{
-						m.Result = (IntPtr)17;
+						m.Result = (IntPtr)HTBOTTOMRIGHT;
 					}
 					else
 					{
-						m.Result = (IntPtr)11;
+						m.Result = (IntPtr)HTRIGHT;
 					}
 				}
 				else if (point.Y <= 5)
 				{
-					m.Result = (IntPtr)12;
+					m.Result = (IntPtr)HTTOP;
 				}
 				else
 				{
@@ -285,7 +285,7 @@ namespace OpenMap
 					// still receive ordinary input.
 					if (point.Y < base.ClientSize.Height - 5)
 						break;
-					m.Result = (IntPtr)15;
+					m.Result = (IntPtr)HTBOTTOM;
 				}
 				break;
 			}
@@ -294,7 +294,7 @@ namespace OpenMap
 				// on the caption (2), so the system starts a window drag.
 				m.Msg = 161;
 				m.LParam = IntPtr.Zero;
-				m.WParam = new IntPtr(2);
+				m.WParam = new IntPtr(HTCAPTION);
 				base.WndProc(ref m);
 				break;
 			default:
@@ -311,7 +311,7 @@ namespace OpenMap
 				// SC_MOVE plus 2 (61458) after releasing capture lets the title panel drag the
 				// window; without ReleaseCapture the panel would keep the mouse and no move would
 				// start.
-				SendMessage(base.Handle, 274, 61458, 0);
+				SendMessage(base.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
 			}
 			catch
 			{
