@@ -1141,8 +1141,8 @@ namespace solnotra
                     {
                         username = textmemberaccountinput.Text;
                     }
-                    bool flag = Func.GetIfLogin(LoginType, username);
-                    if (flag)
+                    bool alreadyLoggedIn = Func.GetIfLogin(LoginType, username);
+                    if (alreadyLoggedIn)
                     {
                         string tishi = "您已经登录" + username + "，不能重复登录";
                         ShowTiShiKuang(tishi);
@@ -1306,8 +1306,8 @@ namespace solnotra
                 if (objProcess != null && objProcess.Length > 1)
                 {
                     string username1 = Func.AutoLoginPara1.username;
-                    bool flag = Func.GetIfLogin(0, username1);
-                    if (flag)
+                    bool alreadyLoggedIn = Func.GetIfLogin(0, username1);
+                    if (alreadyLoggedIn)
                     {
                         AutoLogin = false;
                         string tishi = "您已经登录" + Func.AutoLoginPara1.username + "，不能重复登录";

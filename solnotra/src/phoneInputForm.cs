@@ -733,15 +733,15 @@ namespace solnotra
                 // example "+86" plus the number. That is the same form that is sent as the phone
                 // field.
                 string phonenum = this.countryCombox1.GetContent() + this.textaccountinput.Text;
-                bool flag = Func.GetIfLogin(0, phonenum);
+                bool alreadyLoggedIn = Func.GetIfLogin(0, phonenum);
 
                 // The debug flag skips the already-signed-in check.
                 if (Func.DebugTest)
                 {
-                    flag = false;
+                    alreadyLoggedIn = false;
                 }
 
-                if (flag)
+                if (alreadyLoggedIn)
                 {
                     string tishiinfo = "您已经登录" + phonenum + "，不能重复登录";
                     ShowTiShiKuang(tishiinfo);
@@ -1147,14 +1147,14 @@ namespace solnotra
                 if (Func.AuthFlag)
                 {
                     string username = Func.AutoLoginPara1.username;
-                    bool flag = Func.GetIfLogin(0, username);
+                    bool alreadyLoggedIn = Func.GetIfLogin(0, username);
                     if (Func.DebugTest)
                     {
-                        flag = false;
+                        alreadyLoggedIn = false;
                     }
                     // The same account is already signed in on this machine. The form returns to
                     // the input view and the timer stops.
-                    if (flag)
+                    if (alreadyLoggedIn)
                     {
                         string tishiinfo = "您已经登录" + Func.AutoLoginPara1.username + "，不能重复登录";
                         ShowTiShiKuang(tishiinfo);
