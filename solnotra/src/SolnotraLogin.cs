@@ -394,16 +394,16 @@ namespace solnotra
             textphonepasswordinput.Select(0, 0);
             buttonlogin.Focus();
             buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16));
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if(flag!=0)
+            if(capsLock!=0)
             {
                 pictureBoxphoneCapsLock.Visible = true;
                 pictureBoxmemberCapsLock.Visible = true;
@@ -824,22 +824,22 @@ namespace solnotra
         //鼠标移入事件处理
         private void MouseEnter_Currsor(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool showHand = false;
             if (LoginType == 0||LoginType==1)//选择电子人号登录或者手机号登录
             {
                 if(((Control)sender).Name ==labelsaoma.Name)
                 {
-                    flag = true;
+                    showHand = true;
                 }
             } 
             else
             {
                 if (((Control)sender).Name!=labelsaoma.Name)
                 {
-                    flag = true;
+                    showHand = true;
                 }
             }
-            if(flag)
+            if(showHand)
             {
                 this.Cursor = Cursors.Hand;
                 ((Control)sender).ForeColor = Colorstatus.ColorFontStatus2;
@@ -1799,16 +1799,16 @@ namespace solnotra
                 textphoneaccountinput.Text = "请输入手机号";
             }
      
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if (flag != 0)
+            if (capsLock != 0)
             {
                 pictureBoxphoneCapsLock.Visible = true;
             }
@@ -1847,16 +1847,16 @@ namespace solnotra
                 textmemberaccountinput.Text = "请输入电子人号";
             }
 
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if (flag != 0)
+            if (capsLock != 0)
             {
                 pictureBoxmemberCapsLock.Visible = true;
             }
