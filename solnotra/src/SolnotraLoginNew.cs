@@ -426,8 +426,8 @@ namespace solnotra
                                 // The body is JSON of the dictionary, sent as UTF-8. The state tag
                                 // "Login" routes the reply to PhoneLoginUIUpdate, which both
                                 // constructors register under that name.
-                                string str = JsonConvert.SerializeObject(dictionary);
-                                byte[] jsonbyte = Encoding.UTF8.GetBytes(str);
+                                string packetValue = JsonConvert.SerializeObject(dictionary);
+                                byte[] jsonbyte = Encoding.UTF8.GetBytes(packetValue);
                                 byte[] sendstate = Encoding.UTF8.GetBytes("Login");
                                 // UUID is the per-form identifier generated in the constructor.
                                 Service.Request(4, addr, sendstate, UUID, jsonbyte);
@@ -455,8 +455,8 @@ namespace solnotra
                                     // below counts from this request.
                                     LastLoginTime = System.DateTime.Now;
                                     SetShow(false, ShowState.GettingQRCode);
-                                    string str = "{}";
-                                    byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(str);
+                                    string packetValue = "{}";
+                                    byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(packetValue);
                                     byte[] sendstate = System.Text.Encoding.UTF8.GetBytes("GetUUID");
                                     Service.Request(4, "LoginApp.MemberQRCodeProduceUUID", sendstate, UUID, jsonbyte);
                                 }
@@ -520,8 +520,8 @@ namespace solnotra
                                     // reply arrives tagged "PollingByUUID" and is handled by
                                     // GetUUID. The deviceToken sent here is the number 0, not
                                     // Func.deviceToken.
-                                    string str = JsonConvert.SerializeObject(new Dictionary<Object, Object>() { { "uuid", currentuuid }, { "deviceToken", 0 }, { "type", Func.LoginType } });
-                                    byte[] jsonbyte = Encoding.UTF8.GetBytes(str);
+                                    string packetValue = JsonConvert.SerializeObject(new Dictionary<Object, Object>() { { "uuid", currentuuid }, { "deviceToken", 0 }, { "type", Func.LoginType } });
+                                    byte[] jsonbyte = Encoding.UTF8.GetBytes(packetValue);
                                     byte[] sendstate = Encoding.UTF8.GetBytes("PollingByUUID");
                                     Service.Request(4, "LoginApp.MemberQRCodePollingByUUID", sendstate, "", jsonbyte);
                                 }
@@ -831,8 +831,8 @@ namespace solnotra
                 LastLoginTime = System.DateTime.Now;
                 SetShow(false, ShowState.GettingQRCode);
                 string UUID = Func.GuidTo16String();
-                string str = "{}";
-                byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(str);
+                string packetValue = "{}";
+                byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(packetValue);
                 byte[] sendstate = System.Text.Encoding.UTF8.GetBytes("GetUUID");
                 Service.Request(4, "LoginApp.MemberQRCodeProduceUUID", sendstate, UUID, jsonbyte);
             }
@@ -1517,8 +1517,8 @@ namespace solnotra
                         CurrentState = ShowState.GettingQRCode;
                         LastLoginTime = System.DateTime.Now;
                         SetShow(false, ShowState.GettingQRCode);
-                        string str = "{}";
-                        byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(str);
+                        string packetValue = "{}";
+                        byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(packetValue);
                         byte[] sendstate = System.Text.Encoding.UTF8.GetBytes("GetUUID");
                         Service.Request(4, "LoginApp.MemberQRCodeProduceUUID", sendstate, UUID, jsonbyte);
                     }                   
@@ -1943,9 +1943,9 @@ namespace solnotra
                 // appearing after the typed text.
                 if (this.textphoneaccountinput.Focused)
                 {
-                    string text = this.textphoneaccountinput.Text;
-                    int index = text.IndexOf("请输入");
-                    this.textphoneaccountinput.Text = text.Substring(0, index);
+                    string accountText = this.textphoneaccountinput.Text;
+                    int index = accountText.IndexOf("请输入");
+                    this.textphoneaccountinput.Text = accountText.Substring(0, index);
                     this.textphoneaccountinput.Select(this.textphoneaccountinput.TextLength, 0);
                     this.textphoneaccountinput.ScrollToCaret();
                 }
@@ -1986,9 +1986,9 @@ namespace solnotra
                 this.textmemberpasswordinput.ScrollToCaret();
                 if (this.textmemberaccountinput.Focused)
                 {
-                    string text = this.textmemberaccountinput.Text;
-                    int index = text.IndexOf("请输入");
-                    this.textmemberaccountinput.Text = text.Substring(0, index);
+                    string accountText = this.textmemberaccountinput.Text;
+                    int index = accountText.IndexOf("请输入");
+                    this.textmemberaccountinput.Text = accountText.Substring(0, index);
                     this.textmemberaccountinput.Select(this.textmemberaccountinput.TextLength, 0);
                     this.textmemberaccountinput.ScrollToCaret();
                 }
@@ -2951,8 +2951,8 @@ namespace solnotra
                 LastLoginTime = System.DateTime.Now;
                 panelscansub.BackgroundImage = Properties.Resources.er_wei_ma_shi_xiao_2;
                 SetShow(false, ShowState.GettingQRCode);
-                string str = "{}";
-                byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(str);
+                string packetValue = "{}";
+                byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(packetValue);
                 byte[] sendstate = System.Text.Encoding.UTF8.GetBytes("GetUUID");
                 Service.Request(4, "LoginApp.MemberQRCodeProduceUUID", sendstate, UUID, jsonbyte);
             }
@@ -3059,13 +3059,13 @@ namespace solnotra
                             dictionary.Add("token", person1.token);
                             dictionary.Add("solnotraId", Func.PersonInfo.memId);
                             jsonStr = JsonConvert.SerializeObject(dictionary);
-                            string str = http.HttpPost(urlPath, jsonStr);
+                            string reply = http.HttpPost(urlPath, jsonStr);
 
-                            if (String.IsNullOrEmpty(str))
+                            if (String.IsNullOrEmpty(reply))
                             {
                                 Func.Mylistitem.ModuleStatus = -1;
                             }
-                            else if (!str.Contains("需要登录") && (JObject.Parse(str)["state"].ToString() == "0"))
+                            else if (!reply.Contains("需要登录") && (JObject.Parse(reply)["state"].ToString() == "0"))
                             {
                                 string urlPath1 = Func.Search + "/webPP/module/selectModuleList";
 
@@ -3327,13 +3327,13 @@ namespace solnotra
                                 dictionary.Add("token", person1.token);
                                 dictionary.Add("solnotraId", Func.PersonInfo.memId);
                                 jsonStr = JsonConvert.SerializeObject(dictionary);
-                                string str = http.HttpPost(urlPath, jsonStr);
+                                string reply = http.HttpPost(urlPath, jsonStr);
 
-                                if (String.IsNullOrEmpty(str))
+                                if (String.IsNullOrEmpty(reply))
                                 {
                                     Func.Mylistitem.ModuleStatus = -1;
                                 }
-                                else if (!str.Contains("需要登录") && (JObject.Parse(str)["state"].ToString() == "0"))
+                                else if (!reply.Contains("需要登录") && (JObject.Parse(reply)["state"].ToString() == "0"))
                                 {
                                     string urlPath1 = Func.Search + "/webPP/module/selectModuleList";
 
