@@ -127,8 +127,8 @@ namespace solnotra
                     // right.
                     if(ss.Count !=6)
                     {
-                        int num = ss.Count > 6 ? 5 : ss.Count-1;
-                        this.Size = new System.Drawing.Size(this.Width, num * 30);
+                        int visibleRows = ss.Count > 6 ? 5 : ss.Count-1;
+                        this.Size = new System.Drawing.Size(this.Width, visibleRows * 30);
                     }
                     customAtControl1.InitSelected("");
                 }
@@ -183,8 +183,8 @@ namespace solnotra
                     {
                         // Caps the height at 5 rows. Three matches give 90 px and eight give 150
                         // px.
-                        int num = cnt >= 5 ? 5 : cnt;
-                        this.Size = new System.Drawing.Size(this.Width, num * 30);
+                        int visibleRows = cnt >= 5 ? 5 : cnt;
+                        this.Size = new System.Drawing.Size(this.Width, visibleRows * 30);
                         reslocation = true;
                     }
                 }
@@ -204,8 +204,8 @@ namespace solnotra
 
                     if(preitems != cnt)
                     {
-                        int num = cnt >= 5 ? 5 : cnt;
-                        this.Size = new System.Drawing.Size(this.Width, num * 30);
+                        int visibleRows = cnt >= 5 ? 5 : cnt;
+                        this.Size = new System.Drawing.Size(this.Width, visibleRows * 30);
                         reslocation = true;
                     }
                 }
@@ -284,8 +284,8 @@ namespace solnotra
                     {
                         // Uses the same row rule as the constructor: the count minus one, capped
                         // at 5 rows of 30 px.
-                        int num = ss.Count >= 6 ? 5 : ss.Count - 1;
-                        this.Size = new System.Drawing.Size(this.Width, num * 30);
+                        int visibleRows = ss.Count >= 6 ? 5 : ss.Count - 1;
+                        this.Size = new System.Drawing.Size(this.Width, visibleRows * 30);
                     }
                 }
                 else
@@ -330,8 +330,8 @@ namespace solnotra
                     if (ss.Count != 6)
                     {
                         relocation = true;
-                        int num = ss.Count >= 6 ? 5 : ss.Count - 1;
-                        this.Size = new System.Drawing.Size(this.Width, num * 30);
+                        int visibleRows = ss.Count >= 6 ? 5 : ss.Count - 1;
+                        this.Size = new System.Drawing.Size(this.Width, visibleRows * 30);
                     }
                     // The list is made visible last, so later calls take the in-place rebuild
                     // branch above.
