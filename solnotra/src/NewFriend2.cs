@@ -653,16 +653,16 @@ namespace solnotra
             // moved to the end. When the placeholder is at index 0, the text is left as it is.
             if (this.textBoxsearch.Text.Contains("请输入"))
             {
-                int num = this.textBoxsearch.Text.IndexOf("请输入");
-                if (num != 0)
+                int placeholderIndex = this.textBoxsearch.Text.IndexOf("请输入");
+                if (placeholderIndex != 0)
                 {
-                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, num);
+                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, placeholderIndex);
                     this.textBoxsearch.Select(this.textBoxsearch.TextLength, 0);
                     this.textBoxsearch.ScrollToCaret();
                 }
             }
-            string text = this.textBoxsearch.Text;
-            if (!string.IsNullOrEmpty(text))
+            string keyword = this.textBoxsearch.Text;
+            if (!string.IsNullOrEmpty(keyword))
             {
                 this.textBoxsearch.ForeColor = Color.Black;
                 if (this.panelsearchsub.Controls.IndexOf(this.qingchu) == -1)
@@ -678,7 +678,7 @@ namespace solnotra
                 this.chatListBox1.Init();
                 // Whatever else matches, the first row is always a search row that carries the raw
                 // query text, so a search can start even when no entry matches.
-                ChatListItem chatListItem = new ChatListItem("搜索电子人号/手机号：" + text, Resources.search, ListItemState.Search, text);
+                ChatListItem chatListItem = new ChatListItem("搜索电子人号/手机号：" + keyword, Resources.search, ListItemState.Search, keyword);
                 this.chatListBox1.Items.Add(chatListItem);
                 if (this.ListItem != null && this.ListItem.Count > 0)
                 {
@@ -687,7 +687,7 @@ namespace solnotra
                         // The account id is matched as a case-sensitive substring. The name is
                         // matched case-insensitively through ToUpper on both sides. A null memid
                         // or Name throws here, and nothing in this handler catches it.
-                        if (this.ListItem[i].memid.Contains(text) || this.ListItem[i].Name.ToUpper().Contains(text.ToUpper()))
+                        if (this.ListItem[i].memid.Contains(keyword) || this.ListItem[i].Name.ToUpper().Contains(keyword.ToUpper()))
                         {
                             Image image = Resources.tian_jia_hao_you_1;
                             switch (ListItem[i].state)

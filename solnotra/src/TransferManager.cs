@@ -393,8 +393,8 @@ namespace solnotra
 				// "ab搜索" becomes "ab". The caret is then moved to the end.
 				if (textBoxsearch.Text.Contains("搜索") && textBoxsearch.Text != "搜索")
 				{
-					int num = textBoxsearch.Text.IndexOf("搜索");
-					textBoxsearch.Text = textBoxsearch.Text.Substring(0, num);
+					int placeholderIndex = textBoxsearch.Text.IndexOf("搜索");
+					textBoxsearch.Text = textBoxsearch.Text.Substring(0, placeholderIndex);
 					textBoxsearch.Select(textBoxsearch.TextLength, 0);
 					textBoxsearch.ScrollToCaret();
 				}

@@ -590,10 +590,10 @@ namespace solnotra.RightPanel
             // handler again with the cut text.
             if (this.textBoxsearch.Text.Contains("搜索群组"))
             {
-                int num = this.textBoxsearch.Text.IndexOf("搜索群组");
-                if (num != 0)
+                int placeholderIndex = this.textBoxsearch.Text.IndexOf("搜索群组");
+                if (placeholderIndex != 0)
                 {
-                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, num);
+                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, placeholderIndex);
                     this.textBoxsearch.Select(this.textBoxsearch.TextLength, 0);
                     this.textBoxsearch.ScrollToCaret();
                 }

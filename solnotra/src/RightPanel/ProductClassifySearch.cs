@@ -1202,16 +1202,16 @@ namespace solnotra.RightPanel
             // handler again with the shorter text.
             if (this.textBoxsearch.Text.Contains(this.SearchText))
             {
-                int num = this.textBoxsearch.Text.IndexOf(this.SearchText);
-                if (num != 0)
+                int placeholderIndex = this.textBoxsearch.Text.IndexOf(this.SearchText);
+                if (placeholderIndex != 0)
                 {
-                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, num);
+                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, placeholderIndex);
                     this.textBoxsearch.Select(this.textBoxsearch.TextLength, 0);
                     this.textBoxsearch.ScrollToCaret();
                     return;
                 }
             }
-            string text = this.textBoxsearch.Text;
+            string keyword = this.textBoxsearch.Text;
             // Filtering is a case-sensitive Contains on provider names and covers only rows
             // already loaded into ListItem.
             if (!this.textBoxsearch.Text.ToUpper().Contains(SearchText) && !string.IsNullOrEmpty(this.textBoxsearch.Text) && CurrentState == ShowUIState.ShowResult)
@@ -1220,7 +1220,7 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int i = 0; i < this.ListItem.Count; i++)
                 {
-                    if (ListItem[i].pubActName.Contains(text))
+                    if (ListItem[i].pubActName.Contains(keyword))
                     {
                         System.Drawing.Image image = solnotra.Properties.Resources.guan_zhu_1;
                         bool flag = true;
