@@ -417,22 +417,22 @@ namespace solnotra
             exit = false;
             Image image = null;
             string filename = memid + ".jpg";
-            bool flag = false;
+            bool imageFound = false;
             string path = System.IO.Path.Combine(Func.imgpath, filename);
             string path2 = System.IO.Path.Combine(Func.imagetemppath, filename);
             string path3 = "";
             if (System.IO.File.Exists(path))
             {
-                flag = true;
+                imageFound = true;
                 path3 = path;
             }
             else if (System.IO.File.Exists(path2))
             {
-                flag = true;
+                imageFound = true;
                 path3 = path2;
             }
 
-            if (flag)
+            if (imageFound)
             {
                 try
                 {

@@ -326,14 +326,14 @@ namespace solnotra
                 // The callback runs on a thread-pool thread. EndInvoke is called on the delegate
                 // recovered from the AsyncResult, and any exception thrown inside QueryResult
                 // resurfaces here and is logged by the outer catch.
-                string str = ((SearchBy.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
+                string reply = ((SearchBy.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 // The TaskData passed as async state is a snapshot of the selection at request
                 // time. The staleness checks below compare it with the live static fields.
                 SearchBy.TaskData asyncState = (SearchBy.TaskData)result.AsyncState;
                 // Empty means the request failed or the reply did not parse. The kind of request
                 // decides where the failure is shown. A failed page while scrolling only hides the
                 // bottom spinner and keeps the entries already listed.
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(reply))
                 {
                     if (asyncState.TaskName == SearchBy.TaskType.GetFirstList)
                     {
@@ -354,7 +354,7 @@ namespace solnotra
                         this.HideLoadingQuerying();
                     }
                 }
-                else if (str.Contains("需要登录"))
+                else if (reply.Contains("需要登录"))
                 {
                     if (asyncState.TaskName != SearchBy.TaskType.GetFirstList && asyncState.TaskName != SearchBy.TaskType.GetSecondryList)
                         SearchBy.Querying = false;
@@ -366,11 +366,11 @@ namespace solnotra
                     SearchBy.Firstitem.Clear();
                     if (Searchtype != 4)
                     {
-                        SearchBy.Firstitem = this.Ssearch.InitFirstAreaOrIndustry(str);
+                        SearchBy.Firstitem = this.Ssearch.InitFirstAreaOrIndustry(reply);
                     }
                     else
                     {
-                        SearchBy.Firstitem = this.Ssearch.InitProduct(str);
+                        SearchBy.Firstitem = this.Ssearch.InitProduct(reply);
                     }
                     for (int index = 0; index < SearchBy.Firstitem.Count; ++index)
                         this.searchComBox1.Item.Add(SearchBy.Firstitem[index].name);
@@ -381,11 +381,11 @@ namespace solnotra
                     SearchBy.SecondItem.Clear();
                     if (Searchtype != 4)
                     {
-                        SearchBy.SecondItem = this.Ssearch.InitSecondAreaOrIndustry(str);
+                        SearchBy.SecondItem = this.Ssearch.InitSecondAreaOrIndustry(reply);
                     }
                     else
                     {
-                        SearchBy.SecondItem = this.Ssearch.InitSecondProduct(str);
+                        SearchBy.SecondItem = this.Ssearch.InitSecondProduct(reply);
                     }
                     // The second-level list has already been parsed into SecondItem, but it is
                     // shown only if the first-level selection it was requested for is still the
@@ -413,7 +413,7 @@ namespace solnotra
                         return;
                  
                     
-                    List<SearchData.SearchResult> List1 = this.Ssearch.InitSearchResult(str);
+                    List<SearchData.SearchResult> List1 = this.Ssearch.InitSearchResult(reply);
                     Dictionary<string, string> UrlDIc = new Dictionary<string, string>();
                     for (int index = 0; index < List1.Count; ++index)
                         this.ListItem.Add(List1[index]);

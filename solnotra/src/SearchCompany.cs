@@ -171,9 +171,9 @@ namespace solnotra
                     // cut off and only what was typed before it is kept. Typing "A" at the start
                     // gives "A请输入完整企业名称", which becomes "A". Setting Text fires this handler
                     // again, and that second pass takes the else branch.
-                    string text = this.textaccountinput.Text;
-                    int length = text.IndexOf("请输入");
-                    this.textaccountinput.Text = text.Substring(0, length);
+                    string accountText = this.textaccountinput.Text;
+                    int length = accountText.IndexOf("请输入");
+                    this.textaccountinput.Text = accountText.Substring(0, length);
                     this.textaccountinput.Select(this.textaccountinput.TextLength, 0);
                     this.textaccountinput.ScrollToCaret();
                     return;

@@ -83,7 +83,7 @@ namespace solnotra.RightPanel
             try
             {
                 this.imageList1.Images.Clear();
-                string text = "";
+                string keyword = "";
                 this.MyGroupInfo = groupinfo;
                 if (state < 0)
                 {
@@ -104,11 +104,11 @@ namespace solnotra.RightPanel
                     // kept across the refresh.
                     if (!string.IsNullOrEmpty(this.textBoxsearch.Text) && !this.textBoxsearch.Text.Contains("搜索"))
                     {
-                        text = this.textBoxsearch.Text;
+                        keyword = this.textBoxsearch.Text;
                     }
                     this.UIState = MyGroup.ShowState.Normal;
                 }
-                this.InitUI(text);
+                this.InitUI(keyword);
                 this.imageList1.Images.Clear();
             }
             catch (Exception ex)
@@ -159,16 +159,16 @@ namespace solnotra.RightPanel
                 {
                     this.imageList1.Images.Clear();
                 }
-                foreach (string text in listimg.Keys)
+                foreach (string imageKey in listimg.Keys)
                 {
-                    if (!this.imageList1.Images.ContainsKey(text))
+                    if (!this.imageList1.Images.ContainsKey(imageKey))
                     {
                         // Each image is read back from the ImageList so it arrives at the list's
                         // 38x38, 32-bit format. The ImageList only serves as a scratch converter
                         // and is cleared again afterwards.
-                        this.imageList1.Images.Add(text, listimg[text]);
-                        Image image = this.imageList1.Images[text];
-                        dictionary.Add(text, image);
+                        this.imageList1.Images.Add(imageKey, listimg[imageKey]);
+                        Image image = this.imageList1.Images[imageKey];
+                        dictionary.Add(imageKey, image);
                     }
                 }
                 this.chatListBox1.UpdateHeadImage(dictionary);

@@ -211,9 +211,9 @@ namespace solnotra.RightPanel
                     // in the 25-pixel strip below it, centred horizontally.
                     if (this.chatListBox1.Visible)
                     {
-                        int num = this.pathExpandControl1.GetHeight();
-                        this.chatListBox1.Size = new Size(this.Width, this.Height - num - ProductClassifySearch.LoadingSize);
-                        this.chatListBox1.Location = new Point(0, num);
+                        int pathHeight = this.pathExpandControl1.GetHeight();
+                        this.chatListBox1.Size = new Size(this.Width, this.Height - pathHeight - ProductClassifySearch.LoadingSize);
+                        this.chatListBox1.Location = new Point(0, pathHeight);
                         //xianshi加载
                         this.Loading.Visible = true;
                         this.Loading.Size = new Size(ProductClassifySearch.LoadingSize, ProductClassifySearch.LoadingSize);
@@ -281,7 +281,7 @@ namespace solnotra.RightPanel
             {
                 // EndInvoke has to be called on the same delegate that BeginInvoke used;
                 // AsyncResult.AsyncDelegate gives it back without storing it in a field.
-                string text = ((ProductClassifySearch.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
+                string reply = ((ProductClassifySearch.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 ProductClassifySearch.TaskData task = (ProductClassifySearch.TaskData)result.AsyncState;
                 if (task.TaskName != ProductClassifySearch.TaskType.GetFirstMenu)
                 {
@@ -290,7 +290,7 @@ namespace solnotra.RightPanel
                 // An empty reply shows the failure picture for the first load and for a category
                 // load, but during paging it only hides the bottom spinner so the rows already
                 // shown stay visible.
-                if (string.IsNullOrEmpty(text))
+                if (string.IsNullOrEmpty(reply))
                 {
                     if (task.TaskName == ProductClassifySearch.TaskType.GetFirstMenu)
                     {
@@ -305,7 +305,7 @@ namespace solnotra.RightPanel
                         this.HideLoadingInFlipSearch();
                     }
                 }
-                else if (text.Contains("需要登录"))
+                else if (reply.Contains("需要登录"))
                 {
                     if (this.ShowTiShiKuang != null)
                     {
@@ -316,7 +316,7 @@ namespace solnotra.RightPanel
                 {
                     // InitMenu returns an empty list on any parse error or non-zero state, and
                     // that shows the no-result picture, not the failure picture.
-                    List<ProductClassifySearch.SearchMenu> list = ProductClassifySearch.InitMenu(text);
+                    List<ProductClassifySearch.SearchMenu> list = ProductClassifySearch.InitMenu(reply);
                     for (int i = 0; i < list.Count; i++)
                     {
                         // Every tile starts from the same bundled placeholder; GetImage swaps in a
@@ -356,7 +356,7 @@ namespace solnotra.RightPanel
                     }
                     List<SearchData.SearchResult> list = new List<SearchData.SearchResult>();
                     list = new List<SearchData.SearchResult>();
-                    list = Ssearch.InitSearchResult(text);
+                    list = Ssearch.InitSearchResult(reply);
                     // A non-empty page is appended to ListItem, the full unfiltered list that the
                     // search box filters and BackToRaw rebuilds from.
                     if (list.Count > 0)
@@ -569,24 +569,24 @@ namespace solnotra.RightPanel
                 string fileName = "menu" + id + ".jpg";
                 string path1 = System.IO.Path.Combine(Func.imagetemppath, fileName);
                 string path2 = System.IO.Path.Combine(Func.imgpath, fileName);
-                string text = "";
+                string imagePath = "";
                 if (File.Exists(path1))
                 {
-                    text = path1;
+                    imagePath = path1;
                 }
                 else if (File.Exists(path2))
                 {
-                    text = path2;
+                    imagePath = path2;
                 }
 
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(imagePath))
                 {
                     try
                     {
                         // The stream is closed right after FromStream; GDI+ may need the stream
                         // for the image's whole life, and the empty catch falls back to the
                         // default picture.
-                        FileStream fileStream = File.Open(text, FileMode.Open);
+                        FileStream fileStream = File.Open(imagePath, FileMode.Open);
                         image = System.Drawing.Image.FromStream(fileStream);
                         fileStream.Close();
                     }
