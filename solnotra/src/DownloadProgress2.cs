@@ -342,7 +342,7 @@ namespace solnotra
                
                     cap_download_exe = cap_download_exe.Substring(0, cap_download_exe.LastIndexOf('.'));
                     cap_download_exe = Path.Combine(path, cap_download_exe);
-                    string str = Func.VersionPath + "," + path + "," + cap_download_exe + "," + path;//新版升级
+                    string updateArgs = Func.VersionPath + "," + path + "," + cap_download_exe + "," + path;//新版升级
                     //替换文件
                     String upFileName;
                     //更新文件
@@ -351,7 +351,7 @@ namespace solnotra
                     {
                         //执行聊天室消息回传
                         About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownFinished);
-                        args.url = str;
+                        args.url = updateArgs;
                         args.submitcontent = upFileName;
                         ClickSend(this, args);
                     }
@@ -369,7 +369,7 @@ namespace solnotra
                
                 cap_download_exe = cap_download_exe.Substring(0, cap_download_exe.LastIndexOf('.'));
                 cap_download_exe = Path.Combine(path, cap_download_exe);
-                string str = Func.VersionPath + ";" + path + ";" + cap_download_exe + ";" + path;//新版升级
+                string updateArgs = Func.VersionPath + ";" + path + ";" + cap_download_exe + ";" + path;//新版升级
                 //替换文件
                 String upFileName;
                 //更新文件
@@ -378,7 +378,7 @@ namespace solnotra
                 {
                     //执行聊天室消息回传
                     About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownFinished);
-                    args.url = str;
+                    args.url = updateArgs;
                     args.submitcontent = upFileName;
                     ClickSend(this, args);
                 }

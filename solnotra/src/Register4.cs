@@ -1412,8 +1412,8 @@ namespace solnotra
                 {
                     //1、输入密码 @ ! ` ~ # $ % ^ & * ( ) _  -  + = { } | \ ; : ' " ' , . < > ? / [ ]
                     Regex re = new Regex(@"[@ ! ` ~ # $ % ^ & * ( ) _  \-  + = { } | \\ ; : ' "" ' , . < > ? / \[ \] ]", RegexOptions.IgnorePatternWhitespace);
-                    string str = e.KeyChar.ToString();
-                    if (!string.IsNullOrEmpty(str) && re.IsMatch(str))//匹配正则表达式
+                    string typedChar = e.KeyChar.ToString();
+                    if (!string.IsNullOrEmpty(typedChar) && re.IsMatch(typedChar))//匹配正则表达式
                     {
                         if (textBox1.SelectionLength != 0)
                         {
@@ -1627,8 +1627,8 @@ namespace solnotra
                 {
                     //1、输入密码 @ ! ` ~ # $ % ^ & * ( ) _  -  + = { } | \ ; : ' " ' , . < > ? / [ ]
                     Regex re = new Regex(@"[@ ! ` ~ # $ % ^ & * ( ) _  \-  + = { } | \\ ; : ' "" ' , . < > ? / \[ \] ]", RegexOptions.IgnorePatternWhitespace);
-                    string str = e.KeyChar.ToString();
-                    if (!string.IsNullOrEmpty(str) && re.IsMatch(str))//匹配正则表达式
+                    string typedChar = e.KeyChar.ToString();
+                    if (!string.IsNullOrEmpty(typedChar) && re.IsMatch(typedChar))//匹配正则表达式
                     {
                         if (textBox2.SelectionLength != 0)
                         {

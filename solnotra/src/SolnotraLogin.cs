@@ -2455,8 +2455,8 @@ namespace solnotra
             else
             {
                 Regex regex = new Regex(@"[@ ! ` ~ # $ % ^ & * ( ) _  \-  + = { } | \\ ; : ' "" ' , . < > ? / \[ \] ]", RegexOptions.IgnorePatternWhitespace);
-                String str = e.KeyChar.ToString();
-                if ((System.String.IsNullOrEmpty(str) == false) && regex.IsMatch(str))
+                String typedChar = e.KeyChar.ToString();
+                if ((System.String.IsNullOrEmpty(typedChar) == false) && regex.IsMatch(typedChar))
                 {
 
                     int selectedLength = 0;

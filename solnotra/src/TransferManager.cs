@@ -199,9 +199,9 @@ namespace solnotra
 							{
 								nickName = MyFriendInfoList[i].note;
 							}
-							bool flag = false;
-							Image userImage = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref flag);
-							if (flag)
+							bool imageFound = false;
+							Image userImage = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref imageFound);
+							if (imageFound)
 							{
 								if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
 								{

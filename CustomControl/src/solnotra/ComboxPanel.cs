@@ -422,16 +422,16 @@ namespace solnotra
         {
             if (SelectClick != null)
             {
-                string text = ((Label)sender).Text;
+                string clickedText = ((Label)sender).Text;
                 // AreaCode starts as the clicked text, and PanelName is this form's Name.
-                ClickSelectEventArgs ex = new ClickSelectEventArgs(text, this.Name);
+                ClickSelectEventArgs ex = new ClickSelectEventArgs(clickedText, this.Name);
                 /*添加AreaCode*/
 
-                if (!text.Contains("+"))
+                if (!clickedText.Contains("+"))
                 {
                     if (!String.IsNullOrEmpty(Selectitem[0].AreaCode))
                     {
-                        ex.AreaCode = Selectitem.Where(item => item.CountryName == text).FirstOrDefault().AreaCode;
+                        ex.AreaCode = Selectitem.Where(item => item.CountryName == clickedText).FirstOrDefault().AreaCode;
                     }
                 }
                 SelectClick(sender, ex);

@@ -94,12 +94,12 @@ namespace solnotra.CustomControl
             {
                 g.DrawImage(m_ImgBaclk, new System.Drawing.Rectangle(0, 0, this.Width, this.Height));
             }
-            string text = GetShowContent(g);
-            SizeF sizeString = g.MeasureString(text, font);
+            string showContent = GetShowContent(g);
+            SizeF sizeString = g.MeasureString(showContent, font);
             SolidBrush sb = new SolidBrush(col);
             // Draws the text at the left margin, vertically centred.
             PointF p = new PointF(leftmargin, (this.Height - sizeString.Height) / 2);
-            g.DrawString(text, font, sb, p);
+            g.DrawString(showContent, font, sb, p);
             if (m_ImgXiaLa != null)
             {
                 // The arrow sits one margin in from the right edge, vertically centred.

@@ -196,13 +196,13 @@ namespace solnotra.Login
 
                 // A result of 0 means not an employee of that company, and -1 means a network
                 // failure. Any other value goes on to the login itself.
-                int flag = remoteManager.CheckEmploy(textaccountinput.Text, Func.PersonInfo.memId, Func.PersonInfo.token);
-                if (flag == 0)
+                int employStatus = remoteManager.CheckEmploy(textaccountinput.Text, Func.PersonInfo.memId, Func.PersonInfo.token);
+                if (employStatus == 0)
                 {
                     FormTiShi.SetTitle("您不是该企业员工,无法登录!");
                     FormTiShi.Show();
                 }
-                else if (flag == -1)
+                else if (employStatus == -1)
                 {
                     FormTiShi.SetTitle("网络异常,请检查网络!");
                     FormTiShi.Show();

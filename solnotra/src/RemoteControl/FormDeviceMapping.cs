@@ -586,15 +586,15 @@ namespace solnotra.RemoteControl
             char[] Base = new char[] {'0', '1', '2', '3', '4', '5', '6', '7', '8', '9',
                                        'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O',
                                         'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z'};
-            string str = "";
+            string result = "";
             int BaseLength = Base.Length;
             var rand = new Random(~unchecked((int)DateTime.Now.Ticks));
             for (int i = 0; i < Length; i++)
             {
                 int index = rand.Next(0, BaseLength);
-                str += Base[index];
+                result += Base[index];
             }
-            return str;
+            return result;
         }
 
         FormProgress formProgress;

@@ -1278,20 +1278,20 @@ namespace solnotra.RightPanel
                     string sss = http.HttpGet1(url1, para);
 
 
-                    string str = "";
+                    string authCode = "";
                     if (!string.IsNullOrEmpty(sss))
                     {
 
                         JObject oo = JObject.Parse(sss);
                         // Throws when the reply is not JSON or has no "code", and the caller's
                         // catch then swallows the click.
-                        str = oo["code"].ToString();
+                        authCode = oo["code"].ToString();
                     }
 
 
-                    // When the service returns nothing, str stays empty and the address still goes
+                    // When the service returns nothing, authCode stays empty and the address still goes
                     // out with "authCode=".
-                    string parameter = "authCode=" + str + "&mid=" + mokuaiid;
+                    string parameter = "authCode=" + authCode + "&mid=" + mokuaiid;
 
                     string urlresult = returnurl + (parameter == "" ? "" : "?") + parameter;
 

@@ -466,8 +466,8 @@ namespace solnotra.Tool
 
                 // Counts the expected columns missing from the table. The table is only rebuilt
                 // when the counts differ or a name is missing.
-                int num = columnnametotal.Count((string t) => { return !listcolumn.Contains(t); });
-                if (listcolumn.Count == columnnametotal.Count && num == 0)
+                int missingColumns = columnnametotal.Count((string t) => { return !listcolumn.Contains(t); });
+                if (listcolumn.Count == columnnametotal.Count && missingColumns == 0)
                 {
 
                 }
