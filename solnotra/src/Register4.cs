@@ -1352,13 +1352,13 @@ namespace solnotra
                     if (textBox1.SelectionLength != 0)
                     {
                         int StartIndex = textBox1.SelectionStart;
-                        int tempText = textBox1.SelectionLength;
+                        int selectLength = textBox1.SelectionLength;
                         if (!string.IsNullOrEmpty(password1))
                         {
-                            password1 = password1.Remove(StartIndex, tempText);
+                            password1 = password1.Remove(StartIndex, selectLength);
                         }
                         textBox7.Text = password1;
-                        textBox1.Text = textBox1.Text.Remove(StartIndex, tempText);
+                        textBox1.Text = textBox1.Text.Remove(StartIndex, selectLength);
                     }
                     // New characters are always appended to the end, whatever the caret position,
                     // and the caret is then moved to the end to match.
@@ -1389,13 +1389,13 @@ namespace solnotra
                     if (textBox1.SelectionLength != 0)
                     {
                         int StartIndex = textBox1.SelectionStart;
-                        int tempText = textBox1.SelectionLength;
+                        int selectLength = textBox1.SelectionLength;
                         if (!string.IsNullOrEmpty(password1))
                         {
-                            password1 = password1.Remove(StartIndex, tempText);
+                            password1 = password1.Remove(StartIndex, selectLength);
                         }
                         textBox7.Text = password1;
-                        textBox1.Text = textBox1.Text.Remove(StartIndex, tempText);
+                        textBox1.Text = textBox1.Text.Remove(StartIndex, selectLength);
                     }
                     password1 += e.KeyChar.ToString();
                     textBox7.Text = password1;
@@ -1418,13 +1418,13 @@ namespace solnotra
                         if (textBox1.SelectionLength != 0)
                         {
                             int StartIndex = textBox1.SelectionStart;
-                            int tempText = textBox1.SelectionLength;
+                            int selectLength = textBox1.SelectionLength;
                             if (!string.IsNullOrEmpty(password1))
                             {
-                                password1 = password1.Remove(StartIndex, tempText);
+                                password1 = password1.Remove(StartIndex, selectLength);
                             }
                             textBox7.Text = password1;
-                            textBox1.Text = textBox1.Text.Remove(StartIndex, tempText);
+                            textBox1.Text = textBox1.Text.Remove(StartIndex, selectLength);
                         }
                         password1 += e.KeyChar.ToString();
                         textBox7.Text = password1;
@@ -1570,13 +1570,13 @@ namespace solnotra
                     if (textBox2.SelectionLength != 0)
                     {
                         int StartIndex = textBox2.SelectionStart;
-                        int tempText = textBox2.SelectionLength;
+                        int selectLength = textBox2.SelectionLength;
                         if (!string.IsNullOrEmpty(password2))
                         {
-                            password2 = password2.Remove(StartIndex, tempText);
+                            password2 = password2.Remove(StartIndex, selectLength);
                         }
                         textBox8.Text = password2;
-                        textBox2.Text = textBox2.Text.Remove(StartIndex, tempText);
+                        textBox2.Text = textBox2.Text.Remove(StartIndex, selectLength);
                     }
                     password2 += e.KeyChar.ToString();
                     textBox8.Text = password2;
@@ -1604,13 +1604,13 @@ namespace solnotra
                     if (textBox2.SelectionLength != 0)
                     {
                         int StartIndex = textBox2.SelectionStart;
-                        int tempText = textBox2.SelectionLength;
+                        int selectLength = textBox2.SelectionLength;
                         if (!string.IsNullOrEmpty(password2))
                         {
-                            password2 = password2.Remove(StartIndex, tempText);
+                            password2 = password2.Remove(StartIndex, selectLength);
                         }
                         textBox8.Text = password2;
-                        textBox2.Text = textBox2.Text.Remove(StartIndex, tempText);
+                        textBox2.Text = textBox2.Text.Remove(StartIndex, selectLength);
                     }
                     password2 += e.KeyChar.ToString();
                     textBox8.Text = password2;
@@ -1633,13 +1633,13 @@ namespace solnotra
                         if (textBox2.SelectionLength != 0)
                         {
                             int StartIndex = textBox2.SelectionStart;
-                            int tempText = textBox2.SelectionLength;
+                            int selectLength = textBox2.SelectionLength;
                             if (!string.IsNullOrEmpty(password2))
                             {
-                                password2 = password2.Remove(StartIndex, tempText);
+                                password2 = password2.Remove(StartIndex, selectLength);
                             }
                             textBox8.Text = password2;
-                            textBox2.Text = textBox2.Text.Remove(StartIndex, tempText);
+                            textBox2.Text = textBox2.Text.Remove(StartIndex, selectLength);
                         }
                         password2 += e.KeyChar.ToString();
                         textBox8.Text = password2;
