@@ -576,12 +576,12 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
                     if (this.pic == null)
                         this.pic = new PictureBox();
                     this.pic.Size = new Size(98, 110);
@@ -589,7 +589,7 @@ namespace solnotra
                     this.pic.Margin = new Padding(0);
                     this.pic.Padding = new Padding(0);
                     this.pic.Image = Resources.huo_qu_lie_biao_shi_bai;
-                    this.Controls.Add((Control)this.pic);
+                    this.Controls.Add(this.pic);
                     // The picture is centred in the area below the drop-downs. For example,
                     // 600x542 gives x 251 and y 197.
                     this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
@@ -597,12 +597,12 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 if (this.pic == null)
                     this.pic = new PictureBox();
                 this.pic.Size = new Size(98, 110);
@@ -610,7 +610,7 @@ namespace solnotra
                 this.pic.Margin = new Padding(0);
                 this.pic.Padding = new Padding(0);
                 this.pic.Image = Resources.huo_qu_lie_biao_shi_bai;
-                this.Controls.Add((Control)this.pic);
+                this.Controls.Add(this.pic);
                 this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
             }
         }
@@ -623,19 +623,19 @@ namespace solnotra
             this.Invoke((EventHandler)((a, c) =>
             
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 // A fresh PictureBox is created each time, so no size or image is carried over
                 // from an earlier state.
                 this.pic = (PictureBox)null;
                 this.pic = new PictureBox();
                 this.pic.Image = Resources.zan_wu_jie_guo;
-                if (!this.Controls.Contains((Control)this.pic))
-                    this.Controls.Add((Control)this.pic);
+                if (!this.Controls.Contains(this.pic))
+                    this.Controls.Add(this.pic);
                 this.pic.Size = new Size(88, 110);
                 this.pic.SizeMode = PictureBoxSizeMode.CenterImage;
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110 - 37) / 2);
@@ -653,12 +653,12 @@ namespace solnotra
                 this.Invoke((EventHandler)((a, c) =>
                 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
                     if (this.pic == null)
                         this.pic = new PictureBox();
                     this.pic.Size = new Size(120, 110);
@@ -666,21 +666,21 @@ namespace solnotra
                     this.pic.Margin = new Padding(0);
                     this.pic.Padding = new Padding(0);
                     this.pic.Image = Resources.wang_luo_yi_chang3;
-                    this.Controls.Add((Control)this.pic);
+                    this.Controls.Add(this.pic);
                     this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
                 }));
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.pic != null && this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.pic != null && this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 this.pic = new PictureBox();
                 this.pic.Size = new Size(120, 110);
-                this.Controls.Add((Control)this.pic);
+                this.Controls.Add(this.pic);
                 this.pic.SizeMode = PictureBoxSizeMode.CenterImage;
                 this.pic.Margin = new Padding(0);
                 this.pic.Padding = new Padding(0);
@@ -701,15 +701,15 @@ namespace solnotra
                 {
                     this.Invoke((EventHandler)((a, c) => 
                     {
-                        if (this.Controls.Contains((Control)this.pic))
-                            this.Controls.Remove((Control)this.pic);
-                        if (this.Controls.Contains((Control)this.Loading))
+                        if (this.Controls.Contains(this.pic))
+                            this.Controls.Remove(this.pic);
+                        if (this.Controls.Contains(this.Loading))
                         {
-                            this.Controls.Remove((Control)this.Loading);
+                            this.Controls.Remove(this.Loading);
                             this.Loading.Active = false;
                         }
-                        if (!this.Controls.Contains((Control)this.chatListBox))
-                            this.Controls.Add((Control)this.chatListBox);
+                        if (!this.Controls.Contains(this.chatListBox))
+                            this.Controls.Add(this.chatListBox);
                         // 36 is the height of the drop-down row. The list starts there and takes
                         // the rest of the panel.
                         this.chatListBox.Size = new Size(this.Width, this.Height - 36);
@@ -721,15 +721,15 @@ namespace solnotra
                 }
                 else
                 {
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
-                    if (this.Controls.Contains((Control)this.Loading))
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
+                    if (this.Controls.Contains(this.Loading))
                     {
-                        this.Controls.Remove((Control)this.Loading);
+                        this.Controls.Remove(this.Loading);
                         this.Loading.Active = false;
                     }
-                    if (!this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Add((Control)this.chatListBox);
+                    if (!this.Controls.Contains(this.chatListBox))
+                        this.Controls.Add(this.chatListBox);
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                     this.chatListBox.Location = new Point(0, 36);
                     if (!focus)
@@ -755,13 +755,13 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
-                    if (!this.Controls.Contains((Control)this.Loading))
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
+                    if (!this.Controls.Contains(this.Loading))
                     {
-                        this.Controls.Add((Control)this.Loading);
+                        this.Controls.Add(this.Loading);
                         this.LastShowLoadingTime = DateTime.Now;
                     }
                     // The 25x25 size matches LoadingSize.
@@ -772,13 +772,13 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
-                if (!this.Controls.Contains((Control)this.Loading))
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
+                if (!this.Controls.Contains(this.Loading))
                 {
-                    this.Controls.Add((Control)this.Loading);
+                    this.Controls.Add(this.Loading);
                     this.LastShowLoadingTime = DateTime.Now;
                 }
                 this.Loading.Size = new Size(25, 25);
@@ -797,8 +797,8 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
                     this.Loading.Active = false;
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                     this.chatListBox.Location = new Point(0, 36);
@@ -806,8 +806,8 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
                 this.Loading.Active = false;
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                 this.chatListBox.Location = new Point(0, 36);
@@ -1375,16 +1375,16 @@ namespace solnotra
             this.pictureBoxsplit.Size = new Size(1, 22);
             this.pictureBoxsplit.Location = new Point(this.searchComBox1.Width, 7);
             this.searchComBox2.Location = new Point(this.searchComBox1.Width + 1, 0);
-            if (this.Controls.Contains((Control)this.pic))
+            if (this.Controls.Contains(this.pic))
             {
                 this.pic.Size = new Size(88, 110);
                 // The picture is re-centred over the whole height, not just the area under the
                 // header.
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110) / 2);
             }
-            if (this.Controls.Contains((Control)this.Loading))
+            if (this.Controls.Contains(this.Loading))
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
+                if (this.Controls.Contains(this.chatListBox))
                 {
                     // While a page loads, the spinner sits at the bottom and the list is shortened
                     // by LoadingSize to make room for it.
@@ -1402,7 +1402,7 @@ namespace solnotra
             }
             else
             {
-                if (!this.Controls.Contains((Control)this.chatListBox))
+                if (!this.Controls.Contains(this.chatListBox))
                     return;
                 this.chatListBox.Location = new Point(0, 36);
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
@@ -1441,8 +1441,8 @@ namespace solnotra
                     // 542 the list is 481 high and the spinner sits at y 517.
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36 - LoadingSize);
                     this.chatListBox.Location = new Point(0, 36);
-                    if (!this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Add((Control)this.Loading);
+                    if (!this.Controls.Contains(this.Loading))
+                        this.Controls.Add(this.Loading);
                     this.Loading.Location = new Point((this.Width - LoadingSize) / 2, this.Height - LoadingSize);
                     this.Loading.Active = true;
                     // A FlipSearch captures the current names. Its reply is appended to the list
@@ -1477,14 +1477,14 @@ namespace solnotra
             this.pictureBoxsplit.Size = new Size(1, 22);
             this.pictureBoxsplit.Location = new Point(this.searchComBox1.Width, 7);
             this.searchComBox2.Location = new Point(this.searchComBox1.Width + 1, 0);
-            if (this.Controls.Contains((Control)this.pic))
+            if (this.Controls.Contains(this.pic))
             {
                 this.pic.Size = new Size(88, 110);
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110) / 2);
             }
-            if (this.Controls.Contains((Control)this.Loading))
+            if (this.Controls.Contains(this.Loading))
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
+                if (this.Controls.Contains(this.chatListBox))
                 {
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36 - this.LoadingSize);
                     this.chatListBox.Location = new Point(0, 36);
@@ -1501,7 +1501,7 @@ namespace solnotra
             }
             else
             {
-                if (!this.Controls.Contains((Control)this.chatListBox))
+                if (!this.Controls.Contains(this.chatListBox))
                     return;
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                 this.chatListBox.Location = new Point(0, 36);
