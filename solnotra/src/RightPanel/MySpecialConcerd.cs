@@ -236,7 +236,7 @@ namespace solnotra.RightPanel
                         if (!imageList1.Images.ContainsKey(key))
                         {
                             imageList1.Images.Add(key, listimg[key]);
-                            Image image = (Image)imageList1.Images[key];
+                            Image image = imageList1.Images[key];
                             picturedict2.Add(key, image);
                         }
                     }
