@@ -427,12 +427,12 @@ namespace solnotra
                             // isAttent "1" marks an account that is already followed. Its entry
                             // shows the followed icon, and the last ChatListItem flag is set to
                             // false.
-                            Image image3 = Resources.guan_zhu_1;
-                            bool IsVim = true;
+                            Image followIcon = Resources.guan_zhu_1;
+                            bool notFollowed = true;
                             if (List1[index].isAttent == "1")
                             {
-                                image3 = Resources.guan_zhu_4;
-                                IsVim = false;
+                                followIcon = Resources.guan_zhu_4;
+                                notFollowed = false;
                             }
                             bool isSucces = false;
                             // The avatar is first looked up locally. On a miss the default icon is
@@ -456,7 +456,7 @@ namespace solnotra
                             {
                                 UrlDIc.Add(List1[index].pubActId1, List1[index].avatar);
                             }
-                            ChatListItem chatlistitem = new ChatListItem(List1[index].pubActName, List1[index].pubActId1, UserImage, image3, IsVim, ListItemState.None, "", List1[index].pubActId1);
+                            ChatListItem chatlistitem = new ChatListItem(List1[index].pubActName, List1[index].pubActId1, UserImage, followIcon, notFollowed, ListItemState.None, "", List1[index].pubActId1);
                             this.chatListBox.Items.Add((Object)chatlistitem);
                         }
                         // The ImageList is only a resizing step. It is emptied once every entry

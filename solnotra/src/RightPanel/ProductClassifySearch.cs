@@ -378,15 +378,15 @@ namespace solnotra.RightPanel
                                 //搜索数量不等于0
                                 for (int j = 0; j < list.Count; j++)
                                 {
-                                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                                    bool B = true;
+                                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                                    bool notFollowed = true;
                                     // isAttent "1" means already followed: that row gets the
-                                    // guan_zhu_4 icon and B false; every other value shows the
+                                    // guan_zhu_4 icon and notFollowed false; every other value shows the
                                     // follow icon.
                                     if (list[j].isAttent == "1")
                                     {
-                                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                                        B = false;
+                                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                                        notFollowed = false;
                                     }
                                     bool DefaultImg = false;
                                     System.Drawing.Image img1 = Func.GetUserImage(list[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -416,7 +416,7 @@ namespace solnotra.RightPanel
                                             }
                                         }
                                     }
-                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
+                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
                                     this.chatListBox1.Items.Add(item);
                                 }
                                 // The rows are shown before the avatar downloads start, so the
@@ -1069,12 +1069,12 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int j = 0; j < ListItem.Count; j++)
                 {
-                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                    bool B = true;
+                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                    bool notFollowed = true;
                     if (ListItem[j].isAttent == "1")
                     {
-                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                        B = false;
+                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                        notFollowed = false;
                     }
                     bool DefaultImg = false;
                     System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1099,7 +1099,7 @@ namespace solnotra.RightPanel
                         }
                     }
 
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
             }
@@ -1117,12 +1117,12 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int j = 0; j < ListItem.Count; j++)
                 {
-                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                    bool B = true;
+                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                    bool notFollowed = true;
                     if (ListItem[j].isAttent == "1")
                     {
-                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                        B = false;
+                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                        notFollowed = false;
                     }
                     bool DefaultImg = false;
                     System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1145,7 +1145,7 @@ namespace solnotra.RightPanel
                             }
                         }
                     }
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
 
@@ -1222,12 +1222,12 @@ namespace solnotra.RightPanel
                 {
                     if (ListItem[i].pubActName.Contains(keyword))
                     {
-                        System.Drawing.Image image = solnotra.Properties.Resources.guan_zhu_1;
-                        bool flag = true;
+                        System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                        bool notFollowed = true;
                         if (ListItem[i].isAttent == "1")
                         {
-                            image = solnotra.Properties.Resources.guan_zhu_4;
-                            flag = false;
+                            followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                            notFollowed = false;
                         }
                         bool DefaultImg = false;
                         System.Drawing.Image img1 = Func.GetUserImage(ListItem[i].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1250,7 +1250,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                         }
-                        ChatListItem item1 = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, img1, image, flag, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
+                        ChatListItem item1 = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
                         this.chatListBox1.Items.Add(item1);
                     }
                 }
