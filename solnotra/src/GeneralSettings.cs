@@ -172,22 +172,22 @@ namespace solnotra
 				else
 				{
 					DirectoryInfo di = new DirectoryInfo(dirPath);
-					FileInfo[] array = di.GetFiles();
-					foreach (FileInfo fileInfo in array)
+					FileInfo[] files = di.GetFiles();
+					foreach (FileInfo fileInfo in files)
 					{
 						if (!fileInfo.Name.Contains("ffmpeg"))
 						{
 							len += fileInfo.Length;
 						}
 					}
-					DirectoryInfo[] array2 = di.GetDirectories();
+					DirectoryInfo[] subDirs = di.GetDirectories();
 					// An empty subfolder list simply adds nothing; the recursion ends at leaf
 					// folders.
-					if (array2.Length != 0)
+					if (subDirs.Length != 0)
 					{
-						for (int j = 0; j < array2.Length; j++)
+						for (int j = 0; j < subDirs.Length; j++)
 						{
-							len += GetDirectoryLength(array2[j].FullName);
+							len += GetDirectoryLength(subDirs[j].FullName);
 						}
 					}
 				}
