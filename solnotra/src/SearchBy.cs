@@ -326,14 +326,14 @@ namespace solnotra
                 // The callback runs on a thread-pool thread. EndInvoke is called on the delegate
                 // recovered from the AsyncResult, and any exception thrown inside QueryResult
                 // resurfaces here and is logged by the outer catch.
-                string str = ((SearchBy.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
+                string reply = ((SearchBy.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 // The TaskData passed as async state is a snapshot of the selection at request
                 // time. The staleness checks below compare it with the live static fields.
                 SearchBy.TaskData asyncState = (SearchBy.TaskData)result.AsyncState;
                 // Empty means the request failed or the reply did not parse. The kind of request
                 // decides where the failure is shown. A failed page while scrolling only hides the
                 // bottom spinner and keeps the entries already listed.
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(reply))
                 {
                     if (asyncState.TaskName == SearchBy.TaskType.GetFirstList)
                     {
@@ -354,7 +354,7 @@ namespace solnotra
                         this.HideLoadingQuerying();
                     }
                 }
-                else if (str.Contains("需要登录"))
+                else if (reply.Contains("需要登录"))
                 {
                     if (asyncState.TaskName != SearchBy.TaskType.GetFirstList && asyncState.TaskName != SearchBy.TaskType.GetSecondryList)
                         SearchBy.Querying = false;
@@ -366,11 +366,11 @@ namespace solnotra
                     SearchBy.Firstitem.Clear();
                     if (Searchtype != 4)
                     {
-                        SearchBy.Firstitem = this.Ssearch.InitFirstAreaOrIndustry(str);
+                        SearchBy.Firstitem = this.Ssearch.InitFirstAreaOrIndustry(reply);
                     }
                     else
                     {
-                        SearchBy.Firstitem = this.Ssearch.InitProduct(str);
+                        SearchBy.Firstitem = this.Ssearch.InitProduct(reply);
                     }
                     for (int index = 0; index < SearchBy.Firstitem.Count; ++index)
                         this.searchComBox1.Item.Add(SearchBy.Firstitem[index].name);
@@ -381,11 +381,11 @@ namespace solnotra
                     SearchBy.SecondItem.Clear();
                     if (Searchtype != 4)
                     {
-                        SearchBy.SecondItem = this.Ssearch.InitSecondAreaOrIndustry(str);
+                        SearchBy.SecondItem = this.Ssearch.InitSecondAreaOrIndustry(reply);
                     }
                     else
                     {
-                        SearchBy.SecondItem = this.Ssearch.InitSecondProduct(str);
+                        SearchBy.SecondItem = this.Ssearch.InitSecondProduct(reply);
                     }
                     // The second-level list has already been parsed into SecondItem, but it is
                     // shown only if the first-level selection it was requested for is still the
@@ -413,7 +413,7 @@ namespace solnotra
                         return;
                  
                     
-                    List<SearchData.SearchResult> List1 = this.Ssearch.InitSearchResult(str);
+                    List<SearchData.SearchResult> List1 = this.Ssearch.InitSearchResult(reply);
                     Dictionary<string, string> UrlDIc = new Dictionary<string, string>();
                     for (int index = 0; index < List1.Count; ++index)
                         this.ListItem.Add(List1[index]);
@@ -427,12 +427,12 @@ namespace solnotra
                             // isAttent "1" marks an account that is already followed. Its entry
                             // shows the followed icon, and the last ChatListItem flag is set to
                             // false.
-                            Image image3 = Resources.guan_zhu_1;
-                            bool IsVim = true;
+                            Image followIcon = Resources.guan_zhu_1;
+                            bool notFollowed = true;
                             if (List1[index].isAttent == "1")
                             {
-                                image3 = Resources.guan_zhu_4;
-                                IsVim = false;
+                                followIcon = Resources.guan_zhu_4;
+                                notFollowed = false;
                             }
                             bool isSucces = false;
                             // The avatar is first looked up locally. On a miss the default icon is
@@ -456,7 +456,7 @@ namespace solnotra
                             {
                                 UrlDIc.Add(List1[index].pubActId1, List1[index].avatar);
                             }
-                            ChatListItem chatlistitem = new ChatListItem(List1[index].pubActName, List1[index].pubActId1, UserImage, image3, IsVim, ListItemState.None, "", List1[index].pubActId1);
+                            ChatListItem chatlistitem = new ChatListItem(List1[index].pubActName, List1[index].pubActId1, UserImage, followIcon, notFollowed, ListItemState.None, "", List1[index].pubActId1);
                             this.chatListBox.Items.Add((Object)chatlistitem);
                         }
                         // The ImageList is only a resizing step. It is emptied once every entry
@@ -576,12 +576,12 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
                     if (this.pic == null)
                         this.pic = new PictureBox();
                     this.pic.Size = new Size(98, 110);
@@ -589,7 +589,7 @@ namespace solnotra
                     this.pic.Margin = new Padding(0);
                     this.pic.Padding = new Padding(0);
                     this.pic.Image = Resources.huo_qu_lie_biao_shi_bai;
-                    this.Controls.Add((Control)this.pic);
+                    this.Controls.Add(this.pic);
                     // The picture is centred in the area below the drop-downs. For example,
                     // 600x542 gives x 251 and y 197.
                     this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
@@ -597,12 +597,12 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 if (this.pic == null)
                     this.pic = new PictureBox();
                 this.pic.Size = new Size(98, 110);
@@ -610,7 +610,7 @@ namespace solnotra
                 this.pic.Margin = new Padding(0);
                 this.pic.Padding = new Padding(0);
                 this.pic.Image = Resources.huo_qu_lie_biao_shi_bai;
-                this.Controls.Add((Control)this.pic);
+                this.Controls.Add(this.pic);
                 this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
             }
         }
@@ -623,19 +623,19 @@ namespace solnotra
             this.Invoke((EventHandler)((a, c) =>
             
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 // A fresh PictureBox is created each time, so no size or image is carried over
                 // from an earlier state.
                 this.pic = (PictureBox)null;
                 this.pic = new PictureBox();
                 this.pic.Image = Resources.zan_wu_jie_guo;
-                if (!this.Controls.Contains((Control)this.pic))
-                    this.Controls.Add((Control)this.pic);
+                if (!this.Controls.Contains(this.pic))
+                    this.Controls.Add(this.pic);
                 this.pic.Size = new Size(88, 110);
                 this.pic.SizeMode = PictureBoxSizeMode.CenterImage;
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110 - 37) / 2);
@@ -653,12 +653,12 @@ namespace solnotra
                 this.Invoke((EventHandler)((a, c) =>
                 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
                     if (this.pic == null)
                         this.pic = new PictureBox();
                     this.pic.Size = new Size(120, 110);
@@ -666,21 +666,21 @@ namespace solnotra
                     this.pic.Margin = new Padding(0);
                     this.pic.Padding = new Padding(0);
                     this.pic.Image = Resources.wang_luo_yi_chang3;
-                    this.Controls.Add((Control)this.pic);
+                    this.Controls.Add(this.pic);
                     this.pic.Location = new Point((this.Width - this.pic.Width) / 2, (this.Height - 110 - 37) / 2);
                 }));
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
-                if (this.pic != null && this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
+                if (this.pic != null && this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
                 this.pic = new PictureBox();
                 this.pic.Size = new Size(120, 110);
-                this.Controls.Add((Control)this.pic);
+                this.Controls.Add(this.pic);
                 this.pic.SizeMode = PictureBoxSizeMode.CenterImage;
                 this.pic.Margin = new Padding(0);
                 this.pic.Padding = new Padding(0);
@@ -701,15 +701,15 @@ namespace solnotra
                 {
                     this.Invoke((EventHandler)((a, c) => 
                     {
-                        if (this.Controls.Contains((Control)this.pic))
-                            this.Controls.Remove((Control)this.pic);
-                        if (this.Controls.Contains((Control)this.Loading))
+                        if (this.Controls.Contains(this.pic))
+                            this.Controls.Remove(this.pic);
+                        if (this.Controls.Contains(this.Loading))
                         {
-                            this.Controls.Remove((Control)this.Loading);
+                            this.Controls.Remove(this.Loading);
                             this.Loading.Active = false;
                         }
-                        if (!this.Controls.Contains((Control)this.chatListBox))
-                            this.Controls.Add((Control)this.chatListBox);
+                        if (!this.Controls.Contains(this.chatListBox))
+                            this.Controls.Add(this.chatListBox);
                         // 36 is the height of the drop-down row. The list starts there and takes
                         // the rest of the panel.
                         this.chatListBox.Size = new Size(this.Width, this.Height - 36);
@@ -721,15 +721,15 @@ namespace solnotra
                 }
                 else
                 {
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
-                    if (this.Controls.Contains((Control)this.Loading))
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
+                    if (this.Controls.Contains(this.Loading))
                     {
-                        this.Controls.Remove((Control)this.Loading);
+                        this.Controls.Remove(this.Loading);
                         this.Loading.Active = false;
                     }
-                    if (!this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Add((Control)this.chatListBox);
+                    if (!this.Controls.Contains(this.chatListBox))
+                        this.Controls.Add(this.chatListBox);
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                     this.chatListBox.Location = new Point(0, 36);
                     if (!focus)
@@ -755,13 +755,13 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.chatListBox))
-                        this.Controls.Remove((Control)this.chatListBox);
-                    if (this.Controls.Contains((Control)this.pic))
-                        this.Controls.Remove((Control)this.pic);
-                    if (!this.Controls.Contains((Control)this.Loading))
+                    if (this.Controls.Contains(this.chatListBox))
+                        this.Controls.Remove(this.chatListBox);
+                    if (this.Controls.Contains(this.pic))
+                        this.Controls.Remove(this.pic);
+                    if (!this.Controls.Contains(this.Loading))
                     {
-                        this.Controls.Add((Control)this.Loading);
+                        this.Controls.Add(this.Loading);
                         this.LastShowLoadingTime = DateTime.Now;
                     }
                     // The 25x25 size matches LoadingSize.
@@ -772,13 +772,13 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
-                    this.Controls.Remove((Control)this.chatListBox);
-                if (this.Controls.Contains((Control)this.pic))
-                    this.Controls.Remove((Control)this.pic);
-                if (!this.Controls.Contains((Control)this.Loading))
+                if (this.Controls.Contains(this.chatListBox))
+                    this.Controls.Remove(this.chatListBox);
+                if (this.Controls.Contains(this.pic))
+                    this.Controls.Remove(this.pic);
+                if (!this.Controls.Contains(this.Loading))
                 {
-                    this.Controls.Add((Control)this.Loading);
+                    this.Controls.Add(this.Loading);
                     this.LastShowLoadingTime = DateTime.Now;
                 }
                 this.Loading.Size = new Size(25, 25);
@@ -797,8 +797,8 @@ namespace solnotra
             {
                 this.Invoke((EventHandler)((a, c) => 
                 {
-                    if (this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Remove((Control)this.Loading);
+                    if (this.Controls.Contains(this.Loading))
+                        this.Controls.Remove(this.Loading);
                     this.Loading.Active = false;
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                     this.chatListBox.Location = new Point(0, 36);
@@ -806,8 +806,8 @@ namespace solnotra
             }
             else
             {
-                if (this.Controls.Contains((Control)this.Loading))
-                    this.Controls.Remove((Control)this.Loading);
+                if (this.Controls.Contains(this.Loading))
+                    this.Controls.Remove(this.Loading);
                 this.Loading.Active = false;
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                 this.chatListBox.Location = new Point(0, 36);
@@ -1065,12 +1065,12 @@ namespace solnotra
                         return http.HttpPost(url11, jsonStr11);
 
                     }
-                    string str1 = "";
+                    string url = "";
                     // This is set on the worker thread before the request. ClickVScroll refuses to
                     // start another page while it is true. In the shown callback it is cleared
                     // once a reply for the current selection has been handled.
                     SearchBy.Querying = true;
-                    str1 = Func.Search + "/webPP/api/cloud/pubAct/FindPubact";
+                    url = Func.Search + "/webPP/api/cloud/pubAct/FindPubact";
                     Dictionary<object, object> Dic = new Dictionary<object, object>();
                     Dic.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
                     Dic.Add("ppId", 0);
@@ -1126,10 +1126,10 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
                                 string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
-                                string flag11 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().flag;
+                                string firstFlag = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().flag;
                                 Dic.Add("page", SearchBy.currentpage);
                                 Dic.Add("province", code1);
-                                Dic.Add("flag", flag11.ToString());
+                                Dic.Add("flag", firstFlag.ToString());
                                 Dic.Add("type", "area");
                                 Dic.Add("pageSize", 20);
                             }
@@ -1269,19 +1269,19 @@ namespace solnotra
                     if (Dic != null)
                     {
                         string jsonStr1 = Newtonsoft.Json.JsonConvert.SerializeObject(Dic);
-                        string AA = http.HttpPost(str1, jsonStr1);
+                        string reply = http.HttpPost(url, jsonStr1);
                         try
                         {
                             // The reply must parse as a JSON object. Any non-JSON reply, including
                             // an empty one, throws here and comes back as "", which the callback
                             // handles as a failed request.
-                            JObject.Parse(AA);
+                            JObject.Parse(reply);
                             // The shared page counter advances only after a parseable reply that
                             // does not ask for login. A failed or rejected page is then requested
                             // again with the same page number on the next scroll.
-                            if (!string.IsNullOrEmpty(AA) && !AA.Contains("需要登录") && task.queryfirstname == SearchBy.selectfirstname && task.querysecondname == SearchBy.selectsecondname)
+                            if (!string.IsNullOrEmpty(reply) && !reply.Contains("需要登录") && task.queryfirstname == SearchBy.selectfirstname && task.querysecondname == SearchBy.selectsecondname)
                                 ++SearchBy.currentpage;
-                            return AA;
+                            return reply;
                         }
                         catch
                         {
@@ -1375,16 +1375,16 @@ namespace solnotra
             this.pictureBoxsplit.Size = new Size(1, 22);
             this.pictureBoxsplit.Location = new Point(this.searchComBox1.Width, 7);
             this.searchComBox2.Location = new Point(this.searchComBox1.Width + 1, 0);
-            if (this.Controls.Contains((Control)this.pic))
+            if (this.Controls.Contains(this.pic))
             {
                 this.pic.Size = new Size(88, 110);
                 // The picture is re-centred over the whole height, not just the area under the
                 // header.
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110) / 2);
             }
-            if (this.Controls.Contains((Control)this.Loading))
+            if (this.Controls.Contains(this.Loading))
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
+                if (this.Controls.Contains(this.chatListBox))
                 {
                     // While a page loads, the spinner sits at the bottom and the list is shortened
                     // by LoadingSize to make room for it.
@@ -1402,7 +1402,7 @@ namespace solnotra
             }
             else
             {
-                if (!this.Controls.Contains((Control)this.chatListBox))
+                if (!this.Controls.Contains(this.chatListBox))
                     return;
                 this.chatListBox.Location = new Point(0, 36);
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
@@ -1441,8 +1441,8 @@ namespace solnotra
                     // 542 the list is 481 high and the spinner sits at y 517.
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36 - LoadingSize);
                     this.chatListBox.Location = new Point(0, 36);
-                    if (!this.Controls.Contains((Control)this.Loading))
-                        this.Controls.Add((Control)this.Loading);
+                    if (!this.Controls.Contains(this.Loading))
+                        this.Controls.Add(this.Loading);
                     this.Loading.Location = new Point((this.Width - LoadingSize) / 2, this.Height - LoadingSize);
                     this.Loading.Active = true;
                     // A FlipSearch captures the current names. Its reply is appended to the list
@@ -1477,14 +1477,14 @@ namespace solnotra
             this.pictureBoxsplit.Size = new Size(1, 22);
             this.pictureBoxsplit.Location = new Point(this.searchComBox1.Width, 7);
             this.searchComBox2.Location = new Point(this.searchComBox1.Width + 1, 0);
-            if (this.Controls.Contains((Control)this.pic))
+            if (this.Controls.Contains(this.pic))
             {
                 this.pic.Size = new Size(88, 110);
                 this.pic.Location = new Point((this.Width - 88) / 2, (this.Height - 110) / 2);
             }
-            if (this.Controls.Contains((Control)this.Loading))
+            if (this.Controls.Contains(this.Loading))
             {
-                if (this.Controls.Contains((Control)this.chatListBox))
+                if (this.Controls.Contains(this.chatListBox))
                 {
                     this.chatListBox.Size = new Size(this.Width, this.Height - 36 - this.LoadingSize);
                     this.chatListBox.Location = new Point(0, 36);
@@ -1501,7 +1501,7 @@ namespace solnotra
             }
             else
             {
-                if (!this.Controls.Contains((Control)this.chatListBox))
+                if (!this.Controls.Contains(this.chatListBox))
                     return;
                 this.chatListBox.Size = new Size(this.Width, this.Height - 36);
                 this.chatListBox.Location = new Point(0, 36);

@@ -394,16 +394,16 @@ namespace solnotra
             textphonepasswordinput.Select(0, 0);
             buttonlogin.Focus();
             buttonlogin.BaseColor = Color.FromArgb(Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16), Convert.ToInt32("cc", 16));
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if(flag!=0)
+            if(capsLock!=0)
             {
                 pictureBoxphoneCapsLock.Visible = true;
                 pictureBoxmemberCapsLock.Visible = true;
@@ -824,22 +824,22 @@ namespace solnotra
         //鼠标移入事件处理
         private void MouseEnter_Currsor(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool showHand = false;
             if (LoginType == 0||LoginType==1)//选择电子人号登录或者手机号登录
             {
                 if(((Control)sender).Name ==labelsaoma.Name)
                 {
-                    flag = true;
+                    showHand = true;
                 }
             } 
             else
             {
                 if (((Control)sender).Name!=labelsaoma.Name)
                 {
-                    flag = true;
+                    showHand = true;
                 }
             }
-            if(flag)
+            if(showHand)
             {
                 this.Cursor = Cursors.Hand;
                 ((Control)sender).ForeColor = Colorstatus.ColorFontStatus2;
@@ -1141,8 +1141,8 @@ namespace solnotra
                     {
                         username = textmemberaccountinput.Text;
                     }
-                    bool flag = Func.GetIfLogin(LoginType, username);
-                    if (flag)
+                    bool alreadyLoggedIn = Func.GetIfLogin(LoginType, username);
+                    if (alreadyLoggedIn)
                     {
                         string tishi = "您已经登录" + username + "，不能重复登录";
                         ShowTiShiKuang(tishi);
@@ -1306,8 +1306,8 @@ namespace solnotra
                 if (objProcess != null && objProcess.Length > 1)
                 {
                     string username1 = Func.AutoLoginPara1.username;
-                    bool flag = Func.GetIfLogin(0, username1);
-                    if (flag)
+                    bool alreadyLoggedIn = Func.GetIfLogin(0, username1);
+                    if (alreadyLoggedIn)
                     {
                         AutoLogin = false;
                         string tishi = "您已经登录" + Func.AutoLoginPara1.username + "，不能重复登录";
@@ -1499,9 +1499,9 @@ namespace solnotra
                         {
                             if (LoginType == 0)
                             {
-                                String num = countryCombox1.GetContent()+ textphoneaccountinput.Text.Trim();
+                                String phoneNumber = countryCombox1.GetContent()+ textphoneaccountinput.Text.Trim();
                                 Func.PersonInfo.password = password;
-                                pattern.Add("phone", num);
+                                pattern.Add("phone", phoneNumber);
                                 pattern.Add("pwd", password);
                                 pattern.Add("deviceToken", Func.deviceToken);
                                 pattern.Add("type", Func.LoginType);
@@ -1799,16 +1799,16 @@ namespace solnotra
                 textphoneaccountinput.Text = "请输入手机号";
             }
      
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if (flag != 0)
+            if (capsLock != 0)
             {
                 pictureBoxphoneCapsLock.Visible = true;
             }
@@ -1847,16 +1847,16 @@ namespace solnotra
                 textmemberaccountinput.Text = "请输入电子人号";
             }
 
-            int flag;
+            int capsLock;
             if (!Control.IsKeyLocked(Keys.CapsLock))
             {
-                flag = 0;
+                capsLock = 0;
             }
             else
             {
-                flag = 1;
+                capsLock = 1;
             }
-            if (flag != 0)
+            if (capsLock != 0)
             {
                 pictureBoxmemberCapsLock.Visible = true;
             }
@@ -2327,42 +2327,42 @@ namespace solnotra
                 e.Handled = false;
                 if ((((e.KeyChar >= 'a') && (e.KeyChar <= 'z')) || (((e.KeyChar >= '0') && (e.KeyChar <= '9')) || ((e.KeyChar >= 'A') && (e.KeyChar <= 'Z')))))
                 {
-                    int num = 0;
+                    int selectedLength = 0;
                     if (LoginType == 0)
                     {
-                        num = textphonepasswordinput.SelectionLength;
+                        selectedLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num = textmemberpasswordinput.SelectionLength;
+                        selectedLength = textmemberpasswordinput.SelectionLength;
                     }
 
-                    if (num != 0)
+                    if (selectedLength != 0)
                     {
-                        int num2 = 0;
-                        int num3 = 0;
+                        int selectStart = 0;
+                        int selectLength = 0;
                         if (LoginType == 0)
                         {
-                            num2 = textphonepasswordinput.SelectionStart;
-                            num3 = textphonepasswordinput.SelectionLength;
+                            selectStart = textphonepasswordinput.SelectionStart;
+                            selectLength = textphonepasswordinput.SelectionLength;
                         }
                         else
                         {
-                            num2 = textmemberpasswordinput.SelectionStart;
-                            num3 = textmemberpasswordinput.SelectionLength;
+                            selectStart = textmemberpasswordinput.SelectionStart;
+                            selectLength = textmemberpasswordinput.SelectionLength;
                         }
                         if (!string.IsNullOrEmpty(password))
                         {
-                            password = password.Remove(num2, num3);
+                            password = password.Remove(selectStart, selectLength);
                         }
                         textBox7.Text = password;
                         if (LoginType == 0)
                         {
-                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num2, num3);
+                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                         }
                         else
                         {
-                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num2, num3);
+                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                         }
 
                     }
@@ -2395,42 +2395,42 @@ namespace solnotra
 
             if ((((e.KeyChar >= 'a') && (e.KeyChar <= 'z')) || (((e.KeyChar >= '0') && (e.KeyChar <= '9')) || ((e.KeyChar >= 'A') && (e.KeyChar <= 'Z')))))
             {
-                int num4 = 0;
+                int selectedLength = 0;
                 if (LoginType == 0)
                 {
-                    num4 = textphonepasswordinput.SelectionLength;
+                    selectedLength = textphonepasswordinput.SelectionLength;
                 }
                 else
                 {
-                    num4 = textmemberpasswordinput.SelectionLength;
+                    selectedLength = textmemberpasswordinput.SelectionLength;
                 }
 
-                if (num4 != 0)
+                if (selectedLength != 0)
                 {
-                    int num5 = 0;
-                    int num6 = 0;
+                    int selectStart = 0;
+                    int selectLength = 0;
                     if (LoginType == 0)
                     {
-                        num5 = textphonepasswordinput.SelectionStart;
-                        num6 = textphonepasswordinput.SelectionLength;
+                        selectStart = textphonepasswordinput.SelectionStart;
+                        selectLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num5 = textmemberpasswordinput.SelectionStart;
-                        num6 = textmemberpasswordinput.SelectionLength;
+                        selectStart = textmemberpasswordinput.SelectionStart;
+                        selectLength = textmemberpasswordinput.SelectionLength;
                     }
                     if (!string.IsNullOrEmpty(password))
                     {
-                        password = password.Remove(num5, num6);
+                        password = password.Remove(selectStart, selectLength);
                     }
                     textBox7.Text = password;
                     if (LoginType == 0)
                     {
-                        textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num5, num6);
+                        textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                     }
                     else
                     {
-                        textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num5, num6);
+                        textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                     }
                 }
                 password = password + e.KeyChar.ToString();
@@ -2455,46 +2455,46 @@ namespace solnotra
             else
             {
                 Regex regex = new Regex(@"[@ ! ` ~ # $ % ^ & * ( ) _  \-  + = { } | \\ ; : ' "" ' , . < > ? / \[ \] ]", RegexOptions.IgnorePatternWhitespace);
-                String str = e.KeyChar.ToString();
-                if ((System.String.IsNullOrEmpty(str) == false) && regex.IsMatch(str))
+                String typedChar = e.KeyChar.ToString();
+                if ((System.String.IsNullOrEmpty(typedChar) == false) && regex.IsMatch(typedChar))
                 {
 
-                    int num7 = 0;
+                    int selectedLength = 0;
                     if (LoginType == 0)
                     {
-                        num7 = textphonepasswordinput.SelectionLength;
+                        selectedLength = textphonepasswordinput.SelectionLength;
                     }
                     else
                     {
-                        num7 = textmemberpasswordinput.SelectionLength;
+                        selectedLength = textmemberpasswordinput.SelectionLength;
                     }
 
-                    if (num7 != 0)
+                    if (selectedLength != 0)
                     {
-                        int num8 = 0;
-                        int num9 = 0;
+                        int selectStart = 0;
+                        int selectLength = 0;
                         if (LoginType == 0)
                         {
-                            num8 = textphonepasswordinput.SelectionStart;
-                            num9 = textphonepasswordinput.SelectionLength;
+                            selectStart = textphonepasswordinput.SelectionStart;
+                            selectLength = textphonepasswordinput.SelectionLength;
                         }
                         else
                         {
-                            num8 = textmemberpasswordinput.SelectionStart;
-                            num9 = textmemberpasswordinput.SelectionLength;
+                            selectStart = textmemberpasswordinput.SelectionStart;
+                            selectLength = textmemberpasswordinput.SelectionLength;
                         }
                         if (!string.IsNullOrEmpty(password))
                         {
-                            password = password.Remove(num8, num9);
+                            password = password.Remove(selectStart, selectLength);
                         }
                         textBox7.Text = password;
                         if (LoginType == 0)
                         {
-                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(num8, num9);
+                            textphonepasswordinput.Text = textphonepasswordinput.Text.Remove(selectStart, selectLength);
                         }
                         else
                         {
-                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(num8, num9);
+                            textmemberpasswordinput.Text = textmemberpasswordinput.Text.Remove(selectStart, selectLength);
                         }
                     }
                     password = password + e.KeyChar.ToString();

@@ -199,9 +199,9 @@ namespace solnotra
 							{
 								nickName = MyFriendInfoList[i].note;
 							}
-							bool flag = false;
-							Image userImage = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref flag);
-							if (flag)
+							bool imageFound = false;
+							Image userImage = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref imageFound);
+							if (imageFound)
 							{
 								if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
 								{
@@ -241,9 +241,9 @@ namespace solnotra
 						{
 							nickName = MyFriendInfoList[i].note;
 						}
-						bool flag2 = false;
-						Image userImage2 = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref flag2);
-						if (flag2)
+						bool imageFound = false;
+						Image userImage2 = Func.GetUserImage(MyFriendInfoList[i].memId, Resources.tou_xiang_te_xiao, ref imageFound);
+						if (imageFound)
 						{
 							if (imageList1.Images.ContainsKey(MyFriendInfoList[i].memId))
 							{
@@ -393,8 +393,8 @@ namespace solnotra
 				// "ab搜索" becomes "ab". The caret is then moved to the end.
 				if (textBoxsearch.Text.Contains("搜索") && textBoxsearch.Text != "搜索")
 				{
-					int num = textBoxsearch.Text.IndexOf("搜索");
-					textBoxsearch.Text = textBoxsearch.Text.Substring(0, num);
+					int placeholderIndex = textBoxsearch.Text.IndexOf("搜索");
+					textBoxsearch.Text = textBoxsearch.Text.Substring(0, placeholderIndex);
 					textBoxsearch.Select(textBoxsearch.TextLength, 0);
 					textBoxsearch.ScrollToCaret();
 				}

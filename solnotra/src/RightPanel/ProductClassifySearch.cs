@@ -211,9 +211,9 @@ namespace solnotra.RightPanel
                     // in the 25-pixel strip below it, centred horizontally.
                     if (this.chatListBox1.Visible)
                     {
-                        int num = this.pathExpandControl1.GetHeight();
-                        this.chatListBox1.Size = new Size(this.Width, this.Height - num - ProductClassifySearch.LoadingSize);
-                        this.chatListBox1.Location = new Point(0, num);
+                        int pathHeight = this.pathExpandControl1.GetHeight();
+                        this.chatListBox1.Size = new Size(this.Width, this.Height - pathHeight - ProductClassifySearch.LoadingSize);
+                        this.chatListBox1.Location = new Point(0, pathHeight);
                         //xianshi加载
                         this.Loading.Visible = true;
                         this.Loading.Size = new Size(ProductClassifySearch.LoadingSize, ProductClassifySearch.LoadingSize);
@@ -281,7 +281,7 @@ namespace solnotra.RightPanel
             {
                 // EndInvoke has to be called on the same delegate that BeginInvoke used;
                 // AsyncResult.AsyncDelegate gives it back without storing it in a field.
-                string text = ((ProductClassifySearch.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
+                string reply = ((ProductClassifySearch.QueryHandler)((AsyncResult)result).AsyncDelegate).EndInvoke(result);
                 ProductClassifySearch.TaskData task = (ProductClassifySearch.TaskData)result.AsyncState;
                 if (task.TaskName != ProductClassifySearch.TaskType.GetFirstMenu)
                 {
@@ -290,7 +290,7 @@ namespace solnotra.RightPanel
                 // An empty reply shows the failure picture for the first load and for a category
                 // load, but during paging it only hides the bottom spinner so the rows already
                 // shown stay visible.
-                if (string.IsNullOrEmpty(text))
+                if (string.IsNullOrEmpty(reply))
                 {
                     if (task.TaskName == ProductClassifySearch.TaskType.GetFirstMenu)
                     {
@@ -305,7 +305,7 @@ namespace solnotra.RightPanel
                         this.HideLoadingInFlipSearch();
                     }
                 }
-                else if (text.Contains("需要登录"))
+                else if (reply.Contains("需要登录"))
                 {
                     if (this.ShowTiShiKuang != null)
                     {
@@ -316,7 +316,7 @@ namespace solnotra.RightPanel
                 {
                     // InitMenu returns an empty list on any parse error or non-zero state, and
                     // that shows the no-result picture, not the failure picture.
-                    List<ProductClassifySearch.SearchMenu> list = ProductClassifySearch.InitMenu(text);
+                    List<ProductClassifySearch.SearchMenu> list = ProductClassifySearch.InitMenu(reply);
                     for (int i = 0; i < list.Count; i++)
                     {
                         // Every tile starts from the same bundled placeholder; GetImage swaps in a
@@ -356,7 +356,7 @@ namespace solnotra.RightPanel
                     }
                     List<SearchData.SearchResult> list = new List<SearchData.SearchResult>();
                     list = new List<SearchData.SearchResult>();
-                    list = Ssearch.InitSearchResult(text);
+                    list = Ssearch.InitSearchResult(reply);
                     // A non-empty page is appended to ListItem, the full unfiltered list that the
                     // search box filters and BackToRaw rebuilds from.
                     if (list.Count > 0)
@@ -378,15 +378,15 @@ namespace solnotra.RightPanel
                                 //搜索数量不等于0
                                 for (int j = 0; j < list.Count; j++)
                                 {
-                                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                                    bool B = true;
+                                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                                    bool notFollowed = true;
                                     // isAttent "1" means already followed: that row gets the
-                                    // guan_zhu_4 icon and B false; every other value shows the
+                                    // guan_zhu_4 icon and notFollowed false; every other value shows the
                                     // follow icon.
                                     if (list[j].isAttent == "1")
                                     {
-                                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                                        B = false;
+                                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                                        notFollowed = false;
                                     }
                                     bool DefaultImg = false;
                                     System.Drawing.Image img1 = Func.GetUserImage(list[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -416,7 +416,7 @@ namespace solnotra.RightPanel
                                             }
                                         }
                                     }
-                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
+                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
                                     this.chatListBox1.Items.Add(item);
                                 }
                                 // The rows are shown before the avatar downloads start, so the
@@ -569,24 +569,24 @@ namespace solnotra.RightPanel
                 string fileName = "menu" + id + ".jpg";
                 string path1 = System.IO.Path.Combine(Func.imagetemppath, fileName);
                 string path2 = System.IO.Path.Combine(Func.imgpath, fileName);
-                string text = "";
+                string imagePath = "";
                 if (File.Exists(path1))
                 {
-                    text = path1;
+                    imagePath = path1;
                 }
                 else if (File.Exists(path2))
                 {
-                    text = path2;
+                    imagePath = path2;
                 }
 
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(imagePath))
                 {
                     try
                     {
                         // The stream is closed right after FromStream; GDI+ may need the stream
                         // for the image's whole life, and the empty catch falls back to the
                         // default picture.
-                        FileStream fileStream = File.Open(text, FileMode.Open);
+                        FileStream fileStream = File.Open(imagePath, FileMode.Open);
                         image = System.Drawing.Image.FromStream(fileStream);
                         fileStream.Close();
                     }
@@ -1069,12 +1069,12 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int j = 0; j < ListItem.Count; j++)
                 {
-                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                    bool B = true;
+                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                    bool notFollowed = true;
                     if (ListItem[j].isAttent == "1")
                     {
-                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                        B = false;
+                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                        notFollowed = false;
                     }
                     bool DefaultImg = false;
                     System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1099,7 +1099,7 @@ namespace solnotra.RightPanel
                         }
                     }
 
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
             }
@@ -1117,12 +1117,12 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int j = 0; j < ListItem.Count; j++)
                 {
-                    System.Drawing.Image image1 = solnotra.Properties.Resources.guan_zhu_1;
-                    bool B = true;
+                    System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                    bool notFollowed = true;
                     if (ListItem[j].isAttent == "1")
                     {
-                        image1 = solnotra.Properties.Resources.guan_zhu_4;
-                        B = false;
+                        followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                        notFollowed = false;
                     }
                     bool DefaultImg = false;
                     System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1145,7 +1145,7 @@ namespace solnotra.RightPanel
                             }
                         }
                     }
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, image1, B, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
 
@@ -1202,16 +1202,16 @@ namespace solnotra.RightPanel
             // handler again with the shorter text.
             if (this.textBoxsearch.Text.Contains(this.SearchText))
             {
-                int num = this.textBoxsearch.Text.IndexOf(this.SearchText);
-                if (num != 0)
+                int placeholderIndex = this.textBoxsearch.Text.IndexOf(this.SearchText);
+                if (placeholderIndex != 0)
                 {
-                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, num);
+                    this.textBoxsearch.Text = this.textBoxsearch.Text.Substring(0, placeholderIndex);
                     this.textBoxsearch.Select(this.textBoxsearch.TextLength, 0);
                     this.textBoxsearch.ScrollToCaret();
                     return;
                 }
             }
-            string text = this.textBoxsearch.Text;
+            string keyword = this.textBoxsearch.Text;
             // Filtering is a case-sensitive Contains on provider names and covers only rows
             // already loaded into ListItem.
             if (!this.textBoxsearch.Text.ToUpper().Contains(SearchText) && !string.IsNullOrEmpty(this.textBoxsearch.Text) && CurrentState == ShowUIState.ShowResult)
@@ -1220,14 +1220,14 @@ namespace solnotra.RightPanel
                 this.chatListBox1.Init();
                 for (int i = 0; i < this.ListItem.Count; i++)
                 {
-                    if (ListItem[i].pubActName.Contains(text))
+                    if (ListItem[i].pubActName.Contains(keyword))
                     {
-                        System.Drawing.Image image = solnotra.Properties.Resources.guan_zhu_1;
-                        bool flag = true;
+                        System.Drawing.Image followIcon = solnotra.Properties.Resources.guan_zhu_1;
+                        bool notFollowed = true;
                         if (ListItem[i].isAttent == "1")
                         {
-                            image = solnotra.Properties.Resources.guan_zhu_4;
-                            flag = false;
+                            followIcon = solnotra.Properties.Resources.guan_zhu_4;
+                            notFollowed = false;
                         }
                         bool DefaultImg = false;
                         System.Drawing.Image img1 = Func.GetUserImage(ListItem[i].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
@@ -1250,7 +1250,7 @@ namespace solnotra.RightPanel
                                 }
                             }
                         }
-                        ChatListItem item1 = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, img1, image, flag, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
+                        ChatListItem item1 = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
                         this.chatListBox1.Items.Add(item1);
                     }
                 }
@@ -1489,7 +1489,7 @@ namespace solnotra.RightPanel
             /// </summary>
             public static string QueryResult(ProductClassifySearch.TaskData task)
             {
-                string text;
+                string reply;
                 try
                 {
                     if (task.TaskName == ProductClassifySearch.TaskType.GetFirstMenu)
@@ -1501,7 +1501,7 @@ namespace solnotra.RightPanel
                         // result into "".
                         string postdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "id", currentgroupid } });
 
-                        text = http.HttpPost(url, postdata);
+                        reply = http.HttpPost(url, postdata);
                     }
                     else
                     {
@@ -1520,35 +1520,35 @@ namespace solnotra.RightPanel
                             string url = Func.Search + "/webPP/api/cloud/provider/OperatorDataInterface";
 
                             string postdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "mem_id", Func.PersonInfo.token } });
-                            string text2 = http.HttpPost(url, postdata);
-                            if (text2.Contains("需要登录"))
+                            string operatorReply = http.HttpPost(url, postdata);
+                            if (operatorReply.Contains("需要登录"))
                             {
-                                return text2;
+                                return operatorReply;
                             }
                         }
-                        string text3 = Func.Search + "/webPP/api/cloud/provider/QueryProviderPerTypeInterface";
+                        string providerListUrl = Func.Search + "/webPP/api/cloud/provider/QueryProviderPerTypeInterface";
 
                         // CurrentPage is static and shared by every instance of this panel; the
                         // page sent is the value before this request increments it, so after a
                         // reset to 1 the first request asks for page 1 and leaves CurrentPage at
                         // 2.
-                        string text4 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "page", ProductClassifySearch.CurrentPage }, { "pageSize", 20 } });
+                        string providerListPostdata = JsonConvert.SerializeObject(new Dictionary<object, object> { { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", 0 }, { "token", Func.PersonInfo.token }, { "type", 1 }, { "group_id", task.groupid }, { "page", ProductClassifySearch.CurrentPage }, { "pageSize", 20 } });
 
-                        string text5 = http.HttpPost(text3, text4);
+                        string providerListReply = http.HttpPost(providerListUrl, providerListPostdata);
                         // The page advances only on a non-empty reply without the login prompt, so
                         // a failed or expired request asks for the same page again next time.
-                        if (!string.IsNullOrEmpty(text5) && !text5.Contains("需要登录"))
+                        if (!string.IsNullOrEmpty(providerListReply) && !providerListReply.Contains("需要登录"))
                         {
                             ProductClassifySearch.CurrentPage++;
                         }
-                        text = text5;
+                        reply = providerListReply;
                     }
                 }
                 catch
                 {
-                    text = "";
+                    reply = "";
                 }
-                return text;
+                return reply;
             }
         }
         public delegate void ClickEventHandler(object sender, ClickItemEventArgs e);

@@ -48,25 +48,24 @@ namespace solnotra.Tool
         /// </summary>
         private static void CreatCompanyAdressBookNode(string path, string companyid1)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = null;
             // Element names cannot start with a digit, so the company id gets an "a" prefix;
             // company 123 becomes element a123. Every reader must use the same prefix.
-            string st = "a" + companyid1;
-            TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+            string companyNodeName = "a" + companyid1;
+            TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
             if (TargetNode == null)
             {
                 TargetNode = document.SelectSingleNode("Application/CompanyAdressBook");
-                XmlElement emember = document.CreateElement(st);
+                XmlElement emember = document.CreateElement(companyNodeName);
                 // Assumes the CompanyAdressBook section exists; if it does not, this throws
                 // NullReferenceException, which reaches the caller's catch.
                 TargetNode.AppendChild(emember);
-                string sttt = document.InnerXml;
-                FileEncryptDecrypt.Encrypt(path, sttt);
+                FileEncryptDecrypt.Encrypt(path, document.InnerXml);
 
             }
         }
@@ -78,21 +77,20 @@ namespace solnotra.Tool
         /// </summary>
         private static void CreatCompanyConcerdPersonNode(string path, string companyid1)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             XmlDocument document = new XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = null;
-            string st = "a" + companyid1;
-            TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st);
+            string companyNodeName = "a" + companyid1;
+            TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName);
             if (TargetNode == null)
             {
                 TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo");
-                XmlElement emember = document.CreateElement(st);
+                XmlElement emember = document.CreateElement(companyNodeName);
                 TargetNode.AppendChild(emember);
-                string sttt = document.InnerXml;
-                FileEncryptDecrypt.Encrypt(path, sttt);
+                FileEncryptDecrypt.Encrypt(path, document.InnerXml);
             }
         }
 
@@ -107,17 +105,17 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid1;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
 
                     // Throws if the company element is missing; the exception is caught below, so
                     // the call just logs and leaves the file unchanged.
-                    XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     System.Xml.XmlElement emember = document.CreateElement("Node");
 
                     string MemberID = "";
@@ -179,8 +177,7 @@ namespace solnotra.Tool
                         }
                     }
 
-                    string sttt = document.InnerXml;
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
@@ -211,18 +208,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     foreach (XmlNode node1 in list1)
                     {
                         XmlElement e = (XmlElement)node1;
@@ -294,18 +291,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     foreach (XmlNode node1 in list1)
                     {
                         XmlElement e = (XmlElement)node1;
@@ -363,18 +360,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    string companyNodeName = "a" + companyid;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + st).ChildNodes;
+                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     bool found = false;
                     foreach (XmlNode node1 in list1)
                     {
@@ -451,21 +448,21 @@ namespace solnotra.Tool
                     CreatCompanyAdressBookNode(path, companyid1);
 
 
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
+                    string companyNodeName = "a" + companyid1;
 
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + st);
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName);
 
 
                     XmlNodeList list = document.SelectSingleNode("Application/CompanyAdressBook").ChildNodes;
                     foreach (XmlNode node in list)
                     {
                         string name = node.Name;
-                        if (node.Name == st)
+                        if (node.Name == companyNodeName)
                         {
                             // RemoveAll also drops the element's attributes, not only its child
                             // Nodes.
@@ -527,9 +524,7 @@ namespace solnotra.Tool
                     }
                     //增加node
 
-                    string sttt = document.InnerXml;
-
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
@@ -572,10 +567,10 @@ namespace solnotra.Tool
                             phone = phone + "," + PersonInfo[i].phone;
                         }
                     }
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
                     System.Xml.XmlNode emembernode = document.SelectSingleNode("Application/CompanyConcerdInfo");
 
@@ -608,8 +603,7 @@ namespace solnotra.Tool
 
                     }
 
-                    string sttt = document.InnerXml;
-                    FileEncryptDecrypt.Encrypt(path, sttt);
+                    FileEncryptDecrypt.Encrypt(path, document.InnerXml);
                 }
             }
             catch (System.Exception e)
@@ -626,10 +620,10 @@ namespace solnotra.Tool
         /// </summary>
         public static void GetCompanyConcerdPersonInfo(string path, string companyid1, ref Dictionary<string, string> Info, ref Dictionary<string, string> listphone)
         {
-            string str = FileEncryptDecrypt.Decrypt(path);
+            string xml = FileEncryptDecrypt.Decrypt(path);
 
             System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-            document.LoadXml(str);
+            document.LoadXml(xml);
 
             XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo");
             XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo").ChildNodes;
@@ -681,18 +675,18 @@ namespace solnotra.Tool
             {
                 lock (obj)
                 {
-                    string str = FileEncryptDecrypt.Decrypt(path);
+                    string xml = FileEncryptDecrypt.Decrypt(path);
 
                     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(xml);
 
-                    string st = "a" + companyid1;
-                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st);
+                    string companyNodeName = "a" + companyid1;
+                    XmlNode TargetNode = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName);
                     if (TargetNode == null)
                     {
                         return false;
                     }
-                    XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo/" + st).ChildNodes;
+                    XmlNodeList list = document.SelectSingleNode("Application/CompanyConcerdInfo/" + companyNodeName).ChildNodes;
 
                     foreach (XmlNode child in list)
                     {
