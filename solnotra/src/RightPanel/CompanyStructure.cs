@@ -681,7 +681,7 @@ namespace solnotra.RightPanel
                             if (!string.IsNullOrEmpty(managerid))
                             {
                                 //获取状态
-                                Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                Image managerImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                 string state = managename;
                                 // When managerid is set, personinfo must not be null. The display
                                 // text becomes "name(called)" only if the manager is among the
@@ -695,22 +695,22 @@ namespace solnotra.RightPanel
                                 bool downloaded = false;
                                 // GetUserImage gives the default avatar and downloaded = false
                                 // when no picture is cached yet.
-                                img1 = Func.GetUserImage(managerid, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                managerImage = Func.GetUserImage(managerid, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                 if (downloaded)
                                 {
                                     // When the same id is already in the image list, the first
                                     // image stored for it is used.
                                     if (!this.imageList1.Images.ContainsKey(managerid))
                                     {
-                                        this.imageList1.Images.Add(managerid, img1);
+                                        this.imageList1.Images.Add(managerid, managerImage);
                                     }
-                                    img1 = this.imageList1.Images[managerid];
+                                    managerImage = this.imageList1.Images[managerid];
                                 }
                                 else
                                 {
-                                    img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                    managerImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                 }
-                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, managerid, managename, downloaded);
+                                _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, managerImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, managerid, managename, downloaded);
                                 if (Special.Contains(managerid))
                                 {
                                     listItem2.BiaoZhuState = 3;
@@ -733,19 +733,19 @@ namespace solnotra.RightPanel
                                     if (personinfo[index1].memId != managerid)
                                     {
                                         //获取状态
-                                        Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                        Image memberImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                         string state = personinfo[index1].name + "(" + personinfo[index1].called + ")";
                                         bool downloaded = false;
-                                        img1 = Func.GetUserImage(personinfo[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                        memberImage = Func.GetUserImage(personinfo[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                         if (downloaded)
                                         {
                                             if (!this.imageList1.Images.ContainsKey(personinfo[index1].memId))
                                             {
-                                                this.imageList1.Images.Add(personinfo[index1].memId, img1);
+                                                this.imageList1.Images.Add(personinfo[index1].memId, memberImage);
                                             }
-                                            img1 = this.imageList1.Images[personinfo[index1].memId];
+                                            memberImage = this.imageList1.Images[personinfo[index1].memId];
                                         }
-                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, personinfo[index1].memId, personinfo[index1].name, downloaded);
+                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, memberImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, personinfo[index1].memId, personinfo[index1].name, downloaded);
                                         // A member is marked special by either member id or phone
                                         // number.
                                         if (Special.Contains(personinfo[index1].memId) || Special.Contains(personinfo[index1].phone))
@@ -911,7 +911,7 @@ namespace solnotra.RightPanel
                         if (!string.IsNullOrEmpty(managerid))
                         {
                             //获取状态
-                            Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
+                            Image managerImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                             string state = managename;
                             Func.PersonInDepartment tmem = personinfo.Where(item => item.memId == managerid).FirstOrDefault();
                             if (tmem != null)
@@ -919,16 +919,16 @@ namespace solnotra.RightPanel
                                 state = tmem.name + "(" + tmem.called + ")";
                             }
                             bool downloaded = false;
-                            img1 = Func.GetUserImage(managerid, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                            managerImage = Func.GetUserImage(managerid, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                             if (downloaded)
                             {
                                 if (!this.imageList1.Images.ContainsKey(managerid))
                                 {
-                                    this.imageList1.Images.Add(managerid, img1);
+                                    this.imageList1.Images.Add(managerid, managerImage);
                                 }
-                                img1 = this.imageList1.Images[managerid];
+                                managerImage = this.imageList1.Images[managerid];
                             }
-                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, managerid, managename, downloaded);
+                            _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem2 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, managerImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, managerid, managename, downloaded);
                             if (Special.Contains(managerid))
                             {
                                 listItem2.BiaoZhuState = 3;
@@ -952,18 +952,18 @@ namespace solnotra.RightPanel
                                 {
                                     //获取状态
                                     string state = personinfo[index1].name + "(" + personinfo[index1].called + ")";
-                                    Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                    Image memberImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                     bool downloaded = false;
-                                    img1 = Func.GetUserImage(personinfo[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                    memberImage = Func.GetUserImage(personinfo[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                     if (downloaded)
                                     {
                                         if (!this.imageList1.Images.ContainsKey(personinfo[index1].memId))
                                         {
-                                            this.imageList1.Images.Add(personinfo[index1].memId, img1);
+                                            this.imageList1.Images.Add(personinfo[index1].memId, memberImage);
                                         }
-                                        img1 = this.imageList1.Images[personinfo[index1].memId];
+                                        memberImage = this.imageList1.Images[personinfo[index1].memId];
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, personinfo[index1].memId, personinfo[index1].name, downloaded);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, memberImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, personinfo[index1].memId, personinfo[index1].name, downloaded);
                                     if (Special.Contains(personinfo[index1].memId) || Special.Contains(personinfo[index1].phone))
                                     {
                                         listItem1.BiaoZhuState = 1;
@@ -1116,16 +1116,16 @@ namespace solnotra.RightPanel
                                 //获取状态
                                 if (!string.IsNullOrEmpty(this.infolist[departmentid].managerId))
                                 {
-                                    Image img = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                    Image managerImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                     bool downloaded = false;
-                                    img = Func.GetUserImage(this.infolist[departmentid].managerId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                    managerImage = Func.GetUserImage(this.infolist[departmentid].managerId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                     if (downloaded)
                                     {
                                         if (!this.imageList1.Images.Keys.Contains(this.infolist[departmentid].managerId))
                                         {
-                                            this.imageList1.Images.Add(this.infolist[departmentid].managerId, img);
+                                            this.imageList1.Images.Add(this.infolist[departmentid].managerId, managerImage);
                                         }
-                                        img = this.imageList1.Images[this.infolist[departmentid].managerId];
+                                        managerImage = this.imageList1.Images[this.infolist[departmentid].managerId];
                                     }
                                     string state = this.infolist[departmentid].managerName;
                                     string managename = this.infolist[departmentid].managerName;
@@ -1140,7 +1140,7 @@ namespace solnotra.RightPanel
                                             managename = tmem.name;
                                         }
                                     }
-                                    listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].managerId, managename, downloaded);
+                                    listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, managerImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].managerId, managename, downloaded);
                                     if (Special.Contains(this.infolist[departmentid].managerId))
                                     {
                                         listItem.BiaoZhuState = 3;
@@ -1162,17 +1162,17 @@ namespace solnotra.RightPanel
                                         //获取状态
                                         string state2 = this.infolist[departmentid].MemberList[index1].name + "(" + this.infolist[departmentid].MemberList[index1].called + ")";
                                         bool downloaded2 = false;
-                                        Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
-                                        img1 = Func.GetUserImage(this.infolist[departmentid].MemberList[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded2);
+                                        Image memberImage = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                        memberImage = Func.GetUserImage(this.infolist[departmentid].MemberList[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded2);
                                         if (downloaded2)
                                         {
                                             if (!this.imageList1.Images.ContainsKey(this.infolist[departmentid].MemberList[index1].memId))
                                             {
-                                                this.imageList1.Images.Add(this.infolist[departmentid].MemberList[index1].memId, img1);
+                                                this.imageList1.Images.Add(this.infolist[departmentid].MemberList[index1].memId, memberImage);
                                             }
-                                            img1 = this.imageList1.Images[this.infolist[departmentid].MemberList[index1].memId];
+                                            memberImage = this.imageList1.Images[this.infolist[departmentid].MemberList[index1].memId];
                                         }
-                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state2, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].MemberList[index1].memId, this.infolist[departmentid].MemberList[index1].name, downloaded2);
+                                        _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state2, memberImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].MemberList[index1].memId, this.infolist[departmentid].MemberList[index1].name, downloaded2);
                                         // Here the special mark matches by member id or name.
                                         // UpdateUI matches by id or phone.
                                         if (Special.Contains(this.infolist[departmentid].MemberList[index1].memId) || Special.Contains(this.infolist[departmentid].MemberList[index1].name))
@@ -1252,16 +1252,16 @@ namespace solnotra.RightPanel
                             //获取状态
                             if (!string.IsNullOrEmpty(this.infolist[departmentid].managerId))
                             {
-                                Image img = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                Image managerImage = Properties.Resources.yong_hu_tou_xiang_xiao;
                                 bool downloaded = false;
-                                img = Func.GetUserImage(this.infolist[departmentid].managerId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                managerImage = Func.GetUserImage(this.infolist[departmentid].managerId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                 if (downloaded)
                                 {
                                     if (!this.imageList1.Images.Keys.Contains(this.infolist[departmentid].managerId))
                                     {
-                                        this.imageList1.Images.Add(this.infolist[departmentid].managerId, img);
+                                        this.imageList1.Images.Add(this.infolist[departmentid].managerId, managerImage);
                                     }
-                                    img = this.imageList1.Images[this.infolist[departmentid].managerId];
+                                    managerImage = this.imageList1.Images[this.infolist[departmentid].managerId];
                                 }
                                 string state = this.infolist[departmentid].managerName;
                                 string managename = this.infolist[departmentid].managerName;
@@ -1276,7 +1276,7 @@ namespace solnotra.RightPanel
                                         managename = tmem.name;
                                     }
                                 }
-                                listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].managerId, managename, downloaded);
+                                listItem = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, managerImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].managerId, managename, downloaded);
                                 if (Special.Contains(this.infolist[departmentid].managerId))
                                 {
                                     listItem.BiaoZhuState = 3;
@@ -1297,17 +1297,17 @@ namespace solnotra.RightPanel
                                     //获取状态
                                     string state = this.infolist[departmentid].MemberList[index1].name + "(" + this.infolist[departmentid].MemberList[index1].called + ")";
                                     bool downloaded = false;
-                                    Image img1 = Properties.Resources.yong_hu_tou_xiang_xiao;
-                                    img1 = Func.GetUserImage(this.infolist[departmentid].MemberList[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
+                                    Image memberImage = Properties.Resources.yong_hu_tou_xiang_xiao;
+                                    memberImage = Func.GetUserImage(this.infolist[departmentid].MemberList[index1].memId, Properties.Resources.yong_hu_tou_xiang_xiao, ref downloaded);
                                     if (downloaded)
                                     {
                                         if (!this.imageList1.Images.ContainsKey(this.infolist[departmentid].MemberList[index1].memId))
                                         {
-                                            this.imageList1.Images.Add(this.infolist[departmentid].MemberList[index1].memId, img1);
+                                            this.imageList1.Images.Add(this.infolist[departmentid].MemberList[index1].memId, memberImage);
                                         }
-                                        img1 = this.imageList1.Images[this.infolist[departmentid].MemberList[index1].memId];
+                                        memberImage = this.imageList1.Images[this.infolist[departmentid].MemberList[index1].memId];
                                     }
-                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, img1, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].MemberList[index1].memId, this.infolist[departmentid].MemberList[index1].name, downloaded);
+                                    _CUSTOM_CONTROLS._ChatListBox.ChatListItem listItem1 = new _CUSTOM_CONTROLS._ChatListBox.ChatListItem(state, memberImage, _CUSTOM_CONTROLS._ChatListBox.ListItemState.State5, this.infolist[departmentid].MemberList[index1].memId, this.infolist[departmentid].MemberList[index1].name, downloaded);
                                     if (Special.Contains(this.infolist[departmentid].MemberList[index1].memId) || Special.Contains(this.infolist[departmentid].MemberList[index1].name))
                                     {
                                         listItem1.BiaoZhuState = 1;
@@ -1719,30 +1719,30 @@ namespace solnotra.RightPanel
                 {
                     if (task.QueryType11 == QueryType.QueryCompanyConcerdPerson)
                     {
-                        string url1 = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
-                        int page1 = 1;
+                        string url = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
+                        int page = 1;
                         // Asks for the page after the last loaded one: 1 on the first call, then
                         // 2, 3 and so on.
-                        page1 = ConcerdPage + 1;
+                        page = ConcerdPage + 1;
                         //获取关注状态类型参数
                         Querying = true;
                         // The same endpoint serves both lists. type 2 selects followed users and
                         // type 3 selects external contacts. memId and ppId must be numeric
                         // strings, or Convert.ToInt32 throws and the method returns "".
-                        string postData1 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page1 }, { "size", task.pageSize }, { "type", 2 } });
-                        string resultJson1 = http.HttpPost(url1, postData1);
+                        string postData = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page }, { "size", task.pageSize }, { "type", 2 } });
+                        string resultJson = http.HttpPost(url, postData);
                         // If HttpPost throws, the catch returns and this line is skipped, so
                         // Querying stays true and the scroll handler starts no more page loads.
                         Querying = false;
-                        if (string.IsNullOrEmpty(resultJson1))
+                        if (string.IsNullOrEmpty(resultJson))
                         {
-                            return resultJson1;
+                            return resultJson;
                         }
-                        else if (resultJson1.Contains("需要登录"))
+                        else if (resultJson.Contains("需要登录"))
                         {
-                            return resultJson1;
+                            return resultJson;
                         }
-                        List<Func.PersonInDepartment> listitem = Func.InitDepartmentPersonInfo(resultJson1);
+                        List<Func.PersonInDepartment> listitem = Func.InitDepartmentPersonInfo(resultJson);
                         // Example with pageSize 50: 50 rows sets flag 1 (more may follow) and 37
                         // rows sets flag 2 (done). An empty page also sets flag 2.
                         if (listitem.Count < task.pageSize)
@@ -1773,28 +1773,28 @@ namespace solnotra.RightPanel
                         }
                         // The page counter moves forward only after a successful parse. A failed
                         // or expired request retries the same page next time.
-                        ConcerdPage = page1;
-                        return resultJson1;
+                        ConcerdPage = page;
+                        return resultJson;
                     }
                     else if (task.QueryType11 == QueryType.QueryExternalContact)
                     {
-                        string url1 = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
-                        int page1 = 1;
-                        page1 = ExternalPage + 1;
+                        string url = Func.Search + "/contacts/general/tPubActColleague/queryListByApp";
+                        int page = 1;
+                        page = ExternalPage + 1;
                         //获取关注状态类型参数
                         Querying = true;
-                        string postData1 = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page1 }, { "size", task.pageSize }, { "type", 3 } });
-                        string resultJson1 = http.HttpPost(url1, postData1);
+                        string postData = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page }, { "size", task.pageSize }, { "type", 3 } });
+                        string resultJson = http.HttpPost(url, postData);
                         Querying = false;
-                        if (string.IsNullOrEmpty(resultJson1))
+                        if (string.IsNullOrEmpty(resultJson))
                         {
-                            return resultJson1;
+                            return resultJson;
                         }
-                        else if (resultJson1.Contains("需要登录"))
+                        else if (resultJson.Contains("需要登录"))
                         {
-                            return resultJson1;
+                            return resultJson;
                         }
-                        List<Func.PersonInDepartment> listitem = Func.InitDepartmentPersonInfo(resultJson1);
+                        List<Func.PersonInDepartment> listitem = Func.InitDepartmentPersonInfo(resultJson);
                         if (listitem.Count < task.pageSize)
                         {
                             GetExternalInfoFlag = 2;
@@ -1819,8 +1819,8 @@ namespace solnotra.RightPanel
                                 }
                             }
                         }
-                        ExternalPage = page1;
-                        return resultJson1;
+                        ExternalPage = page;
+                        return resultJson;
                     }
                     else if (task.QueryType11 == QueryType.QueryDepartmentInfo)
                     {
@@ -1877,10 +1877,10 @@ namespace solnotra.RightPanel
 
                             // Members come 10 per page. Page holds the last page fetched, so the
                             // first call asks for page 1.
-                            int page1 = infolist1[departmentid2].Page + 1;//第几页
+                            int page = infolist1[departmentid2].Page + 1;//第几页
 
                             url = Func.Search + "/contacts/general/tPubActColleague/queryListBySqlPageNoChildByRight";
-                            postData = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page1 }, { "size", 10 }, { "deptId", Convert.ToInt32(task.departmentid) }, { "isJob", "1" }, { "type", 1 } });
+                            postData = JsonConvert.SerializeObject(new Dictionary<object, object> { { "token", Func.PersonInfo.token }, { "memId", Convert.ToInt32(Func.PersonInfo.memId) }, { "ppId", Convert.ToInt32(task.companyid) }, { "current", page }, { "size", 10 }, { "deptId", Convert.ToInt32(task.departmentid) }, { "isJob", "1" }, { "type", 1 } });
                             resultJson = http.HttpPost(url, postData);
 
                             Querying = false;
@@ -1894,7 +1894,7 @@ namespace solnotra.RightPanel
                             }
                             partnerList = Func.InitDepartmentPersonInfo(resultJson);
                             // Page is advanced only after a non-empty, non-expired response.
-                            infolist1[departmentid2].Page = page1;
+                            infolist1[departmentid2].Page = page;
                             for (int i = 0; i < partnerList.Count; i++)
                             {
                                 // deptId is set to the queried department before the check, so the
@@ -1902,11 +1902,11 @@ namespace solnotra.RightPanel
                                 partnerList[i].deptId = task.departmentid;
                                 if (partnerList[i].deptId == task.departmentid)
                                 {
-                                    Func.PersonInDepartment item1 = new Func.PersonInDepartment(partnerList[i]);
+                                    Func.PersonInDepartment mem = new Func.PersonInDepartment(partnerList[i]);
                                     // Members already cached by memId are not added again.
-                                    if (infolist1.ContainsKey(departmentid2) && infolist1[departmentid2].MemberList.Where(item => item.memId == item1.memId).FirstOrDefault() == null)
+                                    if (infolist1.ContainsKey(departmentid2) && infolist1[departmentid2].MemberList.Where(item => item.memId == mem.memId).FirstOrDefault() == null)
                                     {
-                                        infolist1[departmentid2].MemberList.Add(item1);
+                                        infolist1[departmentid2].MemberList.Add(mem);
                                     }
                                 }
                                 if (!string.IsNullOrEmpty(partnerList[i].image))
@@ -2455,7 +2455,7 @@ namespace solnotra.RightPanel
                 }
             }
             string search = this.textBoxsearch.Text;
-            Image img1 = Properties.Resources.tou_xiang_te_xiao;
+            Image defaultAvatar = Properties.Resources.tou_xiang_te_xiao;
             if (this.textBoxsearch.Text.Contains("搜索人员") == false && !string.IsNullOrEmpty(this.textBoxsearch.Text))
             {
                 if (this.Controls.Contains(this.Loading))
@@ -2496,7 +2496,7 @@ namespace solnotra.RightPanel
                             if (key.Contains(search) || concerds[key].Contains(search))
                             {
                                 bool downloaded = false;
-                                Image img = Func.GetUserImage(key, img1, ref downloaded);
+                                Image img = Func.GetUserImage(key, defaultAvatar, ref downloaded);
                                 if (downloaded)
                                 {
                                     if (!this.imageList1.Images.Keys.Contains(key))
@@ -2543,7 +2543,7 @@ namespace solnotra.RightPanel
                             if (key.Contains(search) || concerds[key].Contains(search))
                             {
                                 bool downloaded = false;
-                                Image img = Func.GetUserImage(key, img1, ref downloaded);
+                                Image img = Func.GetUserImage(key, defaultAvatar, ref downloaded);
                                 if (downloaded)
                                 {
                                     if (!this.imageList1.Images.Keys.Contains(key))
@@ -2626,7 +2626,7 @@ namespace solnotra.RightPanel
                                         {
                                             _CUSTOM_CONTROLS._ChatListBox.ChatListItem l1 = null;
                                             bool downloaded = false;
-                                            Image img = Func.GetUserImage(dzrids1[i], img1, ref downloaded);
+                                            Image img = Func.GetUserImage(dzrids1[i], defaultAvatar, ref downloaded);
                                             if (downloaded)
                                             {
                                                 if (!this.imageList1.Images.Keys.Contains(dzrids1[i]))
@@ -2672,7 +2672,7 @@ namespace solnotra.RightPanel
                                         {
                                             _CUSTOM_CONTROLS._ChatListBox.ChatListItem l = null;
                                             bool downloaded = false;
-                                            Image img = Func.GetUserImage(key, img1, ref downloaded);
+                                            Image img = Func.GetUserImage(key, defaultAvatar, ref downloaded);
                                             if (downloaded)
                                             {
                                                 if (!this.imageList1.Images.Keys.Contains(key))
@@ -2712,7 +2712,7 @@ namespace solnotra.RightPanel
                             if (!downlodedset.Contains(managerid))
                             {
                                 bool downloaded = false;
-                                Image img = Func.GetUserImage(managerid, img1, ref downloaded);
+                                Image img = Func.GetUserImage(managerid, defaultAvatar, ref downloaded);
                                 if (downloaded)
                                 {
                                     if (!this.imageList1.Images.Keys.Contains(managerid))
@@ -2755,7 +2755,7 @@ namespace solnotra.RightPanel
                                         if (!downlodedset.Contains(key))
                                         {
                                             bool downloaded = false;
-                                            Image img = Func.GetUserImage(key, img1, ref downloaded);
+                                            Image img = Func.GetUserImage(key, defaultAvatar, ref downloaded);
                                             if (downloaded)
                                             {
                                                 if (!this.imageList1.Images.Keys.Contains(key))
