@@ -421,30 +421,30 @@ namespace solnotra
                     //清除图片集合中的内容
                     imageList1.Images.Clear();
 
-                    List<Func.NearByCloudSearch> result1 = null;
+                    List<Func.NearByCloudSearch> nearbyResults = null;
                     if (Labelname.Contains("附近"))
                     {
 
-                        result1 = Func.InitNearByCloudSearch(PictureResult);
+                        nearbyResults = Func.InitNearByCloudSearch(PictureResult);
                     }
                     else
                     {
-                        result1 = Func.InitNearByCloudSearch(PictureResult);
+                        nearbyResults = Func.InitNearByCloudSearch(PictureResult);
                     }
-                    if (result1.Count > 0)
+                    if (nearbyResults.Count > 0)
                     {
-                        PictureResolution(result1);
+                        PictureResolution(nearbyResults);
                         Dictionary<string, string> headpath = new Dictionary<string, string>();
-                        for (int i = 0; i < result1.Count; i++)
+                        for (int i = 0; i < nearbyResults.Count; i++)
                         {
-                            CloudResult.Add(result1[i]);
+                            CloudResult.Add(nearbyResults[i]);
 
                             Image ConcernImage = Properties.Resources.guan_zhu_1;
                             Boolean Show = true;
                             // An isAttent of "1" means the company is already followed. The row
                             // then gets the followed image and Show is false, so no follow button
                             // is offered for it.
-                            if (result1[i].isAttent == "1")
+                            if (nearbyResults[i].isAttent == "1")
                             {
                                 ConcernImage = Properties.Resources.guan_zhu_4;
                                 Show = false;
@@ -453,29 +453,29 @@ namespace solnotra
                             // Exit comes back true when a stored image for this id was found. That
                             // image is cached in imageList1 under the pubActId, so the same id is
                             // only added once.
-                            Image ImageItem = Func.GetUserImage(result1[i].pubActId, Properties.Resources.qi_ye_icon, ref Exit);
+                            Image ImageItem = Func.GetUserImage(nearbyResults[i].pubActId, Properties.Resources.qi_ye_icon, ref Exit);
                             if (Exit)
                             {
-                                if (imageList1.Images.Keys.Contains(result1[i].pubActId) == false)
+                                if (imageList1.Images.Keys.Contains(nearbyResults[i].pubActId) == false)
                                 {
-                                    imageList1.Images.Add(result1[i].pubActId, ImageItem);
+                                    imageList1.Images.Add(nearbyResults[i].pubActId, ImageItem);
                                 }
-                                ImageItem = imageList1.Images[result1[i].pubActId];
+                                ImageItem = imageList1.Images[nearbyResults[i].pubActId];
                             }
                             else
                             {
                                 // With no stored image, the avatar URL is queued for download
                                 // after the rows are shown. Keying by pubActId means an id that
                                 // appears twice is downloaded only once.
-                                if (!string.IsNullOrEmpty(result1[i].avatar))
+                                if (!string.IsNullOrEmpty(nearbyResults[i].avatar))
                                 {
-                                    if (headpath.ContainsKey(result1[i].pubActId) == false)
+                                    if (headpath.ContainsKey(nearbyResults[i].pubActId) == false)
                                     {
-                                        headpath.Add(result1[i].pubActId, result1[i].avatar);
+                                        headpath.Add(nearbyResults[i].pubActId, nearbyResults[i].avatar);
                                     }
                                 }
                             }
-                            _ChatListBox.ChatListItem chatitem = new _ChatListBox.ChatListItem(result1[i].pubActName, result1[i].pubActId, ImageItem, ConcernImage, Show, _ChatListBox.ListItemState.Concerd, "", result1[i].pubActId);
+                            _ChatListBox.ChatListItem chatitem = new _ChatListBox.ChatListItem(nearbyResults[i].pubActName, nearbyResults[i].pubActId, ImageItem, ConcernImage, Show, _ChatListBox.ListItemState.Concerd, "", nearbyResults[i].pubActId);
                             chatListBox1.Items.Add(chatitem);
                         }
                         //刷新界面
@@ -484,29 +484,29 @@ namespace solnotra
                         {
                             foreach (string Key in headpath.Keys)
                             {
-                                Image img11 = Func.UriConverToImage(headpath[Key]);
-                                if (img11 != null)
+                                Image downloadedImage = Func.UriConverToImage(headpath[Key]);
+                                if (downloadedImage != null)
                                 {
-                                    string img = Key + ".jpg";
-                                    img = Path.Combine(Func.imagetemppath, img);
+                                    string imagePath = Key + ".jpg";
+                                    imagePath = Path.Combine(Func.imagetemppath, imagePath);
                                     // The downloaded logo is written to the temp folder as
                                     // "<pubActId>.jpg", replacing any earlier file. If the save
                                     // fails, the error is swallowed, and the image is still
                                     // applied to the row below.
                                     try
                                     {
-                                        if (File.Exists(img))
+                                        if (File.Exists(imagePath))
                                         {
-                                            File.Delete(img);
+                                            File.Delete(imagePath);
                                         }
-                                        img11.Save(img);
+                                        downloadedImage.Save(imagePath);
                                     }
                                     catch { }
                                     //添加进入以头像UUID作为key 的image 列表
                                     imageList1.Images.Clear();
-                                    imageList1.Images.Add(Key, img11);
+                                    imageList1.Images.Add(Key, downloadedImage);
                                     //获取头像
-                                    img11 = imageList1.Images[Key];
+                                    downloadedImage = imageList1.Images[Key];
                                     // This callback runs on a thread-pool thread, so the row
                                     // update is marshalled onto the UI thread.
                                     if (this.InvokeRequired)
@@ -514,13 +514,13 @@ namespace solnotra
                                         this.Invoke((EventHandler)delegate
                                         {
                                             //更新头像
-                                            chatListBox1.UpdateHeadImage(Key, img11);
+                                            chatListBox1.UpdateHeadImage(Key, downloadedImage);
 
                                         });
                                     }
                                     else
                                     {
-                                        chatListBox1.UpdateHeadImage(Key, img11);
+                                        chatListBox1.UpdateHeadImage(Key, downloadedImage);
                                     }
                                 }
 
