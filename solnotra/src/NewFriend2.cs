@@ -196,8 +196,7 @@ namespace solnotra
 
                     string memid = ListItem[i].memid;
                     bool exit = false;
-                    Image userImage2 = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
-                    Image image2 = userImage2;
+                    Image userImage = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
                     if (exit)
                     {
                         // ImageList accepts a second image under the same key, and lookup by key
@@ -208,14 +207,14 @@ namespace solnotra
                             this.imageList1.Images.RemoveByKey(ListItem[i].memid);
                         }
 
-                        this.imageList1.Images.Add(ListItem[i].memid, image2);
+                        this.imageList1.Images.Add(ListItem[i].memid, userImage);
                         // Re-reading through the ImageList gives the copy scaled to its ImageSize
                         // of 38x38 at 32-bit depth. This is the image the row draws. The fallback
                         // avatar skips this step and is passed unscaled.
-                        image2 = this.imageList1.Images[ListItem[i].memid];
+                        userImage = this.imageList1.Images[ListItem[i].memid];
                     }
 
-                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, image2, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
+                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, userImage, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
                     this.chatListBox1.Items.Add(chatListItem);
                     // Visibility is set on every pass through the loop, so the last row leaves the
                     // list shown.
@@ -495,8 +494,7 @@ namespace solnotra
 
                     string memid = ListItem[i].memid;
                     bool exit = false;
-                    Image userImage2 = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
-                    Image image2 = userImage2;
+                    Image userImage = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
                     if (exit)
                     {
                         if (imageList1.Images.ContainsKey(ListItem[i].memid))
@@ -504,11 +502,11 @@ namespace solnotra
                             this.imageList1.Images.RemoveByKey(ListItem[i].memid);
                         }
 
-                        this.imageList1.Images.Add(ListItem[i].memid, image2);
-                        image2 = this.imageList1.Images[ListItem[i].memid];
+                        this.imageList1.Images.Add(ListItem[i].memid, userImage);
+                        userImage = this.imageList1.Images[ListItem[i].memid];
                     }
 
-                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, image2, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
+                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, userImage, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
                     this.chatListBox1.Items.Add(chatListItem);
                     this.chatListBox1.Visible = true;
                     this.pictureBoxnofriend.Visible = false;
@@ -580,8 +578,7 @@ namespace solnotra
 
                     string memid = ListItem[i].memid;
                     bool exit = false;
-                    Image userImage2 = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
-                    Image image2 = userImage2;
+                    Image userImage = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
                     if (exit)
                     {
                         if (imageList1.Images.ContainsKey(ListItem[i].memid))
@@ -589,11 +586,11 @@ namespace solnotra
                             this.imageList1.Images.RemoveByKey(ListItem[i].memid);
                         }
 
-                        this.imageList1.Images.Add(ListItem[i].memid, image2);
-                        image2 = this.imageList1.Images[ListItem[i].memid];
+                        this.imageList1.Images.Add(ListItem[i].memid, userImage);
+                        userImage = this.imageList1.Images[ListItem[i].memid];
                     }
 
-                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, image2, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
+                    ChatListItem chatListItem = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, userImage, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
                     this.chatListBox1.Items.Add(chatListItem);
                     this.chatListBox1.Visible = true;
                     this.pictureBoxnofriend.Visible = false;
@@ -711,8 +708,7 @@ namespace solnotra
 
                             string memid = ListItem[i].memid;
                             bool exit = false;
-                            Image userImage2 = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
-                            Image image2 = userImage2;
+                            Image userImage = GetUserImage(memid, Resources.yong_hu_tou_xiang_xiao, ref exit);
                             if (exit)
                             {
                                 if (imageList1.Images.ContainsKey(ListItem[i].memid))
@@ -720,11 +716,11 @@ namespace solnotra
                                     this.imageList1.Images.RemoveByKey(ListItem[i].memid);
                                 }
 
-                                this.imageList1.Images.Add(ListItem[i].memid, image2);
-                                image2 = this.imageList1.Images[ListItem[i].memid];
+                                this.imageList1.Images.Add(ListItem[i].memid, userImage);
+                                userImage = this.imageList1.Images[ListItem[i].memid];
                             }
 
-                            ChatListItem chatListItem2 = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, image2, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
+                            ChatListItem chatListItem2 = new ChatListItem(ListItem[i].Name, ListItem[i].chatrecord, userImage, image, ListItemState.NewFriend, ListItem[i].memid, ListItem[i].state, exit);
                             this.chatListBox1.Items.Add(chatListItem2);
                         }
                     }
