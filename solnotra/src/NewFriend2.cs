@@ -286,7 +286,7 @@ namespace solnotra
                             clickMoreItemEventArgs.memid = e.RobotID;
                             // HaveViewMingPian is set only when the clicked id belongs to an entry
                             // in the current list.
-                            if (this.ListItem.Where((NewFriendInfo item1) => item1.memid == e.RobotID).FirstOrDefault() != null)
+                            if (this.ListItem.Where((NewFriendInfo request) => request.memid == e.RobotID).FirstOrDefault() != null)
                             {
                                 clickMoreItemEventArgs.HaveViewMingPian = true;
                             }
@@ -305,7 +305,7 @@ namespace solnotra
                             // The request is matched by pubActId against memid. If no entry
                             // matches, the click does nothing. msgid travels with the accept event
                             // so the host can tie the reply to the original request.
-                            NewFriendInfo newFriendInfo = this.ListItem.Where((NewFriendInfo item1) => item1.memid == e.EnterInfo.pubActId).FirstOrDefault();
+                            NewFriendInfo newFriendInfo = this.ListItem.Where((NewFriendInfo request) => request.memid == e.EnterInfo.pubActId).FirstOrDefault();
                             if (newFriendInfo != null)
                             {
                                 ClickMoreItemEventArgs e2 = new ClickMoreItemEventArgs(ClickMoreType.AgreeAddFriend, "", "", newFriendInfo.memid, newFriendInfo.Name, "", "", false, true, true, newFriendInfo.msgid, "", "");
@@ -419,16 +419,16 @@ namespace solnotra
             bool imageFound = false;
             string path = System.IO.Path.Combine(Func.imgpath, filename);
             string path2 = System.IO.Path.Combine(Func.imagetemppath, filename);
-            string path3 = "";
+            string imagePath = "";
             if (System.IO.File.Exists(path))
             {
                 imageFound = true;
-                path3 = path;
+                imagePath = path;
             }
             else if (System.IO.File.Exists(path2))
             {
                 imageFound = true;
-                path3 = path2;
+                imagePath = path2;
             }
 
             if (imageFound)
@@ -438,7 +438,7 @@ namespace solnotra
                     // The stream is closed when the using block ends. The image is then passed
                     // into imageList1, and the list item takes the ImageList copy rather than this
                     // object.
-                    using (FileStream fileStream = System.IO.File.Open(path3, FileMode.Open))
+                    using (FileStream fileStream = System.IO.File.Open(imagePath, FileMode.Open))
                     using (Image loaded = Image.FromStream(fileStream))
                     {
                         image = new Bitmap(loaded);
