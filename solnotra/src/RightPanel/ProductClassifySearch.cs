@@ -224,9 +224,9 @@ namespace solnotra.RightPanel
                     // The third argument of TaskData is the group id and is also stored in
                     // groupid; queryname takes lastname so the callback can tell whether the reply
                     // is still wanted.
-                    ProductClassifySearch.TaskData task1 = new ProductClassifySearch.TaskData(ProductClassifySearch.TaskType.FlipSearch, false, ProductClassifySearch.currentgroupid, lastname);
-                    task1.groupid = ProductClassifySearch.currentgroupid;
-                    new ProductClassifySearch.QueryHandler(ProductClassifySearch.Query.QueryResult).BeginInvoke(task1, new AsyncCallback(this.CallBackUpdateUI), task1);
+                    ProductClassifySearch.TaskData task = new ProductClassifySearch.TaskData(ProductClassifySearch.TaskType.FlipSearch, false, ProductClassifySearch.currentgroupid, lastname);
+                    task.groupid = ProductClassifySearch.currentgroupid;
+                    new ProductClassifySearch.QueryHandler(ProductClassifySearch.Query.QueryResult).BeginInvoke(task, new AsyncCallback(this.CallBackUpdateUI), task);
                 }
             }
             catch (Exception ex)
@@ -388,26 +388,26 @@ namespace solnotra.RightPanel
                                         followIcon = solnotra.Properties.Resources.guan_zhu_4;
                                         notFollowed = false;
                                     }
-                                    bool DefaultImg = false;
-                                    System.Drawing.Image img1 = Func.GetUserImage(list[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
-                                    // When only the default picture is found, it is re-added to
+                                    bool imageFound = false;
+                                    System.Drawing.Image userImage = Func.GetUserImage(list[j].pubActId1, Resources.qi_ye_icon, ref imageFound);
+                                    // When a saved picture is found, it is re-added to
                                     // imageList1 under the provider id and the row takes the copy
                                     // from imageList1; the key is removed first because ImageList
                                     // keys must not repeat.
-                                    if (DefaultImg)
+                                    if (imageFound)
                                     {
                                         if (imageList1.Images.ContainsKey(list[j].pubActId1))
                                         {
                                             imageList1.Images.RemoveByKey(list[j].pubActId1);
                                         }
-                                        imageList1.Images.Add(list[j].pubActId1, img1);
-                                        img1 = imageList1.Images[list[j].pubActId1];
+                                        imageList1.Images.Add(list[j].pubActId1, userImage);
+                                        userImage = imageList1.Images[list[j].pubActId1];
                                     }
                                     else
                                     {
-                                        // Providers with a real cached picture but also a remote
+                                        // Providers without a saved picture but with a remote
                                         // avatar address are queued in Headavatr, once per id, so
-                                        // it can be downloaded again after the rows are shown.
+                                        // it can be downloaded after the rows are shown.
                                         if (!string.IsNullOrEmpty(list[j].avatar))
                                         {
                                             if (!Headavatr.ContainsKey(list[j].pubActId1))
@@ -416,7 +416,7 @@ namespace solnotra.RightPanel
                                             }
                                         }
                                     }
-                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
+                                    ChatListItem item = new ChatListItem(list[j].pubActName, list[j].pubActId1, userImage, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", list[j].pubActId1);
                                     this.chatListBox1.Items.Add(item);
                                 }
                                 // The rows are shown before the avatar downloads start, so the
@@ -1076,17 +1076,17 @@ namespace solnotra.RightPanel
                         followIcon = solnotra.Properties.Resources.guan_zhu_4;
                         notFollowed = false;
                     }
-                    bool DefaultImg = false;
-                    System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
+                    bool imageFound = false;
+                    System.Drawing.Image userImage = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref imageFound);
 
-                    if (DefaultImg)
+                    if (imageFound)
                     {
                         if (imageList1.Images.ContainsKey(ListItem[j].pubActId1))
                         {
                             imageList1.Images.RemoveByKey(ListItem[j].pubActId1);
                         }
-                        imageList1.Images.Add(ListItem[j].pubActId1, img1);
-                        img1 = imageList1.Images[ListItem[j].pubActId1];
+                        imageList1.Images.Add(ListItem[j].pubActId1, userImage);
+                        userImage = imageList1.Images[ListItem[j].pubActId1];
                     }
                     else
                     {
@@ -1099,7 +1099,7 @@ namespace solnotra.RightPanel
                         }
                     }
 
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, userImage, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
             }
@@ -1124,16 +1124,16 @@ namespace solnotra.RightPanel
                         followIcon = solnotra.Properties.Resources.guan_zhu_4;
                         notFollowed = false;
                     }
-                    bool DefaultImg = false;
-                    System.Drawing.Image img1 = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
-                    if (DefaultImg)
+                    bool imageFound = false;
+                    System.Drawing.Image userImage = Func.GetUserImage(ListItem[j].pubActId1, Resources.qi_ye_icon, ref imageFound);
+                    if (imageFound)
                     {
                         if (imageList1.Images.ContainsKey(ListItem[j].pubActId1))
                         {
                             imageList1.Images.RemoveByKey(ListItem[j].pubActId1);
                         }
-                        imageList1.Images.Add(ListItem[j].pubActId1, img1);
-                        img1 = imageList1.Images[ListItem[j].pubActId1];
+                        imageList1.Images.Add(ListItem[j].pubActId1, userImage);
+                        userImage = imageList1.Images[ListItem[j].pubActId1];
                     }
                     else
                     {
@@ -1145,7 +1145,7 @@ namespace solnotra.RightPanel
                             }
                         }
                     }
-                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
+                    ChatListItem item = new ChatListItem(ListItem[j].pubActName, ListItem[j].pubActId1, userImage, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[j].pubActId1);
                     this.chatListBox1.Items.Add(item);
                 }
 
@@ -1229,16 +1229,16 @@ namespace solnotra.RightPanel
                             followIcon = solnotra.Properties.Resources.guan_zhu_4;
                             notFollowed = false;
                         }
-                        bool DefaultImg = false;
-                        System.Drawing.Image img1 = Func.GetUserImage(ListItem[i].pubActId1, Resources.qi_ye_icon, ref DefaultImg);
-                        if (DefaultImg)
+                        bool imageFound = false;
+                        System.Drawing.Image userImage = Func.GetUserImage(ListItem[i].pubActId1, Resources.qi_ye_icon, ref imageFound);
+                        if (imageFound)
                         {
                             if (imageList1.Images.ContainsKey(ListItem[i].pubActId1))
                             {
                                 imageList1.Images.RemoveByKey(ListItem[i].pubActId1);
                             }
-                            imageList1.Images.Add(ListItem[i].pubActId1, img1);
-                            img1 = imageList1.Images[ListItem[i].pubActId1];
+                            imageList1.Images.Add(ListItem[i].pubActId1, userImage);
+                            userImage = imageList1.Images[ListItem[i].pubActId1];
                         }
                         else
                         {
@@ -1250,8 +1250,8 @@ namespace solnotra.RightPanel
                                 }
                             }
                         }
-                        ChatListItem item1 = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, img1, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
-                        this.chatListBox1.Items.Add(item1);
+                        ChatListItem item = new ChatListItem(ListItem[i].pubActName, ListItem[i].pubActId1, userImage, followIcon, notFollowed, ListItemState.BUsinessCanAddCommunity, "", ListItem[i].pubActId1);
+                        this.chatListBox1.Items.Add(item);
                     }
                 }
             }
