@@ -315,12 +315,12 @@ namespace solnotra
                 qRCode.QRCodeErrorCorrect = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ERROR_CORRECTION.M;
                 res = qRCode.Encode(link);
             }
-            catch (Exception x1)
+            catch (Exception ex)
             {
                 //记录日志
                 if (Func.LogErrorWrite)
                 {
-                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetDimensionalCode:" + x1.Message);
+                    Log.ErrorWrite(DateTime.Now.ToString("HH:mm:ss") + "   GetDimensionalCode:" + ex.Message);
                 }
             }
             return res;
@@ -492,24 +492,24 @@ namespace solnotra
 
                             hp1.Add("token", Func.PersonInfo.token);
                             string json = Newtonsoft.Json.JsonConvert.SerializeObject(hp1);
-                            string json2 = http.HttpPost(Campanyweb, json);
+                            string reply = http.HttpPost(Campanyweb, json);
                             // The steps that follow are chained: FindPayLast, then the role list,
                             // then the module list, then the remote material. An empty reply or a
                             // reply containing "需要登录" at any step stops the chain and leaves
                             // ModuleStatus at -1. Nothing is written locally in that case, so the
                             // next login tries again.
-                            if (string.IsNullOrEmpty(json2))
+                            if (string.IsNullOrEmpty(reply))
                             {
                                 Func.Mylistitem.ModuleStatus = -1;
                             }
                             else
                             {
-                                if (!json2.Contains("需要登录"))
+                                if (!reply.Contains("需要登录"))
                                 {
-                                    if (json2.Contains("isUse"))
+                                    if (reply.Contains("isUse"))
                                     {
-                                        json2 = JObject.Parse(json2)["params"].ToString();
-                                        statuscode = JObject.Parse(json2)["isUse"].ToString();
+                                        reply = JObject.Parse(reply)["params"].ToString();
+                                        statuscode = JObject.Parse(reply)["isUse"].ToString();
                                     }
 
                                     string urlgetrole = Func.Search + "/webPP/api/getMemRoleList";
@@ -520,15 +520,15 @@ namespace solnotra
                                     hp1.Add("solnotraId", Func.PersonInfo.memId);
 
                                     json = Newtonsoft.Json.JsonConvert.SerializeObject(hp1);
-                                    json2 = http.HttpPost(urlgetrole, json);
-                                    if (string.IsNullOrEmpty(json2))
+                                    reply = http.HttpPost(urlgetrole, json);
+                                    if (string.IsNullOrEmpty(reply))
                                     {
                                         Func.Mylistitem.ModuleStatus = -1;
                                     }
                                     else
                                     {
                                         //判断网络连接是否可用
-                                        if (!json2.Contains("需要登录") && JObject.Parse(json2)["state"].ToString() == "0")
+                                        if (!reply.Contains("需要登录") && JObject.Parse(reply)["state"].ToString() == "0")
                                         {
                                             string moduleurl = Func.Search + "/webPP/module/selectModuleList";
                                             hp1.Clear();
@@ -538,14 +538,14 @@ namespace solnotra
                                             hp1.Add("solnotraId", danren.memId);
 
                                             json = Newtonsoft.Json.JsonConvert.SerializeObject(hp1);
-                                            string http1 = http.HttpPost(moduleurl, json);
-                                            if (string.IsNullOrEmpty(http1))
+                                            string moduleReply = http.HttpPost(moduleurl, json);
+                                            if (string.IsNullOrEmpty(moduleReply))
                                             {
                                                 Func.Mylistitem.ModuleStatus = -1;
                                             }
                                             else
                                             {
-                                                if (http1.Contains("需要登录"))
+                                                if (moduleReply.Contains("需要登录"))
                                                 {
                                                     Func.Mylistitem.ModuleStatus = -1;
                                                 }
@@ -564,7 +564,7 @@ namespace solnotra
                                                     }
                                                     List<Func.ModuleResult> allWFM = new List<Func.ModuleResult>();
 
-                                                    allWFM = Func.InitModuleResult(http1, "", false);
+                                                    allWFM = Func.InitModuleResult(moduleReply, "", false);
 
                                                     // ModuleStatus 0 means no modules were returned, and
                                                     // 2 means at least one was. Modules are kept in
@@ -578,15 +578,15 @@ namespace solnotra
                                                         Func.Mylistitem.ModuleStatus = 2;
                                                         if (allWFM != null && allWFM.Count > 0)
                                                         {
-                                                            allWFM = allWFM.OrderBy(item1 => item1.order_id).ToList();
+                                                            allWFM = allWFM.OrderBy(item => item.order_id).ToList();
                                                         }
                                                     }
                                                     for (int j = 0; j < allWFM.Count; j++)
                                                     {
                                                         // Each module is copied into a new ModuleResult
                                                         // before it is added to the list.
-                                                        Func.ModuleResult mr1 = new Func.ModuleResult(allWFM[j]);
-                                                        Func.Mylistitem.Module.Add(mr1);
+                                                        Func.ModuleResult module = new Func.ModuleResult(allWFM[j]);
+                                                        Func.Mylistitem.Module.Add(module);
                                                     }
                                                     //获取远程体验
                                                     string materiaurl = Func.Search + "/mtc/tMtcMaterial/getPage2";
@@ -603,21 +603,21 @@ namespace solnotra
 
 
                                                     json = Newtonsoft.Json.JsonConvert.SerializeObject(hp1);
-                                                    json2 = http.HttpPost(materiaurl, json);
-                                                    if (string.IsNullOrEmpty(json2))
+                                                    reply = http.HttpPost(materiaurl, json);
+                                                    if (string.IsNullOrEmpty(reply))
                                                     {
                                                         Func.Mylistitem.ModuleStatus = -1;
                                                     }
                                                     else
                                                     {
                                                         //判断网络连接是否可用
-                                                        if (json2.Contains("需要登录"))
+                                                        if (reply.Contains("需要登录"))
                                                         {
                                                             Func.Mylistitem.ModuleStatus = -1;
                                                         }
                                                         else
                                                         {
-                                                            Model.DeviceResponseInfo randevice = JsonConvert.DeserializeObject<Model.DeviceResponseInfo>(json2);
+                                                            Model.DeviceResponseInfo randevice = JsonConvert.DeserializeObject<Model.DeviceResponseInfo>(reply);
                                                             string shortCode = "";
                                                             if (randevice != null)
                                                             {
