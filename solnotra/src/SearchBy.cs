@@ -189,13 +189,13 @@ namespace solnotra
             this.Loading.Active = true;
             // Both requests capture the names set just above. currentpage was reset to 1 first, so
             // paging starts over.
-            SearchBy.TaskData task11 = new SearchBy.TaskData(SearchBy.selectfirstname, SearchBy.selectsecondname, SearchBy.TaskType.FirstLoad, true);
-            SearchBy.QueryHandler queryHandler11 = new SearchBy.QueryHandler(solnotra.SearchBy.Query.QueryResult);
-            AsyncCallback callback11 = new AsyncCallback(CallBackUpdateUI);
+            SearchBy.TaskData firstLoadTask = new SearchBy.TaskData(SearchBy.selectfirstname, SearchBy.selectsecondname, SearchBy.TaskType.FirstLoad, true);
+            SearchBy.QueryHandler firstLoadHandler = new SearchBy.QueryHandler(solnotra.SearchBy.Query.QueryResult);
+            AsyncCallback firstLoadCallback = new AsyncCallback(CallBackUpdateUI);
             // The first page of results and the first-level list are requested at the same time.
             // Their callbacks can arrive in either order, and each updates only its own part of
             // the panel.
-            queryHandler11.BeginInvoke(task11, callback11, task11);
+            firstLoadHandler.BeginInvoke(firstLoadTask, firstLoadCallback, firstLoadTask);
             SearchBy.TaskData task = new SearchBy.TaskData(SearchBy.selectfirstname, SearchBy.selectsecondname, SearchBy.TaskType.GetFirstList, true);
             SearchBy.QueryHandler queryHandler = new SearchBy.QueryHandler(solnotra.SearchBy.Query.QueryResult);
             AsyncCallback callback = new AsyncCallback(CallBackUpdateUI);
@@ -413,23 +413,23 @@ namespace solnotra
                         return;
                  
                     
-                    List<SearchData.SearchResult> List1 = this.Ssearch.InitSearchResult(reply);
+                    List<SearchData.SearchResult> searchResults = this.Ssearch.InitSearchResult(reply);
                     Dictionary<string, string> UrlDIc = new Dictionary<string, string>();
-                    for (int index = 0; index < List1.Count; ++index)
-                        this.ListItem.Add(List1[index]);
+                    for (int index = 0; index < searchResults.Count; ++index)
+                        this.ListItem.Add(searchResults[index]);
                     // A non-empty page is appended below the entries already listed. A NewSearch
                     // clears chatListBox before it sends its request.
-                    if (List1.Count > 0)
+                    if (searchResults.Count > 0)
                     {
                         this.imageList1.Images.Clear();
-                        for (int index = 0; index < List1.Count; ++index)
+                        for (int index = 0; index < searchResults.Count; ++index)
                         {
                             // isAttent "1" marks an account that is already followed. Its entry
                             // shows the followed icon, and the last ChatListItem flag is set to
                             // false.
                             Image followIcon = Resources.guan_zhu_1;
                             bool notFollowed = true;
-                            if (List1[index].isAttent == "1")
+                            if (searchResults[index].isAttent == "1")
                             {
                                 followIcon = Resources.guan_zhu_4;
                                 notFollowed = false;
@@ -438,25 +438,25 @@ namespace solnotra
                             // The avatar is first looked up locally. On a miss the default icon is
                             // shown, and the avatar address is queued for download after the list
                             // is displayed.
-                            Image UserImage = Func.GetUserImage(List1[index].pubActId1, Resources.qi_ye_icon, ref isSucces);
+                            Image UserImage = Func.GetUserImage(searchResults[index].pubActId1, Resources.qi_ye_icon, ref isSucces);
                             if (isSucces)
                             {
                                 // The old entry under the same key is removed first, because
                                 // ImageList.Images.Add does not replace an existing key.
-                                if (this.imageList1.Images.ContainsKey(List1[index].pubActId1))
+                                if (this.imageList1.Images.ContainsKey(searchResults[index].pubActId1))
                                 {
-                                    this.imageList1.Images.RemoveByKey(List1[index].pubActId1);
+                                    this.imageList1.Images.RemoveByKey(searchResults[index].pubActId1);
                                 }
-                                this.imageList1.Images.Add(List1[index].pubActId1, UserImage);
+                                this.imageList1.Images.Add(searchResults[index].pubActId1, UserImage);
                                 // Reading the image back from the ImageList gives a copy at its
                                 // ImageSize of 38x38.
-                                UserImage = this.imageList1.Images[List1[index].pubActId1];
+                                UserImage = this.imageList1.Images[searchResults[index].pubActId1];
                             }
-                            else if (!String.IsNullOrEmpty(List1[index].avatar)&& !UrlDIc.ContainsKey(List1[index].pubActId1))
+                            else if (!String.IsNullOrEmpty(searchResults[index].avatar)&& !UrlDIc.ContainsKey(searchResults[index].pubActId1))
                             {
-                                UrlDIc.Add(List1[index].pubActId1, List1[index].avatar);
+                                UrlDIc.Add(searchResults[index].pubActId1, searchResults[index].avatar);
                             }
-                            ChatListItem chatlistitem = new ChatListItem(List1[index].pubActName, List1[index].pubActId1, UserImage, followIcon, notFollowed, ListItemState.None, "", List1[index].pubActId1);
+                            ChatListItem chatlistitem = new ChatListItem(searchResults[index].pubActName, searchResults[index].pubActId1, UserImage, followIcon, notFollowed, ListItemState.None, "", searchResults[index].pubActId1);
                             this.chatListBox.Items.Add((Object)chatlistitem);
                         }
                         // The ImageList is only a resizing step. It is emptied once every entry
@@ -473,40 +473,40 @@ namespace solnotra
                             // key.
                             foreach (string name in UrlDIc.Keys)
                             {
-                                Image img11 = Func.UriConverToImage(UrlDIc[name]);
-                                if (img11 != null)
+                                Image downloadedImage = Func.UriConverToImage(UrlDIc[name]);
+                                if (downloadedImage != null)
                                 {
                                     // Avatars are cached as "<id>.jpg" in Func.imagetemppath. An
                                     // existing file is deleted first, and a failure to save is
                                     // ignored, so the entry still gets the new image.
-                                    string Imagename11 = name+ ".jpg";
-                                    Imagename11 = Path.Combine(Func.imagetemppath, Imagename11);
+                                    string imagePath = name+ ".jpg";
+                                    imagePath = Path.Combine(Func.imagetemppath, imagePath);
                                     try
                                     {
-                                        if (File.Exists(Imagename11))
+                                        if (File.Exists(imagePath))
                                         {
-                                            File.Delete(Imagename11);
+                                            File.Delete(imagePath);
                                         }
-                                        img11.Save(Imagename11);
+                                        downloadedImage.Save(imagePath);
                                     }
                                     catch
                                     { }
                               
                                     this.imageList1.Images.Clear();
-                                    this.imageList1.Images.Add(name, img11);
-                                    img11 = this.imageList1.Images[name];
+                                    this.imageList1.Images.Add(name, downloadedImage);
+                                    downloadedImage = this.imageList1.Images[name];
                                     // UpdateHeadImage touches the list control, so it is
                                     // marshalled to the UI thread when needed.
                                     if (this.InvokeRequired)
                                     {
                                         this.Invoke(new EventHandler((a, c) =>
                                         {
-                                            this.chatListBox.UpdateHeadImage(name, img11);
+                                            this.chatListBox.UpdateHeadImage(name, downloadedImage);
                                         }));
                                     }
                                     else
                                     {
-                                        this.chatListBox.UpdateHeadImage(name, img11);
+                                        this.chatListBox.UpdateHeadImage(name, downloadedImage);
                                     }
                                 }
                             }
@@ -853,9 +853,9 @@ namespace solnotra
                         {
                             if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                 para = null;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
-                            para = "pageSize=20&pCode=" + code2 + "&memId=" + Func.PersonInfo.memId + "&Province=" + code1 + "&flag=0&type=area&token=" + Func.PersonInfo.token + "&page=" + page;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                            para = "pageSize=20&pCode=" + secondCode + "&memId=" + Func.PersonInfo.memId + "&Province=" + firstCode + "&flag=0&type=area&token=" + Func.PersonInfo.token + "&page=" + page;
                         }
                     }
                     if (SearchBy.Searchtype == 2)
@@ -868,16 +868,16 @@ namespace solnotra
                         {
                             if (SearchBy.Firstitem == null)
                                 para = null;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            para = "page=" + page + "&Industry1=" + code1 + "&memId=" + Func.PersonInfo.memId + "&type=industry&token=" + Func.PersonInfo.token + "&pageSize=20";
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            para = "page=" + page + "&Industry1=" + firstCode + "&memId=" + Func.PersonInfo.memId + "&type=industry&token=" + Func.PersonInfo.token + "&pageSize=20";
                         }
                         if (!first.Contains("全部") && !second.Contains("二级"))
                         {
                             if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                 para = null;
-                            string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            para = "pageSize=20&pCode=" + code2 + "&Industry1=" + code1 + "&memId=" + Func.PersonInfo.memId + "&type=industry&page=" + page + "&token=" + Func.PersonInfo.token + "&Industry2=" + code2;
+                            string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            para = "pageSize=20&pCode=" + secondCode + "&Industry1=" + firstCode + "&memId=" + Func.PersonInfo.memId + "&type=industry&page=" + page + "&token=" + Func.PersonInfo.token + "&Industry2=" + secondCode;
                         }
                     }
                     if (SearchBy.Searchtype == 4)
@@ -890,16 +890,16 @@ namespace solnotra
                         {
                             if (SearchBy.Firstitem == null)
                                 para = null;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            para = "pageSize=20&memId=" + Func.PersonInfo.memId + "&flag=" + code1 + "&prodType1=" + code1 + "&type=" + code1 + "&page=1&token=" + Func.PersonInfo.token;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            para = "pageSize=20&memId=" + Func.PersonInfo.memId + "&flag=" + firstCode + "&prodType1=" + firstCode + "&type=" + firstCode + "&page=1&token=" + Func.PersonInfo.token;
                         }
                         if (!first.Contains("全部") && !second.Contains("二级"))
                         {
                             if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                 para = null;
-                            string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            para = "page=" + page + "&prodType1=" + code1 + "&memId=" + Func.PersonInfo.memId + "&prodType2=" + code2 + "&token=" + Func.PersonInfo.token + "&pageSize=20 ";
+                            string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            para = "page=" + page + "&prodType1=" + firstCode + "&memId=" + Func.PersonInfo.memId + "&prodType2=" + secondCode + "&token=" + Func.PersonInfo.token + "&pageSize=20 ";
                         }
                     }
                     if (SearchBy.Searchtype == 3)
@@ -908,23 +908,23 @@ namespace solnotra
                         {
                             if (SearchBy.Firstitem == null)
                                 para = null;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            para = "page=" + page + "&Industry1=" + code1 + "&memId=" + Func.PersonInfo.memId + "&type=industry&token=" + Func.PersonInfo.token + "&pageSize=20";
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            para = "page=" + page + "&Industry1=" + firstCode + "&memId=" + Func.PersonInfo.memId + "&type=industry&token=" + Func.PersonInfo.token + "&pageSize=20";
                         }
                         if (first.Contains("全部") && !second.Contains("全部"))
                         {
                             if (SearchBy.SecondItem == null)
                                 para = null;
-                            string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
-                            para = "pageSize=20&memId=" + Func.PersonInfo.memId + "&Province=" + code2 + "&flag=1&type=area&page=" + page + "&token=" + Func.PersonInfo.token;
+                            string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                            para = "pageSize=20&memId=" + Func.PersonInfo.memId + "&Province=" + secondCode + "&flag=1&type=area&page=" + page + "&token=" + Func.PersonInfo.token;
                         }
                         else if (!first.Contains("全部") && !second.Contains("全部"))
                         {
                             if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                 para = null;
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
-                            string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
-                            para = "pageSize=20&Industry1=" + code1 + "&memId=" + Func.PersonInfo.memId + "&Province=" + code2 + "&flag=1&token=" + Func.PersonInfo.token + "&page=" + page;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                            para = "pageSize=20&Industry1=" + firstCode + "&memId=" + Func.PersonInfo.memId + "&Province=" + secondCode + "&flag=1&token=" + Func.PersonInfo.token + "&page=" + page;
                         }
                         else if (first.Contains("全部") && second.Contains("全部"))
                         {
@@ -978,46 +978,46 @@ namespace solnotra
                 {
                     if (task.TaskName == SearchBy.TaskType.GetFirstList)
                     {
-                        string data = "";
-                        Dictionary<object, object> Dic1 = new Dictionary<object, object>();
+                        string listUrl = "";
+                        Dictionary<object, object> listArgs = new Dictionary<object, object>();
                         // memId must convert to an Int32. Otherwise the exception is caught below
                         // and the request yields "".
-                        Dic1.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
-                        Dic1.Add("ppId", 0);
-                        Dic1.Add("token", Func.PersonInfo.token);
+                        listArgs.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
+                        listArgs.Add("ppId", 0);
+                        listArgs.Add("token", Func.PersonInfo.token);
                         if (SearchBy.Searchtype == 1)
                         {
-                            Dic1.Add("pCode", "area");
-                            data = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
+                            listArgs.Add("pCode", "area");
+                            listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
                         }
 
                         if (SearchBy.Searchtype == 2)
                         {
-                            Dic1.Add("pCode", "industry");
-                            data = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
+                            listArgs.Add("pCode", "industry");
+                            listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
                         }
 
                         if (SearchBy.Searchtype == 4)
                         {
-                            data = Func.Search + "/webPP/api/cloud/pubAct/FindProdType";
+                            listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindProdType";
                         }
 
                         if (SearchBy.Searchtype == 3)
                         {
-                            Dic1.Add("pCode", "industry");
-                            data = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
+                            listArgs.Add("pCode", "industry");
+                            listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
                         }
 
-                        string jsonStr1 = Newtonsoft.Json.JsonConvert.SerializeObject(Dic1);
-                        return http.HttpPost(data, jsonStr1);
+                        string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(listArgs);
+                        return http.HttpPost(listUrl, requestJson);
 
                     }
                     if (task.TaskName == SearchBy.TaskType.GetSecondryList)
                     {
-                        Dictionary<object, object> Dic1 = new Dictionary<object, object>();
-                        Dic1.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
-                        Dic1.Add("ppId", 0);
-                        Dic1.Add("token", Func.PersonInfo.token);
+                        Dictionary<object, object> listArgs = new Dictionary<object, object>();
+                        listArgs.Add("memId", Convert.ToInt32(Func.PersonInfo.memId));
+                        listArgs.Add("ppId", 0);
+                        listArgs.Add("token", Func.PersonInfo.token);
                         // The list is emptied before the request returns. Until the reply arrives,
                         // GetPara and QueryResult find no second-level codes to look up.
                         if (SearchBy.SecondItem != null)
@@ -1031,38 +1031,38 @@ namespace solnotra
                             if (first.Contains("全部"))
                                 return "123";
                         }
-                        string url11 = null;
+                        string listUrl = null;
                         // The first-level code is looked up by display name. A name missing from
                         // Firstitem makes FirstOrDefault return null, and the outer catch then
                         // turns the request into "".
                         if (solnotra.SearchBy.Searchtype == 1 || solnotra.SearchBy.Searchtype == 2 || solnotra.SearchBy.Searchtype == 4)
                         {
-                            string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
+                            string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == first).FirstOrDefault().code;
                             if (solnotra.SearchBy.Searchtype == 1)
                             {
-                                Dic1.Add("pCode", code1);
-                                url11 = Func.Search + "/webPP/api/cloud/pubAct/FindSecondCity";
+                                listArgs.Add("pCode", firstCode);
+                                listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindSecondCity";
                             }
                             if (solnotra.SearchBy.Searchtype == 2)
                             {
-                                Dic1.Add("pCode", code1);
-                                url11 = Func.Search + "/webPP/api/cloud/pubAct/FindSecondLevelIndustry";
+                                listArgs.Add("pCode", firstCode);
+                                listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindSecondLevelIndustry";
                             }
                             if (solnotra.SearchBy.Searchtype == 4)
                             {
-                                Dic1.Add("pCode", code1);
-                                url11 = Func.Search + "/webPP/api/cloud/pubAct/FindProdType";
+                                listArgs.Add("pCode", firstCode);
+                                listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindProdType";
                             }
                         }
                         // For type 3 the second drop-down is a full area list and does not depend
                         // on the first selection.
                         if (solnotra.SearchBy.Searchtype == 3)
                         {
-                            Dic1.Add("pCode", "area");
-                            url11 = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
+                            listArgs.Add("pCode", "area");
+                            listUrl = Func.Search + "/webPP/api/cloud/pubAct/FindAllCityIndustry";
                         }
-                        string jsonStr11 = Newtonsoft.Json.JsonConvert.SerializeObject(Dic1);
-                        return http.HttpPost(url11, jsonStr11);
+                        string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(listArgs);
+                        return http.HttpPost(listUrl, requestJson);
 
                     }
                     string url = "";
@@ -1125,10 +1125,10 @@ namespace solnotra
                             {
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 string firstFlag = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().flag;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("province", code1);
+                                Dic.Add("province", firstCode);
                                 Dic.Add("flag", firstFlag.ToString());
                                 Dic.Add("type", "area");
                                 Dic.Add("pageSize", 20);
@@ -1140,11 +1140,11 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                     Dic = null;
                                 string city = SearchBy.selectsecondname;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
-                                string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("pCode", code2);
-                                Dic.Add("province", code1);
+                                Dic.Add("pCode", secondCode);
+                                Dic.Add("province", firstCode);
                                 Dic.Add("flag", "1");
                                 Dic.Add("type", "area");
                                 Dic.Add("pageSize", 20);
@@ -1162,9 +1162,9 @@ namespace solnotra
                             {
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("industry1", code1);
+                                Dic.Add("industry1", firstCode);
                                 Dic.Add("type", "industry");
                                 Dic.Add("pageSize", 20);
                             }
@@ -1173,13 +1173,13 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                     Dic = null;
                                 string city = SearchBy.selectsecondname;
-                                string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("pCode", code2);
-                                Dic.Add("industry1", code1);
+                                Dic.Add("pCode", secondCode);
+                                Dic.Add("industry1", firstCode);
                                 Dic.Add("type", "industry");
-                                Dic.Add("industry2", code2);
+                                Dic.Add("industry2", secondCode);
                                 Dic.Add("pageSize", 20);
                             }
                         }
@@ -1196,13 +1196,13 @@ namespace solnotra
                             {
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 // The product search by first level asks for the page that
                                 // currentpage holds.
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("flag", code1.ToString());
-                                Dic.Add("prod_type1", code1);
-                                Dic.Add("type",code1.ToString() );
+                                Dic.Add("flag", firstCode.ToString());
+                                Dic.Add("prod_type1", firstCode);
+                                Dic.Add("type",firstCode.ToString() );
                                 Dic.Add("pageSize", 20);
                             }
                             if (!first.Contains("全部") && !second.Contains("二级"))
@@ -1210,11 +1210,11 @@ namespace solnotra
                                 if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                     Dic = null;
                                 string city = SearchBy.selectsecondname;
-                                string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("prod_type1", code1);
-                                Dic.Add("prod_type2", code2);
+                                Dic.Add("prod_type1", firstCode);
+                                Dic.Add("prod_type2", secondCode);
                                 Dic.Add("pageSize", 20);
                             }
                         }
@@ -1226,9 +1226,9 @@ namespace solnotra
                             {
                                 if (SearchBy.Firstitem == null)
                                     Dic = null;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("industry1", code1);
+                                Dic.Add("industry1", firstCode);
                                 Dic.Add("type", "industry");
                                 Dic.Add("pageSize", 20);
                             }
@@ -1237,9 +1237,9 @@ namespace solnotra
                                 string city = SearchBy.selectsecondname;
                                 if (SearchBy.SecondItem == null)
                                     Dic = null;
-                                string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
+                                string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == city).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("province", code2);
+                                Dic.Add("province", secondCode);
                                 Dic.Add("flag", "1");
                                 Dic.Add("type", "area");
                                 Dic.Add("pageSize", 20);
@@ -1248,11 +1248,11 @@ namespace solnotra
                             {
                                 if (SearchBy.Firstitem == null || SearchBy.SecondItem == null)
                                     Dic = null;
-                                string code1 = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
-                                string code2 = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
+                                string firstCode = SearchBy.Firstitem.Where<SearchData.FirstAreaOrIndustry>((SearchData.FirstAreaOrIndustry item) => item.name == fristname).FirstOrDefault().code;
+                                string secondCode = SearchBy.SecondItem.Where<SearchData.SecondAreaOrIndustry>((SearchData.SecondAreaOrIndustry item) => item.name == second).FirstOrDefault().code;
                                 Dic.Add("page", SearchBy.currentpage);
-                                Dic.Add("industry1", code1);
-                                Dic.Add("province", code2);
+                                Dic.Add("industry1", firstCode);
+                                Dic.Add("province", secondCode);
                                 Dic.Add("flag", "1");
                                 Dic.Add("pageSize", 20);
                             }
@@ -1268,8 +1268,8 @@ namespace solnotra
                     // no request is sent and "" is returned.
                     if (Dic != null)
                     {
-                        string jsonStr1 = Newtonsoft.Json.JsonConvert.SerializeObject(Dic);
-                        string reply = http.HttpPost(url, jsonStr1);
+                        string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(Dic);
+                        string reply = http.HttpPost(url, requestJson);
                         try
                         {
                             // The reply must parse as a JSON object. Any non-JSON reply, including
@@ -1321,14 +1321,14 @@ namespace solnotra
         /// <summary>
         /// This appends a page of results to ListItem and does nothing for an empty list.
         /// </summary>
-        private void PictureResolution(List<SearchData.SearchResult> List1)
+        private void PictureResolution(List<SearchData.SearchResult> searchResults)
         {
             try
             {
-                if (List1.Count <= 0)
+                if (searchResults.Count <= 0)
                     return;
-                for (int index = 0; index < List1.Count; ++index)
-                    this.ListItem.Add(List1[index]);
+                for (int index = 0; index < searchResults.Count; ++index)
+                    this.ListItem.Add(searchResults[index]);
             }
             catch (Exception ex)
             {
