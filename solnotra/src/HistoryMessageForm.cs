@@ -395,8 +395,8 @@ namespace solnotra
 			{
 				if (Func.LogErrorWrite)
 				{
-					DateTime now2 = DateTime.Now;
-					Log.ErrorWrite(now2.ToString("HH:mm:ss") + "   FriendInitFinished:" + ee.Message);
+					DateTime now = DateTime.Now;
+					Log.ErrorWrite(now.ToString("HH:mm:ss") + "   FriendInitFinished:" + ee.Message);
 				}
 			}
 		}
@@ -449,12 +449,12 @@ namespace solnotra
 					// when the reply is empty.
 					if (listrobotrecord.Count <= OnceLoadNum)
 					{
-						string msgtime2 = FirstMsgid;
+						string boundaryMsgid = FirstMsgid;
 						if (listrobotrecord.Count != 0)
 						{
-							msgtime2 = listrobotrecord[0].MsgID;
+							boundaryMsgid = listrobotrecord[0].MsgID;
 						}
-						XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, robotid, typename, msgtime2, false);
+						XmlHelper4.UpdateBreakRecord(Func.LoginTableName, Func.database, robotid, typename, boundaryMsgid, false);
 					}
 					else
 					{
@@ -480,9 +480,9 @@ namespace solnotra
 			string msgtime3 = FirstMsgid;
 			if (string.IsNullOrEmpty(FirstMsgid) || FirstMsgid == "0")
 			{
-				DateTime now2 = DateTime.Now;
-				now2 = now2.AddMinutes(1.0);
-				msgtime3 = now2.ToString("yyyy-MM-dd HH:mm:ss");
+				DateTime now = DateTime.Now;
+				now = now.AddMinutes(1.0);
+				msgtime3 = now.ToString("yyyy-MM-dd HH:mm:ss");
 			}
 			if (IsRobot)
 			{
@@ -524,7 +524,7 @@ namespace solnotra
 			// records the server did not return are added.
 			for (int j = 0; j < listhistory.Count; j++)
 			{
-				XmlHelper4.ChatRecord ChatRecordResult = listrobotrecord.Where((XmlHelper4.ChatRecord item11) => item11.MsgID == listhistory[j].NewMsgId).FirstOrDefault<XmlHelper4.ChatRecord>();
+				XmlHelper4.ChatRecord ChatRecordResult = listrobotrecord.Where((XmlHelper4.ChatRecord record) => record.MsgID == listhistory[j].NewMsgId).FirstOrDefault<XmlHelper4.ChatRecord>();
 				if (ChatRecordResult != null)
 				{
 					int UpdateIndex = listrobotrecord.IndexOf(ChatRecordResult);
@@ -535,7 +535,7 @@ namespace solnotra
 				{
 					listrobotrecord.Add(listhistory[j]);
 				}
-				else if (listrobotrecord.Where((XmlHelper4.ChatRecord item13) => Convert.ToDateTime(item13.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds < 1000.0 && Convert.ToDateTime(item13.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds > 0.0).FirstOrDefault<XmlHelper4.ChatRecord>() == null && listrobotrecord.Where((XmlHelper4.ChatRecord item13) => Convert.ToDateTime(item13.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds > -1000.0 && Convert.ToDateTime(item13.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds < 0.0).FirstOrDefault<XmlHelper4.ChatRecord>() == null)
+				else if (listrobotrecord.Where((XmlHelper4.ChatRecord record) => Convert.ToDateTime(record.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds < 1000.0 && Convert.ToDateTime(record.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds > 0.0).FirstOrDefault<XmlHelper4.ChatRecord>() == null && listrobotrecord.Where((XmlHelper4.ChatRecord record) => Convert.ToDateTime(record.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds > -1000.0 && Convert.ToDateTime(record.MsgID).Subtract(Convert.ToDateTime(listhistory[j].NewMsgId)).TotalMilliseconds < 0.0).FirstOrDefault<XmlHelper4.ChatRecord>() == null)
 				{
 					listrobotrecord.Add(listhistory[j]);
 				}
@@ -1313,18 +1313,18 @@ namespace solnotra
 			{
 				if (ClickSend != null)
 				{
-					About.ClickMoreItemEventArgs args2 = new About.ClickMoreItemEventArgs(About.ClickMoreType.CancelFileTransfer, false);
+					About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.CancelFileTransfer, false);
 					if (IsQun)
 					{
-						args2.memid = robotid + "," + e.memid;
+						args.memid = robotid + "," + e.memid;
 					}
 					else
 					{
-						args2.memid = "," + robotid;
+						args.memid = "," + robotid;
 					}
-					args2.time = e.msgid;
-					args2.IsQun = IsQun;
-					ClickSend(this, args2);
+					args.time = e.msgid;
+					args.IsQun = IsQun;
+					ClickSend(this, args);
 				}
 			}
 			else if (e.clicktype == ChatPanelClickType.ContinueUpload)
@@ -1338,10 +1338,10 @@ namespace solnotra
 				string filejson = XmlHelper4.GetFailedRecord(tablename, Func.database, e.msgid);
 				if (filejson.Contains("[文件"))
 				{
-					string json2 = filejson.Substring(3, filejson.Length - 4);
-					JObject.Parse(json2);
-					RecordFileInfo fileinfo2 = JsonConvert.DeserializeObject<RecordFileInfo>(json2);
-					fileinfo2.Operationfilepath = fileinfo2.SavePath;
+					string json = filejson.Substring(3, filejson.Length - 4);
+					JObject.Parse(json);
+					RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(json);
+					fileinfo.Operationfilepath = fileinfo.SavePath;
 					string companyname = "0";
 					if (IsQun)
 					{
@@ -1349,20 +1349,20 @@ namespace solnotra
 					}
 					if (ClickSend != null)
 					{
-						About.ClickMoreItemEventArgs args3 = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false);
-						args3.submitcontent = JsonConvert.SerializeObject(fileinfo2);
+						About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false);
+						args.submitcontent = JsonConvert.SerializeObject(fileinfo);
 						if (IsQun)
 						{
-							args3.memid = robotid + "," + e.memid;
+							args.memid = robotid + "," + e.memid;
 						}
 						else
 						{
-							args3.memid = "," + robotid;
+							args.memid = "," + robotid;
 						}
-						args3.IsQun = IsQun;
-						args3.time = e.msgid;
-						args3.companyname = companyname;
-						ClickSend(this, args3);
+						args.IsQun = IsQun;
+						args.time = e.msgid;
+						args.companyname = companyname;
+						ClickSend(this, args);
 					}
 				}
 			}
@@ -1384,22 +1384,22 @@ namespace solnotra
 						RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(json);
 						fileinfo.SavePath = saveFileDialog1.FileName;
 						fileinfo.Operationfilepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileinfo.SavePath), fileinfo.FilePath + ".tmp");
-						About.ClickMoreItemEventArgs args4 = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false);
-						args4.submitcontent = JsonConvert.SerializeObject(fileinfo);
-						args4.memid = robotid;
-						args4.IsQun = IsQun;
-						args4.time = e.msgid;
-						args4.IsRobot = true;
+						About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false);
+						args.submitcontent = JsonConvert.SerializeObject(fileinfo);
+						args.memid = robotid;
+						args.IsQun = IsQun;
+						args.time = e.msgid;
+						args.IsRobot = true;
 						if (IsQun)
 						{
-							args4.memid = robotid + "," + e.memid;
+							args.memid = robotid + "," + e.memid;
 						}
 						else
 						{
-							args4.memid = "," + robotid;
+							args.memid = "," + robotid;
 						}
-						args4.companyname = "";
-						ClickSend(this, args4);
+						args.companyname = "";
+						ClickSend(this, args);
 					}
 				}
 				else
@@ -1408,14 +1408,14 @@ namespace solnotra
 					folderBrowserDialog1.ShowNewFolderButton = true;
 					if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 					{
-						string FileRecord2 = "";
-						XmlHelper4.GetOneMessage(IsQun ? Func.grouptabelname : Func.persontabelname, Func.database, e.msgid, ref FileRecord2);
-						string json2 = FileRecord2.Substring(3, FileRecord2.Length - 4);
-						JObject.Parse(json2);
-						RecordFileInfo fileinfo2 = JsonConvert.DeserializeObject<RecordFileInfo>(json2);
-						fileinfo2.SavePath = System.IO.Path.Combine(folderBrowserDialog1.SelectedPath, fileinfo2.FileName);
-						fileinfo2.Operationfilepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileinfo2.SavePath), fileinfo2.FilePath + ".tmp");
-						string fullpath = fileinfo2.SavePath;
+						string FileRecord = "";
+						XmlHelper4.GetOneMessage(IsQun ? Func.grouptabelname : Func.persontabelname, Func.database, e.msgid, ref FileRecord);
+						string json = FileRecord.Substring(3, FileRecord.Length - 4);
+						JObject.Parse(json);
+						RecordFileInfo fileinfo = JsonConvert.DeserializeObject<RecordFileInfo>(json);
+						fileinfo.SavePath = System.IO.Path.Combine(folderBrowserDialog1.SelectedPath, fileinfo.FileName);
+						fileinfo.Operationfilepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileinfo.SavePath), fileinfo.FilePath + ".tmp");
+						string fullpath = fileinfo.SavePath;
 						if (Directory.Exists(fullpath))
 						{
 							DirectoryExitTiShiKuang TiShi = new DirectoryExitTiShiKuang(System.IO.Path.GetFileName(fullpath));
@@ -1427,26 +1427,26 @@ namespace solnotra
 								return;
 							}
 						}
-						About.ClickMoreItemEventArgs args5 = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false);
-						args5.IsRobot = true;
-						args5.submitcontent = JsonConvert.SerializeObject(fileinfo2);
+						About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false);
+						args.IsRobot = true;
+						args.submitcontent = JsonConvert.SerializeObject(fileinfo);
 						if (IsQun)
 						{
-							args5.memid = robotid + "," + e.memid;
+							args.memid = robotid + "," + e.memid;
 						}
 						else
 						{
-							args5.memid = "," + robotid;
+							args.memid = "," + robotid;
 						}
-						args5.IsQun = IsQun;
-						args5.time = e.msgid;
+						args.IsQun = IsQun;
+						args.time = e.msgid;
 						string companyname = "0";
 						if (IsQun)
 						{
 							companyname = "1";
 						}
-						args5.companyname = companyname;
-						ClickSend(this, args5);
+						args.companyname = companyname;
+						ClickSend(this, args);
 						// A tiny non-zero progress marks the item as started before the first real
 						// update arrives.
 						histortMessage1.UpdateDownLoadPercent(e.msgid, 0.0001, "", "", TransferState.已取消);
@@ -1537,11 +1537,11 @@ namespace solnotra
 					{
 						if (ClickSend != null)
 						{
-							About.ClickMoreItemEventArgs args6 = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryPersonInfoAndShowCard, e.Args);
-							args6.companyname = e.cardname;
-							args6.submitcontent = e.cardphone;
-							args6.memid = e.memid;
-							ClickSend(this, args6);
+							About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryPersonInfoAndShowCard, e.Args);
+							args.companyname = e.cardname;
+							args.submitcontent = e.cardphone;
+							args.memid = e.memid;
+							ClickSend(this, args);
 							return;
 						}
 					}
@@ -1551,11 +1551,11 @@ namespace solnotra
 						{
 							if (ClickSend != null)
 							{
-								About.ClickMoreItemEventArgs args7 = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryCompanyInfoAndShowCard, e.Args);
-								args7.companyname = e.cardname;
-								args7.submitcontent = e.cardphone;
-								args7.memid = e.memid;
-								ClickSend(this, args7);
+								About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.QueryCompanyInfoAndShowCard, e.Args);
+								args.companyname = e.cardname;
+								args.submitcontent = e.cardphone;
+								args.memid = e.memid;
+								ClickSend(this, args);
 								return;
 							}
 						}
@@ -1565,9 +1565,9 @@ namespace solnotra
 							{
 								if (ClickSend != null)
 								{
-									About.ClickMoreItemEventArgs args8 = new About.ClickMoreItemEventArgs(About.ClickMoreType.ViewMap, e.Args);
-									args8.notename = e.memid;
-									ClickSend(this, args8);
+									About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.ViewMap, e.Args);
+									args.notename = e.memid;
+									ClickSend(this, args);
 									return;
 								}
 							}
@@ -1580,8 +1580,8 @@ namespace solnotra
 										base.Hide();
 										List<string> pathlist = new List<string>();
 										List<Image> listimg = histortMessage1.GetAllImage(ref pathlist);
-										About.ClickMoreItemEventArgs args9 = new About.ClickMoreItemEventArgs(About.ClickMoreType.RawImageShow, listimg, pathlist, e.ImageIndex, e.ImgPath, e.img);
-										ClickSend(this, args9);
+										About.ClickMoreItemEventArgs args = new About.ClickMoreItemEventArgs(About.ClickMoreType.RawImageShow, listimg, pathlist, e.ImageIndex, e.ImgPath, e.img);
+										ClickSend(this, args);
 										return;
 									}
 								}
@@ -1780,7 +1780,7 @@ namespace solnotra
 				{
 					for (int j = 0; j < listdelet.Count; j++)
 					{
-						XmlHelper4.ChatRecord ChatRecordResult = ss.Where((XmlHelper4.ChatRecord item13) => item13.MsgID == listdelet[j]).FirstOrDefault<XmlHelper4.ChatRecord>();
+						XmlHelper4.ChatRecord ChatRecordResult = ss.Where((XmlHelper4.ChatRecord record) => record.MsgID == listdelet[j]).FirstOrDefault<XmlHelper4.ChatRecord>();
 						if (ChatRecordResult != null)
 						{
 							ss.Remove(ChatRecordResult);
@@ -2018,18 +2018,18 @@ namespace solnotra
 							string OtherInfo = messageList[1] + ";" + messageList[2] + ";" + messageList[3] + ";" + messageList[4];
 							string OfficeId = messageList[5];
 							string Flag = messageList[6];
-							ChatHistoryMessageItem.ContentType ItemType2 = ChatHistoryMessageItem.ContentType.审批_1未读;
+							ChatHistoryMessageItem.ContentType officeItemType = ChatHistoryMessageItem.ContentType.审批_1未读;
 							if (OfficeType == "1")
 							{
-								ItemType2 = ChatHistoryMessageItem.ContentType.审批_1已阅;
+								officeItemType = ChatHistoryMessageItem.ContentType.审批_1已阅;
 							}
 							else if (OfficeType == "2")
 							{
-								ItemType2 = ChatHistoryMessageItem.ContentType.审批_1已阅;
+								officeItemType = ChatHistoryMessageItem.ContentType.审批_1已阅;
 							}
 							else if (OfficeType == "3")
 							{
-								ItemType2 = ChatHistoryMessageItem.ContentType.审批_3未读;
+								officeItemType = ChatHistoryMessageItem.ContentType.审批_3未读;
 							}
 							// Flag "1" means a newer status may exist, so the latest stored record
 							// for this form id supplies the type and text instead.
@@ -2047,12 +2047,12 @@ namespace solnotra
 									{
 										OfficeType = messageList[0];
 										OtherInfo = messageList[1] + ";" + messageList[2] + ";" + messageList[3] + ";" + messageList[4];
-										ItemType2 = OfficeType == "3" ? ChatHistoryMessageItem.ContentType.审批_3未读 : (OfficeType == "1" || OfficeType == "2") ? ChatHistoryMessageItem.ContentType.审批_1已阅 : ChatHistoryMessageItem.ContentType.审批_1未读;
+										officeItemType = OfficeType == "3" ? ChatHistoryMessageItem.ContentType.审批_3未读 : (OfficeType == "1" || OfficeType == "2") ? ChatHistoryMessageItem.ContentType.审批_1已阅 : ChatHistoryMessageItem.ContentType.审批_1未读;
 									}
 								}
 							}
 							string cloudoffice = "http://ec.approval.example//lg/workflow/application/approvalDetail?id=" + OfficeId + "&flowApplicationFormStatus=" + Flag;
-							item = new ChatHistoryMessageItem(type, ItemType2, OtherInfo, cloudoffice, timestr, ss[i].MsgID, OfficeId)
+							item = new ChatHistoryMessageItem(type, officeItemType, OtherInfo, cloudoffice, timestr, ss[i].MsgID, OfficeId)
 							{
 								OfficetTitle = message
 							};
@@ -2062,15 +2062,15 @@ namespace solnotra
 					else if (message.Contains("[表情包"))
 					{
 						string imagename = message.Substring(4, message.IndexOf("]") - 4);
-						string Image2 = Path.Combine(Func.ChatRobotImagePath, imagename);
+						string imagePath = Path.Combine(Func.ChatRobotImagePath, imagename);
 						if (!IsRobot)
 						{
-							Image2 = Path.Combine(Func.ChatPersonImagePath, imagename);
+							imagePath = Path.Combine(Func.ChatPersonImagePath, imagename);
 						}
 						Image imgaddress = Resources.tu_pian_yi_shi_xiao;
-						if (File.Exists(Image2))
+						if (File.Exists(imagePath))
 						{
-							imgaddress = ReadImageFile(Image2);
+							imgaddress = ReadImageFile(imagePath);
 							if (imgaddress == null)
 							{
 								imgaddress = Resources.jia_zai_shi_bai;
@@ -2080,7 +2080,7 @@ namespace solnotra
 						{
 							imgaddress = Resources.tu_pian_yi_shi_xiao;
 						}
-						item = new ChatHistoryMessageItem(imgaddress, type, timestr, Image2, ss[i].MsgID);
+						item = new ChatHistoryMessageItem(imgaddress, type, timestr, imagePath, ss[i].MsgID);
 						histortMessage1.Items.Add(item);
 					}
 					else if ((message.Contains("[图片") || message.Contains("[表情")) && message.Contains("]"))
@@ -2225,9 +2225,9 @@ namespace solnotra
 							{
 								try
 								{
-									FileStream open2 = File.Open(FullFileName, FileMode.Open);
-									img = Image.FromStream(open2);
-									open2.Close();
+									FileStream stream = File.Open(FullFileName, FileMode.Open);
+									img = Image.FromStream(stream);
+									stream.Close();
 								}
 								catch
 								{
@@ -2303,18 +2303,18 @@ namespace solnotra
 							Image img = Resources.fen_xiang_lian_jie_tu_pian;
 							if (!string.IsNullOrEmpty(imageurl))
 							{
-								string img2 = Path.Combine(Func.ChatPersonImagePath, imageurl);
+								string imagePath = Path.Combine(Func.ChatPersonImagePath, imageurl);
 								if (IsRobot)
 								{
-									img2 = Path.Combine(Func.ChatRobotImagePath, imageurl);
+									imagePath = Path.Combine(Func.ChatRobotImagePath, imageurl);
 								}
-								if (File.Exists(img2))
+								if (File.Exists(imagePath))
 								{
 									try
 									{
-										FileStream open3 = File.Open(img2, FileMode.Open);
-										img = Image.FromStream(open3);
-										open3.Close();
+										FileStream stream = File.Open(imagePath, FileMode.Open);
+										img = Image.FromStream(stream);
+										stream.Close();
 									}
 									catch
 									{
