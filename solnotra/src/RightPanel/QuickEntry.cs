@@ -107,12 +107,12 @@ namespace solnotra.RightPanel
                         // single missing one keeps the server order for the whole list. order_id
                         // is a string, so the ordering is ordinal text order, for example "10"
                         // before "9".
-                        if(Commpany.Module.Where(item11 => string.IsNullOrEmpty(item11.order_id)).FirstOrDefault()==null)
+                        if(Commpany.Module.Where(module => string.IsNullOrEmpty(module.order_id)).FirstOrDefault()==null)
                         {
                             var template = Commpany.Module;
-                            Commpany.Module = (from item11 in template
-                                               orderby item11.order_id
-                                               select item11).ToList();
+                            Commpany.Module = (from module in template
+                                               orderby module.order_id
+                                               select module).ToList();
                         }
                     }
                 }
@@ -394,12 +394,12 @@ namespace solnotra.RightPanel
             {
                 // Same rule as in the constructor. The list is sorted only in the Normal state and
                 // only when no order_id is null or empty.
-                if (MyCommpanypara.Module.Where(item11 => string.IsNullOrEmpty(item11.order_id)).FirstOrDefault() == null)
+                if (MyCommpanypara.Module.Where(module => string.IsNullOrEmpty(module.order_id)).FirstOrDefault() == null)
                 {
                     var template = MyCommpanypara.Module;
-                    MyCommpanypara.Module = (from item11 in template
-                                             orderby item11.order_id
-                                             select item11).ToList();
+                    MyCommpanypara.Module = (from module in template
+                                             orderby module.order_id
+                                             select module).ToList();
                 }
             }
 
@@ -607,7 +607,7 @@ namespace solnotra.RightPanel
             /// </summary>
             public static void QueryResult(QuickEntry.Task task)
             {
-                String authcode = "";
+                String authUrl = "";
                
                 try
                 {
@@ -619,42 +619,42 @@ namespace solnotra.RightPanel
                         { "ppId",task.companyid},   // 企业ID
                         { "token",Func.PersonInfo.token}  //密钥  
                     });
-                    string authurl = http.HttpPost(url, pm);
-                    if (!String.IsNullOrEmpty(authurl))
+                    string reply = http.HttpPost(url, pm);
+                    if (!String.IsNullOrEmpty(reply))
                     {
-                        if (authurl.Contains("authCode"))
+                        if (reply.Contains("authCode"))
                         {
                             // The response carries its payload as a JSON string under "params", so
                             // it is parsed twice: once for the outer object, then again for
                             // authCode inside "params".
-                            authurl = JObject.Parse(authurl)["params"].ToString();
-                            string authCode1 = JObject.Parse(authurl)["authCode"].ToString();
+                            reply = JObject.Parse(reply)["params"].ToString();
+                            string authCode = JObject.Parse(reply)["authCode"].ToString();
                             // Three URL shapes are handled. Absolute "http" module URLs get
                             // "?authcode=" appended to rawurl. "/flow" paths are rebuilt on a
                             // trimmed OpenUrl base. Anything else goes through OpenUrl as a
                             // redirect with id, name and isPreviewTemp.
                             if (task.moduleurl.StartsWith("http"))
                             {
-                                authcode = task.rawurl + "?authcode=" + authCode1;
+                                authUrl = task.rawurl + "?authcode=" + authCode;
                             }
                             else if(task.moduleurl.StartsWith("/flow"))
                             {
-                                authcode = Func.OpenUrl.Substring(0,Func.AddUrl.Length - 8) + task.moduleurl + "?authcode=" + authCode1;
+                                authUrl = Func.OpenUrl.Substring(0,Func.AddUrl.Length - 8) + task.moduleurl + "?authcode=" + authCode;
                             }
                             else
                             {
-                                authcode = Func.OpenUrl + "authcode=" + authCode1 + "&redirecturl=" + task.rawurl + " %3Fid=" + task.moduleid + "&&name=" + task.modelename + "&&isPreviewTemp=0";
+                                authUrl = Func.OpenUrl + "authcode=" + authCode + "&redirecturl=" + task.rawurl + " %3Fid=" + task.moduleid + "&&name=" + task.modelename + "&&isPreviewTemp=0";
                             }
                         }
 
                     }
-                    task.urltemp = authcode;
+                    task.urltemp = authUrl;
                 }
                 catch
                 { }
                 // Assigned again after the try so that urltemp is always set, empty on failure,
                 // before CallBackUpdateUI runs.
-                task.urltemp = authcode;
+                task.urltemp = authUrl;
             }
         }
         private delegate void QueryHandler(QuickEntry.Task task);
@@ -675,8 +675,8 @@ namespace solnotra.RightPanel
                     // Spaces are stripped here, which also removes the space in " %3Fid=" added by
                     // QueryResult. Quotes become %22 so the URL stays one quoted command-line
                     // argument to the browser.
-                    string url1 = task.urltemp.Replace(" ","");
-                    Process.Start(task.BrowserPath, "\"" + url1.Replace("\"", "%22") + "\"");
+                    string url = task.urltemp.Replace(" ","");
+                    Process.Start(task.BrowserPath, "\"" + url.Replace("\"", "%22") + "\"");
                 }
             }
             catch (Exception ME)
