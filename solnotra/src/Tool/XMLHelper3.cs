@@ -125,8 +125,8 @@ namespace solnotra.Tool
                     foreach (XmlNode child in list)
                     {
                         XmlElement e = (XmlElement)child;
-                        string DepartmentID1 = e.GetAttribute("DepartmentID");
-                        if (DepartmentID1 == DepartmentID)
+                        string nodeDepartmentID = e.GetAttribute("DepartmentID");
+                        if (nodeDepartmentID == DepartmentID)
                         {
                             MemberID = e.GetAttribute("MemberID");
                             MemberNickName = e.GetAttribute("MemberNickName");
@@ -219,10 +219,10 @@ namespace solnotra.Tool
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
-                    foreach (XmlNode node1 in list1)
+                    XmlNodeList departmentNodes = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
+                    foreach (XmlNode node in departmentNodes)
                     {
-                        XmlElement e = (XmlElement)node1;
+                        XmlElement e = (XmlElement)node;
 
                         string DepartmentID = e.GetAttribute("DepartmentID");
                         string ManagerId = e.GetAttribute("ManagerId");
@@ -302,10 +302,10 @@ namespace solnotra.Tool
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
-                    foreach (XmlNode node1 in list1)
+                    XmlNodeList departmentNodes = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
+                    foreach (XmlNode node in departmentNodes)
                     {
-                        XmlElement e = (XmlElement)node1;
+                        XmlElement e = (XmlElement)node;
                         string DepartmentID = e.GetAttribute("DepartmentID");
                         string MemberNickName = e.GetAttribute("MemberNickName");
                         string MemberID = e.GetAttribute("MemberID");
@@ -320,7 +320,7 @@ namespace solnotra.Tool
                         {
                             string[] MemberIDList = MemberID.Split(',');
                             string[] MemberNickNameList = MemberNickName.Split(',');
-                            string[] phonelist1 = phone.Split(',');
+                            string[] phones = phone.Split(',');
                             string[] MemberRealNameList = MemberRealName.Split(',');
                             for (int i = 0; i < MemberIDList.Length; i++)
                             {
@@ -332,7 +332,7 @@ namespace solnotra.Tool
                                     if (!list.ContainsKey(MemberIDList[i]))
                                     {
                                         list.Add(MemberIDList[i], MemberNickNameList[i]);
-                                        phonelist.Add(MemberIDList[i], phonelist1[i]);
+                                        phonelist.Add(MemberIDList[i], phones[i]);
                                         listrealname.Add(MemberIDList[i], MemberRealNameList[i]);
                                     }
                                 }
@@ -371,11 +371,11 @@ namespace solnotra.Tool
                     {
                         return false;
                     }
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
+                    XmlNodeList departmentNodes = document.SelectSingleNode("Application/CompanyAdressBook/" + companyNodeName).ChildNodes;
                     bool found = false;
-                    foreach (XmlNode node1 in list1)
+                    foreach (XmlNode node in departmentNodes)
                     {
-                        XmlElement e = (XmlElement)node1;
+                        XmlElement e = (XmlElement)node;
 
                         string DepartmentID = e.GetAttribute("DepartmentID");
                         string ManagerId = e.GetAttribute("ManagerId");
@@ -393,7 +393,7 @@ namespace solnotra.Tool
 
                             // The phone list is split before the MemberID check, but it is only
                             // indexed inside the loop below.
-                            string[] phone1 = phone.Split(',');
+                            string[] phones = phone.Split(',');
                             if (!string.IsNullOrEmpty(MemberID))
                             {
                                 string[] MemberIDList = MemberID.Split(',');
@@ -406,7 +406,7 @@ namespace solnotra.Tool
                                         if (!list.ContainsKey(MemberIDList[i]))
                                         {
                                             list.Add(MemberIDList[i], MemberNickNameList[i]);
-                                            phonelist.Add(MemberIDList[i], phone1[i]);
+                                            phonelist.Add(MemberIDList[i], phones[i]);
                                             listrealname.Add(MemberIDList[i], MemberRealNameList[i]);
                                         }
                                     }
@@ -574,13 +574,13 @@ namespace solnotra.Tool
 
                     System.Xml.XmlNode emembernode = document.SelectSingleNode("Application/CompanyConcerdInfo");
 
-                    XmlNodeList list1 = document.SelectSingleNode("Application/CompanyConcerdInfo").ChildNodes;
+                    XmlNodeList companyNodes = document.SelectSingleNode("Application/CompanyConcerdInfo").ChildNodes;
 
                     bool change = false;
 
-                    foreach (XmlNode node11 in list1)
+                    foreach (XmlNode node in companyNodes)
                     {
-                        XmlElement emember = (XmlElement)node11;
+                        XmlElement emember = (XmlElement)node;
 
                         if (emember.GetAttribute("pubActId") == companyid1)
                         {
