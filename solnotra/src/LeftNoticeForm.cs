@@ -771,9 +771,9 @@ namespace solnotra
             }
             else if (content.Contains("[地理定位") && content.Contains("]"))
             {
-                string[] sz1 = content.Substring(5, content.IndexOf("]") - 5).Split(new char[] { ':' });
+                string[] fields = content.Substring(5, content.IndexOf("]") - 5).Split(new char[] { ':' });
                 {
-                    imagepath = CombineInFolder(Func.ChatPersonImagePath, sz1[0]);
+                    imagepath = CombineInFolder(Func.ChatPersonImagePath, fields[0]);
                     img = solnotra.Properties.Resources.tu_pian_yi_shi_xiao;
                     if (File.Exists(imagepath))
                     {
@@ -787,23 +787,23 @@ namespace solnotra
             }
             else if (content.Contains("[名片") && content.Contains(","))
             {
-                string[] sz1 = content.Split(new char[] { ',' });
+                string[] fields = content.Split(new char[] { ',' });
                 img = solnotra.Properties.Resources.tou_xiang;
 
                 bool bdefault = false;
-                if (sz1.Length > 2 && !string.IsNullOrEmpty(sz1[1]))
+                if (fields.Length > 2 && !string.IsNullOrEmpty(fields[1]))
                 {
-                    Image userdefaultimg = Func.GetUserImage(sz1[1], solnotra.Properties.Resources.tou_xiang, ref bdefault);
+                    Image userdefaultimg = Func.GetUserImage(fields[1], solnotra.Properties.Resources.tou_xiang, ref bdefault);
                     //检测数据库中是否存在此人的信息
                     if (bdefault)
                     {
                         imageList2.Images.Clear();
-                        if (!imageList2.Images.ContainsKey(sz1[1]))
-                            imageList2.Images.Add(sz1[1], userdefaultimg);
-                        img = imageList2.Images[sz1[1]];
+                        if (!imageList2.Images.ContainsKey(fields[1]))
+                            imageList2.Images.Add(fields[1], userdefaultimg);
+                        img = imageList2.Images[fields[1]];
                     }
 
-                    if (sz1 != null && sz1.Length > 5 && sz1[5] == "1" && !bdefault)
+                    if (fields != null && fields.Length > 5 && fields[5] == "1" && !bdefault)
                     {
                         img = solnotra.Properties.Resources.qi_ye_icon_big;
 
@@ -861,18 +861,18 @@ namespace solnotra
                     ResourceManager rm = new ResourceManager("solnotra.Properties.Emoji", assemby);
                     while (content.Contains("[Emoji"))
                     {
-                        int index1 = content.IndexOf("[Emoji");
-                        int index2 = content.IndexOf("]", index1);
-                        if (index2 != -1 && index2 > index1)
+                        int tagStart = content.IndexOf("[Emoji");
+                        int tagEnd = content.IndexOf("]", tagStart);
+                        if (tagEnd != -1 && tagEnd > tagStart)
                         {
-                            string temp = content.Substring(index1, index2 - index1 + 1);
-                            string temp1 = temp.Substring(7, temp.Length - 1 - 7);
-                            temp1 = Path.GetFileNameWithoutExtension(temp1);
-                            Image img = (Image)rm.GetObject(temp1);
-                            if (img == null)
-                                img = solnotra.Properties.Emoji.bells_01_01;
-                            listimg.Add(img);
-                            content = content.Replace(temp, "[表情符号" + i.ToString() + "]");
+                            string tag = content.Substring(tagStart, tagEnd - tagStart + 1);
+                            string emojiName = tag.Substring(7, tag.Length - 1 - 7);
+                            emojiName = Path.GetFileNameWithoutExtension(emojiName);
+                            Image emojiImage = (Image)rm.GetObject(emojiName);
+                            if (emojiImage == null)
+                                emojiImage = solnotra.Properties.Emoji.bells_01_01;
+                            listimg.Add(emojiImage);
+                            content = content.Replace(tag, "[表情符号" + i.ToString() + "]");
                             i++;
                         }
                         else
@@ -881,18 +881,18 @@ namespace solnotra
                     rm = new ResourceManager("solnotra.Properties.IosExpression", assemby);
                     while (content.Contains("[Expression"))
                     {
-                        int index1 = content.IndexOf("[Expression");
-                        int index2 = content.IndexOf("]", index1);
-                        if (index2 != -1 && index2 > index1)
+                        int tagStart = content.IndexOf("[Expression");
+                        int tagEnd = content.IndexOf("]", tagStart);
+                        if (tagEnd != -1 && tagEnd > tagStart)
                         {
-                            string temp = content.Substring(index1, index2 - index1 + 1);
-                            string temp1 = temp.Substring(11, temp.Length - 1 - 11);
-                            temp1 = Path.GetFileNameWithoutExtension(temp1);
-                            Image img = (Image)rm.GetObject(temp1);
-                            if (img == null)
-                                img = solnotra.Properties.Emoji.bells_01_01;
-                            listimg.Add(img);
-                            content = content.Replace(temp, "[表情符号" + i.ToString() + "]");
+                            string tag = content.Substring(tagStart, tagEnd - tagStart + 1);
+                            string emojiName = tag.Substring(11, tag.Length - 1 - 11);
+                            emojiName = Path.GetFileNameWithoutExtension(emojiName);
+                            Image emojiImage = (Image)rm.GetObject(emojiName);
+                            if (emojiImage == null)
+                                emojiImage = solnotra.Properties.Emoji.bells_01_01;
+                            listimg.Add(emojiImage);
+                            content = content.Replace(tag, "[表情符号" + i.ToString() + "]");
                             i++;
                         }
                         else
@@ -932,28 +932,28 @@ namespace solnotra
                                 || Standby1Type == "12" || Standby1Type == "16")
                             {
                                 string staryuname = "";
-                                string[] sz1 = Record.Substring(3, Record.Length - 3).Split(new char[] { ';' });
-                                if (sz1.Length > 6)
+                                string[] fields = Record.Substring(3, Record.Length - 3).Split(new char[] { ';' });
+                                if (fields.Length > 6)
                                 {
-                                    staryuname = sz1[1] + ";" + sz1[2] + ";" + sz1[3] + ";" + sz1[4];
-                                    string strrecordid = sz1[5];
-                                    if (sz1[6] == "1")
+                                    staryuname = fields[1] + ";" + fields[2] + ";" + fields[3] + ";" + fields[4];
+                                    string strrecordid = fields[5];
+                                    if (fields[6] == "1")
                                     {
                                         string iconimage = "";
                                         Tool.XmlHelper4.GetRobotRecord(Func.robottabelname, Parentid, SonId, Func.database, strrecordid, ref iconimage);
                                         if (!string.IsNullOrEmpty(iconimage))
                                         {
-                                            sz1 = iconimage.Substring(3, iconimage.Length - 3).Split(new char[] { ';' });
-                                            if (sz1.Length > 6)
+                                            fields = iconimage.Substring(3, iconimage.Length - 3).Split(new char[] { ';' });
+                                            if (fields.Length > 6)
                                             {
-                                                staryuname = sz1[1] + ";" + sz1[2] + ";" + sz1[3] + ";" + sz1[4];
+                                                staryuname = fields[1] + ";" + fields[2] + ";" + fields[3] + ";" + fields[4];
                                             }
                                         }
                                     }
                                 }
                                 item = new MessageNoticeItem(SonId, SonName, Parentid, ParentName, MsgId, Type, Standby1Type, staryuname, null, "", SonName, false);
                                 item.OficeTitle = Record;
-                                if (sz1[0] == "3")
+                                if (fields[0] == "3")
                                 {
                                     item.YuYinYiDu = true;
                                 }
@@ -1001,12 +1001,12 @@ namespace solnotra
                                     ContentAnalyze(Record, ref imgpath, ref img);
                                     item = new MessageNoticeItem(SonId, SonName, "", "", MsgId, Type, Standby1Type, Record, img, imgpath, "", false);
                                     List<Image> listimg = new List<Image>();
-                                    string content1 = EmojAndLinkAnalyze(Record, ref listimg);
+                                    string analyzedContent = EmojAndLinkAnalyze(Record, ref listimg);
                                     if (listimg != null && listimg.Count > 0)
                                     {
                                         item.ListEmoji = listimg;
-                                        item.Mseeage.contmsg = content1;
-                                        item.MessageContent = content1;
+                                        item.Mseeage.contmsg = analyzedContent;
+                                        item.MessageContent = analyzedContent;
                                     }
                                 }
                             }
@@ -1044,18 +1044,18 @@ namespace solnotra
                                             ResourceManager rm = new ResourceManager("solnotra.Properties.Emoji", assemby);
                                             while (content.Contains("[Emoji"))
                                             {
-                                                int index1 = content.IndexOf("[Emoji");
-                                                int index2 = content.IndexOf("]", index1);
-                                                if (index2 != -1 && index2 > index1)
+                                                int tagStart = content.IndexOf("[Emoji");
+                                                int tagEnd = content.IndexOf("]", tagStart);
+                                                if (tagEnd != -1 && tagEnd > tagStart)
                                                 {
-                                                    string temp = content.Substring(index1, index2 - index1 + 1);
-                                                    string temp1 = temp.Substring(7, temp.Length - 1 - 7);
-                                                    temp1 = Path.GetFileNameWithoutExtension(temp1);
-                                                    Image img1 = (Image)rm.GetObject(temp1);
-                                                    if (img1 == null)
-                                                        img1 = solnotra.Properties.Emoji.bells_01_01;
-                                                    listimg.Add(img1);
-                                                    content = content.Replace(temp, "[表情符号" + emojiindex.ToString() + "]");
+                                                    string tag = content.Substring(tagStart, tagEnd - tagStart + 1);
+                                                    string emojiName = tag.Substring(7, tag.Length - 1 - 7);
+                                                    emojiName = Path.GetFileNameWithoutExtension(emojiName);
+                                                    Image emojiImage = (Image)rm.GetObject(emojiName);
+                                                    if (emojiImage == null)
+                                                        emojiImage = solnotra.Properties.Emoji.bells_01_01;
+                                                    listimg.Add(emojiImage);
+                                                    content = content.Replace(tag, "[表情符号" + emojiindex.ToString() + "]");
                                                     emojiindex++;
                                                 }
                                                 else
@@ -1074,20 +1074,20 @@ namespace solnotra
                                         item = new MessageNoticeItem(SonId, SonName, Parentid, ParentName, MsgId, Type, Standby1Type, Record, img, imgpath, "", false);
 
                                         listimg = new List<Image>();
-                                        string content1 = EmojAndLinkAnalyze(Record, ref listimg);
+                                        string analyzedContent = EmojAndLinkAnalyze(Record, ref listimg);
 
                                         if (listimg != null && listimg.Count > 0)
                                         {
                                             item.ListEmoji = listimg;
-                                            item.Mseeage.contmsg = content1;
-                                            item.MessageContent = content1;
+                                            item.Mseeage.contmsg = analyzedContent;
+                                            item.MessageContent = analyzedContent;
                                         }
                                     }
                                     if (!string.IsNullOrEmpty(Additional) && Additional.Contains("Type") && Additional.Contains("AtMySelf") && Additional.Contains("AtItem"))
                                     {
-                                        AtItemInfo info1 = JsonConvert.DeserializeObject<AtItemInfo>(Additional);
-                                        item.AtMySelf = info1.AtMySelf;
-                                        item.AtItem = info1.AtItem;
+                                        AtItemInfo atInfo = JsonConvert.DeserializeObject<AtItemInfo>(Additional);
+                                        item.AtMySelf = atInfo.AtMySelf;
+                                        item.AtItem = atInfo.AtItem;
                                     }
 
                                 }
@@ -1446,36 +1446,36 @@ namespace solnotra
                 Thread.Sleep(500);
             }
         }
-        private void TextAnalyze(string content, ref string msg11)
+        private void TextAnalyze(string content, ref string description)
         {
             if (content.Contains("[图片"))
             {
-                msg11 = "图片";
+                description = "图片";
             }
             else if (content.Contains("[地理定位") && content.Contains("]"))
             {
-                msg11 = "地理定位";
+                description = "地理定位";
             }
             else if (content.Contains("[公告") && content.Contains("]"))
             {
-                msg11 = "公告,内容为:" + content;
+                description = "公告,内容为:" + content;
             }
             else if (content.Contains("[名片") && content.Contains(","))
             {
-                msg11 = "名片";
-                string[] sz1 = content.Split(new char[] { ',' });
-                if (sz1.Length > 2)
+                description = "名片";
+                string[] fields = content.Split(new char[] { ',' });
+                if (fields.Length > 2)
                 {
-                    msg11 = sz1[2] + "的名片";
+                    description = fields[2] + "的名片";
                 }
             }
             else if (content.Contains("[语音消息"))
             {
-                msg11 = "语音";
+                description = "语音";
             }
             else if (content.Contains("[文件") && content.Contains("]"))
             {
-                msg11 = "文件";
+                description = "文件";
             }
             else if (content.Contains("[远程控制协助"))
             {
@@ -1491,41 +1491,41 @@ namespace solnotra
                     {
                         if (type == "1")
                         {
-                            msg11 = name + "控制您的电脑";
+                            description = name + "控制您的电脑";
                         }
                         else
                         {
-                            msg11 = name + "与您的远程协助";
+                            description = name + "与您的远程协助";
                         }
                     }
                     else
                     {
                         if (type == "1")
                         {
-                            msg11 = "发来远程协助的请求";
+                            description = "发来远程协助的请求";
                         }
                         else
                         {
-                            msg11 = "发来控制您的电脑请求";
+                            description = "发来控制您的电脑请求";
                         }
                     }
                 }
             }
             else if (content.Contains("link={") && content.Contains("title"))
             {
-                msg11 = "文章分享";
+                description = "文章分享";
             }
             else if (content.Contains("[表情符号"))
             {
-                msg11 = "";
+                description = "";
                 if (content.Contains("[表情符号"))
                 {
                     string temp = content;
                     int index = temp.IndexOf("[表情符号");
                     while (index != -1)
                     {
-                        int index1 = temp.IndexOf("]", index);
-                        if (index1 == -1)
+                        int tagEnd = temp.IndexOf("]", index);
+                        if (tagEnd == -1)
                         {
                             break;
                         }
@@ -1533,22 +1533,22 @@ namespace solnotra
                         if (index == 0)
                         {
 
-                            string temp1 = temp.Substring(index, index1 - index);
-                            temp1 = temp1.Substring(5, temp1.Length - 5);
+                            string emojiNumber = temp.Substring(index, tagEnd - index);
+                            emojiNumber = emojiNumber.Substring(5, emojiNumber.Length - 5);
                         }
                         else
                         {
-                            string temp2 = temp.Substring(0, index);
-                            msg11 = msg11 + temp2;
-                            string temp1 = temp.Substring(index, index1 - index);
-                            temp1 = temp1.Substring(5, temp1.Length - 5);
+                            string textBefore = temp.Substring(0, index);
+                            description = description + textBefore;
+                            string emojiNumber = temp.Substring(index, tagEnd - index);
+                            emojiNumber = emojiNumber.Substring(5, emojiNumber.Length - 5);
                         }
-                        temp = temp.Substring(index1 + 1, temp.Length - index1 - 1);
+                        temp = temp.Substring(tagEnd + 1, temp.Length - tagEnd - 1);
                         index = temp.IndexOf("[表情符号");
                     }
                     if (!string.IsNullOrEmpty(temp))
                     {
-                        msg11 = msg11 + temp;
+                        description = description + temp;
                     }
                 }
             }
@@ -1556,7 +1556,7 @@ namespace solnotra
             {
                 content = content.Replace("\n", "");
                 content = content.Replace(" ", "");
-                msg11 = "文本信息,内容为:" + content;
+                description = "文本信息,内容为:" + content;
             }
 
         }
@@ -1569,12 +1569,12 @@ namespace solnotra
                 if (item.Mseeage.Standby1Type != "quit" && item.Mseeage.Standby1Type != "dismiss" && item.Mseeage.Standby1Type != "groupDelete")
                 {
 
-                    string temp1 = "";
-                    TextAnalyze(item.Mseeage.contmsg, ref temp1);
-                    if (temp1 == "语音")
+                    string description = "";
+                    TextAnalyze(item.Mseeage.contmsg, ref description);
+                    if (description == "语音")
                         addvoice = true;
-                    msg = "群" + item.Mseeage.SecondSenderName + "中的成员" + item.Mseeage.FirstSenderName + "发来" + temp1;
-                    if (temp1 == "文件")
+                    msg = "群" + item.Mseeage.SecondSenderName + "中的成员" + item.Mseeage.FirstSenderName + "发来" + description;
+                    if (description == "文件")
                     {
                         string json = item.Mseeage.contmsg.Substring(3, item.Mseeage.contmsg.Length - 4);
                         JObject jsonobj = JObject.Parse(json);
@@ -1606,20 +1606,20 @@ namespace solnotra
                 }
                 else if (item.Mseeage.Standby1Type == "inst")
                 {
-                    string temp1 = "";
-                    TextAnalyze(item.Mseeage.contmsg, ref temp1);
-                    if (temp1 == "语音")
+                    string description = "";
+                    TextAnalyze(item.Mseeage.contmsg, ref description);
+                    if (description == "语音")
                         addvoice = true;
-                    msg = item.Mseeage.FirstSenderName + "发来即时消息" + temp1;
+                    msg = item.Mseeage.FirstSenderName + "发来即时消息" + description;
                 }
                 else if (string.IsNullOrEmpty(item.Mseeage.Standby1Type))
                 {
-                    string temp1 = "";
-                    TextAnalyze(item.Mseeage.contmsg,ref temp1);
-                    if (temp1 == "语音")
+                    string description = "";
+                    TextAnalyze(item.Mseeage.contmsg,ref description);
+                    if (description == "语音")
                         addvoice = true;
-                    msg = item.Mseeage.FirstSenderName + "发来" + temp1;
-                    if (temp1 == "文件")
+                    msg = item.Mseeage.FirstSenderName + "发来" + description;
+                    if (description == "文件")
                     {
                         string json = item.Mseeage.contmsg.Substring(3, item.Mseeage.contmsg.Length - 4);
                         JObject jsonobj = JObject.Parse(json);
@@ -1638,20 +1638,20 @@ namespace solnotra
                 //识别事物类型
                 if (item.Mseeage.Standby1Type == "8")   //机器人通告类型
                 {
-                    string temp1 = item.Mseeage.contmsg.Replace("\n", "");
-                    temp1 = temp1.Replace(" ", "");
-                    string temp2 = "";
+                    string alarmText = item.Mseeage.contmsg.Replace("\n", "");
+                    alarmText = alarmText.Replace(" ", "");
+                    string alarmKind = "";
 
                     if ((item.Mseeage.robotname).Contains("告警"))       //机器人类型为告警状态
                     {
-                        temp2 = "告警";
+                        alarmKind = "告警";
 
                     }
                     else if ((item.Mseeage.robotname).Contains("预警"))     //机器人类型为预警状态
                     {
-                        temp2 = "预警";
+                        alarmKind = "预警";
                     }
-                    msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "模块发来一条" + temp2 + "信息,内容为:" + temp1;
+                    msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "模块发来一条" + alarmKind + "信息,内容为:" + alarmText;
                 }
                 else if (item.Mseeage.Standby1Type == "10")    //机器人消息类型为审批
                 {
@@ -1662,24 +1662,24 @@ namespace solnotra
                         msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "模块发来一条审批消息,";
                         msg += "标题为:" + sz[2] + ",申请人:" + sz[0] + ",申请时间:" + sz[1] + ",审批状态:";
                         string temp = sz[5];
-                        string temp2 = "";
+                        string approvalState = "";
                         if (temp == "1")
                         {
-                            temp2 = "待审批";
+                            approvalState = "待审批";
                         }
                         if (temp == "2")
                         {
-                            temp2 = "审批同意 ";
+                            approvalState = "审批同意 ";
                         }
                         if (temp == "3")
                         {
-                            temp2 = "审批拒绝 ";
+                            approvalState = "审批拒绝 ";
                         }
                         if (temp == "4")
                         {
-                            temp2 = "审批撤销 ";
+                            approvalState = "审批撤销 ";
                         }
-                        msg = msg + temp2;
+                        msg = msg + approvalState;
                     }
                 }
                 else if (item.Mseeage.Standby1Type == "11")    //机器人消息类型为审批评论
@@ -1699,11 +1699,11 @@ namespace solnotra
                     {
                         string content = item.Mseeage.contmsg.Replace("\n", "").Replace(" ", "");
                         int index = content.IndexOf("#$#");
-                        string name11 = content.Substring(0, index);
+                        string replyText = content.Substring(0, index);
                         if (item.Mseeage.FirstSenderName.Contains("机器人"))
-                            msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "回复消息,内容为:" + name11;
+                            msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "回复消息,内容为:" + replyText;
                         else
-                            msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "知识机器人回复消息,内容为:" + name11;
+                            msg = item.Mseeage.SecondSenderName + "的" + item.Mseeage.FirstSenderName + "知识机器人回复消息,内容为:" + replyText;
                     }
                     else
                     {
