@@ -868,36 +868,36 @@ namespace _ChatPanel.HistoryMessage
                     sss = g.MeasureString("好", font);
                     // The same starting guess as in GetSubString1: the limit divided by the width
                     // of "好", minus 10, at least 1.
-                    int result1 = Convert.ToInt32(_maxtextrectwidth / sss.Width) - 10;
-                    if (result1 <= 0)
-                        result1 = 1; 
-                    string[] rows = new string[Convert.ToInt32(MessageContent.Length / result1) + 2];
-                    string tmp1 = string.Empty;
+                    int result = Convert.ToInt32(_maxtextrectwidth / sss.Width) - 10;
+                    if (result <= 0)
+                        result = 1; 
+                    string[] rows = new string[Convert.ToInt32(MessageContent.Length / result) + 2];
+                    string tmp = string.Empty;
                     i = 0;
-                    String srccontent1 = tmpcontent;
-                    while (srccontent1.Length > 0)//如果还没有处理完的话
+                    String srccontent = tmpcontent;
+                    while (srccontent.Length > 0)//如果还没有处理完的话
                     {
                         //cutlen:每行截取的字符数
-                        int cutlen1 = srccontent1.Length > result1 ? result1 : srccontent1.Length;
+                        int cutlen = srccontent.Length > result ? result : srccontent.Length;
                         bool lastpart = false;
                         while (true)
                         {
                             //截取保留的字符
-                            tmp1 = srccontent1.Substring(0, cutlen1);
+                            tmp = srccontent.Substring(0, cutlen);
                             //测量保留的字符长度
-                            sss = g.MeasureString(tmp1, font);
-                            if (cutlen1 == srccontent1.Length)
+                            sss = g.MeasureString(tmp, font);
+                            if (cutlen == srccontent.Length)
                             {
-                                rows[i] = tmp1;
+                                rows[i] = tmp;
                                 i++;
-                                srccontent1 = srccontent1.Remove(0, cutlen1);//删除已订购的字符
+                                srccontent = srccontent.Remove(0, cutlen);//删除已订购的字符
                                 lastpart = true;
                                 break;
                             }
                             if (sss.Width < _maxtextrectwidth)
                             {
                                 //如果这样得到的字符串宽度小于pnlbase的宽度的话则还可以再加一个字符
-                                cutlen1++;
+                                cutlen++;
                             }
                             else
                                 break;
@@ -908,18 +908,18 @@ namespace _ChatPanel.HistoryMessage
                         }
                         if (sss.Width == _maxtextrectwidth)
                         {
-                            rows[i] = tmp1;
+                            rows[i] = tmp;
                             i++;
-                            srccontent1 = srccontent1.Remove(0, cutlen1);//删除已订购的字符
+                            srccontent = srccontent.Remove(0, cutlen);//删除已订购的字符
                         }
                         else//如果大于的话则还要减去一个字符，故字符长度还要减少一个
                         {
-                            srccontent1 = srccontent1.Remove(0, cutlen1 - 1);//删除已经定购的字符
+                            srccontent = srccontent.Remove(0, cutlen - 1);//删除已经定购的字符
                             if (i >= rows.Length)
                                 Substring = rows;
                             // In this path the row drops the character that overflowed, so each
                             // stored row is within the limit.
-                            rows[i] = tmp1.Substring(0, tmp1.Length - 1);
+                            rows[i] = tmp.Substring(0, tmp.Length - 1);
                             i++;
                         }
                     }
