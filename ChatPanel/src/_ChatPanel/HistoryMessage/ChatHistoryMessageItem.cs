@@ -572,16 +572,16 @@ namespace _ChatPanel.HistoryMessage
         /// </summary>
         public void GetSubString2(Graphics g, string content, Font font, int _maxcontrolwidth)
         {
-            string[] content2 = content.Split(new char[] { '\n' });//换行符split为num行
+            string[] lines = content.Split(new char[] { '\n' });//换行符split为num行
             string tmpcontent = "";
             List<string> ssstring = new List<string>();
-            if (content2 == null)
+            if (lines == null)
             {
                 return;
             }
-            for (int i = 0; i < content2.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                tmpcontent = content2[i];
+                tmpcontent = lines[i];
                 SizeF sss = new SizeF(0f, 0f);
                 if (string.IsNullOrEmpty(tmpcontent))
                 {
@@ -712,17 +712,17 @@ namespace _ChatPanel.HistoryMessage
         {
             //换行符将文字分割
 
-            string[] content2 = MessageContent.Split(new char[]{'\n'});//换行符split为num行
+            string[] lines = MessageContent.Split(new char[]{'\n'});//换行符split为num行
             string tmpcontent = "";
             List<string> substringstring = new List<string>();
-            if (content2 == null)
+            if (lines == null)
             {
                 return;
             }
             int i = 0;
-            for (int line = 0; line < content2.Length;line++)
+            for (int line = 0; line < lines.Length;line++)
             {
-                tmpcontent = content2[line];
+                tmpcontent = lines[line];
                 SizeF sss = new SizeF(0f,0f);
                 if (string.IsNullOrEmpty(tmpcontent)) 
                 {
@@ -955,7 +955,7 @@ namespace _ChatPanel.HistoryMessage
         //计算分享公告的标题
         public void GetTitle(Graphics g)
         {
-            int maxvalue = 218;
+            int titleMaxWidth = 218;
             int i = 0;
             Font titlefont = new Font("微软雅黑", 10);
             //计算顶部一行字符的宽度，从左上角坐标开始截取指定宽度的子字符串
@@ -971,10 +971,10 @@ namespace _ChatPanel.HistoryMessage
                  ts = m_CardName.Replace("\n", "");
             strsize1 = g.MeasureString(m_CardName, titlefont);//测量文字的字符长度，最好为一个宽
             //判断宽度，不用判断高度，因为高度是固定的
-            if (strsize1.Width > maxvalue)//如果测量的宽度大于应显示的宽度
+            if (strsize1.Width > titleMaxWidth)//如果测量的宽度大于应显示的宽度
             {
 
-                int result = Convert.ToInt32(maxvalue / strsize.Width) - 10;
+                int result = Convert.ToInt32(titleMaxWidth / strsize.Width) - 10;
                 if (result <= 0)
                     result = 1; 
                 string[] str = new string[Convert.ToInt32(m_CardName.Length / result) + 2];
@@ -1001,7 +1001,7 @@ namespace _ChatPanel.HistoryMessage
                             lastpart = true;
                             break;
                         }
-                        if (strsize1.Width < maxvalue)
+                        if (strsize1.Width < titleMaxWidth)
                         {
                             //如果这样得到的字符串宽度小于pnlbase的宽度的话则还可以再加一个字符
                             cutlen++;
@@ -1014,7 +1014,7 @@ namespace _ChatPanel.HistoryMessage
                     {
                         continue;
                     }
-                    if (strsize1.Width == maxvalue)
+                    if (strsize1.Width == titleMaxWidth)
                     {
                         str[i] = tmp;
                         i++;
@@ -1051,7 +1051,7 @@ namespace _ChatPanel.HistoryMessage
                     {
                         string sstr = liststr[1].Substring(0, j + 1) + fuhao;
                         strsize = g.MeasureString(sstr, titlefont);
-                        if (strsize.Width >= maxvalue)
+                        if (strsize.Width >= titleMaxWidth)
                         {
                             Title[1] = liststr[1].Substring(0, j) + fuhao;
                             break;
@@ -1093,7 +1093,7 @@ namespace _ChatPanel.HistoryMessage
             ts = Message.Replace("\n","");
             strsize1 = new SizeF(0f, 0f);
 
-            int maxvalue1 = 152;
+            int messageMaxWidth = 152;
             Font cfont = new Font("微软雅黑", 9);
             // An empty description still yields one blank row, so Substring is never empty here.
             if (string.IsNullOrEmpty(ts))
@@ -1103,14 +1103,14 @@ namespace _ChatPanel.HistoryMessage
             else
             {
                 strsize1 = g.MeasureString(ts, cfont);
-                if (strsize1.Width < maxvalue1)
+                if (strsize1.Width < messageMaxWidth)
                 {
                     liststr.Add(ts);
                 }
                 else
                 {
                     strsize1 = g.MeasureString("好", cfont);
-                    int result = Convert.ToInt32(maxvalue1 / strsize1.Width) - 10;
+                    int result = Convert.ToInt32(messageMaxWidth / strsize1.Width) - 10;
                     if (result <= 0)
                         result = 1; 
                     string[] str = new string[Convert.ToInt32(Message.Length / result) + 2];
@@ -1136,7 +1136,7 @@ namespace _ChatPanel.HistoryMessage
                                 lastpart = true;
                                 break;
                             }
-                            if (strsize1.Width < maxvalue1)
+                            if (strsize1.Width < messageMaxWidth)
                             {
                                 //如果这样得到的字符串宽度小于pnlbase的宽度的话则还可以再加一个字符
                                 cutlen++;
@@ -1149,7 +1149,7 @@ namespace _ChatPanel.HistoryMessage
                         {
                             continue;
                         }
-                        if (strsize1.Width == maxvalue1)
+                        if (strsize1.Width == messageMaxWidth)
                         {
                             str[i] = tmp;
                             i++;
@@ -1187,7 +1187,7 @@ namespace _ChatPanel.HistoryMessage
                 {
                     string sstr = liststr[2].Substring(0, j + 1) + fuhao;
                     strsize = g.MeasureString(sstr, cfont);
-                    if (strsize.Width >= maxvalue1)
+                    if (strsize.Width >= messageMaxWidth)
                     {
                         Substring[2] = liststr[2].Substring(0, j) + fuhao;
                         break;
@@ -1263,45 +1263,45 @@ namespace _ChatPanel.HistoryMessage
         /// <param name="g"></param>
         private void GetOfficeTitle(string title, int maxwidth,Font TitleFont,Graphics g)
         {
-            string title1 = "";
-            string title2 = "";
+            string firstpart = "";
+            string secondpart = "";
             if (!string.IsNullOrEmpty(title))
             {
                 // The loop stops at Length - 1, so the last character is never tested for the
                 // first row.
                 for (int i = 1; i < title.Length; i++)
                 {
-                    title1 = title.Substring(0, i);
-                    if (g.MeasureString(title1, TitleFont).Width > maxwidth)
+                    firstpart = title.Substring(0, i);
+                    if (g.MeasureString(firstpart, TitleFont).Width > maxwidth)
                     {
-                        title1 = title.Substring(0, i - 1);
-                        title2 = title.Substring(i);
+                        firstpart = title.Substring(0, i - 1);
+                        secondpart = title.Substring(i);
                         break;
                     }
                 }
             }
             string fuhao = "...";
-            SizeF strsize = g.MeasureString(title2, TitleFont);
+            SizeF strsize = g.MeasureString(secondpart, TitleFont);
             // When the rest fits, it is shown without "...".
             if (strsize.Width < maxwidth)
             {
-                fuhao = title2;
+                fuhao = secondpart;
             }
             else
             {
-                for (int i = 0; i < title2.Length; i++)
+                for (int i = 0; i < secondpart.Length; i++)
                 {
-                    fuhao = title2.Substring(0, i + 1) + "...";
+                    fuhao = secondpart.Substring(0, i + 1) + "...";
                     strsize = g.MeasureString(fuhao, TitleFont);
                     if (strsize.Width > maxwidth)
                     {
-                        fuhao = title2.Substring(0, i) + "...";
+                        fuhao = secondpart.Substring(0, i) + "...";
                         break;
                     }
                 }
             }
             OfficeSubTitle = new string[2];
-            OfficeSubTitle[0] = title1;
+            OfficeSubTitle[0] = firstpart;
             OfficeSubTitle[1] = fuhao;
         }
 
@@ -1322,18 +1322,18 @@ namespace _ChatPanel.HistoryMessage
                 // Comment/concern entries use three rows, or four when the title needs a second
                 // row.
                 int commentTitleRows = 3;
-                SizeF Officestrsize = g.MeasureString("审批", TitleFont);
-                string[] tmpstr = Message.Split(new char[] { ';' });
+                SizeF commentRowSize = g.MeasureString("审批", TitleFont);
+                string[] commentFields = Message.Split(new char[] { ';' });
                 OfficeSubTitle = new string[1];
-                if (tmpstr.Length > 3)
+                if (commentFields.Length > 3)
                 {
-                    string tmpstr1 = tmpstr[2];
-                    OfficeSubTitle[0] = tmpstr1;
-                    SizeF strsize = g.MeasureString(tmpstr1, TitleFont);
+                    string commentTitle = commentFields[2];
+                    OfficeSubTitle[0] = commentTitle;
+                    SizeF strsize = g.MeasureString(commentTitle, TitleFont);
                     if (strsize.Width > maxwidth)
                     {
                         commentTitleRows = 4;
-                        GetOfficeTitle(tmpstr1, maxwidth, TitleFont, g);
+                        GetOfficeTitle(commentTitle, maxwidth, TitleFont, g);
                     }
                     else
                     {
@@ -1345,24 +1345,24 @@ namespace _ChatPanel.HistoryMessage
 
                 // Example with the defaults: a row height of h gives 3h + 15*2 + 31 + 7 + 3 = 3h +
                 // 71.
-                ItemHeght = Convert.ToInt32(Officestrsize.Height) * commentTitleRows + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
+                ItemHeght = Convert.ToInt32(commentRowSize.Height) * commentTitleRows + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
                 return;
             }
             // Other approval entries use four rows, or five when the title wraps, plus the state
             // block.
             int approvalTitleRows = 4;
-            SizeF Officestrsize1 = g.MeasureString("审批", TitleFont);
+            SizeF approvalRowSize = g.MeasureString("审批", TitleFont);
             OfficeSubTitle = new string[1];
-            string[] tmpstr2 = Message.Split(new char[] { ';' });
-            if (tmpstr2.Length > 3)
+            string[] approvalFields = Message.Split(new char[] { ';' });
+            if (approvalFields.Length > 3)
             {
-                string tmpstr3 = tmpstr2[2];
-                OfficeSubTitle[0] = tmpstr3;
-                SizeF strsize = g.MeasureString(tmpstr3, TitleFont);
+                string approvalTitle = approvalFields[2];
+                OfficeSubTitle[0] = approvalTitle;
+                SizeF strsize = g.MeasureString(approvalTitle, TitleFont);
                 if (strsize.Width > maxwidth)
                 {
                     approvalTitleRows = 5;
-                    GetOfficeTitle(tmpstr3, maxwidth, TitleFont, g);
+                    GetOfficeTitle(approvalTitle, maxwidth, TitleFont, g);
                 }
                 else
                 {
@@ -1371,7 +1371,7 @@ namespace _ChatPanel.HistoryMessage
             }
             // One middle margin is added per field beyond two. Example: six fields with the
             // defaults give 4h + 30 + 4*7 + 31 + 40 + 3.
-            ItemHeght = Convert.ToInt32(Officestrsize1.Height) * approvalTitleRows + topmargin1 * 2 + (tmpstr2.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
+            ItemHeght = Convert.ToInt32(approvalRowSize.Height) * approvalTitleRows + topmargin1 * 2 + (approvalFields.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
         }
 
         /// <summary>
