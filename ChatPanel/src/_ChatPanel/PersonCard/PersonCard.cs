@@ -513,31 +513,31 @@ namespace _ChatPanel.PersonCard
                         }
                     }
                 }
-                SolidBrush redBrush = new SolidBrush(ColorTitle);
-                g.DrawString(textline, ContentFont, redBrush, rectItem.Location.X+82, rectItem.Location.Y + (item.ListItemHight - sizeText.Height) / 2);
+                SolidBrush brush = new SolidBrush(ColorTitle);
+                g.DrawString(textline, ContentFont, brush, rectItem.Location.X+82, rectItem.Location.Y + (item.ListItemHight - sizeText.Height) / 2);
                 // The status badge sits 6 px to the right of the 168 px title column, which starts
                 // at X 82. It is drawn with the m_BackColorRenZhengZhong image, which must be set
                 // before the first paint.
                 Rectangle dropRect = new Rectangle(rectItem.Location.X + 82 + 168 + 6, rectItem.Location.Y + (item.ListItemHight - m_BackColorRenZhengZhong.Height) / 2, m_BackColorRenZhengZhong.Width, m_BackColorRenZhengZhong.Height);
                 g.DrawImage(m_BackColorRenZhengZhong, dropRect);
-                Font font1 = new Font("微软雅黑", 10, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
-                sizeText = g.MeasureString(m_iRenZheng, font1);
+                Font badgeFont = new Font("微软雅黑", 10, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
+                sizeText = g.MeasureString(m_iRenZheng, badgeFont);
                 PointF pt = new PointF(dropRect.Location.X + (dropRect.Width - sizeText.Width) / 2, dropRect.Location.Y + (dropRect.Height - sizeText.Height) / 2);
-                redBrush.Color = Color.White;
-                g.DrawString(m_iRenZheng, font1, redBrush, pt);
+                brush.Color = Color.White;
+                g.DrawString(m_iRenZheng, badgeFont, brush, pt);
 
-                Color forecolor1 = ColorTitle;
+                Color followColor = ColorTitle;
                 // Only this exact label text gets the accent colour and a clickable area. Any
                 // other value is drawn grey and cannot be clicked.
                 if (Concerd == "关注")
                 {
-                    forecolor1 = NotConcerdForeColor;
+                    followColor = NotConcerdForeColor;
                 }
                 sizeText = g.MeasureString(Concerd, ContentFont);
-                redBrush.Color = forecolor1;
+                brush.Color = followColor;
                 // The follow label is right-aligned, leaving an 82 px right margin.
                 pt = new PointF(rectItem.Location.X + rectItem.Width - sizeText.Width - 82, rectItem.Location.Y + (item.ListItemHight - sizeText.Height) / 2);
-                g.DrawString(Concerd, ContentFont, redBrush, pt);
+                g.DrawString(Concerd, ContentFont, brush, pt);
                 item.ShouldDraw = true;
                 if (Concerd == "关注")
                 {
@@ -554,8 +554,8 @@ namespace _ChatPanel.PersonCard
                 {
                     string BeiZhu = item.LeftTitle;
                     SizeF sizeText = g.MeasureString(BeiZhu, ContentFont);
-                    SolidBrush redBrush = new SolidBrush(ColorTitle);
-                    g.DrawString(BeiZhu, ContentFont, redBrush, rectItem.Location.X+82, rectItem.Location.Y + (item.ListItemHight - sizeText.Height) / 2);
+                    SolidBrush brush = new SolidBrush(ColorTitle);
+                    g.DrawString(BeiZhu, ContentFont, brush, rectItem.Location.X+82, rectItem.Location.Y + (item.ListItemHight - sizeText.Height) / 2);
                 }
             }
             else if (item.ItemType == PersonCardItem.FriendCardItemType.ShowCompanyName)
@@ -564,23 +564,23 @@ namespace _ChatPanel.PersonCard
                 if (m_CurrentShowState == ShowState.ShowCompanyAddFriend || m_CurrentShowState == ShowState.ShowPersonAddFirend)
                 {
                     string text = item.LeftTitle;
-                    Font font2 = new Font("微软雅黑", 12, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
-                    SolidBrush redBrush = new SolidBrush(ColorTitle);
+                    Font companyFont = new Font("微软雅黑", 12, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
+                    SolidBrush brush = new SolidBrush(ColorTitle);
                    
-                    SizeF sizeTitle = g.MeasureString(text, font2);
+                    SizeF sizeTitle = g.MeasureString(text, companyFont);
                     PointF ptTitle = new PointF(rectItem.Location.X + 40,
                         rectItem.Location.Y + (item.ListItemHight - sizeTitle.Height) / 2);
-                    g.DrawString(text, font2, redBrush, ptTitle);
+                    g.DrawString(text, companyFont, brush, ptTitle);
                 }
             }
             else if (item.ItemType == PersonCardItem.FriendCardItemType.RobotInfo)
             {
                 string title = item.LeftTitle;
                 Font font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
-                SolidBrush redBrush = new SolidBrush(ColorTitle);
+                SolidBrush brush = new SolidBrush(ColorTitle);
                 SizeF sizeTitle = g.MeasureString(title, font);
                 PointF ptTitle = new PointF(rectItem.Location.X + 7 + 80, rectItem.Location.Y + (item.ListItemHight - sizeTitle.Height) / 2);
-                g.DrawString(title, font, redBrush, ptTitle);
+                g.DrawString(title, font, brush, ptTitle);
             }
         }
         //绘制子项
@@ -590,9 +590,9 @@ namespace _ChatPanel.PersonCard
                 subitem.SubItemType == PersonCardSubItem.SubItemContentType.WebSite ||
                 subitem.SubItemType == PersonCardSubItem.SubItemContentType.BeiZhu)
             {
-                SolidBrush redBrush = new SolidBrush(Color.Black);
+                SolidBrush brush = new SolidBrush(Color.Black);
                 SizeF sizeTitle = g.MeasureString(subitem.LeftTitle, ContentFont);
-                g.DrawString(subitem.LeftTitle, ContentFont, redBrush,
+                g.DrawString(subitem.LeftTitle, ContentFont, brush,
                     rectItem.Location.X+82, rectItem.Location.Y +
                     (subitem.ListHeight - sizeTitle.Height) / 2);
 
@@ -618,7 +618,7 @@ namespace _ChatPanel.PersonCard
 
                 if (subitem.SubItemType == PersonCardSubItem.SubItemContentType.WebSite)
                 {
-                    redBrush.Color = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
+                    brush.Color = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
                     // Only the website value gets a clickable area, which is its right-aligned
                     // text width by the full row height.
                     subitem.ClickRect = new Rectangle((int)(rectItem.Location.X + rectItem.Width - sizeTitle.Width - 82),
@@ -626,13 +626,13 @@ namespace _ChatPanel.PersonCard
                 }
                 else
                 {
-                    redBrush.Color = Color.Black;
+                    brush.Color = Color.Black;
                 }
                 // While the note is being edited, ShowNote is false and the note value is not
                 // drawn. The label and icon are still drawn.
                 if (subitem.SubItemType != PersonCardSubItem.SubItemContentType.BeiZhu || ShowNote)
                 {
-                    g.DrawString(valueText, ContentFont, redBrush,
+                    g.DrawString(valueText, ContentFont, brush,
                         rectItem.X + rectItem.Width - sizeTitle.Width - 82, rectItem.Location.Y + (subitem.ListHeight - sizeTitle.Height) / 2);
                 }
                 
@@ -681,8 +681,8 @@ namespace _ChatPanel.PersonCard
                         bkcolor = Color.FromArgb((Convert.ToInt32("f7", 16)), (Convert.ToInt32("f7", 16)), (Convert.ToInt32("f7", 16)));
                     }
 
-                    SolidBrush redBrush = new SolidBrush(bkcolor);
-                    g.FillRectangle(redBrush, rectfriend);
+                    SolidBrush brush = new SolidBrush(bkcolor);
+                    g.FillRectangle(brush, rectfriend);
 
                     subitem.ClickRect = rectfriend;
 
@@ -704,8 +704,8 @@ namespace _ChatPanel.PersonCard
                             }
                         }
                     }
-                    redBrush.Color = Color.FromArgb((Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)));
-                    g.DrawString(showtext, ContentFont, redBrush, ptText);
+                    brush.Color = Color.FromArgb((Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)));
+                    g.DrawString(showtext, ContentFont, brush, ptText);
                 }
             }
             else if (subitem.SubItemType == PersonCardSubItem.SubItemContentType.CompanyNameInstruction)
@@ -724,8 +724,8 @@ namespace _ChatPanel.PersonCard
                     img = m_ImageDropDown2;
                 }
 
-                SolidBrush redBrush = new SolidBrush(bkcolor);
-                g.FillRectangle(redBrush, rectfriend);
+                SolidBrush brush = new SolidBrush(bkcolor);
+                g.FillRectangle(brush, rectfriend);
 
                 
                 string showtext = subitem.LeftTitle;
@@ -747,8 +747,8 @@ namespace _ChatPanel.PersonCard
                         }
                     }
                 }
-                redBrush.Color = Color.FromArgb((Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)));
-                g.DrawString(showtext, ContentFont, redBrush, ptText);
+                brush.Color = Color.FromArgb((Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)), (Convert.ToInt32("88", 16)));
+                g.DrawString(showtext, ContentFont, brush, ptText);
 
 
                 // The drop-down image is aligned to the box's right edge and top.
@@ -765,12 +765,12 @@ namespace _ChatPanel.PersonCard
             else if (subitem.SubItemType == PersonCardSubItem.SubItemContentType.Title)
             {
                 Font font = new Font("微软雅黑", 12, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
-                SolidBrush redBrush = new SolidBrush(ColorTitle);
+                SolidBrush brush = new SolidBrush(ColorTitle);
 
                 SizeF sizeTitle = g.MeasureString(subitem.LeftTitle, font);
                 PointF ptTitle = new PointF(rectItem.Location.X + 40,
                     rectItem.Location.Y + (subitem.ListHeight - sizeTitle.Height) / 2);
-                g.DrawString(subitem.LeftTitle, font, redBrush, ptTitle);
+                g.DrawString(subitem.LeftTitle, font, brush, ptTitle);
             }else if (subitem.SubItemType == PersonCardSubItem.SubItemContentType.RobotIntroduce)
             {
                 if (!string.IsNullOrEmpty(subitem.LeftTitle))
@@ -781,14 +781,14 @@ namespace _ChatPanel.PersonCard
                     int maxItemWidth = Width - 174;
                     Font font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
                     subitem.GetSubString(g, maxItemWidth, font);
-                    SolidBrush redBrush = new SolidBrush(Color.Black);
+                    SolidBrush brush = new SolidBrush(Color.Black);
                     Point pt = new Point(87, 0);
                     for (int i = 0; i < subitem.SubContent.Length; i++)
                     {
                         pt = new Point(7 + 80, 22 + i * 22);
                         if (!string.IsNullOrEmpty(subitem.SubContent[i]))
                         {
-                            g.DrawString(subitem.SubContent[i], font, redBrush, pt);
+                            g.DrawString(subitem.SubContent[i], font, brush, pt);
                         }
                     }
                 }
