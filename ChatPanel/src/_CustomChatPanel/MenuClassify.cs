@@ -200,8 +200,8 @@ namespace _CustomChatPanel
 			for (int i = 0; i < MenuSecondName.Count; i++)
 			{
 				//第一层的菜单
-				MenuItem11 item1 = new MenuItem11(MenuSecondName[i]);
-				this.Items.Add(item1);
+				MenuItem11 menuItem = new MenuItem11(MenuSecondName[i]);
+				this.Items.Add(menuItem);
 			}
 			this.Invalidate();
 		}

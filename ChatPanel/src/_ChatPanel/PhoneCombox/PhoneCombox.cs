@@ -675,9 +675,9 @@ namespace _ChatPanel.PhoneCombox
                 g.DrawString(item.CountryName, this.ContentFont, new SolidBrush(this.ContentColor), new Point(wid, hei));
             }else if(item.ComType == ChatListPhoneItem.ComboxType.FenGexian)
             {
-                Pen pen1 = new Pen(new SolidBrush(this.FenGeXian), 1);
+                Pen separatorPen = new Pen(new SolidBrush(this.FenGeXian), 1);
                 // The separator is inset 13 pixels from each side of the row.
-                g.DrawLine(pen1, new Point(13, rectItem.Y), new Point(rectItem.Width- 10 -3, rectItem.Y));
+                g.DrawLine(separatorPen, new Point(13, rectItem.Y), new Point(rectItem.Width- 10 -3, rectItem.Y));
             }
         }
 
