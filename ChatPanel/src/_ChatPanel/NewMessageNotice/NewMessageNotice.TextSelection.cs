@@ -324,7 +324,7 @@ namespace _ChatPanel.NewMessageNotice
         /// point, then the column. showpos stays (-1,-1) when no row is hit. On a hit it also
         /// updates CursorPos.rowindex, X and Y, and columindex is set only on a non-empty row.
         /// </summary>
-        private void GetCursorPos(MessageNoticeItem item, Point mousepos, Font font1, ref PointF showpos)
+        private void GetCursorPos(MessageNoticeItem item, Point mousepos, Font font, ref PointF showpos)
         {
             showpos = new PointF(-1, -1);
             int posY = 0;
@@ -335,10 +335,10 @@ namespace _ChatPanel.NewMessageNotice
                 string content = item.SubContent[i];
                 using (Graphics graphics = CreateGraphics())
                 {
-                    graphics.MeasureString(item.SubContent[i], font1);
+                    graphics.MeasureString(item.SubContent[i], font);
                     if (string.IsNullOrEmpty(item.SubContent[i]))
                     {
-                        graphics.MeasureString("嘿嘿2343", font1);
+                        graphics.MeasureString("嘿嘿2343", font);
                     }
 
                     // Rows are OneRowHeight tall, stacked down from ContentRect.Y, and their hit
@@ -349,14 +349,14 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         if (!string.IsNullOrEmpty(item.SubContent[i]))
                         {
-                            float width = graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
+                            float width = graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font).Width;
                             float originX = item.TextRect.Location.X + ContentMargin;
                             pos = new float[item.SubContent[i].Length];
                             pos[0] = originX;
                             posY = item.ContentRect.Y + i * OneRowHeight;
-                            float emHeight = graphics.MeasureString(item.SubContent[i], font1).Height;
+                            float emHeight = graphics.MeasureString(item.SubContent[i], font).Height;
                             float lastwith =
-                                graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font1).Width;
+                                graphics.MeasureString(item.SubContent[i].Substring(item.SubContent[i].Length - 1, 1), font).Width;
                             // pos[j] is the left edge of character j. Glyphs narrower than 5 px
                             // advance by their measured width. Wider glyphs advance by width minus
                             // a quarter of the measured height. For example, width 16 and height
@@ -364,7 +364,7 @@ namespace _ChatPanel.NewMessageNotice
                             for (int j = 1; j < item.SubContent[i].Length; j++)
                             {
                                 string subFuhao = item.SubContent[i].Substring(j - 1, 1);
-                                SizeF fuhaoSize = graphics.MeasureString(subFuhao, font1);
+                                SizeF fuhaoSize = graphics.MeasureString(subFuhao, font);
                                 if (fuhaoSize.Width < 5)
                                 {
                                     originX = originX + fuhaoSize.Width;

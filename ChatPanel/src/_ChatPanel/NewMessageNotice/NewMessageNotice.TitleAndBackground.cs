@@ -545,14 +545,14 @@ namespace _ChatPanel.NewMessageNotice
        /// <param name="LinkHeight"></param>
        /// <param name="contentempty"></param>
        private static void FillRoundRectangle(Graphics g, Brush brush, Rectangle rect, int cornerRadius, Color col,
-           bool exitlink, int LinkHeight, bool contentempty, MessageNoticeItem item1)
+           bool exitlink, int LinkHeight, bool contentempty, MessageNoticeItem item)
        {
            // Without a link, files and folders get only an outline, with a small 3 px radius.
            // Every other type gets a solid fill with cornerRadius corners.
            if (!exitlink)
            {
-               if (item1.ContentType == MessageNoticeItem.SendOrReceiveContentType.File ||
-                   item1.ContentType == MessageNoticeItem.SendOrReceiveContentType.Folder)
+               if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.File ||
+                   item.ContentType == MessageNoticeItem.SendOrReceiveContentType.Folder)
                {
                    GraphicsPath path = new GraphicsPath();
                    int b = 3;
