@@ -588,7 +588,7 @@ namespace _ChatPanel.NewMessageNotice
                 {
                     // The text gathered so far must be a substring of some AtItem entry. Otherwise
                     // this spot cannot be part of a mention, and the method stops.
-                    if (string.IsNullOrEmpty(item.AtItem.Where(item11 => item11.Contains(finalstr)).FirstOrDefault()))
+                    if (string.IsNullOrEmpty(item.AtItem.Where(mention => mention.Contains(finalstr)).FirstOrDefault()))
                         return;
                     // Appends the rest of the current segment after j so that a mention ending
                     // later in the segment can match.
@@ -596,7 +596,7 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         finalstr = finalstr + item.SubContent[i].Substring(j + 1);
                     }
-                    if (!string.IsNullOrEmpty(item.AtItem.Where(item11 => finalstr.Contains(item11)).FirstOrDefault()))
+                    if (!string.IsNullOrEmpty(item.AtItem.Where(mention => finalstr.Contains(mention)).FirstOrDefault()))
                     {
                         atitem = true;
                         return;
@@ -608,7 +608,7 @@ namespace _ChatPanel.NewMessageNotice
                         if (!item.SubContent[k].Contains("表情符号"))
                         {
                             finalstr = finalstr + item.SubContent[k];
-                            if (string.IsNullOrEmpty(item.AtItem.Where(item11 => finalstr.Contains(item11)).FirstOrDefault()))
+                            if (string.IsNullOrEmpty(item.AtItem.Where(mention => finalstr.Contains(mention)).FirstOrDefault()))
                                 continue;
                             atitem = true;
                             return;
@@ -623,7 +623,7 @@ namespace _ChatPanel.NewMessageNotice
                                 if (biaoqing[h].Contains("[表情符号"))
                                     return;
                                 finalstr = finalstr + biaoqing[h];
-                                if (!string.IsNullOrEmpty(item.AtItem.Where(item11 => finalstr.Contains(item11)).FirstOrDefault()))
+                                if (!string.IsNullOrEmpty(item.AtItem.Where(mention => finalstr.Contains(mention)).FirstOrDefault()))
                                 {
                                     atitem = true;
                                     return;

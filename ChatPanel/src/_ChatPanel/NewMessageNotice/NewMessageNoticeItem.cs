@@ -210,7 +210,7 @@ namespace _ChatPanel.NewMessageNotice
                             }
                         }
                     }
-                    if (flag && !string.IsNullOrEmpty(item.AtItem.Where(item1 => item1.Contains(substr)).FirstOrDefault()))
+                    if (flag && !string.IsNullOrEmpty(item.AtItem.Where(mention => mention.Contains(substr)).FirstOrDefault()))
                     {
                         // The rest of the current row is appended first. Following rows are added
                         // one at a time, and the search stops at the first row where a full name
@@ -219,7 +219,7 @@ namespace _ChatPanel.NewMessageNotice
                         {
                             substr = substr + item.SubContent[i].Substring(j + 1);
                         }
-                        if (!string.IsNullOrEmpty(item.AtItem.Where(item1 => substr.Contains(item1)).FirstOrDefault()))
+                        if (!string.IsNullOrEmpty(item.AtItem.Where(mention => substr.Contains(mention)).FirstOrDefault()))
                         {
                             atitem = true;
                         }
@@ -228,7 +228,7 @@ namespace _ChatPanel.NewMessageNotice
                             for (int line = i + 1; line < item.SubContent.Length; line++)
                             {
                                 substr = substr + item.SubContent[line];
-                                if (!string.IsNullOrEmpty(item.AtItem.Where(item1 => substr.Contains(item1)).FirstOrDefault()))
+                                if (!string.IsNullOrEmpty(item.AtItem.Where(mention => substr.Contains(mention)).FirstOrDefault()))
                                 {
                                     atitem = true;
                                     break;
