@@ -1072,7 +1072,7 @@ namespace _ChatPanel.ChatSet
             {
                 get
                 {
-                    return (object)this[index];
+                    return this[index];
 
                 }
                 set

@@ -419,7 +419,7 @@ namespace _ChatPanel.NewMessageNotice
             {
                 get
                 {
-                    return (object)this[index];
+                    return this[index];
                 }
                 set
                 {
