@@ -1121,12 +1121,12 @@ namespace _ChatPanel.Chatpanel11
                     if (!string.IsNullOrEmpty(LinkUrl))
                     {
                         sizef = g.MeasureString(MessageContent, font);
-                        System.Drawing.SizeF sizef1 = g.MeasureString("查看详情", font);
+                        System.Drawing.SizeF linkSize = g.MeasureString("查看详情", font);
                         // When the text is narrower than the link label, the label width plus 20
                         // sets the entry width, so the label row fits.
-                        if (sizef.Width < sizef1.Width)
+                        if (sizef.Width < linkSize.Width)
                         {
-                            sizef = sizef1;
+                            sizef = linkSize;
                             sizef.Width = sizef.Width + 20;
                         }
                     }
@@ -2383,23 +2383,23 @@ namespace _ChatPanel.Chatpanel11
             int retwidth = 246 - ret;
             if (m_ContentType == SendOrReceiveContentType.AuditCommentOrConcerd)    
             {
-                 int colorStringline = 3; 
-                SizeF sizef = g.MeasureString("审批", TitleFont);
+                 int commentTitleRows = 3; 
+                SizeF rowSize = g.MeasureString("审批", TitleFont);
                 // MessageContent is a list of fields separated by ';'. Field 2 is the title, and
                 // it is read only when there are more than three fields.
-                string[] wrr = MessageContent.Split(';');
+                string[] fields = MessageContent.Split(';');
                 this.OfficeSubTitle = new string[1];
-                if (wrr.Length > 3)
+                if (fields.Length > 3)
                 {
-                    string officeContent = wrr[2]; ;
+                    string officeContent = fields[2]; ;
                     this.OfficeSubTitle[0] = officeContent;
-                    SizeF sizef1 = g.MeasureString(officeContent, TitleFont);
+                    SizeF titleSize = g.MeasureString(officeContent, TitleFont);
                     // A title wider than 222 px is split over two rows by GetOfficeTitle and adds
                     // one row to the count.
-                    if (sizef1.Width > retwidth)
+                    if (titleSize.Width > retwidth)
                     {
-                        colorStringline = 4;
-                        this.GetOfficeTitle(wrr[2], retwidth, TitleFont, g);
+                        commentTitleRows = 4;
+                        this.GetOfficeTitle(fields[2], retwidth, TitleFont, g);
                     }
                     else
                     {
@@ -2412,24 +2412,24 @@ namespace _ChatPanel.Chatpanel11
                 // middle margins, and the title spacing. For example, with a row height of 20, 4
                 // rows, topmargin1 10, thememargin 5, MiddleMargin 6 and TitleMiddleMargin 4: 80 +
                 // 20 + 5 + 6 + 4 = 115, before the nickname.
-                controlHeight = Convert.ToInt32(sizef.Height) * colorStringline + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
+                controlHeight = Convert.ToInt32(rowSize.Height) * commentTitleRows + topmargin1 * 2 + thememargin + MiddleMargin + TitleMiddleMargin;
             }
             else
             {
-                int colorStringline = 4; 
-                SizeF sizef = g.MeasureString("审批", TitleFont);
+                int approvalTitleRows = 4; 
+                SizeF rowSize = g.MeasureString("审批", TitleFont);
                 this.OfficeSubTitle = new string[1];
-                string[] wrr = MessageContent.Split(';');
+                string[] fields = MessageContent.Split(';');
                 
-                if (wrr.Length > 3)
+                if (fields.Length > 3)
                 {
-                    string officeContent = wrr[2]; ;
+                    string officeContent = fields[2]; ;
                     this.OfficeSubTitle[0] = officeContent;
-                    SizeF sizef1 = g.MeasureString(officeContent, TitleFont);
-                    if (sizef1.Width > retwidth)
+                    SizeF titleSize = g.MeasureString(officeContent, TitleFont);
+                    if (titleSize.Width > retwidth)
                     {
-                        colorStringline = 5;
-                        this.GetOfficeTitle(wrr[2], retwidth, TitleFont, g);
+                        approvalTitleRows = 5;
+                        this.GetOfficeTitle(fields[2], retwidth, TitleFont, g);
                     }
                     else
                     {
@@ -2438,7 +2438,7 @@ namespace _ChatPanel.Chatpanel11
                 }
                 // Approval forms add one MiddleMargin for each field beyond two, plus the height
                 // of the approval state row.
-                controlHeight = Convert.ToInt32(sizef.Height) * colorStringline + topmargin1 * 2 + (wrr.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
+                controlHeight = Convert.ToInt32(rowSize.Height) * approvalTitleRows + topmargin1 * 2 + (fields.Length - 2) * MiddleMargin + thememargin + ExamApproveStateOneHeight + TitleMiddleMargin;
             }
             controlHeight = controlHeight + nicknameheight;
             // The width is always 38 + 13 + 246 = 297.
@@ -2614,14 +2614,14 @@ namespace _ChatPanel.Chatpanel11
                         {
                             Title[i] = strlist[i];
                         }
-                        string r = "...";
+                        string ellipsis = "...";
                         for (int i = 0; i < strlist[1].Length; i++)
                         {
-                            string ss = strlist[1].Substring(0, i + 1) + r;
-                           sizef = g.MeasureString(ss, ContentFont);
+                            string candidate = strlist[1].Substring(0, i + 1) + ellipsis;
+                           sizef = g.MeasureString(candidate, ContentFont);
                             if (sizef.Width >= maxtitlewidth)
                             {
-                                Title[1] = strlist[1].Substring(0, i) + r;
+                                Title[1] = strlist[1].Substring(0, i) + ellipsis;
                                 break;
                             }
                             else
@@ -2766,14 +2766,14 @@ namespace _ChatPanel.Chatpanel11
                 {
                     m_SubContent[i] = strlist[i];
                 }
-                string r = "...";
+                string ellipsis = "...";
                 for (int i = 0; i < m_SubContent[2].Length; i++)
                 {
-                    string ss = m_SubContent[2].Substring(0, i + 1) + r;
-                    sizef = g.MeasureString(ss, ft);
+                    string candidate = m_SubContent[2].Substring(0, i + 1) + ellipsis;
+                    sizef = g.MeasureString(candidate, ft);
                     if (sizef.Width >= maxtitlewidth)
                     {
-                        m_SubContent[2] = m_SubContent[2].Substring(0, i) + r;
+                        m_SubContent[2] = m_SubContent[2].Substring(0, i) + ellipsis;
                         break;
                     }
                 }
