@@ -1367,15 +1367,15 @@ namespace _ChatPanel
 			}
 		}
 
-		private void FuHaoJudge(string content1, ref List<string> tt, ref int totalyuansu)
+		private void FuHaoJudge(string content, ref List<string> parts, ref int totalyuansu)
 		{
-			tt = new List<string>();
+			parts = new List<string>();
 			totalyuansu = 0;
-			if (!content1.Contains("[表情符号"))
+			if (!content.Contains("[表情符号"))
 			{
 				return;
 			}
-			string rest = content1;
+			string rest = content;
 			int start;
 			// This splits a row into plain-text runs and emoji tokens. Each "[表情符号code]" becomes
 			// "表情@@##$$code", and totalyuansu counts one per text character plus one per emoji.
@@ -1386,7 +1386,7 @@ namespace _ChatPanel
 				int close = rest.IndexOf("]", start);
 				if (close == -1)
 				{
-					tt.Add(rest.Substring(0, start + 1));
+					parts.Add(rest.Substring(0, start + 1));
 					totalyuansu += start + 1;
 					rest = rest.Substring(start + 1);
 					continue;
@@ -1398,24 +1398,24 @@ namespace _ChatPanel
 					// This drops the five-character opening marker and keeps only the code between
 					// it and "]".
 					code = code.Substring(5, code.Length - 5);
-					tt.Add("表情@@##$$" + code);
+					parts.Add("表情@@##$$" + code);
 					totalyuansu++;
 				}
 				else
 				{
 					string plain = rest.Substring(0, start);
-					tt.Add(plain);
+					parts.Add(plain);
 					totalyuansu += plain.Length;
 					string code = rest.Substring(start, close - start);
 					code = code.Substring(5, code.Length - 5);
-					tt.Add("表情@@##$$" + code);
+					parts.Add("表情@@##$$" + code);
 					totalyuansu++;
 				}
 				rest = rest.Substring(close + 1, rest.Length - close - 1);
 			}
 			if (!string.IsNullOrEmpty(rest))
 			{
-				tt.Add(rest);
+				parts.Add(rest);
 				totalyuansu += rest.Length;
 			}
 		}

@@ -429,13 +429,13 @@ namespace _ChatPanel.NewMessageNotice
         }
 
         //表情符号
-        private void FuHaoJudge(string content1, ref List<string> tt, ref int totalyuansu)
+        private void FuHaoJudge(string content, ref List<string> parts, ref int totalyuansu)
         {
-            tt = new List<string>();
+            parts = new List<string>();
             totalyuansu = 0;
-            if (content1.Contains("[表情符号"))
+            if (content.Contains("[表情符号"))
             {
-                string origincontent = content1;
+                string origincontent = content;
                 int index = origincontent.IndexOf("[表情符号");
                 while (index != -1)
                 {
@@ -444,7 +444,7 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         // A marker with no "]" after it is text. The text up to its "[" is one
                         // piece, so that no piece reads as an emoji.
-                        tt.Add(origincontent.Substring(0, index + 1));
+                        parts.Add(origincontent.Substring(0, index + 1));
                         totalyuansu += index + 1;
                         origincontent = origincontent.Substring(index + 1);
                         index = origincontent.IndexOf("[表情符号");
@@ -455,17 +455,17 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         string subcontent = origincontent.Substring(index, closeIndex - index);
                         subcontent = subcontent.Substring(5, subcontent.Length - 5);
-                        tt.Add("[表情符号" + subcontent + "]");
+                        parts.Add("[表情符号" + subcontent + "]");
                         totalyuansu += 1;
                     }
                     else
                     {
                         string leftcontent = origincontent.Substring(0, index);
-                        tt.Add(leftcontent);
+                        parts.Add(leftcontent);
                         totalyuansu += leftcontent.Length;
                         string subcontent = origincontent.Substring(index, closeIndex - index);
                         subcontent = subcontent.Substring(5, subcontent.Length - 5);
-                        tt.Add("[表情符号" + subcontent + "]");
+                        parts.Add("[表情符号" + subcontent + "]");
                         totalyuansu += 1;
                     }
 
@@ -475,7 +475,7 @@ namespace _ChatPanel.NewMessageNotice
 
                 if (!string.IsNullOrEmpty(origincontent))
                 {
-                    tt.Add(origincontent);
+                    parts.Add(origincontent);
                     totalyuansu += origincontent.Length;
                 }
             }
@@ -500,9 +500,9 @@ namespace _ChatPanel.NewMessageNotice
                     using (Graphics graphics = CreateGraphics())
                     {
                         SizeF size = graphics.MeasureString(item.SubContent[i], FontContent);
-                        List<string> tt = new List<string>();
+                        List<string> parts = new List<string>();
                         int totalyuansu = 0;
-                        FuHaoJudge(item.SubContent[i], ref tt, ref totalyuansu);
+                        FuHaoJudge(item.SubContent[i], ref parts, ref totalyuansu);
                         float rowHeight = size.Height;
                         if (totalyuansu > 0)
                         {
@@ -521,24 +521,24 @@ namespace _ChatPanel.NewMessageNotice
                             // Each emoji takes one column, 22 px wide. A text character advances
                             // as in GetCursorPos, and the last character of a wide-glyph run adds
                             // 4 px more.
-                            for (int j = 0; j < tt.Count; j++)
+                            for (int j = 0; j < parts.Count; j++)
                             {
-                                if (tt[j].Contains("[表情符号"))
+                                if (parts[j].Contains("[表情符号"))
                                 {
                                     pos[kk] = originX;
                                     originX += 22;
                                     kk++;
-                                    if (j == tt.Count - 1)
+                                    if (j == parts.Count - 1)
                                     {
                                         lastwidth = 22;
                                     }
                                 }
                                 else
                                 {
-                                    for (int k = 0; k < tt[j].Length; k++)
+                                    for (int k = 0; k < parts[j].Length; k++)
                                     {
                                         pos[kk] = originX;
-                                        string subFuhao = tt[j].Substring(k, 1);
+                                        string subFuhao = parts[j].Substring(k, 1);
                                         SizeF fuhaoSize = graphics.MeasureString(subFuhao, FontContent);
                                         if (fuhaoSize.Width < 5)
                                         {
@@ -548,7 +548,7 @@ namespace _ChatPanel.NewMessageNotice
                                         {
                                             originX = originX + fuhaoSize.Width;
                                             originX = originX - fuhaoSize.Height * 1 / 4;
-                                            if (k == tt[j].Length - 1)
+                                            if (k == parts[j].Length - 1)
                                             {
                                                 originX += 4;
                                             }
@@ -557,9 +557,9 @@ namespace _ChatPanel.NewMessageNotice
                                         kk++;
                                     }
 
-                                    if (j == tt.Count - 1)
+                                    if (j == parts.Count - 1)
                                     {
-                                        lastwidth = graphics.MeasureString(tt[j].Substring(tt[j].Length - 1, 1), FontContent).Width;
+                                        lastwidth = graphics.MeasureString(parts[j].Substring(parts[j].Length - 1, 1), FontContent).Width;
                                     }
                                 }
                             }
