@@ -998,15 +998,15 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         size = g.MeasureString("好", font);
                         //链接好的宽度
-                        int k1 = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
-                        if (k1 <= 0)
+                        int perCount = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
+                        if (perCount <= 0)
                         {
-                            k1 = 1;
+                            perCount = 1;
                         }
                         // This is an upper bound on the number of lines, because every line except
-                        // the last holds at least k1 characters. Unused slots stay null and are
+                        // the last holds at least perCount characters. Unused slots stay null and are
                         // filtered out below.
-                        str = new string[Convert.ToInt32(MessageContent.Length / k1) + 2];
+                        str = new string[Convert.ToInt32(MessageContent.Length / perCount) + 2];
                         int k2 = 0;
                         string key = string.Empty;
                         string msg = MessageContent;
@@ -1014,24 +1014,24 @@ namespace _ChatPanel.NewMessageNotice
                         while (msg.Length > 0)
                         {
                             //防止数组越界，取不剩下的字符串长度是否大于maxcount的值
-                            int k3 = (msg.Length > k1 ? k1 : msg.Length);
+                            int cutlen = (msg.Length > perCount ? perCount : msg.Length);
                             while (true)
                             {
-                                key = msg.Substring(0, k3);
+                                key = msg.Substring(0, cutlen);
                                 size = g.MeasureString(key, font);
-                                // The rest of the text fits as a final line once k3 reaches its
+                                // The rest of the text fits as a final line once cutlen reaches its
                                 // end. It is stored whole without checking the width again.
-                                if (k3 == msg.Length)
+                                if (cutlen == msg.Length)
                                 {
                                     str[j] = key;
                                     j++;
                                     //把添加过后的在源字符串中删除
-                                    msg = msg.Remove(0, k3);
+                                    msg = msg.Remove(0, cutlen);
                                     break;
                                 }
                                 if (size.Width < _maxtextrectwidth)
                                 {
-                                    k3++;
+                                    cutlen++;
                                     continue;
                                 }
                                 else
@@ -1047,15 +1047,15 @@ namespace _ChatPanel.NewMessageNotice
                                 str[j] = key;
                                 j++;
                                 //把添加过后的在源字符串中删除
-                                msg = msg.Remove(0, k3);
+                                msg = msg.Remove(0, cutlen);
                             }
                             else
                             {
                                 //字符串截取更正
-                                msg = msg.Remove(0, k3 - 1);
+                                msg = msg.Remove(0, cutlen - 1);
                                 str[j] = key.Substring(0, key.Length - 1);
                                 j++;
-                                k2 = k2 + k3 - 1;
+                                k2 = k2 + cutlen - 1;
                             }
                         }
                         for (int i = 0; i < str.Length; i++)
@@ -1116,16 +1116,16 @@ namespace _ChatPanel.NewMessageNotice
         /// <param name="_maxcontrolwidth"></param>
         public void GetSubString2(System.Drawing.Graphics g, int _maxtextrectwidth, System.Drawing.Font font, string MessageContent)
         {
-            string[] mesgcontent1 = MessageContent.Split('\n');
+            string[] lines = MessageContent.Split('\n');
             string v_subcontent = "";
             List<string> wrappedRows = new List<string>();
-            if (mesgcontent1 == null)
+            if (lines == null)
             {
                 return;
             }
-            for (int i = 0; i < mesgcontent1.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                v_subcontent = mesgcontent1[i];
+                v_subcontent = lines[i];
                 SizeF size = new SizeF(0f, 0f);
                 if (string.IsNullOrEmpty(v_subcontent))
                 {
@@ -1142,35 +1142,35 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         size = g.MeasureString("好", font);
                         //链接好的宽度
-                        int k1 = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
-                        if (k1 <= 0)
+                        int perCount = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
+                        if (perCount <= 0)
                         {
-                            k1 = 1;
+                            perCount = 1;
                         }
                         // This is sized from the whole message rather than from this paragraph, so
                         // it is at least as large as the paragraph needs.
-                        string[] str = new string[Convert.ToInt32(MessageContent.Length / k1) + 2];
+                        string[] str = new string[Convert.ToInt32(MessageContent.Length / perCount) + 2];
                         int k2 = 0;
                         string key = string.Empty;
                         string msg = v_subcontent;
                         int j = 0;
                         while (msg.Length > 0)
                         {
-                            int k3 = (msg.Length > k1 ? k1 : msg.Length);//防止数组越界，取不剩下的字符串长度是否大于maxcount的值
+                            int cutlen = (msg.Length > perCount ? perCount : msg.Length);//防止数组越界，取不剩下的字符串长度是否大于maxcount的值
                             while (true)
                             {
-                                key = msg.Substring(0, k3);
+                                key = msg.Substring(0, cutlen);
                                 size = g.MeasureString(key, font);
-                                if (k3 == msg.Length)
+                                if (cutlen == msg.Length)
                                 {
                                     str[j] = key;
                                     j++;
-                                    msg = msg.Remove(0, k3);//把添加过后的在源字符串中删除
+                                    msg = msg.Remove(0, cutlen);//把添加过后的在源字符串中删除
                                     break;
                                 }
                                 if (size.Width < _maxtextrectwidth)
                                 {
-                                    k3++;
+                                    cutlen++;
                                     continue;
                                 }
                                 else
@@ -1182,14 +1182,14 @@ namespace _ChatPanel.NewMessageNotice
                             {
                                 str[j] = key;
                                 j++;
-                                msg = msg.Remove(0, k3);//把添加过后的在源字符串中删除
+                                msg = msg.Remove(0, cutlen);//把添加过后的在源字符串中删除
                             }
                             else
                             {
-                                msg = msg.Remove(0, k3 - 1);
+                                msg = msg.Remove(0, cutlen - 1);
                                 str[j] = key.Substring(0, key.Length - 1);
                                 j++;
-                                k2 = k2 + k3 - 1;
+                                k2 = k2 + cutlen - 1;
                             }
 
                         }
@@ -1271,17 +1271,17 @@ namespace _ChatPanel.NewMessageNotice
         /// <param name="MessageContent"></param>
         private void GetFuHaoSubString2(System.Drawing.Graphics g, int _maxtextrectwidth, System.Drawing.Font font, string MessageContent)
         {
-            string[] mesgcontent1 = MessageContent.Split('\n');
+            string[] lines = MessageContent.Split('\n');
             string v_subcontent = "";
             List<string> wrappedRows = new List<string>();
-            if (mesgcontent1 == null)
+            if (lines == null)
             {
                 return;
             }
             int k4 = 0;
-            for (int i = 0; i < mesgcontent1.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                v_subcontent = mesgcontent1[i];
+                v_subcontent = lines[i];
                 SizeF size = new SizeF(0f, 0f);
                 if (string.IsNullOrEmpty(v_subcontent))
                 {
@@ -1296,12 +1296,12 @@ namespace _ChatPanel.NewMessageNotice
                         float rowwidth = 0;
                         size = g.MeasureString("好", font);
                         //链接好的宽度
-                        int k1 = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
-                        if (k1 <= 0)
+                        int perCount = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
+                        if (perCount <= 0)
                         {
-                            k1 = 1;
+                            perCount = 1;
                         }
-                        string[] str = new string[Convert.ToInt32(MessageContent.Length / k1) + 2];
+                        string[] str = new string[Convert.ToInt32(MessageContent.Length / perCount) + 2];
                         int k2 = 0;
                         string tempword = "";
                         while (subcontent.Length > 0)
@@ -1424,33 +1424,33 @@ namespace _ChatPanel.NewMessageNotice
                         {
                             size = g.MeasureString("好", font);
                             //链接好的宽度
-                            int k1 = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
-                            if (k1 <= 0)
+                            int perCount = Convert.ToInt32(_maxtextrectwidth / size.Width) - 10;
+                            if (perCount <= 0)
                             {
-                                k1 = 1;
+                                perCount = 1;
                             }
-                            string[] str = new string[Convert.ToInt32(MessageContent.Length / k1) + 2];
+                            string[] str = new string[Convert.ToInt32(MessageContent.Length / perCount) + 2];
                             int k2 = 0;
                             string key = string.Empty;
                             string msg = v_subcontent;
                             k4 = 0;
                             while (msg.Length > 0)
                             {
-                                int k3 = (msg.Length > k1 ? k1 : msg.Length);//防止数组越界，取不剩下的字符串长度是否大于maxcount的值
+                                int cutlen = (msg.Length > perCount ? perCount : msg.Length);//防止数组越界，取不剩下的字符串长度是否大于maxcount的值
                                 while (true)
                                 {
-                                    key = msg.Substring(0, k3);
+                                    key = msg.Substring(0, cutlen);
                                     size = g.MeasureString(key, font);
-                                    if (k3 == msg.Length)
+                                    if (cutlen == msg.Length)
                                     {
                                         str[k4] = key;
                                         k4++;
-                                        msg = msg.Remove(0, k3);//把添加过后的在源字符串中删除
+                                        msg = msg.Remove(0, cutlen);//把添加过后的在源字符串中删除
                                         break;
                                     }
                                     if (size.Width < _maxtextrectwidth)
                                     {
-                                        k3++;
+                                        cutlen++;
                                         continue;
                                     }
                                     else
@@ -1462,18 +1462,18 @@ namespace _ChatPanel.NewMessageNotice
                                 {
                                     str[k4] = key;
                                     k4++;
-                                    msg = msg.Remove(0, k3);//把添加过后的在源字符串中删除
+                                    msg = msg.Remove(0, cutlen);//把添加过后的在源字符串中删除
                                 }
                                 else
                                 {
-                                    msg = msg.Remove(0, k3 - 1);
+                                    msg = msg.Remove(0, cutlen - 1);
                                     if (k4 >= str.Length)
                                     {
                                         m_SubContent = str;
                                     }
                                     str[k4] = key.Substring(0, key.Length - 1);
                                     k4++;
-                                    k2 = k2 + k3 - 1;
+                                    k2 = k2 + cutlen - 1;
                                 }
 
                             }
