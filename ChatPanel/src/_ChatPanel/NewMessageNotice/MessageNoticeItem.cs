@@ -1086,17 +1086,17 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         m_SubContent[i] = strlist[i];
                     }
-                    string secondstr = "...";
+                    string ellipsis = "...";
                     //第二行多余的字符串
                     string second1 = "";
                     for (int i = 1; i < strlist[4].Length; i++)
                     {
                         // Prefixes of the fifth line are tried from two characters upward. The one
                         // kept is the last that fits together with the ellipsis.
-                        second1 = strlist[4].Substring(0, i + 1) + secondstr;
+                        second1 = strlist[4].Substring(0, i + 1) + ellipsis;
                         if (g.MeasureString(second1, font).Width > _maxtextrectwidth)
                         {
-                            second1 = strlist[4].Substring(0, i) + secondstr;
+                            second1 = strlist[4].Substring(0, i) + ellipsis;
                             break;
                         }
                     }
@@ -1221,14 +1221,14 @@ namespace _ChatPanel.NewMessageNotice
                 {
                     m_SubContent[k2] = wrappedRows[k2];
                 }
-                string secondstr = "...";//第二行多余的字符串
+                string ellipsis = "...";//第二行多余的字符串
                 string second1 = "";
                 for (int i = 1; i < wrappedRows[4].Length; i++)
                 {
-                    second1 = wrappedRows[4].Substring(0, i + 1) + secondstr;
+                    second1 = wrappedRows[4].Substring(0, i + 1) + ellipsis;
                     if (g.MeasureString(second1, font).Width > _maxtextrectwidth)
                     {
-                        second1 = wrappedRows[4].Substring(0, i) + secondstr;
+                        second1 = wrappedRows[4].Substring(0, i) + ellipsis;
                         break;
                     }
                 }
@@ -1505,14 +1505,14 @@ namespace _ChatPanel.NewMessageNotice
                 {
                     m_SubContent[k2] = wrappedRows[k2];
                 }
-                string secondstr = "...";//第二行多余的字符串
+                string ellipsis = "...";//第二行多余的字符串
                 string second1 = "";
                 for (int i = 1; i < wrappedRows[4].Length; i++)
                 {
-                    second1 = wrappedRows[4].Substring(0, i + 1) + secondstr;
+                    second1 = wrappedRows[4].Substring(0, i + 1) + ellipsis;
                     if (g.MeasureString(second1, font).Width > _maxtextrectwidth)
                     {
-                        second1 = wrappedRows[4].Substring(0, i) + secondstr;
+                        second1 = wrappedRows[4].Substring(0, i) + ellipsis;
                         break;
                     }
                 }
@@ -1710,13 +1710,13 @@ namespace _ChatPanel.NewMessageNotice
             }
             else
             {
-                string titlename = "...";
+                string ellipsis = "...";
                 for (int i = 1; i < title.Length; i++)
                 {
-                    string ss = titlename + title.Substring(0, i);
-                    if (g.MeasureString(ss, contentFont).Width > maxwidth)
+                    string candidate = ellipsis + title.Substring(0, i);
+                    if (g.MeasureString(candidate, contentFont).Width > maxwidth)
                     {
-                        name = title.Substring(0, i - 1) + titlename;
+                        name = title.Substring(0, i - 1) + ellipsis;
                         return;
                     }
                 }
@@ -1895,15 +1895,15 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         string[] recvdata = new string[2];
                         recvdata[0] = SubContent[0];
-                        string messagecontentname1 = "...";
-                        recvdata[1] = SubContent[1] + messagecontentname1;
+                        string ellipsis = "...";
+                        recvdata[1] = SubContent[1] + ellipsis;
                         for (int i = 0; i < SubContent[1].Length; i++)
                         {
-                            string s3 = SubContent[1].Substring(0, i + 1) + messagecontentname1;
-                            SizeF size = g.MeasureString(s3, TitleFont);
+                            string candidate = SubContent[1].Substring(0, i + 1) + ellipsis;
+                            SizeF size = g.MeasureString(candidate, TitleFont);
                             if (size.Width > maxtextrectwidth)
                             {
-                                recvdata[1] = SubContent[1].Substring(0, i) + messagecontentname1;
+                                recvdata[1] = SubContent[1].Substring(0, i) + ellipsis;
                                 break;
                             }
                         }
@@ -1922,15 +1922,15 @@ namespace _ChatPanel.NewMessageNotice
                     {
                         string[] recvdata = new string[2];
                         recvdata[0] = SubContent[0];
-                        string messagecontentname1 = "...";
-                        recvdata[1] = SubContent[1] + messagecontentname1;
+                        string ellipsis = "...";
+                        recvdata[1] = SubContent[1] + ellipsis;
                         for (int i = 0; i < SubContent[1].Length; i++)
                         {
-                            string s3 = SubContent[1].Substring(0, i + 1) + messagecontentname1;
-                            SizeF size = g.MeasureString(s3, TitleFont);
+                            string candidate = SubContent[1].Substring(0, i + 1) + ellipsis;
+                            SizeF size = g.MeasureString(candidate, TitleFont);
                             if (size.Width > maxtextrectwidth)
                             {
-                                recvdata[1] = SubContent[1].Substring(0, i) + messagecontentname1;
+                                recvdata[1] = SubContent[1].Substring(0, i) + ellipsis;
                                 break;
                             }
                         }
@@ -2148,13 +2148,13 @@ namespace _ChatPanel.NewMessageNotice
                     YuYinYiDu = true;
                 }
                 VoiceTimer = con.Substring(lastindex + 1, con.Length - lastindex - 1);
-                int mbp1 = 0;
+                int duration = 0;
                 if (!string.IsNullOrEmpty(VoiceTimer))
                 {
-                    mbp1 = Convert.ToInt32(VoiceTimer);
+                    duration = Convert.ToInt32(VoiceTimer);
                 }
                 //VoiceTimer 表示时长
-                int voicelength = Convert.ToInt32(Math.Ceiling(mbp1 * MaxYuYinLength * 1.00 / MaxTime));
+                int voicelength = Convert.ToInt32(Math.Ceiling(duration * MaxYuYinLength * 1.00 / MaxTime));
                 if (voicelength < 70)
                 {
                     voicelength = 70;
