@@ -734,7 +734,7 @@ namespace solnotra
 
                                 UpdateLeftButton(SelectedIndex);
 
-                                if (string.IsNullOrEmpty(temCommonlyFriend.addfriendmsgid))
+                                if (string.IsNullOrEmpty(msgid))
                                 {
                                     // The read type is "0" for a one-to-one chat and "1" for a
                                     // group. MsgId is sent as lasttime so the server marks
