@@ -53,7 +53,10 @@ namespace solnotra.RemoteControl
             item.type = type;
             item.time = DateTime.Now;
             item.content = content;
-            logList.Add(item);
+            lock (logList)
+            {
+                logList.Add(item);
+            }
 
             if (IsLoaded)
             {
@@ -89,10 +92,13 @@ namespace solnotra.RemoteControl
             {
                 sgDevice.PrimaryGrid.Rows.Clear();
 
-                foreach (RemoteLogItem item in logList)
+                lock (logList)
                 {
-                    object[] objArrRow = new object[] { item.type == RemoteLogType.Success ? "OK" : "Error", item.time.ToString(), item.content };
-                    sgDevice.PrimaryGrid.Rows.Add(new DevComponents.DotNetBar.SuperGrid.GridRow(objArrRow));
+                    foreach (RemoteLogItem item in logList)
+                    {
+                        object[] objArrRow = new object[] { item.type == RemoteLogType.Success ? "OK" : "Error", item.time.ToString(), item.content };
+                        sgDevice.PrimaryGrid.Rows.Add(new DevComponents.DotNetBar.SuperGrid.GridRow(objArrRow));
+                    }
                 }
             }
         }
@@ -101,7 +107,10 @@ namespace solnotra.RemoteControl
         /// </summary>
         private void btClearLog_Click(object sender, EventArgs e)
         {
-            logList.Clear();
+            lock (logList)
+            {
+                logList.Clear();
+            }
             sgDevice.PrimaryGrid.Rows.Clear();
         }
 
