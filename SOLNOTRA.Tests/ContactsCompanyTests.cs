@@ -500,6 +500,26 @@ namespace SOLNOTRA.Tests
             finally { confirm.Stop(); }
         }
 
+        // A common company whose billing reply has an empty usage flag: the start's module step moves on to the special follows.
+        [Fact]
+        public void CompanyWithAnEmptyUsageFlagLetsTheStartGoOnToTheSpecialFollows()
+        {
+            Reply("/contacts/general/tCompany/queryListBySqlForAll", "{\"state\":\"0\",\"params\":{\"resultList\":[{\"pubActId\":\"200001\",\"pubActName\":\"示例科技\",\"companyName\":\"示例科技\"}]}}");
+            Reply("/webPP/api/cloud/module/FindPayLast", "{\"state\":\"0\",\"params\":{\"isUse\":\"\"}}");
+            stored = () =>
+            {
+                XmlHelper4.InsertNewConcerd(Func.database, Func.MyConcerdCompanyTabelName, "200001", "示例科技", "", "");
+                XmlHelper4.UpdateCommlyCompanyNode(Func.database, Func.MyConcerdCompanyTabelName, "200001", "客服:你好", "2026-12-13 09:00:00.000");
+            };
+            MainForm m = form;
+            WaitFor(() => { lock (asked) { return asked.ContainsKey("/memberProxy/zb/api/friend/allSpecialAttent"); } });
+            lock (asked)
+            {
+                Assert.Equal("200001", (string)asked["/webPP/api/cloud/module/FindPayLast"]["ppId"]);
+                Assert.True(asked.ContainsKey("/memberProxy/zb/api/friend/allSpecialAttent"));
+            }
+        }
+
         private static string Companies(int first, int count)
         {
             var list = new JArray();

@@ -464,21 +464,20 @@ namespace solnotra
                         FormBackToLogin();
                         return;
                     }
+                    // The company is marked refreshed before any other work so the loop at the
+                    // end moves on to the next one even if this one has no data.
+                    var one = Commonly.Where(item11 => item11.pubActId == task.pubActId).FirstOrDefault();
+                    if (one != null)
+                    {
+                        lock (LockCommonly)
+                        {
+                            int t = Commonly.IndexOf(one);
+                            Commonly[t].RefreshFinished = true;
+                        }
+                    }
                     if (!string.IsNullOrEmpty(isuse))
                     {
                         bool limit = false;
-
-                        // The company is marked refreshed before any other work so the loop at the
-                        // end moves on to the next one even if this one has no data.
-                        var one = Commonly.Where(item11 => item11.pubActId == task.pubActId).FirstOrDefault();
-                        if (one != null)
-                        {
-                            lock (LockCommonly)
-                            {
-                                int t = Commonly.IndexOf(one);
-                                Commonly[t].RefreshFinished = true;
-                            }
-                        }
                         // isUse "1" sets the full-amount flag; any other value clears the
                         // company's unread counts if it has any.
                         if (isuse == "1")
@@ -548,8 +547,7 @@ namespace solnotra
                         }
                     }
                     // Picks the next company still not refreshed; the chain goes on one company at
-                    // a time until none is left, then moves to special follows. A company whose
-                    // reply has empty isUse is never marked done, so it is asked for again.
+                    // a time until none is left, then moves to special follows.
                     var nextCompany = Commonly.Where(item11 => item11.RefreshFinished == false).FirstOrDefault();
                     QueryPara nextQuery = null;
                     QueryBackGroundHandler queryHandler = new QueryBackGroundHandler(BackGroundQuery.QueryResult);
