@@ -353,6 +353,7 @@ namespace solnotra
             public string ParentId = "";
             public string showdepartmentid = "";
             public bool select = true;
+            public About.ClickMoreItemEventArgs e1 = null;
 
             public TaskData(BuildGroup.QueryType QueryType, BuildGroup.ClickType clicktype, string companyid, string queryid, string rightid = null, string name = null)
             {

@@ -625,9 +625,8 @@ requestBody = JsonConvert.SerializeObject(new Dictionary<object, object>() {
                     }
                     
                     
-                    // This branch returns an empty string even when the request succeeds. The
-                    // profile data lives only in profileArgs.
-                    strResult = "";
+                    task.e1 = profileArgs;
+                    strResult = response;
                     goto outresult;
                 }
 
