@@ -683,9 +683,7 @@ namespace solnotra
 		{
 			try
 			{
-				FileStream open = File.Open(path, FileMode.Open);
-				Image img = Image.FromStream(open);
-				open.Close();
+				Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
 				return img;
 			}
 			catch

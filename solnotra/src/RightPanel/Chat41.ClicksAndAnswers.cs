@@ -587,14 +587,12 @@ namespace solnotra.RightPanel
         //读取本地的图片文件
         private Image ReadImageFile( string path , Image defaulteimg )
         {
-            // Gives back defaulteimg when the file is missing or cannot be decoded. The stream is
-            // closed after decoding, but it is not closed if FromStream throws.
+            // Gives back defaulteimg when the file is missing or cannot be decoded. The image is
+            // decoded from a copy of the file in memory, so it does not hold the file open.
             Image img = defaulteimg;
             try
             {
-                FileStream file1 = File.Open( path , FileMode.Open );
-                img = Image.FromStream( file1 );
-                file1.Close();
+                img = Image.FromStream( new MemoryStream( File.ReadAllBytes( path ) ) );
             }
             catch
             {

@@ -752,16 +752,14 @@ namespace solnotra.RightPanel
             WavFileName.ConvertToAmr(Application.StartupPath, fileName, targetFileName);
         }
         /// <summary>
-        /// The image comes from a stream that is closed right after decoding. Any open or decode
-        /// failure, including a missing file, returns defaultimg.
+        /// The image comes from a copy of the file in memory, so it does not hold the file open.
+        /// Any read or decode failure, including a missing file, returns defaultimg.
         /// </summary>
         private Image ReadImageFile(string path, Image defaultimg)
         {
             try
             {
-                FileStream fs = File.Open(path, FileMode.Open);
-                Image img = Image.FromStream(fs);
-                fs.Close();
+                Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
                 return img;
             }
             catch (Exception ex)

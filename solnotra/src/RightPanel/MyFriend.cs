@@ -802,9 +802,9 @@ namespace solnotra.RightPanel
 			// into a new Bitmap lets the file be closed and released right away.
 			FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
 			System.Drawing.Image backgroundimage = System.Drawing.Image.FromStream(fileStream);
+			System.Drawing.Bitmap back = new System.Drawing.Bitmap(backgroundimage);
 			fileStream.Close();
 			fileStream.Dispose();
-			System.Drawing.Bitmap back = new System.Drawing.Bitmap(backgroundimage);
 			backgroundimage.Dispose();
 			GC.Collect();
 			return back;
