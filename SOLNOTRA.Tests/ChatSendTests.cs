@@ -301,6 +301,42 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A favourite picked into the box whose file is gone by the send: the typed text goes out and the box is emptied.
+        [Fact]
+        public void PickedFavouriteWhoseFileIsGoneStillEmptiesTheBoxOnSend()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string favourite = Path.Combine(Path.GetDirectoryName(Func.ChatPersonImagePath), Func.FavoriteExpression, "fav.png");
+                Directory.CreateDirectory(Path.GetDirectoryName(favourite));
+                new System.Drawing.Bitmap(20, 20).Save(favourite, System.Drawing.Imaging.ImageFormat.Png);
+                bool added = false;
+                XmlHelper4.AddEmotion(Func.FavoriteExpression, Func.database, "fav.png", "2026-12-13 10:00:00", ref added);
+                Call(chat, "pictureBoxbiaoqing_MouseClick", null, Left);
+                Form picker = (Form)Field(chat, "expressionform");
+                AccountJobsTests.Raise((Control)Field(picker, "pictureBoxfavourite"), "OnClick", EventArgs.Empty);
+                Control grid = (Control)Field(picker, "expressionPackage1");
+                grid.Refresh();
+                object first = ((System.Collections.IEnumerable)grid.GetType().GetProperty("Items").GetValue(grid)).Cast<object>().Single();
+                System.Drawing.Rectangle at = (System.Drawing.Rectangle)first.GetType().GetProperty("Bounds").GetValue(first);
+                foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    AccountJobsTests.Raise(grid, m, new MouseEventArgs(m == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, at.X + at.Width / 2, at.Y + at.Height / 2, 0));
+                File.Delete(favourite);
+                Control box = (Control)Field(chat, "chatBox1");
+                box.Text = "看图";
+                Call(chat, "pictureBoxsend_MouseUp", null, Left);
+
+                Assert.Equal("看图", (string)server.Body("MessageApp.ChatSendMsg", b => (string)b["content"] == "看图")["content"]);
+                Assert.Equal("", box.Text);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         // Ctrl+V puts the copied text once at the caret of the typed text.
         [Fact]
         public void CtrlVPastesTheCopiedTextOnceAtTheCaret()

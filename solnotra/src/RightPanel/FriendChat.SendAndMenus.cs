@@ -273,14 +273,13 @@ namespace solnotra.RightPanel
                             }
                             if (!isExpression)
                             {
-                                // FileInfo.Length throws when the file does not exist, so the
-                                // File.Exists branch below is reached only for existing files of
-                                // 1000 KB or less.
+                                // A file that no longer exists is not measured (FileInfo.Length
+                                // would throw) and falls through to the failed-image branch.
                                 FileInfo fileInfo = new FileInfo(imagePath);
                                 // Files over 1000 KB are recompressed at quality 50 into the chat
                                 // image folder. Integer division truncates the length, so
                                 // 1,024,999 bytes counts as 1000 KB and is not compressed.
-                                if ((double)(fileInfo.Length / 1024L) > 1000.0)
+                                if (fileInfo.Exists && (double)(fileInfo.Length / 1024L) > 1000.0)
                                 {
                                     string outImageFileName = "";
                                     ImageCompressTool imageCompressTool = new ImageCompressTool();
