@@ -379,6 +379,52 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A register sent in the resend countdown's last seconds and refused: the countdown ends while it waits,
+        // and the 10 s wait still ends, in a login window with the failure tip.
+        [Fact]
+        public void RegisterRefusedAsTheCountdownEndsStillTimesOutToTheLoginWindow()
+        {
+            NewUser("100001");
+            SolnotraLogin login = new SolnotraLogin();
+            StartServer();
+            Func.PersonInfo.phone = "+8613900000078";
+            Register4 register;
+            try
+            {
+                string code = OpenRegisterAndSendCode(login, out register);
+                using (register)
+                {
+                    Label countdown = Find<Label>(register, "labelsend");
+                    WaitFor(() => countdown.Text == "3s", 65);
+                    Find<TextBox>(register, "textVerificationCode").Text = code == "000000" ? "111111" : "000000";
+                    TypePassword(register, "textBox1", "abc456");
+                    TypePassword(register, "textBox2", "abc456");
+                    SolnotraLogin again = null;
+                    var look = new System.Windows.Forms.Timer { Interval = 300 };
+                    look.Tick += (s, e) =>
+                    {
+                        if ((again = Application.OpenForms.OfType<SolnotraLogin>().FirstOrDefault(f => f != login && f.Visible)) != null)
+                        {
+                            look.Stop();
+                            again.Close();
+                        }
+                    };
+                    look.Start();
+                    Handler(register, "buttonlogin_MouseUp", null, null);
+                    WaitFor(() => again != null, 15);
+                    look.Dispose();
+                    Assert.NotNull(again);
+                    Assert.False(register.Visible);
+                }
+            }
+            finally
+            {
+                Service.CancelAckCallBackFun("RegisterAppsendPhoneValidNum");
+                Service.CancelAckCallBackFun("RegisterAppphoneNumValidSetPwd");
+                login.Dispose();
+            }
+        }
+
         [Fact]
         public void MemberNumberAndQrLoginsAreAnsweredAsTheLoginWindowReadsThem()
         {

@@ -679,7 +679,7 @@ namespace solnotra
                     {
                         if (TimerCout == 0)
                         {
-                            timer.Enabled = false;
+                            timer.Enabled = LoginFlag != LoginStatus.Init;
                             labelsend.Visible = false;
                             panelsend.Controls.Remove(labelsend);
                             panelsend.BackgroundImage = Properties.Resources.fa_song_yan_zhen_ma_an_niu_1;
@@ -696,7 +696,7 @@ namespace solnotra
                 {
                     if (TimerCout == 0)
                     {
-                        timer.Enabled = false;
+                        timer.Enabled = LoginFlag != LoginStatus.Init;
                         labelsend.Visible = false;
                         panelsend.Controls.Remove(labelsend);
                         panelsend.BackgroundImage = Properties.Resources.fa_song_yan_zhen_ma_an_niu_1;
