@@ -446,6 +446,45 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A continued upload (as the history window raises it for a file whose earlier run stopped after part 1,
+        // sent in parts one byte over the standard size as beside another large upload) sends the rest in the
+        // same parts and completes the object with part 1 too.
+        [Fact]
+        public void ContinuedUploadCompletesWithThePartsSentBefore()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string file = Path.Combine(Func.SOLNOTRAExePath, "数据.bin");
+                File.WriteAllBytes(file, Enumerable.Range(0, 2 * Func.partSize + 1000).Select(i => (byte)(i % 251)).ToArray());
+                Aliyun.OSS.OssClient oss = new Aliyun.OSS.OssClient("", "", "");
+                string uploadId = oss.InitiateMultipartUpload(new Aliyun.OSS.InitiateMultipartUploadRequest(Func.OssClientPara.bucketName, "k3.bin")).UploadId;
+                using (FileStream part = File.OpenRead(file))
+                {
+                    oss.UploadPart(new Aliyun.OSS.UploadPartRequest(Func.OssClientPara.bucketName, "k3.bin", uploadId) { InputStream = part, PartSize = Func.partSize + 1, PartNumber = 1 });
+                }
+                JObject info = new JObject
+                {
+                    ["FileName"] = "数据.bin", ["FilePath"] = "k3.bin", ["FileType"] = "wz", ["State"] = "1", ["PcSend"] = "1",
+                    ["SavePath"] = file, ["Operationfilepath"] = file, ["uploadid"] = uploadId, ["TotalLength"] = new FileInfo(file).Length.ToString(),
+                };
+                About.ClickMoreItemEventArgs e = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false);
+                e.submitcontent = info.ToString();
+                e.memid = ",100002";
+                e.time = "2026-12-13 11:00:00.000";
+                e.companyname = "0";
+                Call(form, "HandelClickMore", chat, e);
+
+                WaitFor(() => File.Exists(Oss("k3.bin")), 30);
+                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Oss("k3.bin")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
         internal static string Recorder(string path)
         {

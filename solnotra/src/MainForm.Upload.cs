@@ -668,8 +668,13 @@ namespace solnotra
 
                         Func.ListOssFileTask[index].TransferedIndex = Skiptransferpart;
                         // On resume the part size is taken from the first part already on the
-                        // server, so the remaining parts keep the same boundaries.
-                        Func.ListOssFileTask[index].SplitPartsize = (int)list[0].Size;
+                        // server, so the remaining parts keep the same boundaries. With no part
+                        // there yet, the standard size is kept.
+                        if (list.Count > 0)
+                        {
+                            partSize = (int)list[0].Size;
+                        }
+                        Func.ListOssFileTask[index].SplitPartsize = partSize;
                     }
                     
 
