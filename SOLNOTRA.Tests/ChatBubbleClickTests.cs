@@ -248,6 +248,28 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A received file larger than one part comes down part by part into one file the same as the sent one.
+        [Fact]
+        public void FileOfSeveralPartsComesDownWhole()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                byte[] sent = Enumerable.Range(0, Func.partSize + 1000).Select(i => (byte)(i % 251)).ToArray();
+                File.WriteAllBytes(Oss("k23.bin", ""), sent);
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                Receive(form, "2026-12-13 12:00:00.000", "File=数据.bin,NFile=k23.bin,Size=1.00MB,Type=File,Image=");
+                ClickOn(chat, Bubble(chat, b => b.Filename == "数据.bin"));
+                string saved = Path.Combine(Func.FileRecv, "数据.bin");
+                WaitFor(() => File.Exists(saved), 60);
+                Assert.Equal(sent, File.ReadAllBytes(saved));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         // A downloaded file's left notice whose saved file is gone: 复制 in its right-click menu asks to download
         // it again; the dialog's 重新下载 brings the file back into the receive folder.
         [Fact]
