@@ -485,6 +485,32 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A folder whose zip is larger than one part goes up to the OSS stand-in and out as its file message.
+        [Fact]
+        public void FolderLargerThanOnePartIsStoredInOss()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string dir = Path.Combine(Func.SOLNOTRAExePath, "资料");
+                Directory.CreateDirectory(dir);
+                byte[] data = new byte[2 * Func.partSize];
+                new Random(1).NextBytes(data);
+                File.WriteAllBytes(Path.Combine(dir, "a.bin"), data);
+                Call(chat, "SendFolder", false, dir);
+                WaitFor(() => { lock (server.Sent) return server.Sent.Any(f => ((string)f["body"]).Contains("File=资料,")); }, 30);
+                JObject body = server.Body("MessageApp.ChatSendMsg", b => ((string)b["content"]).StartsWith("File=资料,"));
+                string unpacked = Path.Combine(Func.SOLNOTRAExePath, "unpacked");
+                new CL.IO.Zip.ZipHandler().UnpackAll(Oss(Part((string)body["content"], "NFile")), unpacked, n => { });
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(unpacked, "资料", "a.bin")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
         internal static string Recorder(string path)
         {

@@ -635,9 +635,11 @@ namespace solnotra
                         var result = client.InitiateMultipartUpload(request);
 
                         // Only files larger than one standard part get a distinct part size.
+                        // Beside this one, only uploads that already have a part size count, as
+                        // downloads and uploads not yet under way have none of their own.
                         if (TotalLength > Func.partSize)
                         {
-                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => (Convert.ToInt32(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
+                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => item == Func.ListOssFileTask[index] || (item.SplitPartsize > 0 && Convert.ToInt64(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
                             if (listoss.Count > 1)
                             {
                                 // One more byte than the part size of the second-to-last large
