@@ -95,9 +95,9 @@ namespace solnotra
                         var request = new Aliyun.OSS.GetObjectRequest(Func.OssClientPara.bucketName, objectName);
                         var startPos = lastSize + i * Func.partSize;
                         var curPartSize = startPos + Func.partSize - 1;
-                        if (curPartSize > totalSzie)
+                        if (curPartSize >= totalSzie)
                         {
-                            curPartSize = totalSzie;
+                            curPartSize = totalSzie - 1;
                         }
 
                         request.SetRange(startPos, curPartSize);
