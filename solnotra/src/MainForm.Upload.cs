@@ -635,9 +635,11 @@ namespace solnotra
                         var result = client.InitiateMultipartUpload(request);
 
                         // Only files larger than one standard part get a distinct part size.
+                        // Beside this one, only uploads that already have a part size count, as
+                        // downloads and uploads not yet under way have none of their own.
                         if (TotalLength > Func.partSize)
                         {
-                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => (Convert.ToInt32(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
+                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => item == Func.ListOssFileTask[index] || (item.SplitPartsize > 0 && Convert.ToInt64(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
                             if (listoss.Count > 1)
                             {
                                 // One more byte than the part size of the second-to-last large
@@ -668,8 +670,13 @@ namespace solnotra
 
                         Func.ListOssFileTask[index].TransferedIndex = Skiptransferpart;
                         // On resume the part size is taken from the first part already on the
-                        // server, so the remaining parts keep the same boundaries.
-                        Func.ListOssFileTask[index].SplitPartsize = (int)list[0].Size;
+                        // server, so the remaining parts keep the same boundaries. With no part
+                        // there yet, the standard size is kept.
+                        if (list.Count > 0)
+                        {
+                            partSize = (int)list[0].Size;
+                        }
+                        Func.ListOssFileTask[index].SplitPartsize = partSize;
                     }
                     
 
