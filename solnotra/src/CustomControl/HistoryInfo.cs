@@ -279,8 +279,8 @@ namespace solnotra.CustomControl
             this.panel1.Controls.Add(this.labeltitle);
             this.panel1.Controls.Add(this.pictureBoxclose);
             // Entries are '/'-separated. One field is a date line; otherwise the fields are name,
-            // time, content and a number that is greater than 0 when the user wrote it. A '/'
-            // inside the text shifts these fields.
+            // time, content and a number that is greater than 0 when the user wrote it. The flag
+            // is the last field, so a '/' inside the text stays part of the content.
             for (int i = 0; i < this.content.Count; i++)
             {
                 string[] temp = this.content[i].Split('/');
@@ -292,10 +292,10 @@ namespace solnotra.CustomControl
                 {
                     string name = temp[0];
                     string time = temp[1];
-                    string sontent = temp[2];
+                    string sontent = string.Join("/", temp, 2, temp.Length - 3);
                     bool IsMy = false;//是否是自己发布的消息
                     // Convert.ToInt32 throws on a non-numeric flag.
-                    if (Convert.ToInt32(temp[3]) > 0)
+                    if (Convert.ToInt32(temp[temp.Length - 1]) > 0)
                     {
                         IsMy = true;
                     }
