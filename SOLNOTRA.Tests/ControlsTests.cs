@@ -54,6 +54,29 @@ namespace SOLNOTRA.Tests
             Assert.Equal(1, notice.Items.Count);
         }
 
+        // The @ list's slider dragged up and released over the rows, then a click there without a move: the
+        // member picked is the one under the mouse in the scrolled list (rows 30 high, scrolled by 52 px).
+        [Fact]
+        public void AtListClickAfterASliderDragPicksTheRowUnderTheMouse()
+        {
+            _ChatPanel.CustomAtControl.CustomAtControl at = new _ChatPanel.CustomAtControl.CustomAtControl { Size = new Size(166, 150) };
+            for (int i = 0; i < 20; i++)
+            {
+                at.Items.Add(new _ChatPanel.CustomAtControl.ChatListAtItem("成员" + i, null, "m" + i, "", ""));
+            }
+            at.InitSelected("");
+            at.DrawToBitmap(new Bitmap(166, 150), new Rectangle(0, 0, 166, 150));
+            string got = null;
+            at.ClickItem += (o, e) => got = e.memid;
+            Point slider = new Point(162, 130), row = new Point(50, 30);
+            foreach (var step in new[] { ("OnMouseDown", slider), ("OnMouseMove", row), ("OnClick", row), ("OnMouseUp", row), ("OnMouseDown", row), ("OnClick", row), ("OnMouseUp", row) })
+            {
+                AccountJobsTests.Raise(at, step.Item1, new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0));
+            }
+
+            Assert.Equal("m2", got);
+        }
+
         // ControlsExample's track bar (0..100) dragged to its right end shows 100 in the status line.
         [Fact]
         public void ExampleTrackBarDraggedToItsEndShowsTheMaxValue()

@@ -413,9 +413,12 @@ namespace _ChatPanel.CustomAtControl
         {
             try
             {
-                if (e.Button == MouseButtons.Left)
+                if ((e.Button == MouseButtons.Left) && this.chatVScroll.IsMouseDown)
                 {
                     this.chatVScroll.IsMouseDown = false;
+                    // A drag kept the mouse position in client coordinates. The release is taken
+                    // as a move, so a click here tests the row under the mouse.
+                    this.OnMouseMove(e);
                 }
                 // Releases on the slider do not reach base OnMouseUp.
                 if (this.chatVScroll.SliderBounds.Contains(e.Location))
