@@ -77,6 +77,23 @@ namespace SOLNOTRA.Tests
             Assert.Equal("m2", got);
         }
 
+        // A message with an emoji and a blank line, in a notice that holds no selection: the row after the blank
+        // line is drawn below it, so the blank row stays empty.
+        [Fact]
+        public void NewMessageNoticeLeavesTheBlankLineOfAnEmojiMessageEmpty()
+        {
+            NewMessageNotice notice = new NewMessageNotice { Width = 300, Height = 400, ImageSplit = new Bitmap(4, 1), ImageQingChu = new Bitmap(8, 8), ImageReply = new Bitmap(8, 8) };
+            MessageNoticeItem item = new MessageNoticeItem("u1", "张三", "", "", "2026-12-13 12:00:00.000", 0, "", "[表情符号0]好\n\n好的", null, "", "", false);
+            item.ListEmoji = new System.Collections.Generic.List<Image> { new Bitmap(22, 22) };
+            notice.Items.Add(item);
+            Bitmap bmp = new Bitmap(300, 400);
+            notice.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 400));
+
+            Func<int, int, bool> inked = (top, bottom) => Enumerable.Range(top, bottom - top).Any(y => Enumerable.Range(item.ContentRect.Left, item.ContentRect.Width).Any(x => bmp.GetPixel(x, y).GetBrightness() < 0.3f));
+            Assert.False(inked(item.ContentRect.Y + 22, item.ContentRect.Y + 42));
+            Assert.True(inked(item.ContentRect.Y + 42, item.ContentRect.Y + 62));
+        }
+
         // ControlsExample's track bar (0..100) dragged to its right end shows 100 in the status line.
         [Fact]
         public void ExampleTrackBarDraggedToItsEndShowsTheMaxValue()

@@ -2969,11 +2969,11 @@ namespace _ChatPanel
 				}
 				else
 				{
+					rowTop += this.OneRowHeight;
 					if (!item.Equals(this.textsleectitem))
 					{
 						continue;
 					}
-					rowTop += this.OneRowHeight;
 					float startY = item.SelectStartPos.Y;
 					float endY = item.SelectEndPos.Y;
 					if ((rowTop < endY && rowTop > startY) || (rowTop < startY && rowTop > endY))

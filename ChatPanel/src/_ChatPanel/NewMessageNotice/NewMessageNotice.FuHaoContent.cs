@@ -413,13 +413,13 @@ namespace _ChatPanel.NewMessageNotice
                 }
                 else
                 {
-                    // An empty row still takes one row of height, but only the selected item
-                    // advances rowTop here. When the empty row lies strictly between the
-                    // selection's start Y and end Y, in either drag direction, it adds line breaks
-                    // to the selected text and is filled across the width.
+                    // An empty row still takes one row of height, in every item. When the empty
+                    // row lies strictly between the selection's start Y and end Y, in either drag
+                    // direction, it adds line breaks to the selected text and is filled across the
+                    // width.
+                    rowTop += OneRowHeight;
                     if (item.Equals(textsleectitem))
                     {
-                        rowTop += OneRowHeight;
                         if (item.Equals(textsleectitem))
                         {
                             float startpos = item.SelectStartPos.Y;
