@@ -94,6 +94,19 @@ namespace SOLNOTRA.Tests
             Assert.True(inked(item.ContentRect.Y + 42, item.ContentRect.Y + 62));
         }
 
+        // A related-questions panel narrower than one character wraps a question one character a row.
+        [Fact]
+        public void RelatedIssuesNarrowerThanACharacterWrapsAQuestionOneCharacterARow()
+        {
+            _ChatPanel.RelatedIssues.RelatedIssues panel = new _ChatPanel.RelatedIssues.RelatedIssues { Width = 50, Height = 200 };
+            _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem question = new _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem("年假");
+            panel.Items.Add(new _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem("相关问题"));
+            panel.Items.Add(question);
+            panel.DrawToBitmap(new Bitmap(50, 200), new Rectangle(0, 0, 50, 200));
+
+            Assert.Equal(new[] { "年", "假" }, question.Substring);
+        }
+
         // ControlsExample's track bar (0..100) dragged to its right end shows 100 in the status line.
         [Fact]
         public void ExampleTrackBarDraggedToItsEndShowsTheMaxValue()

@@ -44,8 +44,8 @@ namespace _ChatPanel.RelatedIssues
 
         /// <summary>
         /// Wraps content like RichRextBox.GetSubString, with two differences: the starting guess is
-        /// 10 characters under the estimate, and any overshoot always moves the last character to
-        /// the next line.
+        /// 10 characters under the estimate, and any overshoot moves the last character, unless it
+        /// is the only one, to the next line.
         /// </summary>
         public void GetSubString(Graphics g, int _maxcontrolwidth, int _imagewidth, int startpos, Font font)
         {
@@ -136,9 +136,10 @@ namespace _ChatPanel.RelatedIssues
                         else
                         {
                             // The last character is returned to lefttext, so it begins the next
-                            // line.
-                            lefttext = lefttext.Remove(0, subnum - 1);
-                            _substring[RowNum] = substr.Substring(0, substr.Length - 1);
+                            // line. A single character wider than the limit is kept as a line of
+                            // its own.
+                            lefttext = lefttext.Remove(0, Math.Max(subnum - 1, 1));
+                            _substring[RowNum] = substr.Substring(0, Math.Max(substr.Length - 1, 1));
                             RowNum++;
                             pos = pos + subnum - 1;
                         }
