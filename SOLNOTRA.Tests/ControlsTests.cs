@@ -54,6 +54,59 @@ namespace SOLNOTRA.Tests
             Assert.Equal(1, notice.Items.Count);
         }
 
+        // The @ list's slider dragged up and released over the rows, then a click there without a move: the
+        // member picked is the one under the mouse in the scrolled list (rows 30 high, scrolled by 52 px).
+        [Fact]
+        public void AtListClickAfterASliderDragPicksTheRowUnderTheMouse()
+        {
+            _ChatPanel.CustomAtControl.CustomAtControl at = new _ChatPanel.CustomAtControl.CustomAtControl { Size = new Size(166, 150) };
+            for (int i = 0; i < 20; i++)
+            {
+                at.Items.Add(new _ChatPanel.CustomAtControl.ChatListAtItem("成员" + i, null, "m" + i, "", ""));
+            }
+            at.InitSelected("");
+            at.DrawToBitmap(new Bitmap(166, 150), new Rectangle(0, 0, 166, 150));
+            string got = null;
+            at.ClickItem += (o, e) => got = e.memid;
+            Point slider = new Point(162, 130), row = new Point(50, 30);
+            foreach (var step in new[] { ("OnMouseDown", slider), ("OnMouseMove", row), ("OnClick", row), ("OnMouseUp", row), ("OnMouseDown", row), ("OnClick", row), ("OnMouseUp", row) })
+            {
+                AccountJobsTests.Raise(at, step.Item1, new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0));
+            }
+
+            Assert.Equal("m2", got);
+        }
+
+        // A message with an emoji and a blank line, in a notice that holds no selection: the row after the blank
+        // line is drawn below it, so the blank row stays empty.
+        [Fact]
+        public void NewMessageNoticeLeavesTheBlankLineOfAnEmojiMessageEmpty()
+        {
+            NewMessageNotice notice = new NewMessageNotice { Width = 300, Height = 400, ImageSplit = new Bitmap(4, 1), ImageQingChu = new Bitmap(8, 8), ImageReply = new Bitmap(8, 8) };
+            MessageNoticeItem item = new MessageNoticeItem("u1", "张三", "", "", "2026-12-13 12:00:00.000", 0, "", "[表情符号0]好\n\n好的", null, "", "", false);
+            item.ListEmoji = new System.Collections.Generic.List<Image> { new Bitmap(22, 22) };
+            notice.Items.Add(item);
+            Bitmap bmp = new Bitmap(300, 400);
+            notice.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 400));
+
+            Func<int, int, bool> inked = (top, bottom) => Enumerable.Range(top, bottom - top).Any(y => Enumerable.Range(item.ContentRect.Left, item.ContentRect.Width).Any(x => bmp.GetPixel(x, y).GetBrightness() < 0.3f));
+            Assert.False(inked(item.ContentRect.Y + 22, item.ContentRect.Y + 42));
+            Assert.True(inked(item.ContentRect.Y + 42, item.ContentRect.Y + 62));
+        }
+
+        // A related-questions panel narrower than one character wraps a question one character a row.
+        [Fact]
+        public void RelatedIssuesNarrowerThanACharacterWrapsAQuestionOneCharacterARow()
+        {
+            _ChatPanel.RelatedIssues.RelatedIssues panel = new _ChatPanel.RelatedIssues.RelatedIssues { Width = 50, Height = 200 };
+            _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem question = new _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem("年假");
+            panel.Items.Add(new _ChatPanel.RelatedIssues.ChatListReleatedIssuesItem("相关问题"));
+            panel.Items.Add(question);
+            panel.DrawToBitmap(new Bitmap(50, 200), new Rectangle(0, 0, 50, 200));
+
+            Assert.Equal(new[] { "年", "假" }, question.Substring);
+        }
+
         // ControlsExample's track bar (0..100) dragged to its right end shows 100 in the status line.
         [Fact]
         public void ExampleTrackBarDraggedToItsEndShowsTheMaxValue()
