@@ -201,7 +201,9 @@ namespace solnotra
             }
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler(delegate { UpdateUIChatListHeadImage(listpic); }));
+                // The callers hold chatlistboxobject, which the UI thread may be waiting for, so
+                // the update is posted and takes the lock itself on the UI thread.
+                this.BeginInvoke(new EventHandler(delegate { lock (chatlistboxobject) { UpdateUIChatListHeadImage(listpic); } }));
                 return;
             }
             foreach (string id in listpic.Keys)
