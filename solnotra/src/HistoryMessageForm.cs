@@ -681,15 +681,7 @@ namespace solnotra
 
 		private Image ReadImageFile(string path, Image defaultimg)
 		{
-			try
-			{
-				Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
-				return img;
-			}
-			catch
-			{
-				return defaultimg;
-			}
+			return ReadImageFile(path) ?? defaultimg;
 		}
 
 		/// <summary>

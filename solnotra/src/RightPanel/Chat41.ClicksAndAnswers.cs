@@ -589,16 +589,7 @@ namespace solnotra.RightPanel
         {
             // Gives back defaulteimg when the file is missing or cannot be decoded. The image is
             // decoded from a copy of the file in memory, so it does not hold the file open.
-            Image img = defaulteimg;
-            try
-            {
-                img = Image.FromStream( new MemoryStream( File.ReadAllBytes( path ) ) );
-            }
-            catch
-            {
-                img = defaulteimg;
-            }
-            return img;
+            return Func.ReadImageFile( path ) ?? defaulteimg;
         }
         #endregion
 

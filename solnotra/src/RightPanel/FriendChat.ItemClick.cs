@@ -757,15 +757,7 @@ namespace solnotra.RightPanel
         /// </summary>
         private Image ReadImageFile(string path, Image defaultimg)
         {
-            try
-            {
-                Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
-                return img;
-            }
-            catch (Exception ex)
-            {
-                return defaultimg;
-            }
+            return Func.ReadImageFile(path) ?? defaultimg;
         }
         private static bool TryGetBrowserUrlArgument(string text, out string argument)
         {
