@@ -682,19 +682,23 @@ namespace solnotra.RightPanel
                 // one. Removing the old key first avoids a duplicate key.
                 if (download)
                 {
-                    if (imageList1.Images.ContainsKey(task.sender))
-                        imageList1.Images.RemoveByKey(task.sender);
-                    imageList1.Images.Add(task.sender, img);
-                    Image headimg = imageList1.Images[task.sender];
-                    // The callback runs on a pool thread, so the panel update is marshalled to the
-                    // UI thread.
+                    // The callback runs on a pool thread, so the image list, which the UI draws
+                    // from, and the panel are updated on the UI thread.
+                    EventHandler update = new EventHandler(delegate
+                    {
+                        if (imageList1.Images.ContainsKey(task.sender))
+                            imageList1.Images.RemoveByKey(task.sender);
+                        imageList1.Images.Add(task.sender, img);
+                        Image headimg = imageList1.Images[task.sender];
+                        _ChatPanel1.UpdateSenderHeadImage(headimg, task.sender);
+                    });
                     if (this.InvokeRequired)
                     {
-                        this.Invoke(new EventHandler(delegate { _ChatPanel1.UpdateSenderHeadImage(headimg, task.sender); }));
+                        this.Invoke(update);
                     }
                     else
                     {
-                        _ChatPanel1.UpdateSenderHeadImage(headimg, task.sender);
+                        update(this, EventArgs.Empty);
                     }
                 }
 
