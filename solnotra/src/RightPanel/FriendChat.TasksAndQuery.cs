@@ -196,9 +196,8 @@ namespace solnotra.RightPanel
         private class Query
         {
             /// <summary>
-            /// Runs one queued task of any type and reports whether it completed; callers should
-            /// read false as a failed upload or missing avatar only, since every exception is
-            /// caught and yields true.
+            /// Runs one queued task of any type and reports whether it completed; every exception
+            /// is caught and yields false.
             /// </summary>
             public static bool QueryResult(solnotra.RightPanel.FriendChat.Task task)
             {
@@ -542,13 +541,12 @@ namespace solnotra.RightPanel
                 }
                 catch (System.Exception Err)
                 {
-
+                    return false;
                 }
 
 
-                // Reached after any exception and by branches that do not return, such as
-                // compression, conversion and thumbnail upload, so true here does not mean the
-                // work succeeded.
+                // Reached by branches that do not return, such as compression, conversion and
+                // thumbnail upload, so true here does not mean the work succeeded.
                 return true;
 
             }
