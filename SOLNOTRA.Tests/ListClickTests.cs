@@ -257,6 +257,8 @@ namespace SOLNOTRA.Tests
             MainForm m = OpenMainForm();
             WaitFor(() => ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Count == 2);
             ChatListBox list = (ChatListBox)Get(m, "chatListBox1");
+            Func.Mylistitem.FirstShortCode = "X1";
+            ((List<Func.MyConcerdEnterPriseInfo>)Get(m, "MyConcerd")).Single(c => c.pubActId == "200002").FirstShortCode = "Y1";
 
             Click((Control)Get(m, "pictureBoxwode"));
             ClickRow(list, list.Items[0], Part.Button);
@@ -266,6 +268,7 @@ namespace SOLNOTRA.Tests
             ClickRow(companies, Row(companies, "200002"));
 
             Assert.Equal("200002", Func.Mylistitem.pubActId);
+            Assert.Equal("Y1", Func.Mylistitem.FirstShortCode);
             Assert.Equal("示例机械", Row(list, "200002").Text);
         }
 

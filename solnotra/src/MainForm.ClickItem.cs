@@ -1343,6 +1343,7 @@ namespace solnotra
                             }
 
                             var tempQ = MyConcerd.Where(a => a.pubActId == e.EnterInfo.pubActId).FirstOrDefault();
+                            Func.Mylistitem.FirstShortCode = tempQ != null ? tempQ.FirstShortCode : "";
                             List<Func.ModuleResult> sdffd = null;
                             // quickpara1 is already set here only on the not-full-amount path.
                             // Otherwise the module source depends on ModuleStatus: 0 builds from
