@@ -222,7 +222,7 @@ namespace solnotra.RightPanel
                 jsonparams.Add("ppId", Convert.ToInt32(companyid));
                 jsonparams.Add("token", Func.PersonInfo.token);
                 jsonparams.Add("pid", companyid);
-                jsonparams.Add("id", 1);
+                jsonparams.Add("id", msgid);
                 String jsondata = JsonConvert.SerializeObject(jsonparams);
 
                 String returndata = http.HttpPost(weburl, jsondata);
