@@ -339,6 +339,7 @@ namespace SOLNOTRA.Tests
 
                 Assert.Equal("", XmlHelper4.GetRobotRecord(Func.robottabelname, "200001", "0", Func.database, "2099-01-01", 10, true).Single(r => r.chatrecord == "请检查网关电源").Answerurl);
                 lock (httpRequests) Assert.Equal(200001, (int)httpRequests["/robot/general/tAiQuestion/windows/addLikeNum"]["ppId"]);
+                lock (httpRequests) Assert.Equal("2026-12-13 10:00:00.000", (string)httpRequests["/robot/general/tAiQuestion/windows/addLikeNum"]["id"]);
                 WaitFor(() => File.Exists(Func.ChromeExePath + ".args") && new FileInfo(Func.ChromeExePath + ".args").Length > 0, 5);
                 Assert.Contains("setGoodQuestion?questionId=600001", File.ReadAllText(Func.ChromeExePath + ".args"));
                 chat.Refresh();
@@ -349,6 +350,20 @@ namespace SOLNOTRA.Tests
                 Func.VCRestributeVersion.Remove("like");
                 Registry.LocalMachine.DeleteSubKey(VcKey, false);
             }
+        }
+
+        // A sticker in the robot's history loaded on the UI thread shows as the sticker's image, as when loaded from another thread.
+        [Fact]
+        public void StickerInRobotHistoryLoadedOnTheUiThreadShowsAsItsImage()
+        {
+            OpenMainForm();
+            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
+            RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
+
+            robot.UpdateRobotHistoryRecord("200001", "0", new List<XmlHelper4.ChatRecord> { new XmlHelper4.ChatRecord(1, "2026-12-13 10:00:00", "[表情bells_01_01.png]", "", "2026-12-13 10:00:00.000", 1, "") });
+
+            _ChatPanel.Chatpanel11.ChatListItem11 sticker = chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Single(i => i.MsgID == "2026-12-13 10:00:00.000");
+            Assert.Equal(_ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType.Img, sticker.ContentType);
         }
 
         // h36, against the server stand-in: the menu 产品咨询 → 网关 asks its first question, and the robot's answer to

@@ -593,15 +593,20 @@ public partial class RobotChat : UserControl
 				{
 					ChatListItem11 chatListItem = Chatitem[m];
 					string recordText = Chatitem[m].MessageContent;
-					// On the direct path only "[图片" is handled here; "[表情" stickers fall through
-					// to plain text. Images are read using the placeholder as a fallback argument.
-					if (recordText.Contains("[图片"))
+					// As on the Invoke path, "[图片" pictures and "[表情" stickers become images;
+					// pictures are read using the placeholder as a fallback argument.
+					if (recordText.Contains("[图片") || (recordText.Contains("[表情") && recordText.Contains("]")))
 					{
 						string imageName = recordText.Substring(3, recordText.IndexOf("]") - 3);
 						imagePath = CombineWithinFolder(Func.ChatRobotImagePath, imageName);
 						Image contentImage = Resources.tu_pian_yi_shi_xiao;
 						Bitmap placeholder = Resources.tu_pian_yi_shi_xiao;
-						if (File.Exists(imagePath))
+						if (!recordText.Contains("[图片"))
+						{
+							imagePath = "";
+							contentImage = (solnotra.Properties.Emoji.ResourceManager.GetObject(Path.GetFileNameWithoutExtension(imageName)) as Image) ?? placeholder;
+						}
+						else if (File.Exists(imagePath))
 						{
 							contentImage = ReadImageFile(imagePath, placeholder);
 						}
