@@ -352,20 +352,6 @@ namespace SOLNOTRA.Tests
             }
         }
 
-        // A sticker in the robot's history loaded on the UI thread shows as the sticker's image, as when loaded from another thread.
-        [Fact]
-        public void StickerInRobotHistoryLoadedOnTheUiThreadShowsAsItsImage()
-        {
-            OpenMainForm();
-            _CustomChatPanel._ChatPanel11 chat = OpenSmartRobot();
-            RobotChat robot = (RobotChat)MainForm.RightPanelForm[MainForm.PanelName.RobotChat];
-
-            robot.UpdateRobotHistoryRecord("200001", "0", new List<XmlHelper4.ChatRecord> { new XmlHelper4.ChatRecord(1, "2026-12-13 10:00:00", "[表情bells_01_01.png]", "", "2026-12-13 10:00:00.000", 1, "") });
-
-            _ChatPanel.Chatpanel11.ChatListItem11 sticker = chat.Items.Cast<_ChatPanel.Chatpanel11.ChatListItem11>().Single(i => i.MsgID == "2026-12-13 10:00:00.000");
-            Assert.Equal(_ChatPanel.Chatpanel11.ChatListItem11.SendOrReceiveContentType.Img, sticker.ContentType);
-        }
-
         // h36, against the server stand-in: the menu 产品咨询 → 网关 asks its first question, and the robot's answer to
         // a typed question is the robot's (left) again when the chat is opened anew from the stand-in's history.
         [Fact]

@@ -200,7 +200,7 @@ namespace solnotra.RightPanel
                 dic.Add("ppId", Convert.ToInt32(this.companyid));   //公司Id
                 dic.Add("token", Func.PersonInfo.token);
                 dic.Add("pid", this.companyid);
-                dic.Add("id",1);
+                dic.Add("id",msgid);
                 string data = JsonConvert.SerializeObject(dic);
                 http.HttpPost(URL, data);
             }
