@@ -339,6 +339,7 @@ namespace SOLNOTRA.Tests
 
                 Assert.Equal("", XmlHelper4.GetRobotRecord(Func.robottabelname, "200001", "0", Func.database, "2099-01-01", 10, true).Single(r => r.chatrecord == "请检查网关电源").Answerurl);
                 lock (httpRequests) Assert.Equal(200001, (int)httpRequests["/robot/general/tAiQuestion/windows/addLikeNum"]["ppId"]);
+                lock (httpRequests) Assert.Equal("2026-12-13 10:00:00.000", (string)httpRequests["/robot/general/tAiQuestion/windows/addLikeNum"]["id"]);
                 WaitFor(() => File.Exists(Func.ChromeExePath + ".args") && new FileInfo(Func.ChromeExePath + ".args").Length > 0, 5);
                 Assert.Contains("setGoodQuestion?questionId=600001", File.ReadAllText(Func.ChromeExePath + ".args"));
                 chat.Refresh();
