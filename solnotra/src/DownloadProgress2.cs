@@ -369,7 +369,7 @@ namespace solnotra
                
                 cap_download_exe = cap_download_exe.Substring(0, cap_download_exe.LastIndexOf('.'));
                 cap_download_exe = Path.Combine(path, cap_download_exe);
-                string updateArgs = Func.VersionPath + ";" + path + ";" + cap_download_exe + ";" + path;//新版升级
+                string updateArgs = Func.VersionPath + "," + path + "," + cap_download_exe + "," + path;//新版升级
                 //替换文件
                 String upFileName;
                 //更新文件
