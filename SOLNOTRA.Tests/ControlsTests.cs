@@ -94,6 +94,28 @@ namespace SOLNOTRA.Tests
             Assert.True(inked(item.ContentRect.Y + 42, item.ContentRect.Y + 62));
         }
 
+        // A friend request whose avatar is 800x800, painted 30 times: the copies rounded for each paint are
+        // released, so the process does not grow by them (five 2.5 MB bitmaps a paint).
+        [Fact]
+        public void NewMessageNoticeRepaintsAnAvatarWithoutKeepingItsRoundedCopies()
+        {
+            Bitmap small = new Bitmap(8, 8);
+            NewMessageNotice notice = new NewMessageNotice { Width = 400, Height = 300, ImageSplit = new Bitmap(4, 1), ImageQingChu = small, ImageReply = small, ImageAgree1 = small, ImageAgree2 = small, ImageDeny1 = small, ImageDeny2 = small };
+            MessageNoticeItem item = new MessageNoticeItem("u1", "张三", "", "", "2026-12-13 12:00:00.000", 0, "21", "张三", new Bitmap(800, 800), "", "", false);
+            notice.Items.Add(item);
+            Bitmap bmp = new Bitmap(400, 300);
+            notice.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 300));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            long before = System.Diagnostics.Process.GetCurrentProcess().WorkingSet64;
+            for (int i = 0; i < 30; i++)
+            {
+                notice.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 300));
+            }
+
+            Assert.True(System.Diagnostics.Process.GetCurrentProcess().WorkingSet64 - before < 100L << 20);
+        }
+
         // A related-questions panel narrower than one character wraps a question one character a row.
         [Fact]
         public void RelatedIssuesNarrowerThanACharacterWrapsAQuestionOneCharacterARow()

@@ -37,13 +37,10 @@ namespace _ChatPanel.NewMessageNotice
 				if (item.ContentImage != null)
 				{
 					// The corner passes run on a clone, so item.ContentImage itself is never
-					// handed to CreateRoundedCorner.
+					// handed to CreateRoundedCorners, which releases its input.
 					Image roundedImage = (Image)item.ContentImage.Clone();
 					Color cornerColor = this._receivedmessageBoxcol;
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+					roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 					// If any corner pass returned null, an unrounded copy of the original is drawn
 					// instead.
 					if (roundedImage == null)
@@ -51,6 +48,7 @@ namespace _ChatPanel.NewMessageNotice
 						roundedImage = new Bitmap(item.ContentImage);
 					}
 					g.DrawImage(roundedImage, avatarRect);
+					roundedImage.Dispose();
 				}
 				SolidBrush textBrush = new SolidBrush(Color.FromArgb(Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16)));
 				SizeF textSize = g.MeasureString("请求添加您为好友", this.FontContent);
@@ -169,15 +167,13 @@ namespace _ChatPanel.NewMessageNotice
 					if (this.m_ImageYuanChengZhuoMian != null)
 					{
 						Color cornerColor = this._receivedmessageBoxcol;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 						if (roundedImage == null)
 						{
 							roundedImage = new Bitmap(this.m_ImageYuanChengZhuoMian);
 						}
 						g.DrawImage(roundedImage, iconRect);
+						roundedImage.Dispose();
 					}
 					SolidBrush textBrush = new SolidBrush(Color.FromArgb(Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16)));
 					string senderName = item.Mseeage.FirstSenderName;
@@ -349,13 +345,11 @@ namespace _ChatPanel.NewMessageNotice
 						// yields null.
 						Rectangle imageRect = new Rectangle(item.TextRect.X, item.TextRect.Location.Y, 180, 290);
 						Color cornerColor = Color.White;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 1, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 1, cornerColor);
 						if (roundedImage != null)
 						{
 							g.DrawImage(roundedImage, imageRect);
+							roundedImage.Dispose();
 						}
 						// A 64×64 play icon is centered in the row. For a 180×290 row it sits at
 						// offsets 58 and 113. This icon is the FirstClickRect.
@@ -649,13 +643,10 @@ namespace _ChatPanel.NewMessageNotice
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.PictureMap)
 				{
 					Color cornerColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
-					// Map images are rounded directly from item.ContentImage, with no clone taken
-					// first.
-					Image roundedImage = ImageOperation.CreateRoundedCorner(item.ContentImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+					// Map images are rounded from a clone, as CreateRoundedCorners releases its input.
+					Image roundedImage = ImageOperation.CreateRoundedCorners((Image)item.ContentImage.Clone(), 2, cornerColor);
 					g.DrawImage(roundedImage, new Rectangle(item.TextRect.Location.X + this.Imagemargin, item.TextRect.Location.Y + this.Imagemargin, item.ImageSize.Width, item.ImageSize.Height));
+					roundedImage.Dispose();
 				}
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.VoiceContent)
 				{
@@ -686,15 +677,13 @@ namespace _ChatPanel.NewMessageNotice
 					{
 						roundedImage = (Image)item.ContentImage.Clone();
 						Color cornerColor = this._receivedmessageBoxcol;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 						if (roundedImage == null)
 						{
 							roundedImage = new Bitmap(item.ContentImage);
 						}
 						g.DrawImage(roundedImage, new Rectangle(item.TextRect.Location.X + 10, item.TextRect.Location.Y + 10, item.ImageSize.Width, item.ImageSize.Height));
+						roundedImage.Dispose();
 					}
 					SolidBrush textBrush = new SolidBrush(Color.FromArgb(Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16)));
 					string cardName = "";
@@ -780,10 +769,7 @@ namespace _ChatPanel.NewMessageNotice
 					{
 						roundedImage = (Image)item.ContentImage.Clone();
 						Color cornerColor = this._receivedmessageBoxcol;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 					}
 					if (roundedImage == null && item.ContentImage != null)
 					{
@@ -803,6 +789,7 @@ namespace _ChatPanel.NewMessageNotice
 							Rectangle thumbRect = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
 							g.DrawImage(roundedImage, thumbRect);
 						}
+						roundedImage.Dispose();
 					}
 					SolidBrush textBrush = new SolidBrush(Color.Black);
 					SizeF textSize = g.MeasureString(item.ContentShareTitle[0], this.FontContent);
@@ -1003,13 +990,11 @@ namespace _ChatPanel.NewMessageNotice
 						Image roundedImage = (Image)item.ContentImage.Clone();
 						Rectangle imageRect = new Rectangle(item.TextRect.X, item.TextRect.Location.Y, 180, 290);
 						Color cornerColor = Color.White;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 1, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 1, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 1, cornerColor);
 						if (roundedImage != null)
 						{
 							g.DrawImage(roundedImage, imageRect);
+							roundedImage.Dispose();
 						}
 						imageRect = new Rectangle(item.TextRect.X + (item.TextRect.Width - 64) / 2, item.TextRect.Location.Y + (item.TextRect.Height - 64) / 2, 64, 64);
 						g.DrawImage(Properties.Resources.bf, imageRect);
@@ -1213,11 +1198,9 @@ namespace _ChatPanel.NewMessageNotice
 				{
 					Color cornerColor = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
 					// Group map images use a corner radius of 4, where the private branch uses 2.
-					Image roundedImage = ImageOperation.CreateRoundedCorner(item.ContentImage, ImageOperation.RoundRectanglePosition.TopLeft, 4, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 4, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 4, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 4, cornerColor);
+					Image roundedImage = ImageOperation.CreateRoundedCorners((Image)item.ContentImage.Clone(), 4, cornerColor);
 					g.DrawImage(roundedImage, new Rectangle(item.TextRect.Location.X + this.Imagemargin, item.TextRect.Location.Y + this.Imagemargin, item.ImageSize.Width, item.ImageSize.Height));
+					roundedImage.Dispose();
 				}
 				else if (item.ContentType == MessageNoticeItem.SendOrReceiveContentType.VoiceContent)
 				{
@@ -1242,15 +1225,13 @@ namespace _ChatPanel.NewMessageNotice
 					{
 						roundedImage = (Image)item.ContentImage.Clone();
 						Color cornerColor = this._receivedmessageBoxcol;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 						if (roundedImage == null)
 						{
 							roundedImage = new Bitmap(item.ContentImage);
 						}
 						g.DrawImage(roundedImage, new Rectangle(item.TextRect.Location.X + 10, item.TextRect.Location.Y + 10, item.ImageSize.Width, item.ImageSize.Height));
+						roundedImage.Dispose();
 					}
 					textColor = Color.FromArgb(Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16), Convert.ToInt32("0c", 16));
 					SolidBrush textBrush = new SolidBrush(textColor);
@@ -1282,10 +1263,7 @@ namespace _ChatPanel.NewMessageNotice
 					{
 						roundedImage = (Image)item.ContentImage.Clone();
 						Color cornerColor = this._receivedmessageBoxcol;
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-						roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+						roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 					}
 					if (roundedImage == null && item.ContentImage != null)
 					{
@@ -1303,6 +1281,7 @@ namespace _ChatPanel.NewMessageNotice
 							Rectangle thumbRect = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
 							g.DrawImage(roundedImage, thumbRect);
 						}
+						roundedImage.Dispose();
 					}
 					SolidBrush textBrush = new SolidBrush(Color.Black);
 					SizeF textSize = g.MeasureString(item.ContentShareTitle[0], this.FontContent);
@@ -1411,10 +1390,7 @@ namespace _ChatPanel.NewMessageNotice
 				{
 					roundedImage = (Image)item.ContentImage.Clone();
 					Color cornerColor = this._receivedmessageBoxcol;
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 2, cornerColor);
-					roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 2, cornerColor);
+					roundedImage = ImageOperation.CreateRoundedCorners(roundedImage, 2, cornerColor);
 				}
 				// If ContentImage is null, roundedImage stays null and no image is drawn.
 				if (roundedImage == null && item.ContentImage != null)
@@ -1433,6 +1409,7 @@ namespace _ChatPanel.NewMessageNotice
 						Rectangle thumbRect = new Rectangle(item.TextRect.Location.X + item.TextRect.Width - 54 - 12, item.TextRect.Location.Y + 32 + 20, item.ImageSize.Width, item.ImageSize.Width);
 						g.DrawImage(roundedImage, thumbRect);
 					}
+					roundedImage.Dispose();
 				}
 				SolidBrush textBrush = new SolidBrush(Color.Black);
 				SizeF textSize = g.MeasureString(item.ContentShareTitle[0], this.FontContent);
