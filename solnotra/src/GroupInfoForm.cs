@@ -13,8 +13,8 @@ namespace solnotra
     public partial class GroupInfoForm : CCWin.SkinMain
     {
         /// <summary>
-        /// Group id for every request this form raises through ClickSend. Only the GroupCardInfo
-        /// constructor sets it, so the other constructors leave it empty.
+        /// Group id for every request this form raises through ClickSend. The GroupCardInfo and
+        /// loose-value constructors set it; the bare constructor leaves it empty.
         /// </summary>
         private string groupid = "";
         public Size MainFormSize = new System.Drawing.Size(0, 0);
@@ -119,9 +119,10 @@ namespace solnotra
         /// member list only decides whether the avatar area is visible. No avatar items are added
         /// here.
         /// </summary>
-        public GroupInfoForm(bool isDepartment1, string companyname, string groupname,Image group, string GroupManger1, string mynickname, bool IsGuanLiYuan1,List<Func.MemberList> listmember)
+        public GroupInfoForm(bool isDepartment1, string companyname, string groupid1, string groupname,Image group, string GroupManger1, string mynickname, bool IsGuanLiYuan1,List<Func.MemberList> listmember)
         {
             InitializeComponent();
+            this.groupid = groupid1;
             this.labelcompanyname.Text = companyname;
             this.labelgroupname.Text = groupname;
             this.pictureBoxgroup.Image = group;
