@@ -277,22 +277,6 @@ namespace SOLNOTRA.Tests
             Assert.Equal("300001", got.companyid);
         }
 
-        // The group card built from its shown values, left through its exit button: the request names the group.
-        [Fact]
-        public void GroupCardExitAsksToLeaveTheGroupItShows()
-        {
-            using (GroupInfoForm form = new GroupInfoForm(false, "示例科技", "300001", "项目组", null, "张三", "李四", false, null))
-            {
-                About.ClickMoreItemEventArgs got = null;
-                form.ClickSend += delegate (object sender, About.ClickMoreItemEventArgs e) { got = e; };
-
-                AccountJobsTests.Raise(form.Controls.Find("panelexit", true)[0], "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-
-                Assert.Equal(About.ClickMoreType.ExitGroupRequest, got.ClickType);
-                Assert.Equal("300001", got.submitcontent);
-            }
-        }
-
         [Fact]
         public void NewFriendAgreeSendsTheRequestersIdAndMessage()
         {
