@@ -23,14 +23,16 @@ namespace SOLNOTRA.Tests
             "{\"oidCode\":\"OID-1\",\"shortCode\":\"100000000001\",\"deviceCode\":\"100000000001\",\"appScene\":\"车间网关\",\"model\":\"GW-200\",\"isOnline\":\"1\",\"control\":\"1\"}," +
             "{\"oidCode\":\"OID-2\",\"shortCode\":\"100000000002\",\"deviceCode\":\"100000000002\",\"appScene\":\"泵站网关\",\"model\":\"GW-100\",\"isOnline\":\"0\",\"control\":\"1\"}]}}}";
 
-        /// <summary>Gateway websocket: answers each request with its method and tag (state 13).</summary>
+        /// <summary>Gateway websocket: answers each request with its method and tag (state 13) and the result Info.</summary>
         public class Gateway : WebSocketBehavior
         {
+            internal static string Info = "OK";
+
             protected override void OnMessage(WebSocketSharp.MessageEventArgs e)
             {
                 JObject req = JObject.Parse(e.Data);
                 var p = new JObject { ["method"] = req["method"], ["tag"] = req["tag"] };
-                Send(new JObject { ["state"] = 13, ["info"] = "OK", ["params"] = p }.ToString());
+                Send(new JObject { ["state"] = 13, ["info"] = Info, ["params"] = p }.ToString());
             }
         }
 
@@ -154,6 +156,12 @@ namespace SOLNOTRA.Tests
                     Assert.Equal("断开", item.ControlButtonText);
                     Assert.True(form.remoteManager.GetGwByOID("OID-1").IsConnected);
                     Assert.Equal("OK", cell.GridRow.Cells[0].Value);
+                    editor.ControlItemClick(editor, item);
+                    Assert.Equal("连接", item.ControlButtonText);
+                    Assert.False(form.remoteManager.GetGwByOID("OID-1").IsConnected);
+                    Assert.Equal("Error", cell.GridRow.Cells[0].Value);
+                    // The gateway went offline since the list was read: the server's "设备离线" leaves it disconnected.
+                    Gateway.Info = "设备离线";
                     editor.ControlItemClick(editor, item);
                     Assert.Equal("连接", item.ControlButtonText);
                     Assert.False(form.remoteManager.GetGwByOID("OID-1").IsConnected);

@@ -261,10 +261,10 @@ namespace solnotra.RemoteControl
                     JObject jsonParams = JObject.Parse(jsonMess["params"].ToString());
                     string operResult = jsonParams["method"].ToString();
                     string tag = jsonParams["tag"].ToString();
-                    // Result is always "OK" and detailinfo is empty, so a matched reply reaches
-                    // the handlers as TransmitOK with no detail text.
-                    string result = "OK";
-                    string detailinfo = "";
+                    // The server's info text is the result ("OK", "设备离线" or a failure), and it
+                    // is also the reason a failure shows.
+                    string result = jsonMess["info"].ToString();
+                    string detailinfo = result;
                     int index = ListWebsocket.FindIndex(item =>
                     {
                         return item.tag == tag;
