@@ -379,6 +379,37 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A code asked for a phone the server does not know: the tip is shown on the window's thread and closes after its 2 s.
+        [Fact]
+        public void SendingACodeToAnUnknownPhoneShowsATipThatClosesItself()
+        {
+            NewUser("100001");
+            SolnotraLogin login = new SolnotraLogin();
+            StartServer();
+            Func.PersonInfo.phone = "+861";
+            try
+            {
+                using (Register4 register = new Register4(login, new System.Drawing.Point(100, 100)))
+                {
+                    register.Show();
+                    Panel send = Find<Panel>(register, "panelsend");
+                    Handler(register, "panelsend_MouseEnter", send, EventArgs.Empty);
+                    Handler(register, "panelsend_MouseDown", send, Left());
+                    Handler(register, "panelsend_MouseUp", send, Left());
+                    WaitFor(() => Toast("请输入有效手机号码"));
+                    Assert.True(Toast("请输入有效手机号码"));
+                    WaitFor(() => !Toast("请输入有效手机号码"), 5);
+                    Assert.False(Toast("请输入有效手机号码"));
+                }
+            }
+            finally
+            {
+                Service.CancelAckCallBackFun("RegisterAppsendPhoneValidNum");
+                Service.CancelAckCallBackFun("RegisterAppphoneNumValidSetPwd");
+                login.Dispose();
+            }
+        }
+
         // A register sent in the resend countdown's last seconds and refused: the countdown ends while it waits,
         // and the 10 s wait still ends, in a login window with the failure tip.
         [Fact]

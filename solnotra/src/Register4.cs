@@ -875,43 +875,46 @@ namespace solnotra
         /// <summary>
         /// This is the acknowledgement handler for the requests sent from this window, keyed by the
         /// extInfo string each request carried. It may run off the UI thread, so UI work in the
-        /// register and login branches goes through Invoke.
+        /// send-code, register and login branches goes through Invoke.
         /// </summary>
         void UIUpdateRegister4(string content, string message)
         {
             if (content == "RegisterAppsendPhoneValidNum")
             {
-                DataType.PersonInfo p1 = new DataType.PersonInfo(message);
-                // A send-code reply that reports a disallowed user state shows a tip and stops
-                // there. The other failure texts only show a tip.
-                if (p1.info.Contains("用户状态不允许"))
+                this.Invoke(new EventHandler(delegate
                 {
-                    TiShikuag TiShi = new TiShikuag();
-                    TiShi.Size = new System.Drawing.Size(186, 34);
-                    TiShi.SetTitle("请输入有效验证码");
-                    TiShi.StartPosition = FormStartPosition.Manual;
-                    TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
-                    TiShi.Show();
-                    return;
-                }
-                if (p1.info.Contains("未找到"))
-                {
-                    TiShikuag TiShi = new TiShikuag();
-                    TiShi.Size = new System.Drawing.Size(186, 34);
-                    TiShi.SetTitle("请输入有效手机号码");
-                    TiShi.StartPosition = FormStartPosition.Manual;
-                    TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
-                    TiShi.Show();
-                }
-                else if (p1.info.Contains("domain"))
-                {
-                    TiShikuag TiShi = new TiShikuag();
-                    TiShi.Size = new System.Drawing.Size(186, 34);
-                    TiShi.SetTitle("请输入有效手机号码");
-                    TiShi.StartPosition = FormStartPosition.Manual;
-                    TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
-                    TiShi.Show();
-                }
+                    DataType.PersonInfo p1 = new DataType.PersonInfo(message);
+                    // A send-code reply that reports a disallowed user state shows a tip and stops
+                    // there. The other failure texts only show a tip.
+                    if (p1.info.Contains("用户状态不允许"))
+                    {
+                        TiShikuag TiShi = new TiShikuag();
+                        TiShi.Size = new System.Drawing.Size(186, 34);
+                        TiShi.SetTitle("请输入有效验证码");
+                        TiShi.StartPosition = FormStartPosition.Manual;
+                        TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
+                        TiShi.Show();
+                        return;
+                    }
+                    if (p1.info.Contains("未找到"))
+                    {
+                        TiShikuag TiShi = new TiShikuag();
+                        TiShi.Size = new System.Drawing.Size(186, 34);
+                        TiShi.SetTitle("请输入有效手机号码");
+                        TiShi.StartPosition = FormStartPosition.Manual;
+                        TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
+                        TiShi.Show();
+                    }
+                    else if (p1.info.Contains("domain"))
+                    {
+                        TiShikuag TiShi = new TiShikuag();
+                        TiShi.Size = new System.Drawing.Size(186, 34);
+                        TiShi.SetTitle("请输入有效手机号码");
+                        TiShi.StartPosition = FormStartPosition.Manual;
+                        TiShi.Location = new Point(this.Left + (this.Width - TiShi.Width) / 2, this.Top + this.buttonlogin.Location.Y - 14);
+                        TiShi.Show();
+                    }
+                }));
             }
             // Replies carry their request name as content, so these checks send each reply to its
             // own branch.
