@@ -547,6 +547,96 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        /// <summary>Raises the chat's transfer event of the message sent to 李娜 at e.time as this click type.</summary>
+        private static void Transfer(MainForm form, FriendChat chat, About.ClickMoreItemEventArgs e, About.ClickMoreType type)
+        {
+            e.ClickType = type;
+            e.memid = ",100002";
+            e.companyname = "0";
+            Call(form, "HandelClickMore", chat, e);
+        }
+
+        // A download of two parts and then an upload, paused as it starts (its first progress waits for this
+        // thread): the download ends and leaves the transfer list ahead of the upload; the upload, resumed, still
+        // goes up whole.
+        [Fact]
+        public void PausedUploadGoesOnAfterAnEarlierDownloadEnds()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                byte[] data = Enumerable.Range(0, 2 * Func.partSize + 1000).Select(i => (byte)(i % 251)).ToArray();
+                Directory.CreateDirectory(Path.GetDirectoryName(Oss("k40.bin")));
+                File.WriteAllBytes(Oss("k40.bin"), data.Take(Func.partSize + 1000).ToArray());
+                string file = Path.Combine(Func.SOLNOTRAExePath, "数据.bin");
+                File.WriteAllBytes(file, data);
+                About.ClickMoreItemEventArgs down = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false) { time = "2026-12-13 11:00:00.000" };
+                down.submitcontent = new JObject
+                {
+                    ["FileName"] = "甲.bin", ["FilePath"] = "k40.bin", ["FileType"] = "wz", ["State"] = "0",
+                    ["SavePath"] = Path.Combine(Func.FileRecv, "甲.bin"), ["Operationfilepath"] = Path.Combine(Func.FileRecv, "k40.bin.tmp"),
+                }.ToString();
+                About.ClickMoreItemEventArgs up = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false) { time = "2026-12-13 11:01:00.000" };
+                up.submitcontent = new JObject
+                {
+                    ["FileName"] = "数据.bin", ["FilePath"] = "k41.bin", ["FileType"] = "wz", ["State"] = "1", ["PcSend"] = "1",
+                    ["SavePath"] = file, ["Operationfilepath"] = file,
+                }.ToString();
+                Transfer(form, chat, down, About.ClickMoreType.DownloadFile);
+                Transfer(form, chat, up, About.ClickMoreType.UploadFile);
+                Transfer(form, chat, up, About.ClickMoreType.CancelFileTransfer);
+                WaitFor(() => File.Exists(Path.Combine(Func.FileRecv, "甲.bin")), 60);
+                WaitFor(() => { lock (Func.LockOssTask) return !Func.ListOssFileTask.Any(t => t.msgid == down.time); });
+                Transfer(form, chat, up, About.ClickMoreType.UploadFile);
+                WaitFor(() => File.Exists(Oss("k41.bin")), 30);
+                Assert.True(File.Exists(Oss("k41.bin")));
+                Assert.Equal(data, File.ReadAllBytes(Oss("k41.bin")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // Two downloads of two parts, the second paused as it starts: the first ends and leaves the transfer
+        // list; the second, resumed, still comes down whole.
+        [Fact]
+        public void PausedDownloadGoesOnAfterAnEarlierOneEnds()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                byte[] data = Enumerable.Range(0, Func.partSize + 1000).Select(i => (byte)(i % 251)).ToArray();
+                Directory.CreateDirectory(Path.GetDirectoryName(Oss("k42.bin")));
+                File.WriteAllBytes(Oss("k42.bin"), data);
+                File.WriteAllBytes(Oss("k43.bin"), data);
+                About.ClickMoreItemEventArgs[] downs = new[] { "k42.bin", "k43.bin" }.Select((key, i) => new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false)
+                {
+                    time = "2026-12-13 11:0" + i + ":00.000",
+                    submitcontent = new JObject
+                    {
+                        ["FileName"] = key, ["FilePath"] = key, ["FileType"] = "wz", ["State"] = "0",
+                        ["SavePath"] = Path.Combine(Func.FileRecv, key), ["Operationfilepath"] = Path.Combine(Func.FileRecv, key + ".tmp"),
+                    }.ToString(),
+                }).ToArray();
+                Transfer(form, chat, downs[0], About.ClickMoreType.DownloadFile);
+                Transfer(form, chat, downs[1], About.ClickMoreType.DownloadFile);
+                Transfer(form, chat, downs[1], About.ClickMoreType.CancelFileTransfer);
+                WaitFor(() => File.Exists(Path.Combine(Func.FileRecv, "k42.bin")), 60);
+                WaitFor(() => { lock (Func.LockOssTask) return !Func.ListOssFileTask.Any(t => t.msgid == downs[0].time); });
+                Transfer(form, chat, downs[1], About.ClickMoreType.DownloadFile);
+                WaitFor(() => File.Exists(Path.Combine(Func.FileRecv, "k43.bin")), 30);
+                Assert.True(File.Exists(Path.Combine(Func.FileRecv, "k43.bin")));
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(Func.FileRecv, "k43.bin")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
         internal static string Recorder(string path)
         {

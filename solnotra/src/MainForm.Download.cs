@@ -68,7 +68,7 @@ namespace solnotra
                         XmlHelper4.UpdateLatestTransferFileLength(Func.LatestNews, ids[0], ids[1], task.msgid, totalSzie.ToString(), Func.database);
 
                     }
-                    Func.ListOssFileTask[index].fileinfo.TotalLength = totalSzie.ToString();
+                    tasktemp.fileinfo.TotalLength = totalSzie.ToString();
 
                     var partSize = Func.partSize;
 
@@ -77,19 +77,19 @@ namespace solnotra
                     {
                         partCount++;
                     }
-                    Func.ListOssFileTask[index].Listpartsize.Add(partSize);
-                    Func.ListOssFileTask[index].Listpartsize.Add(totalSzie);
+                    tasktemp.Listpartsize.Add(partSize);
+                    tasktemp.Listpartsize.Add(totalSzie);
                     var lastlength = (totalSzie - lastSize) % partSize;
                     if (lastlength != 0)
                     {
-                        Func.ListOssFileTask[index].Listpartsize.Add(lastlength);
+                        tasktemp.Listpartsize.Add(lastlength);
                     }
                     for (var i = 0; i < partCount; i++)
                     {
 
-                        if (Func.ListOssFileTask[index].stop)
+                        if (tasktemp.stop)
                         {
-                            while (Func.ListOssFileTask[index].stop)
+                            while (tasktemp.stop)
                                 System.Threading.Thread.Sleep(1000);
                         }
                         var request = new Aliyun.OSS.GetObjectRequest(Func.OssClientPara.bucketName, objectName);
@@ -114,7 +114,7 @@ namespace solnotra
                             }
                             fs.Close();
                         }
-                        Func.ListOssFileTask[index].TransferedIndex = i;
+                        tasktemp.TransferedIndex = i;
                     }
 
 

@@ -467,7 +467,7 @@ namespace solnotra
                         // Resuming assumes the server holds exactly the first Count parts, so
                         // sending restarts at part number Count+1.
                         Skiptransferpart = list.Count;
-                        Func.ListOssFileTask[index].TransferedIndex = Skiptransferpart;
+                        task.TransferedIndex = Skiptransferpart;
                     }
                     else
                     {
@@ -478,31 +478,31 @@ namespace solnotra
                     using (var fs = File.Open(filePath, FileMode.Open))
                     {
 
-                        Func.ListOssFileTask[index].fileinfo.TotalLength = TotalLength.ToString();
+                        task.fileinfo.TotalLength = TotalLength.ToString();
                         // Listpartsize holds the full part size and, when the file does not divide
                         // evenly, the last part's size. The progress callback matches on these
                         // values and uses the first as the full part size.
-                        Func.ListOssFileTask[index].Listpartsize = new List<long>();
-                        Func.ListOssFileTask[index].Listpartsize.Add(Func.partSize);
+                        task.Listpartsize = new List<long>();
+                        task.Listpartsize.Add(Func.partSize);
                         var lastsize = TotalLength % Func.partSize;
                         if (lastsize != 0)
                         {
-                            Func.ListOssFileTask[index].Listpartsize.Add(lastsize);
+                            task.Listpartsize.Add(lastsize);
                         }
                         for (i = Skiptransferpart; i < partCount; i++)
                         {
                             // A stopped task is paused before its next part, polling every 500 ms
                             // until stop is cleared.
-                            if (Func.ListOssFileTask[index].stop)
+                            if (task.stop)
                             {
-                                while (Func.ListOssFileTask[index].stop)
+                                while (task.stop)
                                 {
                                     Thread.Sleep(500);
                                 }
                             }
                             // Set before each part so the progress callback counts whole parts
                             // already sent.
-                            Func.ListOssFileTask[index].TransferedIndex = i;
+                            task.TransferedIndex = i;
                             // Every part reads from the same stream, so it must be positioned at
                             // the part's start. The long cast keeps offsets above 2 GB from
                             // overflowing.
@@ -639,7 +639,7 @@ namespace solnotra
                         // downloads and uploads not yet under way have none of their own.
                         if (TotalLength > Func.partSize)
                         {
-                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => item == Func.ListOssFileTask[index] || (item.SplitPartsize > 0 && Convert.ToInt64(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
+                            List<Func.OssFileTask> listoss = Func.ListOssFileTask.Where(item => item == task || (item.SplitPartsize > 0 && Convert.ToInt64(item.fileinfo.TotalLength) >= Func.partSize)).ToList();
                             if (listoss.Count > 1)
                             {
                                 // One more byte than the part size of the second-to-last large
@@ -653,8 +653,8 @@ namespace solnotra
 
                         // SplitPartsize is kept on the task so later uploads can derive their own
                         // size from it.
-                        Func.ListOssFileTask[index].SplitPartsize = partSize;
-                        Func.ListOssFileTask[index].fileinfo.uploadid = result.UploadId;
+                        task.SplitPartsize = partSize;
+                        task.fileinfo.uploadid = result.UploadId;
                         uploadId = result.UploadId;
                         ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateUploadID(task.memid, task.msgid, result.UploadId);
                     }
@@ -668,7 +668,7 @@ namespace solnotra
 
                         Skiptransferpart = list.Count;
 
-                        Func.ListOssFileTask[index].TransferedIndex = Skiptransferpart;
+                        task.TransferedIndex = Skiptransferpart;
                         // On resume the part size is taken from the first part already on the
                         // server, so the remaining parts keep the same boundaries. With no part
                         // there yet, the standard size is kept.
@@ -676,7 +676,7 @@ namespace solnotra
                         {
                             partSize = (int)list[0].Size;
                         }
-                        Func.ListOssFileTask[index].SplitPartsize = partSize;
+                        task.SplitPartsize = partSize;
                     }
                     
 
@@ -695,24 +695,24 @@ namespace solnotra
                     // read.
                     using (var fs = File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
                     {
-                        Func.ListOssFileTask[index].fileinfo.TotalLength = TotalLength.ToString();
-                        Func.ListOssFileTask[index].Listpartsize = new List<long>();
-                        Func.ListOssFileTask[index].Listpartsize.Add(partSize);
+                        task.fileinfo.TotalLength = TotalLength.ToString();
+                        task.Listpartsize = new List<long>();
+                        task.Listpartsize.Add(partSize);
                         var lastsize = TotalLength % partSize;
                         if (lastsize != 0)
                         {
-                            Func.ListOssFileTask[index].Listpartsize.Add(lastsize);
+                            task.Listpartsize.Add(lastsize);
                         }
                         for (int i = Skiptransferpart; i < partCount; i++)
                         {
-                            if (Func.ListOssFileTask[index].stop)
+                            if (task.stop)
                             {
-                                while (Func.ListOssFileTask[index].stop)
+                                while (task.stop)
                                 {
                                     Thread.Sleep(500);
                                 }
                             }
-                            Func.ListOssFileTask[index].TransferedIndex = i;
+                            task.TransferedIndex = i;
                             var skipBytes = (long)partSize * i;
                             fs.Seek(skipBytes, SeekOrigin.Begin);
                             var size = (partSize < TotalLength - skipBytes) ? partSize : (TotalLength - skipBytes);
