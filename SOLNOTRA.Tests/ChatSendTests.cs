@@ -637,6 +637,70 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A file sent again (as the history window raises it) whose file is gone fails and leaves the transfer
+        // list, so once the file is back the next send goes up.
+        [Fact]
+        public void UploadOfAGoneFileFailsAndGoesUpWhenSentAgain()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string file = Path.Combine(Func.SOLNOTRAExePath, "纪要.txt");
+                About.ClickMoreItemEventArgs up = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false) { time = "2026-12-13 11:00:00.000" };
+                up.submitcontent = new JObject
+                {
+                    ["FileName"] = "纪要.txt", ["FilePath"] = "k44.txt", ["FileType"] = "wz", ["State"] = "1", ["PcSend"] = "1",
+                    ["SavePath"] = file, ["Operationfilepath"] = file,
+                }.ToString();
+                Transfer(form, chat, up, About.ClickMoreType.UploadFile);
+                WaitFor(() => { lock (Func.LockOssTask) return !Func.ListOssFileTask.Any(t => t.msgid == up.time); }, 5);
+                File.WriteAllText(file, "纪要正文");
+                Transfer(form, chat, up, About.ClickMoreType.UploadFile);
+                WaitFor(() => File.Exists(Oss("k44.txt")));
+                Assert.True(File.Exists(Oss("k44.txt")));
+                Assert.Equal("纪要正文", File.ReadAllText(Oss("k44.txt")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        // A download whose file another program holds open, sharing it only for reading, fails and leaves the
+        // transfer list, so once that program lets go the next start brings the file down.
+        [Fact]
+        public void DownloadThatCannotWriteItsFileComesDownWhenStartedAgain()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Oss("k46.txt")));
+                File.WriteAllText(Oss("k46.txt"), "合同正文");
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string saved = Path.Combine(Func.FileRecv, "合同.txt"), temp = Path.Combine(Func.FileRecv, "k46.txt.tmp");
+                About.ClickMoreItemEventArgs down = new About.ClickMoreItemEventArgs(About.ClickMoreType.DownloadFile, false) { time = "2026-12-13 11:00:00.000" };
+                down.submitcontent = new JObject
+                {
+                    ["FileName"] = "合同.txt", ["FilePath"] = "k46.txt", ["FileType"] = "text", ["State"] = "0", ["SavePath"] = saved, ["Operationfilepath"] = temp,
+                }.ToString();
+                Directory.CreateDirectory(Func.FileRecv);
+                using (new FileStream(temp, FileMode.Create, FileAccess.Write, FileShare.Read))
+                {
+                    Transfer(form, chat, down, About.ClickMoreType.DownloadFile);
+                    WaitFor(() => { lock (Func.LockOssTask) return !Func.ListOssFileTask.Any(t => t.msgid == down.time); }, 5);
+                }
+                Transfer(form, chat, down, About.ClickMoreType.DownloadFile);
+                WaitFor(() => File.Exists(saved));
+                Assert.True(File.Exists(saved));
+                Assert.Equal("合同正文", File.ReadAllText(saved));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
         internal static string Recorder(string path)
         {

@@ -270,7 +270,7 @@ namespace solnotra
                         }
                     }
                 }
-                catch (Aliyun.OSS.Common.OssException ex1)
+                catch (System.Exception ex1)
                 {
                     ((solnotra.RightPanel.FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.错误, task.messagetype, task.fileinfo, false, "");
                     if (leftnotice != null)

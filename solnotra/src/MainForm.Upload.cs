@@ -575,7 +575,7 @@ namespace solnotra
                         Func.ListOssFileTask.RemoveAll(item => item.msgid == task.msgid && item.memid == task.memid);
                     }
                 }
-                catch (OssException ex)
+                catch (Exception ex)
                 {
                     ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.failure, task.messagetype, task.fileinfo, false, "");
                     if (leftnotice != null)
@@ -772,7 +772,7 @@ namespace solnotra
                         catch { }
                     }
                 }
-                catch (OssException ex)
+                catch (Exception ex)
                 {
                     ((FriendChat)RightPanelForm[PanelName.FriendChat]).UpdateDownLoadPercent(task.memid, 1, task.msgid, ResourceTool.TransferState.failure, task.messagetype, task.fileinfo, false, "");
                     if (leftnotice != null)
