@@ -701,6 +701,36 @@ namespace SOLNOTRA.Tests
             }
         }
 
+        // A file that another program holds open for reading, sharing it only for reading, still goes up.
+        [Fact]
+        public void FileOpenElsewhereForReadingGoesUp()
+        {
+            MainForm form = OpenMainForm();
+            try
+            {
+                FriendChat chat = OpenChat(form, "100002", "李娜");
+                string file = Path.Combine(Func.SOLNOTRAExePath, "预算.txt");
+                File.WriteAllText(file, "预算正文");
+                About.ClickMoreItemEventArgs up = new About.ClickMoreItemEventArgs(About.ClickMoreType.UploadFile, false) { time = "2026-12-13 11:00:00.000" };
+                up.submitcontent = new JObject
+                {
+                    ["FileName"] = "预算.txt", ["FilePath"] = "k45.txt", ["FileType"] = "wz", ["State"] = "1", ["PcSend"] = "1",
+                    ["SavePath"] = file, ["Operationfilepath"] = file,
+                }.ToString();
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Transfer(form, chat, up, About.ClickMoreType.UploadFile);
+                    WaitFor(() => File.Exists(Oss("k45.txt")));
+                }
+                Assert.True(File.Exists(Oss("k45.txt")));
+                Assert.Equal("预算正文", File.ReadAllText(Oss("k45.txt")));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>A program at this path that keeps the arguments it is started with, one a line, in path + ".args".</summary>
         internal static string Recorder(string path)
         {

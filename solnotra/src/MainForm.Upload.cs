@@ -475,7 +475,7 @@ namespace solnotra
                     }
 
                     List<PartETag> partETags = new List<PartETag>();
-                    using (var fs = File.Open(filePath, FileMode.Open))
+                    using (var fs = File.OpenRead(filePath))
                     {
 
                         task.fileinfo.TotalLength = TotalLength.ToString();
@@ -693,7 +693,7 @@ namespace solnotra
                     List<PartETag> partETags = new List<PartETag>();
                     // FileShare.ReadWrite lets the file stay open elsewhere while its parts are
                     // read.
-                    using (var fs = File.Open(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (var fs = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         task.fileinfo.TotalLength = TotalLength.ToString();
                         task.Listpartsize = new List<long>();
