@@ -243,6 +243,9 @@ namespace solnotra.RightPanel
             // The spinner is shown before the request starts, so the panel is never blank while
             // the first page loads.
             UpdateUI(ShowUIState.ShowLoading, null, null, "", "", "");
+            // CallBackQuery reaches UpdateUI on a worker thread, which goes through Invoke only
+            // once the handle exists; it is made here, on the UI thread, before the query starts.
+            CreateHandle();
             //初始化数据
             TaskData task1 = new TaskData(companyid, companyid, QueryType.QueryDepartmentInfo, companyid, pageSize, ConcerdPage);
             Query query = new Query();
